@@ -1,0 +1,13 @@
+namespace Elsalix.PowerView.Analyzer
+{
+    /// <summary>
+    /// Adds nothing to EventViewer.
+    /// </summary>
+    internal class AlarmViewer : EventViewer
+    {
+        public AlarmViewer()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using Elsalix.PowerView.Common;
+using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.PQ;
+using SD = System.Drawing;
+
+namespace Elsalix.PowerView.Analyzer
+{
+    /// <summary>
+    /// Keeps the list of distinct chart Y axes; channels whose quantity and unit match share one
+    /// axis ID.
+    /// </summary>
+    internal class AxisChannelGroupingManager
+    {
+        private readonly List<ChannelAxis> _yActualAxisList;
+
+        public AxisChannelGroupingManager()
+        {
+            _yActualAxisList = new List<ChannelAxis>(5);
+        }
+
+        /// <summary>
+        ///    Release
+        /// </summary>
+        internal void Clear()
+        {
+            _yActualAxisList.Clear();
+        }
+
+        public IEnumerable<ChannelAxis> ChannelAxisList => _yActualAxisList;
+        public int NumberOfAxes => _yActualAxisList.Count;
+
+        public ISupportQuantityUnit GetQuantityInfoForAxisId(int id)
+        {
+            foreach (ChannelAxis channels in _yActualAxisList)
+            {
+                if (channels.Properties.ActualAxisID == id)
+                {
+                    return new QuantityUnitInfo(channels.Intervals.QuantityInfo, channels.Intervals.UnitInfo);
+                }
+            }
+            return null;
+        }
+
+        public int GetAxisIdByQuantity(ISupportQuantityUnit type)
+        {
+            foreach (ChannelAxis channels in _yActualAxisList)
+            {
+                // With ChartShowSameQuantityInMultiplePanes on, the first axis in the list is
+                // returned for any quantity; with an empty list the result is -1.
+                if (DisplayAxesAsOne(channels.Intervals, type) ||
+                    SettingsHelper<ViewOptions>.Current.Display.ChartShowSameQuantityInMultiplePanes)
+                {
+                    return channels.Properties.ActualAxisID;
+                }
+            }
+            return -1;
+        }
+
+        public void FindBestAxisAndUpdateAxisInfo(ChannelAxis axis)
+        {
+            // Axis IDs run 0, 1, 2 in order of being added, so a new ID is the last entry's ID
+            // plus one.
+            if (_yActualAxisList.Count > 0)
+            {
+                ChannelAxis chartAxis = null;
+
+                for (int i = 0; i < _yActualAxisList.Count; ++i)
+                {
+                    chartAxis = _yActualAxisList[i];
+                    if (!DisplayAxesAsOne(axis, chartAxis)) continue;
+                    axis.Properties.ActualAxisID = chartAxis.Properties.ActualAxisID;
+                    // A matching axis is not added again; its range is only widened to cover the
+                    // new axis.
+                    chartAxis.Properties.UpdateMinMax(axis.Properties);
+                    return;
+                }
+
+                Debug.Assert(chartAxis != null, "chartAxis != null");
+                // After the loop chartAxis holds the last list entry; with IDs 0 and 1 present a
+                // new axis gets 2.
+                axis.Properties.ActualAxisID = chartAxis.Properties.ActualAxisID + 1;
+            }
+            else
+            {
+                axis.Properties.ActualAxisID = 0;
+            }
+
+            _yActualAxisList.Add(axis);
+        }
+
+        private static bool DisplayAxesAsOne(ChannelAxis chartAxis1, ChannelAxis chartAxis2)
+        {
+            return DisplayAxesAsOne(chartAxis1.Intervals, chartAxis2.Intervals);
+        }
+
+        /// <summary>
+        /// Same unit and same quantity type, ignoring qualifier and sign, share one axis unless
+        /// same-quantity-in-multiple-panes is on with multiple panes enabled.
+        /// </summary>
+        public static bool DisplayAxesAsOne(ISupportQuantityUnit quantityUnit1, ISupportQuantityUnit quantityUnit2)
+        {
+            if (!SettingsHelper<ViewOptions>.Current.Display.ChartShowDataInMultiplePanes)
+            {
+                return
+                    quantityUnit1.UnitInfo == quantityUnit2.UnitInfo &&
+                    Equals(
+                        quantityUnit1.QuantityInfo.QuantityTypeWithoutQualifierAndSign,
+                        quantityUnit2.QuantityInfo.QuantityTypeWithoutQualifierAndSign);
+            }
+
+            if (SettingsHelper<ViewOptions>.Current.Display.ChartShowSameQuantityInMultiplePanes)
+            {
+                return false;
+            }
+
+            return
+                quantityUnit1.UnitInfo == quantityUnit2.UnitInfo &&
+                Equals(
+                    quantityUnit1.QuantityInfo.QuantityTypeWithoutQualifierAndSign,
+                    quantityUnit2.QuantityInfo.QuantityTypeWithoutQualifierAndSign);
+        }
+
+        public static string GetLocalizedAxisName(ChannelAxis axisInfo)
+        {
+            return Presentation.Localization.GetSymbolUnit(axisInfo.Intervals);
+        }
+    }
+}

@@ -1,0 +1,193 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean;
+using Elsalix.PowerView.Analyzer.Views;
+using Elsalix.PowerView.Common;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.ModelCommands;
+using Elsalix.PowerView.Controls;
+using System.Threading.Tasks;
+using System.Threading;
+using Elsalix.PowerView.Reporting.Evmeno;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+
+namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
+    /// <summary>
+    /// Prepares the Evmeno report for a single record from a Power Quality Plus instrument with
+    /// five-minute intervals.
+    /// </summary>
+    public class EvmenoMenuItem: NodeMenuItem {
+        public EvmenoMenuItem(ISupportTreeViewModel dataExplorer): base(dataExplorer) { }
+
+        public override MenuGroupType MenuGroupType {
+            get { return MenuGroupType.Action; }
+        }
+
+        public override string MenuItemText {
+            get { return Localization.GetString("EvmenoReportMenuItem"); }
+        }
+
+        public override Image MenuItemImage {
+            get {
+                return Localization.GetSmallNodeIcon("IconEvmenoReport");
+            }
+        }
+
+        /// <summary>
+        /// The record must have a 300 second interval and last at least 24 hours. Otherwise the
+        /// click does nothing.
+        /// </summary>
+        protected override void MenuItemClickedEventHandler(object sender, EventArgs e) {
+            if(this.treeView.SelectedNodes.Count != 1)
+                return;
+            var rec = this.treeView.ActiveDataNode.ActualData as PQDataSingleRecord;
+            if(rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration != 300)
+                return;
+            if(rec.PQRecordProperties.Duration.TotalHours<24)
+                return;
+            var selectedDataNode = this.treeView.SelectedNode.DataNode;
+            var recordCopy = selectedDataNode.ActualData as PQDataSingleRecord;
+            var record = selectedDataNode.ActualData as PQDataSingleRecord;
+            if(recordCopy == null)
+                return;
+            // This sets MainType on the object held by the selected node. It is the same instance
+            // as record, not a separate copy.
+            recordCopy.PQRecordProperties.MainType = RecordMainType.NA10MinCopy;
+            int firstValidIndex = GetFirstValidIndex(recordCopy.PQTimeAxis.ActualDateTime);
+            // Samples before the first :05 or :35 timestamp are deleted. For example, a first
+            // valid index of 3 removes the range 0..2.
+            if(firstValidIndex != 0) {
+                var cmd =
+                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(selectedDataNode, new Elsalix.PowerView.Common.Range<int>(0, firstValidIndex - 1)));
+                this.treeView.CommandManager.Execute(cmd);
+            }
+
+            // The last valid sample itself is inside the deleted range, so the trim removes it
+            // along with everything after it.
+            int lastValidIndex = GetLastValidIndex(rec.PQTimeAxis.ActualDateTime);
+            // When no timestamp qualifies, GetLastValidIndex returns -1 and the range starts at
+            // -1.
+            if(lastValidIndex != rec.PQTimeAxis.ActualDateTime.Length - 1) {
+                var cmd =
+                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.treeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex, rec.PQTimeAxis.ActualDateTime.Length - 1)));
+                this.treeView.CommandManager.Execute(cmd);
+            }
+            // The record is read again from the active node because the delete commands above
+            // changed it.
+            record = this.treeView.ActiveDataNode.ActualData as PQDataSingleRecord;
+            double length = record.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
+            var meanLogic =
+                new MeanMeasProcFactory().Get(new EvmenoFilter(), new EvmenoNumOfRecToAvgProvider((int)length));
+            // Shows a loading dialog without a cancel button while the mean values are calculated
+            // on a worker thread.
+            var f = new AsyncLoadingMessage { button1 = { Visible = false } };
+            var task = Task.Factory.StartNew(() => {
+                var interval = TimeSpan.FromMinutes(1);
+                meanLogic.ProccessData(interval, this.treeView.ActiveDataNode);
+                Thread.Sleep(2000);
+
+            });
+
+            // The continuation runs off the UI thread, so the refresh and the close are marshalled
+            // through the dialog.
+            task.ContinueWith((antecendent) => {
+                f.BeginInvoke((Action)(() => {
+                    this.dataExplorer.RefreshViews(this.treeView.ActiveDataNode);
+                    this.treeView.ActiveDataNode.DataNodeView.ResetMultipleIntervalsCache();
+                    f.Close();
+                }));
+
+            });
+            // The dialog is shown modally only while the task is still running. Its close then
+            // comes from the continuation.
+            if(!task.IsCompleted)
+                f.ShowDialog();
+            
+            var of = new EvmenoForm1();
+            of.SetRecord(record);
+            of.setGridView10 = CustomTabularView10Min.DataTab;
+            of.setGridView15 = CustomTabularView15Min.DataTab;
+            of.repositoryItemButtonEdit1.ButtonClick += this.RepositoryItemButtonEdit1OnButtonClick;  
+            
+            of.Show((IWin32Window)this.dataExplorer);
+            // The extra report channels are added only when the record has no
+            // voltage-over-time-series channel yet, so they are not added twice.
+            if(recordCopy.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.Voltage_Over_Time_Series) == null) {
+                var f15 = new F15Over10SGenerator();
+                var vsfReport = new VsfGenerator();
+                var deltaVReport = new DeltaVoltageGenerator();
+                var voltageCriteria = deltaVReport.Get(of.VoltageCriteriaResults);
+                var freq = vsfReport.Get(recordCopy.PQRecord.PQVoltageQualityData.Frequency10sIntervals);
+                record.PQRecord.AddChannel(freq);
+                // This replaces the Voltage10ss channel. First() throws if the record has none.
+                record.PQRecord.RemoveChannel(record.PQRecord.GetChannels(x => x.QuantityInfo.QuantityType == QuantityType.Voltage10ss).First());
+                record.PQRecord.AddChannel(recordCopy.PQRecord.GetChannels(x => x.QuantityInfo.QuantityType == QuantityType.Voltage10ss).First());
+                record.PQRecord.AddChannel(f15.Get(record.PQRecord, true));
+                foreach(var c in voltageCriteria) {
+                    record.PQRecord.AddChannel(c);
+                }
+                this.dataExplorer.Model.RecreateAllRecordChildNodes(this.treeView.ActiveDataNode);
+            }
+            
+        }
+
+        /// <summary>
+        /// Only samples stamped at minute 5 or 35 count as valid boundaries.
+        /// </summary>
+        private static bool IsValidInterval(DateTime time) {
+            return time.Minute == 5 || time.Minute == 35;
+        }
+
+        public int GetFirstValidIndex(DateTime[] rec) {
+            for(int i = 0; i < rec.Length; i++) {
+                if(IsValidInterval(rec[i])) {
+                    return i;
+                }
+            }
+            // -1 means no sample falls on a valid minute.
+            return -1;
+        }
+        public int GetLastValidIndex(DateTime[] rec) {
+            for(int i = rec.Length; i-- > 0; ) {
+                if(IsValidInterval(rec[i])) {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        void RepositoryItemButtonEdit1OnButtonClick(object sender, ButtonPressedEventArgs buttonPressedEventArgs) {
+            EditAnalysisCriteriaMenuItem EditAnalysisCriteriaMenuItem =
+                new EditAnalysisCriteriaMenuItem(this.dataExplorer);
+            EditAnalysisCriteriaMenuItem.EditAnalysisCriteria(this.treeView.SelectedNode.DataNode, PQStandard.Evmeno); 
+        }
+
+
+        /// <summary>
+        /// The check uses the tree's selected node as well as dataNode, and exactly one node must
+        /// be selected.
+        /// </summary>
+        public override bool SupportsNode(DataNode dataNode) {
+            if(this.treeView.SelectedNode == null)
+                return false;
+            var rec = this.treeView.SelectedNode.DataNode.ActualData as PQDataSingleRecord;
+            if(rec == null)
+                return false;
+            var valid = NodeType.IsNodeTypeRecordIp(dataNode.DataNodeType) && this.treeView.SelectedNodes.Count == 1;
+            if(valid == false)
+                return false;
+            double duration = rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
+            bool isPlus = rec.PQRecordProperties.ActualInstrumentUsed != null && rec.PQRecordProperties.ActualInstrumentUsed.Family == Family.PowerQualityPlus;
+            return isPlus && MeanMeasurementsMenuItem.IsEvmenoPossible(duration);
+        }
+
+        public override bool SupportsNullNode() {
+            return false;
+        }
+    }
+}

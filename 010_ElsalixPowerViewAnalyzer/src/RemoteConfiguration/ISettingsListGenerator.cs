@@ -1,0 +1,14 @@
+using Elsalix.PowerView.Presentation.Config;
+using Elsalix.PowerView.Presentation.Renderers.Config;
+using Elsalix.PowerView.Common;
+
+namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
+{
+    /// <summary>
+    /// Builds the list used for these settings.
+    /// </summary>
+    public interface ISettingsListGenerator
+    {
+        System.Collections.ICollection GenerateList();
+    }
+}

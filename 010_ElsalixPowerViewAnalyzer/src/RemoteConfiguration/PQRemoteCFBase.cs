@@ -1,0 +1,19 @@
+#region :   Using
+using Elsalix.PowerView.Forms.RemoteConfiguration;
+using Elsalix.PowerView.RemoteConfiguration.Data;
+#endregion
+
+namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
+{
+  /// <summary>
+  /// Closes the shared remote-configuration form over RemoteData for analyzer windows to inherit.
+  /// </summary>
+  public class PQRemoteCFBase : BaseRemoteConfigForm<RemoteData>
+  {
+    #region Constructor
+    public PQRemoteCFBase()
+    {
+    }
+    #endregion
+  }
+}

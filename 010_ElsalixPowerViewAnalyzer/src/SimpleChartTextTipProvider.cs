@@ -1,0 +1,22 @@
+namespace Elsalix.PowerView.Analyzer
+{
+    using Elsalix.PowerView.Presentation;
+    using Elsalix.PowerView.Presentation.TreeModel;
+
+    /// <summary>
+    /// Plain text tips for charts whose x axis is time measurements.
+    /// </summary>
+    internal class SimpleChartTextTipProvider : TextTipProvider
+    {
+        public SimpleChartTextTipProvider(IChartData chartData) : base(chartData) { }
+
+        protected override void ProvideTooltipText(IChartData chartData, ChartTipEventArgs e)
+        {
+            var chanAxis = chartData.GetChannelBySeriesNo(e.Series);
+            // The cast assumes the x axis holds a TimeMeasurement; unlike the harmonics provider,
+            // a series without a channel is not checked here.
+            var xAxisData = (TimeMeasurement)chartData.GetXAxisData();
+            e.Text = Localization.GetChartTooltip((MultipleIntervals)chanAxis.Intervals, xAxisData, e.Point);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Elsalix.PowerView.Presentation;
+
+namespace Elsalix.PowerView.Analyzer.Views
+{
+    /// <summary>
+    /// Represents a tabular data view for harmonics and interharmonics.
+    /// </summary>
+    internal class HarmonicsTabDataView : TabularDataView
+    {
+        /// <summary>
+        /// Only records for which IsNodeTypeRecordIp returns true are accepted. Data-type support
+        /// is left to TabularDataView.
+        /// </summary>
+        public override bool IsRecordSupported(IDataNodeView recordDataNode)
+        {
+            return NodeType.IsNodeTypeRecordIp(recordDataNode.DataNodeType);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Diagnostics.CodeAnalysis;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement;
+
+namespace Elsalix.PowerView.Analyzer.Views
+{
+    /// <summary>
+    /// Master chart used only for transient records holding waveform data.
+    /// </summary>
+    [SuppressMessage("ReSharper", "InconsistentNaming")]
+    class TransientChartMasterView : LongWaveformChartMasterView
+    {
+        /// <summary>
+        /// Narrows the supported record type to transients.
+        /// </summary>
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.Transient;
+
+        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.Waveform;
+
+        public TransientChartMasterView(IDataNodeView recordNode) : base(recordNode)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Elsalix.PowerView.Instrument
+{
+    internal class PQ92LineValues : BaseLineValues
+    {
+    }
+}

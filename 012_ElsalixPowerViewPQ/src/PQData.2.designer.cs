@@ -1,0 +1,1475 @@
+namespace Elsalix.PowerView.PQ {
+    
+    
+    /// <summary>
+    /// Represents the different values that can be assigned to unit values.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum Unit {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Seconds,
+        
+        /// <remarks/>
+        Cycles,
+        
+        /// <remarks/>
+        UTCDateTime,
+        
+        /// <remarks/>
+        Volts,
+        
+        /// <remarks/>
+        Amps,
+        
+        /// <remarks/>
+        AmpsPerVolt,
+        
+        /// <remarks/>
+        Watts,
+        
+        /// <remarks/>
+        VoltAmps,
+        
+        /// <remarks/>
+        VoltAmpsReactive,
+        
+        /// <remarks/>
+        Ohms,
+        
+        /// <remarks/>
+        Siemens,
+        
+        /// <remarks/>
+        Joules,
+        
+        /// <remarks/>
+        Hertz,
+        
+        /// <remarks/>
+        VoltsPerAmp,
+        
+        /// <remarks/>
+        Celsius,
+        
+        /// <remarks/>
+        Decibels,
+        
+        /// <remarks/>
+        Percent,
+        
+        /// <remarks/>
+        WattHours,
+        
+        /// <remarks/>
+        VAHours,
+        
+        /// <remarks/>
+        VArHours,
+        
+        /// <remarks/>
+        Bytes,
+        
+        /// <remarks/>
+        Degrees,
+        
+        /// <remarks/>
+        Farad,
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        Minutes,
+        
+        /// <remarks/>
+        Hours,
+        
+        /// <remarks/>
+        Days,
+        
+        /// <remarks/>
+        Base,
+        
+        /// <remarks/>
+        Fahrenheit,
+        
+        /// <remarks/>
+        Impulse,
+        
+        /// <remarks/>
+        AmpHour,
+    }
+    
+    /// <summary>
+    ///Identifies the different wiring configurations.
+    ///Only ThreeWire or FourWire is needed.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum WiringConfiguration {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        ThreeWire,
+        
+        /// <remarks/>
+        FourWire,
+    }
+    
+    /// <summary>
+    ///Represents the bitflags of the edges that are set in Trigger settings.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [global::System.FlagsAttribute()]
+    public enum TriggerDirection {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Rise,
+        
+        /// <remarks/>
+        Fall,
+        
+        /// <remarks/>
+        Both,
+    }
+    
+    /// <summary>
+    ///Represents the different Quantity Types currently defined. This should be the data definition
+    ///of a MEASURE tag in the .PQ file.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum QuantityType {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Frequency,
+        
+        /// <remarks/>
+        Frequency10s,
+        
+        /// <remarks/>
+        Frequency10sDetailed,
+        
+        /// <remarks/>
+        FrequencyDeviationPositive,
+        
+        /// <remarks/>
+        FrequencyDeviationNegative,
+        
+        /// <remarks/>
+        ZeroCurrent,
+        
+        /// <remarks/>
+        BatteryVoltage,
+        
+        /// <remarks/>
+        VoltageHarmonic,
+        
+        /// <remarks/>
+        CurrentHarmonic,
+        
+        /// <remarks/>
+        VoltageInterHarmonic,
+        
+        /// <remarks/>
+        CurrentInterHarmonic,
+        
+        /// <remarks/>
+        MultipleHarmonicsAnalysis,
+        
+        /// <remarks/>
+        MultipleInterHarmonicsAnalysis,
+        
+        /// <remarks/>
+        Voltage,
+        
+        /// <remarks/>
+        Current,
+        
+        /// <remarks/>
+        VoltageCrestFactor,
+        
+        /// <remarks/>
+        CurrentCrestFactor,
+        
+        /// <remarks/>
+        VoltageMaxPeak,
+        
+        /// <remarks/>
+        CurrentMaxPeak,
+        
+        /// <remarks/>
+        VoltageMinPeak,
+        
+        /// <remarks/>
+        CurrentMinPeak,
+        
+        /// <remarks/>
+        VoltageMaxPeakRmsSincePeakReset,
+        
+        /// <remarks/>
+        CurrentMaxPeakRmsSincePeakReset,
+        
+        /// <remarks/>
+        VoltageMaxRmsSincePeakReset,
+        
+        /// <remarks/>
+        CurrentMaxRmsSincePeakReset,
+        
+        /// <remarks/>
+        VoltageMinRmsSincePeakReset,
+        
+        /// <remarks/>
+        CurrentMinRmsSincePeakReset,
+        
+        /// <remarks/>
+        VoltageTHD,
+        
+        /// <remarks/>
+        CurrentTHD,
+        
+        /// <remarks/>
+        CurrentTDD,
+        
+        /// <remarks/>
+        FlickerPST1min,
+        
+        /// <remarks/>
+        FlickerPST,
+        
+        /// <remarks/>
+        FlickerPLT,
+        
+        /// <remarks/>
+        FlickerFlags,
+        
+        /// <remarks/>
+        VoltageSymmetryPositive,
+        
+        /// <remarks/>
+        VoltageSymmetryNegative,
+        
+        /// <remarks/>
+        VoltageSymmetryZero,
+        
+        /// <remarks/>
+        CurrentSymmetryPositive,
+        
+        /// <remarks/>
+        CurrentSymmetryNegative,
+        
+        /// <remarks/>
+        CurrentSymmetryZero,
+        
+        /// <remarks/>
+        VoltageUnsymmetryNegative,
+        
+        /// <remarks/>
+        VoltageUnsymmetryZero,
+        
+        /// <remarks/>
+        CurrentUnsymmetryNegative,
+        
+        /// <remarks/>
+        CurrentUnsymmetryZero,
+        
+        /// <remarks/>
+        ApparentPowerPositive,
+        
+        /// <remarks/>
+        ApparentPowerNegative,
+        
+        /// <remarks/>
+        ActivePowerPositive,
+        
+        /// <remarks/>
+        ActivePowerNegative,
+        
+        /// <remarks/>
+        PowerFactorInductivePositive,
+        
+        /// <remarks/>
+        PowerFactorCapacitivePositive,
+        
+        /// <remarks/>
+        PowerFactorInductiveNegative,
+        
+        /// <remarks/>
+        PowerFactorCapacitiveNegative,
+        
+        /// <remarks/>
+        PowerFactorUniversalPositive,
+        
+        /// <remarks/>
+        PowerFactorUniversalNegative,
+        
+        /// <remarks/>
+        PowerFactorUniversal,
+        
+        /// <remarks/>
+        ZeroCrossing,
+        
+        /// <remarks/>
+        DisplacementFactor,
+        
+        /// <remarks/>
+        DisplacementFactorInductive,
+        
+        /// <remarks/>
+        DisplacementFactorInductivePositive,
+        
+        /// <remarks/>
+        DisplacementFactorInductiveNegative,
+        
+        /// <remarks/>
+        DisplacementFactorCapacitive,
+        
+        /// <remarks/>
+        DisplacementFactorCapacitivePositive,
+        
+        /// <remarks/>
+        DisplacementFactorCapacitiveNegative,
+        
+        /// <remarks/>
+        DisplacementFactorUniversal,
+        
+        /// <remarks/>
+        DisplacementFactorUniversalNegative,
+        
+        /// <remarks/>
+        DisplacementFactorUniversalPositive,
+        
+        /// <remarks/>
+        ActiveEnergyPositive,
+        
+        /// <remarks/>
+        ActiveEnergyNegative,
+        
+        /// <remarks/>
+        ReactiveEnergyInductivePositive,
+        
+        /// <remarks/>
+        ReactiveEnergyInductiveNegative,
+        
+        /// <remarks/>
+        ReactiveEnergyCapacitivePositive,
+        
+        /// <remarks/>
+        ReactiveEnergyCapacitiveNegative,
+        
+        /// <remarks/>
+        ApparentEnergyPositive,
+        
+        /// <remarks/>
+        ApparentEnergyNegative,
+        
+        /// <remarks/>
+        ApparentPower,
+        
+        /// <remarks/>
+        ActivePower,
+        
+        /// <remarks/>
+        ReactivePower,
+        
+        /// <remarks/>
+        PowerFactorCapacitive,
+        
+        /// <remarks/>
+        PowerFactorInductive,
+        
+        /// <remarks/>
+        VectorPowerFactorCapacitive,
+        
+        /// <remarks/>
+        VectorPowerFactorInductive,
+        
+        /// <remarks/>
+        DateTime,
+        
+        /// <remarks/>
+        VoltageUnsymmetry,
+        
+        /// <remarks/>
+        CurrentUnsymmetry,
+        
+        /// <remarks/>
+        VoltageSymmetry,
+        
+        /// <remarks/>
+        CurrentSymmetry,
+        
+        /// <remarks/>
+        ReactiveEnergy,
+        
+        /// <remarks/>
+        ApparentEnergy,
+        
+        /// <remarks/>
+        ActiveEnergy,
+        
+        /// <remarks/>
+        PowerFactor,
+        
+        /// <remarks/>
+        PowerFactorVector,
+        
+        /// <remarks/>
+        VoltageRelatedCustomQuantity,
+        
+        /// <remarks/>
+        CurrentRelatedCustomQuantity,
+        
+        /// <remarks/>
+        Temperature,
+        
+        /// <remarks/>
+        Events,
+        
+        /// <remarks/>
+        SignallingEvents,
+        
+        /// <remarks/>
+        Alarms,
+        
+        /// <remarks/>
+        Signaling,
+        
+        /// <remarks/>
+        Signaling3sOverLimitCounter,
+        
+        /// <remarks/>
+        VoltageUnsymmetryPositive,
+        
+        /// <remarks/>
+        CurrentUnsymmetryPositive,
+        
+        /// <remarks/>
+        IpFlags,
+        
+        /// <remarks/>
+        Capacitance,
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergy,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyPositive,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyNegative,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyCapacitivePositive,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyCapacitiveNegative,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyInductivePositive,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyInductiveNegative,
+        
+        /// <remarks/>
+        HarmonicPollution,
+        
+        /// <remarks/>
+        CurrentDistortionReactivePower,
+        
+        /// <remarks/>
+        CurrentDistortionReactivePowerPositive,
+        
+        /// <remarks/>
+        CurrentDistortionReactivePowerNegative,
+        
+        /// <remarks/>
+        VoltageDistortionReactivePower,
+        
+        /// <remarks/>
+        VoltageDistortionReactivePowerPositive,
+        
+        /// <remarks/>
+        VoltageDistortionReactivePowerNegative,
+        
+        /// <remarks/>
+        HarmonicDistortionReactivePower,
+        
+        /// <remarks/>
+        HarmonicDistortionReactivePowerPositive,
+        
+        /// <remarks/>
+        HarmonicDistortionReactivePowerNegative,
+        
+        /// <remarks/>
+        LoadUnbalance,
+        
+        /// <remarks/>
+        ApparentPowerEffective,
+        
+        /// <remarks/>
+        ApparentPowerEffectivePositive,
+        
+        /// <remarks/>
+        ApparentPowerEffectiveNegative,
+        
+        /// <remarks/>
+        PowerFactorEffective,
+        
+        /// <remarks/>
+        DisplacementFactorEffective,
+        
+        /// <remarks/>
+        NegativeSequenceVoltageRatio,
+        
+        /// <remarks/>
+        ZeroSequenceVoltageRatio,
+        
+        /// <remarks/>
+        NegativeSequenceCurrentRatio,
+        
+        /// <remarks/>
+        ZeroSequenceCurrentRatio,
+        
+        /// <remarks/>
+        NegativeSequenceVoltage,
+        
+        /// <remarks/>
+        NegativeSequenceCurrent,
+        
+        /// <remarks/>
+        ZeroSequenceVoltage,
+        
+        /// <remarks/>
+        ZeroSequenceCurrent,
+        
+        /// <remarks/>
+        PositiveSequenceVoltage,
+        
+        /// <remarks/>
+        PositiveSequenceCurrent,
+        
+        /// <remarks/>
+        FundamentalActivePower,
+        
+        /// <remarks/>
+        FundamentalActivePowerPositive,
+        
+        /// <remarks/>
+        FundamentalActivePowerNegative,
+        
+        /// <remarks/>
+        FundamentalApparentPower,
+        
+        /// <remarks/>
+        FundamentalApparentPowerPositive,
+        
+        /// <remarks/>
+        FundamentalApparentPowerNegative,
+        
+        /// <remarks/>
+        FundamentalApparentPowerEffective,
+        
+        /// <remarks/>
+        FundamentalApparentPowerEffectivePositive,
+        
+        /// <remarks/>
+        FundamentalApparentPowerEffectiveNegative,
+        
+        /// <remarks/>
+        UnbalancedFundamentalApparentPower,
+        
+        /// <remarks/>
+        UnbalancedFundamentalApparentPowerPositive,
+        
+        /// <remarks/>
+        UnbalancedFundamentalApparentPowerNegative,
+        
+        /// <remarks/>
+        FundamentalReactivePower,
+        
+        /// <remarks/>
+        FundamentalReactivePowerInductivePositive,
+        
+        /// <remarks/>
+        FundamentalReactivePowerInductiveNegative,
+        
+        /// <remarks/>
+        FundamentalReactivePowerCapacitivePositive,
+        
+        /// <remarks/>
+        FundamentalReactivePowerCapacitiveNegative,
+        
+        /// <remarks/>
+        HarmonicActivePower,
+        
+        /// <remarks/>
+        HarmonicActivePowerPositive,
+        
+        /// <remarks/>
+        HarmonicActivePowerNegative,
+        
+        /// <remarks/>
+        ApparentHarmonicPower,
+        
+        /// <remarks/>
+        ApparentHarmonicPowerPositive,
+        
+        /// <remarks/>
+        ApparentHarmonicPowerNegative,
+        
+        /// <remarks/>
+        ApparentReactivePower,
+        
+        /// <remarks/>
+        ApparentReactivePowerPositive,
+        
+        /// <remarks/>
+        ApparentReactivePowerNegative,
+        
+        /// <remarks/>
+        ReactivePowerInductive,
+        
+        /// <remarks/>
+        ReactivePowerInductivePositive,
+        
+        /// <remarks/>
+        ReactivePowerInductiveNegative,
+        
+        /// <remarks/>
+        ReactivePowerCapacitive,
+        
+        /// <remarks/>
+        ReactivePowerCapacitiveNegative,
+        
+        /// <remarks/>
+        ReactivePowerCapacitivePositive,
+        
+        /// <remarks/>
+        VoltagePositiveDeviationPerc,
+        
+        /// <remarks/>
+        VoltageNegativeDeviationPerc,
+        
+        /// <remarks/>
+        VoltageDeviationPercMaxLimit,
+        
+        /// <remarks/>
+        VoltageDeviationPercMinLimit,
+        
+        /// <remarks/>
+        VoltageDeviationPerc,
+        
+        /// <remarks/>
+        Frequency1MinOver10sDetailed,
+        
+        /// <remarks/>
+        Frequency15MinOver10sDetailed,
+        
+        /// <remarks/>
+        DeltaVoltage,
+        
+        /// <remarks/>
+        Flag,
+        
+        /// <remarks/>
+        Signalling3s,
+        
+        /// <remarks/>
+        KFactor,
+        
+        /// <remarks/>
+        VectorApparentPowerEffectivePositive,
+        
+        /// <remarks/>
+        VectorApparentPowerEffectiveNegative,
+        
+        /// <remarks/>
+        VectorPowerFactorUniversalPositive,
+        
+        /// <remarks/>
+        VectorPowerFactorUniversalNegative,
+        
+        /// <remarks/>
+        VectorPowerFactorUniversal,
+        
+        /// <remarks/>
+        VectorPowerFactorInductivePositive,
+        
+        /// <remarks/>
+        VectorPowerFactorCapacitivePositive,
+        
+        /// <remarks/>
+        VectorPowerFactorInductiveNegative,
+        
+        /// <remarks/>
+        VectorPowerFactorCapacitiveNegative,
+        
+        /// <remarks/>
+        PowerFactorInductivePositiveArithmetic,
+        
+        /// <remarks/>
+        PowerFactorInductiveNegativeArithmetic,
+        
+        /// <remarks/>
+        PowerFactorUniversalNegativeArithmetic,
+        
+        /// <remarks/>
+        PowerFactorCapacitivePositiveArithmetic,
+        
+        /// <remarks/>
+        PowerFactorCapacitiveNegativeArithmetic,
+        
+        /// <remarks/>
+        PowerFactorUniversalPositiveArithmetic,
+        
+        /// <remarks/>
+        PowerFactorUniversalArithmetic,
+        
+        /// <remarks/>
+        ReactivePowerInductivePositiveVector,
+        
+        /// <remarks/>
+        ReactivePowerInductiveNegativeVector,
+        
+        /// <remarks/>
+        ReactivePowerCapacitivePositiveVector,
+        
+        /// <remarks/>
+        ReactivePowerCapacitiveNegativeVector,
+        
+        /// <remarks/>
+        ReactiveEnergyInductivePositiveVector,
+        
+        /// <remarks/>
+        ReactiveEnergyInductiveNegativeVector,
+        
+        /// <remarks/>
+        ReactiveEnergyCapacitivePositiveVector,
+        
+        /// <remarks/>
+        ReactiveEnergyCapacitiveNegativeVector,
+        
+        /// <remarks/>
+        ReactiveEnergyVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorInductivePositiveVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorInductiveNegativeVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorCapacitivePositiveVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorCapacitiveNegativeVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorInductivePositiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorInductiveNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorCapacitivePositiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorCapacitiveNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalNegativeVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalPositiveVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorUniversalPositiveArithmetic,
+        
+        /// <remarks/>
+        TangensInductivePositive,
+        
+        /// <remarks/>
+        TangensInductiveNegative,
+        
+        /// <remarks/>
+        TangensCapacitivePositive,
+        
+        /// <remarks/>
+        TangensCapacitiveNegative,
+        
+        /// <remarks/>
+        FundamentalTotalActivePowerPositive,
+        
+        /// <remarks/>
+        FundamentalTotalActivePowerNegative,
+        
+        /// <remarks/>
+        Tangens,
+        
+        /// <remarks/>
+        FundamentalReactivePowerNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalReactivePowerPositiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalApparentPowerPositiveVector,
+        
+        /// <remarks/>
+        FundamentalApparentPowerNegativeVector,
+        
+        /// <remarks/>
+        ReactivePowerPositiveArithmetic,
+        
+        /// <remarks/>
+        ApparentPowerPositiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalApparentPowerNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalApparentPowerPositiveArithmetic,
+        
+        /// <remarks/>
+        ReactivePowerNegativeArithmetic,
+        
+        /// <remarks/>
+        ApparentPowerNegativeArithmetic,
+        
+        /// <remarks/>
+        VectorApparentPowerEffective,
+        
+        /// <remarks/>
+        FundamentalReactivePowerArithmetic,
+        
+        /// <remarks/>
+        ApparentPowerArithmetic,
+        
+        /// <remarks/>
+        ReactivePowerArithmetic,
+        
+        /// <remarks/>
+        PowerFactorArithmetic,
+        
+        /// <remarks/>
+        PowerFactorCapacitiveArithmetic,
+        
+        /// <remarks/>
+        PowerFactorInductiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalTotalActivePower,
+        
+        /// <remarks/>
+        ReactivePowerVector,
+        
+        /// <remarks/>
+        FundamentalApparentPowerVector,
+        
+        /// <remarks/>
+        FundamentalApparentPowerArithmetic,
+        
+        /// <remarks/>
+        FundamentalPowerFactorVector,
+        
+        /// <remarks/>
+        FundamentalPowerFactorArithmetic,
+        
+        /// <remarks/>
+        FundamentalReactivePowerVector,
+        
+        /// <remarks/>
+        VoltageUnbalancePositivePhase,
+        
+        /// <remarks/>
+        VoltageUnbalanceNegativePhase,
+        
+        /// <remarks/>
+        VoltageUnbalanceZeroPhase,
+        
+        /// <remarks/>
+        CurrentUnbalancePositivePhase,
+        
+        /// <remarks/>
+        CurrentUnbalanceNegativePhase,
+        
+        /// <remarks/>
+        CurrentUnbalanceZeroPhase,
+        
+        /// <remarks/>
+        VoltageUnbalancePositiveAmplitude,
+        
+        /// <remarks/>
+        VoltageUnbalanceNegativeAmplitude,
+        
+        /// <remarks/>
+        VoltageUnbalanceZeroAmplitude,
+        
+        /// <remarks/>
+        CurrentUnbalancePositiveAmplitude,
+        
+        /// <remarks/>
+        CurrentUnbalanceNegativeAmplitude,
+        
+        /// <remarks/>
+        CurrentUnbalanceZeroAmplitude,
+        
+        /// <remarks/>
+        FundamentalTotalLoadUnbalance,
+        
+        /// <remarks/>
+        FundamentalTotalLoadUnbalanceNegative,
+        
+        /// <remarks/>
+        FundamentalTotalLoadUnbalancePositive,
+        
+        /// <remarks/>
+        HarmonicPollutionNegative,
+        
+        /// <remarks/>
+        HarmonicPollutionPositive,
+        
+        /// <remarks/>
+        BatteryTemperature,
+        
+        /// <remarks/>
+        PowerHarmonicPositive,
+        
+        /// <remarks/>
+        PowerHarmonicNegative,
+        
+        /// <remarks/>
+        PowerHarmonic,
+        
+        /// <remarks/>
+        InverterVoltage,
+        
+        /// <remarks/>
+        InverterCurrent,
+        
+        /// <remarks/>
+        InverterActivePower,
+        
+        /// <remarks/>
+        InverterActivePowerDc,
+        
+        /// <remarks/>
+        InverterApparentPowerAc,
+        
+        /// <remarks/>
+        InverterVoltageRms,
+        
+        /// <remarks/>
+        InverterVoltageDc,
+        
+        /// <remarks/>
+        InverterVoltageAc,
+        
+        /// <remarks/>
+        InverterCurrentRms,
+        
+        /// <remarks/>
+        InverterCurrentDc,
+        
+        /// <remarks/>
+        InverterCurrentAc,
+        
+        /// <remarks/>
+        InverterActivePowerPositive,
+        
+        /// <remarks/>
+        InverterActivePowerNegative,
+        
+        /// <remarks/>
+        InverterActivePowerDcPositive,
+        
+        /// <remarks/>
+        InverterActivePowerDcNegative,
+        
+        /// <remarks/>
+        InverterApparentPowerAcPositive,
+        
+        /// <remarks/>
+        InverterApparentPowerAcNegative,
+        
+        /// <remarks/>
+        InverterEfficiency,
+        
+        /// <remarks/>
+        InverterRippleFactor,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyPositiveArithmetic,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyNegativeArithmetic,
+        
+        /// <remarks/>
+        FundamentalReactiveEnergyArithmetic,
+        
+        /// <remarks/>
+        InverterActiveEnergyDcPositive,
+        
+        /// <remarks/>
+        InverterActiveEnergyDcNegative,
+        
+        /// <remarks/>
+        InverterActiveEnergyDc,
+        
+        /// <remarks/>
+        Error,
+        
+        /// <remarks/>
+        MeterEnergy,
+        
+        /// <remarks/>
+        ApparentEnergyEffectivePositive,
+        
+        /// <remarks/>
+        ApparentEnergyEffectiveNegative,
+        
+        /// <remarks/>
+        TransformerDeratingFactor,
+        
+        /// <remarks/>
+        PartialWeightedHarmonicDistortionVoltage,
+        
+        /// <remarks/>
+        PartialWeightedHarmonicDistortionCurrent,
+        
+        /// <remarks/>
+        ActivePowerSumNegative,
+        
+        /// <remarks/>
+        ReactivePowerSumNegative,
+        
+        /// <remarks/>
+        ActivePowerSumPositive,
+        
+        /// <remarks/>
+        ReactivePowerSumPositive,
+        
+        /// <remarks/>
+        ActivePowerSum,
+        
+        /// <remarks/>
+        ReactivePowerSum,
+    }
+    
+    /// <summary>
+    /// Identifies the representation reference of the CLASS tag.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum Representation {
+        
+        /// <remarks/>
+        Undefined,
+        
+        /// <remarks/>
+        ActualValues,
+        
+        /// <remarks/>
+        EquallySpacedArray,
+    }
+    
+    /// <summary>
+    /// Represents the different Record Types defined.
+    /// This value should be dependent on the RECORDER tag ´s subtype.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum RecordMainType {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        IP,
+        
+        /// <remarks/>
+        WaveformSnapshot,
+        
+        /// <remarks/>
+        PowerQualityEN50160,
+        
+        /// <remarks/>
+        PowerQualityGOST,
+        
+        /// <remarks/>
+        IpVoltageEvents,
+        
+        /// <remarks/>
+        VoltageEventTable,
+        
+        /// <remarks/>
+        AlarmTable,
+        
+        /// <remarks/>
+        Chinese,
+        
+        /// <remarks/>
+        GeneralRecording,
+        
+        /// <remarks/>
+        EVMENO,
+
+        /// <remarks/>
+        Emeter,
+    }
+    
+    /// <summary>
+    /// Represents the list of recorder sub types.
+    /// Is used for the RecordingType bitFields in the management of Harmonics/Interharmonics.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [global::System.FlagsAttribute()]
+    public enum RecordSubType {
+        
+        /// <remarks/>
+        None = 0,
+        
+        /// <remarks/>
+        General = 1 << 0,
+        
+        /// <remarks/>
+        UIF = 1 << 1,
+        
+        /// <remarks/>
+        Power = 1 << 2,
+        
+        /// <remarks/>
+        Harmonics = 1 << 3,
+        
+        /// <remarks/>
+        IHarmonics = 1 << 4,
+        
+        /// <remarks/>
+        Signaling = 1 << 5,
+        
+        /// <remarks/>
+        EN50160 = 1 << 6,
+        
+        /// <remarks/>
+        Inrush = 1 << 7,
+        
+        /// <remarks/>
+        Vector = 1 << 8,
+        
+        /// <remarks/>
+        Flicker = 1 << 9,
+        
+        /// <remarks/>
+        Triggered = 1 << 10,
+        
+        /// <remarks/>
+        Transient = 1 << 11,
+        
+        /// <remarks/>
+        Symmetry = 1 << 12,
+        
+        /// <remarks/>
+        Circular = 1 << 13,
+        
+        /// <remarks/>
+        GOST = 1 << 14,
+        
+        /// <remarks/>
+        InrushXt = 1 << 15,
+        
+        /// <remarks/>
+        Unknown = 1 << 27,
+
+        /// <remarks/>
+        Emeter = 1 << 16,
+    }
+    
+    /// <summary>
+    ///Flags different Sources of a trigger point.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [global::System.FlagsAttribute()]
+    public enum TriggerSource {
+        
+        /// <remarks/>
+        None = 0,
+        
+        /// <remarks/>
+        Manual = 1,
+        
+        /// <remarks/>
+        Events = 2,
+        
+        /// <remarks/>
+        Alarms = 4,
+        
+        /// <remarks/>
+        DiffVoltage = 8,
+    }
+    
+    /// <summary>
+    ///Determines the the exact time at which the recording should start.
+    ///</summary>
+    public enum RecordingStartTime {
+        
+        /// <remarks/>
+        Rounded,
+        
+        /// <remarks/>
+        Immediately,
+    }
+
+    /// <summary>
+    ///Describes how Records' timestamps were synced with the start of recording
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum RecordSyncType {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        Unsynchronized,
+        
+        /// <remarks/>
+        SyncWithRTCstart,
+    }
+    
+    /// <summary>
+    ///Represents the cause that started the recording.
+    ///</summary>
+    public enum RecordStartCause {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        Pressed,
+        
+        /// <remarks/>
+        Time,
+        
+        /// <remarks/>
+        Auto,
+    }
+    
+    /// <summary>
+    /// Represents the bitflags of the Cause that triggered the end of the recording.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [global::System.FlagsAttribute()]
+    public enum RecordStopCause {
+        /// <remarks/>
+        Undefined = 0,
+        /// <remarks/>
+        ProgrammedStop = 1 << 0,
+        /// <remarks/>
+        ManualStop = 1 << 1,
+        /// <remarks/>
+        MemoryFull = 1 << 2,
+        /// <remarks/>
+        BatteryLow = 1 << 3,
+        /// <remarks/>
+        RecycleSuccess = 1 << 4,
+        /// <remarks/>
+        RecycleDataLost = 1 << 5,
+        /// <remarks/>
+        RecordEndTimeEstimated = 1 << 6,
+        /// <remarks/>
+        ScopeSavedWhileRecorderActive = 1 << 28,
+        /// <remarks/>
+        RecordingRecovered = 1 << 29,
+        /// <remarks/>
+        FinishedSuccessfully = 1 << 30,
+        /// <remarks/>
+        SDCardFull = 1 << 10,
+    }
+    
+    /// <summary>
+    ///Represents the different prefixes associated with unit symbols.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum UnitPrefix {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Yocto,
+        
+        /// <remarks/>
+        Zepto,
+        
+        /// <remarks/>
+        Atto,
+        
+        /// <remarks/>
+        Femto,
+        
+        /// <remarks/>
+        Pico,
+        
+        /// <remarks/>
+        Nano,
+        
+        /// <remarks/>
+        Micro,
+        
+        /// <remarks/>
+        Milli,
+        
+        /// <remarks/>
+        Kilo,
+        
+        /// <remarks/>
+        Mega,
+        
+        /// <remarks/>
+        Giga,
+        
+        /// <remarks/>
+        Tera,
+        
+        /// <remarks/>
+        Peta,
+        
+        /// <remarks/>
+        Exa,
+        
+        /// <remarks/>
+        Zetta,
+        
+        /// <remarks/>
+        Yotta,
+    }
+    
+    /// <summary>
+    ///Represents the different complexities associated with a recording.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    public enum RecordComplexity {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        Simple,
+        
+        /// <remarks/>
+        Standard,
+        
+        /// <remarks/>
+        Extended,
+        
+        /// <remarks/>
+        NotApplicable,
+    }
+    
+    
+    /// <summary>
+    /// Created for 'backward' compatibility with older pqd files.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [global::System.FlagsAttribute()]
+    public enum SelectedQ {
+        /// <remarks/>
+        Undefined = -1,
+        /// <remarks/>
+        Q = 0,
+        /// <remarks/>
+        QPlus = 0x1,
+    }
+    
+    /// <summary>
+    ///Represents the bitflags of recording harmonics included in recordings. Add new items at the end.
+    ///</summary>
+    public enum RecHarmonicsIncluded {
+        /// <remarks/>
+        Unknown = -9999999,
+        /// <remarks/>
+        Limited = 0,
+        /// <remarks/>
+        HarmonicsAll = 1,
+        /// <remarks/>
+        HarmonicsInterharmonicsAll = 2,
+    }
+    
+    /// <remarks/>
+    public enum VSFrequency {
+        /// <remarks/>
+        Freq50 = 0,
+        /// <remarks/>
+        Freq60 = 1,
+    }
+    
+    /// <remarks/>
+    public enum VSMemory {
+        /// <remarks/>
+        Linear = 0,
+        /// <remarks/>
+        Circular = 1,
+    }
+    
+    /// <remarks/>
+    public enum VSMode {
+        /// <remarks/>
+        Events = 0,
+        /// <remarks/>
+        Periodics = 1,
+    }
+    
+    /// <remarks/>
+    public enum VSVoltage {
+        /// <remarks/>
+        Volt230 = 0,
+        /// <remarks/>
+        Volt120 = 1,
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using Elsalix.PowerView.Common;
+
+namespace Elsalix.PowerView.Presentation.Commands
+{
+	public class PropertyChangeCommand : ICommand
+	{
+		private readonly string _propertyName;
+		private readonly string _localizedCommandName;
+
+		private readonly object _instance;
+		protected readonly object _newValue;
+		protected readonly object _oldValue;
+
+		private readonly bool _setNewValueInExecute;
+
+		/// <summary>
+		/// Without a new value, Execute changes nothing; the caller has already set the property
+		/// and this only records it.
+		/// </summary>
+		public PropertyChangeCommand(object instance, string propertyName, string localizedCommandName)
+			: this(instance, propertyName, localizedCommandName, null, false)
+		{
+		}
+
+		public PropertyChangeCommand(object instance, string propertyName, string localizedCommandName, object newValue)
+			: this(instance, propertyName, localizedCommandName, newValue, true)
+		{
+		}
+
+		public PropertyChangeCommand(object instance, string propertyName, string localizedCommandName, object newValue, bool setNewValueInExecute)
+		{
+			_instance = instance;
+			_propertyName = propertyName;
+			_localizedCommandName = localizedCommandName;
+			_setNewValueInExecute = setNewValueInExecute;
+
+			_newValue = newValue;
+			// Old value is captured at construction, so the command must be built before the
+			// property is changed.
+			_oldValue = PropertyAccessorCache.GetValue(instance, propertyName);
+		}
+
+		public virtual string Name
+		{
+			get { return _localizedCommandName; }
+		}
+
+		public bool Execute()
+		{
+			if (_setNewValueInExecute)
+			{
+				// Reference comparison: boxed value types or distinct equal strings are never
+				// equal here, so this catches only the same object or both null.
+				if (_newValue == _oldValue)
+				{
+					return false;
+				}
+
+				PropertyAccessorCache.SetValue(_instance, _propertyName, _newValue);
+			}
+
+			return true;
+		}
+
+		public void Undo()
+		{
+			PropertyAccessorCache.SetValue(_instance, _propertyName, _oldValue);
+		}
+
+		public void Redo()
+		{
+			PropertyAccessorCache.SetValue(_instance, _propertyName, _newValue);
+		}
+
+		public bool CanUndo
+		{
+			// Throws if the current property value is null.
+			get { return !PropertyAccessorCache.GetValue(_instance, _propertyName).Equals(_oldValue); }
+		}
+
+		public bool CanRedo
+		{
+			// Throws if the current property value is null.
+			get { return !PropertyAccessorCache.GetValue(_instance, _propertyName).Equals(_newValue); }
+		}
+
+	}
+}

@@ -1,0 +1,50 @@
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.Presentation
+{
+    /// <summary>
+    /// Leaf that refuses a second PstIndependent or PowerFrequency channel once a filtered entry of
+    /// that same type is present.
+    /// </summary>
+    public class FrequencyQuantityLeaf : QuantityLeafGroupNode
+    {
+        public FrequencyQuantityLeaf(string name, params QuantityType[] quantityTypes) : base(name, quantityTypes)
+        {
+
+        }
+
+        public override bool CanAcceptNode(DataNode dataNode)
+        {
+            // The filtered-item check only narrows an accepted result; a node the base rejects
+            // stays rejected.
+            var retVal = base.CanAcceptNode(dataNode);
+            if (retVal)
+            {
+                foreach (QuantityInfo filteredInfo in FilteredItems)
+                {
+                    // Compares the raw QuantityType here, unlike the base, which strips qualifier
+                    // and sign before comparing.
+                    if (dataNode.QuantityType == QuantityType.PstIndependent && filteredInfo.QuantityType == QuantityType.PstIndependent)
+                    { return false; }
+                    if (dataNode.QuantityType == QuantityType.PowerFrequency && filteredInfo.QuantityType == QuantityType.PowerFrequency)
+                    { return false; }
+                }
+            }
+            return retVal;
+        }
+    }
+
+    /// <summary>
+    /// Groups short-term, long-term and instantaneous flicker channels under the flicker category
+    /// name.
+    /// </summary>
+    public class FlickerGroup : QuantityLeafGroupNode
+    {
+        public FlickerGroup()
+            : base(Localization.GetQuantityCategory(QuantityCategory.Flicker),
+                QuantityType.Pst,
+                QuantityType.Plt,
+                QuantityType.Pinst)
+        { }
+    }
+}

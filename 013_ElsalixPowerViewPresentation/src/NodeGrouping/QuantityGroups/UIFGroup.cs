@@ -1,0 +1,35 @@
+using System.Drawing;
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
+{
+    public class UIFGroup : MultipleGroupNodeGroup
+    {
+        public UIFGroup()
+        {
+            // Maximum frequency and, through the filter list, averaged frequency appear under the
+            // frequency leaf.
+            var frequencyNode = new FrequencyQuantityLeaf(Localization.GetQuantityType(QuantityType.Frequency),QuantityType.Frequency, QuantityType.MaximumFrequency);
+            frequencyNode.AddToFilterList(new QuantityInfo(QuantityType.AveragedFrequency, PhaseType.UNDEFINED));
+            AddNode(new QuantityLeafGroupNode(QuantityType.Voltage));
+            AddNode(new QuantityLeafGroupNode(QuantityType.Current));
+            AddNode(frequencyNode);
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageDeviation));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageUnbalance));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageInterruption)); 
+        }
+
+        public override string GroupName
+        {
+            get
+            {
+                return Localization.GetGroupName("UIf");
+            }
+        }
+
+        public override Bitmap GroupIcon
+        {
+            get { return Localization.GetSmallIconByQuantity(QuantityType.Voltage); }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
+using Elsalix.PowerView.V3.Common.Calculator;
+
+namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
+{
+    /// <summary>
+    /// Picks which recorded quantity is the divisor for harmonic pollution, based on wiring and
+    /// energy direction.
+    /// </summary>
+    class HarmonicPollutionDirectionQuantityFactory : IHarmonicPollutionQuantityProvider
+    {
+        private class HarmonicPollutionDirectionQuantityTypeConsumed : IHarmonicPollutionDirectionQuantity
+        {
+            public QuantityType Qtype => QuantityType.ApparentEnergyConsumed;
+        }
+
+        private class HarmonicPollutionDirectionQuantityTypeGenerated : IHarmonicPollutionDirectionQuantity
+        {
+            public QuantityType Qtype => QuantityType.ApparentEnergyGenerated;
+        }
+
+        /// <summary>
+        /// One-wire recordings use the N reactive energy of the matching direction as the divisor.
+        /// </summary>
+        private class HarmonicPollutionDirectionQuantityTypeConsumedOneWire : IHarmonicPollutionDirectionQuantity
+        {
+            public QuantityType Qtype => QuantityType.NReactiveEnergyConsumed;
+        }
+
+        private class HarmonicPollutionDirectionQuantityTypeGeneratedOneWire : IHarmonicPollutionDirectionQuantity
+        {
+            public QuantityType Qtype => QuantityType.NReactiveEnergyGenerated;
+        }
+
+        public IHarmonicPollutionDirectionQuantity GetType(EnergyDirection direction, PhaseWiring wiring)
+        {
+            // Any direction other than Generated is treated as Consumed, so an unknown direction
+            // gets the consumed quantity.
+            if (wiring == PhaseWiring.OneWire)
+            {
+                if (direction == EnergyDirection.Generated)
+                {
+                    return new HarmonicPollutionDirectionQuantityTypeGeneratedOneWire();
+                }
+                else
+                {
+                    return new HarmonicPollutionDirectionQuantityTypeConsumedOneWire();
+                }
+            }
+            else
+            {
+                if (direction == EnergyDirection.Generated)
+                {
+                    return new HarmonicPollutionDirectionQuantityTypeGenerated();
+                }
+                else
+                {
+                    return new HarmonicPollutionDirectionQuantityTypeConsumed();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
+
+namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
+{
+    /// <summary>
+    /// Lists the demand quantities P, S, QR and QI for the wiring, independent of energy direction.
+    /// </summary>
+    class WiringBasedEnergyDemand : IWiringBasedQuantityInfo
+    {
+        private readonly PhaseWiring _wiring;
+
+        public WiringBasedEnergyDemand(PhaseWiring wiring)
+        {
+            _wiring = wiring;
+        }
+
+        public IEnumerable<IQuantityInfo> GetInfo()
+        {
+            var phaseType = PhaseType.LineNeutral;
+            int phaseNumber = 0;
+
+            // One-wire recordings read the Total phase with phase number 1; every other wiring
+            // keeps LineNeutral with phase number 0.
+            if (_wiring == PhaseWiring.OneWire)
+            {
+                phaseType = PhaseType.Total;
+                phaseNumber = 1;
+            }
+
+            yield return new QuantityInfo().SetQuantityType(QuantityType.P_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.S_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.QR_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.QI_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
+
+namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
+{
+    /// <summary>
+    /// Supplies the single quantity used for maximum power demand, the error energy of the selected
+    /// direction.
+    /// </summary>
+    class WiringBasedMaxPowerDemand : IWiringBasedQuantityInfo
+    {
+        private readonly PhaseWiring _wiring;
+        private readonly EnergyDirection _energyDirection;
+
+        public WiringBasedMaxPowerDemand(PhaseWiring wiring, EnergyDirection energyDirection)
+        {
+            _wiring = wiring;
+            _energyDirection = energyDirection;
+        }
+
+        public IEnumerable<IQuantityInfo> GetInfo()
+        {
+            QuantityType qType;
+
+            // Any direction other than Consumed selects the generated error energy.
+            if(_energyDirection == EnergyDirection.Consumed)
+                qType = QuantityType.ErrorEnergyConsumed;
+            else
+                qType = QuantityType.ErrorEnergyGenerated;
+
+            var phaseType = PhaseType.LineNeutral;
+            int phaseNumber = 0;
+
+            // Same phase selection as the other wiring-based providers: one-wire reads Total phase
+            // 1, others LineNeutral phase 0.
+            if (_wiring == PhaseWiring.OneWire)
+            {
+                phaseType = PhaseType.Total;
+                phaseNumber = 1;
+            }
+
+            yield return new QuantityInfo().SetQuantityType(qType).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Elsalix.PowerView.Reporting.GOST
+{
+    /// <summary>
+    /// Supplies the report identifier string.
+    /// </summary>
+    internal interface IReportEnumerator
+    {
+        string GetReportId();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Elsalix.PowerView.Reporting.IEEE519
+{
+    public interface ITddCriteriaModifier
+    {
+        double GetMultiplier(int harmonicNumber);
+    }
+}

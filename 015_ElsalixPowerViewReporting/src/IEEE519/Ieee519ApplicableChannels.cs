@@ -1,0 +1,18 @@
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Interfaces;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Elsalix.PowerView.Reporting.IEEE519
+{
+	public class Ieee519ApplicableChannels : IApplicableChannels
+	{
+		public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord rec)
+		{
+			// Keeps only the harmonic voltage, harmonic current and harmonic power channels. The
+			// result is lazy and is evaluated only when enumerated.
+			return rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.Harm_VCHZ1 ||
+			x.QuantityInfo.QuantityType == QuantityType.Harm_ICHZ1 || x.QuantityInfo.QuantityType == QuantityType.Harm_Power);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
+
+namespace Elsalix.PowerView.Reporting.PV.Chinese
+{
+    /// <summary>
+    /// Builds the report and displays it to the user.
+    /// </summary>
+    public interface IReportGenerator
+    {
+        void ShowReport();
+    }
+}

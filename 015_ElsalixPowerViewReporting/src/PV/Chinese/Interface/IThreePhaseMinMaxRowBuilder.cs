@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Elsalix.PowerView.Common.Extensions;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
+using Elsalix.PowerView.Reporting.PV.Common.Extensions;
+using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
+
+namespace Elsalix.PowerView.Reporting.PV.Chinese.Interface
+{
+    /// <summary>
+    /// Reduces a set of measurements to a single row of per-phase minimum and maximum values.
+    /// </summary>
+    internal interface IThreePhaseMinMaxRowBuilder
+    {
+        ThreePhaseMinMaxRow Build(IEnumerable<PQMeasurement> measurments);
+    }
+}

@@ -1,0 +1,13 @@
+using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
+using Elsalix.PowerView.Reporting.PV.ContractsEN50160.DataRow;
+
+namespace Elsalix.PowerView.Reporting.PV.Chinese.Interface
+{
+    /// <summary>
+    /// Builds one row holding minimum and maximum values for three phases.
+    /// </summary>
+    public interface IThreePhaseMinMaxRowBuilder2
+    {
+        ThreePhaseMinMaxRow Build();
+    }
+}

@@ -1,0 +1,4 @@
+namespace Elsalix.PowerView.Reporting.PV.Chinese {
+    partial class PageRow4LastRow: IPageRowGenerator {
+    }
+}

@@ -1,0 +1,16 @@
+using Elsalix.PowerView.V3.Common.Specification.Framework;
+using Elsalix.PowerView.V3.Common.Xml;
+
+namespace Elsalix.PowerView.V3.Common.Events
+{
+    /// <summary>
+    /// True only when the attribute is exactly "1"; any other text, including "0", counts as false.
+    /// </summary>
+    public class IsToGlobalUnitedEvent : ISpecification<EventsRecord.Transition>
+    {
+        public bool IsSatisfiedBy(EventsRecord.Transition entity)
+        {
+            return entity.IS_TRANSITION_TO_GLOBAL_UNITED_EVENT == "1";
+        }
+    }
+}

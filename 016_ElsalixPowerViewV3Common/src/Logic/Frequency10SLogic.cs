@@ -1,0 +1,83 @@
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Xml.SnapshotRecord;
+
+namespace Elsalix.PowerView.V3.Common.Logic
+{
+    public class Frequency10SLogic : IFrequencyLogic, IFrequencySyncLogic
+    {
+        private readonly ProjectUIF_RESULTS _results;
+        private readonly PhaseWiring _phaseWiring;
+        private readonly string _synchronization;
+
+        public Frequency10SLogic(ProjectUIF_RESULTS results, string synchronization, PhaseWiring phaseWiring)
+        {
+            _results = results;
+            _phaseWiring = phaseWiring;
+            _synchronization = synchronization;
+        }
+
+        /// <summary>
+        /// M1N–M4N always use the L1 10 s frequency. M12, M22 and M23 use L12 for sync "1" and L1
+        /// for sync "2". Any other sync code or wiring gives an empty string.
+        /// </summary>
+        public string GetFrequency()
+        {
+            switch (_phaseWiring)
+            {
+                case PhaseWiring.M1N:
+                case PhaseWiring.M2N:
+                case PhaseWiring.M3N:
+                case PhaseWiring.M4N:
+                    return _results.L1.f_10s;
+                case PhaseWiring.M12:
+                case PhaseWiring.M22:
+                case PhaseWiring.M23:
+                    if (_synchronization == "1")
+                    {
+                        return _results.L12.f_10s;
+                    }
+
+                    if (_synchronization == "2")
+                    {
+                        return _results.L1.f_10s;
+                    }
+
+                    break;
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Must stay in step with GetFrequency so that the quantity describes the value actually
+        /// read. Phase 0 with count 0 marks the case where no frequency source was chosen.
+        /// </summary>
+        public QuantityInfo GetQuantityInfo()
+        {
+            switch (_phaseWiring)
+            {
+                case PhaseWiring.M1N:
+                case PhaseWiring.M2N:
+                case PhaseWiring.M3N:
+                case PhaseWiring.M4N:
+                    return    new QuantityInfo(QuantityType.Frequency10s, PhaseType.L1, 1);
+                case PhaseWiring.M12:
+                case PhaseWiring.M22:
+                case PhaseWiring.M23:
+                    if (_synchronization == "1")
+                    {
+                        return new QuantityInfo(QuantityType.Frequency10s, PhaseType.L12, 1);
+                    }
+
+                    if (_synchronization == "2")
+                    {
+                        return new QuantityInfo(QuantityType.Frequency10s, PhaseType.L1, 1);
+                    }
+
+                    break;
+            }
+
+            return new QuantityInfo(QuantityType.Frequency10s, 0, 0);
+        }
+    }
+}

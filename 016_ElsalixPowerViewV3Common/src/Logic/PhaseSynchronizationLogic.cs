@@ -1,0 +1,13 @@
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.V3.Common.Logic
+{
+    public class PhaseSynchronizationLogic : IPhaseSynchronizationLogic
+    {
+        public QuantityType GetSynchronization(string syncString)
+        {
+            // Only "2" maps to PhaseSequence. Any other string, including null, gives PhaseAngle.
+            return syncString != "2" ? QuantityType.PhaseAngle : QuantityType.PhaseSequence;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.PQ.Calculator;
+using Elsalix.PowerView.V3.Common.Calculator;
+
+namespace Elsalix.PowerView.V3.Common.Mean
+{
+	public class IntervalBasedCalculatorProvider : IProcessAlgorithmProvider<ICalculator>
+	{
+		private readonly AverageIntervalCalculatorProviderFactory _avgCalculatorProvider = 
+			new AverageIntervalCalculatorProviderFactory(true);
+
+		/// <summary>
+		/// The exception names "pqChannel" although the checked value is the parent channel of the
+		/// measurement.
+		/// </summary>
+		public ICalculator Get(PQMeasurement measurement)
+		{
+			var parentChannel = measurement.ParentChannel;
+			
+			if (parentChannel == null) 
+				throw new ArgumentNullException("pqChannel");
+
+			var qType = parentChannel.QuantityInfo.QuantityType;
+			return GetBy(measurement.IntervalType, qType);
+		}
+
+		/// <summary>
+		/// Max-like and indexed types ignore the quantity type; only average types use it to choose
+		/// a calculator.
+		/// </summary>
+		private ICalculator GetBy(IntervalType intervalType, QuantityType qType)
+		{
+			switch (intervalType)
+			{
+				case IntervalType.Min:
+					return new MinCalc();
+				
+				case IntervalType.Max:
+				case IntervalType.Pst:
+				case IntervalType.Plt:
+				case IntervalType.Phasor:
+				case IntervalType.PqMax:
+				case IntervalType.PowerMax:
+				case IntervalType.Stamps:
+					return new MaxCalc();
+				
+				case IntervalType.Spectrum:
+				case IntervalType.InrushCurrent:
+					return new IndexedItemCalc();
+				
+				default:
+					return _avgCalculatorProvider.Get(intervalType).GetCalculator(qType);
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
+{
+    /// <summary>
+    /// The time axis is one DateTime per logged interval. The sequence is enumerated twice, once by
+    /// ToArray and once by Count.
+    /// </summary>
+    public class GeneralRecordAxisBuilder : IPQTimeAxisBuilder
+    {
+        private readonly IEnumerable<DateTime> _data;
+
+        public GeneralRecordAxisBuilder(IEnumerable<DateTime> data)
+        {
+            _data = data;
+        }
+
+        public PQTimeAxis Create()
+        {
+            return new PQTimeAxis
+            {
+                ActualDateTime = _data.ToArray(),
+                NumberOfSamples = (ulong)_data.Count(),
+                QuantityType = QuantityType.TimeAxis,
+                Unit = Unit.dd_mm_yyyy,
+                Representation = Representation.BinValue,
+            };
+        }
+    }
+}

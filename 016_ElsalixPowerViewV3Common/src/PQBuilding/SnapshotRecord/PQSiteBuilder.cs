@@ -1,0 +1,12 @@
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
+{
+    public class PQSiteBuilder: IPQSiteBuilder
+    {
+        public PQSite Get()
+        {
+            return new PQSite();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Enumeration;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
+{
+    /// <summary>
+    /// Maps the positive-sequence voltage under "sym/Up" to min, max, rms and fast measurements.
+    /// </summary>
+    public class PositiveSequenceVoltageMapConfig : BaseMapConfigs
+    {
+        private readonly XPathNavigator _navigator;
+
+        public PositiveSequenceVoltageMapConfig(XPathNavigator navigator)
+        {
+            _navigator = navigator;
+        }
+
+        protected override GeneralRecordXmlElementType GetElementType()
+        {
+            return GeneralRecordXmlElementType.PositiveSequenceVoltage;
+        }
+
+        protected override void Init(string channelXpath)
+        {
+            var quantityType = GetElementType().GetQuantityType();
+            var mainXpath = channelXpath + "/sym/Up/";
+
+            // The fast interval reads "rms", the same node as AGGREGATED, for every file version.
+            var configs = new Dictionary<IntervalType, string>
+                          {
+                              { IntervalType.AGGREGATED_95_MIN, "min" },
+                              { IntervalType.AGGREGATED_95_MAX, "max" },
+                              { IntervalType.AGGREGATED, "rms" },
+                              { IntervalType.AGREGATED_FAST, "rms" }
+                          };
+
+            var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);
+
+            List = aggregatedBuilder.BuildChannels();
+        }
+    }
+}

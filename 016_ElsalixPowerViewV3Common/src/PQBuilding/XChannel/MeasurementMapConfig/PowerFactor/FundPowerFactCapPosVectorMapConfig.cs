@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Enumeration;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.PowerFactor
+{
+    /// <summary>
+    /// Maps the capacitive positive vector fundamental power factor from the pt/FUNDAMENTAL
+    /// subfolder named after the element.
+    /// </summary>
+    public class FundPowerFactCapPosVectorMapConfig : BaseMapConfigs
+    {
+        private readonly XPathNavigator _navigator;
+
+        public FundPowerFactCapPosVectorMapConfig(XPathNavigator navigator)
+        {
+            _navigator = navigator;
+        }
+
+        protected override GeneralRecordXmlElementType GetElementType() => GeneralRecordXmlElementType.FundamentalPowerFactorCapacitivePositiveVector;
+
+        protected override void Init(string channelXpath)
+        {
+            var quantityType = GetElementType().GetQuantityType();
+
+
+            // The subfolder is derived from the display name, so it must equal the tag used in the
+            // record.
+            var baseXpath = $"{channelXpath}/pt/FUNDAMENTAL/{GetElementType().DisplayName}/";
+
+            var subintervalTagDictionary = new Dictionary<IntervalType, string>
+            {
+                {IntervalType.MIN, "min" },
+                {IntervalType.MAX, "max" },
+                {IntervalType.AVG, "avg" },
+                {IntervalType.AVG_ALTERNATIVE, "avgA" }
+            };
+
+            var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);
+            List = pqConcreteMeasurementsBuilder.BuildChannels();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Enumeration;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.PowerFactor
+{
+    /// <summary>
+    /// Maps the inductive positive arithmetic fundamental power factor from the pt/FUNDAMENTAL
+    /// subfolder named after the element.
+    /// </summary>
+    public class FundPowerFactIndPosArithmeticMapConfig : BaseMapConfigs
+    {
+        private readonly XPathNavigator _navigator;
+
+        public FundPowerFactIndPosArithmeticMapConfig(XPathNavigator navigator)
+        {
+            _navigator = navigator;
+        }
+
+        protected override GeneralRecordXmlElementType GetElementType() => GeneralRecordXmlElementType.FundamentalPowerFactorInductivePositiveArithmetic;
+
+        protected override void Init(string channelXpath)
+        {
+            var quantityType = GetElementType().GetQuantityType();
+
+
+            // The subfolder comes from the display name. Two element types sharing a display name
+            // would read the same nodes.
+            var baseXpath = $"{channelXpath}/pt/FUNDAMENTAL/{GetElementType().DisplayName}/";
+
+            var subintervalTagDictionary = new Dictionary<IntervalType, string>
+            {
+                {IntervalType.MIN, "min" },
+                {IntervalType.MAX, "max" },
+                {IntervalType.AVG, "avg" },
+                {IntervalType.AVG_ALTERNATIVE, "avgA" }
+            };
+
+            var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);
+            List = pqConcreteMeasurementsBuilder.BuildChannels();
+        }
+    }
+}

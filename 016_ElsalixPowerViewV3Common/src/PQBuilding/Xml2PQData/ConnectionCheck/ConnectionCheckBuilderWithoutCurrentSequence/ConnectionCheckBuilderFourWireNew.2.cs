@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.PQBuilding;
+using Elsalix.PowerView.V3.Common.Xml.SnapshotRecord;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.ConnectionCheckBuilderWithoutCurrentSequence
+{
+    
+    /// <summary>
+    /// Yields voltage, current and phase for phases 1 to 3, then frequency, rotation and the
+    /// overall result. Every field must parse as Int32, or enumeration stops with an exception.
+    /// </summary>
+    internal class ConnectionCheckBuilderFourWireNew : IConnectionCheckBuilder
+    {
+        public IEnumerable<ConnectionCheckValue> Build(ProjectUIF_RESULTSCONNECTION_CHECK check)
+        {
+            // The second argument is the phase number, starting at 1.
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 1, Int32.Parse(check.Ua));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 2, Int32.Parse(check.Ub));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 3, Int32.Parse(check.Uc));
+
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 1, Int32.Parse(check.Ia));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 2, Int32.Parse(check.Ib));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 3, Int32.Parse(check.Ic));
+
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 1, Int32.Parse(check.PhA));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 2, Int32.Parse(check.Phb));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 3, Int32.Parse(check.PhC));
+
+            // Frequency, rotation and result carry no phase number.
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Rotation, Int32.Parse(check.Useq));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Results, Int32.Parse(check.results));
+        }
+    }
+
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Elsalix.PowerView.V3.Common
+{
+    /// <summary>
+    /// Thrown type for merges whose channels differ.
+    /// </summary>
+    public class PQMergeChannelsNotEqualException : InvalidOperationException
+    {
+    }
+}

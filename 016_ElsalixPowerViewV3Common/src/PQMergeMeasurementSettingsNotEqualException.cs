@@ -1,0 +1,11 @@
+using System;
+
+namespace Elsalix.PowerView.V3.Common
+{
+    /// <summary>
+    /// Thrown type for merges whose measurement settings differ.
+    /// </summary>
+    public class PQMergeMeasurementSettingsNotEqualException : InvalidOperationException
+    {
+    }
+}

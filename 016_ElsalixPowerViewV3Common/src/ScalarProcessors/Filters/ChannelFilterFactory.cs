@@ -1,0 +1,48 @@
+using System;
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
+{
+  /// <summary>
+  /// Builds the quantity filter for the wiring mode, using the instrument model and hardware
+  /// version rules.
+  /// </summary>
+  public class ChannelFilterFactory : IChannelFilterFactory
+  {
+    private readonly PhaseWiring _phaseWiring;
+    private readonly PQInstrument _instrument;
+
+    public ChannelFilterFactory(PQInstrument instrument, PhaseWiring wiring)
+    {
+      _phaseWiring = wiring;
+      _instrument = instrument;
+    }
+
+    public IFilter<QuantityInfo> Create()
+    {
+      var specifications = new InstrumentBasedDependencies( _instrument.InstrumentModel );
+      var hardwareBasedDependencies = new HardwareBasedDependencies(_instrument);
+
+      switch (_phaseWiring)
+      {
+        case PhaseWiring.OneWire:
+          return new OneWireFilter(specifications);
+        case PhaseWiring.NoEarth:
+          return new TwoWireFilter(specifications, hardwareBasedDependencies);
+        case PhaseWiring.OpenDelta:
+        case PhaseWiring.ThreeWireAron:
+          // Open-delta and Aron wiring share one filter.
+          return new ThreeWireAronFilter(specifications);
+        case PhaseWiring.FourWire:
+          return new FourWireFilter(specifications, hardwareBasedDependencies);
+        case PhaseWiring.SingleInverter:
+          return new OneWireInverterFilter(specifications);
+        case PhaseWiring.ThreeWireInverter:
+          return new ThreeWireInverterFilter(specifications);
+      }
+
+      // Any wiring mode not listed throws NotSupportedException.
+      throw new NotSupportedException();
+    }
+  }
+}

@@ -1,0 +1,28 @@
+using Elsalix.PowerView.PQ;
+
+namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
+{
+    /// <summary>
+    /// For transient data on Aron wiring: voltage unbalance drops only phase number 0, while
+    /// current unbalance also drops phase type C.
+    /// </summary>
+    public class ThreeWireAronTransientXtFilter : IFilter<QuantityInfo>
+    {
+        public ThreeWireAronTransientXtFilter()
+        {
+        }
+
+        public bool ShouldBeExcluded(QuantityInfo qInfo)
+        {
+            switch (qInfo.QuantityType)
+            {
+                case QuantityType.UUnbalance:
+                    return qInfo.PhaseNumber == 0;
+                case QuantityType.IUnbalance:
+                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                default:
+                    return false;
+            }
+        }
+    }
+}

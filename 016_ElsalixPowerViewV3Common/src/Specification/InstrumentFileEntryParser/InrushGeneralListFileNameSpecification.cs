@@ -1,0 +1,18 @@
+using Elsalix.PowerView.V3.Common.Specification.Framework;
+
+namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
+{
+    /// <summary>
+    /// File-name rule for entries of type INL, using the default REC ending.
+    /// </summary>
+    public class InrushGeneralListFileNameSpecification : FileNameSpecification
+    {
+        public override string FileType
+        {
+            get
+            {
+                return "INL";
+            }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Elsalix.PowerView.V3.Common.Enumeration;
+using Elsalix.PowerView.V3.Common.Extensions;
+using Elsalix.PowerView.V3.Common.Structures;
+
+namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
+{
+  /// <summary>
+  /// Recognises a transient record entry in an instrument file listing and turns it into a
+  /// FileEntry tagged as transients.
+  /// </summary>
+  public class TransientRecordEntrySpecification : FileEntryParserBase
+  {
+    private readonly ISpecificationParser _parser;
+
+    public TransientRecordEntrySpecification(ISpecificationParser parser)
+    {
+      _parser = parser;
+    }
+
+    protected override bool IsSatisfiedBy(string entry)
+    {
+      if (string.IsNullOrEmpty(entry) || string.IsNullOrWhiteSpace(entry))
+        return false;
+
+      IList<string> parseList = _parser.GetParsedList(entry);
+
+      // At least three fields are needed because the file name and the third field are both
+      // checked below.
+      if (parseList.Count < 3)
+        return false;
+
+      string fileName = parseList[0];
+
+      if (!new TransientRecordFileNameSpecification().IsSatisfiedBy(fileName))
+        return false;
+
+      // The third field only has to be an integer here; its value is not compared with any record
+      // type.
+      if (!parseList[2].TryParseInt(out int _))
+        return false;
+
+      return true;
+    }
+
+    protected override FileEntry SafeParse(string entry)
+    {
+      IList<string> parseList = _parser.GetParsedList(entry);
+
+      string fileName = parseList[0];
+      // Acceptance never checks the second field, so a non-numeric size makes int.Parse throw
+      // here.
+      int fileSize = int.Parse(parseList[1]);
+
+      // Start and stop fall back to DateTime.MinValue when unparsable, and dates are read with the
+      // current culture.
+      if (!DateTime.TryParse(parseList[3], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime start))
+        start = DateTime.MinValue;
+
+      if (!DateTime.TryParse(parseList[4], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime stop))
+        stop = DateTime.MinValue;
+
+      return new FileEntry { FileName = fileName, FileSize = fileSize, Start = start, Stop = stop, RecordType = RecordType.Transients };
+    }
+  }
+}

@@ -1,0 +1,33 @@
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
+using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
+using Elsalix.PowerView.V3.Common.Structures;
+
+namespace Elsalix.PowerView.V3.Common.Specification.RecordTypeHandlers
+{
+    /// <summary>
+    /// Recognises and parses interharmonics record entries.
+    /// </summary>
+    public class InterharmonicsRecordTypeHandler : RecordTypeHandler
+    {
+        private readonly ISpecificationParser _parser;
+
+        /// <summary>
+        /// The base class gets one specification instance for matching, while parsing uses a fresh
+        /// instance.
+        /// </summary>
+        public InterharmonicsRecordTypeHandler(ISpecificationParser parser)
+            : base(new InterharmonicsRecordEntrySpecifiction(parser))
+        {
+            _parser = parser;
+        }
+
+
+        /// <summary>
+        /// Returns a new parser on every call, built on the same shared list parser.
+        /// </summary>
+        protected override IFileEntryParser GetParser()
+        {
+            return new InterharmonicsRecordEntrySpecifiction(_parser);
+        }
+    }
+}
