@@ -1,0 +1,29 @@
+#!/bin/bash
+# Installs what is missing (Mono, xvfb, libgdiplus), builds everything and runs the tests under Mono and Xvfb.
+# Ends with the line "N passed, N failed".
+set -e
+cd "$(dirname "$0")/.."
+missing=""
+command -v mono >/dev/null || missing="$missing mono-complete"
+command -v xvfb-run >/dev/null || missing="$missing xvfb xauth"
+[ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || missing="$missing libgdiplus"
+if [ -n "$missing" ]; then
+  SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
+  $SUDO apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq $missing >/dev/null
+fi
+dotnet build PowerView.sln -v:q -clp:ErrorsOnly -nologo
+dotnet build tests/PowerView.Tests/PowerView.Tests.csproj -v:q -clp:ErrorsOnly -nologo
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+export MONO_IOMAP=all
+set +e
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/PowerView.Tests.dll -xml bin/test-results.xml -noshadow -parallel none
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET, sys
+r = ET.parse('bin/test-results.xml').getroot()
+p = sum(int(a.get('passed', 0)) for a in r.iter('assembly'))
+f = sum(int(a.get('failed', 0)) + int(a.get('errors', 0) or 0) for a in r.iter('assembly'))
+print('%d passed, %d failed' % (p, f))
+sys.exit(1 if f else 0)
+PY
