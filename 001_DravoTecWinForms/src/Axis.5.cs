@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using DravoTec.WinForms.Internal;
 using DravoTec.WinForms.Internal.Highlight;
-using DravoTec.WinForms.Resources;
-using KnownColor = DravoTec.WinForms.Internal.KnownColor;
 
 namespace DravoTec.WinForms
 {

@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms
 {
 	using Internal;

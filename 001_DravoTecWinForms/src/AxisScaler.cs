@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 #region Imports
 
 using System;

@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 using System;
 using System.ComponentModel;
 using DravoTec.WinForms;

@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 using System;
 using System.Security;
 using System.Drawing;

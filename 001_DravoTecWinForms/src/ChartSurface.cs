@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms {
     /// <summary>
     /// Drawing surface of a chart. It paints the chart, resolves the element under the mouse, and
@@ -96,14 +97,14 @@ namespace DravoTec.WinForms {
         private void OnHighlightChanged( object sender, DravoTec.WinForms.Internal.Highlight.HighlightEventArgs e ) {
             // Transition notifications are ignored. Only a final highlight change invalidates the
             // cache and causes a repaint.
-            if ( ( e.Mode & DravoTec.WinForms.Internal.Highlight.HighlightModes.Transition ) != 0 ) {
+            if ( ( e.Mode & HighlightModes.Transition ) != 0 ) {
                 return;
             }
 
             this.PaintUpdated();
         }
 
-        string IInteractiveToolBar.a( System.Drawing.Point pt ) {
+        string IInteractiveToolBar.HitTestText( System.Drawing.Point pt ) {
             // No tooltip is shown while an extension is handling the mouse.
             if ( page2 ) {
                 return null;
@@ -117,7 +118,7 @@ namespace DravoTec.WinForms {
             return args.Text;
         }
 
-        bool IInteractiveToolBar.a() {
+        bool IInteractiveToolBar.HasToolTips() {
             // Tooltips are suppressed while an element is being dragged.
             return chart.ToolTips && ( null == zoomingTrack );
         }

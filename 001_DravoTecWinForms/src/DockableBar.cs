@@ -297,12 +297,12 @@ namespace DravoTec.WinForms
       return null;
     }
 
-    bool IInteractiveToolBar.ShouldTransferFocus()
+    bool IInteractiveToolBar.HasToolTips()
     {
       return false;
     }
 
-    string IInteractiveToolBar.GetId(System.Drawing.Point p)
+    string IInteractiveToolBar.HitTestText(System.Drawing.Point p)
     {
       return null;
     }

@@ -111,10 +111,10 @@ namespace DravoTec.WinForms
 			if ((ps.Flags & PersistFlags.Versioned) != PersistFlags.None)
 			{
 				uint flags = (uint)m_Flags;
-				flags = PersistenceHelper.SerializeDefault(ps, "Reload", flags, (uint)UrlFlags.Reload2, false, true);
+				flags = PersistenceHelper.SerializeFlag(ps, "Reload", flags, (uint)UrlFlags.Reload2, false, true);
 				// The default for PostBack is taken from PostBackSet, so a link created with
 				// forceCallback treats true as its default and only a false value differs from it.
-				flags = PersistenceHelper.SerializeDefault(ps, "PostBack", flags, (uint)UrlFlags.PostBack2, (m_Flags & (uint)UrlFlags.PostBackSet) != 0, true);
+				flags = PersistenceHelper.SerializeFlag(ps, "PostBack", flags, (uint)UrlFlags.PostBack2, (m_Flags & (uint)UrlFlags.PostBackSet) != 0, true);
 				// HasMacros is derived from m_Url and is not persisted on this path, so it has to
 				// be recomputed after Url is restored.
 				UpdateHasUrls();

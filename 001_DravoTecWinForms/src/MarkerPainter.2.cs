@@ -225,7 +225,7 @@ namespace DravoTec.WinForms
 
 		public bool IsHighlightEnabled ()
 		{
-			return m_modeHighlight != Highlight.HighlightModes.None;
+			return m_modeHighlight != HighlightModes.None;
 		}
 
 		public override void ApplyHighlight(HighlightState state)
@@ -236,7 +236,7 @@ namespace DravoTec.WinForms
 				if ( (m_flags & PaintMarkFlags.NoHighlightAttr) == 0 )
 					m_highlightManager.ApplyHighlight( m_attributesThis );
 			}
-			else if ( ( m_modeHighlight & Highlight.HighlightModes.Dimmed ) != 0 && state == HighlightState.Dimmed )
+			else if ( ( m_modeHighlight & HighlightModes.Dimmed ) != 0 && state == HighlightState.Dimmed )
 			{
 				m_attributesThis.color = DimmedColor( m_attributesThis.color );
 				m_attributesThis.alternateColor = DimmedColor( m_attributesThis.alternateColor );
@@ -260,14 +260,14 @@ namespace DravoTec.WinForms
 
 		private HighlightState GetHighlightState(int series, int point, bool InBetween)
 		{
-			Highlight.HighlightType type;
+			HighlightType type;
 
 			// Negative series values are sentinels. -1 highlights by point only, -2 always
 			// highlights, and -3 never highlights.
 			switch (series)
 			{
 				case -1:
-					type = Highlight.HighlightType.Point;
+					type = HighlightType.Point;
 					uw.Point = point;
 					break;
 				case -3:
@@ -277,12 +277,12 @@ namespace DravoTec.WinForms
 				default:
 					if (point < 0)
 					{
-						type = Highlight.HighlightType.Series;
+						type = HighlightType.Series;
 						uw.Series = series;
 					}
 					else
 					{
-						type = Highlight.HighlightType.SeriesPoint;
+						type = HighlightType.SeriesPoint;
 						uw.Series = series;
 						uw.Point = point;
 						uw.InBetween = InBetween;
@@ -296,7 +296,7 @@ namespace DravoTec.WinForms
 		public Color GetHighlightedColor ( Color color, HighlightState state )
 		{
 			// Points marked Never are dimmed the same way as points marked Dimmed.
-			if ( ( m_modeHighlight & Highlight.HighlightModes.Dimmed ) != 0 && ( state == HighlightState.Dimmed || state == HighlightState.Never ) )
+			if ( ( m_modeHighlight & HighlightModes.Dimmed ) != 0 && ( state == HighlightState.Dimmed || state == HighlightState.Never ) )
 				color = DimmedColor ( color );
 			return color;
 		}
@@ -375,7 +375,7 @@ namespace DravoTec.WinForms
 			// it to the current point. The first point has no predecessor.
 			if ( !m_bConnected || m_currentPoint != m_firstPoint )
 				SelectPoint ( series, m_bConnected && m_pointSign > 0 ? m_currentPoint - 1 : m_currentPoint, true );
-			else if ( ( m_modeHighlight & Highlight.HighlightModes.On ) != 0 )
+			else if ( ( m_modeHighlight & HighlightModes.On ) != 0 )
 				SelectPoint ( series, m_currentPoint, true );
 
 			m_nOriginalMarkerShape = m_attributesThis.markerShape;

@@ -213,7 +213,7 @@ namespace DravoTec.WinForms
         SetClipRegion(new Rectangle(clipTemp.X, clipTemp.Y, clipTemp.Width, clipTemp.Height));
       }
       // Unless highlighting is active, the previous point is treated as highlighted.
-      bLastPointHighlighted = m_modeHighlight == Highlight.HighlightModes.None;
+      bLastPointHighlighted = m_modeHighlight == HighlightModes.None;
       while (m_nValues != 0)
       {
         BeginLoop();

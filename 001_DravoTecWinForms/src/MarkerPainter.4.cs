@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 using System;
 using System.Drawing;
 
@@ -19,11 +20,11 @@ namespace DravoTec.WinForms {
 				return;
 			}
 			if(A_1) {
-				if(m_clippedFlagsLast != Internal.Outside.NONE) {
+				if(m_clippedFlagsLast != Internal.Outside.None) {
 					return;
 				}
 			} else {
-				if(m_clippedFlags != Internal.Outside.NONE) {
+				if(m_clippedFlags != Internal.Outside.None) {
 					return;
 				}
 			}
@@ -79,7 +80,7 @@ namespace DravoTec.WinForms {
 			}
 			// The offset is pushed out by the marker radius plus one pixel along the label angle,
 			// so the text does not cover the marker. E.g. size 4 at angle 0 gives bk = -5.
-			if(uy == null && ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && m_attributesThis.markerShape != DravoTec.WinForms.Internal.MarkerShape.None)) {
+			if(uy == null && ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && m_attributesThis.markerShape != MarkerShape.None)) {
 				if (bf == 0) {
 					bj = 0;
 					bk = -(m_attributesThis.markerSize + 1);
@@ -142,7 +143,7 @@ namespace DravoTec.WinForms {
 			int marg;
 			// When uy is set, it does the drawing instead and is given the marker margin.
 			if (uy != null) {
-				if ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && (m_attributesThis.markerShape != DravoTec.WinForms.Internal.MarkerShape.None)) {
+				if ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && (m_attributesThis.markerShape != MarkerShape.None)) {
 					marg = m_attributesThis.markerSize + 1;
 				} else {
 					marg = 0;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 //{{DRAVOTEC_GRAPHICS_BEGIN
-using DravoTec.WinForms.Graphics;
 //}}DRAVOTEC_GRAPHICS_END
 
 using DravoTec.WinForms.Adornments;

@@ -126,11 +126,11 @@ namespace DravoTec.WinForms
 				else
 					this.m_flags &= ~PaintMarkFlags.ChangedAttr;
 				bLabelsToSet = true;
-				if (m_modeHighlight != HighlightMode.None)
+				if (m_modeHighlight != HighlightModes.None)
 					bHighlightOrHoverToSet = true;
 				bDimOrHighlight = true;
 			}
-			else if (m_modeHighlight != HighlightMode.None)
+			else if (m_modeHighlight != HighlightModes.None)
 			{
 				bHighlightOrHoverToSet = (m_flags & (PaintMarkFlags.HighlightPoint | PaintMarkFlags.HighlightMarker)) != 0 || bRediscoverAttributes;
 				if (bHighlightOrHoverToSet)

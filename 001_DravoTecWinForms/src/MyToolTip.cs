@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 using System;
 using System.Windows.Forms;
 using System.Drawing;

@@ -617,8 +617,8 @@ namespace DravoTec.WinForms
 				HighlightState state = HighlightState.Never;
 				// The highlight state is asked for only when highlighting is on; otherwise it
 				// stays at Never.
-				if (medida.m_modeHighlight != HighlightMode.Null)
-					state = medida.m_highlightManager.Resolver.GetState (Highlight.HighlightType.Pane, this);
+				if (medida.m_modeHighlight != HighlightModes.None)
+					state = medida.m_highlightManager.Resolver.GetState (HighlightType.Pane, this);
 				m_title.Paint (medida, null, ref rectDraw, true, state);
 			}
 		}

@@ -656,7 +656,7 @@ namespace DravoTec.WinForms
 
 		public RegistryPersister(Microsoft.Win32.RegistryKey root, string path)
 		{
-			// Leaves current null if the key is absent, and Start2 then returns false.
+			// Leaves current null if the key is absent, and Start then returns false.
 			this.current = root.OpenSubKey(path);
 		}
 
@@ -725,7 +725,7 @@ namespace DravoTec.WinForms
 			this.current.Close();
 		}
 
-		public override bool Start2(Object after, string name, PersFlags flags)
+		public override bool Start(Object after, string name, PersFlags flags)
 		{
 			if (this.current == null)
 				return false;

@@ -74,9 +74,9 @@ namespace DravoTec.WinForms
 			name = mark.m_attributesThis.text;
 			legendBoxItem = attributesTmp;
 
-			if (mark.m_modeHighlight != Internal.Highlight.HighlightMode.NoHighlight)
+			if (mark.m_modeHighlight != HighlightModes.None)
 			{
-				HighlightState state = mark.m_highlightManager.GetState(Internal.Highlight.HighlightType.Attributes, attributesTmp.Attributes);
+				HighlightState state = mark.m_highlightManager.GetState(HighlightType.Attributes, attributesTmp.Attributes);
 				mark.ApplyHighlight(state);
 			}
 

@@ -391,7 +391,7 @@ namespace DravoTec.WinForms
 			// point alone and right away.
 			if ((scaleInfo.m_dwTypeProp & GalleryProp.OneSeries) != 0 || scaleInfo.m_seriesCount <= vCht.AllSeries.k() || series < 0)
 			{
-				hlEventArgs.Mode = DravoTec.WinForms.Internal.Highlight.HighlightModes.Immediate;
+				hlEventArgs.Mode = HighlightModes.Immediate;
 				series = -1;
 			}
 			else if (scaleInfo.m_paneInfo == null)

@@ -1,3 +1,4 @@
+using DravoTec.WinForms.Internal;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -217,12 +218,12 @@ namespace DravoTec.WinForms
 			return 0;
 		}
 
-		bool IInteractiveToolBar.a()
+		bool IInteractiveToolBar.HasToolTips()
 		{
 			return (toolBarFlags&ToolBarFlags.b)==0;
 		}
 		
-		string IInteractiveToolBar.a(System.Drawing.Point point)
+		string IInteractiveToolBar.HitTestText(System.Drawing.Point point)
 		{
 			DravoTec.WinForms.Internal.ICommand cmd = null;
 

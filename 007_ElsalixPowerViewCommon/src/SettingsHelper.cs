@@ -31,9 +31,10 @@ namespace Elsalix.PowerView.Common
 
         public static T Current { get; private set; } = new T();
 
-        public static void Load()
+        public static T Load()
         {
             Load(Default.DefaultFileName);
+            return Current;
         }
         /// <summary>
         /// Current always ends non-null and tied to configFileName. A missing or unreadable file is

@@ -1,6 +1,5 @@
 using Elsalix.PowerView.Connections.Ftdi;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Common.Messages;
 
 namespace Elsalix.PowerView.Connections
 {

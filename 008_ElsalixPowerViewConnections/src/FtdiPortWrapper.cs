@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Common.Messages;
 using Elsalix.PowerView.Connections.Ftdi;
 using FT_STATUS = Elsalix.PowerView.Connections.Ftdi.Ftdi.FT_STATUS;
 using FT_DEVICE_INFO_NODE = Elsalix.PowerView.Connections.Ftdi.Ftdi.FT_DEVICE_INFO_NODE;

@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Connections
     /// </summary>
     public class InstrumentConnection
     {
-        public const ushort RECORD_CONSTANT_CRC = 0x0c5d;    // 3149
+        public const ushort RECORD_CONSTANT_CRC = 0x0c4d;    // 3149
         public const ushort END_RECORD_DUMMY_CRC = 0xc1ce;   // 49614
 
         #region Fields

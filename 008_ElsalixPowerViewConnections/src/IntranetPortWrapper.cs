@@ -184,8 +184,8 @@ namespace Elsalix.PowerView.Connections
         {
             try
             {
-                // A length of 0 means the peer closed the connection; no data is raised, but
-                // another receive is still started.
+                // A length of 0 means the peer closed the connection; no data is raised and no
+                // further receive is started.
                 var len = _tcpClient.Client.EndReceive(ar);
                 if (len > 0)
                 {
@@ -196,8 +196,8 @@ namespace Elsalix.PowerView.Connections
 
                     LogBinaryData(bytesRead, WriteDirection.Reading);
                     OnNewDataReceived(new DataReceivedEventArgs(bytesRead));
+                    StartReceive();
                 }
-                StartReceive();
             }
             catch (SocketException e)
             {
@@ -248,6 +248,14 @@ namespace Elsalix.PowerView.Connections
         protected override void ClearBuffers()
         {
             _stream.Flush();
+        }
+
+        /// <summary>
+        /// Input arrives through the socket's receive callback, not through polling.
+        /// </summary>
+        protected override byte[] ReadInputBytes()
+        {
+            return EmptyBuffer;
         }
 
         protected override bool WriteToPort(byte[] buffer)

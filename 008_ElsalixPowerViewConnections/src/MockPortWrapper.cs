@@ -129,7 +129,7 @@ namespace Elsalix.PowerView.Connections {
 			return IsEqual(buffer, (byte)b);
 		}
 
-		protected override bool OpenDevice(CommunicationParameters commParameters) {
+		protected override bool OpenDevice(ICommunicationParameters commParameters) {
 			_open = true;
 			// Every open restarts the handshake at baud-rate detection, and ClosePort returns to
 			// Idle.
@@ -137,7 +137,7 @@ namespace Elsalix.PowerView.Connections {
 			return _open;
 		}
 
-		public override int WatchdogTime {
+		public override int WatchdogTimeMs {
 			get { return 10000; }
 		}
 	}

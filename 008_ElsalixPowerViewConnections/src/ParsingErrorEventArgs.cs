@@ -52,7 +52,15 @@ namespace Elsalix.PowerView.Connections
         {
             Unknown, LinkNotEstablished, InstrumentBusy, InstrumentErr, InstrumentEmpty, InstrumentNotSupported, CrcFailed,
             DeserializationFailed, InvalidDataLength, ExpectedDataNotReceived, UnsupportedRecordType, Timeout, PortBusy,
-            InstrumentDidNotStopOnRequest, TransientRecordActive, SDCardError, SDCardReset, DeleteError
+            InstrumentDidNotStopOnRequest, TransientRecordActive, SDCardError, SDCardReset, DeleteError,
+            BasicDataFormatError, ByteTransferOverflow, COMMAND_ERROR, COMMAND_TIMEOUT, CRCError,
+            Communication, CommunicationError, CommunicationErrorNoData, CommunicationTimeoutError,
+            CrcMismatch, DeviceResponseMissing, DeviceResponseTimeOut, DiscoveryFailed,
+            DownloadingUnsupportedRecordType, ElsalixLoggerParsingNotSupported, ExpectedDataWasNotReceived,
+            ExpectedLengthNotMutlipleOfSingleEntry, FILE_NOT_FOUND, Instrument_Busy, InvalidData,
+            MaxCrcExceeded, MiscFailure, ModelRecog, NegotiationFailed, NoData, None, PARSING_FAILURE,
+            ParserException, PortError, RECORDING_ACTIVE, ReadTimeoutOccured, ReceiveTimeout, RecordCorrupted,
+            RecordErasedError, RecordListEmpty, SDCard, System_Internal_Error, WRITE_PROTECTED
         }
 
         public ErrorType ActualErrorType { get; }

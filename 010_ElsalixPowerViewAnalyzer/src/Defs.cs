@@ -154,6 +154,13 @@ namespace Elsalix.PowerView.Analyzer
         Chart
     }
 
+    /// <summary>
+    /// The toolbar a document builds for each of its menu groups.
+    /// </summary>
+    public class MenuGroupList : Dictionary<MenuGroupType, ToolStrip>
+    {
+    }
+
     public interface IGuiController
     {
         void OpenFile(string fileName);

@@ -32,18 +32,18 @@ namespace Elsalix.PowerView.Instrument
 		{
 			switch(instrumentCommand)
 			{
-				case InstrumentCommand.GetRecordList:
-				case InstrumentCommand.GetNewRecords:
+				case InstrumentCommand.DownloadRecordList:
+				case InstrumentCommand.DownloadSingleRecordListEntry:
 				{
 					return this.RecordListDataLengthType;
 				}
 				
-				case InstrumentCommand.GetRecordEntry:
+				case InstrumentCommand.DownloadCompleteRecord:
 				{
 					return this.RecordDataLengthType;
 				}
 
-				case InstrumentCommand.GetNewRecordBlock:
+				case InstrumentCommand.DownloadSingleRecordBlock:
 				{
 					return this.RecordBlockDataLengthType;
 				}

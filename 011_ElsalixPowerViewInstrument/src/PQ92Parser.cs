@@ -234,6 +234,7 @@ namespace Elsalix.PowerView.Instrument
                 {
                     Log.DebugWriteLine(this, "Record List Request Parsing Error! ReceivedDataLength is not a multiple of expected SingleEntrySize");
                     OnParsingError(new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.ExpectedLengthNotMutlipleOfSingleEntry));
+                    return;
                 }
 
                 // record list response

@@ -31,15 +31,17 @@ namespace Elsalix.PowerView.Instrument
         {
             switch (commandType)
             {
-                case InstrumentCommand.GetFirmwareHardwareVersion:
+                case InstrumentCommand.GetInstrumentInfo:
                     return COMM_READ_HEADER;
-                case InstrumentCommand.DownloadContent:
+                case InstrumentCommand.DownloadCompleteRecord:
+                case InstrumentCommand.DownloadSingleRecordBlock:
                 case InstrumentCommand.GetMeasurementState:
                 case InstrumentCommand.Restart:
                     return COMM_DOWNLOAD_RECORD;
-                case InstrumentCommand.DownloadRecordEntry:
+                case InstrumentCommand.DownloadRecordList:
+                case InstrumentCommand.DownloadSingleRecordListEntry:
                     return COMM_DOWNLOAD_ENTRY;
-                case InstrumentCommand.DownloadContentTestSequence:
+                case InstrumentCommand.TestSequence:
                     return COMM_DOWNLOAD_TEST_SEQ;
                 default:
                     throw new NotImplementedException("command code not implemented");

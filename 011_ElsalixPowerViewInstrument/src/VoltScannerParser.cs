@@ -343,7 +343,7 @@ namespace Elsalix.PowerView.Instrument
 				// the start time as seconds after it, and 10 the basic settings.
 				buffer = _receiveBuffer.Peek(16);
 				_stateData.Settings = _nativeMethods.DecodeBasicSettings(buffer[10]);
-				_stateData.ReferenceTime = _nativeMethods.DecodeDateTime(buffer[0], buffer[1], buffer[2], buffer[3], buffer[4], buffer[5], buffer[6]);
+				_stateData.ReferenceTime = _nativeMethods.DecodeDateTime(buffer[0], buffer[1], buffer[2], buffer[3], buffer[4], buffer[5], buffer[6], 0);
 				_stateData.StartTime = GetTime(buffer, 7);
 
 				_stateData.Consts = _stateData.Settings.Frequency == VSFrequency.Freq50Hz ? _props.CalibConstants.Const50Hz : _props.CalibConstants.Const60Hz;

@@ -186,7 +186,7 @@ namespace Elsalix.PowerView.PQ
 
             // A bitwise test, so this holds whenever the single-phase flag is set, alone or
             // together with other mode flags.
-            if ((Settings.Current.EN50160EventCalculationMode & EN50160EventCalculationMode.SingleclephaseEventsOnly) > 0)
+            if ((Settings.Current.EN50160EventCalculationMode & EN50160EventOptions.SingleEvents) > 0)
             {
                 return events;
             }

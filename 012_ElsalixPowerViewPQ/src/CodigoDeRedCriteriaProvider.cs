@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.PQ
             criteria.AddRange(this.GetFlickerCriteria());
 
             criteria.AddRange(this.GetPowerFactorCriteria());
-            return new ListCriteriaProvider(PQStandard.CODIGO_DE_RED, settings, criteria);
+            return new ListCriteriaProvider(PQStandard.CodigoDeRed, settings, criteria);
         }
 
         private IEnumerable<PQCriteria> GetPowerFactorCriteria()

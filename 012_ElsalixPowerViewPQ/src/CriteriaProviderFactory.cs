@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.PQ
                 case PQStandard.GOST_P_54149_2010:
                     // The GOST defaults depend on the instrument family, so the record must carry
                     // the instrument actually used.
-                    Device family = new InstrumentBasedGostCriteriaProvider().Get(rec.PQRecordProperties.ActualInstrumentUsed.Family);
+                    IInstrumentBasedGostCriteria family = new InstrumentBasedGostCriteriaProvider().Get(rec.PQRecordProperties.ActualInstrumentUsed.Family);
                     return new GostDefaultCriteriaProvider(family).GetDefault(settings, rec);
                 case PQStandard.CHINESE:
                     return new ChineseDefaultCriteriaProvider().GetDefault(settings, rec);
@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.PQ
                     return new EvmenoDefaultCriteriaProvider().GetDefault(settings, rec ,
                         (float)rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
                         (float)rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency, IsBaja);
-                case PQStandard.EN_50160:
+                case PQStandard.EN50160:
                     return new EN50160DefaultCriteriaProvider().GetDefault(settings, rec);
                 case PQStandard.KOREAN:
                     return new KoreanDefaultCriteriaProvider().GetDefault(settings, rec);
@@ -46,11 +46,11 @@ namespace Elsalix.PowerView.PQ
         /// </summary>
         private static IPQCriteriaProvider CreateDefaultCriteriaProvider(PQDataSingleRecord rec)
         {
-            var standard = PQStandard.EN_50160;
+            var standard = PQStandard.EN50160;
             switch (rec.PQRecordProperties.MainType)
             {
                 case RecordMainType.PowerQualityEN50160:
-                    standard = PQStandard.EN_50160;
+                    standard = PQStandard.EN50160;
                     break;
                 case RecordMainType.PowerQualityGOST:
                     standard = PQStandard.GOST_P_54149_2010;
@@ -115,7 +115,7 @@ namespace Elsalix.PowerView.PQ
                 case RecordMainType.EVMENO:
                     return PQStandard.EVMENO;
                 default:
-                    return PQStandard.EN_50160;
+                    return PQStandard.EN50160;
             }
         }
 

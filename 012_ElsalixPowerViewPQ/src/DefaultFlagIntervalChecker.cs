@@ -1,3 +1,6 @@
+using System.Linq;
+using Itenso.TimePeriod;
+
 namespace Elsalix.PowerView.PQ
 {
     public class DefaultFlagIntervalChecker : IFlagIntervalChecker
@@ -16,6 +19,18 @@ namespace Elsalix.PowerView.PQ
             if (fullFlag != 0) { return true; }
             return false;
         }
+
+        /// <summary>
+        /// As above for a wrapped flag: any flag code that is set flags the interval.
+        /// </summary>
+        public bool IsIntervalFlagged(IPQFlag fullFlag)
+        {
+            return System.Enum.GetValues(typeof(PQFlag.FlagCode)).Cast<PQFlag.FlagCode>().Any(fullFlag.CheckFlag);
+        }
+
+        public bool IsIntervalFlagged(IPQFlag fullFlag, TimeRange interval) => IsIntervalFlagged(fullFlag);
+
+        public bool IsAnyIntervalFlagged(params IPQFlag[] fullFlag) => fullFlag.Any(IsIntervalFlagged);
     }
 
 }

@@ -296,7 +296,7 @@ namespace Elsalix.PowerView.PQ
                     new QuantityInfo(QuantityType.Events, PhaseType.Undefined),
                     UnitInfo.Empty, EventType.LongInterruption, 0, 0, 10, 100));
 
-            return new ListCriteriaProvider(PQStandard.EN_50160, settings, criteriaList);
+            return new ListCriteriaProvider(PQStandard.EN50160, settings, criteriaList);
         }
 
         /// <summary>

@@ -20,16 +20,16 @@ namespace Elsalix.PowerView.PQ
             if (!_treatAllPowerUnitsAsOne)
                 return unit;
 
-            if ((unit == Unit.VoltAmperes) ||
-                (unit == Unit.VoltAmpereReactive) ||
+            if ((unit == Unit.VoltAmps) ||
+                (unit == Unit.VoltAmpsReactive) ||
                 (unit == Unit.Watts))
             {
                 return Unit.Watts;
             }
 
             if ((unit == Unit.WattHours) ||
-                (unit == Unit.VoltAmpereHours) ||
-                (unit == Unit.VARHours))
+                (unit == Unit.VAHours) ||
+                (unit == Unit.VArHours))
             {
                 return Unit.WattHours;
             }

@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.PQ
                 intervalTypeField = value;
                 // The XmlSerializer writes the element only while this flag is true, so assigning
                 // NA keeps it out of the XML.
-                intervalTypeFieldSpecified = value != IntervalType.NA;
+                intervalTypeFieldSpecified = value != IntervalType.Undefined;
             }
         }
 
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.PQ
             set
             {
                 unitField = value;
-                unitFieldSpecified = value != Unit.NA;
+                unitFieldSpecified = value != Unit.None;
             }
         }
 
@@ -89,7 +89,7 @@ namespace Elsalix.PowerView.PQ
             set
             {
                 unitPrefixField = value;
-                unitPrefixFieldSpecified = value != UnitPrefix.NA;
+                unitPrefixFieldSpecified = value != UnitPrefix.None;
             }
         }
 

@@ -66,7 +66,7 @@ namespace Elsalix.PowerView.PQ
         /// </summary>
         public static BasicIntervalType GetBasicType(IntervalType intervalType)
         {
-            if (intervalType == IntervalType.None)
+            if (intervalType == IntervalType.Undefined)
             {
                 return BasicIntervalType.None;
             }

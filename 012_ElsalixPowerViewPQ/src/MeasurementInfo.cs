@@ -2,7 +2,7 @@ namespace Elsalix.PowerView.PQ
 {
     using System;
 
-    public class MeasurementInfo : SimpleMeasurementInfo
+    public class MeasurementInfo : SimpleMeasurementInfo, IMeasurementInfo
     {
         /// <summary>
         /// The data and time arrays are kept as given and are expected to have matching lengths.

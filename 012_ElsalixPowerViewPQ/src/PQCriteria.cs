@@ -80,8 +80,8 @@ namespace Elsalix.PowerView.PQ
         }
 
 
-        public PQCriteria(QuantityInfo quantityInfo, UnitInfo unitInfo, double reference, double min, double max, double percent, string identifier, UnitInfo criteriaUnit)
-            : this(quantityInfo, unitInfo, reference, min, max, percent, criteriaUnit)
+        public PQCriteria(QuantityInfo quantity, UnitInfo unit, double weightedReferenceValue, double weightedMinLimit, double weightedMaxLimit, double weightedNegativeRelativeLimit, string identifier, UnitInfo criteriaUnit)
+            : this(quantity, unit, weightedReferenceValue, weightedMinLimit, weightedMaxLimit, weightedNegativeRelativeLimit, criteriaUnit)
         {
             Identifier = identifier;
         }
@@ -104,15 +104,15 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// CriteriaUnit defaults to the measurement unit.
         /// </summary>
-        public PQCriteria(QuantityInfo quantityInfo, UnitInfo unitInfo, double reference, double min, double max, double percent)
+        public PQCriteria(QuantityInfo quantity, UnitInfo unit, double weightedReferenceValue, double weightedMinLimit, double weightedMaxLimit, double weightedNegativeRelativeLimit)
         {
-            this.QuantityInfo = quantityInfo;
-            this.UnitInfo = unitInfo;
-            ReferenceValue = reference;
-            MinThreshold = min;
-            MaxThreshold = max;
-            PercentOfIntervalsToConsider = percent;
-            this.CriteriaUnit = unitInfo;
+            this.QuantityInfo = quantity;
+            this.UnitInfo = unit;
+            ReferenceValue = weightedReferenceValue;
+            MinThreshold = weightedMinLimit;
+            MaxThreshold = weightedMaxLimit;
+            PercentOfIntervalsToConsider = weightedNegativeRelativeLimit;
+            this.CriteriaUnit = unit;
         }
 
         [XmlAttribute]

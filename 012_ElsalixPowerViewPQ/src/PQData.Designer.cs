@@ -882,6 +882,12 @@ namespace Elsalix.PowerView.PQ
             Value *= scaleFactor;
         }
 
+        [System.Xml.Serialization.XmlIgnore]
+        public double MaxAbsoluteValue => Math.Abs(Value);
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double AvgAbsoluteValue => Math.Abs(Value);
+
         public void ChangePrefix(UnitPrefix unitPrefix)
         {
             this.UnitInfo = this.UnitInfo.SetUnitPrefix(unitPrefix);

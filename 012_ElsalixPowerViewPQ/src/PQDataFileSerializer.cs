@@ -21,5 +21,18 @@ namespace Elsalix.PowerView.PQ
         {
             return XmlHelper<PQDataFile>.Deserialize(fileName);
         }
+
+        public PQDataFile XmlDeserializeUnsafe(string fileName)
+        {
+            return XmlHelper<PQDataFile>.Deserialize(fileName);
+        }
+
+        /// <summary>
+        /// Checks the file against PQdata.xsd, as PQSerializer does.
+        /// </summary>
+        public bool XmlValidated(string fileName, System.Type type)
+        {
+            return new PQSerializer().XmlValidated(fileName, type);
+        }
     }
 }

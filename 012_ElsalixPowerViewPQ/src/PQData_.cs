@@ -84,11 +84,16 @@ namespace Elsalix.PowerView.PQ {
     
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
+    [System.FlagsAttribute()]
     public enum EN50160EventOptions {
         None = 0,
         MultiphaseEvents = 1,
         SingleEvents = 2,
+        VoltageDips = 4,
+        VoltageSurges = 8,
         AllPhaseInterruptions = 16,
+        Interruptions = 32,
+        ResidualVoltage = 64,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]

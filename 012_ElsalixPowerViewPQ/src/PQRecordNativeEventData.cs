@@ -54,8 +54,8 @@ namespace Elsalix.PowerView.PQ
             {
                 switch (this.EventType)
                 {
-                    case EventType.VoltageSag:
-                    case EventType.VoltageSwell:
+                    case EventType.Dip:
+                    case EventType.Swell:
                     case EventType.Interruption:
                         return true;
                     default:

@@ -1,4 +1,3 @@
-using Elsalix.Power.DeviceInterface.Main;
 using Elsalix.PowerView.Common;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.TlpUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

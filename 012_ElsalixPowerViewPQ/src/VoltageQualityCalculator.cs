@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Common.Extensions;
 
 namespace Elsalix.PowerView.PQ
 {

@@ -1,7 +1,9 @@
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 {
+#if OTHER_VERSION // kept out: NodeGrouping/QuantityGroups/FrequencyQuantityLeaf.cs is the FrequencyQuantityLeaf that is built
     /// <summary>
     /// Leaf that refuses a second PstIndependent or PowerFrequency channel once a filtered entry of
     /// that same type is present.
@@ -33,6 +35,7 @@ namespace Elsalix.PowerView.Presentation
             return retVal;
         }
     }
+#endif
 
     /// <summary>
     /// Groups short-term, long-term and instantaneous flicker channels under the flicker category

@@ -1,6 +1,7 @@
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 {
     /// <summary>
     /// Leaf gathering relative voltage range channels per phase and overall, plus independent u2

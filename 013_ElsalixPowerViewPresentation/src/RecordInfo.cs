@@ -5,7 +5,7 @@ using System.Globalization;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.V3;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.RecordInfo
 {
     /// <summary>
     /// This class is used to create a record information in a desired layout

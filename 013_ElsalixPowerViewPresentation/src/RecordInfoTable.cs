@@ -4,7 +4,7 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using System.Drawing;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.RecordInfo
 {
     /// <summary>
     /// This class is used to build record information table

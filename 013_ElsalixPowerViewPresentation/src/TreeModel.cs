@@ -6,7 +6,7 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.TreeModel
 {
 
 	public class TreeModel : ITreeModel

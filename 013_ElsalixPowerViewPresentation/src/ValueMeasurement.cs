@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.V3;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 {
 	/// <summary>
 	/// Wraps a float value series with its record, site, unit and quantity details and exposes it

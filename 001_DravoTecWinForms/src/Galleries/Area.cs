@@ -61,7 +61,7 @@ namespace DravoTec.WinForms.Galleries
 
 			Stacked nStackedFlags = pm.m_attributesThis.stacked;
 
-			if (nStackedFlags != Stacked.None || pm.m_scaleInfo.m_multiStacked)
+			if (nStackedFlags != Stacked.No || pm.m_scaleInfo.m_multiStacked)
 			{
 				// If this is a PCL, create a cache item
 				if (m_cache==null) Init(pm.m_scaleInfo.m_seriesCount);
@@ -152,7 +152,7 @@ namespace DravoTec.WinForms.Galleries
 					if (pm.m_currentPoint == pm.m_lastPoint)
 						flags |= stackedOnlyFlags;
 
-					if (nStackedFlags == Stacked.None)
+					if (nStackedFlags == Stacked.No)
 						flags |= DravoTec.WinForms.Internal.Face.Top | DravoTec.WinForms.Internal.Face.Bottom;
 					else if (!pm.m_bDetecting || pm.m_currentSeries == pm.m_lastSeries)
 					{	/* For CHART_STACKED modifiers  */
@@ -188,7 +188,7 @@ namespace DravoTec.WinForms.Galleries
 
 			// The returned step sets the walk order: point by point in one series, or series by
 			// series within a point when stacked.
-			if (nStackedFlags == Stacked.None && !pm.m_scaleInfo.m_multiStacked)
+			if (nStackedFlags == Stacked.No && !pm.m_scaleInfo.m_multiStacked)
 			{
 				nNextSerie = 0;
 				nNextPoint = 1;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Internal;
-using DravoTec.WinForms.Drawing;
 
 namespace DravoTec.WinForms.Internal
 {

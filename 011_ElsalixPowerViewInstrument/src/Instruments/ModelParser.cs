@@ -230,9 +230,9 @@ namespace Elsalix.PowerView.Instrument.Instruments
 					State = ParserState.Error;
 					return;
 				}
-				// Example: WatchdogTime 3 and the last state change 3.5 s ago raises a timeout
-				// error, which may trigger a retry.
-				if (ElapsedTime.TotalSeconds > (double)period)
+				// WatchdogTime is in milliseconds: 2000 and the last state change 2.5 s ago raises
+				// a timeout error, which may trigger a retry.
+				if (ElapsedTime.TotalMilliseconds > (double)period)
 				{
 					_watchdogTimer.Enabled = false;
 					Log.DebugWriteLine(this, "Communication Timeout");

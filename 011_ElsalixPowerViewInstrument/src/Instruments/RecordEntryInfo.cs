@@ -58,6 +58,15 @@ namespace Elsalix.PowerView.Instrument.Instruments
 		/// Materialised with ToList so the entries are built once, not on each enumeration; a null
 		/// input throws.
 		/// </summary>
+		/// <summary>
+		/// A record entry of a PQ instrument is one file: its own name, when it has one.
+		/// </summary>
+		public IEnumerable<string> GetAllPossibleFileEntryNames()
+		{
+			if (_fileName != null)
+				yield return _fileName;
+		}
+
 		public static IEnumerable<IRecordEntryInfo> GetListOfEntryInfos(IEnumerable<int> recordEntryNumbers)
 		{
 			return (from i in recordEntryNumbers

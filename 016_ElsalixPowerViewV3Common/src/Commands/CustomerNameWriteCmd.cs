@@ -21,7 +21,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             // command text.
             return string.Format(CNAME_WRITEFormatProvider.CNAME_WRITEFormat(), _name);
         }
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             return MatchInternalDataToRegex("OK\\n\\r").Success;
         }

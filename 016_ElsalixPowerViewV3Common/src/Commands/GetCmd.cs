@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             return string.Format("~SD;GET;{0}\n\r", _fileEntryName);
         }
 
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             // Success needs an exact byte count match with the size given at construction.
             return _bytesTransfered == _byteFileSize;
@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             _saveFileHandler.HandleBlock(data);
         }
 
-        long ITransferCommand.GetBytesTransfered()
+        long ITransferCommand.GetBytesTransferred()
         {
             return _bytesTransfered;
         }

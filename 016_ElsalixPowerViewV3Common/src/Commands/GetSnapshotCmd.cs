@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             return "~SNAPSHOT;GET\n\r";
         }
 
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             // Finishes only when the received byte total equals the expected size exactly.
             return BytesTransfered == _byteFileSize;
@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             _saveFileHandler.HandleBlock(data);
         }
 
-        long ITransferCommand.GetBytesTransfered()
+        long ITransferCommand.GetBytesTransferred()
         {
             return BytesTransfered;
         }

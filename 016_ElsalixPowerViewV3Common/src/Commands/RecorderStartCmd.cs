@@ -15,7 +15,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             _recorder = recorder;
         }
 
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             // The reply is matched on the status token plus the "\n\r" terminator, so a partial
             // reply does not count.

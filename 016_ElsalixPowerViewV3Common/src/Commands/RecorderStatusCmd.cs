@@ -6,7 +6,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
 {
     public class RecorderStatusCmd : CommandBase<RecorderStatusInfo>
     {
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             // Each of the three status fields must be a single digit, so only values 0 to 9 match.
             return MatchInternalDataToRegex("RECORDERS_STATUS;\\d;\\d;\\d\\n\\r").Success;

@@ -15,7 +15,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             _recorder = recorder;
         }
 
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             return MatchInternalDataToRegex("SER0\\n\\r").Success;
         }

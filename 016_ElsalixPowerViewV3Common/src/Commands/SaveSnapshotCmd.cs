@@ -21,7 +21,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
             return "~SNAPSHOT;SAVE\n\r";
         }
 
-        protected override bool IsFinishedSuccessfull()
+        protected override bool IsFinishedSuccessful()
         {
             // A valid reply is OK, then a line beginning "SNAPSHOT <digits> ".
             return MatchInternalDataToRegex("OK\\n\\rSNAPSHOT \\d+ .*\\n\\r").Success;

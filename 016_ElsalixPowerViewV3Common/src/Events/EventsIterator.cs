@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.V3.Common.Xml;
+using EventsRecord = Elsalix.PowerView.V3.Common.Xml.EventsRecord;
 using static Elsalix.PowerView.V3.Common.Extensions.SystemExtensions;
 
 namespace Elsalix.PowerView.V3.Common.Events

@@ -1,5 +1,6 @@
 using Elsalix.PowerView.V3.Common.Specification.Framework;
 using Elsalix.PowerView.V3.Common.Xml;
+using EventsRecord = Elsalix.PowerView.V3.Common.Xml.EventsRecord;
 
 namespace Elsalix.PowerView.V3.Common.Events
 {

@@ -2,6 +2,7 @@ using System.Xml.Linq;
 using Elsalix.PowerView.V3.Common.Xml;
 using Elsalix.PowerView.V3.Common.Xml.GeneralRecord;
 using Elsalix.PowerView.V3.Common.Xml.Header;
+using Project = Elsalix.PowerView.V3.Common.Xml.GeneralRecord.Project;
 
 namespace Elsalix.PowerView.V3.Common.Extensions
 {

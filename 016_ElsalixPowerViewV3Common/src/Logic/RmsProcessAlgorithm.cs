@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
         /// <summary>
         /// Each sub-array of data is overwritten in place by its own RMS value.
         /// </summary>
-        public void Proccess(int numberOfRecords, float[] data)
+        public void Process(int numberOfRecords, float[] data)
         {
             foreach (var subArray in data.GetSubArrays(numberOfRecords))
             {

@@ -1,6 +1,6 @@
 using Elsalix.PowerView.V3.Common.Specification.Framework;
 
-using static Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
+using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
 
 namespace Elsalix.PowerView.V3.Common.Specification
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Elsalix.PowerView.Controls;
 
 namespace Elsalix.LorneDex.Controls
 {

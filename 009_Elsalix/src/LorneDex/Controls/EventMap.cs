@@ -1,7 +1,8 @@
-using Elsalix.LorneDex.Common;
+using Elsalix.PowerView.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Elsalix.PowerView.Controls;
 
 namespace Elsalix.LorneDex.Controls
 {

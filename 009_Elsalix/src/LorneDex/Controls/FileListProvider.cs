@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Elsalix.LorneDex.Controls
+namespace Elsalix.PowerView.Controls
 {
     /// <summary>
     /// Wraps a fixed list of file names handed in by the caller; the list is returned as is, not

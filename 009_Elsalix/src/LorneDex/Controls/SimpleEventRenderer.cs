@@ -1,4 +1,5 @@
 using System.Drawing;
+using Elsalix.PowerView.Controls;
 
 namespace Elsalix.LorneDex.Controls
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.LorneDex.Controls;
 
 namespace Elsalix.PowerView.Controls
 {

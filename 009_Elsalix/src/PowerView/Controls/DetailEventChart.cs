@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.PQ;
+using Elsalix.LorneDex.Controls;
 
 namespace Elsalix.PowerView.Controls
 {

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.PQ;
+using Elsalix.LorneDex.Controls;
 
 namespace Elsalix.PowerView.Controls
 {

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.V3.Common.Extensions;
 
 namespace Elsalix.PowerView.PQ.VoltageQuality.CodigoDeRed
 {

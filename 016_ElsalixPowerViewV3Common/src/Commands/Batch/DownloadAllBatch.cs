@@ -1,7 +1,6 @@
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Base;
 using Elsalix.PowerView.V3.Common.Commands.Base;
-using Elsalix.PowerView.V3.Common.Instrument.InstrumentCommunication.InstrumentOptionsProvider;
 using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
 using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
 using Elsalix.PowerView.V3.Common.Structures;

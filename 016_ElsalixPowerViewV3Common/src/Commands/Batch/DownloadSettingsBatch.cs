@@ -1,6 +1,5 @@
 using Elsalix.PowerView.V3.Common.Commands.Base;
 using Elsalix.PowerView.V3.Common.Commands.GetCommandHandler;
-using Elsalix.PowerView.V3.Common.Enums;
 using Elsalix.PowerView.V3.Common.Specification;
 using Elsalix.PowerView.V3.Common.Structures;
 using System.Collections.Generic;

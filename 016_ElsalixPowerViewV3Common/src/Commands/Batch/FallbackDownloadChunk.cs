@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.V3.Common.Commands.Base;
-using Elsalix.PowerView.V3.Common.Enums;
 using Elsalix.PowerView.V3.Common.Utils;
 
 namespace Elsalix.PowerView.V3.Common.Commands.Batch

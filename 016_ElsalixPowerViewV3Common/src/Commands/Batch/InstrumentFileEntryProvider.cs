@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using Elsalix.PowerView.V3.Common.Commands.Base;
 using Elsalix.PowerView.V3.Common.Commands.GetCommandHandler;
-using Elsalix.PowerView.V3.Common.Enums;
 using Elsalix.PowerView.V3.Common.Structures;
 
 namespace Elsalix.PowerView.V3.Common.Commands.Batch

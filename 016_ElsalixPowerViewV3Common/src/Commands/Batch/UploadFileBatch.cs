@@ -1,6 +1,5 @@
 using System.IO;
 using Elsalix.PowerView.V3.Common.Commands.Base;
-using Elsalix.PowerView.V3.Common.Enums;
 using Elsalix.PowerView.V3.Common.Structures;
 using Elsalix.PowerView.V3.Common.Utils;
 using System.Collections.Generic;

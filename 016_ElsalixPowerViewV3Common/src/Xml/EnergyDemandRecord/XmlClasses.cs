@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using Elsalix.PowerView.V3.Common.Xml.Settings;
 
 namespace Elsalix.PowerView.V3.Common.Xml.EnergyDemandRecord
 {

@@ -1,3 +1,4 @@
+using Elsalix.PowerView.V3.Common.Xml.Settings;
 namespace Elsalix.PowerView.V3.Common.Xml.InrushRecord {
     
     

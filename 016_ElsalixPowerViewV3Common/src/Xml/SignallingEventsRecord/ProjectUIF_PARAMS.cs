@@ -1,3 +1,5 @@
+using Elsalix.PowerView.V3.Common.Xml.Settings;
+using ProjectUIF_PARAMSINSTRUMENT_CAL = Elsalix.PowerView.V3.Common.Xml.EventsRecord.ProjectUIF_PARAMSINSTRUMENT_CAL;
 namespace Elsalix.PowerView.V3.Common.Xml.SignallingEventsRecord
 {
     using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Elsalix.PowerView.V3.Common.Xml.Settings;
 #pragma warning disable 1591
 
 namespace Elsalix.PowerView.V3.Common.Xml.SignallingEventsRecord {

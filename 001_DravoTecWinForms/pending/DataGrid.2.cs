@@ -1,0 +1,120 @@
+// The data grid bar: the rest of DataGrid, written from its callers and the legend box beside it.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DravoTec.WinForms.Internal;
+using DravoTec.WinForms.Internal.Highlight;
+
+namespace DravoTec.WinForms
+{
+	public sealed partial class DataGrid
+	{
+		private IAmbient m_ambient;
+
+		void IRequiresAmbient.SetAmbient(IAmbient ambient)
+		{
+			m_ambient = ambient;
+		}
+
+		void IPersistable.Serialize(bool saving, IPersistBase persist)
+		{
+			Serialize(saving, persist);
+		}
+
+		protected override bool PaintClient(PaintBar paint, ref PaintInfo paintInfo)
+		{
+			return false;
+		}
+
+		protected override int OnBarEvent(BarEvent barEvent, object param)
+		{
+			return 0;
+		}
+
+		protected override DockBorder DefaultDockBorder
+		{
+			get { return DockBorder.Soft; }
+		}
+
+		protected override DockArea DefaultDock
+		{
+			get { return DockArea.Bottom; }
+		}
+
+		protected override bool DefaultVisible
+		{
+			get { return false; }
+		}
+
+		public override string ToString()
+		{
+			return "Data Grid";
+		}
+
+		void IScrollBarContainer.UpdateScrollPosition(EmbeddedScrollBar scrollBar)
+		{
+		}
+
+		bool IDockableBarMouse.OnMouseDown(MouseEventArgs e) { return false; }
+		bool IDockableBarMouse.OnMouseMove(MouseEventArgs e) { return false; }
+		bool IDockableBarMouse.OnMouseUp(MouseEventArgs e) { return false; }
+		void IDockableBarMouse.OnMouseLeave() { }
+		void IDockableBarMouse.OnMouseEnter() { }
+		void IDockableBarMouse.OnMouseHover() { }
+		void IDockableBarMouse.OnCancel() { }
+
+		IHitTestElement IHitTest.HitTest(int x, int y)
+		{
+			return this;
+		}
+
+		bool IHighlightSource.IsHighlight(Chart chart, Point target, HighlightEventArgs he)
+		{
+			return false;
+		}
+
+		void IHighlightSource.ResetMouse()
+		{
+		}
+
+		void IHighlightTarget.OnHighlight(object sender, HighlightEventArgs e)
+		{
+			Repaint();
+		}
+
+		HitType IHitTestElement.HitType
+		{
+			get { return HitType.None; }
+		}
+
+		object IHitTestElement.ContextData
+		{
+			get { return null; }
+		}
+
+		int IUIObject.GetCommandMenu()
+		{
+			return 0;
+		}
+
+		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled)
+		{
+		}
+
+		string IUIObject.GetString(UIString which)
+		{
+			return which == UIString.Id ? GetId() : null;
+		}
+
+		object IUIObject.GetValue(UIValue which)
+		{
+			return null;
+		}
+
+		bool IUIObject.MouseTrack(int x, int y)
+		{
+			return false;
+		}
+	}
+}

@@ -1,0 +1,67 @@
+// SKELETON
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Resources;
+using DravoTec.WinForms.Internal;
+
+namespace DravoTec.WinForms.Internal
+{
+	public struct ColumnLayout { }
+	public struct CommandReadContext { }
+	public class PaneScaleInfo { }
+	public class ValidationColumnInfo { }
+	public class ResourceContext { }
+	public class ExtensionInfo { }
+	public class CompactFormulaHandler { }
+	public class ColorBlender { }
+	public delegate void DataChangedEventHandler(object sender, DataChangedEventArgs e);
+}
+namespace DravoTec.WinForms.Internal.UI
+{
+	internal interface d { ChartTabPage[] a(SettingsDialog dialog); }
+}
+namespace DravoTec.WinForms.Internal.Highlight
+{
+	public delegate void HighlightEventHandler(object sender, HighlightEventArgs e);
+}
+namespace DravoTec.WinForms
+{
+	public abstract class AxisSectionBase { }
+	public class AxisSection : AxisSectionBase { }
+	public class PointAttributesCollection { }
+	public class Attributes3D { }
+	public class AxisXCollection { }
+	public class AxisYCollection { }
+	public class PaneCollection { }
+	public class TitleCollection { }
+	public class TitleDockable { }
+	public class CustomGridLine { }
+	public class CustomGridLineCollection { }
+	public class CustomLegendItem { }
+	public class CustomLegendItemCollection { }
+	public class LegendItemAttributes { }
+	public class LegendItemAttributesCollection { }
+	public class ValueFormat { }
+	public class Margins { }
+	public class MyMargins { }
+	public class LicenseFeature { }
+}
+namespace DravoTec.WinForms.Adornments
+{
+	public class SimpleBorder { }
+	public enum SimpleBorderType { Color }
+	public class SolidBackground { }
+	public class GradientBackground { }
+	public enum GradientType { }
+	public class ImageBorder { }
+	public enum ImageBorderType { }
+	public class ImageBackground { }
+	public interface IBorderAdornment { }
+	public interface IBackgroundAdornment { }
+}
+namespace DravoTec.WinForms
+{
+	internal interface AxisScaleCalculator { }
+}

@@ -1,0 +1,258 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Elsalix.LorneDex.Controls;
+using Elsalix.PowerView.Common;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Commands;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace Elsalix.PowerView.Analyzer
+{
+    /// <summary>
+    /// The main window's documents: the start page, opening data files into DocumentParent
+    /// windows, saving and closing them.
+    /// </summary>
+    public partial class MDIParentForm : IGuiController
+    {
+        private const int MaxRecentFiles = 10;
+
+        private DataWelcome _startPage;
+
+        /// <summary>
+        /// The command manager of the active document, so undo and redo act on the data shown.
+        /// </summary>
+        public ICommandManager CommandManager => GetActiveDocument()?.CommandManager ?? DummyCommandManager.Instance;
+
+        partial void AddDocumentMenus()
+        {
+            FileMenu.DropDownItems.Add("&Open...", null, (s, e) => OpenFileWithDialog());
+            FileMenu.DropDownItems.Add("&Save", null, (s, e) => GetActiveDocument()?.SaveToCurrentFileIfDefined());
+            FileMenu.DropDownItems.Add("Save &As...", null, (s, e) => GetActiveDocument()?.SaveToFileWithDialog());
+            FileMenu.DropDownItems.Add("&Close", null, (s, e) => GetActiveDocument()?.Close());
+            FileMenu.DropDownItems.Add(new ToolStripSeparator());
+            FileMenu.DropDownItems.Add("Start &Page", null, (s, e) => ShowStartPage());
+            DataWelcome.CommandClicked += DataWelcome_CommandClicked;
+        }
+
+        partial void OnShellShown()
+        {
+            ShowStartPage();
+            foreach (var file in FilesToOpen.ToList())
+            {
+                OpenFile(file);
+            }
+            FilesToOpen.Clear();
+        }
+
+        partial void OnShellClosing(FormClosingEventArgs e)
+        {
+            foreach (var document in _dockPanel.Documents.OfType<DocumentParent>().ToList())
+            {
+                if (!document.IsReadyToClose)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                document.CloseUnconditionally();
+            }
+            DataWelcome.CommandClicked -= DataWelcome_CommandClicked;
+        }
+
+        private void ShowStartPage()
+        {
+            if (_startPage == null || _startPage.IsDisposed)
+            {
+                var recent = new FileListProvider(SettingsHelper<ViewOptions>.Current.Environment.RecentFiles);
+                _startPage = new DataWelcome(recent, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, null);
+            }
+            _startPage.Show(_dockPanel, DockState.Document);
+        }
+
+        /// <summary>
+        /// The start page's commands: "Open", "Download", "Import", or the path of a file to open.
+        /// </summary>
+        private void DataWelcome_CommandClicked(string commandType)
+        {
+            switch (commandType)
+            {
+                case "Open":
+                    OpenFileWithDialog();
+                    break;
+                case "Download":
+                    StartDownload();
+                    break;
+                case "Import":
+                    StartImport();
+                    break;
+                default:
+                    if (!string.IsNullOrEmpty(commandType) && File.Exists(commandType))
+                    {
+                        OpenFile(commandType);
+                    }
+                    break;
+            }
+        }
+
+        partial void StartDownloadJob();
+        partial void StartImportJob();
+
+        private void StartDownload() => StartDownloadJob();
+
+        private void StartImport() => StartImportJob();
+
+        private void OpenFileWithDialog()
+        {
+            using (var dialog = new OpenFileDialog())
+            {
+                dialog.Filter = Localization.PowerViewFilesExtensionFilters + Localization.AndAlsoAllFilesExtensionFilters;
+                var lastPath = SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath;
+                if (!string.IsNullOrEmpty(lastPath) && Directory.Exists(lastPath))
+                {
+                    dialog.InitialDirectory = lastPath;
+                }
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath = Path.GetDirectoryName(dialog.FileName);
+                    OpenFile(dialog.FileName);
+                }
+            }
+        }
+
+        #region IGuiController
+
+        /// <summary>
+        /// Loads the file in the background and shows it in a new document window. A file that is
+        /// already open is activated instead.
+        /// </summary>
+        public void OpenFile(string fileName)
+        {
+            var open = _dockPanel.Documents.OfType<DocumentParent>()
+                .FirstOrDefault(d => string.Equals(d.Model?.FileName, fileName, StringComparison.OrdinalIgnoreCase));
+            if (open != null)
+            {
+                open.Activate();
+                return;
+            }
+
+            Log.WriteLine(this, "Opening file ", fileName);
+            var loader = new AsyncFileLoader<PQDataFile>(this);
+            loader.Finished += (s, e) =>
+            {
+                loader.Dispose();
+                if (e?.Data == null)
+                {
+                    SetStatusText("");
+                    return;
+                }
+                e.Data.FileName = fileName;
+                OpenData(e.Data.PQData, fileName);
+            };
+            loader.Open(fileName, new SerializerAsync<PQDataFile>(new PQDataFileSerializer()));
+        }
+
+        /// <summary>
+        /// Shows loaded or downloaded data in a new document window.
+        /// </summary>
+        internal DocumentParent OpenData(PQData data, string fileName)
+        {
+            var model = new PresentationModel(data, SettingsHelper<ViewOptions>.Current.Display.ShowSystemChannels);
+            model.FileName = fileName;
+            var document = new DocumentParent(model, this);
+            document.Show(_dockPanel, DockState.Document);
+            if (fileName != null)
+            {
+                AddRecentFile(fileName);
+            }
+            UpdateToolstrip();
+            return document;
+        }
+
+        private static void AddRecentFile(string fileName)
+        {
+            var recent = SettingsHelper<ViewOptions>.Current.Environment.RecentFiles;
+            recent.RemoveAll(f => string.Equals(f, fileName, StringComparison.OrdinalIgnoreCase));
+            recent.Insert(0, fileName);
+            if (recent.Count > MaxRecentFiles)
+            {
+                recent.RemoveRange(MaxRecentFiles, recent.Count - MaxRecentFiles);
+            }
+        }
+
+        public void OpenAsOnline(string fileName)
+        {
+            OpenFile(fileName);
+        }
+
+        public void SetOnline(bool online)
+        {
+            SetStatusText(online ? "Online" : "");
+        }
+
+        public void CloseAll()
+        {
+            foreach (var document in _dockPanel.Documents.OfType<DocumentParent>().ToList())
+            {
+                document.Close();
+            }
+        }
+
+        public void ActivateDocument(int p)
+        {
+            var documents = _dockPanel.Documents.OfType<DocumentParent>().ToList();
+            if (p >= 0 && p < documents.Count)
+            {
+                documents[p].Activate();
+            }
+        }
+
+        public DocumentParent GetActiveDocument()
+        {
+            return _dockPanel.ActiveDocument as DocumentParent;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The active document's Edit and Action menus join the main menu; other documents'
+        /// leave it.
+        /// </summary>
+        partial void RebuildDocumentMenus()
+        {
+            var document = GetActiveDocument();
+            ToolStripManager.RevertMerge(_menuStrip);
+            if (document == null)
+            {
+                Update((MenuGroupList)null);
+                return;
+            }
+            document.RebuildMenuItems();
+            // The document's menu strip places Edit and Action by their merge indexes.
+            if (document.MainMenuStrip != null)
+            {
+                ToolStripManager.Merge(document.MainMenuStrip, _menuStrip);
+            }
+        }
+
+        partial void PrepareMenuItems(MenuGroupType menuGroupType, ToolStripItemCollection items)
+        {
+            if (menuGroupType != MenuGroupType.Edit) return;
+            var manager = CommandManager;
+            var undo = new ToolStripMenuItem("&Undo " + manager.UndoCommandName, null, (s, e) => CommandManager.Undo())
+            {
+                Enabled = manager.CanUndo,
+                ShortcutKeys = Keys.Control | Keys.Z
+            };
+            var redo = new ToolStripMenuItem("&Redo " + manager.RedoCommandName, null, (s, e) => CommandManager.Redo())
+            {
+                Enabled = manager.CanRedo,
+                ShortcutKeys = Keys.Control | Keys.Y
+            };
+            items.Add(undo);
+            items.Add(redo);
+            items.Add(new ToolStripSeparator());
+        }
+    }
+}

@@ -1,0 +1,336 @@
+namespace Elsalix.PowerView.PQ
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.ComponentModel;
+    using System.Linq;
+    using System.Xml.Serialization;
+
+    // Alarms, signalling events, rapid voltage changes, transients, energy totals and the voltage
+    // quality settings of a record (PQData.xsd model), with the event data of PQData.
+
+    /// <summary>
+    /// Base of the event-like classes here: ID, Number, times, PropertyChanged, and value equality
+    /// over GetValues.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public abstract class PQRecordItemBase : INotifyPropertyChanged
+    {
+        [XmlAttribute] public string ID { get; set; } = Guid.NewGuid().ToString();
+        [XmlAttribute] public ulong Number { get; set; }
+        [XmlAttribute] public DateTime StartTime { get; set; }
+        [XmlAttribute] public DateTime EndTime { get; set; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected virtual IEnumerable<object> GetValues()
+        {
+            yield return Number;
+            yield return StartTime;
+            yield return EndTime;
+        }
+
+        public bool IsDeepCopyOf(object other)
+        {
+            var item = other as PQRecordItemBase;
+            return item != null && item.GetType() == GetType() && GetValues().SequenceEqual(item.GetValues());
+        }
+
+        public override bool Equals(object obj) => ReferenceEquals(this, obj) || (IsDeepCopyOf(obj) && ((PQRecordItemBase)obj).ID == ID);
+
+        public override int GetHashCode() => ID?.GetHashCode() ?? base.GetHashCode();
+
+        protected T CopyWithNewId<T>() where T : PQRecordItemBase
+        {
+            var copy = (T)MemberwiseClone();
+            copy.ID = Guid.NewGuid().ToString();
+            copy.PropertyChanged = null;
+            return copy;
+        }
+    }
+
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQAlarm : PQRecordItemBase, IUniqueDeepCopy, ISupportUnitPrefixScaling
+    {
+        public QuantityInfo QuantityInfo { get; set; } = QuantityInfo.Empty;
+        public UnitInfo UnitInfo { get; set; } = UnitInfo.Empty;
+        [XmlAttribute] public AlarmType Type { get; set; }
+        [XmlAttribute] public ulong TypeCode { get; set; }
+        [XmlAttribute] public double ThresholdValue { get; set; }
+        [XmlAttribute] public double RecordedExtremeValue { get; set; }
+        [XmlAttribute] public double TriggerDelayInMs { get; set; }
+        [XmlAttribute] public bool IsSystemAlarm { get; set; }
+
+        [XmlIgnore]
+        public bool QuantityInfoSpecified => QuantityInfo != null && !ReferenceEquals(QuantityInfo, QuantityInfo.Empty);
+
+        [XmlIgnore]
+        public double DurationMs => (EndTime - StartTime).TotalMilliseconds;
+
+        public double MaxAbsoluteValue => Math.Abs(RecordedExtremeValue);
+
+        public double AvgAbsoluteValue => Math.Abs(RecordedExtremeValue);
+
+        public void Rescale(double scaleFactor)
+        {
+            RecordedExtremeValue *= scaleFactor;
+            ThresholdValue *= scaleFactor;
+        }
+
+        public void ChangePrefix(UnitPrefix unitPrefix) => UnitInfo = UnitInfo.SetUnitPrefix(unitPrefix);
+
+        protected override IEnumerable<object> GetValues() =>
+            base.GetValues().Concat(new object[] { QuantityInfo, UnitInfo, Type, TypeCode, ThresholdValue, RecordedExtremeValue, TriggerDelayInMs, IsSystemAlarm });
+
+        public PQAlarm GetUniqueDeepCopy() => CopyWithNewId<PQAlarm>();
+
+        object IUniqueDeepCopy.GetUniqueDeepCopy() => GetUniqueDeepCopy();
+    }
+
+    /// <summary>
+    /// A ripple-control signal seen on a phase; group events hold the single ones in SubEvents.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQSignallingEvent : PQRecordItemBase, IUniqueDeepCopy, ITypeInfo
+    {
+        private Collection<PQSignallingEvent> _subEvents = new Collection<PQSignallingEvent>();
+
+        [XmlAttribute] public EventType Type { get; set; }
+        [XmlAttribute] public ulong TypeCode { get; set; }
+        [XmlAttribute] public PhaseType PhaseType { get; set; }
+        [XmlAttribute] public byte PhaseNo { get; set; }
+        [XmlAttribute] public double RecordedValue { get; set; }
+        [XmlAttribute] public Unit Unit { get; set; } = Unit.Volts;
+        [XmlAttribute] public UnitPrefix UnitPrefix { get; set; }
+        [XmlAttribute] public double SigFreq { get; set; }
+        [XmlAttribute] public int Flags { get; set; }
+        public string Description { get; set; }
+
+        [XmlIgnore]
+        public QuantityType QuantityType => QuantityType.Signaling;
+
+        [XmlArrayItem(IsNullable = false)]
+        public Collection<PQSignallingEvent> SubEvents => _subEvents;
+
+        public void AddSubEvent(PQSignallingEvent subEvent) => SubEvents.Add(subEvent);
+
+        protected override IEnumerable<object> GetValues() =>
+            base.GetValues().Concat(new object[] { Type, TypeCode, PhaseType, PhaseNo, RecordedValue, Unit, UnitPrefix, SigFreq, Flags, Description, SubEvents.Count })
+                .Concat(SubEvents.SelectMany(s => s.GetValues()));
+
+        public PQSignallingEvent GetUniqueDeepCopy()
+        {
+            var copy = CopyWithNewId<PQSignallingEvent>();
+            copy._subEvents = new Collection<PQSignallingEvent>(SubEvents.Select(s => s.GetUniqueDeepCopy()).ToList());
+            return copy;
+        }
+
+        object IUniqueDeepCopy.GetUniqueDeepCopy() => GetUniqueDeepCopy();
+
+        [XmlIgnore]
+        public PQType PQType => PQType.SignallingEvent;
+    }
+
+    /// <summary>
+    /// A rapid voltage change: the steady-state and the largest change of the voltage.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQRvc : PQRecordItemBase, IUniqueDeepCopy, ITypeInfo
+    {
+        private Collection<PQRvc> _subEvents = new Collection<PQRvc>();
+
+        [XmlAttribute] public EventType Type { get; set; } = EventType.RapidVoltageChange;
+        [XmlAttribute] public PhaseType Phase { get; set; }
+        [XmlAttribute] public byte PhaseNo { get; set; }
+        [XmlAttribute] public double DuMax { get; set; }
+        [XmlAttribute] public double DuSs { get; set; }
+        public UnitInfo UnitInfo { get; set; } = UnitInfo.Empty;
+
+        [XmlIgnore]
+        public TimeSpan Duration => EndTime - StartTime;
+
+        [XmlArrayItem(IsNullable = false)]
+        public Collection<PQRvc> SubEvents => _subEvents;
+
+        protected override IEnumerable<object> GetValues() =>
+            base.GetValues().Concat(new object[] { Type, Phase, PhaseNo, DuMax, DuSs, UnitInfo, SubEvents.Count }).Concat(SubEvents.SelectMany(s => s.GetValues()));
+
+        public PQRvc GetUniqueDeepCopy()
+        {
+            var copy = CopyWithNewId<PQRvc>();
+            copy._subEvents = new Collection<PQRvc>(SubEvents.Select(s => s.GetUniqueDeepCopy()).ToList());
+            return copy;
+        }
+
+        object IUniqueDeepCopy.GetUniqueDeepCopy() => GetUniqueDeepCopy();
+
+        [XmlIgnore]
+        public PQType PQType => PQType.Rvc;
+    }
+
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQTransient : PQRecordItemBase, IUniqueDeepCopy, ITypeInfo
+    {
+        [XmlAttribute] public EventType Type { get; set; } = EventType.Transient;
+        [XmlAttribute] public DateTime TriggerTime { get; set; }
+        [XmlAttribute] public PV.TransientTriggerChannel TransientTriggerChannel { get; set; }
+        [XmlAttribute] public double Level { get; set; }
+        [XmlAttribute] public byte PhaseNo { get; set; }
+
+        protected override IEnumerable<object> GetValues() =>
+            base.GetValues().Concat(new object[] { Type, TriggerTime, TransientTriggerChannel, Level, PhaseNo });
+
+        public PQTransient GetUniqueDeepCopy() => CopyWithNewId<PQTransient>();
+
+        object IUniqueDeepCopy.GetUniqueDeepCopy() => GetUniqueDeepCopy();
+
+        [XmlIgnore]
+        public PQType PQType => PQType.Transient;
+    }
+
+    /// <summary>
+    /// Energy totals of a record.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQRecordEnergy
+    {
+        [XmlAttribute] public double ActiveEnergyPositive { get; set; }
+        [XmlAttribute] public double ActiveEnergyNegative { get; set; }
+        [XmlAttribute] public double ReactiveEnergyPositive { get; set; }
+        [XmlAttribute] public double ReactiveEnergyNegative { get; set; }
+
+        public PQRecordEnergy GetShallowCopy() => (PQRecordEnergy)MemberwiseClone();
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as PQRecordEnergy;
+            return other != null && ActiveEnergyPositive == other.ActiveEnergyPositive && ActiveEnergyNegative == other.ActiveEnergyNegative &&
+                   ReactiveEnergyPositive == other.ReactiveEnergyPositive && ReactiveEnergyNegative == other.ReactiveEnergyNegative;
+        }
+
+        public override int GetHashCode() => ActiveEnergyPositive.GetHashCode();
+    }
+
+    /// <summary>
+    /// The standard and criteria a record's voltage quality is judged by, with the 10-second
+    /// frequency channel that the standards read.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PQVoltageQualityData : IUniqueDeepCopy, ITypeInfo
+    {
+        private List<PQCriteria> _criteriaList = new List<PQCriteria>();
+        private List<PQCriteria> _en50160CriteriaList = new List<PQCriteria>();
+
+        [XmlAttribute] public PQStandard PQStandard { get; set; } = PQStandard.EN50160;
+
+        /// <summary>
+        /// Duration from which an interruption counts as long; written in seconds.
+        /// </summary>
+        [XmlIgnore]
+        public TimeSpan LongInterruptionThreshold { get; set; } = TimeSpan.FromMinutes(3);
+
+        [XmlAttribute("LongInterruptionThreshold")]
+        public double LongInterruptionThresholdSeconds { get => LongInterruptionThreshold.TotalSeconds; set => LongInterruptionThreshold = TimeSpan.FromSeconds(value); }
+
+        [XmlAttribute] public bool ShouldIgnoreFlaggedIntervals { get; set; } = true;
+        [XmlAttribute] public bool ShouldIgnoreInterrrupts { get; set; }
+
+        [XmlArrayItem(IsNullable = false)]
+        public List<PQCriteria> CriteriaList => _criteriaList;
+
+        /// <summary>
+        /// The EN 50160 defaults last used; PQDataFileSerializer leaves them out of the file.
+        /// </summary>
+        [XmlArrayItem(IsNullable = false)]
+        public List<PQCriteria> En50160CriteriaList => _en50160CriteriaList;
+
+        public PQChannel Frequency10sIntervals { get; set; }
+
+        public PQChannel Frequency10sEventFlags { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as PQVoltageQualityData;
+            return other != null && PQStandard == other.PQStandard && LongInterruptionThreshold == other.LongInterruptionThreshold &&
+                   ShouldIgnoreFlaggedIntervals == other.ShouldIgnoreFlaggedIntervals && ShouldIgnoreInterrrupts == other.ShouldIgnoreInterrrupts &&
+                   CriteriaList.SequenceEqual(other.CriteriaList) && Equals(Frequency10sIntervals, other.Frequency10sIntervals) &&
+                   Equals(Frequency10sEventFlags, other.Frequency10sEventFlags);
+        }
+
+        public override int GetHashCode() => PQStandard.GetHashCode();
+
+        public PQVoltageQualityData GetUniqueDeepCopy()
+        {
+            var copy = (PQVoltageQualityData)MemberwiseClone();
+            copy._criteriaList = CriteriaList.Select(c => c.GetUniqueDeepCopy()).ToList();
+            copy._en50160CriteriaList = En50160CriteriaList.Select(c => c.GetUniqueDeepCopy()).ToList();
+            copy.Frequency10sIntervals = Frequency10sIntervals?.GetUniqueDeepCopy();
+            copy.Frequency10sEventFlags = Frequency10sEventFlags?.GetUniqueDeepCopy();
+            return copy;
+        }
+
+        public bool IsDeepCopyOf(object obj)
+        {
+            var other = obj as PQVoltageQualityData;
+            return other != null && PQStandard == other.PQStandard && LongInterruptionThreshold == other.LongInterruptionThreshold &&
+                   CriteriaList.Count == other.CriteriaList.Count && CriteriaList.Zip(other.CriteriaList, (a, b) => a.IsDeepCopyOf(b)).All(x => x);
+        }
+
+        object IUniqueDeepCopy.GetUniqueDeepCopy() => GetUniqueDeepCopy();
+
+        [XmlIgnore]
+        public PQType PQType => PQType.VoltageQualityData;
+    }
+
+    public class PQDataEventArgs : EventArgs
+    {
+        public PQDataEventArgs(PQData pqData, object tag = null)
+        {
+            PQData = pqData;
+            Tag = tag;
+        }
+
+        public PQData PQData { get; }
+
+        public object Tag { get; }
+    }
+
+    /// <summary>
+    /// Names the object of a PQData that was added, removed or changed, and the property.
+    /// </summary>
+    public class PQDataChangedEventArgs : EventArgs
+    {
+        public PQDataChangedEventArgs(object changedObject, string propertyName)
+        {
+            ChangedObject = changedObject;
+            PropertyName = propertyName;
+        }
+
+        public object ChangedObject { get; }
+
+        public string PropertyName { get; }
+    }
+
+    public class PQDataListChangedEventArgs : PQDataChangedEventArgs
+    {
+        public PQDataListChangedEventArgs(object item, string propertyName, int index) : base(item, propertyName)
+        {
+            Index = index;
+        }
+
+        public int Index { get; }
+    }
+}

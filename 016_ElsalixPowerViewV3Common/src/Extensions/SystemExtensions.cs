@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Xml.Serialization;
+
+namespace Elsalix.PowerView.V3.Common.Extensions
+{
+    /// <summary>
+    /// Parse helpers for the text values of the instrument's record XML (numbers are written with
+    /// the invariant culture) and for its time structures (year, month, day, hour, min, sec).
+    /// </summary>
+    public static class SystemExtensions
+    {
+        public static bool TryParseInt(this string me, out int value)
+        {
+            return int.TryParse(me, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryParseLong(this string me, out long value)
+        {
+            return long.TryParse(me, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryParseDouble(this string me, out double value)
+        {
+            return double.TryParse(me, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryParseFloat(this string me, out float value)
+        {
+            return float.TryParse(me, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryParseFloatCurrentUICulture(this string me, out float value)
+        {
+            return float.TryParse(me, NumberStyles.Float, CultureInfo.CurrentUICulture, out value);
+        }
+
+        public static bool TryParseDecimal(this string me, out decimal value)
+        {
+            return decimal.TryParse(me, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool Contains(this string me, string value, StringComparison comparison)
+        {
+            return me != null && me.IndexOf(value, comparison) >= 0;
+        }
+
+        public static IEnumerable<T> FromSingleItem<T>(this T me)
+        {
+            yield return me;
+        }
+
+        /// <summary>
+        /// Reads an object with the text members year, month, day, hour, min and sec (each record
+        /// type has its own such class). A missing object or a value that does not parse gives
+        /// DateTime.MinValue; a missing time member counts as 0.
+        /// </summary>
+        public static DateTime ConvertTimeStructure(this object me)
+        {
+            if (me == null)
+                return DateTime.MinValue;
+            int Part(string name)
+            {
+                var property = me.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                return property != null && Convert.ToString(property.GetValue(me, null), CultureInfo.InvariantCulture).TryParseInt(out var part) ? part : 0;
+            }
+            try
+            {
+                return new DateTime(Part("year"), Part("month"), Part("day"), Part("hour"), Part("min"), Part("sec"));
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return DateTime.MinValue;
+            }
+        }
+
+        /// <summary>
+        /// The XML element name of a member: the name its XmlElement attribute gives, else the
+        /// member name.
+        /// </summary>
+        public static string GetXmlElementName<T, TProperty>(Expression<Func<T, TProperty>> member)
+        {
+            var info = ((MemberExpression)member.Body).Member;
+            var attribute = (XmlElementAttribute)Attribute.GetCustomAttribute(info, typeof(XmlElementAttribute));
+            return attribute != null && !string.IsNullOrEmpty(attribute.ElementName) ? attribute.ElementName : info.Name;
+        }
+    }
+}
