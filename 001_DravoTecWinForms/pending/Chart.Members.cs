@@ -1,12 +1,725 @@
-// The part of Chart that its other files call and do not hold: ambient services, sub-objects and export/import.
+// The part of Chart that its other files call and do not hold: sub-objects, ambient services and export/import.
 using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Text;
 using DravoTec.WinForms.Internal;
+using DravoTec.WinForms.Internal.Highlight;
 
 namespace DravoTec.WinForms
 {
 	public partial class Chart
 	{
+		internal ChartRenderContext renderContext;
+		internal MarkerPainter activePainter;
+		private int updateDepth;
+		private bool dirty;
+		private string toolTipFormat = "%s %l: %v";
+		private CultureInfo culture;
+
+		// ---- sub-objects ----
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DataValues Data
+		{
+			get { return dataValues; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public GlobalAttributes AllSeries
+		{
+			get { return globalAttributes; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public SeriesAttributesCollection Series
+		{
+			get
+			{
+				if (seriesAttributes == null)
+					seriesAttributes = new SeriesAttributesCollection(this);
+				return seriesAttributes;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PointAttributesCollection Points
+		{
+			get
+			{
+				if (pointAttributes == null)
+					pointAttributes = new PointAttributesCollection(this);
+				return pointAttributes;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ConditionalAttributesCollection ConditionalAttributes
+		{
+			get
+			{
+				if (conditionalAttributes == null)
+					conditionalAttributes = new ConditionalAttributesCollection(this, Points);
+				return conditionalAttributes;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public TitleCollection Titles
+		{
+			get
+			{
+				if (titleCollection == null)
+					titleCollection = new TitleCollection(this);
+				return titleCollection;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PaneCollection Panes
+		{
+			get { return panes; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisXCollection AxesX
+		{
+			get { return axesX; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisYCollection AxesY
+		{
+			get { return panes[0].Axes; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisX AxisX
+		{
+			get { return (AxisX)axesX[0]; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisY AxisY
+		{
+			get { return (AxisY)panes[0].Axes[0]; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisY AxisY2
+		{
+			get
+			{
+				AxisYCollection axes = panes[0].Axes;
+				return axes.Count > 1 ? (AxisY)axes[1] : null;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public LegendBox LegendBox
+		{
+			get
+			{
+				if (legendBox == null)
+				{
+					legendBox = new LegendBox(this);
+					AddDockableBar(legendBox);
+				}
+				return legendBox;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public DataGrid DataGrid
+		{
+			get
+			{
+				if (dataGrid == null)
+				{
+					dataGrid = new DataGrid(this);
+					AddDockableBar(dataGrid);
+				}
+				return dataGrid;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ToolBar ToolBar
+		{
+			get
+			{
+				if (toolBar == null)
+				{
+					InitializeCommands(true, false, false);
+					toolBar = new ToolBar(this, Commands);
+					AddDockableBar(toolBar);
+				}
+				return toolBar;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ToolBar MenuBar
+		{
+			get
+			{
+				if (secondaryToolBar == null)
+				{
+					InitializeCommands(true, false, false);
+					secondaryToolBar = new ToolBar(this, Commands);
+					AddDockableBar(secondaryToolBar);
+				}
+				return secondaryToolBar;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public CommandCollection Commands
+		{
+			get
+			{
+				if (commands == null)
+					InitializeCommands(true, false, false);
+				return commands;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ExtensionCollection Extensions
+		{
+			get
+			{
+				if (extensionCollection == null)
+					extensionCollection = new ExtensionCollection(this);
+				return extensionCollection;
+			}
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Printer Printer
+		{
+			get
+			{
+				if (printer == null)
+					printer = new Printer(this);
+				return printer;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PersonalizeAttributes Personalize
+		{
+			get { return personalizeAttributes; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public Attributes3D View3D
+		{
+			get { return attributes3D; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public HighlightAttributes Highlight
+		{
+			get { return highlightAttributes; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public RandomData RandomData
+		{
+			get
+			{
+				if (randomData == null)
+				{
+					randomData = new RandomData();
+					randomData.Attach(dataValues);
+				}
+				return randomData;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public DataSourceSettings DataSourceSettings
+		{
+			get
+			{
+				if (dataSourceSettings == null)
+					dataSourceSettings = new DataSourceSettings(this);
+				return dataSourceSettings;
+			}
+		}
+
+		/// <summary>The object the chart reads its data from.</summary>
+		[DefaultValue(null)]
+		public object DataSource
+		{
+			get { return dataSourceSettings == null ? null : dataSourceSettings.DataSource; }
+			set { DataSourceSettings.DataSource = value; }
+		}
+
+		[Browsable(false)]
+		public IAdornment Border
+		{
+			get { return frame == null ? null : frame.Border; }
+			set { SetBorder(value); }
+		}
+
+		[Browsable(false)]
+		public IAdornment Background
+		{
+			get { return frame == null ? null : frame.Background; }
+			set { SetBackground(value); }
+		}
+
+		[Browsable(false)]
+		public IAdornment PlotAreaBackground
+		{
+			get { return panes[0].Background; }
+		}
+
+		public Color PlotAreaColor
+		{
+			get { return plotAreaColorAmbient.Get(this); }
+			set { plotAreaColorAmbient.Set(value); InvalidateComponents(RepaintFlags.Paint); }
+		}
+
+		public Color PageColor
+		{
+			get { return pageColor; }
+			set { pageColor = value; InvalidateComponents(RepaintFlags.Paint); }
+		}
+
+		public AxesStyle AxesStyle
+		{
+			get { return axesStyle; }
+			set { axesStyle = value; InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Layout | RepaintFlags.Paint); }
+		}
+
+		/// <summary>The name of the chart's palette.</summary>
+		public string Palette
+		{
+			get { return palette.Name; }
+			set { palette = new Internal.Palette(value); InvalidateComponents(RepaintFlags.Paint | RepaintFlags.Legend); }
+		}
+
+		/// <summary>The culture used to format values; by default the current culture.</summary>
+		[Browsable(false)]
+		public CultureInfo Culture
+		{
+			get { return culture ?? CultureInfo.CurrentCulture; }
+			set { culture = value; InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Paint); }
+		}
+
+		// ---- styles ----
+
+		public bool ToolTips
+		{
+			get { return HasChartStyle(ChartStyles.ToolTips); }
+			set { ApplyChartStyle(ChartStyles.ToolTips, value); }
+		}
+
+		public bool ContextMenus
+		{
+			get { return (allowChanges & AllowChanges.Default) != 0 || contextMenus; }
+			set { contextMenus = value; }
+		}
+		private bool contextMenus = true;
+
+		public bool Zoom
+		{
+			get { return zoom; }
+			set
+			{
+				zoom = value;
+				if (!value)
+				{
+					foreach (Axis axis in GetAllAxes(true))
+						axis.ResetZoom();
+					InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate | RepaintFlags.Paint);
+				}
+			}
+		}
+		private bool zoom;
+
+		public bool Crosshairs { get; set; }
+
+		[DefaultValue("%s %l: %v")]
+		public string ToolTipFormat
+		{
+			get { return toolTipFormat; }
+			set { toolTipFormat = value; }
+		}
+
+		internal bool Dirty
+		{
+			get { return dirty; }
+			set { dirty = value; }
+		}
+
+		internal ScaleInfoBase ScaleInfo
+		{
+			get { return renderContext; }
+		}
+
+		internal GlobalAttributes GlobalAttributes
+		{
+			get { return globalAttributes; }
+		}
+
+		// ---- updates ----
+
+		public void BeginUpdate()
+		{
+			updateDepth++;
+			stateFlags |= ChartState.RepaintSuspended;
+		}
+
+		public void EndUpdate()
+		{
+			if (updateDepth > 0 && --updateDepth == 0)
+			{
+				stateFlags &= ~ChartState.RepaintSuspended;
+				InvalidateComponents(RepaintFlags.Recalculate | RepaintFlags.Layout | RepaintFlags.Paint);
+			}
+		}
+
+		internal void CancelUpdate()
+		{
+			updateDepth = 0;
+			stateFlags &= ~ChartState.RepaintSuspended;
+		}
+
+		public void ZoomToPercentage(int percent)
+		{
+			foreach (Axis axis in GetAllAxes(true))
+				axis.ZoomToPercentage(percent);
+			InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate | RepaintFlags.Paint);
+		}
+
+		public void RecalculateScale()
+		{
+			dataValues.RecalculateScale();
+		}
+
+		internal SeriesAttributes GetSeries(int index)
+		{
+			return Series[index];
+		}
+
+		internal string GetStringFromTable(string key)
+		{
+			return LookupString(key);
+		}
+
+		internal void PrepareGraphics(IGraphicsEx graphics)
+		{
+			graphics.Smooth = antialiasingFlags;
+		}
+
+		internal Color GetElementColor(ElementColor element)
+		{
+			return palette.GetElementColor(element);
+		}
+
+		internal Color GetPaletteColor(int index)
+		{
+			return palette.GetSeriesColor(index);
+		}
+
+		internal void StartSession()
+		{
+			dataValues.RequestRepaint(RepaintFlags.Recalculate);
+		}
+
+		internal void SetMessageText(string key, string value)
+		{
+			if (propertyTable == null)
+				propertyTable = new System.Collections.Hashtable();
+			propertyTable[key] = value;
+		}
+
+		// ---- export and import ----
+
+		/// <summary>Writes the chart to a stream in the given format.</summary>
+		public void ExportToStream(FileFormat format, Stream stream)
+		{
+			switch (format)
+			{
+				case FileFormat.Binary:
+				case FileFormat.BinaryTemplate:
+				{
+					BinarySerializer serializer = new BinarySerializer(stream);
+					IPersistBase persist = serializer;
+					persist.FileContents = (int)(format == FileFormat.BinaryTemplate ? templateFileContents : fileContentsValue);
+					persist.Flags |= PersFlags.Write;
+					((IPersistable)this).Serialize(true, persist);
+					stream.Flush();
+					break;
+				}
+				case FileFormat.Xml:
+				{
+					XmlPersistWriter writer = new XmlPersistWriter(stream, Culture);
+					writer.Write(this, fileContentsValue);
+					break;
+				}
+				case FileFormat.Text:
+					WriteText(stream, new UnicodeEncoding(false, false));
+					break;
+				case FileFormat.Bitmap:
+					using (Bitmap bitmap = CreateBitmap(null))
+						bitmap.Save(stream, ImageFormat.Png);
+					break;
+				case FileFormat.Metafile:
+					using (Metafile metafile = CreateMetafile(stream))
+					{
+					}
+					break;
+			}
+		}
+
+		/// <summary>Reads the chart from a stream written by ExportToStream.</summary>
+		public void Import(FileFormat format, Stream stream)
+		{
+			switch (format)
+			{
+				case FileFormat.Binary:
+				case FileFormat.BinaryTemplate:
+				{
+					BinaryPersistReader reader = new BinaryPersistReader(stream);
+					IPersistBase persist = reader;
+					persist.FileContents = (int)(format == FileFormat.BinaryTemplate ? templateFileContents : fileContentsValue);
+					((IPersistable)this).Serialize(false, persist);
+					break;
+				}
+				case FileFormat.Xml:
+				{
+					XmlPersistReader reader = new XmlPersistReader(stream, Culture);
+					reader.Read(this, fileContentsValue);
+					break;
+				}
+				case FileFormat.Text:
+					ReadText(stream);
+					break;
+				default:
+					throw new ArgumentException(GetResourceString("ErrRead"), "format");
+			}
+			InvalidateComponents(RepaintFlags.All);
+		}
+
+		/// <summary>Writes the chart's values as tab-separated text, one line per point.</summary>
+		internal void WriteText(Stream stream, Encoding encoding)
+		{
+			dataValues.ExportValues(stream, encoding, dataValues.X.HasData);
+		}
+
+		/// <summary>Reads tab-separated values written by WriteText.</summary>
+		private void ReadText(Stream stream)
+		{
+			DataProviders.TextProvider provider = new DataProviders.TextProvider(new StreamReader(stream));
+			((IDataAmbient)this).ReadFromDataProvider(provider);
+		}
+
+		/// <summary>Draws the chart into a bitmap of the export size (or the control's size).</summary>
+		internal Bitmap CreateBitmap(Stream stream)
+		{
+			Size size = exportImageSize.IsEmpty ? Size : exportImageSize;
+			Bitmap bitmap = new Bitmap(Math.Max(size.Width, 1), Math.Max(size.Height, 1));
+			using (Graphics g = Graphics.FromImage(bitmap))
+				Paint(g, new Rectangle(Point.Empty, bitmap.Size), false);
+			if (stream != null)
+				bitmap.Save(stream, ImageFormat.Png);
+			return bitmap;
+		}
+
+		/// <summary>Draws the chart into a metafile.</summary>
+		internal Metafile CreateMetafile(Stream stream)
+		{
+			Size size = exportImageSize.IsEmpty ? Size : exportImageSize;
+			using (Graphics reference = CreateGraphics())
+			{
+				IntPtr hdc = reference.GetHdc();
+				Metafile metafile;
+				try
+				{
+					Rectangle frameRect = new Rectangle(0, 0, Math.Max(size.Width, 1), Math.Max(size.Height, 1));
+					metafile = stream != null
+						? new Metafile(stream, hdc, frameRect, MetafileFrameUnit.Pixel)
+						: new Metafile(hdc, frameRect, MetafileFrameUnit.Pixel);
+				}
+				finally
+				{
+					reference.ReleaseHdc(hdc);
+				}
+				using (Graphics g = Graphics.FromImage(metafile))
+					Paint(g, new Rectangle(Point.Empty, size), true);
+				return metafile;
+			}
+		}
+
+		internal Image a(Stream stream)
+		{
+			return CreateBitmap(stream);
+		}
+
+		internal Image b(Stream stream)
+		{
+			return CreateBitmap(stream);
+		}
+
+		/// <summary>Repaints the whole chart after its licence state changed.</summary>
+		internal void bo()
+		{
+			InvalidateComponents(RepaintFlags.All);
+		}
+
+		// ---- IAmbient ----
+
+		bool IAmbient.DesignMode { get { return IsDesignMode; } }
+		CultureInfo IAmbient.Culture { get { return Culture; } }
+		ScaleInfoBase IAmbient.ScaleInfo { get { return renderContext; } }
+		AttributesBase IAmbient.GlobalAttributes { get { return globalAttributes.Attributes; } }
+		IHighlightManager IAmbient.HighlightManager { get { return highlightAttributes; } }
+		bool IAmbient.HasEvent { get { return processUrlHandler != null; } }
+		bool IAmbient.RightToLeft { get { return RightToLeft == System.Windows.Forms.RightToLeft.Yes; } }
+		ILegendItemCollection[] IAmbient.LegendBoxItems { get { return GetLegendItemCollections(); } }
+		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
+		Color IAmbient.GetDefaultSeriesColor(int index) { return palette.GetSeriesColor(index); }
+		Color IAmbient.GetPaletteColor(int index) { return GetPaletteColor(index); }
+		Command IAmbient.GetCommand(CommandId id) { return Commands[id]; }
+		void IAmbient.InvalidateComponents(RepaintFlags flags) { InvalidateComponents(flags); }
+		void IAmbient.Repaint(RepaintFlags flags) { InvalidateComponents(flags); }
+		void IAmbient.AfterUserChange() { RaiseChangedByUser(); }
+		void IAmbient.ReloadLegendBox() { legendItemCollections = null; InvalidateComponents(RepaintFlags.Legend); }
+		void IAmbient.PrepareGraphics(IGraphicsEx graphics) { PrepareGraphics(graphics); }
+
+		void IAmbient.ReplaceAxis(Axis oldAxis, Axis newAxis)
+		{
+			foreach (SeriesAttributes series in Series)
+			{
+				if (series.AxisY == oldAxis)
+					series.AxisY = (AxisY)newAxis;
+				if (series.AxisX == oldAxis)
+					series.AxisX = (AxisX)newAxis;
+			}
+			InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate | RepaintFlags.Paint);
+		}
+
+		void IAmbient.GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY)
+		{
+			SeriesAttributes attributes = seriesAttributes != null && series >= 0 && series < seriesAttributes.Count ? seriesAttributes[series] : globalAttributes;
+			axisX = attributes.AxisX ?? AxisX;
+			axisY = attributes.AxisY ?? AxisY;
+		}
+
+		void IAmbient.UpdateScaleInfo(IGraphicsEx graphics, bool printing, Rectangle bounds)
+		{
+			renderContext.Update(graphics, printing, bounds);
+		}
+
+		private ILegendItemCollection[] GetLegendItemCollections()
+		{
+			if (legendItemCollections == null)
+			{
+				System.Collections.Generic.List<ILegendItemCollection> items = new System.Collections.Generic.List<ILegendItemCollection>();
+				items.Add(Series);
+				foreach (Axis axis in GetAllAxes(true))
+					items.Add(axis);
+				if (conditionalAttributes != null)
+					items.Add(conditionalAttributes);
+				legendItemCollections = items.ToArray();
+			}
+			return legendItemCollections;
+		}
+
+		// ---- IDataAmbient ----
+
+		ILabelCollection IDataAmbient.GetSeriesAttributes(IData data) { return Series; }
+		ILabelCollection IDataAmbient.GetValuesLegend(IData data, bool create) { return AxisX.Labels; }
+		void IDataAmbient.ResetAxesScale() { foreach (Axis axis in GetAllAxes(true)) axis.ResetScale(); }
+		void IDataAmbient.AdjustAxesScale() { InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate); }
+		void IDataAmbient.DataSizeChanged(IData data) { legendItemCollections = null; InvalidateComponents(RepaintFlags.DataChanged | RepaintFlags.Recalculate | RepaintFlags.Legend | RepaintFlags.Paint); }
+		void IDataAmbient.DataChanged(IData data) { dirty = true; InvalidateComponents(RepaintFlags.DataChanged | RepaintFlags.Recalculate | RepaintFlags.Paint); }
+		void IDataAmbient.SetData(IData data) { renderContext.m_data = data; }
+		void IDataAmbient.ChangeDataSourceAtDesignTime() { ApplyDataSource(); }
+
+		void IDataAmbient.ReadFromDataProvider(IDataProvider provider)
+		{
+			DataSourceSettings.ReadData(provider);
+		}
+
+		bool IDataAmbient.FitNewValue(Axis axis, int series, int point, double value)
+		{
+			return axis.FitValue(value);
+		}
+
+		bool IDataAmbient.IsSeriesVisible(int series)
+		{
+			return seriesAttributes == null || series >= seriesAttributes.Count || seriesAttributes[series].Visible;
+		}
+
+		bool IDataAmbient.IsSeriesStacked(int series)
+		{
+			SeriesAttributes attributes = seriesAttributes != null && series < seriesAttributes.Count ? seriesAttributes[series] : globalAttributes;
+			return attributes.Stacked;
+		}
+
+		void IDataAmbient.RemoveSeriesAttributes(int series)
+		{
+			if (seriesAttributes != null && series < seriesAttributes.Count)
+				seriesAttributes.RemoveAt(series);
+		}
+
+		// ---- IFrameClient, IDualData, ILinkHost, IChartComponent ----
+
+		private bool hasUrls;
+
+		void IFrameClient.GetAdornmentInfo(ref AdornmentInfo info)
+		{
+			info.host = this;
+			info.clrBack = BackColor;
+			info.clrExternal = pageColor.IsEmpty ? BackColor : pageColor;
+		}
+
+		void IFrameClient.PaintClient(PaintBar paint, IGraphicsEx gx, ref Rectangle r)
+		{
+			BeginPaintBar(paint, gx);
+		}
+
+		DataValues IDualData.Data { get { return dataValues; } }
+		DataValues IDualData.RawData { get { return dataSnapshot; } }
+
+		bool ILinkHost.HasUrls
+		{
+			get { return hasUrls; }
+			set { hasUrls = value; }
+		}
+
+		int ILinkHost.GetExtensionIndex(object extension)
+		{
+			return extensionCollection == null ? -1 : extensionCollection.IndexOf(extension);
+		}
+
+		/// <summary>Replaces the chart's macros in a link by the values of the object it belongs to.</summary>
+		string ILinkHost.ExpandMacros(string url, IUIObject owner)
+		{
+			if (owner == null || url == null)
+				return url;
+			object series = owner.GetValue(UIValue.SeriesIndex);
+			object point = owner.GetValue(UIValue.PointIndex);
+			return GetInfoString(url, owner.HitType, series is int ? (int)series : -1, point is int ? (int)point : -1, GetInfoStringFlag.None);
+		}
+
+		void IChartComponent.CaptionDown(HitTestEventArgs e) { OnMouseDown(e); }
+		void IChartComponent.CaptionMove(HitTestEventArgs e) { OnMouseMove(e); }
+		void IChartComponent.CaptionUp(HitTestEventArgs e) { OnMouseUp(e); }
+		void IChartComponent.CaptionClick(HitTestEventArgs e) { OnMouseClick(e); }
+		void IChartComponent.CaptionDoubleClick(HitTestEventArgs e) { OnMouseDoubleClick(e); }
+
+		// ---- IAmbientDisplay ----
+
 		Font IAmbientDisplay.AmbientFont { get { return Font; } }
 		void IAmbientDisplay.Repaint() { InvalidateComponents(RepaintFlags.Paint); }
 		Color IAmbientDisplay.GetElementColor(ElementColor element) { return GetElementColor(element); }

@@ -33,6 +33,11 @@ namespace DravoTec.WinForms
 		void HandleMouseMove(HitTestEventArgs e);
 		void HandleMouseClick(HitTestEventArgs e);
 		void HandleMouseDoubleClick(HitTestEventArgs e);
+		void CaptionDown(HitTestEventArgs e);
+		void CaptionMove(HitTestEventArgs e);
+		void CaptionUp(HitTestEventArgs e);
+		void CaptionClick(HitTestEventArgs e);
+		void CaptionDoubleClick(HitTestEventArgs e);
 	}
 
 	public interface ICollectionEditable
@@ -60,12 +65,16 @@ namespace DravoTec.WinForms
 
 	public interface IConditionalCollection
 	{
-
+		void SetText(int index, string text);
+		void SetSeriesText(int series, string text);
 	}
 
 	public interface IDataArray
 	{
-
+		bool HasData { get; }
+		bool Shared { get; set; }
+		double this[int series, int point] { get; set; }
+		double this[int point] { get; set; }
 	}
 
 	public interface IGalleryTypeHitTest
@@ -117,7 +126,7 @@ namespace DravoTec.WinForms
 
 	}
 
-	public interface ITimerControl
+	public interface ITimerControl : IDisposable
 	{
 		void Configure(int interval, bool destroy);
 		void Start();

@@ -14,7 +14,6 @@ namespace DravoTec.WinForms.Internal
 	public class ValidationColumnInfo { }
 	public class ResourceContext { }
 	public class ExtensionInfo { }
-	public class CompactFormulaHandler { }
 	public class ColorBlender { }
 	public delegate void DataChangedEventHandler(object sender, DataChangedEventArgs e);
 }
@@ -28,10 +27,7 @@ namespace DravoTec.WinForms.Internal.Highlight
 }
 namespace DravoTec.WinForms
 {
-	public abstract class AxisSectionBase { }
-	public class AxisSection : AxisSectionBase { }
 	public class PointAttributesCollection { }
-	public class Attributes3D { }
 	public class AxisXCollection { }
 	public class AxisYCollection { }
 	public class PaneCollection { }
@@ -43,7 +39,6 @@ namespace DravoTec.WinForms
 	public class CustomLegendItemCollection { }
 	public class LegendItemAttributes { }
 	public class LegendItemAttributesCollection { }
-	public class ValueFormat { }
 	public class Margins { }
 	public class MyMargins { }
 	public class LicenseFeature { }

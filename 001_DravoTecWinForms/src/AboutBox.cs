@@ -64,7 +64,7 @@ namespace DravoTec.WinForms
             this.random = new Random();
             this.Reset();
             this.timer = new ToolTipTimer(new EventHandler(this.OnTimerTick), velocityFactor);
-            this.timer.a();
+            this.timer.Start();
         }
 
         private void Reset()

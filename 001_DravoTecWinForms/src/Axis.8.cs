@@ -56,7 +56,7 @@ namespace DravoTec.WinForms
 				HighlightState unused;
 				// The first call produces the highlight state that the paint call uses, so the two
 				// calls must stay in this order.
-				axisSection.a(painter, out highlight, out unused);
+				axisSection.GetHighlightState(painter, out highlight, out unused);
 				axisSection.a(painter, this, highlight);
 			}
 		}

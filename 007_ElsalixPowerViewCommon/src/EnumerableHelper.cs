@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.Common
         /// <typeparam name="T">Type of element</typeparam>
         /// <param name="items">Current enumerator</param>
         /// <returns>Extended enumerator</returns>
-        public static EnumerableExt<T> From<T>(IEnumerable<T> items)
+        public static EnumerableExt<T> From<T>(this IEnumerable<T> items)
         {
             return new EnumerableExt<T>(items);
         }

@@ -38,4 +38,33 @@ namespace Elsalix.PowerView.Common
             return ExtendedComparer<T>.CompareBy(projection);
         }
     }
+
+    /// <summary>
+    /// ProjectionComparer.Create(x => x.Key) without naming the item type.
+    /// </summary>
+    public static class ProjectionComparer
+    {
+        public static ExtendedComparer<T> Create<T, TKey>(Func<T, TKey> projection)
+        {
+            return ExtendedComparer<T>.CompareBy(projection);
+        }
+    }
+
+    /// <summary>
+    /// Items are equal when their keys are.
+    /// </summary>
+    public class ProjectionEqualityComparer<T, TKey> : IEqualityComparer<T>
+    {
+        private readonly Func<T, TKey> _projection;
+        private readonly IEqualityComparer<TKey> _keyComparer = EqualityComparer<TKey>.Default;
+
+        public ProjectionEqualityComparer(Func<T, TKey> projection)
+        {
+            _projection = projection;
+        }
+
+        public bool Equals(T x, T y) => _keyComparer.Equals(_projection(x), _projection(y));
+
+        public int GetHashCode(T obj) => _keyComparer.GetHashCode(_projection(obj));
+    }
 }

@@ -21,6 +21,11 @@ namespace Elsalix.PowerView.Common
             Sort(list, ExtendedComparer<T>.CompareBy(projection));
         }
 
+        public static void Sort<T>(IList<T> list, Comparison<T> comparison)
+        {
+            Sort(list, new ComparisonComparer<T>(comparison));
+        }
+
         public static void Sort<T>(IList<T> list, IComparer<T> comparer)
         {
             if (list.Count < 2)

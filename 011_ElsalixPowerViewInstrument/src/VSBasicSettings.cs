@@ -11,7 +11,7 @@ namespace Elsalix.PowerView.Instrument
 
         private VSMode _mode;
         private VSFrequency _freq;
-        private VSVoltage _volt = VSVoltage.Line;
+        private VSVoltage _volt = VSVoltage.Volt120;
         private VSMemory _mem;
 
         #endregion

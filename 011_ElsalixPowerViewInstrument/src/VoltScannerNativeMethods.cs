@@ -45,10 +45,10 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         public VSBasicSettings DecodeBasicSettings(ushort value)
         {
-            var lMode = (value & 0x0001) > 0 ? VSMode.Continues : VSMode.Single;
-            var lFreq = (value & 0x0002) > 0 ? VSFrequency.Hz60 : VSFrequency.Hz50;
-            var lVoltage = (value & 0x0004) > 0 ? VSVoltage.Line : VSVoltage.Phase;
-            var lMemory = (value & 0x0008) > 0 ? VSMemory.Last : VSMemory.Full;
+            var lMode = (value & 0x0001) > 0 ? VSMode.Periodics : VSMode.Events;
+            var lFreq = (value & 0x0002) > 0 ? VSFrequency.Freq60 : VSFrequency.Freq50;
+            var lVoltage = (value & 0x0004) > 0 ? VSVoltage.Volt120 : VSVoltage.Volt230;
+            var lMemory = (value & 0x0008) > 0 ? VSMemory.Circular : VSMemory.Linear;
 
             return new VSBasicSettings()
             {
@@ -66,19 +66,19 @@ namespace Elsalix.PowerView.Instrument
         public byte EncodeBasicSettings(VSBasicSettings settings)
         {
             ushort value = 0;
-            if (settings.Mode == VSMode.Continues)
+            if (settings.Mode == VSMode.Periodics)
             {
                 value += 0x0001;
             }
-            if (settings.Frequency == VSFrequency.Hz60)
+            if (settings.Frequency == VSFrequency.Freq60)
             {
                 value += 0x0002;
             }
-            if (settings.Voltage == VSVoltage.Line)
+            if (settings.Voltage == VSVoltage.Volt120)
             {
                 value += 0x0004;
             }
-            if (settings.Memory == VSMemory.Last)
+            if (settings.Memory == VSMemory.Circular)
             {
                 value += 0x0008;
             }

@@ -346,7 +346,7 @@ namespace Elsalix.PowerView.Instrument
 				_stateData.ReferenceTime = _nativeMethods.DecodeDateTime(buffer[0], buffer[1], buffer[2], buffer[3], buffer[4], buffer[5], buffer[6], 0);
 				_stateData.StartTime = GetTime(buffer, 7);
 
-				_stateData.Consts = _stateData.Settings.Frequency == VSFrequency.Freq50Hz ? _props.CalibConstants.Const50Hz : _props.CalibConstants.Const60Hz;
+				_stateData.Consts = _stateData.Settings.Frequency == VSFrequency.Freq50 ? _props.CalibConstants.Const50Hz : _props.CalibConstants.Const60Hz;
 			}
 
 			//Event echo packets length: 28 bytes including checksum
@@ -443,8 +443,8 @@ namespace Elsalix.PowerView.Instrument
 			rec.Properties.RecordComplexity = RecordComplexity.VoltageSingle;
 			rec.Properties.StopCause = RecordStopCause.WasErased;
 
-			double voltageInRecord = (_stateData.Settings.Voltage == VSVoltage.V230) ? 230 : 120;
-			double frequencyInRecord = (_stateData.Settings.Frequency == VSFrequency.Freq50Hz) ? 50 : 60;
+			double voltageInRecord = (_stateData.Settings.Voltage == VSVoltage.Volt230) ? 230 : 120;
+			double frequencyInRecord = (_stateData.Settings.Frequency == VSFrequency.Freq50) ? 50 : 60;
 
 			rec.Settings.VoltageRatios.Add(new PQChannelRatio(1, voltageInRecord, 1.0));
 			rec.Settings.WiringConfiguration = WiringConfiguration.Star3N;
@@ -669,7 +669,7 @@ namespace Elsalix.PowerView.Instrument
 
 					// We need to find out what is the time in 20ms, 10 ms 16 2/3 ms in regards to 10ms resolution
 					var f1 = 0.0;
-					if (_stateData.Settings.Frequency == VSFrequency.Freq50Hz) //50Hz
+					if (_stateData.Settings.Frequency == VSFrequency.Freq50) //50Hz
 					{
 						f1 = Math.Round(0.018 * _nativeMethods.BytesToDec(0, packet[6], packet[7]));
 					}
@@ -775,7 +775,7 @@ namespace Elsalix.PowerView.Instrument
 			if (!SendAndWaitEcho(settings))
 				return;
 
-			var constants = (basicSettings.Frequency == VSFrequency.Freq50Hz) ?
+			var constants = (basicSettings.Frequency == VSFrequency.Freq50) ?
 				_props.CalibConstants.Const50Hz : _props.CalibConstants.Const60Hz;
 
 			//according to docx VS v3.2, settings are already set to 230V ref. so no need to divide with voltage/230

@@ -11,6 +11,11 @@ namespace Elsalix.PowerView.PQ
         public TimeSpan LongInterruptionTimeThreshold { get; set; }
         public bool ShouldIgnoreFlaggedIntervals { get; set; }
         public bool ShouldIgnoreInterrupts { get; set; }
+
+        /// <summary>
+        /// A system without a synchronous connection to a grid; the GOST frequency limits widen.
+        /// </summary>
+        public bool IsFrequencyIsolated { get; set; }
         
         /// <summary>
         /// Defaults are 230 V, 50 Hz and a 3-minute long-interruption threshold. The signalling

@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.PQ
                     // Power factor and voltage deviation have a sign but no energy direction, so
                     // the check uses the quantity with its qualifier and sign removed.
                     var pomquantType = PQConversion.GetQuantityTypeWithoutQualifierAndSign(quantityType);
-                    if (pomquantType == QuantityType.PowerFactor || pomquantType == QuantityType.PowerFactorInductive || pomquantType == QuantityType.PowerFactorCapacitive || pomquantType == QuantityType.PowerFactorUnity || pomquantType == QuantityType.VoltageDeviationPerc)
+                    if (pomquantType == QuantityType.PowerFactor || pomquantType == QuantityType.PowerFactorInductive || pomquantType == QuantityType.PowerFactorCapacitive || pomquantType == QuantityType.PowerFactorUniversal || pomquantType == QuantityType.VoltageDeviationPerc)
                     {
                         return EnergyDirection.None;
                     }

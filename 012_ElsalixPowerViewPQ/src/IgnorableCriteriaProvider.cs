@@ -25,11 +25,11 @@ namespace Elsalix.PowerView.PQ
 
                 if (criteria.QuantityInfo.QuantityType == QuantityType.Voltage)
                 {
-                    if (_voltageCoupling.GetVoltageType(voltage) == VoltageType.LowVoltage && criteria.Identifier == "mv")
+                    if (_voltageCoupling.GetVoltageType(voltage) == EN50160DefaultCriteriaProvider.VoltageType.VoltageLow && criteria.Identifier == "mv")
                     {
                         isCriteriaExcluded = true;
                     }
-                    else if (_voltageCoupling.GetVoltageType(voltage) != VoltageType.LowVoltage && criteria.Identifier == "lv")
+                    else if (_voltageCoupling.GetVoltageType(voltage) != EN50160DefaultCriteriaProvider.VoltageType.VoltageLow && criteria.Identifier == "lv")
                     {
                         isCriteriaExcluded = true;
                     }
@@ -74,11 +74,11 @@ namespace Elsalix.PowerView.PQ
 
                 if (criteria.QuantityInfo.QuantityType == QuantityType.Voltage)
                 {
-                    if (_voltageCoupling.GetVoltageType(voltage) == VoltageType.LowVoltage && criteria.Identifier == "mv")
+                    if (_voltageCoupling.GetVoltageType(voltage) == EN50160DefaultCriteriaProvider.VoltageType.VoltageLow && criteria.Identifier == "mv")
                     {
                         isCriteriaExcluded = true;
                     }
-                    else if (_voltageCoupling.GetVoltageType(voltage) != VoltageType.LowVoltage && criteria.Identifier == "lv")
+                    else if (_voltageCoupling.GetVoltageType(voltage) != EN50160DefaultCriteriaProvider.VoltageType.VoltageLow && criteria.Identifier == "lv")
                     {
                         isCriteriaExcluded = true;
                     }

@@ -52,6 +52,16 @@ namespace Elsalix.PowerView.PQ
 
         public double MinThreshold => PQCriteria?.MinThreshold ?? double.NaN;
 
+        /// <summary>
+        /// A copy with its own copy of the criterion, so the copy can be retagged.
+        /// </summary>
+        public PQCriteriaResult GetUniqueDeepCopy()
+        {
+            var copy = (PQCriteriaResult)MemberwiseClone();
+            copy.PQCriteria = PQCriteria?.GetUniqueDeepCopy();
+            return copy;
+        }
+
         public override string ToString()
         {
             return String.Format("{0}: {1}, max +{2} / {3}, {4} of {5} intervals out of limits", QuantityInfo, Passed ? "passed" : "failed",

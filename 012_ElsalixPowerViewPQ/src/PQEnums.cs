@@ -184,6 +184,17 @@ namespace Elsalix.PowerView.PQ
         ClampData,
     }
 
+    /// <summary>
+    /// Whether a record's inverter efficiency was calculated from the powers or read from a sensor.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public enum InverterEfficiencyType
+    {
+        Calculated,
+        Sensor,
+    }
+
     public enum QuantityCategory
     {
         Unknown,

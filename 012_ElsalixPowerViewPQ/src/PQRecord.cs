@@ -143,7 +143,7 @@ namespace Elsalix.PowerView.PQ
 
         public SmartPQMList GetMeasurements(Predicate<PQMeasurement> match) => new SmartPQMList(GetMeasurements().Where(m => match(m)));
 
-        public SmartPQMList GetMeasurements(QuantityType quantityType) => GetMeasurements(q => q.QuantityType == quantityType);
+        public SmartPQMList GetMeasurements(params QuantityType[] quantityTypes) => GetMeasurements((QuantityInfo q) => quantityTypes.Contains(q.QuantityType));
 
         public SmartPQMList GetMeasurements(QuantityInfo quantityInfo) => GetMeasurements((QuantityInfo q) => Equals(q, quantityInfo));
 
@@ -161,6 +161,53 @@ namespace Elsalix.PowerView.PQ
             {
                 AddChannel(new PQChannel(definition.QuantityInfo));
             }
+        }
+
+        /// <summary>
+        /// The measurement that holds a channel definition's samples; channel and measurement are
+        /// created on first use.
+        /// </summary>
+        private PQMeasurement GetOrAddMeasurement(PQChannelDefinition chanDef)
+        {
+            var channel = FindChannel(c => Equals(c.QuantityInfo, chanDef.QuantityInfo));
+            if (channel == null)
+            {
+                channel = new PQChannel(chanDef.QuantityInfo);
+                AddChannel(channel);
+            }
+
+            if (channel.PQMeasurements.Count == 0)
+            {
+                channel.AddMeasurement(new PQMeasurement(IntervalType.Undefined, chanDef.UnitInfo));
+            }
+
+            return channel.PQMeasurements[0];
+        }
+
+        public void SetMeasurementData(float[] values, PQChannelDefinition chanDef)
+        {
+            GetOrAddMeasurement(chanDef).SetData(values);
+        }
+
+        /// <summary>
+        /// Writes length values to the samples from offset on, e.g. one waveform of a longer record.
+        /// </summary>
+        public void CopyPartialValues(float[] values, PQChannelDefinition chanDef, int offset, int length)
+        {
+            var measurement = GetOrAddMeasurement(chanDef);
+            for (int i = 0; i < length && i < values.Length; i++)
+            {
+                measurement.AddItem(offset + i, values[i]);
+            }
+        }
+
+        /// <summary>
+        /// Measurements, scalars, vectors and alarms whose quantity matches, for UnitPrefixCalculator.
+        /// </summary>
+        public IEnumerable<ISupportUnitPrefixScaling> GetAllQuantitiesWhichSupportScalingFiltered(Predicate<QuantityInfo> match)
+        {
+            return GetMeasurements().Cast<ISupportUnitPrefixScaling>().Concat(PQAllScalars).Concat(PQVectors).Concat(PQAlarms)
+                .Where(v => v.QuantityInfo != null && match(v.QuantityInfo)).ToList();
         }
 
         #endregion

@@ -392,6 +392,7 @@ namespace Elsalix.PowerView.PQ
         private TransientXtSettings _transientSettings;
         private InrushXtSettings _inrushSettings;
         private TdfCalculationSettings _tdfCalculationSettings;
+        private PqwdCalculationSettings _pqwdCalculationSettings = new PqwdCalculationSettings();
         private Collection<PQChannelRatio> _voltageRatios = new Collection<PQChannelRatio>();
         private Collection<PQChannelRatio> _currentRatios = new Collection<PQChannelRatio>();
         private Collection<PQClampData> _clampData = new Collection<PQClampData>();
@@ -441,6 +442,11 @@ namespace Elsalix.PowerView.PQ
         public InrushXtSettings InrushSettings { get => _inrushSettings; set { _inrushSettings = value; OnPropertyChanged(nameof(InrushSettings)); } }
         public TdfCalculationSettings TdfCalculationSettings { get => _tdfCalculationSettings; set { _tdfCalculationSettings = value; OnPropertyChanged(nameof(TdfCalculationSettings)); } }
 
+        /// <summary>
+        /// The harmonics the partial weighted harmonic distortion was last calculated from.
+        /// </summary>
+        public PqwdCalculationSettings PqwdCalculationSettings { get => _pqwdCalculationSettings; set { _pqwdCalculationSettings = value; OnPropertyChanged(nameof(PqwdCalculationSettings)); } }
+
         [XmlArrayItem(IsNullable = false)]
         public Collection<PQChannelRatio> VoltageRatios => _voltageRatios;
 
@@ -472,7 +478,7 @@ namespace Elsalix.PowerView.PQ
                 SyncType, FrequencySyncQuantity, DipTreshold, SwellTreshold, InterruptTreshold, DipPercentage, SwellPercentage,
                 InterruptPercentage, DipHysteresis, SwellHysteresis, InterruptHysteresis, RvcThreshold, RvcHysteresis,
                 SignallingThreshold, SignallingDuration, Signalling1Freq, Signalling2Freq, StartPressedTime, Customer, Profile,
-                SelectTransientNGND, TransientSettings, InrushSettings, TdfCalculationSettings,
+                SelectTransientNGND, TransientSettings, InrushSettings, TdfCalculationSettings, string.Join(",", PqwdCalculationSettings?.Harmonics ?? new List<int>()),
                 VoltageRatios.Count, CurrentRatios.Count, ClampData.Count, PowerMasterClampData.Count, AlarmSettings.Count
             }).Concat(VoltageRatios).Concat(CurrentRatios).Concat(ClampData).Concat(AlarmSettings.Select(a => (object)a.QuantityInfo))
                 .Concat(AlarmSettings.Select(a => (object)a.ThresholdValue)).Concat(PowerMasterClampData.Select(c => (object)c.Name));
@@ -487,6 +493,7 @@ namespace Elsalix.PowerView.PQ
             copy.TransientSettings = TransientSettings?.GetUniqueDeepCopy();
             copy.InrushSettings = InrushSettings?.GetUniqueDeepCopy();
             copy.TdfCalculationSettings = (TdfCalculationSettings)TdfCalculationSettings?.GetUniqueDeepCopy();
+            copy.PqwdCalculationSettings = new PqwdCalculationSettings { Harmonics = PqwdCalculationSettings?.Harmonics.ToList() ?? new List<int>() };
             copy._voltageRatios = new Collection<PQChannelRatio>(VoltageRatios.Select(r => new PQChannelRatio(r)).ToList());
             copy._currentRatios = new Collection<PQChannelRatio>(CurrentRatios.Select(r => new PQChannelRatio(r)).ToList());
             copy._clampData = new Collection<PQClampData>(ClampData.Select(c => c.GetUniqueDeepCopy()).ToList());
@@ -605,5 +612,13 @@ namespace Elsalix.PowerView.PQ
 
         [XmlIgnore]
         public PQType PQType => PQType.ClampData;
+    }
+
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public class PqwdCalculationSettings
+    {
+        [XmlArrayItem("Harmonic")]
+        public List<int> Harmonics { get; set; } = new List<int>();
     }
 }

@@ -76,7 +76,7 @@ namespace Elsalix.PowerView.PQ
         private bool _enableCurrentDirectionPresentation;
         private bool _userSpecifiedTDDCurrent;
         private double _tddAverageCurrent;
-        private int _inverterEfficiencyType;
+        private InverterEfficiencyType _inverterEfficiencyType;
         private ProfileEnum _profile;
         private PQEmeterProperties _emeterProperties;
         private PQRecordAdvancedProperties _advancedProperties = new PQRecordAdvancedProperties();
@@ -178,7 +178,7 @@ namespace Elsalix.PowerView.PQ
         public bool EnableCurrentDirectionPresentation { get => _enableCurrentDirectionPresentation; set { _enableCurrentDirectionPresentation = value; OnPropertyChanged(nameof(EnableCurrentDirectionPresentation)); } }
         public bool UserSpecifiedTDDCurrent { get => _userSpecifiedTDDCurrent; set { _userSpecifiedTDDCurrent = value; OnPropertyChanged(nameof(UserSpecifiedTDDCurrent)); } }
         public double TDDAverageCurrent { get => _tddAverageCurrent; set { _tddAverageCurrent = value; OnPropertyChanged(nameof(TDDAverageCurrent)); } }
-        public int InverterEfficiencyType { get => _inverterEfficiencyType; set { _inverterEfficiencyType = value; OnPropertyChanged(nameof(InverterEfficiencyType)); } }
+        public InverterEfficiencyType InverterEfficiencyType { get => _inverterEfficiencyType; set { _inverterEfficiencyType = value; OnPropertyChanged(nameof(InverterEfficiencyType)); } }
         public ProfileEnum Profile { get => _profile; set { _profile = value; OnPropertyChanged(nameof(Profile)); } }
         public PQEmeterProperties EmeterProperties { get => _emeterProperties; set { _emeterProperties = value; OnPropertyChanged(nameof(EmeterProperties)); } }
 

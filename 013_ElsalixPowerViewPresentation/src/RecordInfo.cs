@@ -4,6 +4,7 @@ using System.Globalization;
 
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.V3;
+using Elsalix.PowerView.Presentation.RecordInfo.Interfaces;
 
 namespace Elsalix.PowerView.Presentation.RecordInfo
 {

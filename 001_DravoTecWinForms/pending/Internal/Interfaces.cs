@@ -35,6 +35,27 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IAmbient : IAmbientDisplay, ILinkHost
 	{
+		bool DesignMode { get; }
+		CultureInfo Culture { get; }
+		ScaleInfoBase ScaleInfo { get; }
+		AttributesBase GlobalAttributes { get; }
+		IHighlightManager HighlightManager { get; }
+		bool HasEvent { get; }
+		bool RightToLeft { get; }
+		ILegendItemCollection[] LegendBoxItems { get; }
+		string GetStringFromTable(string key);
+		Color GetDefaultSeriesColor(int index);
+		Color GetPaletteColor(int index);
+		Command GetCommand(CommandId id);
+		void ReplaceAxis(Axis oldAxis, Axis newAxis);
+		void InvalidateComponents(RepaintFlags flags);
+		void Repaint(RepaintFlags flags);
+		void AfterUserChange();
+		bool ShowPropertiesDialog(object context, int pageNumber);
+		void GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY);
+		void UpdateScaleInfo(IGraphicsEx graphics, bool printing, Rectangle bounds);
+		void ReloadLegendBox();
+		void PrepareGraphics(IGraphicsEx graphics);
 		void SetFocus();
 	}
 
@@ -47,6 +68,10 @@ namespace DravoTec.WinForms.Internal
 		int Position { get; }
 		int ImageIndex { get; set; }
 		string Text { get; set; }
+		bool Checked { get; set; }
+		bool Enabled { get; set; }
+		int ID { get; }
+		CommandStyles Style { get; set; }
 	}
 
 	public interface ICommandCollection
@@ -86,6 +111,15 @@ namespace DravoTec.WinForms.Internal
 	{
 		Font Font { get; set; }
 		CommandPaintStyle Style { get; set; }
+		void Dispose();
+		void OnDrawItem(ICommandCollection cmds, DrawItemCmdEventArgs e, CommandPaintFlags flags, ICommand cmd, int nCmd);
+		void OnMeasureItem(ICommandCollection cmds, MeasureItemCmdEventArgs e, CommandPaintFlags flags, ICommand cmd, int nCmd);
+		void Paint(ICommandCollection cmds, IGraphicsEx gx, ref Rectangle r, CommandPaintFlags flags, ICommand cmd, HiliteFlags hiliteFlags, ref CommandPaint cmdPaint, int nCmd, int nExtra);
+		int SelectorBox { get; }
+		int SeparatorGap { get; }
+		void SetImage(Image img, int wImg, int hImg);
+		Size SizeFull { get; }
+		Size SizeGap { get; }
 	}
 
 	public interface IContainerX
@@ -115,19 +149,44 @@ namespace DravoTec.WinForms.Internal
 		int RealTimeDataOffset { get; }
 		int RealTimeLabelOffset { get; }
 		int RealTimeHeadPosition { get; }
+		bool InterpolateHidden { get; set; }
+		int Points { get; set; }
+		int Series { get; set; }
+		IDataArray X { get; }
+		IDataArray Y { get; }
+		IDataArray YFrom { get; }
 	}
 
 	public interface IDataAmbient : IAmbient
 	{
+		ILabelCollection GetSeriesAttributes(IData data);
+		ILabelCollection GetValuesLegend(IData data, bool create);
+		void ReadFromDataProvider(IDataProvider provider);
+		bool FitNewValue(Axis axis, int series, int point, double value);
+		void ResetAxesScale();
+		void AdjustAxesScale();
+		void DataSizeChanged(IData data);
+		void DataChanged(IData data);
+		void SetData(IData data);
+		void ChangeDataSourceAtDesignTime();
+		bool IsSeriesVisible(int series);
+		bool IsSeriesStacked(int series);
+		void RemoveSeriesAttributes(int series);
 		void InvalidatePoint(int index, GalleryProp galleryProp, bool recalc, bool paint, int series);
 		void ScrollPlotArea(int amount, bool horizontal, bool absolute);
 		PropertyDescriptorCollection CurrentDataSourceColumns { get; }
 		PropertyDescriptorCollection GetDataSourceColumns(object dataSource);
 	}
 
-	public interface IDataArrayEx
+	public interface IDataArrayEx : IDataArray
 	{
-
+		IDataEx Data { get; set; }
+		CompactFormulaHandler CompactFormula { get; set; }
+		void SetSize(int series, int points, bool initializeHidden);
+		void ReorderSeries(int[] order);
+		void ShiftData(int count);
+		void Clear();
+		void RemoveSeries(int series);
 	}
 
 	public interface IDataEx : IData
@@ -138,6 +197,13 @@ namespace DravoTec.WinForms.Internal
 		void ReorderSeries(int[] order);
 		void ShiftData(int count);
 		IDataEx CompactedData { get; }
+		void Clear();
+		bool CommitChanges();
+		int Points { get; set; }
+		int Series { get; set; }
+		IDataArray X { get; }
+		IDataArray Y { get; }
+		IDataArray YFrom { get; }
 	}
 
 	public interface IDataProvider
@@ -175,6 +241,9 @@ namespace DravoTec.WinForms.Internal
 		void AddToFrame(IFrame frame);
 		int ExternalGap { get; }
 		IFrame Frame { get; }
+		DockArea Dock { get; set; }
+		bool Visible { get; set; }
+		int ZOrder { get; set; }
 	}
 
 	public interface IDockableBarMouse
@@ -190,7 +259,8 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IDualData
 	{
-
+		DataValues Data { get; }
+		DataValues RawData { get; }
 	}
 
 	public interface IEngine3D
@@ -199,6 +269,26 @@ namespace DravoTec.WinForms.Internal
 		int AngleY { get; }
 		bool Rotated { get; }
 		Shadow Shadow { get; }
+		void BeginPaint();
+		void Cone(IGraphicsEx cv, Point3D ms1, Point3D ms2, Brush brush, Pen pen, Brush brushDecoration, Face eFace, Flag3D eFlags, int ncyDiff1, int ncyDiff2);
+		void Cuboid(IGraphicsEx cv, Point3D ms1, Point3D ms2, Brush brushFace, Pen penBorder, Brush brushDecoration, Face eFace, Flag3D eFlags);
+		void Cylinder(IGraphicsEx cv, Point3D ms1, Point3D ms2, Brush brush, Pen pen, Brush brushDecoration, Face eFace, Flag3D eFlags);
+		void DrawLine(IGraphicsEx cv, Pen pn, int x1, int y1, int z1, int x2, int y2, int z2);
+		void EndPaint();
+		void EraseBkgnd(IGraphicsEx cv, Color clrParent);
+		bool IsVisible(int x, int y, int z, out Point3D result);
+		void LineTo3D(IGraphicsEx cv, Pen pn, int x, int y, int z);
+		void MoveTo3D(IGraphicsEx cv, int x, int y, int z);
+		void PieSlice(IGraphicsEx g, ref Rectangle rc, double dAngle, double dSweepAngle, Brush br, Pen pn, Flag3D eFlags, int nDepth, ref Rectangle rcInner, bool drawSides, bool gradient);
+		void Plane(IGraphicsEx cv, Point3D[] pt3, int cPts, Brush brush, Pen border);
+		void Polygon3D(IGraphicsEx cv, Point3D[] pt3, int cPts, Brush brush, Pen border);
+		Point Project(ref Point3D p);
+		void Pyramid(IGraphicsEx cv, Point3D ms1, Point3D ms2, Brush brush, Pen pen, Brush brushDecoration, Face eFace, Flag3D eFlags, int ncyDiff1, int ncyDiff2, int nSides);
+		void Resize(ref RECT rc, int ex, int ey, int ez);
+		void SelectColor(IGraphicsEx cv, Brush brush, Color color, BorderEffect effect);
+		void SelectView(ref RECT coord, ref RECT output, int cx, int fDepth);
+		void Transform(ref Point3D p);
+		void Trapezoid(IGraphicsEx cv, Point3D ms1, Point3D ms2, Brush brushFace, Pen penBorder, Brush brushDecoration, Face eFace, Flag3D eFlags, int ncyDiff1, int ncyDiff2);
 	}
 
 	public interface IExtensionX
@@ -211,7 +301,25 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IFrame
 	{
-
+		void Add(IDockableBar bar, bool designMode);
+		void AddObjectToShow(object objToShow);
+		IAdornment Background { get; set; }
+		void BeginPaint(IGraphicsEx gx, ref Rectangle r, PaintBar paintBar, out LayoutFlag layoutPaint, out LayoutFlag layoutReset);
+		IAdornment Border { get; set; }
+		void DeleteAll(bool disposing, object controlMain);
+		void Dispose();
+		void DoPaint(IGraphicsEx gx, ref Rectangle r, PaintBar paintBar, LayoutFlag layoutPaint);
+		void EndPaint(IGraphicsEx gx, LayoutFlag layoutReset);
+		bool FullBorder { get; }
+		IAdornment GetAdornmentInfo(ref AdornmentInfo info);
+		bool HasSize { get; set; }
+		int IgnoreLayout { get; set; }
+		Point Origin { get; }
+		PaintBar Paint(IGraphicsEx gx, ref Rectangle r, PaintBar paintBarBase);
+		PaintBar PaintInClient(IGraphicsEx gx, ref Rectangle r, PaintBar paint);
+		void PostAdd(IDockableBar bar);
+		void RecalcLayout(IGraphicsEx gx, LayoutFlag flags);
+		void SendBarEvent(BarEvent barEvent, object objParam);
 	}
 
 	public interface IFrameAmbient : IAmbientDisplay
@@ -224,6 +332,8 @@ namespace DravoTec.WinForms.Internal
 	public interface IFrameClient
 	{
 		void LayoutClient(BarLayoutEventArgs args, LayoutClientState state);
+		void GetAdornmentInfo(ref AdornmentInfo info);
+		void PaintClient(PaintBar paint, IGraphicsEx gx, ref Rectangle r);
 	}
 
 	public interface IGalleryDesign
@@ -246,7 +356,8 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IGalleryTypeEx
 	{
-
+		void Activate(int galleryIndex, bool activate, int series, Chart chart);
+		bool CanActivate(int gallery, int series);
 	}
 
 	public interface IHitTest
@@ -301,6 +412,9 @@ namespace DravoTec.WinForms.Internal
 		string ResolveUrl(string url);
 		string GetCrossPostUrl(string stlHyperlink, string source);
 		string GetPostBackUrl(string source, bool canSubmit);
+		bool HasUrls { get; set; }
+		int GetExtensionIndex(object extension);
+		string ExpandMacros(string url, IUIObject owner);
 	}
 
 	public interface IPaintDCHost
@@ -366,6 +480,11 @@ namespace DravoTec.WinForms.Internal
 	public interface ISubCommandList
 	{
 		int VirtualCount { get; }
+		int Count { get; }
+		int IndexOf(int commandId);
+		void Insert(int index, int commandId);
+		void RemoveAt(int index);
+		int SelectedIndex { get; set; }
 	}
 
 	public interface IToolBar

@@ -979,7 +979,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 		{
 			// Waveform and transient node types show seven fractional second digits instead of
 			// three, to resolve single samples.
-			if((this.DataNodeType & DataNodeType.IpInstantaneous) > 0 || this.DataNodeType == DataNodeType.RecordWaveform || this.DataNodeType == DataNodeType.LongWaveformData || this.DataNodeType == DataNodeType.RecordTransient || this.DataNodeType == DataNodeType.TransientData)
+			if((this.DataNodeType & DataNodeType.WaveformData) > 0 || this.DataNodeType == DataNodeType.RecordWaveform || this.DataNodeType == DataNodeType.LongWaveformData || this.DataNodeType == DataNodeType.RecordTransient || this.DataNodeType == DataNodeType.TransientData)
 			{
 				return Localization.GetIpTimeDataTemplate().Replace("fff", "fffffff");
 			}

@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         {
             // This is a flag test, so any value that has the record bit set counts, combined
             // values included.
-            return ((dataNodeType & DataNodeType.NodeTypeRecord) > 0);
+            return ((dataNodeType & DataNodeType.RecordFilter) > 0);
         }
 
         public static bool IsNodeTypeRecordIp(this DataNodeType dataNodeType)
@@ -67,7 +67,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         public static bool IsNodeTypeGroup(this DataNodeType dataNodeType)
         {
             // This is a flag test, like the record check.
-            return ((dataNodeType & DataNodeType.NodeTypeGroup) > 0);
+            return ((dataNodeType & DataNodeType.GroupFilter) > 0);
         }
     }
 }

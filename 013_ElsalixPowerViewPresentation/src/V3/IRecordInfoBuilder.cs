@@ -3,6 +3,7 @@ using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.Presentation.V3
 {
+    using RecordInfo = Elsalix.PowerView.Presentation.RecordInfo.RecordInfo;
     /// <summary>
     /// Produces a RecordInfo instance.
     /// </summary>

@@ -3,6 +3,7 @@ using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.Presentation.V3
 {
+    using RecordInfo = Elsalix.PowerView.Presentation.RecordInfo.RecordInfo;
     /// <summary>
     /// Builds the information sheet for a record from any family routed here by the factory; groups
     /// are added in the order they appear on the sheet.

@@ -14,6 +14,21 @@ namespace DevExpress.Data
 
     public enum SummaryMode { AllRows, Selection, Mixed }
 
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
+        {
+            Action = action;
+            ControllerRow = controllerRow;
+        }
+
+        public CollectionChangeAction Action { get; }
+
+        public int ControllerRow { get; }
+    }
+
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
     /// <summary>Row handles in display order: data rows are 0 and up, group rows are negative.</summary>
     public class VisibleIndexCollection : List<int>
     {
@@ -41,6 +56,37 @@ namespace DevExpress.Data
         public readonly List<GroupRow> Children = new List<GroupRow>();
     }
 
+    /// <summary>Finds the list behind a data source and the properties of its items.</summary>
+    internal static class ListSource
+    {
+        public static IList GetList(object dataSource, string dataMember)
+        {
+            object source = dataSource;
+            if (source is IListSource listSource) source = listSource.GetList();
+            if (source != null && !string.IsNullOrEmpty(dataMember))
+            {
+                PropertyDescriptor member = (source is ITypedList typed ? typed.GetItemProperties(null) : TypeDescriptor.GetProperties(source)).Find(dataMember, true);
+                object first = source is IList list && list.Count > 0 ? list[0] : source;
+                if (member != null) source = member.GetValue(first);
+                if (source is IListSource inner) source = inner.GetList();
+            }
+            if (source is IList result) return result;
+            if (source is IEnumerable enumerable && !(source is string)) return enumerable.Cast<object>().ToList();
+            return null;
+        }
+
+        public static PropertyDescriptorCollection GetItemProperties(IList list)
+        {
+            if (list == null) return PropertyDescriptorCollection.Empty;
+            if (list is ITypedList typed) return typed.GetItemProperties(null);
+            Type itemType = list.GetType().GetInterfaces().Concat(new[] { list.GetType() })
+                .Where(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IList<>))
+                .Select(t => t.GetGenericArguments()[0]).FirstOrDefault();
+            if ((itemType == null || itemType == typeof(object)) && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return itemType == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(itemType);
+        }
+    }
+
     /// <summary>Reads rows and values from a data source, through its list and property descriptors.</summary>
     public abstract class BaseGridController : IDisposable
     {
@@ -59,12 +105,8 @@ namespace DevExpress.Data
             if (_list is IBindingList oldBinding) oldBinding.ListChanged -= OnListChanged;
             _dataSource = dataSource;
             _dataMember = dataMember ?? string.Empty;
-            _list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, _dataMember) as IList;
-            if (_list == null && dataSource is IEnumerable enumerable && !(dataSource is string))
-                _list = enumerable.Cast<object>().ToList();
-            _properties = dataSource == null
-                ? PropertyDescriptorCollection.Empty
-                : ListBindingHelper.GetListItemProperties(dataSource, _dataMember, null);
+            _list = ListSource.GetList(dataSource, _dataMember);
+            _properties = ListSource.GetItemProperties(_list);
             if (_list is IBindingList binding) binding.ListChanged += OnListChanged;
             Rebuild();
         }

@@ -340,6 +340,19 @@ namespace Elsalix.PowerView.Controls
             ResumeLayout();
         }
 
+        /// <summary>
+        /// As ShowProgressBar(type, title, total), with a second line under the title; an empty
+        /// line leaves what the type shows there.
+        /// </summary>
+        public void ShowProgressBar(ProgressBarType progressBarType, string title, string subTitle, int totalDownloadUnits)
+        {
+            ShowProgressBar(progressBarType, title, totalDownloadUnits);
+            if (!string.IsNullOrEmpty(subTitle))
+            {
+                labelSecond.Text = subTitle;
+            }
+        }
+
         public void UpdateProgressBarType(ProgressBarType progressBarType)
         {
             // An unchanged type returns early, so repeated updates don't reset the labels.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
-using VectorDiagram;
+using static Elsalix.PowerView.Controls.VectorDiagram;
 
 namespace Elsalix.PowerView.Controls
 {

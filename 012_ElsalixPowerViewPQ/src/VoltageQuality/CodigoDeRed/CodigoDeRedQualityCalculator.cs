@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.PQ.VoltageQuality.CodigoDeRed
                     powerFactorResults.IntervalType,
                     powerFactorResults.UnitInfo);
 
-                PQCriteria[] powerFactorCriterias = _criteriaProvider.GetCriteriaFor(powerFactorResults);
+                PQCriteria[] powerFactorCriterias = _criteriaProvider.GetCriteriaFor(powerFactorResults).ToArray();
                 foreach (var criteria in powerFactorCriterias)
                 {
                     // Power-factor results may contain NaN intervals, so those are dropped here

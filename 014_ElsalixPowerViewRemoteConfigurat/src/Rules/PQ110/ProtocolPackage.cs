@@ -59,13 +59,13 @@ namespace Elsalix.PowerView.RemoteConfiguration.Rules.PQ110
         private IEnumerable<IRemoteProtocol> CreateUpdateProtocols()
         {
             // Connection comes before event and transient entries, whose rules depend on the
-            // voltage range. The clamp and clear memory entries reuse their query classes.
+            // voltage range. The clear memory entry reuses its query class.
             return EnumerableHelper.From<IRemoteProtocol>(new IRemoteProtocol[]
             {
                 new AlarmSetupUpdateProtocol(_remoteData),
                 new ConnectionSetupUpdateProtocol(_remoteData),
-                new ClampSetupQueryProtocol(_remoteData),
-                new ClampNSetupQueryProtocol(_remoteData),
+                new ClampSetupUpdateProtocol(_remoteData),
+                new ClampNSetupUpdateProtocol(_remoteData),
                 new EventSetupUpdateProtocol(_remoteData),
                 new ClearMemoryQueryProtocol(_remoteData),
                 new SignalingSetupUpdateProtocol(_remoteData),

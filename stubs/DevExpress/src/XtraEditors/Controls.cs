@@ -195,8 +195,47 @@ namespace DevExpress.XtraEditors.Controls
     }
 }
 
+namespace DevExpress.XtraEditors
+{
+    public class CustomItemDisplayTextEventArgs : EventArgs
+    {
+        public CustomItemDisplayTextEventArgs(object item, string displayText)
+        {
+            Item = item;
+            DisplayText = displayText;
+        }
+
+        public object Item { get; }
+
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomItemDisplayTextEventHandler(object sender, CustomItemDisplayTextEventArgs e);
+}
+
 namespace DevExpress.XtraEditors.Mask
 {
+    /// <summary>Mask settings given by name, kept in the editor's mask properties.</summary>
+    public class MaskSettings
+    {
+        private readonly MaskProperties _mask;
+        private readonly System.Collections.Generic.Dictionary<string, object> _values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public MaskSettings(MaskProperties mask) { _mask = mask; }
+
+        public void Set(string name, object value)
+        {
+            _values[name] = value;
+            if (name == "mask")
+            {
+                _mask.EditMask = Convert.ToString(value);
+                if (_mask.MaskType == MaskType.None) _mask.MaskType = MaskType.Custom;
+            }
+        }
+
+        public object Get(string name) { return _values.TryGetValue(name, out object value) ? value : null; }
+    }
+
     public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, TimeSpan }
 
     /// <summary>What text an editor accepts: a .NET format for numbers and dates, a pattern for regular masks.</summary>

@@ -65,6 +65,7 @@ namespace DevExpress.XtraEditors
             {
                 if (Equals(_editValue, value)) return;
                 if (!Properties.RaiseEditValueChanging(this, _editValue, value)) return;
+                OldEditValue = _editValue;
                 _editValue = value;
                 ShowValue();
                 OnEditValueChanged();
@@ -72,6 +73,11 @@ namespace DevExpress.XtraEditors
         }
 
         public event EventHandler EditValueChanged;
+
+        /// <summary>The value before the last change.</summary>
+        public object OldEditValue { get; private set; }
+
+        public bool EditorContainsFocus { get { return ContainsFocus; } }
 
         public event ChangingEventHandler EditValueChanging
         {
@@ -91,6 +97,7 @@ namespace DevExpress.XtraEditors
             if (_showing) return;
             if (Equals(_editValue, value)) return;
             if (!Properties.RaiseEditValueChanging(this, _editValue, value)) { ShowValue(); return; }
+            OldEditValue = _editValue;
             _editValue = value;
             OnEditValueChanged();
         }
@@ -267,6 +274,22 @@ namespace DevExpress.XtraEditors
 
         public bool IsPopupOpen { get { return _drop != null && _drop.Visible; } }
 
+        public event EventHandler Popup;
+
+        public event EventHandler CloseUp;
+
+        protected void OnPopup()
+        {
+            Popup?.Invoke(this, EventArgs.Empty);
+            Properties.RaisePopup(this);
+        }
+
+        protected void OnCloseUp()
+        {
+            CloseUp?.Invoke(this, EventArgs.Empty);
+            Properties.RaiseCloseUp(this);
+        }
+
         /// <summary>The control shown in the popup, or null when the editor opens none.</summary>
         protected virtual Control GetPopupContent() { return null; }
 
@@ -284,7 +307,7 @@ namespace DevExpress.XtraEditors
             _drop = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
             _drop.Items.Add(host);
             _drop.Closed += (sender, e) => OnPopupClosed(content);
-            Properties.RaisePopup(this);
+            OnPopup();
             _drop.Show(owner, location);
             content.Visible = true;
         }
@@ -295,7 +318,7 @@ namespace DevExpress.XtraEditors
             _drop = null;
             // The content is the caller's control; it is taken out so that it outlives the popup.
             if (drop != null && drop.Items.Count > 0 && drop.Items[0] is ToolStripControlHost host) host.Control.Parent = null;
-            Properties.RaiseCloseUp(this);
+            OnCloseUp();
             if (_commit != null && !Equals(_valueAtOpen, EditValue)) _commit(EditValue);
             _commit = null;
         }
@@ -361,6 +384,9 @@ namespace DevExpress.XtraEditors
             };
             Combo.TextChanged += (sender, e) => { if (Combo.DropDownStyle == ComboBoxStyle.DropDown && Combo.SelectedIndex < 0) TakeValue(Combo.Text); };
             Combo.KeyDown += (sender, e) => OnKeyDown(e);
+            Combo.KeyPress += (sender, e) => OnKeyPress(e);
+            Combo.DropDown += (sender, e) => { if (Properties.RaiseQueryPopUp(this)) OnPopup(); else Combo.DroppedDown = false; };
+            Combo.DropDownClosed += (sender, e) => OnCloseUp();
         }
 
         public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
@@ -676,9 +702,9 @@ namespace DevExpress.XtraEditors
             Properties.RaiseButtonClick(this, button);
             if (Properties.ReadOnly || !Properties.RaiseQueryPopUp(this)) return;
             PopupBaseForm form = CreatePopupForm();
-            Properties.RaisePopup(this);
+            OnPopup();
             form.ShowPopup();
-            Properties.RaiseCloseUp(this);
+            OnCloseUp();
         }
 
         protected virtual PopupBaseForm CreatePopupForm() { return new PopupColorEditForm(this); }

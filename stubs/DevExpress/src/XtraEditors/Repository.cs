@@ -117,6 +117,11 @@ namespace DevExpress.XtraEditors.Repository
 
         public MaskProperties Mask { get; } = new MaskProperties();
 
+        /// <summary>Mask settings by name; "mask" is the edit mask.</summary>
+        public MaskSettings MaskSettings { get { return _maskSettings ?? (_maskSettings = new MaskSettings(Mask)); } }
+
+        private MaskSettings _maskSettings;
+
         public int MaxLength { get; set; }
 
         public string NullText { get; set; } = string.Empty;
@@ -199,14 +204,14 @@ namespace DevExpress.XtraEditors.Repository
 
         public bool AutoComplete { get; set; } = true;
 
-        public event CustomDisplayTextEventHandler CustomItemDisplayText;
+        public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
 
         /// <summary>The text an item shows in the list.</summary>
         internal string GetItemText(object sender, object item)
         {
             string text = Convert.ToString(item, CultureInfo.CurrentCulture);
             if (CustomItemDisplayText == null) return text;
-            var e = new CustomDisplayTextEventArgs(item, text);
+            var e = new CustomItemDisplayTextEventArgs(item, text);
             CustomItemDisplayText(sender, e);
             return e.DisplayText;
         }
@@ -245,6 +250,10 @@ namespace DevExpress.XtraEditors.Repository
         public DateTime NullDate { get; set; } = DateTime.MinValue;
 
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
+
+        public DefaultBoolean AllowNullInput { get; set; }
+
+        public DefaultBoolean CalendarTimeEditing { get; set; }
 
         internal override object ParseEditValue(string text, Type type)
         {
@@ -293,7 +302,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public int DropDownRows { get; set; } = 7;
 
-        internal IList Items { get { return DataSource == null ? new object[0] : ListBindingHelper.GetList(DataSource) as IList ?? new object[0]; } }
+        internal IList Items { get { return Data.ListSource.GetList(DataSource, null) ?? new object[0]; } }
 
         private static object Member(object item, string member)
         {

@@ -52,6 +52,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual void LayoutChanged() { }
 
+        /// <summary>Redraws the table the view is shown in.</summary>
+        public virtual void Invalidate() { }
+
         public void BeginInit() { _initCount++; }
 
         public void EndInit()
@@ -157,9 +160,13 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             get
             {
-                return Columns.Where(c => c.Visible && IsColumnShown(c))
-                    .Select((c, i) => new { c, i }).OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i).Select(x => x.c).ToList();
+                return OrderColumns(Columns.Where(c => c.Visible && IsColumnShown(c))).ToList();
             }
+        }
+
+        internal virtual IEnumerable<GridColumn> OrderColumns(IEnumerable<GridColumn> columns)
+        {
+            return columns.Select((c, i) => new { c, i }).OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.i).Select(x => x.c);
         }
 
         internal virtual bool IsColumnShown(GridColumn column) { return true; }
@@ -185,7 +192,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event EventHandler SelectionChanged;
+        public event SelectionChangedEventHandler SelectionChanged;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CustomColumnSortEventHandler CustomColumnSort;
         public event EventHandler ShownEditor;
@@ -342,7 +349,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_selectionLock > 0) { _selectionChangedPending = true; return; }
             _selectionChangedPending = false;
             ShowSelection();
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, InvalidRowHandle));
         }
 
         /// <summary>Takes over the rows the user selected in the table.</summary>
@@ -350,7 +357,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             _selection.Clear();
             foreach (int handle in rowHandles) _selection.Add(handle);
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, InvalidRowHandle));
         }
 
         internal virtual void ShowSelection() { }
@@ -395,7 +402,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private SortKey MakeKey(GridColumn column, ColumnSortOrder order, bool grouped)
         {
             SortKey key = new SortKey { FieldName = column.FieldName, Order = order, Grouped = grouped };
-            if (CustomColumnSort != null)
+            if (CustomColumnSort != null && column.SortMode == ColumnSortMode.Custom)
             {
                 key.Custom = (a, b, valueA, valueB) =>
                 {
@@ -408,6 +415,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal virtual void OnLayoutChanged() { }
+
+        internal virtual void ApplySortGroups() { }
 
         /// <summary>The controller read its rows again: the focus and selection follow the new handles.</summary>
         internal virtual void OnDataChanged()
@@ -429,7 +438,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Makes a visible column for every field of the source.</summary>
         public void PopulateColumns(object dataSource, string dataMember)
         {
-            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(dataSource, dataMember ?? string.Empty, null);
+            PropertyDescriptorCollection properties = ListSource.GetItemProperties(ListSource.GetList(dataSource, dataMember));
             int index = 0;
             foreach (PropertyDescriptor property in properties)
             {

@@ -15,8 +15,8 @@ namespace DevExpress.XtraGrid.Columns
     {
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowSort { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public bool AllowFocus { get; set; } = true;
@@ -51,6 +51,9 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public ColumnView View { get; internal set; }
+
+        /// <summary>The column's position in the view's column collection.</summary>
+        public int AbsoluteIndex { get { return View?.Columns.IndexOf(this) ?? -1; } }
 
         public int Width { get; set; } = 75;
 
@@ -98,6 +101,9 @@ namespace DevExpress.XtraGrid.Columns
 
         /// <summary>Order among the sorted columns, set through the view's SortInfo.</summary>
         public int SortIndex { get; internal set; } = -1;
+
+        /// <summary>Custom makes the view's CustomColumnSort event compare the column's rows.</summary>
+        public ColumnSortMode SortMode { get; set; }
 
         public RepositoryItem ColumnEdit { get; set; }
 
@@ -242,6 +248,7 @@ namespace DevExpress.XtraGrid.Columns
                 this[i].Column.SortIndex = i;
                 this[i].Column.SortOrder = this[i].SortOrder;
             }
+            _view?.ApplySortGroups();
             _view?.OnSortChanged();
         }
     }
@@ -254,6 +261,8 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid
 {
+    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+
     /// <summary>A total shown under a column.</summary>
     public class GridColumnSummaryItem
     {

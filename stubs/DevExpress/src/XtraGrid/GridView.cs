@@ -68,7 +68,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList(); }
         }
 
-        public int GroupCount { get { return GroupedColumns.Count; } }
+        /// <summary>Number of grouped columns; setting it groups the rows by the first sorted columns.</summary>
+        public int GroupCount
+        {
+            get { return GroupedColumns.Count; }
+            set
+            {
+                _sortGroupCount = value;
+                ApplySortGroups();
+            }
+        }
+
+        private int _sortGroupCount;
+
+        internal override void ApplySortGroups()
+        {
+            BeginUpdate();
+            for (int i = 0; i < SortInfo.Count; i++) SortInfo[i].Column.GroupIndex = i < _sortGroupCount ? i : -1;
+            EndUpdate();
+        }
 
         internal override bool IsColumnShown(GridColumn column)
         {
@@ -306,6 +324,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             t.Click += Table_Click;
             t.DoubleClick += Table_DoubleClick;
             t.Enter += Table_Enter;
+            t.HandleCreated += Table_HandleCreated;
         }
 
         private void Unhook(DataGridView t)
@@ -331,6 +350,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             t.Click -= Table_Click;
             t.DoubleClick -= Table_DoubleClick;
             t.Enter -= Table_Enter;
+            t.HandleCreated -= Table_HandleCreated;
         }
 
         internal virtual string ColumnHeaderText(GridColumn column) { return column.Caption; }
@@ -382,7 +402,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     tableColumn.Width = Math.Max(column.Width, 20);
                     tableColumn.MinimumWidth = Math.Max(column.MinWidth, 5);
                     tableColumn.ReadOnly = ColumnReadOnly(column);
-                    tableColumn.SortMode = column.OptionsColumn.AllowSort && OptionsCustomization.AllowSort
+                    tableColumn.SortMode = column.OptionsColumn.AllowSort != DefaultBoolean.False && OptionsCustomization.AllowSort
                         ? DataGridViewColumnSortMode.Programmatic : DataGridViewColumnSortMode.NotSortable;
                     column.AppearanceCell.ApplyTo(tableColumn.DefaultCellStyle);
                     column.AppearanceHeader.ApplyTo(tableColumn.HeaderCell.Style);
@@ -429,10 +449,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 int rows = Data.VisibleIndexes.Count + (HasFooter ? 1 : 0);
                 if (_table.IsCurrentCellInEditMode) _table.CancelEdit();
-                if (_table.RowCount != rows)
+                if (_table.RowCount != rows && _table.Columns.Count > 0)
                 {
-                    _table.RowCount = 0;
-                    if (_table.Columns.Count > 0) _table.RowCount = rows;
+                    // The current cell and selection are let go first while their rows still exist.
+                    if (_table.CurrentCell != null) _table.CurrentCell = null;
+                    _table.ClearSelection();
+                    _table.Rows.Clear();
+                    if (rows > 0) _table.Rows.Add(rows);
                 }
                 ShowSortGlyphs();
                 ShowFocus();
@@ -450,6 +473,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public override void LayoutChanged() { OnLayoutChanged(); }
+
+        public override void Invalidate() { _table?.Invalidate(); }
 
         public void BestFitColumns()
         {
@@ -477,7 +502,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void ShowFocus()
         {
             int row = GetVisibleIndex(FocusedRowHandle);
-            if (row < 0 || row >= _table.RowCount || _table.Columns.Count == 0) return;
+            // A table without a window yet gets its current cell when it is shown.
+            if (!_table.IsHandleCreated || row < 0 || row >= _table.RowCount || _table.Columns.Count == 0) return;
             int column = Math.Max(0, FocusedColumn == null ? 0 : _shownColumns.IndexOf(FocusedColumn));
             if (!_table.Columns[column].Visible) return;
             DataGridViewCell cell = _table[column, row];
@@ -685,7 +711,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || e.ColumnIndex >= _shownColumns.Count) return;
             GridColumn column = _shownColumns[e.ColumnIndex];
-            if (!column.OptionsColumn.AllowSort || !OptionsCustomization.AllowSort) return;
+            if (column.OptionsColumn.AllowSort == DefaultBoolean.False || !OptionsCustomization.AllowSort) return;
             ColumnSortOrder next = column.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             BeginUpdate();
             if ((Control.ModifierKeys & Keys.Shift) == 0)
@@ -696,7 +722,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Table_CurrentCellChanged(object sender, EventArgs e)
         {
-            if (_syncing || _table.CurrentCell == null) return;
+            // Only the user moves the current cell of a focused table; the table's own choice when it is made is not taken.
+            if (_syncing || _table.CurrentCell == null || !_table.ContainsFocus) return;
             int handle = HandleOfTableRow(_table.CurrentCell.RowIndex);
             int column = _table.CurrentCell.ColumnIndex;
             _syncing = true;
@@ -711,9 +738,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Table_SelectionChanged(object sender, EventArgs e)
         {
-            if (_syncing || !OptionsSelection.MultiSelect) return;
+            if (_syncing || !OptionsSelection.MultiSelect || !_table.ContainsFocus) return;
             SetSelectionFromTable(_table.SelectedRows.Cast<DataGridViewRow>().Select(r => HandleOfTableRow(r.Index)).Where(h => h != InvalidRowHandle));
         }
+
+        private void Table_HandleCreated(object sender, EventArgs e) { _table.BeginInvoke((Action)RefreshTable); }
 
         private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }
         private void Table_MouseUp(object sender, MouseEventArgs e) { RaiseMouseUp(e); }

@@ -18,7 +18,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ReadOnly { get; set; }
         public bool AutoExpandAllGroups { get; set; }
         public bool ImmediateUpdateRowPosition { get; set; } = true;
-        public bool AllowPixelScrolling { get; set; }
+        public Utils.DefaultBoolean AllowPixelScrolling { get; set; }
     }
 
     public class ColumnViewOptionsFilter

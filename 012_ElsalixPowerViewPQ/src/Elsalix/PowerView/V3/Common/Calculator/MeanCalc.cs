@@ -5,7 +5,7 @@ using Elsalix.PowerView.PQ.Calculator;
 namespace Elsalix.PowerView.V3.Common.Calculator // PV3 .CALCULATIONS.QUANTITIES
 {
 
-	public class MeanCalc : IAvgCalculator
+	public class MeanCalc : IAvgCalculator, ICalculator
 	{
 		public double Calculate( IList< float > values )
 		{
@@ -18,6 +18,11 @@ namespace Elsalix.PowerView.V3.Common.Calculator // PV3 .CALCULATIONS.QUANTITIES
 		public double Calculate( IList< float > values, int start, int end )
 		{
 			return values.Skip( start ).Take( end - start ).Sum() / ( end - start );
+		}
+
+		public double Calculate( IList< float > values, int length )
+		{
+			return Calculate( values, 0, length );
 		}
 	}
 }

@@ -1,0 +1,10 @@
+namespace Elsalix.PowerView.Common
+{
+    /// <summary>
+    /// Decides which items of a list view are shown.
+    /// </summary>
+    public interface IItemFilter<T>
+    {
+        bool Include(T item);
+    }
+}

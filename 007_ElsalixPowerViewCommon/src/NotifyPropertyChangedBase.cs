@@ -1,0 +1,24 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace Elsalix.PowerView.Common
+{
+    /// <summary>
+    /// Base for data objects that tell bindings about changed properties.
+    /// </summary>
+    [Serializable]
+    public abstract class NotifyPropertyChangedBase : INotifyPropertyChanged
+    {
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Without an argument the calling property's name is used.
+        /// </summary>
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
