@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Runtime.Serialization;
 using DravoTec.WinForms.Internal;
 using DravoTec.WinForms.Internal.Highlight;
 
@@ -153,8 +154,8 @@ namespace DravoTec.WinForms
 			{
 				if (toolBar == null)
 				{
-					InitializeCommands(true, false, false);
-					toolBar = new ToolBar(this, Commands);
+					toolBar = new ToolBar();
+					((IToolBar)toolBar).Commands = Commands;
 					AddDockableBar(toolBar);
 				}
 				return toolBar;
@@ -168,8 +169,8 @@ namespace DravoTec.WinForms
 			{
 				if (secondaryToolBar == null)
 				{
-					InitializeCommands(true, false, false);
-					secondaryToolBar = new ToolBar(this, Commands);
+					secondaryToolBar = new ToolBar();
+					((IToolBar)secondaryToolBar).Commands = Commands;
 					AddDockableBar(secondaryToolBar);
 				}
 				return secondaryToolBar;
@@ -337,7 +338,7 @@ namespace DravoTec.WinForms
 				if (!value)
 				{
 					foreach (Axis axis in GetAllAxes(true))
-						axis.ResetZoom();
+						axis.ZoomOff();
 					InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate | RepaintFlags.Paint);
 				}
 			}
@@ -395,7 +396,17 @@ namespace DravoTec.WinForms
 		public void ZoomToPercentage(int percent)
 		{
 			foreach (Axis axis in GetAllAxes(true))
-				axis.ZoomToPercentage(percent);
+			{
+				if (percent <= 100)
+				{
+					axis.ZoomOff();
+					continue;
+				}
+				double min, max;
+				axis.GetScaleBounds(out min, out max, false);
+				double span = (max - min) * 100.0 / percent;
+				axis.Zoom(min, min + span);
+			}
 			InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate | RepaintFlags.Paint);
 		}
 
@@ -454,15 +465,16 @@ namespace DravoTec.WinForms
 					BinarySerializer serializer = new BinarySerializer(stream);
 					IPersistBase persist = serializer;
 					persist.FileContents = (int)(format == FileFormat.BinaryTemplate ? templateFileContents : fileContentsValue);
-					persist.Flags |= PersFlags.Write;
 					((IPersistable)this).Serialize(true, persist);
-					stream.Flush();
+					serializer.Dispose();
 					break;
 				}
 				case FileFormat.Xml:
 				{
-					XmlPersistWriter writer = new XmlPersistWriter(stream, Culture);
-					writer.Write(this, fileContentsValue);
+					XmlPersistWriter writer = new XmlPersistWriter(stream, CultureInfo.InvariantCulture, PersFlags.Write);
+					((IPersistBase)writer).FileContents = (int)fileContentsValue;
+					((IPersistable)this).Serialize(true, writer);
+					writer.Dispose();
 					break;
 				}
 				case FileFormat.Text:
@@ -473,9 +485,7 @@ namespace DravoTec.WinForms
 						bitmap.Save(stream, ImageFormat.Png);
 					break;
 				case FileFormat.Metafile:
-					using (Metafile metafile = CreateMetafile(stream))
-					{
-					}
+					CreateMetafile(stream).Dispose();
 					break;
 			}
 		}
@@ -483,30 +493,30 @@ namespace DravoTec.WinForms
 		/// <summary>Reads the chart from a stream written by ExportToStream.</summary>
 		public void Import(FileFormat format, Stream stream)
 		{
+			IPersistBase persist;
 			switch (format)
 			{
 				case FileFormat.Binary:
 				case FileFormat.BinaryTemplate:
-				{
-					BinaryPersistReader reader = new BinaryPersistReader(stream);
-					IPersistBase persist = reader;
+					persist = new BinaryPersistReader(stream);
 					persist.FileContents = (int)(format == FileFormat.BinaryTemplate ? templateFileContents : fileContentsValue);
-					((IPersistable)this).Serialize(false, persist);
 					break;
-				}
 				case FileFormat.Xml:
-				{
-					XmlPersistReader reader = new XmlPersistReader(stream, Culture);
-					reader.Read(this, fileContentsValue);
+					persist = new XmlPersistReader(stream, this, CultureInfo.InvariantCulture);
+					persist.FileContents = (int)fileContentsValue;
 					break;
-				}
 				case FileFormat.Text:
 					ReadText(stream);
-					break;
+					InvalidateComponents(RepaintFlags.All);
+					return;
 				default:
 					throw new ArgumentException(GetResourceString("ErrRead"), "format");
 			}
-			InvalidateComponents(RepaintFlags.All);
+			((IPersistable)this).Serialize(false, persist);
+			((IDeserializationCallback)this).OnDeserialization(this);
+			IDisposable disposable = persist as IDisposable;
+			if (disposable != null)
+				disposable.Dispose();
 		}
 
 		/// <summary>Writes the chart's values as tab-separated text, one line per point.</summary>
@@ -528,7 +538,7 @@ namespace DravoTec.WinForms
 			Size size = exportImageSize.IsEmpty ? Size : exportImageSize;
 			Bitmap bitmap = new Bitmap(Math.Max(size.Width, 1), Math.Max(size.Height, 1));
 			using (Graphics g = Graphics.FromImage(bitmap))
-				Paint(g, new Rectangle(Point.Empty, bitmap.Size), false);
+				PaintTo(g, new Rectangle(Point.Empty, bitmap.Size), false);
 			if (stream != null)
 				bitmap.Save(stream, ImageFormat.Png);
 			return bitmap;
@@ -554,8 +564,19 @@ namespace DravoTec.WinForms
 					reference.ReleaseHdc(hdc);
 				}
 				using (Graphics g = Graphics.FromImage(metafile))
-					Paint(g, new Rectangle(Point.Empty, size), true);
+					PaintTo(g, new Rectangle(Point.Empty, size), true);
 				return metafile;
+			}
+		}
+
+		/// <summary>Paints the whole chart, frame and bars included, into bounds of g.</summary>
+		internal void PaintTo(Graphics g, Rectangle bounds, bool printing)
+		{
+			using (GraphicsEx gx = new GraphicsEx(g, false))
+			{
+				PaintBar paintBar = frame.PaintInClient(gx, ref bounds, PaintBar.All);
+				((IAmbient)this).UpdateScaleInfo(gx, printing, bounds);
+				BeginPaintBar(paintBar | PaintBar.PaintAxis | PaintBar.PaintBorder, gx);
 			}
 		}
 
@@ -647,12 +668,14 @@ namespace DravoTec.WinForms
 
 		void IDataAmbient.ReadFromDataProvider(IDataProvider provider)
 		{
-			DataSourceSettings.ReadData(provider);
+			DataSourceSettings settings = DataSourceSettings;
+			((IAssignDataProvider)settings).DataProvider = provider;
+			settings.UpdateChart();
 		}
 
 		bool IDataAmbient.FitNewValue(Axis axis, int series, int point, double value)
 		{
-			return axis.FitValue(value);
+			return axis.IncludeValue(value);
 		}
 
 		bool IDataAmbient.IsSeriesVisible(int series)

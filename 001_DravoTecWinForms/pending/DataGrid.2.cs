@@ -12,6 +12,17 @@ namespace DravoTec.WinForms
 	{
 		private IAmbient m_ambient;
 
+		public DataGrid() : this(null)
+		{
+		}
+
+		internal DataGrid(IAmbient ambient) : base(ElementColor.DataGridColor)
+		{
+			m_ambient = ambient;
+			Dock = DockArea.Bottom;
+			Border = DockBorder.Soft;
+		}
+
 		void IRequiresAmbient.SetAmbient(IAmbient ambient)
 		{
 			m_ambient = ambient;

@@ -147,8 +147,13 @@ namespace DravoTec.WinForms
 			this.element = hitElement;
 			Series = -1;
 			Point = -1;
-			PointInteraction pi = hitElement as PointInteraction;
-			if (pi != null) { Series = pi.Series; Point = pi.Point; }
+			IUIObject ui = hitElement as IUIObject;
+			if (ui != null)
+			{
+				object series = ui.GetValue(UIValue.SeriesIndex), point = ui.GetValue(UIValue.PointIndex);
+				if (series is int) Series = (int)series;
+				if (point is int) Point = (int)point;
+			}
 		}
 
 		public MouseButtons Button { get { return mouse.Button; } }
@@ -174,8 +179,8 @@ namespace DravoTec.WinForms
 		public object Object { get { return item; } }
 		public string Text { get; set; }
 		public HitType HitType { get { IHitTestElement e = item as IHitTestElement; return e == null ? HitType.None : e.HitType; } }
-		public int Series { get { PointInteraction p = item as PointInteraction; return p == null ? -1 : p.Series; } }
-		public int Point { get { PointInteraction p = item as PointInteraction; return p == null ? -1 : p.Point; } }
+		public int Series { get { IUIObject u = item as IUIObject; object v = u == null ? null : u.GetValue(UIValue.SeriesIndex); return v is int ? (int)v : -1; } }
+		public int Point { get { IUIObject u = item as IUIObject; object v = u == null ? null : u.GetValue(UIValue.PointIndex); return v is int ? (int)v : -1; } }
 	}
 
 	/// <summary>Data of the UserCommand and UpdateUserCommand events.</summary>

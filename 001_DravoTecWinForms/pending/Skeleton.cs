@@ -28,11 +28,6 @@ namespace DravoTec.WinForms.Internal.Highlight
 namespace DravoTec.WinForms
 {
 	public class PointAttributesCollection { }
-	public class AxisXCollection { }
-	public class AxisYCollection { }
-	public class PaneCollection { }
-	public class TitleCollection { }
-	public class TitleDockable { }
 	public class CustomGridLine { }
 	public class CustomGridLineCollection { }
 	public class CustomLegendItem { }
@@ -41,7 +36,6 @@ namespace DravoTec.WinForms
 	public class LegendItemAttributesCollection { }
 	public class Margins { }
 	public class MyMargins { }
-	public class LicenseFeature { }
 }
 namespace DravoTec.WinForms.Adornments
 {

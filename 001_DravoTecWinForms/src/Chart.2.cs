@@ -164,7 +164,7 @@ namespace DravoTec.WinForms
         void IDeserializationCallback.OnDeserialization(object sender)
         {
             globalAttributes.AttachChart( this );
-            of.m_bHorizontal = globalAttributes.ComputeHorizontal();
+            renderContext.m_bHorizontal = globalAttributes.ComputeHorizontal();
             ((IAmbient)this).ReloadLegendBox();
             AmbientUtils.SetAmbient( titleCollection, this );
             AmbientUtils.SetAmbient( dataValues, this );
@@ -221,7 +221,7 @@ namespace DravoTec.WinForms
             bool isTemplate = ( persist.Flags & TemplatePersFlag ) != 0;
             // This check comes before IgnoreLayout is raised, so a rejected file leaves the layout
             // counter untouched.
-            if( !persist.Start( of, "CFX7", 0 ) )
+            if( !persist.Start( renderContext, "CFX7", 0 ) )
                 throw new FormatException( LookupString( "InvalidFileFormat" ) );
 
             // This is a counter, not a flag, so it must be matched by the decrement near the end.

@@ -278,7 +278,7 @@ namespace DravoTec.WinForms
 				if (!IsFlag(AttributesFlags.Show3D))
 				{
 					m_scaleInfo.m_zMax = 0;
-					m_axisY.GetMinMax(out m_minY, out m_maxY, true);
+					m_axisY.GetScaleBounds(out m_minY, out m_maxY, true);
 					return marginY;
 				}
 
@@ -299,7 +299,7 @@ namespace DravoTec.WinForms
 			RECT rcChart = new RECT(m_rcChart.Left, m_rcChart.Top, m_rcChart.Right, m_rcChart.Bottom);
 			m_engine3D.SelectView(ref rcView, ref rcChart, 0, m_scaleInfo.m_zMax);
 
-			m_axisY.GetMinMax(out m_minY, out m_maxY, true);
+			m_axisY.GetScaleBounds(out m_minY, out m_maxY, true);
 			return marginY;
 		}
 

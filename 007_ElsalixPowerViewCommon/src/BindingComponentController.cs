@@ -23,6 +23,10 @@ namespace Elsalix.PowerView.Common {
         /// </summary>
         public IBindingController Bind() {
             Component.DataBindings.Add(Binding);
+            // A binding that updates its control itself (SyncProjectedBinding) shows the current
+            // value once here.
+            if (Binding.ControlUpdateMode == ControlUpdateMode.Never)
+                Binding.ReadValue();
             return this;
         }
 

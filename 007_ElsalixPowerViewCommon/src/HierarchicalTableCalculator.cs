@@ -519,8 +519,8 @@ namespace Elsalix.PowerView.Common
 
 
                 _startRow = 0;
-                _endRow = -1; // means the same thing as the startColumn thing - we need to increment it in the 
-                               // GetTableArrangment method
+                _endRow = 0; // the exclusive end of the rows arranged so far: none yet. GetTableArrangement
+                             // starts the next page at this row
 
                 SizeF resultSize = new SizeF();
 
@@ -610,7 +610,7 @@ namespace Elsalix.PowerView.Common
         public virtual void SetStartingCell(int startCol, int startRow)
         {
             _startRow = startRow;
-            _endRow = startRow - 1;
+            _endRow = startRow;
             
             _startColumn = startCol;
             _endColumn = startCol - 1;
@@ -636,12 +636,12 @@ namespace Elsalix.PowerView.Common
                 _startColumn = _table.NumberOfLeftmostColumnsToUseAsRowHeaders;
             }
 
-            if (_endRow < (_table.NumberOfRows - 1))
+            if (_endRow < _table.NumberOfRows)
             {
                 // all the rows fit on the page, so it means we must have data columns overhanging
                 // we should move over to the right
                 // we keep startRow as it is, until we have finished
-                _startRow = _endRow + 1;
+                _startRow = _endRow;
                 _endColumn = _startColumn;
             }
             else
@@ -747,7 +747,8 @@ namespace Elsalix.PowerView.Common
             float currentRequiredTableHeight = _columnHeadersHeight;
 
             // see how tall the text in each row will be
-            int lastRowForThisPageForTableValues = (int)Math.Floor((double)((pageBounds.Height - _columnHeadersHeight) / _defaultTextHeight));
+            // At least one row goes on each page, so the paging always moves on.
+            int lastRowForThisPageForTableValues = Math.Max(1, (int)Math.Floor((double)((pageBounds.Height - _columnHeadersHeight) / _defaultTextHeight)));
 
             //set the last row for next page.
             _endRow = _startRow + lastRowForThisPageForTableValues;
@@ -772,7 +773,7 @@ namespace Elsalix.PowerView.Common
             // ^^^ THIS HAPPENS THE FIRST TIME ONLY!
             // otherwise, we put the rows on this page, and then move across the remaining columns until we have done them all
 
-            bool continued = _endRow < (_table.NumberOfRows - 1) || _endColumn < (_table.NumberOfDataColumns - 1);
+            bool continued = _endRow < _table.NumberOfRows || _endColumn < (_table.NumberOfDataColumns - 1);
 
             LastPageTableInfo = new PageTableInfo(_startColumn, _endColumn, _startRow, _endRow, new SizeF(currentCellX, currentRequiredTableHeight), continued);
             return LastPageTableInfo;

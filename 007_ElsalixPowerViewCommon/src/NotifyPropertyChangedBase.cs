@@ -20,5 +20,13 @@ namespace Elsalix.PowerView.Common
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Passes on a change inside a member object as "member.property".
+        /// </summary>
+        protected void OnPropertyChanged(string memberName, string innerPropertyName)
+        {
+            OnPropertyChanged(memberName + "." + innerPropertyName);
+        }
     }
 }

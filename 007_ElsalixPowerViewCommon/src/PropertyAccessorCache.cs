@@ -43,19 +43,24 @@ namespace Elsalix.PowerView.Common
         {
             GetAccessor(target.GetType(), propertyName).Set(target, value);
         }
+    }
 
-        private sealed class PropertyAccessor : IPropertyAccessor
+    /// <summary>
+    /// Access to one public property through reflection.
+    /// </summary>
+    public class PropertyAccessor : IPropertyAccessor
+    {
+        private readonly PropertyInfo _property;
+
+        public PropertyAccessor(PropertyInfo property)
         {
-            private readonly PropertyInfo _property;
-
-            public PropertyAccessor(PropertyInfo property)
-            {
-                _property = property;
-            }
-
-            public object Get(object target) => _property.GetValue(target, null);
-
-            public void Set(object target, object value) => _property.SetValue(target, value, null);
+            _property = property;
         }
+
+        public bool CanWrite => _property.CanWrite;
+
+        public object Get(object target) => _property.GetValue(target, null);
+
+        public void Set(object target, object value) => _property.SetValue(target, value, null);
     }
 }

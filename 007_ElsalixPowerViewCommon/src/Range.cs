@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Elsalix.PowerView.Common
@@ -22,6 +23,14 @@ namespace Elsalix.PowerView.Common
         {
             var comparer = Comparer<T>.Default;
             return comparer.Compare(From, value) <= 0 && comparer.Compare(value, To) <= 0;
+        }
+
+        /// <summary>
+        /// The range of the converted ends.
+        /// </summary>
+        public Range<TTarget> Project<TTarget>(Func<T, TTarget> projection)
+        {
+            return new Range<TTarget>(projection(From), projection(To));
         }
 
         public override bool Equals(object obj)

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Common
             if (!string.IsNullOrEmpty(e.PropertyName) && e.PropertyName != _dataMember)
                 return;
             var control = Control;
-            if (control == null || control.IsDisposed || !IsBinding)
+            if (control == null || control.IsDisposed)
                 return;
             if (control.InvokeRequired)
                 control.BeginInvoke(new MethodInvoker(ReadValue));

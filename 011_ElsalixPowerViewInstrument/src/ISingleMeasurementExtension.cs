@@ -6,9 +6,9 @@ namespace Elsalix.PowerView.Instrument
     /// Collects the Measurement of every item in measData.Measurements into a new list, keeping
     /// their order.
     /// </summary>
-    public class ISingleMeasurementExtension
+    public static class ISingleMeasurementExtension
     {
-        public static SmartQUList<IPQMeasurement> GetIPQMeasurements(IMeasurementData measData)
+        public static SmartQUList<IPQMeasurement> GetIPQMeasurements(this IMeasurementData measData)
         {
             var result = new SmartQUList<IPQMeasurement>();
 

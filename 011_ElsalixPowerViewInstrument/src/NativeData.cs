@@ -78,7 +78,7 @@ namespace Elsalix.PowerView.Instrument
 
             if (receiveBuffer.TryToDeserialize(anyType) == false)
             {
-                // With ThrowExceptions and with any mode other than ReturnResultOnly, a failed
+                // With ThrowAllExceptions and with any mode other than ReturnResultOnly, a failed
                 // deserialize throws; only ReturnResultOnly gets DeserializationError back.
                 if (parserExceptionHandling != ParserExceptionHandling.ReturnResultOnly)
                 {
@@ -184,9 +184,9 @@ namespace Elsalix.PowerView.Instrument
                 }
                 else
                 {
-                    // Only ThrowExceptions throws here; ReturnResultOnly and every other mode get
+                    // Only ThrowAllExceptions throws here; ReturnResultOnly and every other mode get
                     // CookieNotFound back.
-                    if (parserExceptionHandling == ParserExceptionHandling.ThrowExceptions)
+                    if (parserExceptionHandling == ParserExceptionHandling.ThrowAllExceptions)
                     {
                         throw new ParserCookieNotFoundException(cookie);
                     }

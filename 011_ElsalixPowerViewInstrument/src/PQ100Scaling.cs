@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.Instrument
         {
             switch (GetScalingBaseQuantityType(scalingData.QuantityInfo))
             {
-                case VdipVswell: //Vdip and Vswell
+                case QuantityType.VdipVswell: //Vdip and Vswell
                     if (scalingData.QuantityInfo.IsPhaseTypeLine && this.ShouldMultiplyLineValuesBy2(scalingData.QuantityInfo))
                     {
                         // Line-phase dip and swell values are doubled except for U12 and U23.
@@ -82,7 +82,7 @@ namespace Elsalix.PowerView.Instrument
                     //Calculate gain constant
                     channelGain /= 65536.0; //2^16
                     break;
-                case Urms3WAveMax:
+                case QuantityType.Urms3WAveMax:
                     channelGain = channelGain / 32768.0; //2^15;
                     break;
             }

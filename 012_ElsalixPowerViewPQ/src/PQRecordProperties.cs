@@ -308,7 +308,7 @@ namespace Elsalix.PowerView.PQ
         public TriggerSource TriggerSource { get; set; }
         public PVTriggerEnum TriggerSourcePV { get; set; }
         public TransientTriggerChannel TriggerSourcePVXt { get; set; }
-        public TrigChannel TriggerChannel { get; set; }
+        public TrigChannel TriggerChannel { get; set; } = TrigChannel.None;
         public QuantityInfo TriggerQuantity { get; set; } = QuantityInfo.Empty;
         public float TriggerValue { get; set; }
         public float TriggerThresholdValue { get; set; }

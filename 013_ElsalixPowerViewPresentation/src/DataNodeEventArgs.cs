@@ -1,6 +1,8 @@
 using Elsalix.PowerView.PQ;
 using System;
 
+using Elsalix.PowerView.Presentation.TreeModel;
+
 namespace Elsalix.PowerView.Presentation
 {
     /// <summary>

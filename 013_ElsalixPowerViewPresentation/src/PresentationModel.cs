@@ -1402,5 +1402,13 @@ namespace Elsalix.PowerView.Presentation
       Root.ClearChildNodes();
       PQData = new PQData();
     }
+
+    /// <summary>
+    /// Exports the record that holds the node to the target (the export menu item's call).
+    /// </summary>
+    public static void Export(DataNode dataNode, Export.ExportTarget target, bool flagsIncluded = false, bool globalInterruptsIncluded = false)
+    {
+      new Export.ExporterWrapper().Export(dataNode, target, flagsIncluded, globalInterruptsIncluded);
+    }
   }
 }

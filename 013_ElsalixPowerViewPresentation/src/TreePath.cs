@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 
+using Elsalix.PowerView.Presentation.TreeModel;
+
 namespace Elsalix.PowerView.Presentation
 {
 	public class TreePath

@@ -1,5 +1,7 @@
 using System;
 
+using Elsalix.PowerView.Presentation.TreeModel;
+
 namespace Elsalix.PowerView.Presentation
 {
 

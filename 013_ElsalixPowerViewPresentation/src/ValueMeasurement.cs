@@ -223,7 +223,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			get { return _info; }
 		}
 
-		public override string Name
+		public string Name
 		{
 			get
 			{
@@ -461,6 +461,19 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			public float[] AsArray
 			{
 				get { return _array; }
+			}
+
+			public DateTime[] Times
+			{
+				get { return _parent._initialDateTime; }
+			}
+
+			/// <summary>
+			/// The wrapped values carry no interval flags.
+			/// </summary>
+			public int[] Flags
+			{
+				get { return null; }
 			}
 			#endregion
 

@@ -41,6 +41,13 @@ namespace DravoTec.WinForms.Internal
 		{
 		}
 
+		/// <summary>Takes the chart's data anew after it was replaced.</summary>
+		internal void k()
+		{
+			m_data = m_dataRaw = null;
+			m_pendingUpdates |= RepaintFlags.Recalc | RepaintFlags.Layout;
+		}
+
 		internal void ResetLayoutState()
 		{
 		}

@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.Presentation.Export
         /// <summary>
         /// Does nothing when the node has no parent record node.
         /// </summary>
-        public void Export(DataNode dataNode, ExporterType.ExportTarget target, bool flagsIncluded, bool globalInterruptsIncluded)
+        public void Export(DataNode dataNode, ExportTarget target, bool flagsIncluded, bool globalInterruptsIncluded)
         {
             var parentData = dataNode.GetParentRecordNode();
 

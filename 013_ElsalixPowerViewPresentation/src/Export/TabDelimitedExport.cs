@@ -1,8 +1,6 @@
 using System.IO;
 
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.Helpers;
-using Elsalix.PowerView.Presentation.Interface.ClassLocalization;
 
 namespace Elsalix.PowerView.Presentation.Export
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
+using JetBrains.Annotations;
 using System.Windows.Forms;
 using IBitmap = System.Drawing.Bitmap;
 

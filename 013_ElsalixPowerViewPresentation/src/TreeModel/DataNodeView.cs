@@ -9,7 +9,6 @@ using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.Instrument.Device;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.MemberViewComparators;
 using Elsalix.PowerView.Presentation.PQProperties;
 using Elsalix.PowerView.Presentation.RecordInfo;
 using Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement;

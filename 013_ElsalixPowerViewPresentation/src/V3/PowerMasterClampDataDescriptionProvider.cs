@@ -1,5 +1,4 @@
 using System;
-using Elsalix.PowerView.Presentation.Specialized;
 using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.Presentation.V3

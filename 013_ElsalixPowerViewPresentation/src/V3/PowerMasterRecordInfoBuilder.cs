@@ -7,6 +7,7 @@ using Elsalix.PowerView.PQ.PV;
 namespace Elsalix.PowerView.Presentation.V3
 {
     using RecordInfo = Elsalix.PowerView.Presentation.RecordInfo.RecordInfo;
+    using Elsalix.PowerView.Presentation.RecordInfo;
     /// <summary>
     /// Builds the info sheet for one record; the groups appear in the order Build adds them, and
     /// each builder reads only the settings, instrument and properties captured with the record.

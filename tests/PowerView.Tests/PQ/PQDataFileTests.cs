@@ -40,8 +40,13 @@ namespace PowerView.Tests.PQ
             new PQDataFileSerializer().XmlSerialize(_file, new PQDataFile(data));
             var loaded = new PQDataFileSerializer().XmlDeserialize(_file).PQData;
 
-            Assert.True(loaded.Equals(data));
+            // The file holds no PQData ID, so the loaded data is compared as a copy; its parts keep theirs.
+            Assert.True(loaded.IsDeepCopyOf(data));
             var rec = loaded.PQDataRecords.Single();
+            Assert.Equal(data.PQDataRecords[0], rec);
+            Assert.Equal(data.PQSites[0], loaded.PQSites[0]);
+            Assert.Equal(data.PQInstruments[0], loaded.PQInstruments[0]);
+            Assert.Equal(data.PQRecordSettings[0], loaded.PQRecordSettings[0]);
             Assert.Equal(data.PQDataRecords[0].PQRecord.PQChannels[0].PQMeasurements[0].AsArray, rec.PQRecord.PQChannels[0].PQMeasurements[0].AsArray);
             Assert.Equal(data.PQDataRecords[0].PQTimeAxis.ActualDateTime, rec.PQTimeAxis.ActualDateTime);
             Assert.Equal("Feeder 2", loaded.PQSites.Single().PQSubSites.Single().Name);

@@ -32,7 +32,7 @@ namespace PowerView.Tests.PQ
         {
             var rec = PQTestRecords.Create(3, i => 20000f + i, i => 50f);
 
-            UnitPrefixCalculator.SetUnitPrefixes(rec);
+            new UnitPrefixCalculator().Process(rec);
 
             var voltage = rec.PQRecord.PQChannels[0].PQMeasurements[0];
             Assert.Equal(UnitPrefix.Kilo, voltage.UnitInfo.UnitPrefix);

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using Elsalix.PowerView.PQ;
 
+using Elsalix.PowerView.Presentation.TreeModel;
+
 namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 {
     /// <summary>

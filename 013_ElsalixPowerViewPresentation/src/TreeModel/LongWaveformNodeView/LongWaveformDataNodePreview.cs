@@ -1,6 +1,3 @@
-using Elsalix.PowerView.Common.Exceptions;
-using Elsalix.PowerView.Common.Utility;
-using Elsalix.PowerView.Presentation.MeasurementView.TabularMeasurement;
 using System;
 using System.Drawing.Drawing2D;
 

@@ -166,7 +166,7 @@ namespace DevExpress.XtraEditors
         public override string Text
         {
             get { return Box.Text; }
-            set { Box.Text = value ?? string.Empty; }
+            set { EditValue = value ?? string.Empty; }
         }
 
         private object ParseText(string text)
@@ -549,14 +549,21 @@ namespace DevExpress.XtraEditors
         public CheckEdit()
         {
             Controls.Add(Check);
-            Check.CheckStateChanged += (sender, e) =>
-            {
-                TakeValue(Check.CheckState == CheckState.Indeterminate ? Properties.ValueGrayed
-                    : Check.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
-                CheckStateChanged?.Invoke(this, EventArgs.Empty);
-            };
-            Check.CheckedChanged += (sender, e) => CheckedChanged?.Invoke(this, EventArgs.Empty);
+            Check.CheckStateChanged += (sender, e) => TakeValue(ValueOf(Check.CheckState));
+            Check.CheckedChanged += (sender, e) => TakeValue(ValueOf(Check.CheckState));
             Check.Click += (sender, e) => OnClick(e);
+        }
+
+        private object ValueOf(CheckState state)
+        {
+            return state == CheckState.Indeterminate ? Properties.ValueGrayed : state == CheckState.Checked ? Properties.ValueChecked : Properties.ValueUnchecked;
+        }
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            CheckedChanged?.Invoke(this, EventArgs.Empty);
+            CheckStateChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
@@ -571,14 +578,19 @@ namespace DevExpress.XtraEditors
 
         public bool Checked
         {
-            get { return Check.Checked; }
-            set { Check.Checked = value; }
+            get { return Equals(EditValue, Properties.ValueChecked); }
+            set { EditValue = ValueOf(value ? CheckState.Checked : CheckState.Unchecked); }
         }
 
         public CheckState CheckState
         {
-            get { return Check.CheckState; }
-            set { Check.CheckState = value; }
+            get
+            {
+                object value = EditValue;
+                return Equals(value, Properties.ValueChecked) ? CheckState.Checked
+                    : Properties.AllowGrayed && Equals(value, Properties.ValueGrayed) ? CheckState.Indeterminate : CheckState.Unchecked;
+            }
+            set { EditValue = ValueOf(value); }
         }
 
         public override string Text
@@ -596,12 +608,7 @@ namespace DevExpress.XtraEditors
             Check.AutoCheck = !Properties.ReadOnly;
         }
 
-        protected override void ShowEditValue()
-        {
-            object value = EditValue;
-            Check.CheckState = Equals(value, Properties.ValueChecked) ? CheckState.Checked
-                : Properties.AllowGrayed && Equals(value, Properties.ValueGrayed) ? CheckState.Indeterminate : CheckState.Unchecked;
-        }
+        protected override void ShowEditValue() { Check.CheckState = CheckState; }
     }
 
     /// <summary>A button whose appearance can set its font and colours.</summary>

@@ -37,6 +37,8 @@ namespace DevExpress.XtraGrid
             RepositoryItems = new RepositoryItemCollection();
         }
 
+        protected override System.Drawing.Size DefaultSize { get { return new System.Drawing.Size(400, 200); } }
+
         private static DataGridView NewTable()
         {
             return new DataGridView

@@ -495,7 +495,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (_table == null || _syncing) return;
             _syncing = true;
-            try { ShowFocus(); }
+            try
+            {
+                ShowFocus();
+                ShowSelectionInTable();
+            }
             finally { _syncing = false; }
         }
 
@@ -527,7 +531,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!OptionsSelection.MultiSelect) return;
             for (int i = 0; i < Data.VisibleIndexes.Count && i < _table.RowCount; i++)
             {
-                bool selected = IsRowSelected(Data.VisibleIndexes[i]);
+                // The focused row is drawn highlighted too, as a focused row is.
+                int handle = Data.VisibleIndexes[i];
+                bool selected = IsRowSelected(handle) || handle == FocusedRowHandle;
                 if (_table.Rows[i].Selected != selected) _table.Rows[i].Selected = selected;
             }
         }

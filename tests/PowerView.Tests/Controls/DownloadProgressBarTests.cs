@@ -1,0 +1,45 @@
+using System.Drawing;
+using Elsalix.PowerView.Controls;
+using Elsalix.PowerView.Presentation;
+using Xunit;
+
+namespace PowerView.Tests.Controls
+{
+    /// <summary>
+    /// The download panel driven through a record download's states, as the instrument windows
+    /// drive it.
+    /// </summary>
+    public class DownloadProgressBarTests
+    {
+        [Fact]
+        public void PanelGoesFromWaitingThroughProgressToDone()
+        {
+            var bar = new DownloadProgressBar(ProgressBarType.WaitingForDownload, "1. Record", 100);
+            Assert.Equal(DownloadProgressBar.PanelMode.DownloadPending, bar.Mode);
+
+            bar.ShowProgressBar(ProgressBarType.RetrievingRecord, "1. Record", 1000);
+            Assert.Equal(DownloadProgressBar.PanelMode.RecordDownloading, bar.Mode);
+            Assert.Equal(Localization.GetString("RetrievingDataSize"), bar.labelFirst.Text);
+
+            bar.UpdateProgress(new ProgressData(0f, 1000, 250));
+            Assert.NotEqual(Localization.GetString("RetrievingDataSize"), bar.labelFirst.Text);
+
+            bar.UpdateProgressBarType(ProgressBarType.Completed);
+            Assert.Equal(Color.LightGreen, bar.BackColor);
+        }
+
+        [Fact]
+        public void FailedRecordAndErrorsTurnThePanelToTheErrorColours()
+        {
+            var bar = new DownloadProgressBar(ProgressBarType.RetrievingRecord, "2. Record", 100);
+            bar.UpdateProgressBarType(ProgressBarType.FailedToGetRecord);
+            Assert.Equal(DownloadProgressBar.PanelMode.ErrorInfo, bar.Mode);
+            Assert.Equal(Color.Salmon, bar.BackColor);
+
+            var other = new DownloadProgressBar();
+            other.ShowError("Timeout", "No answer", "Check the cable", "");
+            Assert.Equal("Timeout.", other.labelFriendlyName.Text);
+            Assert.Equal(DownloadProgressBar.PanelMode.ErrorInfo, other.Mode);
+        }
+    }
+}
