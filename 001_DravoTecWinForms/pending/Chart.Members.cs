@@ -365,9 +365,9 @@ namespace DravoTec.WinForms
 			get { return renderContext; }
 		}
 
-		internal GlobalAttributes GlobalAttributes
+		internal AttributesBase GlobalAttributes
 		{
-			get { return globalAttributes; }
+			get { return globalAttributes.Attributes; }
 		}
 
 		// ---- updates ----

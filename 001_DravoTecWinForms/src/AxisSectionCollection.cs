@@ -211,7 +211,7 @@ namespace DravoTec.WinForms
       paint.m_firstSeries = 0;
       paint.m_lastSeries = Count - 1;
       if (reverse)
-        OleDateConverter.Swap(ref paint.m_firstSeries, ref paint.m_lastSeries);
+        PersistenceHelper.Swap(ref paint.m_firstSeries, ref paint.m_lastSeries);
       paint.m_seriesSign = reverse ? -1 : 1;
       // Starts one step before the first item so the first NextItem moves onto it. In reverse,
       // first and last swap and the step is -1.

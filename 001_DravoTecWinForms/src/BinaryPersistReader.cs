@@ -445,7 +445,7 @@ namespace DravoTec.WinForms {
 				return reader.ReadDecimal();
 			case TypeCode.DateTime:
 				double date=reader.ReadDouble();
-				return OleDateConverter.FromOADate(date);
+				return PersistenceHelper.ToDateTime(date);
 			case TypeCode.String:
 				return reader.ReadString();
 			default:

@@ -313,7 +313,7 @@ namespace DravoTec.WinForms
                     if( randomData != null )
                         randomData.Attach( dataValues );
                 }
-                of.k();
+                renderContext.k();
             }
 
             panes = (PaneCollection)persist.Serialize( "Panes", panes, "PaneCollection", CollectionObjFlags | AmbientObjFlags );

@@ -180,7 +180,7 @@ namespace DravoTec.WinForms {
 					break;
 				case TypeCode.DateTime:
 					DateTime result14 = (DateTime)value;
-					result = OleDateConverter.ToDouble(result14);
+					result = PersistenceHelper.DateToDouble(result14);
 					break;
 				case TypeCode.String:
 					string result15 = (string)value;

@@ -250,7 +250,7 @@ using System.Globalization;
 				}
 			}
 
-			dt = OleDateConverter.ToDateTime(min);
+			dt = PersistenceHelper.ToDateTime(min);
 			if (this.monthStep)
 			{
 				if (this.quarterStep)
@@ -281,9 +281,9 @@ using System.Globalization;
 			if (this.yearStep)
 				dt = new DateTime(dt.Year, 12, DateTime.DaysInMonth(dt.Year, 12));
 			else
-				dt = OleDateConverter.ToDateTime(Math.Ceiling(min / this.Step) * this.Step);
+				dt = PersistenceHelper.ToDateTime(Math.Ceiling(min / this.Step) * this.Step);
 
-			tick = OleDateConverter.FromDateTime(dt);
+			tick = PersistenceHelper.DateToDouble(dt);
 			return this.ScanValues(true, tick - min, ref tick);
 		}
 
@@ -324,7 +324,7 @@ using System.Globalization;
 		{
 			DateTime dt;
 
-			dt = OleDateConverter.ToDateTime(tick);
+			dt = PersistenceHelper.ToDateTime(tick);
 			if (this.monthStep)
 			{
 				// Month count comes from the step in 30-day units, so 90 adds three months.
@@ -365,7 +365,7 @@ using System.Globalization;
 				return tick + this.Step;
 			}
 
-			return OleDateConverter.FromDateTime(dt);
+			return PersistenceHelper.DateToDouble(dt);
 		}
 
 		/// <summary>
@@ -386,7 +386,7 @@ using System.Globalization;
 				return format.FormatNumber(value);
 			}
 
-			dt = OleDateConverter.ToDateTime(value);
+			dt = PersistenceHelper.ToDateTime(value);
 			year = dt.Year;
 			culture = format.Culture;
 

@@ -72,7 +72,7 @@ namespace DravoTec.WinForms
 
       ++m_ignoreLayout;
 
-      if ((persistence.Flags & PersistFlags.IgnoreDefaults) != 0)
+      if ((persistence.Flags & PersFlags.IgnoreDefaults) != 0)
       {
         // A negative value means the size was not stored, since SerializeCore sets both sizes to
         // -1 for an auto sized bar in this mode.
@@ -428,7 +428,7 @@ namespace DravoTec.WinForms
 
       // In the compact mode an auto sized bar stores no size at all, and on load its sizes are
       // marked as unset with -1.
-      bool compactSize = ((persistence.Flags & PersistFlags.IgnoreDefaults) != 0);
+      bool compactSize = ((persistence.Flags & PersFlags.IgnoreDefaults) != 0);
       if (compactSize && !saving && m_bAutoSize)
         m_width = m_height = -1;
 

@@ -74,8 +74,8 @@ namespace DravoTec.WinForms
 			if (seriesAttributes != null) {
 				((IDisposable)seriesAttributes).Dispose();
 			}
-			OleDateConverter.DisposeFont(ref attributes.pointLabels.font, false);
-			OleDateConverter.DisposeFont(ref attributes.markerFont, true);
+			PersistenceHelper.DisposeFont(ref attributes.pointLabels.font, false);
+			PersistenceHelper.DisposeFont(ref attributes.markerFont, true);
 			galleryTypes = null;
 		}
 		void IPersistable.Serialize(bool getObjectData, IPersistBase persistBase) {
@@ -84,7 +84,7 @@ namespace DravoTec.WinForms
 			flags = 0;
 			contents = (FileContents)persistBase.FileContents;
 			if ((contents & FileContents.ColorsAndStyles) != 0) {
-				if ((persistBase.Flags & PersistFlags.SaveToVci) == 0) {
+				if ((persistBase.Flags & PersFlags.SaveToVci) == 0) {
 					attributes.flags = (AttributesFlags)persistBase.Serialize(null, (Enum)attributes.flags, (Enum)AttributesFlags.None);
 					if ((contents & (FileContents.SeriesAttributes|FileContents.PerPointAttributes)) != 0) {
 						attributes.multiMask = (MultiFlag)persistBase.Serialize(null, (Enum)attributes.multiMask, (Enum)default(MultiFlag));
@@ -97,16 +97,16 @@ namespace DravoTec.WinForms
 					// In the Vci format, flags are written as separate named booleans. They are
 					// gathered in a local copy and written back in one assignment at the end.
 					flags = (uint)attributes.flags;
-					flags = OleDateConverter.SerializeBitmask(persistBase, "Horizontal", flags, HorizontalBit, false, true);
-					flags = OleDateConverter.SerializeBitmask(persistBase, "MultipleColors", flags, MultipleColorsBit, false, true);
+					flags = PersistenceHelper.SerializeFlag(persistBase, "Horizontal", flags, HorizontalBit, false, true);
+					flags = PersistenceHelper.SerializeFlag(persistBase, "MultipleColors", flags, MultipleColorsBit, false, true);
 					if (persistBase.OpenElement("Border")) {
 						persistBase.Serialize("Width", ref attributes.border.width, 1);
 						persistBase.Serialize("Color", ref attributes.border.color);
 						attributes.border.dashStyle = (DashStyle)persistBase.Serialize("Style", (Enum)attributes.border.dashStyle, DashStyle.Solid);
 						attributes.borderEffect = (BorderEffect)persistBase.Serialize("Effect", (Enum)attributes.borderEffect, BorderEffect.Dark);
-						flags = OleDateConverter.SerializeBitmask(persistBase, "Visible", flags, VisibleBit, true, false);
-						flags = OleDateConverter.SerializeBitmask(persistBase, "UseForLines", flags, UseForLinesBit, false, true);
-						flags = OleDateConverter.SerializeBitmask(persistBase, "BetweenSegments", flags, BetweenSegmentsBit, false, true);
+						flags = PersistenceHelper.SerializeFlag(persistBase, "Visible", flags, VisibleBit, true, false);
+						flags = PersistenceHelper.SerializeFlag(persistBase, "UseForLines", flags, UseForLinesBit, false, true);
+						flags = PersistenceHelper.SerializeFlag(persistBase, "BetweenSegments", flags, BetweenSegmentsBit, false, true);
 						persistBase.CloseElement();
 					}
 					if (persistBase.OpenElement("Line")) {
@@ -143,7 +143,7 @@ namespace DravoTec.WinForms
 				// Galleries above the built-in count are extension galleries. For them the index
 				// and the type's own settings are stored, except when saving to Vci.
 				if ((int)gallery > BuiltInGalleryCount) {
-					if ((persistBase.Flags & PersistFlags.SaveToVci) == 0) {
+					if ((persistBase.Flags & PersFlags.SaveToVci) == 0) {
 						persistBase.Serialize("GalleryIndex", ref attributes.galleryIndex, 0);
 						attributes.galleryType = (IGalleryType)persistBase.Serialize("GalleryAttributes", attributes.galleryType, null, GalleryAttributesFlags);
 					}

@@ -108,7 +108,7 @@ namespace DravoTec.WinForms
 			ps.Serialize("OnMouseDown", ref m_OnMouseDown);
 			ps.Serialize("OnMouseUp", ref m_OnMouseUp);
 			ps.Serialize("OnContextMenu", ref m_OnContextMenu);
-			if ((ps.Flags & PersistFlags.Versioned) != PersistFlags.None)
+			if ((ps.Flags & PersFlags.Versioned) != PersFlags.None)
 			{
 				uint flags = (uint)m_Flags;
 				flags = PersistenceHelper.SerializeFlag(ps, "Reload", flags, (uint)UrlFlags.Reload2, false, true);

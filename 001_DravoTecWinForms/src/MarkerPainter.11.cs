@@ -11,7 +11,7 @@ namespace DravoTec.WinForms
 		public bool Detect(int x, int y, bool getBounds, out Rectangle bounds, bool useControlRect)
 		{
 			int distance = m_scaleInfo.m_xyDist;
-			if (!uu)
+			if (!m_bAutoAxisX)
 				distance = m_axisX.GetDistance(distance, m_currentPoint);
 
 			int size;

@@ -84,7 +84,7 @@ namespace DravoTec.WinForms
 			{
 				PersistenceHelper.a ( ref m_firstPoint, ref m_lastPoint );
 				m_pointSign = -m_pointSign;
-				if ( attributes.stacked == StackStyle.None )
+				if ( attributes.stacked == Stacked.No )
 				{
 					// Stacked or multi-stacked series keep their order, so stack accumulation
 					// still runs in the same direction.
@@ -141,10 +141,10 @@ namespace DravoTec.WinForms
 					uy = null;
 			}
 
-			us = new LineInfo ();
-			up = Color.Empty;
-			ur = Color.Empty;
-			ut = HatchStyle.Horizontal;
+			m_lastLine = new LineInfo ();
+			m_lastColor = Color.Empty;
+			m_lastAlternateColor = Color.Empty;
+			m_lastPattern = HatchStyle.Horizontal;
 			return m_nValues > 0;
 		}
 
@@ -361,7 +361,7 @@ namespace DravoTec.WinForms
 				m_flags &= ~( PaintMarkFlags.FirstStack | PaintMarkFlags.LastStack | PaintMarkFlags.MiddleStack );
 				if ( IsMulti ( MultiFlag.Stacked | MultiFlag.Gallery ) )
 					m_flags |= ( PaintMarkFlags ) m_scaleInfo.b [ m_currentSeries ];
-				else if ( m_attributesThis.stacked != StackStyle.None )
+				else if ( m_attributesThis.stacked != Stacked.No )
 				{
 					if ( m_currentSeries == m_firstSeries )
 						m_flags |= PaintMarkFlags.FirstStack;
@@ -416,7 +416,7 @@ namespace DravoTec.WinForms
 			}
 
 			m_xyDist = m_scaleInfo.m_xyDist;
-			if ( uu )
+			if ( m_bAutoAxisX )
 			{
 				if ( m_scaleInfo.m_nRemainder != 0 )
 				{

@@ -102,7 +102,7 @@ namespace DravoTec.WinForms {
 			if (m_attributesThis.pointLabels.format == null) {
 				bl = m_axisY.GetValueFormat().FormatNumber(bc / (m_axisY.ScaleUnit));
 			} else {
-				bl = LabelDispatcher.a(m_attributesThis.pointLabels.format, HitType.PointLabel, m_currentSeries, m_currentPoint, Internal.GetInfoStringFlag.None);
+				bl = LabelDispatcher.GetInfoString(m_attributesThis.pointLabels.format, HitType.PointLabel, m_currentSeries, m_currentPoint, Internal.GetInfoStringFlag.None);
 			}
 			// A notification handler can replace the text, or suppress it by returning null.
 			bl = GetPointLabelFromEvent(m_axisY, bl, m_currentSeries, m_currentPoint);

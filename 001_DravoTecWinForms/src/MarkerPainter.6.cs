@@ -15,8 +15,8 @@ namespace DravoTec.WinForms
 		{
 			if (m_bAxis) 
 			{
-				m_axisY.GetMinMax(out m_minY, out m_maxY, true);
-				m_axisX.GetMinMax(out m_minX, out m_maxX, true);
+				m_axisY.GetScaleBounds(out m_minY, out m_maxY, true);
+				m_axisX.GetScaleBounds(out m_minX, out m_maxX, true);
 				double min = m_axisY.Min, max = m_axisY.Max;
 				if (min > max)
 					PersistenceHelper.Swap(ref min, ref max);
@@ -143,7 +143,7 @@ namespace DravoTec.WinForms
 
 			m_attributesThis.pointIndex = nPoint;
 			um = false;
-			if (uv)
+			if (m_bPointAttrAxis)
 			{
 				pyramidAttr = m_axisX.ApplyAttributes(m_attributesThis);
 				if (pyramidAttr != null)

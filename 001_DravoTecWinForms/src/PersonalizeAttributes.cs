@@ -37,7 +37,7 @@ namespace DravoTec.WinForms
 		void IPersistable.Serialize(bool reading, IPersistBase p)
 		{
 			p.Serialize("Name", ref m_Name);
-			if ((p.Flags & PersistToolBar.XmlPersist) != 0)
+			if ((p.Flags & PersFlags.Xml) != 0)
 			{
 				Serialize(p, "AutoLoad", PersonalizeOptions.AutoLoad, false);
 				Serialize(p, "AutoSave", PersonalizeOptions.AutoSave, false);

@@ -83,7 +83,7 @@ namespace DravoTec.WinForms
 					// Duplicate persistence writes the plot-area-only and rich-text bits as
 					// separate named entries, while normal persistence stores the whole flag set
 					// as one value defaulting to IgnoreYAxis.
-					if ( ( (uint)persist.Flags & (uint)PersistFlags.Duplicate ) != 0 )
+					if ( ( (uint)persist.Flags & (uint)PersFlags.Duplicate ) != 0 )
 					{
 						// Bit 1 is persisted under the name "PlotAreaOnly".
 						m_flags = (AdornmentFlags2)PersistenceHelper.SerializeFlag( persist, "PlotAreaOnly", (uint)m_flags, 1u, true, true );

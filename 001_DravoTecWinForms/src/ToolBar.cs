@@ -62,7 +62,7 @@ namespace DravoTec.WinForms
 
 			// A copy keeps only the base bar state. Flags, commands and items are left as they
 			// are.
-			if((persist.Flags&DravoTec.WinForms.Internal.PersistFlags.Copy)!=0)
+			if((persist.Flags&DravoTec.WinForms.Internal.PersFlags.Copy)!=0)
 			{
 				return;
 			}

@@ -22,6 +22,9 @@ namespace Elsalix.PowerView.Connections
         {
             Normal = 0,
             Swapped = 1,
+            Isolated = 2,
+            LittleEndian = Normal,
+            BigEndian = Swapped,
         };
 
         private const int DefaultCapacity = 64 * 1024;

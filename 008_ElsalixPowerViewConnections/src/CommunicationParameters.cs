@@ -13,9 +13,17 @@ namespace Elsalix.PowerView.Connections
     [Serializable]
     public class CommunicationParameters : ICommunicationParameters
     {
-        public enum ByteOrder { Normal, Swapped }
+        /// <summary>
+        /// Order of the two bytes of each command word on the wire: Normal (LittleEndian) sends
+        /// the low byte first, Swapped (LowHigh) the high byte first, so "DL" goes out as 'D', 'L'.
+        /// </summary>
+        public enum ByteOrder { Normal, Swapped, LittleEndian = Normal, LowHigh = Swapped }
 
-        public enum LoggingMode { None, DiskBinary }
+        /// <summary>
+        /// DiskBinary (FileLogging) records the traffic to a capture file that BinaryLogWrapper can
+        /// replay.
+        /// </summary>
+        public enum LoggingMode { None, DiskBinary, HexOutputASCIIInput, FileLogging = DiskBinary }
 
         public const int SmallRecordSizeThreshold = 18000;
 

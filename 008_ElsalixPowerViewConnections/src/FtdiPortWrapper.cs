@@ -40,15 +40,13 @@ namespace Elsalix.PowerView.Connections
 
         private static bool GetDeviceNames(uint deviceNumber, out string deviceName)
         {
-            // A one-element array is passed, and only the first node's description is read
-            // whatever the deviceNumber is.
-            FT_DEVICE_INFO_NODE[] devInfo = new FT_DEVICE_INFO_NODE[1];
+            FT_DEVICE_INFO_NODE[] devInfo = new FT_DEVICE_INFO_NODE[deviceNumber + 1];
             try
             {
                 FT_STATUS ftStatus = Ftdi.Ftdi.Instance.GetDeviceList(devInfo);
                 if (ftStatus == FT_STATUS.FT_OK)
                 {
-                    deviceName = devInfo[0].Description;
+                    deviceName = devInfo[deviceNumber].Description;
                     return true;
                 }
             }

@@ -164,7 +164,7 @@ namespace Elsalix.PowerView.Connections
                         System.Threading.Thread.Sleep(500);
                     }
                     
-                    if (size < 40 && _parent.asyncPort != null && _parent.asyncPort.ReadyToSendReceive)
+                    if (size <= 20 && _parent.asyncPort != null && _parent.asyncPort.ReadyToSendReceive)
                     {
                         _parent.State = ConnectionState.CommunicationStarted;
                         _parent.asyncPort.Write(commandTag);
@@ -624,9 +624,10 @@ namespace Elsalix.PowerView.Connections
 
             InitSuccess = false;
 
-            receiveBuffer = new BinaryQueue(1024);
-
             asyncPort = portWrapper;
+
+            // The echo is checked in the byte order the commands are sent in.
+            receiveBuffer = new BinaryQueue(1024, (BinaryQueue.ByteOrder)(int)CommunicationParameters.CommandByteOrder);
             Log.DebugWriteLine(this, "Attaching event handlers here");
 
             State = ConnectionState.Idle;
@@ -1114,7 +1115,8 @@ namespace Elsalix.PowerView.Connections
             if (NewRawDataReceived == null)
             {
                 Log.WriteLine(this, "WARNING !!! Data was received but nobody is handling the NewDataReceived event! Data will be buffered, state will not change.");
-                receiveBuffer.Enqueue(e.DataReceived);
+                if (e != null)
+                    receiveBuffer.Enqueue(e.DataReceived);
                 return;
             }
 

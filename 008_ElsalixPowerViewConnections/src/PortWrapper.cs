@@ -180,6 +180,11 @@ namespace Elsalix.PowerView.Connections
             CommandQueue = new ConcurrentQueue<byte[]>();
             CommunicationParameters = commParameters;
 
+            if (commParameters.DataLoggingMode == Connections.CommunicationParameters.LoggingMode.DiskBinary && _binaryWriter == null)
+            {
+                CreateBinaryWriter();
+            }
+
             OpenDevice(commParameters);
 
             // A failed OpenDevice is not reported here; callers must check ReadyToSendReceive.
@@ -221,13 +226,26 @@ namespace Elsalix.PowerView.Connections
         {
             var asciiEncoding = new ASCIIEncoding();
             var bArr = asciiEncoding.GetBytes(stringCommand);
-            LogBinaryData(bArr, dir);
+            LogBinaryData(bArr, dir, false);
         }
 
-        protected void LogBinaryData(byte[] data, WriteDirection dir)
+        /// <summary>
+        /// With a capture file open, the raw bytes go to it too, each change of direction marked
+        /// as BinaryLogWrapper reads it back. The text overload is not captured.
+        /// </summary>
+        protected void LogBinaryData(byte[] data, WriteDirection dir, bool capture = true)
         {
             lock (_bwlock)
             {
+                if (capture && _binaryWriter != null)
+                {
+                    if (dir != _bwDirection)
+                    {
+                        _binaryWriter.Write(Encoding.ASCII.GetBytes(dir == WriteDirection.Writing ? "[SENDING]" : dir == WriteDirection.Reading ? "[RECEIVING]" : "[CLEARING]"));
+                    }
+                    _binaryWriter.Write(data);
+                    _binaryWriter.Flush();
+                }
                 // Only a change of direction is logged, to mark where a new send, receive or purge
                 // block begins.
                 if (dir != _bwDirection)

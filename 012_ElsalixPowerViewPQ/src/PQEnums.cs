@@ -51,6 +51,11 @@ namespace Elsalix.PowerView.PQ
         Percent = 1 << 18,
         Delta = 1 << 19,
         RmsAvgAgg = 1 << 20,
+
+        /// <summary>
+        /// Every interval kind; a filter with it lets any measurement through.
+        /// </summary>
+        All = (1 << 21) - 1,
     }
 
     [Serializable]
@@ -193,6 +198,23 @@ namespace Elsalix.PowerView.PQ
     {
         Calculated,
         Sensor,
+    }
+
+    /// <summary>
+    /// How the instrument computed the powers of a record.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
+    public enum PowerMeasurementMethodEnum
+    {
+        ClassicVector,
+        ClassicArithmetic,
+        IEEE1459,
+        ManufacturerSpecific,
+        NoPhaseAngle,
+        Method3LL,
+        Method3LN,
+        Method4LL,
     }
 
     public enum QuantityCategory

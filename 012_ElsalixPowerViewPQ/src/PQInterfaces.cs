@@ -81,12 +81,8 @@ namespace Elsalix.PowerView.PQ
         AdditionalQuantityInfo AdditionalInfo { get; }
     }
 
-    public interface IPQMeasurementInfo
+    public interface IPQMeasurementInfo : ISupportQuantityUnit
     {
-        QuantityInfo QuantityInfo { get; }
-
-        UnitInfo UnitInfo { get; }
-
         IntervalType IntervalType { get; }
     }
 
@@ -197,6 +193,20 @@ namespace Elsalix.PowerView.PQ
     public interface IInstrumentBasedGostCriteriaProvider
     {
         IInstrumentBasedGostCriteria Get(Family family);
+    }
+
+    /// <summary>
+    /// The threshold of one kind of event on one quantity, as a view lists them.
+    /// </summary>
+    public interface IEventThreshold
+    {
+        string Description { get; }
+
+        QuantityType QuantityType { get; }
+
+        EventType EventType { get; }
+
+        double Threshold { get; }
     }
 
     public interface ITargetPhaseType

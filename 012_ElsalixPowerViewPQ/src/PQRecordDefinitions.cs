@@ -369,6 +369,7 @@ namespace Elsalix.PowerView.PQ
         private PhaseType _phaseType;
         private WiringConfiguration _wiringConfiguration;
         private RecordSyncType _syncType;
+        private PowerMeasurementMethodEnum _powerMeasurementMethod;
         private QuantityInfo _frequencySyncQuantity = QuantityInfo.Empty;
         private double _dipTreshold;
         private double _swellTreshold;
@@ -418,6 +419,7 @@ namespace Elsalix.PowerView.PQ
         public PhaseType PhaseType { get => _phaseType; set { _phaseType = value; OnPropertyChanged(nameof(PhaseType)); } }
         public WiringConfiguration WiringConfiguration { get => _wiringConfiguration; set { _wiringConfiguration = value; OnPropertyChanged(nameof(WiringConfiguration)); } }
         public RecordSyncType SyncType { get => _syncType; set { _syncType = value; OnPropertyChanged(nameof(SyncType)); } }
+        public PowerMeasurementMethodEnum PowerMeasurementMethod { get => _powerMeasurementMethod; set { _powerMeasurementMethod = value; OnPropertyChanged(nameof(PowerMeasurementMethod)); } }
         public QuantityInfo FrequencySyncQuantity { get => _frequencySyncQuantity; set { _frequencySyncQuantity = value; OnPropertyChanged(nameof(FrequencySyncQuantity)); } }
         public double DipTreshold { get => _dipTreshold; set { _dipTreshold = value; OnPropertyChanged(nameof(DipTreshold)); } }
         public double SwellTreshold { get => _swellTreshold; set { _swellTreshold = value; OnPropertyChanged(nameof(SwellTreshold)); } }
@@ -475,7 +477,7 @@ namespace Elsalix.PowerView.PQ
             return base.GetValues().Concat(new object[]
             {
                 IntervalDuration, NominalVoltage, NominalFrequency, NominalCurrent, PhaseWiring, PhaseType, WiringConfiguration,
-                SyncType, FrequencySyncQuantity, DipTreshold, SwellTreshold, InterruptTreshold, DipPercentage, SwellPercentage,
+                SyncType, PowerMeasurementMethod, FrequencySyncQuantity, DipTreshold, SwellTreshold, InterruptTreshold, DipPercentage, SwellPercentage,
                 InterruptPercentage, DipHysteresis, SwellHysteresis, InterruptHysteresis, RvcThreshold, RvcHysteresis,
                 SignallingThreshold, SignallingDuration, Signalling1Freq, Signalling2Freq, StartPressedTime, Customer, Profile,
                 SelectTransientNGND, TransientSettings, InrushSettings, TdfCalculationSettings, string.Join(",", PqwdCalculationSettings?.Harmonics ?? new List<int>()),

@@ -505,7 +505,7 @@ namespace Elsalix.PowerView.Presentation
             sb.Replace("PRIMARY", "1");
             // The literal {AMPS} token, braces included, is replaced with the ampere unit text
             // rather than an index, so the template takes only three arguments.
-            sb.Replace("{AMPS}", GetUnit(Unit.A, UnitPrefix.Empty));
+            sb.Replace("{AMPS}", GetUnit(Unit.A, UnitPrefix.None));
             sb.Replace("PERCENT", "2");
             _templateClampSecondary5ADescription = sb.ToString();
 
@@ -594,7 +594,7 @@ namespace Elsalix.PowerView.Presentation
             bool is3WiringMode = wiring == PhaseWiring.ThreePhase || wiring == PhaseWiring.TwoPhase;
 
             string suffixPhase = is3WiringMode ? GetString("VoltagePhaseLL") : GetString("VoltagePhaseLN");
-            string suffixUnit = GetUnit(Unit.V, UnitPrefix.Empty);
+            string suffixUnit = GetUnit(Unit.V, UnitPrefix.None);
             string suffix = suffixUnit + " "+suffixPhase;
 
             return is3WiringMode
@@ -980,9 +980,9 @@ namespace Elsalix.PowerView.Presentation
         /// <summary>
         /// With a prefix the text is prefix plus unit, for example "k" and "V" making "kV".
         /// </summary>
-        public static string GetUnit(Unit unit, UnitPrefix unitPrefix = UnitPrefix.Empty)
+        public static string GetUnit(Unit unit, UnitPrefix unitPrefix = UnitPrefix.None)
         {
-            if (unitPrefix == UnitPrefix.Empty)
+            if (unitPrefix == UnitPrefix.None)
             {
                 return GetString("Unit" + EnumHelper<Unit>.ToString(unit));
             }
@@ -1037,7 +1037,7 @@ namespace Elsalix.PowerView.Presentation
         /// </summary>
         public static string GetQuantityTypeUnit(QuantityType quantityType, Unit unit, UnitPrefix unitPrefix)
         {
-            if (unit == Unit.Empty)
+            if (unit == Unit.None)
             {
                 return GetQuantityType(quantityType);
             }
@@ -2582,13 +2582,13 @@ namespace Elsalix.PowerView.Presentation
             return sb.ToString().Trim();
         }
 
-        public static string GetValueWithUnit(double value, Unit unit = Unit.Empty)
+        public static string GetValueWithUnit(double value, Unit unit = Unit.None)
         {
-            if(unit == Unit.Empty)
+            if(unit == Unit.None)
             {
                 return Format("{0:#,##0.00}", value);
             }
-            return Format("{0:#,##0.00} {1}", value, GetUnit(unit, UnitPrefix.Empty));
+            return Format("{0:#,##0.00} {1}", value, GetUnit(unit, UnitPrefix.None));
         }
 
         public static string GetURangeWithLL(PhaseWiring wiring)
@@ -2603,12 +2603,12 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetValueWithUnitNoZeros(double value, Unit unit)
         {
-            if (unit == Unit.Empty)
+            if (unit == Unit.None)
             {
                 // The "#" pattern prints zero as "" and drops trailing decimal zeros.
                 return Format("{0:#,###.##}", value);
             }
-            return Format("{0:#,###.##} {1}", value, GetUnit(unit, UnitPrefix.Empty));
+            return Format("{0:#,###.##} {1}", value, GetUnit(unit, UnitPrefix.None));
         }
 
         public static string GetValueWithUnitScaled(double value, Unit unit)
@@ -2616,7 +2616,7 @@ namespace Elsalix.PowerView.Presentation
             // Chooses a prefix such as k or M so the scaled value reads naturally; no prefix
             // leaves the value unchanged.
             UnitPrefixInfo uPrefInfo = new UnitPrefixInfo(value, 2, true);
-            if(uPrefInfo.UnitPrefix == UnitPrefix.Empty)
+            if(uPrefInfo.UnitPrefix == UnitPrefix.None)
             {
                 return GetValueWithUnit(value, unit);
             }
@@ -2626,7 +2626,7 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetValueWithUnit(double value, UnitInfo unit)
         {
-            if (unit.Unit == Unit.Empty)
+            if (unit.Unit == Unit.None)
             {
                 return Format("{0:#,##0.00}", value);
             }
@@ -2640,7 +2640,7 @@ namespace Elsalix.PowerView.Presentation
             // 1.23 and -1.239 shows -1.23.
             double truncVal = Math.Truncate(value*100)/100.0;
 
-            if (unit.Unit == Unit.Empty)
+            if (unit.Unit == Unit.None)
             {
                 return Format("{0:#,##0.00}", truncVal);
             }
@@ -3159,7 +3159,7 @@ namespace Elsalix.PowerView.Presentation
             all.Append(Format(quantity,
                 GetSymbolOnly(QuantityType.Frequency),
                 formatter.GetTableFormattedString(data[point]),
-                GetUnit(Unit.Hz, UnitPrefix.Empty)
+                GetUnit(Unit.Hz, UnitPrefix.None)
                 ));
 
 
@@ -3504,7 +3504,7 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetDownloadSpeed(string speed)
         {
-            return Format(Properties.Resources.TemplateDownloadSpeed, speed, GetUnit(Unit.s, UnitPrefix.Empty));
+            return Format(Properties.Resources.TemplateDownloadSpeed, speed, GetUnit(Unit.s, UnitPrefix.None));
         }
 
         public static string GetServerResponse(string resultType)

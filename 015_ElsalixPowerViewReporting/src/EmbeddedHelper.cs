@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
 using Stimulsoft.Report;
 
 namespace Elsalix.PowerView.Reporting

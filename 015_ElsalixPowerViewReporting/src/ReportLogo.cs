@@ -1,5 +1,6 @@
 using System.Drawing;
 using Elsalix.PowerView.Common;
+using Elsalix.PowerView.Presentation.Contacts;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 

@@ -14,6 +14,13 @@ namespace DravoTec.WinForms.Internal
 		Text = 0x10
 	}
 
+	public enum IPaintXMethod
+	{
+		PaintAfter = 0,
+		PaintBackground = 1,
+		PaintBefore = 2
+	}
+
 	[Flags]
 	public enum AdornmentItem
 	{

@@ -62,7 +62,7 @@ namespace DravoTec.WinForms.Internal
 		public GraphicsEx m_gxUtil;
 		public Chart m_chart;
 		public Chart m_chartBase;
-		public Chart m_uc;
+		public Chart m_uc { get { return m_chart; } }
 		public ScaleInfoBase m_scaleInfo;
 		public IEngine3D m_engine3D;
 		public IEngine3D m_engine3D3DEffectsBackup;
@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Internal
 		public HighlightState m_highlightState;
 		public SeriesPointInfo m_highlightedSeriesPoint;
 		public int m_highlightedSeries;
-		internal PointInteraction m_highlightMarker;
+		internal SeriesPointInfo m_highlightMarker;
 		public PaintBar m_wPaintBar;
 		public CultureInfo m_culture;
 		public PaneCollection m_panes;

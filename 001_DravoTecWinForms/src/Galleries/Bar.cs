@@ -104,9 +104,9 @@ namespace DravoTec.WinForms.Galleries
 			if ((p.m_nSideBySide > 1))
 			{
 				int nSeriesX = nXValue + p.m_scaleInfo.m_xSign*
-					GalleryHelpers.SeriesPos(p.m_nSide+1,p.m_xyWidth,p.m_nSideBySide);
+					PersistenceHelper.MulDiv(p.m_nSide+1,p.m_xyWidth,p.m_nSideBySide);
 				nXValue += p.m_scaleInfo.m_xSign*
-					GalleryHelpers.SeriesPos(p.m_nSide,p.m_xyWidth,p.m_nSideBySide);
+					PersistenceHelper.MulDiv(p.m_nSide,p.m_xyWidth,p.m_nSideBySide);
 				localBarWidth = Math.Abs(nSeriesX-nXValue);
 			}
 			else
@@ -204,7 +204,7 @@ namespace DravoTec.WinForms.Galleries
 				int nWidth = width-1;
 				width = y1-y2;
 				y1 = x1+p.m_scaleInfo.m_xSign*nWidth;
-				GalleryHelpers.Swap(ref x1,ref y2);
+				PersistenceHelper.Swap(ref x1,ref y2);
 				y1--;
 				y2--;
 			}

@@ -348,7 +348,7 @@ namespace DravoTec.WinForms.Galleries {
 			// then clamped into this segment's point range.
 			pmb.m_currentPoint = (int)pmb.m_axisX.PixelToValue(pmb.m_xDetect) - 1;
 			if (startPoint > endPoint)
-				GalleryHelpers.Swap(ref startPoint, ref endPoint);
+				PersistenceHelper.Swap(ref startPoint, ref endPoint);
 
 			pmb.m_currentPoint = System.Math.Max(pmb.m_currentPoint, startPoint);
 			pmb.m_currentPoint = System.Math.Min(pmb.m_currentPoint, endPoint);

@@ -467,7 +467,7 @@ namespace DravoTec.WinForms.Galleries
 
 			if (rand.NextDouble() < 0.5)
 			{
-				GalleryHelpers.Swap(ref open, ref close);
+				PersistenceHelper.Swap(ref open, ref close);
 			}
 
 			pntData[lowIndex] = low;

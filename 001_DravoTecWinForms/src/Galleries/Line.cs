@@ -169,8 +169,8 @@ namespace DravoTec.WinForms.Galleries
 				// corner winding the same whatever the drawing direction.
 				if ( x2 > x1 )
 				{
-					GalleryHelpers.Swap( ref x2, ref x1 );
-					GalleryHelpers.Swap( ref y2, ref y1 );
+					PersistenceHelper.Swap( ref x2, ref x1 );
+					PersistenceHelper.Swap( ref y2, ref y1 );
 				}
 				Point3D[] plane = new Point3D[4];
 				plane[0].z =

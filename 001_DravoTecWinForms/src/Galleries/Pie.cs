@@ -56,16 +56,16 @@ namespace DravoTec.WinForms.Galleries
 
 		void IPersistable.Serialize(bool loading, IPersistBase serializer)
 		{
-			if ((serializer.Flags & IPersistFlags.ClassicPersist) != 0)
+			if ((serializer.Flags & PersFlags.ClassicPersist) != 0)
 			{
 				// Classic persistence stores each option as a separate named bool. The bit values
 				// must match PieOptions.
 				uint packed = unchecked((uint)m_flags);
-				packed = GalleryHelpers.SerializeFlag(serializer, "Square", packed, 1u, true, true);
-				packed = GalleryHelpers.SerializeFlag(serializer, "Shadows", packed, 2u, false, true);
-				packed = GalleryHelpers.SerializeFlag(serializer, "LabelsInside", packed, 4u, true, true);
-				packed = GalleryHelpers.SerializeFlag(serializer, "ShowLines", packed, 8u, true, true);
-				packed = GalleryHelpers.SerializeFlag(serializer, "Stacked", packed, 16u, false, true);
+				packed = PersistenceHelper.SerializeFlag(serializer, "Square", packed, 1u, true, true);
+				packed = PersistenceHelper.SerializeFlag(serializer, "Shadows", packed, 2u, false, true);
+				packed = PersistenceHelper.SerializeFlag(serializer, "LabelsInside", packed, 4u, true, true);
+				packed = PersistenceHelper.SerializeFlag(serializer, "ShowLines", packed, 8u, true, true);
+				packed = PersistenceHelper.SerializeFlag(serializer, "Stacked", packed, 16u, false, true);
 				m_flags = (PieOptions) unchecked((int)packed);
 			}
 			else
@@ -165,8 +165,8 @@ namespace DravoTec.WinForms.Galleries
 
 				// In 3D the ellipse is flattened by cut. The pie is then moved down by half of
 				// whatever the cut leaves after the side depth.
-				int cut = GalleryHelpers.ScaleByAngle(rect.Height, angle, 90);
-				depth = GalleryHelpers.ScaleByAngle(rect.Height / 3, angle, 90);
+				int cut = PersistenceHelper.MulDiv(rect.Height, angle, 90);
+				depth = PersistenceHelper.MulDiv(rect.Height / 3, angle, 90);
 				rect.Height -= cut;
 				rect.Y += (cut - depth) / 2;
 			}
@@ -216,7 +216,7 @@ namespace DravoTec.WinForms.Galleries
 				rect.Y += labHeight;
 			}
 
-			GalleryHelpers.GetEllipseMetrics(ref rect, out centerX, out centerY, out radiusX, out radiusY, (m_flags & PieOptions.Square2) != 0);
+			PersistenceHelper.GetCenterAndRadius(ref rect, out centerX, out centerY, out radiusX, out radiusY, (m_flags & PieOptions.Square2) != 0);
 			RecoverIntermediaryRectangle(pmb, ref rect, out depth, ref centerX, ref centerY, ref radiusX, ref radiusY, out maxOffset);
 			
 			return rect;

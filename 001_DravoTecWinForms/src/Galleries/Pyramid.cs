@@ -302,7 +302,7 @@ namespace DravoTec.WinForms.Galleries
 			{
 				// The label's horizontal offset follows the slice's width at the label's height,
 				// which shrinks toward the apex.
-				int halfWidth = GalleryHelpers.ProportionalWidth(markerPos.y - yAxis, dx / 2, dy);
+				int halfWidth = PersistenceHelper.MulDiv(markerPos.y - yAxis, dx / 2, dy);
 				bool left;
 				// Inversion mirrors which side Near and Far point to, keeping labels on the same
 				// visual side.

@@ -34,12 +34,12 @@ namespace DravoTec.WinForms.Galleries
 			if (((int)persist.Flags & 2) != 0)
 			{
 				uint flags = (uint)options;
-				flags = GalleryHelpers.SerializeFlag(persist, "ShowLines", flags, 1u, true, true);
-				flags = GalleryHelpers.SerializeFlag(persist, "FillArea", flags, 2u, false, true);
-				flags = GalleryHelpers.SerializeFlag(persist, "Circular", flags, 4u, false, true);
-				flags = GalleryHelpers.SerializeFlag(persist, "Closed", flags, 8u, true, true);
-				flags = GalleryHelpers.SerializeFlag(persist, "Clockwise", flags, 32u, true, true);
-				flags = GalleryHelpers.SerializeFlag(persist, "Shadows", flags, 16u, false, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "ShowLines", flags, 1u, true, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "FillArea", flags, 2u, false, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "Circular", flags, 4u, false, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "Closed", flags, 8u, true, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "Clockwise", flags, 32u, true, true);
+				flags = PersistenceHelper.SerializeFlag(persist, "Shadows", flags, 16u, false, true);
 				options = (RadarOptions)flags;
 			}
 			else
@@ -411,7 +411,7 @@ namespace DravoTec.WinForms.Galleries
 				// keep the same winding for each triangle.
 				if (Clockwise)
 				{
-					GalleryHelpers.Swap(ref sector[1], ref sector[2]);
+					PersistenceHelper.Swap(ref sector[1], ref sector[2]);
 				}
 
 				x = nextX;
@@ -456,11 +456,11 @@ namespace DravoTec.WinForms.Galleries
 				{
 					if (index < (count + 1) / 2)
 					{
-						color = GalleryHelpers.ColorFromArgb(insideColor.A, color.R - stepR, color.G - stepG, color.B - stepB);
+						color = PersistenceHelper.MakeColor(insideColor.A, color.R - stepR, color.G - stepG, color.B - stepB);
 					}
 					else if (index != count)
 					{
-						color = GalleryHelpers.ColorFromArgb(insideColor.A, color.R + stepR, color.G + stepG, color.B + stepB);
+						color = PersistenceHelper.MakeColor(insideColor.A, color.R + stepR, color.G + stepG, color.B + stepB);
 					}
 					else
 					{

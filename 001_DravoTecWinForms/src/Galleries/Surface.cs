@@ -374,7 +374,7 @@ namespace DravoTec.WinForms.Galleries
 			pm.m_lastSeries = 0;
 			if (forward)
 			{
-				GalleryHelpers.Swap(ref pm.m_firstSeries, ref pm.m_lastSeries);
+				PersistenceHelper.Swap(ref pm.m_firstSeries, ref pm.m_lastSeries);
 			}
 			pm.m_seriesSign = forward ? 1 : -1;
 			pm.m_currentSeries = pm.m_firstSeries - pm.m_seriesSign;

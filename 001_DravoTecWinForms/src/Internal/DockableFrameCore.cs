@@ -327,7 +327,7 @@ namespace DravoTec.WinForms.Internal
 			// built-in SimpleBorder and treated as opaque; BeginPaint applies the same test so
 			// layout and paint agree.
 			if ((paintBarBase & PaintBar.ClientComp) == 0 && (paintBarBase & (PaintBar.Print | PaintBar.ClientCompB)) != 0 &&
-				adornmentBorder != null && (adornmentBorder.Flags & AdornmentFlag.Builtin) == 0)
+				adornmentBorder != null && (adornmentBorder.Flags & AdornmentFlags.Builtin) == 0)
 			{
 				adornmentBorder = this.CreateDefaultBorder();
 				flag = true;
@@ -583,7 +583,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			if ((paintBar & PaintBar.ClientComp) == 0 && (paintBar & (PaintBar.Print | PaintBar.ClientCompB)) != 0)
 			{
-				if (this.border != null && (this.border.Flags & AdornmentFlag.Builtin) == 0)
+				if (this.border != null && (this.border.Flags & AdornmentFlags.Builtin) == 0)
 				{
 					layoutPaint |= LayoutFlag.BuiltinBorder;
 				}
@@ -697,7 +697,7 @@ namespace DravoTec.WinForms.Internal
 		/// </summary>
 		protected void GetAdornmentInfo(IAdornment adornment)
 		{
-			if (adornment != null && (adornment.Flags & AdornmentFlag.Opaque) != 0)
+			if (adornment != null && (adornment.Flags & AdornmentFlags.Opaque) != 0)
 			{
 				this.frameFlags |= FrameFlags.Opaque;
 				return;

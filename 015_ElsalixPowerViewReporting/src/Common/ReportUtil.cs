@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Reporting.Common
         /// Swaps fonts in styles and chart texts when the current culture has an entry in the
         /// table; other cultures keep the template fonts.
         /// </summary>
-        private static void UseLocalizedStyle(StiReport report)
+        internal static void UseLocalizedStyle(StiReport report)
         {
             var languageFonts = new Dictionary<String, String>
             {
@@ -82,12 +82,12 @@ namespace Elsalix.PowerView.Reporting.Common
         /// Maps a standard to its embedded template name; NONE gives an empty name and unknown
         /// values throw.
         /// </summary>
-        private static string GetTemplateFileName(PQStandard standard)
+        internal static string GetTemplateFileName(PQStandard standard)
         {
             return standard switch
             {
                 PQStandard.EN50160 => "EN50160.mrt",
-                PQStandard.GOST => "GOST.mrt",
+                PQStandard.GOST_P_54149_2010 => "GOST.mrt",
                 PQStandard.CHINESE => "CHINESE.mrt",
                 PQStandard.EVMENO => "EVMENO.mrt",
                 PQStandard.KOREAN => "KOREAN.mrt",
@@ -95,11 +95,11 @@ namespace Elsalix.PowerView.Reporting.Common
                 PQStandard.ENERGY => "ENERGY.mrt",
                 PQStandard.ENERGYDEMAND => "ENERGYDEMAND.mrt",
                 PQStandard.LANRIMEX => "LANRIMEX.mrt",
-                PQStandard.COL2015 => "CODIGO_DE_RED.mrt",
-                PQStandard.CUSTOM => "CUSTOM.mrt",
-                PQStandard.SOUTHEAST_ASIA_RALRAREL => "RALRAREL.mrt",
+                PQStandard.CodigoDeRed => "CODIGO_DE_RED.mrt",
+                PQStandard.Custom => "CUSTOM.mrt",
+                PQStandard.RALRAREL => "RALRAREL.mrt",
 
-                PQStandard.NONE => "",
+                PQStandard.None => "",
                 _ => throw new NotImplementedException(),
             };
         }

@@ -5,6 +5,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.Calculator;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.V3.Common.Mean;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 
 namespace Elsalix.PowerView.Reporting.Energy
 {

@@ -241,6 +241,6 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand
             return Task.Run(() => CreateReportFor(recordProvider, settings));
         }
 
-        public PQStandard Standard { get; } = PQStandard.DmdReport;
+        public PQStandard Standard { get; } = PQStandard.ENERGYDEMAND;
     }
 }

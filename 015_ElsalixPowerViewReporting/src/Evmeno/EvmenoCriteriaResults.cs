@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 item.MinThreshold = -7.5;
             }
 
-            return new ListCriteriaProvider(PQStandard.Evmeno, settings, list);
+            return new ListCriteriaProvider(PQStandard.EVMENO, settings, list);
         }
 
         private IPQCriteriaProvider GetSpecialCriteriaProvider(PQDataSingleRecord rec, float nominalFrequency)
@@ -100,7 +100,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
             var criteria = new[] { pc1, pc2, pc3, pc4, pc5 };
 
-            return new EvmenoCriteriaProvider(PQStandard.Evmeno, settings, criteria);
+            return new EvmenoCriteriaProvider(PQStandard.EVMENO, settings, criteria);
         }
     }
 }

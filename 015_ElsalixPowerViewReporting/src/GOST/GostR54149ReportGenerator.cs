@@ -18,7 +18,7 @@ using Stimulsoft.Report.Dictionary;
 namespace Elsalix.PowerView.Reporting.GOST {
 	public class GostR54149ReportGenerator : IReportGenerator {
 
-		public PQStandard Standard { get; } = PQStandard.TnGOSTP54149;
+		public PQStandard Standard { get; } = PQStandard.GOST_P_54149_2010;
 
 		private enum ResultType {
 			NotMeasured = 0,
@@ -641,11 +641,11 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 			// The record's own criteria are used only when it has some and they were made for this
 			// standard; otherwise the defaults for the instrument family apply.
-			if (customCriteria.Count == 0 || qualityData.PQStandard != PQStandard.TnGOSTP54149) {
+			if (customCriteria.Count == 0 || qualityData.PQStandard != PQStandard.GOST_P_54149_2010) {
 				return new GOSTP54149DefaultCriteriaProvider(rec.PQRecordProperties.ActualInstrumentUsed.Family).GetDefault(settings, rec);
 			}
 
-			return new ListCriteriaProvider(PQStandard.TnGOSTP54149, analysisSettings, customCriteria);
+			return new ListCriteriaProvider(PQStandard.GOST_P_54149_2010, analysisSettings, customCriteria);
 		}
 	}
 }

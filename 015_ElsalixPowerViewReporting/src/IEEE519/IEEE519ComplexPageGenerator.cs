@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 				var globalizationManager = new IEEE519GlobalizationManager(IEEE519CurrentResources.ResourceManager.BaseName, Presentation.Localization.CurrentCulture);
 				var currentReport = ReportUtil.LoadReportFrom("IEEE519Current.mrt", globalizationManager);
 				var pageGenerator = new Page3Generator(currentReport, rec, _reportSettings, 99d,
-					ReportTypeEnum.Daily, PQ.PQStandard.IEEE519_2014, calculator, new IEEE519PassFailString());
+					ReportTypeEnum.Daily, PQ.PQStandard.Standard519_2014, calculator, new IEEE519PassFailString());
 				pageGenerator.Generate();
 				results.AddRange(pageGenerator.Results);
 				report.SubReports.Add(currentReport);

@@ -75,7 +75,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                     var iEEE519Current = new IEEE519GlobalizationManager(IEEE519CurrentResources.ResourceManager.BaseName, Localization.CurrentCulture);
                     var pageCurrent = ReportUtil.LoadReportFrom("IEEE519Current.mrt", iEEE519Current);
 
-                    var p3Generator = new Page3Generator(pageCurrent, rAfterSplit, this._reportSettings, 95.0, ReportTypeEnum.Weekly, PQStandard.IEEE519v2014, shortCircuitCalculator, new IEEE519PassFailString());
+                    var p3Generator = new Page3Generator(pageCurrent, rAfterSplit, this._reportSettings, 95.0, ReportTypeEnum.Weekly, PQStandard.Standard519_2014, shortCircuitCalculator, new IEEE519PassFailString());
                     p3Generator.Generate();
                     this.Results.AddRange(p3Generator.Results);
                     subReport.SubReports.Add(pageCurrent);
@@ -88,7 +88,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                     var iEEE519Current = new IEEE519GlobalizationManager(IEEE519CurrentResources.ResourceManager.BaseName, Localization.CurrentCulture);
                     var pageCurrent = ReportUtil.LoadReportFrom("IEEE519Current.mrt", iEEE519Current);
 
-                    var p3Generator = new Page3Generator(pageCurrent, rAfterSplit, this._reportSettings, 99.0, ReportTypeEnum.Weekly, PQStandard.IEEE519v2014, shortCircuitCalculator, new IEEE519PassFailString());
+                    var p3Generator = new Page3Generator(pageCurrent, rAfterSplit, this._reportSettings, 99.0, ReportTypeEnum.Weekly, PQStandard.Standard519_2014, shortCircuitCalculator, new IEEE519PassFailString());
                     p3Generator.Generate();
                     this.Results.AddRange(p3Generator.Results);
                     subReport.SubReports.Add(pageCurrent);

@@ -4,6 +4,7 @@ using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Common;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 namespace Elsalix.PowerView.Reporting.Ralrarel
 {
     /// <summary>

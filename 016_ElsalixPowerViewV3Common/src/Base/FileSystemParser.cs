@@ -116,6 +116,34 @@ namespace Elsalix.PowerView.V3.Common.Base
         }
 
         /// <summary>
+        /// Deletes each record's files from the source folder: every usable file whose name
+        /// starts with one of the record's name forms, as the instrument erase does. A file that
+        /// cannot be deleted stops the deletion and reports the error.
+        /// </summary>
+        public override void StartDeleteRecords(IList<IRecordEntryInfo> recordsToDelete)
+        {
+            try
+            {
+                foreach (var record in recordsToDelete)
+                {
+                    var names = new FileEntry { FileName = record.FileName }.GetAllPossibleFileEntryNames();
+                    foreach (var entry in _usableFileEntries.Where(x => names.Any(x.FileName.StartsWith)).ToList())
+                    {
+                        File.Delete(Path.Combine(_sourceRecordsFolder, entry.FileName));
+                        _usableFileEntries.Remove(entry);
+                    }
+                }
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                Log.WriteLine(e.Message);
+                OnRecordErasedError(null);
+                return;
+            }
+            OnRecordErased(new RecordsDeleteEventArgs("", recordsToDelete.Count, 0));
+        }
+
+        /// <summary>
         /// Maps transfer errors to parser error types. Any error type not listed here is ignored
         /// and raises no event.
         /// </summary>

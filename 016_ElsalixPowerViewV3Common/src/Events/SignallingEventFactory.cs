@@ -1,16 +1,11 @@
-using Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord;
-using Elsalix.PowerView.V3.Common.PQMerging;
 using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.V3.Common.Events
 {
     public class SignallingEventFactory
     {
-        private readonly VoltagePhaseTypeLogic _voltagePhaseTypeLogic;
-
         public SignallingEventFactory()
         {
-            _voltagePhaseTypeLogic = new VoltagePhaseTypeLogic();
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace PowerView.Tests.Instrument
         public ScriptedInstrumentPort(Func<byte[], byte[]> instrument)
         {
             _instrument = instrument;
-            CommunicationParameters = new CommunicationParameters();
+            CommunicationParameters = new Elsalix.PowerView.Connections.CommunicationParameters { DataLoggingMode = Elsalix.PowerView.Connections.CommunicationParameters.LoggingMode.None };
         }
 
         protected override byte[] ReadInputBytes()

@@ -1,7 +1,7 @@
 #region
 
 using System.Drawing;
-using Stimulsoft.Report.Chart.StiConstantLines;
+using static Stimulsoft.Report.Chart.StiConstantLines;
 
 #endregion
 

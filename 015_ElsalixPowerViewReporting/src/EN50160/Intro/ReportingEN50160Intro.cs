@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Threading;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Reporting.PV;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.EN50160.Mosaic;
 using Elsalix.PowerView.Reporting.Properties;
 using PV = Elsalix.PowerView.Reporting.PV;

@@ -6,6 +6,7 @@ using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.EnergyDemand.ReportRows;
 using Elsalix.PowerView.V3.Common.Mean;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common;
 using System.Collections.Generic;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 
 namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 {

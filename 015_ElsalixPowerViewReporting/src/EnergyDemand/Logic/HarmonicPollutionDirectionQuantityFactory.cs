@@ -2,6 +2,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.V3.Common.Calculator;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 
 namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 {

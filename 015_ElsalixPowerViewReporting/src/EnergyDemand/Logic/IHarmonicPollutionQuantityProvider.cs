@@ -1,5 +1,6 @@
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 
 namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 {

@@ -8,7 +8,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
     using Elsalix.PowerView.Presentation;
     using Elsalix.PowerView.Reporting.Evmeno.Intro;
     using Elsalix.PowerView.Reporting.Evmeno.Resources;
-    using Elsalix.PowerView.Reporting.PV;
+    using Elsalix.PowerView.Reporting.Common.Interfaces;
     using Elsalix.PowerView.V3.Common.Extensions;
 
     using Stimulsoft.Report.Dictionary;

@@ -7,7 +7,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Evmeno.Intro;
 using Elsalix.PowerView.Reporting.Evmeno.Page3;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
-using Elsalix.PowerView.Reporting.PV;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Stimulsoft.Report.Dictionary;
 using Unit = Elsalix.PowerView.PQ.Unit;
 using Elsalix.PowerView.V3.Common.Extensions;

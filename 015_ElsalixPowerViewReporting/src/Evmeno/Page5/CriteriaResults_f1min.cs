@@ -5,7 +5,7 @@ using Itenso.TimePeriod;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Evmeno.Criteria;
 using Elsalix.PowerView.Reporting.Evmeno.Intro;
-using Elsalix.PowerView.Reporting.PV;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
 using Stimulsoft.Report.Dictionary;
 using System.Globalization;

@@ -11,7 +11,7 @@ using Elsalix.PowerView.Reporting.Evmeno.Page3;
 using Elsalix.PowerView.Reporting.Evmeno.Presentation.Model;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
 using Elsalix.PowerView.Reporting.Evmeno.Summary;
-using Elsalix.PowerView.Reporting.PV;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Dictionary;
 using Stimulsoft.Report.Chart;

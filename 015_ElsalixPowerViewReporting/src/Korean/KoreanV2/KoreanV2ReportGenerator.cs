@@ -433,7 +433,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
       {
          get
          {
-            return PQStandard.V2;
+            return PQStandard.KOREAN_V2;
          }
       }
 

@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese
 		{
 			_converter = new StiBusinessObjectToDataSet();
 			var globManager = new GBGlobalizationManager(GBResources.ResourceManager.BaseName, Presentation.Localization.CurrentCulture);
-			_report = EmbeddedHelper.LoadReportFrom(PQStandard.Chinese, globManager);
+			_report = EmbeddedHelper.LoadReportFrom(PQStandard.CHINESE, globManager);
 		}
 
 		public void ShowReport()

@@ -6,6 +6,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Alarms.Enums;
 using Elsalix.PowerView.V3.Common.Alarms.Helpers;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
+using ProjectUIF_PARAMSALARMS = Elsalix.PowerView.V3.Common.Xml.Settings.ProjectUIF_PARAMSALARMS;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
 {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Logic;
 using Elsalix.PowerView.V3.Common.ScalarProcessors;
@@ -40,6 +41,33 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 			_scalarNormalizer = scalarNormalizer;
 			_basicScaler = basicScaler;
 			_connectionCheckFactory = connectionCheckFactory;
+		}
+
+		/// <summary>
+		/// Adds the snapshot's scalars, vectors, connection check values and channels. Each scalar
+		/// first gets the unit prefix that suits its value; the power-table values are then brought
+		/// to the voltage's prefix, and a quantity whose values still differ in prefix gets one
+		/// common prefix.
+		/// </summary>
+		public void Initialize(PQRecord pqRecord)
+		{
+			_scalarValueFactory.Map();
+			var scalars = _scalarValueFactory.GetFilteredValues().ToList();
+			scalars.ForEach(_basicScaler.InitPrefixFromValue);
+			_powerTableRescaler.Process(scalars);
+			_scalarNormalizer.Process(scalars);
+			pqRecord.PQAllScalars.AddRange(scalars);
+
+			_vectorValueFactory.Map();
+			pqRecord.PQVectors.AddRange(_vectorValueFactory.GetFilteredValues());
+
+			_connectionCheckFactory.Map();
+			pqRecord.PQConnectionCheck.AddRange(_connectionCheckFactory.GetFilteredValues());
+
+			foreach (var channel in _ipqChannelList.GetFilteredChannels())
+			{
+				pqRecord.AddChannel(channel);
+			}
 		}
 	}
 }

@@ -26,6 +26,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             return GeneralRecordXmlElementType.PowerHarmonicNegative;
         }
 
+        protected override void Init(string channelXpath)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override void Init(Info info)
         {
             // A new list on every Init, so channels from an earlier call never carry over. If

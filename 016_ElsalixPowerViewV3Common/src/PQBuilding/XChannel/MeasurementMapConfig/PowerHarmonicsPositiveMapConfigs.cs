@@ -27,6 +27,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             return GeneralRecordXmlElementType.PowerHarmonicPositive;
         }
 
+        protected override void Init(string channelXpath)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override void Init(Info info)
         {
             // A new list on every Init, so earlier channels are dropped. If the mask lacks
