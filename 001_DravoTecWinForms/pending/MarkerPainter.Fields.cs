@@ -24,6 +24,9 @@ namespace DravoTec.WinForms
 		/// <summary>The chart's resolved attributes of all series.</summary>
 		private AttributesBase uk { get { return m_chartBase.GlobalAttributes; } }
 
+		/// <summary>The chart that answers label and point-attribute requests.</summary>
+		private Chart LabelDispatcher { get { return m_chart; } }
+
 		/// <summary>The attributes of the series before per-point attributes were applied.</summary>
 		private AttributesBase ul;
 

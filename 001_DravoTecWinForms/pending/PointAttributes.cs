@@ -14,7 +14,7 @@ namespace DravoTec.WinForms
 	/// same series and point.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class PointAttributes : MarshalByRefObject
+	public class PointAttributes : MarshalByRefObject, IPersistable
 	{
 		private readonly Dictionary<AttributeCode, object> values = new Dictionary<AttributeCode, object>();
 		private IAmbient ambient;
@@ -38,6 +38,12 @@ namespace DravoTec.WinForms
 		protected void SetAmbient(IAmbient ambient)
 		{
 			this.ambient = ambient;
+		}
+
+		/// <summary>The chart's attributes of all series, read where this object sets nothing.</summary>
+		internal AttributesBase FallBackAttributes
+		{
+			get { return ambient == null ? new AttributesBase() : ambient.GlobalAttributes; }
 		}
 
 		[Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
@@ -297,11 +303,14 @@ namespace DravoTec.WinForms
 			get { return new LineAttributes(this, true); }
 		}
 
+		void IPersistable.Serialize(bool saving, IPersistBase persist)
+		{
+			SerializeAttributes(saving, persist);
+		}
+
 		internal object GetValue(AttributeCode code) { return GetAttribute(code, true); }
 		internal void SetValue(AttributeCode code, object value, RepaintFlags flags) { Set(code, value, flags); }
 
-		public virtual bool ShouldSerializeGallery() { return IsAttributeSet(AttributeCode.Gallery); }
-		public virtual bool ShouldSerializeMarkerStep() { return IsAttributeSet(AttributeCode.MarkerStep); }
 		public virtual bool ShouldSerializeBarShape() { return IsAttributeSet(AttributeCode.BarShape); }
 		public virtual bool ShouldSerializeMarkerShape() { return IsAttributeSet(AttributeCode.MarkerShape); }
 		public virtual bool ShouldSerializeMarkerSize() { return IsAttributeSet(AttributeCode.MarkerSize); }

@@ -68,8 +68,13 @@ namespace DravoTec.WinForms.Internal
 
 		protected void Changed()
 		{
+			Repaint(repaintFlags);
+		}
+
+		protected void Repaint(RepaintFlags flags)
+		{
 			if (ambient != null)
-				ambient.InvalidateComponents(repaintFlags);
+				ambient.InvalidateComponents(flags);
 		}
 
 		private void Reindex(int from)

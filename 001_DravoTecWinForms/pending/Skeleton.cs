@@ -8,11 +8,7 @@ using DravoTec.WinForms.Internal;
 
 namespace DravoTec.WinForms.Internal
 {
-	public struct ColumnLayout { }
-	public struct CommandReadContext { }
-	public class PaneScaleInfo { }
 	public class ValidationColumnInfo { }
-	public class ResourceContext { }
 	public class ExtensionInfo { }
 	public class ColorBlender { }
 	public delegate void DataChangedEventHandler(object sender, DataChangedEventArgs e);
@@ -27,13 +23,8 @@ namespace DravoTec.WinForms.Internal.Highlight
 }
 namespace DravoTec.WinForms
 {
-	public class PointAttributesCollection { }
 	public class CustomGridLine { }
 	public class CustomGridLineCollection { }
-	public class CustomLegendItem { }
-	public class CustomLegendItemCollection { }
-	public class LegendItemAttributes { }
-	public class LegendItemAttributesCollection { }
 	public class Margins { }
 	public class MyMargins { }
 }
@@ -52,5 +43,4 @@ namespace DravoTec.WinForms.Adornments
 }
 namespace DravoTec.WinForms
 {
-	internal interface AxisScaleCalculator { }
 }

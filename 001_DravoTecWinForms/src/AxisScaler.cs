@@ -174,6 +174,14 @@ namespace DravoTec.WinForms
 			return value + Step;
 		}
 
+		bool AxisScaleCalculator.UseDataRange() { return IsEnabled(); }
+		void AxisScaleCalculator.Adjust(ref double min, ref double max) { AdjustLogRange(ref min, ref max); }
+		void AxisScaleCalculator.RoundStep(double range, ref double step, ref double minorStep) { ComputeTickSpacing(range, ref step, ref minorStep); }
+		double AxisScaleCalculator.GetStep(double value, double offset, double step, ref bool changed) { return GetFirstLabelPosition(value, offset, step, ref changed); }
+		double AxisScaleCalculator.AdjustStep(double value, double offset, double step, ref bool changed) { return GetFirstLabelPosition(value, offset, step, ref changed); }
+		double AxisScaleCalculator.GetNextStep(double value, double limit, out bool fromData, out bool showLabel, ref double position) { return GetNextLogTick(value, limit, out fromData, out showLabel, ref position); }
+		string AxisScaleCalculator.a(double value, ValueFormat format) { return FormatValue(value, format); }
+
 		public virtual string FormatValue(double value, ValueFormat format)
 		{
 			return format.FormatNumber(value);

@@ -250,7 +250,7 @@ namespace DravoTec.WinForms
 			}
 
 			if (this.pointAttributes != null) {
-				this.pointAttributes.a(code);
+				this.pointAttributes.RemoveAttributeFromAll(code);
 			}
 
 			this.globalAttributes.MultiMask &= ~(Internal.MultiFlag)Internal.AttributesBase.AttributeCodeToMultiFlag(code);

@@ -87,9 +87,9 @@ namespace DravoTec.WinForms {
 			}
 			// Closing the reader and the memory stream releases the command data kept open for
 			// lazy reads; it is open only after Init has run.
-			if (readContext.c != null) {
-				readContext.c.Close ();
-				readContext.b.Close ();
+			if (readContext.reader != null) {
+				readContext.reader.Close ();
+				readContext.stream.Close ();
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace DravoTec.WinForms {
 		}
 
 		internal Image ImageResource (string Id) {
-			return (Image)readContext.a.GetObject (Id);
+			return (Image)readContext.resources.GetObject (Id);
 		}
 		/// <summary>
 		/// The item height is always taken from the strip's height. The item width comes from Init.
@@ -235,21 +235,21 @@ namespace DravoTec.WinForms {
 
 		void ICommandCollection.Init (ResourceSet rs, int ipr, int firstCmd, int lastCmd, int firstCmdId, ILinkHost LinkHost) {
 			System.Resources.ResourceSet
-				old = readContext.a;
+				old = readContext.resources;
 			byte[]
 				cmds;
 			string
 				cas;
-			this.readContext.a = rs;
-			object o = this.readContext.a.GetObject ("Commands");
+			this.readContext.resources = rs;
+			object o = this.readContext.resources.GetObject ("Commands");
 			// The Commands resource may be stored as a base64 string or as a raw byte array.
 			if ((cas = o as string) != null) {
 				cmds = Convert.FromBase64String (cas);
 			}else {
 				cmds = (byte[]) o;
 			}
-			readContext.b = new System.IO.MemoryStream (cmds, false);
-			readContext.c = new BinaryReader (readContext.b);
+			readContext.stream = new System.IO.MemoryStream (cmds, false);
+			readContext.reader = new BinaryReader (readContext.stream);
 			// Init with firstCmd -1 after an earlier Init only reloads the texts, for example for
 			// another language. The text keys are the command indices formatted with the invariant
 			// culture.
@@ -264,7 +264,7 @@ namespace DravoTec.WinForms {
 			}
 			// The first Int32 of the command data is the number of commands it defines. The count
 			// is set from it only when nothing was loaded before.
-			innerCount = readContext.c.ReadInt32 ();
+			innerCount = readContext.reader.ReadInt32 ();
 			if (count == 0) {
 				count = innerCount;
 			}
@@ -283,13 +283,13 @@ namespace DravoTec.WinForms {
 			ICommandCollection cmd = this;
 			cmd.DelayedInit (true);
 			System.Resources.ResourceSet
-				old = readContext.a;
+				old = readContext.resources;
 			MemoryStream
-				sold = readContext.b;
+				sold = readContext.stream;
 			BinaryReader
-				rold = readContext.c;
-			readContext.a = arc;
-			object o = readContext.a.GetObject ("Commands");
+				rold = readContext.reader;
+			readContext.resources = arc;
+			object o = readContext.resources.GetObject ("Commands");
 			string
 				cas;
 			byte[] mcmds;
@@ -298,8 +298,8 @@ namespace DravoTec.WinForms {
 			} else {
 				mcmds = (byte[]) o;
 			}
-			readContext.b = new System.IO.MemoryStream (mcmds, false);
-			readContext.c = new BinaryReader (readContext.b);
+			readContext.stream = new System.IO.MemoryStream (mcmds, false);
+			readContext.reader = new BinaryReader (readContext.stream);
 			Image
 				im = ImageResource ("Image");
 			int
@@ -322,11 +322,11 @@ namespace DravoTec.WinForms {
 			}
 			// The merge set's reader is closed and the previous read context is put back, because
 			// GetCommand later builds missing base commands lazily from the main stream.
-			readContext.b.Close ();
-			readContext.c.Close ();
-			readContext.a = old;
-			readContext.b = sold;
-			readContext.c = rold;
+			readContext.stream.Close ();
+			readContext.reader.Close ();
+			readContext.resources = old;
+			readContext.stream = sold;
+			readContext.reader = rold;
 			// Selector sub-lists are linked only after every merged command exists and the context
 			// is restored, since a selector can refer to commands read after it.
 			for (int i = 0; i < ID; i++) {

@@ -587,7 +587,7 @@ namespace DravoTec.WinForms {
 	IAmbient ambient = this.ambient;
 	// A negative sub-index draws palette color 0.
 	Color color = ambient.GetPaletteColor(subIndex < 0 ? 0 : subIndex);
-	IUIObject drawWindow = this.chart.DrawWindow.s();
+	IUIObject drawWindow = this.chart.DrawWindow.CurrentTarget();
 	// Swatches are square, except in the color combo, which keeps the full width.
 	if (id != CommandId.ColorCombo) bounds.Width = bounds.Height;
 	int inflate = -ScaleInfoBase.LogicalToScreen(3);

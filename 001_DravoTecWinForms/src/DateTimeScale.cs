@@ -374,6 +374,14 @@ using System.Globalization;
 		/// <param name="value"></param>
 		/// <param name="format"></param>
 		/// <returns></returns>
+		bool AxisScaleCalculator.UseDataRange() { return IsEnabled(); }
+		void AxisScaleCalculator.Adjust(ref double min, ref double max) { ClampRange(ref min, ref max); }
+		void AxisScaleCalculator.RoundStep(double range, ref double step, ref double minorStep) { ComputeStep(range, ref step, ref minorStep); }
+		double AxisScaleCalculator.GetStep(double value, double offset, double step, ref bool changed) { return ComputeNextTick(value, offset, step, ref changed); }
+		double AxisScaleCalculator.AdjustStep(double value, double offset, double step, ref bool changed) { return ComputeNextTick(value, offset, step, ref changed); }
+		double AxisScaleCalculator.GetNextStep(double value, double limit, out bool fromData, out bool showLabel, ref double position) { return GetScaledTick(value, limit, out fromData, out showLabel, ref position); }
+		string AxisScaleCalculator.a(double value, ValueFormat format) { return FormatLabel(value, format); }
+
 		public string FormatLabel(double value, ValueFormat format)
 		{
 			DateTime dt;

@@ -283,7 +283,7 @@ namespace DravoTec.WinForms
 			rClient.Inflate(-dx, -dy);
 			m_rectMargins = rClient;
 			MarkerPainter painter = new MarkerPainter(m_ambient as Chart, gx);
-			painter.AttributesGlobal.markerSize = (short) m_nSymbol;
+			painter.m_attributes.markerSize = (short) m_nSymbol;
 			Rectangle rText = Rectangle.Empty;
 			rText.X = rClient.X;
 			rText.Y = rClient.Y;
@@ -328,7 +328,7 @@ namespace DravoTec.WinForms
 			bool inverted = false;
 			if (m_itemAttributes != null)
 			{
-				LegendItemAttributes attrItems = m_itemAttributes.FindItem((ILegendBoxItemCollection) items);
+				LegendItemAttributes attrItems = m_itemAttributes.FindItem(items);
 				if (attrItems != null)
 				{
 					GetAttrForDrawing(attrItems, ref colorItems, ref font);
@@ -375,7 +375,7 @@ namespace DravoTec.WinForms
 				Color colorText = colorItems;
 				if (m_itemAttributes != null)
 				{
-					LegendItemAttributes attrItem = m_itemAttributes.FindItem((ILegendBoxItemCollection) items, index);
+					LegendItemAttributes attrItem = m_itemAttributes.FindItem(items, index);
 					if (attrItem != null)
 					{
 						if (!attrItem.Visible)
@@ -710,7 +710,7 @@ namespace DravoTec.WinForms
 					bool visible = true;
 					if (m_itemAttributes != null)
 					{
-						LegendItemAttributes attributes = m_itemAttributes.FindItem((ILegendBoxItemCollection) items);
+						LegendItemAttributes attributes = m_itemAttributes.FindItem(items);
 						if ((attributes != null) && !attributes.Visible)
 							visible = false;
 					}
@@ -738,7 +738,7 @@ namespace DravoTec.WinForms
 					{
 						if (string.IsNullOrEmpty(labels[index]))
 							continue;
-						LegendItemAttributes attributes = m_itemAttributes.FindItem((ILegendBoxItemCollection) items, index);
+						LegendItemAttributes attributes = m_itemAttributes.FindItem(items, index);
 						if ((attributes != null) && !attributes.Visible)
 							result--;
 					}
@@ -798,7 +798,7 @@ namespace DravoTec.WinForms
 			bool inverted = false;
 			if (m_itemAttributes != null)
 			{
-				LegendItemAttributes attrItems = m_itemAttributes.FindItem((ILegendBoxItemCollection) items);
+				LegendItemAttributes attrItems = m_itemAttributes.FindItem(items);
 				if (attrItems != null)
 					inverted = attrItems.Inverted;
 			}
@@ -820,7 +820,7 @@ namespace DravoTec.WinForms
 					continue;
 				if (m_itemAttributes != null)
 				{
-					LegendItemAttributes attrItem = m_itemAttributes.FindItem((ILegendBoxItemCollection) items, currentIndex);
+					LegendItemAttributes attrItem = m_itemAttributes.FindItem(items, currentIndex);
 					if ((attrItem != null) && !attrItem.Visible)
 						continue;
 				}

@@ -136,7 +136,7 @@ namespace DravoTec.WinForms
 			{
 				uy = ud.AllSeries.PointLabelOrganizer;
 				if ( uy.Enabled )
-					uy.e ();
+					uy.ResetLabels ();
 				else
 					uy = null;
 			}
@@ -218,7 +218,7 @@ namespace DravoTec.WinForms
 			}
 			if (uy != null)
 			{
-				uy.d ();
+				uy.DisposeLabels ();
 				uy = null;
 			}
 		}

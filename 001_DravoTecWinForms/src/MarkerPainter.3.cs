@@ -223,7 +223,7 @@ namespace DravoTec.WinForms
       }
       if (uy != null)
       {
-        uy.a(m_gx, m_bConnected);
+        uy.Draw(m_gx, m_bConnected);
       }
       if (!m_fullPaint)
       {

@@ -113,7 +113,7 @@ namespace DravoTec.WinForms
 			// attributes always go to the series.
 			if (value == AttributeCode.Color)
 			{
-				if (!vCht.AllSeries.r())				
+				if (!vCht.AllSeries.MultipleColors)				
 					vCht.Series[seriesIndex].Color = (Color)obj;
 				else
 					vCht.Points[index].Color = (Color)obj;
@@ -282,7 +282,7 @@ namespace DravoTec.WinForms
 				else
 					this.VX = 0;
 			}
-			vCht.AllSeries.PointLabelOrganizer.c();
+			vCht.AllSeries.PointLabelOrganizer.SuspendAutoArrange();
 			if (scaleInfo.m_bUseXData)
 				return UITrackDirection.Both;
 			if (scaleInfo.m_bHorizontal)
@@ -341,7 +341,7 @@ namespace DravoTec.WinForms
 					text = String.Format(culture, "{0},{1}", ax.GetValueFormat().FormatNumber(VX), ay.GetValueFormat().FormatNumber(VY - this.VY));
 				else
 					text = ay.GetValueFormat().FormatNumber(VY);
-				vCht.DrawWindow.b(text);
+				vCht.DrawWindow.ShowHoverText(text);
 			}
 
 			// With X data the point can move along both axes, so the whole render buffer and grid
@@ -357,8 +357,8 @@ namespace DravoTec.WinForms
 		{
 			ScaleInfoBase	scaleInfo = ambient.ScaleInfo;
 			if (scaleInfo.IsStyle(ChartStyles.ToolTips))
-				vCht.DrawWindow.m();
-			vCht.AllSeries.PointLabelOrganizer.f();
+				vCht.DrawWindow.ResetHover();
+			vCht.AllSeries.PointLabelOrganizer.ResumeAutoArrange();
             // Clearing the rectangle makes MouseTrack reject drags until SetTrackState is called
             // again.
             this.rectZoom = Rectangle.Empty;
@@ -389,7 +389,7 @@ namespace DravoTec.WinForms
 			scaleInfo = ambient.ScaleInfo;
 			// One-series galleries, charts with few series and hits with no series highlight by
 			// point alone and right away.
-			if ((scaleInfo.m_dwTypeProp & GalleryProp.OneSeries) != 0 || scaleInfo.m_seriesCount <= vCht.AllSeries.k() || series < 0)
+			if ((scaleInfo.m_dwTypeProp & GalleryProp.OneSeries) != 0 || scaleInfo.m_seriesCount <= vCht.AllSeries.GetSeriesPaintCount() || series < 0)
 			{
 				hlEventArgs.Mode = HighlightModes.Immediate;
 				series = -1;

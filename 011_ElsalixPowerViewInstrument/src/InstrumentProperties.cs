@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         public static InstrumentProperties FromInstrument(PQInstrument instrument)
         {
-            if (instrument.Family == Family.VScanner)
+            if (instrument.Family == Family.VoltageScanner)
             {
                 throw new InvalidOperationException("Cannot instantiate VoltScanner properties without calib constants");
             }

@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Instrument
             _calibConstants = consts;
             _headerChecksum = headerChecksum;
             // LastConnected is set when this object is created, not when the device connects.
-            PQInstrumentDefinition = new PQInstrument() { Family = Family.VoltScanner, Company = "Elsalix", Model = "MI2130", Name = "VoltScanner", LastConnected = DateTime.Now };
+            PQInstrumentDefinition = new PQInstrument() { Family = Family.VoltageScanner, Company = "Elsalix", Model = "MI2130", Name = "VoltScanner", LastConnected = DateTime.Now };
         }
 
         #endregion

@@ -15,17 +15,17 @@ namespace Elsalix.PowerView.Presentation
             if (actualDownloadedUnits >= 1024 * 1024 * 1024)
             {
                 newSizeUnits = actualDownloadedUnits / (1024 * 1024 * 1024);
-                unitPrefix = UnitPrefix.giga;
+                unitPrefix = UnitPrefix.Giga;
             }
             else if (actualDownloadedUnits >= 1024 * 1024)
             {
                 newSizeUnits = actualDownloadedUnits / (1024 * 1024);
-                unitPrefix = UnitPrefix.mega;
+                unitPrefix = UnitPrefix.Mega;
             }
             else if (actualDownloadedUnits >= 1024)
             {
                 newSizeUnits = actualDownloadedUnits / 1024;
-                unitPrefix = UnitPrefix.kilo;
+                unitPrefix = UnitPrefix.Kilo;
             }
 
             return string.Format("{0:0.00} {1}", newSizeUnits, Localization.GetUnit(Unit.byt, unitPrefix));

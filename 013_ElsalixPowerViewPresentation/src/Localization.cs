@@ -505,7 +505,7 @@ namespace Elsalix.PowerView.Presentation
             sb.Replace("PRIMARY", "1");
             // The literal {AMPS} token, braces included, is replaced with the ampere unit text
             // rather than an index, so the template takes only three arguments.
-            sb.Replace("{AMPS}", GetUnit(Unit.A, UnitPrefix.None));
+            sb.Replace("{AMPS}", GetUnit(Unit.Amps, UnitPrefix.None));
             sb.Replace("PERCENT", "2");
             _templateClampSecondary5ADescription = sb.ToString();
 
@@ -542,8 +542,8 @@ namespace Elsalix.PowerView.Presentation
 
             // Range labels depend on localised unit and phase strings, so they are rebuilt on
             // every culture change.
-            _3wRanges = GetRangeDescriptions(PhaseWiring.ThreePhase);
-            _4wRanges = GetRangeDescriptions(PhaseWiring.FourPhase);
+            _3wRanges = GetRangeDescriptions(PhaseWiring.ThreeWire);
+            _4wRanges = GetRangeDescriptions(PhaseWiring.FourWire);
         }
 
         /// <summary>
@@ -554,8 +554,8 @@ namespace Elsalix.PowerView.Presentation
         {
             switch (wiring)
             {
-                case PhaseWiring.ThreePhase:
-                case PhaseWiring.TwoPhase:
+                case PhaseWiring.ThreeWire:
+                case PhaseWiring.TwoWire:
                 case PhaseWiring.DC:
                     return _3wRanges;
                 default:
@@ -591,10 +591,10 @@ namespace Elsalix.PowerView.Presentation
         {
             // DC is not counted as three-wire here, although GetRanges and GetURangeWithLL treat
             // DC as line-to-line.
-            bool is3WiringMode = wiring == PhaseWiring.ThreePhase || wiring == PhaseWiring.TwoPhase;
+            bool is3WiringMode = wiring == PhaseWiring.ThreeWire || wiring == PhaseWiring.TwoWire;
 
             string suffixPhase = is3WiringMode ? GetString("VoltagePhaseLL") : GetString("VoltagePhaseLN");
-            string suffixUnit = GetUnit(Unit.V, UnitPrefix.None);
+            string suffixUnit = GetUnit(Unit.Volts, UnitPrefix.None);
             string suffix = suffixUnit + " "+suffixPhase;
 
             return is3WiringMode
@@ -852,7 +852,7 @@ namespace Elsalix.PowerView.Presentation
 
             // Exact equality, so the extra Undefined text is added only when EndTimeEstimated is
             // the sole flag set.
-            if (recordStopCause == RecordStopCause.EndTimeEstimated)
+            if (recordStopCause == RecordStopCause.RecordEndTimeEstimated)
             {
                 sb.Append(GetString("RecordStopCauseUndefined"));
                 sb.Append(", ");
@@ -894,8 +894,8 @@ namespace Elsalix.PowerView.Presentation
             {
                 case RecordMainType.WaveformSnapshotSignaling:
                     return Format(templateRecordDefaultNameFormat, recSubtype, recTypeSubtype);
-                case RecordMainType.EventsTable:
-                case RecordMainType.AlarmsTable:
+                case RecordMainType.VoltageEventTable:
+                case RecordMainType.AlarmTable:
                 case RecordMainType.EventsDataTable:
                 case RecordMainType.AlarmsDataTable:
                     return recTypeSubtype;
@@ -1161,7 +1161,7 @@ namespace Elsalix.PowerView.Presentation
             return Format(_templateSignalingSymbolPhase, 
                 GetSymbolOnly(quantityInfo.QuantityType),
                 phase.Replace('L','U'),
-                GetValueWithUnit(quantityInfo.AdditionalInfo.Coalesce(i => i.SignalingFrequency), Unit.Hz)
+                GetValueWithUnit(quantityInfo.AdditionalInfo.Coalesce(i => i.SignalingFrequency), Unit.Hertz)
                 );
         }
 
@@ -1391,7 +1391,7 @@ namespace Elsalix.PowerView.Presentation
 
             // Flag test, so combined formats still take the tree-view path when TreeViewNodeText
             // is set.
-            if ((format & DisplayFormatting.TreeViewNodeText) == DisplayFormatting.None)
+            if ((format & DisplayFormatting.TreeViewNodeText) == DisplayFormatting.PlainText)
             {
                 return GetString("QSign" + EnumHelper<QuantitySign>.ToString(quantitySign));
             }
@@ -1420,7 +1420,7 @@ namespace Elsalix.PowerView.Presentation
                 return "";
             }
 
-            if ((format & DisplayFormatting.TreeViewNodeText) == DisplayFormatting.None)
+            if ((format & DisplayFormatting.TreeViewNodeText) == DisplayFormatting.PlainText)
             {
                 return GetString("Qualifier" + EnumHelper<Qualifier>.ToString(qualifier));
             }
@@ -1465,7 +1465,7 @@ namespace Elsalix.PowerView.Presentation
             {
                 case PhaseType.Neutral:
                     return phaseNo.ToString();
-                case PhaseType.SingleLine:
+                case PhaseType.Line:
                     int nextPhase = phaseNo + 1;
                     if (nextPhase == 4)
                     {
@@ -1565,7 +1565,7 @@ namespace Elsalix.PowerView.Presentation
                 string durationStr = GetDuration(duration);
                 // Flag test, so the note appears whenever EndTimeEstimated is among the stop
                 // causes.
-                if ((pqRecordProperties.StopCause & RecordStopCause.EndTimeEstimated) > 0)
+                if ((pqRecordProperties.StopCause & RecordStopCause.RecordEndTimeEstimated) > 0)
                 {
                     durationStr += " " + GetString("EndTimeEstimated");
                 }
@@ -1673,7 +1673,7 @@ namespace Elsalix.PowerView.Presentation
                     val = Math.Abs(val);
                 }
                 if (PresentationOptions.DisplayRmsLineValuesWithPhaseNumber &&
-                    qInfo.PhaseType == PhaseType.SingleLine)
+                    qInfo.PhaseType == PhaseType.Line)
                 {
                     int nextPhase = phaseNo + 1;
                     if (nextPhase == 4)
@@ -2223,7 +2223,7 @@ namespace Elsalix.PowerView.Presentation
                     {
                         return Format(Properties.Resources.PhaseNeutralDescription);
                     }
-                case PhaseType.SingleLine:
+                case PhaseType.Line:
                     return Format(Properties.Resources.LineDescription.Replace("{PHASE_NO}", "{0}"),
                         GetPhaseNumber(phaseType, phaseNo));
                 default:
@@ -2496,7 +2496,7 @@ namespace Elsalix.PowerView.Presentation
 
             if (hasMs)
             {
-                sb.Append(Format("{0} {1}", time.Milliseconds, GetUnit(Unit.s, UnitPrefix.milli)));
+                sb.Append(Format("{0} {1}", time.Milliseconds, GetUnit(Unit.Seconds, UnitPrefix.Milli)));
             }
 
             return sb.ToString().Trim();
@@ -2537,7 +2537,7 @@ namespace Elsalix.PowerView.Presentation
 
             if (hasMs)
             {
-                sb.Append(Format("{0} {1}", time.Milliseconds, GetUnit(Unit.s, UnitPrefix.milli)));
+                sb.Append(Format("{0} {1}", time.Milliseconds, GetUnit(Unit.Seconds, UnitPrefix.Milli)));
             }
 
             return sb.ToString().Trim();
@@ -2593,7 +2593,7 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetURangeWithLL(PhaseWiring wiring)
         {
-            if(wiring == PhaseWiring.ThreePhase || wiring == PhaseWiring.TwoPhase || wiring == PhaseWiring.DC)
+            if(wiring == PhaseWiring.ThreeWire || wiring == PhaseWiring.TwoWire || wiring == PhaseWiring.DC)
             {
                 return GetString("VoltagePhaseLL");
             }
@@ -2906,7 +2906,7 @@ namespace Elsalix.PowerView.Presentation
                 GetClampType(clampData.ClampType),
                 clampData.PrimaryMultiplier,
                 val,
-                GetUnit(Unit.A, unitPrefix),
+                GetUnit(Unit.Amps, unitPrefix),
                 clampData.SensitivityRangeInPercent);
         }
 
@@ -3159,7 +3159,7 @@ namespace Elsalix.PowerView.Presentation
             all.Append(Format(quantity,
                 GetSymbolOnly(QuantityType.Frequency),
                 formatter.GetTableFormattedString(data[point]),
-                GetUnit(Unit.Hz, UnitPrefix.None)
+                GetUnit(Unit.Hertz, UnitPrefix.None)
                 ));
 
 
@@ -3186,7 +3186,7 @@ namespace Elsalix.PowerView.Presentation
 
             sb.AppendLine(GetWaveformTimeOffset(GetLongDateTimeWithMs(time[point]),
                 offsetInMicroSec,
-                GetUnit(new UnitInfo(Unit.s, UnitPrefix.milli)))
+                GetUnit(new UnitInfo(Unit.Seconds, UnitPrefix.Milli)))
                 );
 
             double val = singleMeasurement.DefaultData[point];
@@ -3449,7 +3449,7 @@ namespace Elsalix.PowerView.Presentation
         {
             
             return Format(_templateSnapshotDuration,
-                GetValueWithUnit(lengthInMs,new UnitInfo(Unit.s,UnitPrefix.milli)),
+                GetValueWithUnit(lengthInMs,new UnitInfo(Unit.Seconds,UnitPrefix.Milli)),
                 numberOfSamples
                 );
         }
@@ -3504,7 +3504,7 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetDownloadSpeed(string speed)
         {
-            return Format(Properties.Resources.TemplateDownloadSpeed, speed, GetUnit(Unit.s, UnitPrefix.None));
+            return Format(Properties.Resources.TemplateDownloadSpeed, speed, GetUnit(Unit.Seconds, UnitPrefix.None));
         }
 
         public static string GetServerResponse(string resultType)
@@ -3537,8 +3537,8 @@ namespace Elsalix.PowerView.Presentation
                         return DataNodeType.RecordInrushXt;
                     }
                     return DataNodeType.RecordIp;
-                case RecordMainType.EventsTable:
-                case RecordMainType.AlarmsTable:
+                case RecordMainType.VoltageEventTable:
+                case RecordMainType.AlarmTable:
                 case RecordMainType.VoltageQuality:
                 case RecordMainType.VoltageQualitySignaling:
                     return DataNodeType.RecordVoltageQuality;
@@ -3715,7 +3715,7 @@ namespace Elsalix.PowerView.Presentation
             {
                 case PhaseType.Neutral:
                     return GetString("LNString");
-                case PhaseType.SingleLine:
+                case PhaseType.Line:
                     return GetString("LLString");
             }
 

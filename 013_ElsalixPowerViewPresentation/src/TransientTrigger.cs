@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Presentation
                 case TransientTriggerChannel.UL2N:
                 case TransientTriggerChannel.UL3N:
                 case TransientTriggerChannel.UL4N:
-                    return Localization.GetUnit(Unit.Volt);
+                    return Localization.GetUnit(Unit.Volts);
 
                 case TransientTriggerChannel.L1:
                 case TransientTriggerChannel.N:
@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Presentation
                 case TransientTriggerChannel.UL2:
                 case TransientTriggerChannel.UL3:
                 case TransientTriggerChannel.UN:
-                    return Localization.GetUnit(Unit.Ampere);
+                    return Localization.GetUnit(Unit.Amps);
 
                 case TransientTriggerChannel.Disabled:
                     return Localization.GetString("EmptyRmsTableEntry");

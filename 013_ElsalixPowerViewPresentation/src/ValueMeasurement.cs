@@ -513,7 +513,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 		{
 			// A measurement with no interval type matches every filter. Otherwise at least one
 			// flag must overlap.
-			return IntervalType == IntervalType.None || (IntervalType & intervalFilter) > 0;
+			return IntervalType == IntervalType.Undefined || (IntervalType & intervalFilter) > 0;
 		}
 
 		internal IPQMeasurement ToIPQMeasurement()

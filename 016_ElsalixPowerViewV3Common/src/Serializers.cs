@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.V3.Common
 {
     public static class Serializers
     {
-        public static readonly string PQNamesepace = "http://tempuri.org/PQData.xsd";
+        public static readonly System.Xml.Linq.XNamespace PQNamesepace = "http://tempuri.org/PQData.xsd";
         /// <summary>
         /// Serializers are cached per type because building an XmlSerializer is costly. The two
         /// caches are kept apart because the namespace-based and root-based constructors produce
@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common
 
             // The caller receives the writer and reads the XML from it; the writer is not disposed
             // here.
-            GetSerializer<T>(ref _pqSerializers, () => new XmlSerializer(typeof(T), PQNamesepace)).Serialize(sw, obj);
+            GetSerializer<T>(ref _pqSerializers, () => new XmlSerializer(typeof(T), PQNamesepace.NamespaceName)).Serialize(sw, obj);
             return sw;
         }
 

@@ -227,12 +227,9 @@ namespace Elsalix.Updater
 
                     // Every server-supplied file name is checked to stay inside the release folder
                     // before it is written.
-                    using (StreamWriter streamWriter = new StreamWriter(GetPathInsideFolder(folderPath, filesystem.file_name)))
-                    {
-                        streamWriter.Write(d.file_data);
-                    }
+                    File.WriteAllBytes(GetPathInsideFolder(folderPath, filesystem.file_name), d.file_data);
 
-                    OnProgressChanged(i, filesystems.Length);
+                    OnProgressChanged(i + 1, filesystems.Length);
                 }
 
                 LogU.WriteLine(this, "  GForge API Downloading files. ", "tac");

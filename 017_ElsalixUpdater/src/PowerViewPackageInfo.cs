@@ -52,7 +52,7 @@ namespace Elsalix.Updater
             // A fifth part such as "2.1.0.5.X" becomes the compatibility; "Light" and "Full" are
             // edition names and stay neutral, and six or more parts also stay neutral.
             if (parsed.Length == 5 &&
-                parsed[4] != "Light" && parsed[4] != "Full")
+                parsed[4] != "light" && parsed[4] != "full")
             {
                 compatibility = new CompatibilityInfo(parsed[4]);
             }

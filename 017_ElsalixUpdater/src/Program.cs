@@ -38,24 +38,24 @@ namespace Elsalix.Updater
                     spi.ActivateOtherInstance();
                     return;
                 }
-            }
 
-            // Settings load failures are only logged. The updater still starts with whatever state
-            // the helpers hold.
-            try
-            {
-                SettingsHelper<Settings>.Load();
-                SettingsHelper<ProxySettings>.Load();
-            }
-            catch (Exception e)
-            {
-                LogU.WriteException("Main", e);
-            }
+                // Settings load failures are only logged. The updater still starts with whatever state
+                // the helpers hold.
+                try
+                {
+                    SettingsHelper<Settings>.Load();
+                    SettingsHelper<ProxySettings>.Load();
+                }
+                catch (Exception e)
+                {
+                    LogU.WriteException("Main", e);
+                }
 
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
 
-            Application.Run(new UpdateForm());
+                Application.Run(new UpdateForm());
+            }
         }
     }
 }

@@ -381,7 +381,7 @@ namespace DravoTec.WinForms.Internal
 		int Count { get; }
 	}
 
-	public interface ILegendItem
+	public interface ILegendItem : ILegendBoxItem
 	{
 		PointAttributes Attributes { get; }
 	}

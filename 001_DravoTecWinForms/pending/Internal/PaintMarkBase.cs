@@ -188,6 +188,18 @@ namespace DravoTec.WinForms.Internal
 		public HatchStyle m_lastPattern;
 		public LineInfo m_lastLine;
 
+		/// <summary>The back colour of the chart.</summary>
+		public Color BackColor
+		{
+			get { return m_chart.BackColor; }
+		}
+
+		/// <summary>The colour inside the plot area.</summary>
+		public Color InsideColor
+		{
+			get { return m_chart.PlotAreaColor; }
+		}
+
 		public bool IsFlag(AttributesFlags flag)
 		{
 			return m_scaleInfo.IsFlag(flag);

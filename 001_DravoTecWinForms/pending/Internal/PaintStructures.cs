@@ -12,6 +12,11 @@ namespace DravoTec.WinForms.Internal
 		public Color clrExternal;
 		public Point ptOffset;
 		public DockBorder dockBorder;
+		public IAdornment adornmentBack;
+		public bool bNoBack;
+		public bool bNoAdornment;
+		public int nParam;
+		public Rectangle rBack;
 	}
 
 	/// <summary>What a dockable bar or the frame paints with and where.</summary>
@@ -69,5 +74,31 @@ namespace DravoTec.WinForms.Internal
 		public StringAlignment alignment;
 		public StringAlignment lineAlignment;
 		public AxisSection axisSection;
+	}
+}
+
+namespace DravoTec.WinForms.Internal
+{
+	/// <summary>Where commands are read from: the resource set, its command table stream and a reader over it.</summary>
+	public struct CommandReadContext
+	{
+		public System.Resources.ResourceSet resources;
+		public System.IO.Stream stream;
+		public System.IO.BinaryReader reader;
+	}
+
+	/// <summary>The scale of one pane: its plot bounds, depth and side-by-side slots and how many series it shows.</summary>
+	public class PaneScaleInfo
+	{
+		public Rectangle bounds;
+		public int depth;
+		public int sideBySide;
+		public int seriesCount;
+	}
+
+	/// <summary>The layout of one data-grid column: the padding around its text.</summary>
+	public struct ColumnLayout
+	{
+		public int padding;
 	}
 }

@@ -3,7 +3,7 @@ using System.Reactive.Linq;
 using Elsalix.PowerView.V3.Common.Commands;
 using Elsalix.PowerView.V3.Common.Commands.Batch;
 
-namespace Elsalix.PowerView.Analyzer.RemoteConnection
+namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 {
     /// <summary>
     /// Carries the stop failure kind together with the recorder status that was read when it

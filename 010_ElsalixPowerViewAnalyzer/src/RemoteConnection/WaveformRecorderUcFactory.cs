@@ -4,7 +4,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Commands;
 using Elsalix.PowerView.V3.Common.Enumeration;
 
-namespace Elsalix.PowerView.Analyzer.RemoteConnection
+namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 {
     /// <summary>
     /// Builds the waveform recorder panel. Start, stop and trigger each get their own command

@@ -168,9 +168,9 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
       // exactly 1000 stays in milliseconds.
       _triggeredDelayField = triggerDelayMilliseconds > 0
                                ? "> " + (triggerDelayMilliseconds > 1000
-                                           ? Localization.GetValueWithUnit(triggerDelayMilliseconds / 1000, PQ.Unit.second)
+                                           ? Localization.GetValueWithUnit(triggerDelayMilliseconds / 1000, PQ.Unit.Seconds)
                                            : Localization.GetValueWithUnit(triggerDelayMilliseconds,
-                                                                           new UnitInfo(PQ.Unit.second, UnitPrefix.Milli)))
+                                                                           new UnitInfo(PQ.Unit.Seconds, UnitPrefix.Milli)))
                                : Localization.NotAvailable;
       // A missing end (MaxValue or MinUnixDateTime) or a system alarm gives TimeSpan.MaxValue.
       // Otherwise the span is end minus start, with no check that the end comes after the start.

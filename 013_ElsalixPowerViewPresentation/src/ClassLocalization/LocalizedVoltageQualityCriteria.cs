@@ -157,7 +157,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
             {
                 return new QuantityInfo(
                             qtype,
-                            PhaseType.Total,
+                            PhaseType.Totals,
                             0,
                             EN50160DefaultCriteriaProvider.GetDefaultIntervalType(qtype, Family.Unknown)
                             );
@@ -192,7 +192,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
                 string s = Localization.GetQuantityType(qInfo.QuantityType);
                 if (qInfo.QuantityType == Elsalix.PowerView.PQ.QuantityType.SignalingVoltage)
                 {
-                    s += " " + Localization.GetValueWithUnit(qInfo.AdditionalInfo.Coalesce(i => (double)i.SignalingFrequency), Unit.Hz);
+                    s += " " + Localization.GetValueWithUnit(qInfo.AdditionalInfo.Coalesce(i => (double)i.SignalingFrequency), Unit.Hertz);
                 }
 
                 return s;

@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             // Totals are excluded here even when their phase number matches, so they can only go
             // to the totals group.
-            if (dataNode.PhaseType == PhaseType.Total || dataNode.PhaseNo != _phaseNumber) return false;
+            if (dataNode.PhaseType == PhaseType.Totals || dataNode.PhaseNo != _phaseNumber) return false;
             return base.CanAcceptNode(dataNode);
         }
 

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         public override bool CanAcceptNode(DataNode dataNode)
         {
             // Only total-phase nodes pass; per-phase nodes go to the phase groups.
-            if (dataNode.PhaseType != PhaseType.Total) return false;
+            if (dataNode.PhaseType != PhaseType.Totals) return false;
             return base.CanAcceptNode(dataNode);
         }
 
@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             get
             {
-                return Localization.GetPhaseDescription(PhaseType.Total, 0);
+                return Localization.GetPhaseDescription(PhaseType.Totals, 0);
             }
         }
 
@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             get
             {
-                return Localization.GetSmallIconIpByPhase(PhaseType.Total);
+                return Localization.GetSmallIconIpByPhase(PhaseType.Totals);
             }
         }
     }

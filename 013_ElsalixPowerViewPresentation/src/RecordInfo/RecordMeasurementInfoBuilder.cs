@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
 
             string rangeWithLl = Localization.GetURangeWithLL(_pqSett.PhaseWiring);
 
-            measurementSettings.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.V) + " " + rangeWithLl));
+            measurementSettings.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.Volts) + " " + rangeWithLl));
             int voltageRatioSecondary = _pqSett.VoltageRatioSecondary;
             // A secondary of 0 is treated as 1 so the ratio test does not divide by zero; the
             // displayed text still shows the stored 0.

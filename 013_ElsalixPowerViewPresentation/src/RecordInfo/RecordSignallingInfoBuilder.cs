@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
                 // Unlike the rapid voltage change threshold, this one is already in percent: 2 %
                 // of 230 V shows as 4.6 V.
                 signallingSettingsGroup.Add(RecordInfo.CreateItem(FormatSignallingSettingsGroupName("Threshold"),
-                    $"{Localization.GetValueWithUnit(_pqSett.SignallingThreshold.Value, Unit.Percentage)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (double)_pqSett.SignallingThreshold.Value / 100.0, Unit.Voltage)})"));
+                    $"{Localization.GetValueWithUnit(_pqSett.SignallingThreshold.Value, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (double)_pqSett.SignallingThreshold.Value / 100.0, Unit.Voltage)})"));
             }
             return signallingSettingsGroup;
         }

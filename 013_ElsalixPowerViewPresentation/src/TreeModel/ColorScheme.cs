@@ -151,7 +151,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 case PhaseType.Line:
                     color = GetLineColor(p);
                     break;
-                case PhaseType.Total:
+                case PhaseType.Totals:
                     color = GetTotalsColor();
                     break;
                 default:

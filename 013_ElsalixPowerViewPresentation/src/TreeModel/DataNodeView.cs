@@ -834,9 +834,9 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 
 				double interruptThresh = (interruptVoltagePercentage / 100) * nominalVoltage;
 
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.VoltageDip, dipThresh));
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.VoltageSwell, swellThresh));
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.VoltageInterruption, interruptThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Dip, dipThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Swell, swellThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Interruption, interruptThresh));
 
 				return this._valueThresholds;
 			}

@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         {
             // A measurement with IntervalType None matches every filter. Otherwise at least one
             // filter bit has to overlap.
-            return IntervalType == IntervalType.None || (IntervalType & intervalTypeFilter) > 0;
+            return IntervalType == IntervalType.Undefined || (IntervalType & intervalTypeFilter) > 0;
         }
 		public abstract T Min { get; }
 		public abstract T Max { get; }

@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			Range = -1;
 			_clampData = clampData;
 
-			UnitInfo = new UnitInfo(Unit.Ampere, UnitPrefix.Unit);
+			UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.Unit);
 		}		
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			// Correct unit when current rage is smaller than 1A
 			if (_clampData.Range < 1 && _clampData.Range != 0)
 			{
-				UnitInfo = new UnitInfo(Unit.Ampere, UnitPrefix.Milli);		
+				UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.Milli);		
 
 				Range = Range * 1000;
 				// Because of this change, calling Init a second time on the same data would not

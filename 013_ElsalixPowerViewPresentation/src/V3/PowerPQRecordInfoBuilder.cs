@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.Presentation.V3
             if (instr.Family == Family.PowerQ)
             {
                 grp.Add(RecordInfo.CreateItem("MeasSettingsUrange",
-                        Localization.GetValueWithUnit(ss.NominalVoltage, Unit.Volt)));
+                        Localization.GetValueWithUnit(ss.NominalVoltage, Unit.Volts)));
                 grp.Add(RecordInfo.CreateItem("MeasSettingsFrequency",
                         Localization.GetValueWithUnit(ss.NominalFrequency, Unit.Hertz)));
                 grp.Add(RecordInfo.CreateItem("MeasSettingsVSRecordType",
@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Presentation.V3
                             ? Localization.GetString("VoltagePhaseLL")
                             : Localization.GetString("VoltagePhaseLN");
                     voltageRange = String.Format("{0} {1} {2}", vr.Range,
-                        Localization.GetUnit(Unit.Volt), voltagePhaseString);
+                        Localization.GetUnit(Unit.Volts), voltagePhaseString);
                 }
                 else
                 {
@@ -128,7 +128,7 @@ namespace Elsalix.PowerView.Presentation.V3
 
                 grp = RecordInfo.CreateGroup("Inrush");
                 grp.Add(RecordInfo.CreateItem("InrushInterval",
-                    Localization.GetValueWithUnitScaled(ss.IntervalDuration, Unit.Second)));
+                    Localization.GetValueWithUnitScaled(ss.IntervalDuration, Unit.Seconds)));
                 // When a voltage source exists the level is shown against the voltage channel
                 // only; current levels are shown only when no voltage source is present.
                 if (voltageExists)
@@ -138,7 +138,7 @@ namespace Elsalix.PowerView.Presentation.V3
                     // The full scale here is ratio times range of voltage ratio index 1, for
                     // example 100 x 230 gives 23000 V.
                     grp.Add(RecordInfo.CreateInrushLevelInfo("InrushTriggerLevelU",
-                        ss.VoltageRatios[1].Ratio * ss.VoltageRatios[1].Range, ss.InrushTriggerLevel, Unit.Volt));
+                        ss.VoltageRatios[1].Ratio * ss.VoltageRatios[1].Range, ss.InrushTriggerLevel, Unit.Volts));
                 }
                 else
                 {
@@ -149,12 +149,12 @@ namespace Elsalix.PowerView.Presentation.V3
                         // Uses the phase clamp found above; this runs only when a phase current
                         // source exists.
                         grp.Add(RecordInfo.CreateInrushLevelInfo("InrushTriggerLevelI123", phaseClamp.NominalCurrent,
-                            ss.InrushTriggerLevel, Unit.Ampere));
+                            ss.InrushTriggerLevel, Unit.Amps));
                     }
                     if (currentNExists)
                     {
                         grp.Add(RecordInfo.CreateInrushLevelInfo(
-                                "InrushTriggerLevelIN", neutralClamp.NominalCurrent, ss.InrushTriggerLevel, Unit.Ampere));
+                                "InrushTriggerLevelIN", neutralClamp.NominalCurrent, ss.InrushTriggerLevel, Unit.Amps));
                     }
                 }
                 grp.Add(RecordInfo.CreateItem("InrushTriggerDirection",
@@ -215,16 +215,16 @@ namespace Elsalix.PowerView.Presentation.V3
             {
                 grp = RecordInfo.CreateGroup("EventSettings");
                 grp.Add(RecordInfo.CreateItem("EventSettingsNominalVoltage",
-                        Localization.GetValueWithUnit(ss.NominalVoltage, Unit.Volt)));
+                        Localization.GetValueWithUnit(ss.NominalVoltage, Unit.Volts)));
                 // PowerQ thresholds come from stored advanced properties; other families derive
                 // them from percentages of nominal voltage.
                 if (instr.Family == Family.PowerQ)
                 {
-                    grp.Add(RecordInfo.CreateItem("EventSettingsDipLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSDipLN", Unit.Volt)));
-                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSSwellLN", Unit.Volt)));
-                    grp.Add(RecordInfo.CreateItem("EventSettingsTransLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSTransLN", Unit.Volt)));
-                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellNGThreshold", RecordInfo.GetAdvancedProperties(props, "VSSwellNG", Unit.Volt)));
-                    grp.Add(RecordInfo.CreateItem("EventSettingsTransNGThreshold", RecordInfo.GetAdvancedProperties(props, "VSTransNG", Unit.Volt)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsDipLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSDipLN", Unit.Volts)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSSwellLN", Unit.Volts)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsTransLNThreshold", RecordInfo.GetAdvancedProperties(props, "VSTransLN", Unit.Volts)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellNGThreshold", RecordInfo.GetAdvancedProperties(props, "VSSwellNG", Unit.Volts)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsTransNGThreshold", RecordInfo.GetAdvancedProperties(props, "VSTransNG", Unit.Volts)));
                     grp.Add(RecordInfo.CreateItem("EventSettingsHighFreqThreshold", RecordInfo.GetAdvancedProperties(props, "VSHFreq", Unit.Hertz)));
                     grp.Add(RecordInfo.CreateItem("EventSettingsLowFreqThreshold", RecordInfo.GetAdvancedProperties(props, "VSLFreq", Unit.Hertz)));
                 }
@@ -232,13 +232,13 @@ namespace Elsalix.PowerView.Presentation.V3
                 {
                     // The dip threshold lies below nominal, so 10 percent gives 90 percent of
                     // nominal, for example 207 V at 230 V.
-                    grp.Add(RecordInfo.CreateItem("EventSettingsDipThreshold", RecordInfo.FormatThreshold(100 - ss.DipPercentage, ss.NominalVoltage, Unit.Volt)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsDipThreshold", RecordInfo.FormatThreshold(100 - ss.DipPercentage, ss.NominalVoltage, Unit.Volts)));
                     // The swell threshold lies above nominal, so 10 percent gives 110 percent of
                     // nominal, for example 253 V at 230 V.
-                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellThreshold", RecordInfo.FormatThreshold(100 + ss.SwellPercentage, ss.NominalVoltage, Unit.Volt)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsSwellThreshold", RecordInfo.FormatThreshold(100 + ss.SwellPercentage, ss.NominalVoltage, Unit.Volts)));
                     // The interrupt percentage is used directly as a share of nominal, for example
                     // 5 percent gives 11.5 V at 230 V.
-                    grp.Add(RecordInfo.CreateItem("EventSettingsInterruptionThreshold", RecordInfo.FormatThreshold(ss.InterruptPercentage, ss.NominalVoltage, Unit.Volt)));
+                    grp.Add(RecordInfo.CreateItem("EventSettingsInterruptionThreshold", RecordInfo.FormatThreshold(ss.InterruptPercentage, ss.NominalVoltage, Unit.Volts)));
                 }
                 infoData.Add(grp);
             }

@@ -4,8 +4,6 @@ using Elsalix.PowerView.Presentation.Contacts;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.IEEE519;
-using Elsalix.PowerView.Reporting.Presentation;
-using Elsalix.PowerView.Reporting.UI;
 using Elsalix.PowerView.Shared.Reports;
 using Stimulsoft.Report;
 using System;

@@ -20,7 +20,6 @@ using Elsalix.PowerView.Reporting.Common.Chart;
 using Elsalix.PowerView.Reporting.Common.Chart.Axis;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Curves;
-using Elsalix.PowerView.Reporting.Renderers;
 using Elsalix.PowerView.Reporting.Utils;
 using Elsalix.PowerView.V3.Common.Calculator;
 using Elsalix.PowerView.V3.Common.Extensions;

@@ -4,7 +4,6 @@ using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.PQ;
 using System.Collections.Generic;
 using System.Linq;
-using Elsalix.PowerView.Reporting.EN50160.Resources;
 
 namespace Elsalix.PowerView.Reporting.EN50160
 {

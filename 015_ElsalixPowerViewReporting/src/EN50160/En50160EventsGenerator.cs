@@ -7,7 +7,6 @@ using Elsalix.PowerView.PQ;
 using Stimulsoft.Report.Dictionary;
 using static Elsalix.PowerView.PQ.EventType;
 using static Elsalix.PowerView.Presentation.Localization;
-using static Elsalix.PowerView.Reporting.EN50160.En50160VariableTableData;
 
 namespace Elsalix.PowerView.Reporting.EN50160
 {

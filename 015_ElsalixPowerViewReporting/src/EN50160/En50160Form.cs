@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
             SplitRecordSettingsAdapter adapter = new SplitRecordSettingsAdapter((ISupportStartWeekDay)Settings);
             // Pieces are seven days long, aligned to the start weekday in the settings.
             IEnumerable<PQDataSingleRecord> recordSet = RecordProvider.GetRecordsSplit(TimeSpan.FromDays(7), adapter);
-            if (reportPeriodics == ReportPeriodics.none)
+            if (reportPeriodics == ReportPeriodics.Single)
             {
                 // With no periodic reporting, only the first weekly piece is used.
                 var firstRecord = recordSet.Take(1);

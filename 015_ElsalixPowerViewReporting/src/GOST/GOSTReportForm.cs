@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.Reporting.GOST
             foreach (var timeSpan in timeSpans)
             {
                 var records = this.RecordProvider.GetRecordsSplit(timeSpan, new SplitRecordSettingsAdapter((ISupportStartWeekDay)this.Settings));
-                if (periodics == ReportPeriodics.StartsFromBeginning)
+                if (periodics == ReportPeriodics.Single)
                 {
                     // With StartsFromBeginning, only the first split period of each time span gets
                     // a report.

@@ -4,7 +4,6 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Common;
-using Elsalix.PowerView.Reporting.Interfaces;
 
 namespace Elsalix.PowerView.Reporting.GOST
 {

@@ -1,4 +1,3 @@
-using Elsalix.PowerView.Reporting.Interfaces;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Reporting.GOST

@@ -2,7 +2,6 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
-using Elsalix.PowerView.Reporting.Common.Pages;
 using Elsalix.PowerView.Reporting.IEEE519.Pages;
 using Elsalix.PowerView.Reporting.IEEE519.Resources;
 using Stimulsoft.Report;

@@ -15,6 +15,8 @@ namespace Elsalix.PowerView.Reporting.IEEE519
             switch (standard)
             {
                 case PQStandard.Standard519_2014:
+                case PQStandard.IEEE519:
+                case PQStandard.KOREAN_V2:
                     return TddCriteria.GetTddCriteria(percentile, reportType, busVoltage, new Ieee519CriteriaModifier());
 
                 case PQStandard.Standard519_1992:

@@ -1,5 +1,4 @@
 using System;
-using Elsalix.PowerView.PQ.Compliance.IEEE_519;
 using Elsalix.PowerView.Reporting.IEEE519.Resources;
 using Elsalix.PowerView.Reporting.Properties;
 

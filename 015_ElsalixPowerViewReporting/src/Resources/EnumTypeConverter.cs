@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using Elsalix.PowerView.Reporting.Common;
+using Elsalix.PowerView.Reporting.Evmeno;
 
 namespace Elsalix.PowerView.Reporting.Resources
 {

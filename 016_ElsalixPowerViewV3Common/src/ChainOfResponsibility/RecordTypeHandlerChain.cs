@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.V3.Common.ChainOfResponsibility
     {
         private readonly RecordTypeHandler[] _handlers;
 
-        public RecordTypeHandlerChain(RecordTypeHandler[] handlers)
+        public RecordTypeHandlerChain(params RecordTypeHandler[] handlers)
         {
             _handlers = handlers;
 

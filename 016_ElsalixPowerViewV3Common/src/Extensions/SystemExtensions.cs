@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace Elsalix.PowerView.V3.Common.Extensions
@@ -55,7 +56,7 @@ namespace Elsalix.PowerView.V3.Common.Extensions
 
         /// <summary>
         /// Reads an object with the text members year, month, day, hour, min and sec (each record
-        /// type has its own such class). A missing object or a value that does not parse gives
+        /// type has its own such class), or an XML element with those children. A missing object or a value that does not parse gives
         /// DateTime.MinValue; a missing time member counts as 0.
         /// </summary>
         public static DateTime ConvertTimeStructure(this object me)
@@ -64,6 +65,8 @@ namespace Elsalix.PowerView.V3.Common.Extensions
                 return DateTime.MinValue;
             int Part(string name)
             {
+                if (me is XElement element)
+                    return ((string)element.Element(name)).TryParseInt(out var value) ? value : 0;
                 var property = me.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
                 return property != null && Convert.ToString(property.GetValue(me, null), CultureInfo.InvariantCulture).TryParseInt(out var part) ? part : 0;
             }

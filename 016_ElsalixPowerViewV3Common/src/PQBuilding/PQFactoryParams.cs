@@ -1,6 +1,5 @@
 using System.Xml.XPath;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.V3.Common.PQBuilding.XChannel.Sections;
 using Elsalix.PowerView.V3.Common.Xml;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding

@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.V3.Common.Utils
         /// Every field that fails to parse is left at zero, so malformed settings give a zeroed
         /// clamp instead of an exception.
         /// </summary>
-        public static PowerMasterClampData CreateFrom(ProjectUIF_PARAMSCLAMP_PH clamp)
+        public static PowerMasterClampData CreateFrom(this ProjectUIF_PARAMSCLAMP_PH clamp)
         {
             int typeInd;
             clamp.TYPE_IND.TryParseInt(out typeInd);

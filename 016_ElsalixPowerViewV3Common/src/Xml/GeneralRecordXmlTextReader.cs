@@ -120,5 +120,13 @@ namespace Elsalix.PowerView.V3.Common.Xml
             } while (ReadToNextRecordResultsSibling());
         }
 
+        /// <summary>
+        /// The time of each RECORD_RESULTS (its LAST_TIME), in file order. Moves the shared
+        /// reader, so enumerate only once.
+        /// </summary>
+        public IEnumerable<DateTime> GetTimeArray()
+        {
+            return GetXRecords().Select(x => x.LastTime().ConvertTimeStructure());
+        }
     }
 }

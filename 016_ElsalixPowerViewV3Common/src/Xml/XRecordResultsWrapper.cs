@@ -28,6 +28,18 @@ namespace Elsalix.PowerView.V3.Common.Xml
             return new XRecordResultsWrapper((XElement)XNode.ReadFrom(reader));
         }
 
+        /// <summary>The record's flag (set when the interval is not valid), or null.</summary>
+        public XElement Flag()
+        {
+            return Element.Element("flag");
+        }
+
+        /// <summary>The time structure of the record's last interval, or null.</summary>
+        public XElement LastTime()
+        {
+            return Element.Element("LAST_TIME");
+        }
+
         public XElement GetElement(GeneralRecordXmlElementType type)
         {
             return Element.Element(type.DisplayName);

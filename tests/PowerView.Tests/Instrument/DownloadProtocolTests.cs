@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Xunit;
 
@@ -50,17 +52,22 @@ namespace PowerView.Tests.Instrument
 
         private class Session : IDisposable
         {
-            public readonly ScriptedInstrumentPort Port;
+            public readonly PortWrapper Wrapper;
+            public ScriptedInstrumentPort Port => (ScriptedInstrumentPort)Wrapper;
             public readonly InstrumentConnection Connection;
             public readonly List<byte> Data = new List<byte>();
             public readonly List<ParsingErrorEventArgs.ErrorType> Errors = new List<ParsingErrorEventArgs.ErrorType>();
             private readonly ManualResetEventSlim _changed = new ManualResetEventSlim();
 
-            public Session(Func<byte[], byte[]> instrument)
+            public Session(Func<byte[], byte[]> instrument) : this(new ScriptedInstrumentPort(instrument))
             {
-                Port = new ScriptedInstrumentPort(instrument);
-                Port.Open();
-                Connection = new InstrumentConnection(Port, new BlockModel());
+            }
+
+            public Session(PortWrapper port)
+            {
+                Wrapper = port;
+                Wrapper.Open();
+                Connection = new InstrumentConnection(Wrapper, new BlockModel());
                 Connection.NewRawDataReceived += (s, e) => { lock (Data) Data.AddRange(e.DataReceived); _changed.Set(); };
                 Connection.ParsingError += (s, e) => { lock (Errors) Errors.Add(e.ActualErrorType); _changed.Set(); };
             }
@@ -79,7 +86,7 @@ namespace PowerView.Tests.Instrument
             public void Dispose()
             {
                 Connection.Dispose();
-                Port.Close();
+                Wrapper.Close();
             }
         }
 
@@ -126,6 +133,66 @@ namespace PowerView.Tests.Instrument
                 Assert.Empty(always.Data);
                 Assert.Equal(6, always.Port.Commands.Count);
             }
+        }
+
+        [Fact]
+        public void CapturedSessionIsReplayedFromItsFile()
+        {
+            var folder = Path.GetDirectoryName(UserFolders.GetTemporaryBinFilePath("probe"));
+            var before = Directory.GetFiles(folder, "*.bin");
+            var list = Enumerable.Range(0, 40).Select(i => (byte)(i * 3)).ToArray();
+            using (var live = new Session(new ScriptedInstrumentPort(cmd =>
+                ScriptedInstrumentPort.Join(cmd, ScriptedInstrumentPort.Word((ushort)list.Length), list), capture: true)))
+            {
+                Assert.True(live.Connection.TrySendRecordListRequest());
+                Assert.True(live.WaitFor(() => live.Data.Count >= list.Length));
+            }
+            var capture = Directory.GetFiles(folder, "*.bin").Except(before).Single();
+
+            var replayParameters = new SimulatedCommunicationParameters(capture) { DataLoggingMode = CommunicationParameters.LoggingMode.None };
+            using (var replay = new Session(new PortWrapperFactory(replayParameters).CreatePortWrapper()))
+            {
+                Assert.IsType<BinaryLogWrapper>(replay.Wrapper);
+                Assert.True(replay.Connection.TrySendRecordListRequest());
+                Assert.True(replay.WaitFor(() => replay.Data.Count >= list.Length));
+                Assert.Equal(list, replay.Data);
+            }
+            File.Delete(capture);
+        }
+
+        [Fact]
+        public void RecordListIsDownloadedOverTheIntranetLink()
+        {
+            var list = Enumerable.Range(0, 12).Select(i => (byte)(i + 1)).ToArray();
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var instrument = System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var command = new byte[6];
+                    for (var read = 0; read < 6;)
+                        read += stream.Read(command, read, 6 - read);
+                    var reply = ScriptedInstrumentPort.Join(command, ScriptedInstrumentPort.Word((ushort)list.Length), list);
+                    stream.Write(reply, 0, reply.Length);
+                    Thread.Sleep(500);
+                    return command;
+                }
+            });
+
+            var parameters = new IntranetCommunicationParameters("localhost", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port)
+            {
+                DataLoggingMode = CommunicationParameters.LoggingMode.None
+            };
+            using (var s = new Session(new PortWrapperFactory(parameters).CreatePortWrapper()))
+            {
+                Assert.True(s.Connection.TrySendRecordListRequest());
+                Assert.True(s.WaitFor(() => s.Data.Count >= list.Length));
+                Assert.Equal(list, s.Data);
+                Assert.Equal(DE, ScriptedInstrumentPort.Parse(instrument.Result).main);
+            }
+            listener.Stop();
         }
 
         [Theory]

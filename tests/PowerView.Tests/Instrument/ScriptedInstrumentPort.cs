@@ -19,10 +19,15 @@ namespace PowerView.Tests.Instrument
 
         public readonly List<byte[]> Commands = new List<byte[]>();
 
-        public ScriptedInstrumentPort(Func<byte[], byte[]> instrument)
+        /// <param name="capture">Records the traffic to a capture file, as the program does by default.</param>
+        public ScriptedInstrumentPort(Func<byte[], byte[]> instrument, bool capture = false)
         {
             _instrument = instrument;
-            CommunicationParameters = new Elsalix.PowerView.Connections.CommunicationParameters { DataLoggingMode = Elsalix.PowerView.Connections.CommunicationParameters.LoggingMode.None };
+            CommunicationParameters = new Elsalix.PowerView.Connections.CommunicationParameters
+            {
+                DataLoggingMode = capture ? Elsalix.PowerView.Connections.CommunicationParameters.LoggingMode.DiskBinary
+                                          : Elsalix.PowerView.Connections.CommunicationParameters.LoggingMode.None
+            };
         }
 
         protected override byte[] ReadInputBytes()

@@ -47,21 +47,21 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Voltage)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
-                // Dip elements use Unit.A, Max interval and single phases 1..3; phase 0 is added
+                // Dip elements use Unit.Amps, Max interval and single phases 1..3; phase 0 is added
                 // separately after the loop.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
                 _eFilter.AddFilterElement(fElement);
             //I rms
             for (int i = 1; i <= 3; i++)
@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.A)
+                        .WithUnit(Unit.Amps)
                         .WithPhase(PhaseType.Single)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
@@ -87,7 +87,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // elements.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.A)
+                    .WithUnit(Unit.Amps)
                     .WithPhase(PhaseType.Single)
                     .WithPhaseNo(0)
                     .WithHarmonicNo(j)
@@ -103,23 +103,23 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Flicker
@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
@@ -138,16 +138,16 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Voltage Emergency
@@ -156,13 +156,13 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             // Phase 0 is added as a Single element here, not Multi, to go with phases 1..3.
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Reactive Power

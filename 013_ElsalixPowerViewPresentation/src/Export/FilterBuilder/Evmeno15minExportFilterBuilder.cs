@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Tension)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTensionMinAllPhases = new FilterElementBuilder()
                 .WithQuantity(QuantityType.Tension)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.OnePhase)
                 .WithPhaseNo(0)
                 .Build();
@@ -87,7 +87,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Tension)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseToPhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -102,7 +102,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Current)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -113,7 +113,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementCurrentMinAllPhases = new FilterElementBuilder()
                 .WithQuantity(QuantityType.Current)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.OnePhase)
                 .WithPhaseNo(0)
                 .Build();
@@ -127,7 +127,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FreqDev)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -138,12 +138,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int pI = 1; pI <= 3; pI++)
             {
                 // Unlike the blocks around it, unbalance uses the Min3s interval and
-                // Unit.Percentage. Its all-phases element below repeats both, so the two must be
+                // Unit.Percent. Its all-phases element below repeats both, so the two must be
                 // changed together.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TensionUnbalance)
                     .WithIntervalType(BasicIntervalType.Min3s)
-                    .WithUnit(Unit.Percentage)
+                    .WithUnit(Unit.Percent)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -154,7 +154,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTensionUnbalanceMinAllPhases = new FilterElementBuilder()
                 .WithQuantity(QuantityType.TensionUnbalance)
                 .WithIntervalType(BasicIntervalType.Min3s)
-                .WithUnit(Unit.Percentage)
+                .WithUnit(Unit.Percent)
                 .WithPhase(PhaseType.OnePhase)
                 .WithPhaseNo(0)
                 .Build();
@@ -169,7 +169,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMinAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrent)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -182,7 +182,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentPeak)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -193,7 +193,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementNeutralCurrentMinAllPhasesA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrent)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -203,7 +203,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementNeutralCurrentMinB = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentPeak)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -222,7 +222,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPst)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -235,7 +235,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPlt)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -246,7 +246,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPstMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.FlickerPst)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -255,7 +255,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPltMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.FlickerPlt)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -270,7 +270,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentI2h)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -283,7 +283,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentI3h)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -294,7 +294,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementNeutralCurrentI2hMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentI2h)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -305,7 +305,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementNeutralCurrentI3hMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentI3h)
                 .WithIntervalType(BasicIntervalType.Min10)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)
                 .WithPhaseNo(0)
                 .Build();
@@ -320,7 +320,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.CounterInterharmonics)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -333,7 +333,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.PhotoFlicker)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -348,7 +348,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.DetectionInterharmonics)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -362,7 +362,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.MarkedSignalsVoltage)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -373,7 +373,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementCounterILeMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CounterInterharmonics)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -384,7 +384,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementPhotoFlickerMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.PhotoFlicker)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -394,7 +394,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementDetectionInterharmonicsMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.DetectionInterharmonics)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -404,7 +404,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementMarkedSignalsVoltageMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.MarkedSignalsVoltage)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -418,7 +418,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPst)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -431,7 +431,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPif)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -444,7 +444,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VBiss)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -457,7 +457,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPsf)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -469,7 +469,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementVPstMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPst)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -479,7 +479,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementVPifMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPif)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -488,7 +488,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFVBissMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VBiss)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -497,7 +497,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementVPsfMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPsf)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -513,7 +513,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U2Harmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -526,7 +526,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U3Harmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -539,7 +539,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U2Interharmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -552,7 +552,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U3Interharmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -563,7 +563,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementU2HarmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U2Harmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -574,7 +574,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementU3HarmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U3Harmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -583,7 +583,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementU2InterharmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U2Interharmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -592,7 +592,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementU3InterharmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U3Interharmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -607,7 +607,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.CurrentCrestFactor)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -620,7 +620,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.CurrentKFactor)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -631,7 +631,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementCrestFactorTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CrestFactorTotal)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -641,7 +641,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementKFactorTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.KFactorTotal)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -650,7 +650,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementCurrentCrestFactorMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CurrentCrestFactor)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -659,7 +659,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementCurrentKFactorMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CurrentKFactor)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -674,7 +674,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPstMax)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -687,7 +687,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPltMax)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -698,7 +698,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPstTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPstTotal)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -709,7 +709,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPltTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPltTotal)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -719,7 +719,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPstMaxMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPstMax)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -728,7 +728,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementFlickerPltMaxMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPltMax)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -744,7 +744,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDD)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -757,7 +757,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDOdd)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -770,7 +770,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDEven)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -783,7 +783,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDOddHarmonics)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -794,7 +794,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDDOMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDD)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -804,7 +804,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDDOddMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDOdd)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -813,7 +813,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDDEvenMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDEven)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -822,7 +822,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDDOddHarmonicsMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDOddHarmonics)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -838,7 +838,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdh)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -851,7 +851,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhEven)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -864,7 +864,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhOdd)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -877,7 +877,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhOver25)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -888,7 +888,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDHA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdh)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -900,7 +900,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDHEvenA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhEven)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -910,7 +910,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDHOddA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhOdd)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -920,7 +920,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTDHOver25A = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhOver25)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -935,7 +935,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicVoltageThd)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -948,7 +948,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicVoltageThdh)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -959,7 +959,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTHDMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicVoltageThd)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -969,7 +969,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementTHDhMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicVoltageThdh)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -985,7 +985,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.I2Harmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -998,7 +998,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.I3Harmonic)
                     .WithIntervalType(BasicIntervalType.Min10)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
                     .WithPhaseNo(pI)
                     .Build();
@@ -1009,7 +1009,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementI2hMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.I2Harmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();
@@ -1020,7 +1020,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             var filterElementI3hMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.I3Harmonic)
             .WithIntervalType(BasicIntervalType.Min10)
-            .WithUnit(Unit.Volt)
+            .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)
             .WithPhaseNo(0)
             .Build();

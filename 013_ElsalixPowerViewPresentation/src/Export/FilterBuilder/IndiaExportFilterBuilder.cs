@@ -51,14 +51,14 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // that follows starts at 1, so phase 0 appears only for Single.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Power)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Power)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
@@ -68,7 +68,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion ReactivePower
@@ -79,28 +79,28 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
@@ -109,18 +109,18 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // PF λ
             for (int i = 0; i <= 3; i++)
             {
-                // Power factor is added once with Unit.V and once with Unit.A, each for phases
+                // Power factor is added once with Unit.Volts and once with Unit.Amps, each for phases
                 // 0..3.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.PowerFactor)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.PowerFactor)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion PowerFactor λ
@@ -129,7 +129,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Current)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.A).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Current
@@ -138,7 +138,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Voltage)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Voltage
@@ -147,7 +147,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Frequency)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Frequency
@@ -158,12 +158,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageThd)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageThd)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Total Harmonic Distortion
             #region Current Total Harmonic Distortion
@@ -171,12 +171,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentThd)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentThd)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Current Total Harmonic Distortion
             #region Voltage Unbalance
@@ -184,12 +184,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnbalance)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnbalance)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Unbalance
             #region Voltage Demand Total Harmonic Distortion
@@ -197,12 +197,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDemandThd)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDemandThd)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Demand Total Harmonic Distortion
             #region Current Demand Total Harmonic Distortion
@@ -210,12 +210,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentDemandThd)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentDemandThd)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Current Demand Total Harmonic Distortion
             #region Flicker
@@ -223,24 +223,24 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             // Plt and Pst use the same layout: three single phases plus one Multi element.
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Flicker
             #region Voltage Deviation
@@ -248,23 +248,23 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
                     .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.V).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
                 .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.V).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Deviation
             #region Harmonics
@@ -278,7 +278,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.V)
+                        .WithUnit(Unit.Volts)
                         .WithPhase(PhaseType.PhaseToPhase)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(i)
@@ -292,7 +292,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.A)
+                        .WithUnit(Unit.Amps)
                         .WithPhase(PhaseType.PhaseToPhase)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(i)
@@ -308,7 +308,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.V)
+                        .WithUnit(Unit.Volts)
                         .WithPhase(PhaseType.Single)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
@@ -322,7 +322,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.A)
+                        .WithUnit(Unit.Amps)
                         .WithPhase(PhaseType.Single)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
@@ -340,7 +340,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Interharmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.V)
+                        .WithUnit(Unit.Volts)
                         .WithPhase(PhaseType.Single)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
@@ -354,7 +354,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Interharmonics)
                         .WithIntervalType(BasicIntervalType.Average)
-                        .WithUnit(Unit.A)
+                        .WithUnit(Unit.Amps)
                         .WithPhase(PhaseType.Single)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)

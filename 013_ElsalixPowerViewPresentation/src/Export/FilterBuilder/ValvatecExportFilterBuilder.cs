@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Umain)
                     .WithIntervalType(BasicIntervalType._2)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)
                     .WithPhaseNo(i)
                     .Build();
@@ -51,7 +51,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.I)
                     .WithIntervalType(BasicIntervalType._2)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)
                     .WithPhaseNo(i)
                     .Build();
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.Frequency)
                 .WithIntervalType(BasicIntervalType._2)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.ADC_Urms12_AU)
                 .WithIntervalType(BasicIntervalType._2)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.ADC_Urms43_AU)
                 .WithIntervalType(BasicIntervalType._2)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -85,7 +85,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.II)
                 .WithIntervalType(BasicIntervalType._2)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -94,7 +94,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.FadLoss)
                 .WithIntervalType(BasicIntervalType._4)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -102,7 +102,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.RotLoss)
                 .WithIntervalType(BasicIntervalType._4)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -126,7 +126,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                     tmpFElement = new FilterElementBuilder()
                         .WithQuantity(QuantityType.UHarm2_25)
                         .WithIntervalType(BasicIntervalType._2)
-                        .WithUnit(Unit.Volt)
+                        .WithUnit(Unit.Volts)
                         .WithPhase(PhaseType.PhaseS)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(h)
@@ -153,7 +153,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                     tmpFElement = new FilterElementBuilder()
                         .WithQuantity(QuantityType.IHarm2_25)
                         .WithIntervalType(BasicIntervalType._2)
-                        .WithUnit(Unit.Volt)
+                        .WithUnit(Unit.Volts)
                         .WithPhase(PhaseType.PhaseS)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(h)
@@ -164,7 +164,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.P)
                 .WithIntervalType(BasicIntervalType._4)
-                .WithUnit(Unit.Volt)
+                .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.PhaseN)
                 .WithPhaseNo(0)
                 .Build();
@@ -175,7 +175,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.P_Fund)
                     .WithIntervalType(BasicIntervalType._2)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)
                     .WithPhaseNo(phase)
                     .Build();
@@ -186,7 +186,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.P_Harms)
                     .WithIntervalType(BasicIntervalType._2)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)
                     .WithPhaseNo(phase)
                     .Build();
@@ -197,7 +197,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Q)
                     .WithIntervalType(BasicIntervalType._2)
-                    .WithUnit(Unit.Volt)
+                    .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)
                     .WithPhaseNo(phase)
                     .Build();

@@ -165,10 +165,10 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.Emeter
                 var measurementPlaceInfo = RecordInfo.CreateGroup("EmeterMeasurementSetupInfo");
                 // The unit defaults to kWh and becomes kvarh only in Reactive mode; the same unit
                 // is used for the constant and the accumulated energy.
-                var unitInfo = new UnitInfo(Unit.Wh, UnitPrefix.k);
+                var unitInfo = new UnitInfo(Unit.Wh, UnitPrefix.Kilo);
                 if (_record.PQRecordProperties.EmeterProperties.Mode == EmeterMode.Reactive)
                 {
-                    unitInfo = new UnitInfo(Unit.varh, UnitPrefix.k);
+                    unitInfo = new UnitInfo(Unit.varh, UnitPrefix.Kilo);
                 }
                 // Example: in Reactive mode this reads as pulses per kvarh.
                 string constantUnits = Localization.GetUnit(Unit.Imp, UnitPrefix.Empty) + "/" + Localization.GetUnit(unitInfo);

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.InrushInfo
 
         public IRecordInfoGroup WithProperties()
         {
-            _inrTriggerSett.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.s, UnitPrefix.m)), false));
+            _inrTriggerSett.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.Seconds, UnitPrefix.Milli)), false));
 
             // Only the clamp data at index 1 is used; the trigger value is computed from it and
             // the raw stored trigger value.

@@ -46,15 +46,15 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.InrushInfo
 
             _inrTriggerSett.Add(new InfoItem(Localization.GetString("PVTriggerSourceLEVEL"), strLvlRange + " (" + strLvlPercent + ")"));
             _inrTriggerSett.Add(new InfoItem(Localization.GetString("Slope"), Localization.GetSlopeString<InrushSlopeEnum>(_pqSett.InrushSettings.InrushSlope)));
-            _inrTriggerSett.Add(new InfoItem(Localization.GetString("Duration"), Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushDuration, Unit.s)));
-            _inrTriggerSett.Add(new InfoItem(Localization.GetString("Pretrigger"), Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushPretrigger, Unit.s)));
+            _inrTriggerSett.Add(new InfoItem(Localization.GetString("Duration"), Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushDuration, Unit.Seconds)));
+            _inrTriggerSett.Add(new InfoItem(Localization.GetString("Pretrigger"), Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushPretrigger, Unit.Seconds)));
 
             return this;
         }
 
         public IRecordInfoGroup WithProperties()
         {
-            _inrTriggerSett.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.s, UnitPrefix.m)), false));
+            _inrTriggerSett.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.Seconds, UnitPrefix.Milli)), false));
 
             var val = _pqProps.AdvancedProperties.MaxCurrentValue;
             _inrTriggerSett.Add(RecordInfo.CreateItem("MaxMeasValue", Localization.GetValueWithUnit(val, _calc.UnitInfo), false));

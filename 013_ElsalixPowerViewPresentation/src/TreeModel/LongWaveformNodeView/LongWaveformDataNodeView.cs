@@ -467,7 +467,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
         {
           // Neutral channels (phase 0) are hidden, but Total values are kept even when their phase
           // number is 0.
-          if (scalar.QuantityInfo.PhaseType != PhaseType.Total && scalar.QuantityInfo.PhaseNumber == 0)
+          if (scalar.QuantityInfo.PhaseType != PhaseType.Totals && scalar.QuantityInfo.PhaseNumber == 0)
           {
             continue;
           }

@@ -7,8 +7,6 @@ using Elsalix.PowerView.Reporting.CodigoDeRed.Rows;
 using Elsalix.PowerView.Reporting.Korean;
 using Elsalix.PowerView.Reporting.IEEE519;
 using Elsalix.PowerView.Reporting.IEEE519.Pages;
-using Elsalix.PowerView.Reporting.IEEE519.Requirements;
-using Elsalix.PowerView.Reporting.IEEE519.Tables;
 using Stimulsoft.Base;
 using Stimulsoft.Report;
 

@@ -5,7 +5,6 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Chart;
 using Elsalix.PowerView.Reporting.CodigoDeRed.Rows;
-using Elsalix.PowerView.Reporting.IEEE519.Tables;
 using Elsalix.PowerView.Presentation;
 using Stimulsoft.Base;
 using Stimulsoft.Report;

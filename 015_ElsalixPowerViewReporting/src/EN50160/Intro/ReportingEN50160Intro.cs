@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
-using Elsalix.PowerView.Reporting.EN50160.Mosaic;
 using Elsalix.PowerView.Reporting.Properties;
 using PV = Elsalix.PowerView.Reporting.PV;
 
@@ -137,7 +136,7 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
         [CustomCategory("General"), Browsable(true)]
         [CustomDisplayName("SystemType")]
         [ReadOnly(false)]
-        public EN50160ReportSettings.ConnType ReportSettingsConnection { get; set; }
+        public En50160ReportParameters.ConnType ReportSettingsConnection { get; set; }
 
         [CustomCategory("General"), Browsable(true)]
         [CustomDisplayName("FlagData")]
@@ -190,12 +189,12 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
         [CustomCategory("General"), Browsable(true)]
         [CustomDisplayName("OperCond")]
         [ReadOnly(false)]
-        public EN50160ReportSettings.Conditions ReportSettingsNormal { get; set; }
+        public En50160ReportParameters.Conditions ReportSettingsNormal { get; set; }
 
         [CustomCategory("General"), Browsable(true)]
         [CustomDisplayName("IncludeEventCurve")]
         [ReadOnly(false)]
-        public EN50160ReportSettings.EventGraphType ReportSettingsIncludeGraphType { get; set; }
+        public En50160ReportParameters.EventGraphType ReportSettingsIncludeGraphType { get; set; }
 
         [CustomCategory("PowerFrequency"), Browsable(true)]
         [CustomDisplayName("Include_in_report")]

@@ -1,4 +1,5 @@
 using Elsalix.PowerView.Reporting.Common.Interfaces;
+using Elsalix.PowerView.Reporting.EnergyDemand.Logic;
 using Elsalix.PowerView.Reporting.EnergyDemand.Resources;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.Calculator;

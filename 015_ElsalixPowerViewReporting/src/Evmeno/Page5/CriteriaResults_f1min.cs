@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Itenso.TimePeriod;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Reporting.Evmeno.Criteria;
 using Elsalix.PowerView.Reporting.Evmeno.Intro;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Reporting.Evmeno.Presentation.Model;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
 using Stimulsoft.Report.Chart;
 using Stimulsoft.Report.Components;

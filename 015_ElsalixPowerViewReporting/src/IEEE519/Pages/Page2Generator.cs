@@ -1,13 +1,11 @@
 using Itenso.TimePeriod;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.PQ.RecordMultiphaseEventsProvider;
+using static Elsalix.PowerView.PQ.RecordMultiphaseEventsProvider;
 using Elsalix.PowerView.Reporting.Common;
-using Elsalix.PowerView.Model.SettingsModel.Limits;
 using Elsalix.PowerView.Reporting.Common.Chart;
 using Elsalix.PowerView.Reporting.Common.Chart.Axis;
 using Elsalix.PowerView.Reporting.IEEE519.Resources;
-using Elsalix.PowerView.Reporting.Tophidden;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components.Table;
 using Stimulsoft.Report.Dictionary;
@@ -18,7 +16,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
-using Elsalix.PowerView.Reporting.Params;
 
 namespace Elsalix.PowerView.Reporting.IEEE519.Pages
 {

@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
         /// </summary>
         private readonly int _fileHandle;
 
-        private ICommand _closeFileCmd;
+        private CloseFileCmd _closeFileCmd;
 
         private FileEntryTransferParams _fileEntryTransferParams;
 

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
         private readonly IGetCommandHandler _optimisedGetHandler;
 
         private FileInfoArgs _fileInfoArgs;
-        private ICommand _closeFileCmd;
+        private CloseFileCmd _closeFileCmd;
 
         private int _fileHandle;
 

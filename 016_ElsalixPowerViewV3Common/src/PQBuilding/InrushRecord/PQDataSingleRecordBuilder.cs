@@ -139,7 +139,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
 
             actualSettingsUsed.PhaseWiring = _phaseWiringLogic.GetPhaseWiring(_parameters.CONNECTION);
 
-            actualSettingsUsed.FrequencySyncQuantity = _frequencySyncLogic.Get();
+            actualSettingsUsed.FrequencySyncQuantity = _frequencySyncLogic.GetQuantityInfo();
 
             actualSettingsUsed.NominalVoltage = nominalVoltage;
             actualSettingsUsed.NominalFrequency = nominalFrequency;

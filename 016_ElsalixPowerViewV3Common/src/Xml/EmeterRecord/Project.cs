@@ -23,6 +23,8 @@ namespace Elsalix.PowerView.V3.Common.Xml.EmeterRecord
     [XmlType(AnonymousType = true)]
     public class ProjectEMETER_RESULT
     {
+        [XmlElement(Form = XmlSchemaForm.Unqualified)] public TimeStructure START_TIME { get; set; }
+        [XmlElement(Form = XmlSchemaForm.Unqualified)] public TimeStructure END_TIME { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string U1 { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string U2 { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string U3 { get; set; }

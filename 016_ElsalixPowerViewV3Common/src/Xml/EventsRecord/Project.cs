@@ -51,6 +51,12 @@ namespace Elsalix.PowerView.V3.Common.Xml.EventsRecord
             return new ExtendedEventTypeIdExtractor().Extract(this);
         }
 
+        /// <summary>The phase the transition belongs to; 0 when PHASE_NUMBER does not parse.</summary>
+        public int GetPhaseNumber()
+        {
+            return PHASE_NUMBER.TryParseInt(out var phase) ? phase : 0;
+        }
+
         public System.DateTime GetTimeStamp()
         {
             return TIME_STAMP.ConvertTimeStructure();

@@ -107,6 +107,8 @@ namespace Elsalix.PowerView.V3.Common.Xml.Settings
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string TRIGGER_TYPE { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string MAX_NUM { get; set; }
+        [XmlElement(Form = XmlSchemaForm.Unqualified)] public string NUM { get; set; }
+        [XmlElement(Form = XmlSchemaForm.Unqualified)] public string STEP { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string MAX_VAL { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string ALL_TRANSIENTS { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string SELECT_N_GND { get; set; }

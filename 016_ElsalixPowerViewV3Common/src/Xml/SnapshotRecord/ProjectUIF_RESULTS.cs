@@ -26,6 +26,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.SnapshotRecord
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public TimeStructure TIME_START { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string TIME_STEP { get; set; }
+        [XmlElement(Form = XmlSchemaForm.Unqualified)] public string numUsedSamples { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public ProjectUIF_RESULTSN L1 { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public ProjectUIF_RESULTSN L2 { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public ProjectUIF_RESULTSN L3 { get; set; }

@@ -1,5 +1,4 @@
 using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
-using Elsalix.PowerView.Reporting.PV.ContractsEN50160.DataRow;
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese.Interface
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
 using Elsalix.PowerView.Reporting.PV.Common.Enums;
-using Elsalix.PowerView.Reporting.PV.EN50160;
 using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
 using Elsalix.PowerView.Reporting.PV.Common.Extensions;
 

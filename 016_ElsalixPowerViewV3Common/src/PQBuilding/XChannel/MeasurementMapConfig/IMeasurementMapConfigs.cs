@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.V3.Common.Enumeration;
-using Elsalix.PowerView.V3.Common.PQBuilding.XChannel.BaseMapConfigs;
+using Info = Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.BaseMapConfigs.Info;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 {

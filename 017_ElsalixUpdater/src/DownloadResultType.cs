@@ -1,0 +1,10 @@
+namespace Elsalix.Updater
+{
+    public enum DownloadResultType
+    {
+        Success,
+        NoReleasesFound,
+        FailedException,
+        UserInterrupt
+    }
+}
