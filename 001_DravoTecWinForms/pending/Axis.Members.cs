@@ -6,21 +6,10 @@ namespace DravoTec.WinForms
 {
 	public abstract partial class Axis
 	{
-		/// <summary>The pane whose Y axes hold this axis; null for X axes.</summary>
+		/// <summary>The pane of the axis, as most of the chart's code asks for it.</summary>
 		internal Pane Pane
 		{
-			get
-			{
-				Chart chart = Ambient as Chart;
-				if (chart == null)
-					return null;
-				foreach (Pane pane in chart.Panes)
-				{
-					if (pane.Axes.Contains(this))
-						return pane;
-				}
-				return null;
-			}
+			get { return GetPane(); }
 		}
 
 		object IUIObject.GetValue(UIValue which)

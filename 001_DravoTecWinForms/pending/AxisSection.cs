@@ -12,7 +12,7 @@ namespace DravoTec.WinForms
 	/// and style of their labels, their grid lines, back colour, text and visibility.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public abstract class AxisSectionBase : MarshalByRefObject
+	public abstract class AxisSectionBase : LabelItem
 	{
 		private IAmbient ambient;
 		private Color textColor = Color.Empty;
@@ -72,10 +72,15 @@ namespace DravoTec.WinForms
 			set { fontStyle = value; Repaint(RepaintFlags.Axes | RepaintFlags.Paint); }
 		}
 
-		public string Text
+		public override string Text
 		{
 			get { return text; }
-			set { text = value ?? string.Empty; Repaint(RepaintFlags.Legend | RepaintFlags.Paint); }
+			set
+			{
+				NotifyTextChanged(value ?? string.Empty);
+				text = value ?? string.Empty;
+				Repaint(RepaintFlags.Legend | RepaintFlags.Paint);
+			}
 		}
 
 		[DefaultValue(true)]
@@ -93,6 +98,25 @@ namespace DravoTec.WinForms
 				if (grids == null)
 					grids = new Grids(ambient);
 				return grids;
+			}
+		}
+
+		/// <summary>Handles the commands axes and sections share: text colour and back colour from the palette.</summary>
+		protected void HandleCommand(object sender, CommandsEventArgs args)
+		{
+			switch ((CommandId)args.nID)
+			{
+				case CommandId.TextColor:
+					if (ambient != null)
+						TextColor = ambient.GetPaletteColor(args.nID2);
+					break;
+				case CommandId.Color:
+					if (ambient != null)
+						BackColor = ambient.GetPaletteColor(args.nID2);
+					break;
+				default:
+					args.bContinue = true;
+					break;
 			}
 		}
 

@@ -242,6 +242,13 @@ namespace DravoTec.WinForms
 			}
 		}
 
+		/// <summary>How the chart's data is fed and scrolled in real time.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public RealTimeSettings RealTime
+		{
+			get { return dataValues.RealTime; }
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public DataSourceSettings DataSourceSettings
 		{
@@ -599,6 +606,7 @@ namespace DravoTec.WinForms
 		// ---- IAmbient ----
 
 		bool IAmbient.DesignMode { get { return IsDesignMode; } }
+		bool IAmbient.HasExtensions { get { return extensionCollection != null && extensionCollection.Count != 0; } }
 		CultureInfo IAmbient.Culture { get { return Culture; } }
 		ScaleInfoBase IAmbient.ScaleInfo { get { return renderContext; } }
 		AttributesBase IAmbient.GlobalAttributes { get { return globalAttributes.Attributes; } }
@@ -657,7 +665,7 @@ namespace DravoTec.WinForms
 
 		// ---- IDataAmbient ----
 
-		ILabelCollection IDataAmbient.GetSeriesAttributes(IData data) { return Series; }
+		SeriesAttributesCollection IDataAmbient.GetSeriesAttributes(IData data) { return Series; }
 		ILabelCollection IDataAmbient.GetValuesLegend(IData data, bool create) { return AxisX.Labels; }
 		void IDataAmbient.ResetAxesScale() { foreach (Axis axis in GetAllAxes(true)) axis.ResetScale(); }
 		void IDataAmbient.AdjustAxesScale() { InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate); }
@@ -740,6 +748,24 @@ namespace DravoTec.WinForms
 		void IChartComponent.CaptionUp(HitTestEventArgs e) { OnMouseUp(e); }
 		void IChartComponent.CaptionClick(HitTestEventArgs e) { OnMouseClick(e); }
 		void IChartComponent.CaptionDoubleClick(HitTestEventArgs e) { OnMouseDoubleClick(e); }
+
+		// ---- IFrameAmbient ----
+
+		void IFrameAmbient.UpdateMargin(RepaintFlags flags)
+		{
+			InvalidateComponents(flags | RepaintFlags.Layout);
+		}
+
+		void IFrameAmbient.GetMargins(ref Size outer, ref Size outerBorders)
+		{
+			outer = Size.Empty;
+			outerBorders = Size.Empty;
+		}
+
+		bool IFrameAmbient.IsSerializing
+		{
+			get { return IsSerializing; }
+		}
 
 		// ---- IAmbientDisplay ----
 

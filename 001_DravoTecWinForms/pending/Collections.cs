@@ -87,7 +87,7 @@ namespace DravoTec.WinForms
 	}
 
 	/// <summary>The panes of the chart, stacked along the value axis; there is always at least one.</summary>
-	public sealed class PaneCollection : RequiresAmbientCollection, IPersistable, IDisposable
+	public sealed class PaneCollection : RequiresAmbientCollection, IPersistable
 	{
 		internal PaneCollection(IAmbient ambient) : base(ambient, true, RepaintFlags.Layout | RepaintFlags.Axes | RepaintFlags.Paint)
 		{
@@ -178,10 +178,6 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		void IDisposable.Dispose()
-		{
-			PersistenceHelper.DisposeCollection(this);
-		}
 	}
 
 	/// <summary>The splitter between two panes: dragging it moves the share of the plot area between them.</summary>
@@ -238,7 +234,7 @@ namespace DravoTec.WinForms
 	}
 
 	/// <summary>The titles of the chart, or of a dockable bar.</summary>
-	public sealed class TitleCollection : RequiresAmbientCollection, IPersistable, IDisposable
+	public sealed class TitleCollection : RequiresAmbientCollection, IPersistable
 	{
 		public TitleCollection() : this(null)
 		{
@@ -317,10 +313,6 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		void IDisposable.Dispose()
-		{
-			PersistenceHelper.DisposeCollection(this);
-		}
 	}
 
 	/// <summary>A chart title that can be docked at any side.</summary>

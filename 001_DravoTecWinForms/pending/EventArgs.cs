@@ -87,7 +87,8 @@ namespace DravoTec.WinForms
 		public ConditionalAttributesEventArgs(int series, int point) { Series = series; Point = point; }
 		public int Series { get; set; }
 		public int Point { get; set; }
-		public ConditionalAttributes Attributes { get; set; }
+		/// <summary>The index of the conditional attributes that apply, -1 for none.</summary>
+		public int Attributes { get; set; } = -1;
 	}
 
 	/// <summary>Data of the PrePaint and PostPaint events.</summary>

@@ -110,11 +110,12 @@ namespace DravoTec.WinForms
 
 	public interface ILicenseKeyResolver
 	{
-		string a(Type type, string key, ref LicenseFlags status);
+		string ResolveKey(Type type, string key, ref LicenseFlags status);
 	}
 
 	public interface IListPersist
 	{
+		void Clear();
 		int GetIndexes(out string[] names);
 		void SetItem(int[] indexes, object item);
 		void EnumeratedItemToIndex(object item, out int[] indexes, out object key);

@@ -14,7 +14,7 @@ namespace DravoTec.WinForms
 	/// same series and point.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class PointAttributes : MarshalByRefObject, IPersistable
+	public class PointAttributes : LabelItem, IPersistable, IUIObject
 	{
 		private readonly Dictionary<AttributeCode, object> values = new Dictionary<AttributeCode, object>();
 		private IAmbient ambient;
@@ -216,7 +216,7 @@ namespace DravoTec.WinForms
 			get
 			{
 				AxisY axisY = AxisY;
-				return axisY == null ? null : axisY.Pane;
+				return axisY == null ? null : axisY.GetPane();
 			}
 			set
 			{
@@ -231,10 +231,14 @@ namespace DravoTec.WinForms
 			set { Set(AttributeCode.Visible, value, RepaintFlags.Axes | RepaintFlags.Legend | RepaintFlags.Recalculate | RepaintFlags.Paint); }
 		}
 
-		public virtual string Text
+		public override string Text
 		{
 			get { return Get<string>(AttributeCode.Text) ?? string.Empty; }
-			set { Set(AttributeCode.Text, value, RepaintFlags.Legend | RepaintFlags.Paint); }
+			set
+			{
+				NotifyTextChanged(value);
+				Set(AttributeCode.Text, value, RepaintFlags.Legend | RepaintFlags.Paint);
+			}
 		}
 
 		public virtual MarkerShape MarkerShape
@@ -306,6 +310,31 @@ namespace DravoTec.WinForms
 		void IPersistable.Serialize(bool saving, IPersistBase persist)
 		{
 			SerializeAttributes(saving, persist);
+		}
+
+		/// <summary>The value of an attribute as it applies to series and point, asked for by requester.</summary>
+		internal object a(AttributeCode code, int series, int point, object requester)
+		{
+			return GetAttributeFromFallback(code, series, point, this);
+		}
+
+		HitType IHitTestElement.HitType { get { return point >= 0 ? HitType.Point : HitType.Series; } }
+		object IHitTestElement.ContextData { get { return this; } }
+		int IUIObject.GetCommandMenu() { return 0; }
+		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled) { }
+		string IUIObject.GetString(UIString which) { return which == UIString.Text || which == UIString.ToolTip ? Text : null; }
+		bool IUIObject.MouseTrack(int x, int y) { return false; }
+
+		object IUIObject.GetValue(UIValue which)
+		{
+			switch (which)
+			{
+				case UIValue.SeriesIndex: return series;
+				case UIValue.PointIndex: return point;
+				case UIValue.Color: return Color;
+				case UIValue.Link: return Link;
+				default: return null;
+			}
 		}
 
 		internal object GetValue(AttributeCode code) { return GetAttribute(code, true); }
@@ -418,6 +447,16 @@ namespace DravoTec.WinForms
 		{
 			get { object v = owner.GetValue(AttributeCode.Line_StartCap); return v == null ? LineCap.Flat : (LineCap)v; }
 			set { owner.SetValue(AttributeCode.Line_StartCap, value, RepaintFlags.Paint); }
+		}
+		public bool BetweenSegments
+		{
+			get { object v = owner.GetValue(AttributeCode.Border_BetweenSegments); return v != null && (bool)v; }
+			set { owner.SetValue(AttributeCode.Border_BetweenSegments, value, RepaintFlags.Paint); }
+		}
+		public bool UseForLines
+		{
+			get { object v = owner.GetValue(AttributeCode.Border_UseForLines); return v != null && (bool)v; }
+			set { owner.SetValue(AttributeCode.Border_UseForLines, value, RepaintFlags.Paint); }
 		}
 		public LineCap EndCap
 		{

@@ -10,7 +10,7 @@ namespace DravoTec.WinForms
 	/// Per-point attributes. An entry for series -1 applies to the point in every series; an
 	/// entry for a series applies to that series only and wins over the shared one.
 	/// </summary>
-	public sealed class PointAttributesCollection : IPersistable
+	public sealed class PointAttributesCollection : IPersistable, IDisposable
 	{
 		private readonly Dictionary<long, PointAttributes> items = new Dictionary<long, PointAttributes>();
 		private IAmbient ambient;
@@ -112,6 +112,11 @@ namespace DravoTec.WinForms
 			foreach (PointAttributes attributes in items.Values)
 				attributes.RemoveAttribute(code);
 			Repaint();
+		}
+
+		void IDisposable.Dispose()
+		{
+			items.Clear();
 		}
 
 		public void Clear()

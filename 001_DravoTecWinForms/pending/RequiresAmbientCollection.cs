@@ -10,7 +10,7 @@ namespace DravoTec.WinForms.Internal
 	/// position (IRequiresIndex, when the collection supports positions); every change repaints the
 	/// parts of the chart named by the collection's repaint flags.
 	/// </summary>
-	public abstract class RequiresAmbientCollection : IList
+	public abstract class RequiresAmbientCollection : IList, IDisposable
 	{
 		private readonly ArrayList items = new ArrayList();
 		private IAmbient ambient;
@@ -27,6 +27,7 @@ namespace DravoTec.WinForms.Internal
 		internal IAmbient Ambient
 		{
 			get { return ambient; }
+			set { SetAmbient(value); }
 		}
 
 		protected RepaintFlags RepaintFlags
@@ -139,6 +140,19 @@ namespace DravoTec.WinForms.Internal
 		{
 			items.Clear();
 			Changed();
+		}
+
+		/// <summary>Adds every item of items.</summary>
+		public void AddRange(ICollection items)
+		{
+			foreach (object item in items)
+				Add(item);
+		}
+
+		public void Dispose()
+		{
+			PersistenceHelper.DisposeCollection(items);
+			items.Clear();
 		}
 
 		public bool Contains(object item)

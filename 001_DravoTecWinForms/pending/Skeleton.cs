@@ -1,4 +1,5 @@
-// SKELETON
+// Declarations of the chart's base layer that are still to be written out (ColorBlender and ValidationColumnInfo
+// are empty so far), with the delegates and the settings-page provider interface.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -9,7 +10,6 @@ using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms.Internal
 {
 	public class ValidationColumnInfo { }
-	public class ExtensionInfo { }
 	public class ColorBlender { }
 	public delegate void DataChangedEventHandler(object sender, DataChangedEventArgs e);
 }
@@ -20,27 +20,4 @@ namespace DravoTec.WinForms.Internal.UI
 namespace DravoTec.WinForms.Internal.Highlight
 {
 	public delegate void HighlightEventHandler(object sender, HighlightEventArgs e);
-}
-namespace DravoTec.WinForms
-{
-	public class CustomGridLine { }
-	public class CustomGridLineCollection { }
-	public class Margins { }
-	public class MyMargins { }
-}
-namespace DravoTec.WinForms.Adornments
-{
-	public class SimpleBorder { }
-	public enum SimpleBorderType { Color }
-	public class SolidBackground { }
-	public class GradientBackground { }
-	public enum GradientType { }
-	public class ImageBorder { }
-	public enum ImageBorderType { }
-	public class ImageBackground { }
-	public interface IBorderAdornment { }
-	public interface IBackgroundAdornment { }
-}
-namespace DravoTec.WinForms
-{
 }

@@ -190,7 +190,7 @@ namespace DravoTec.WinForms
         /// </summary>
         public void Dispose()
         {
-            this.timer.a(1, true);
+            this.timer.Configure(1, true);
             this.timer.Dispose();
             if (this.child != null)
             {

@@ -82,7 +82,7 @@ namespace DravoTec.WinForms
 		internal bool HasLicenseError
 		{
 			// Any nonzero requested license flag counts as an error.
-			get { return license.RequestedFlags() != 0; }
+			get { return license.RequestedFlags != 0; }
 		}
 
 		internal bool IsSerializing
@@ -410,7 +410,7 @@ namespace DravoTec.WinForms
             stateFlags |= ChartState.n;
             globalAttributes.SetGalleryActive( false );
             if( extensionCollection != null )
-                extensionCollection.a( (Chart)null );
+                extensionCollection.AttachToChart( (Chart)null );
         }
 
         /// <summary>
@@ -421,7 +421,7 @@ namespace DravoTec.WinForms
         {
             stateFlags &= ~SerializationState;
             if( extensionCollection != null )
-                extensionCollection.a( this );
+                extensionCollection.AttachToChart( this );
             globalAttributes.SetGalleryActive( true );
         }
 
@@ -430,7 +430,7 @@ namespace DravoTec.WinForms
             string licenseKey = license.LicenseKey;
             // Both values are written without a key name.
             persist.Serialize( "", ref licenseKey );
-            LicenseFlags flags = license.RequestedFlags();
+            LicenseFlags flags = license.RequestedFlags;
             persist.Serialize( "", flags, default(LicenseFlags) );
         }
     }

@@ -355,7 +355,7 @@ namespace DravoTec.WinForms
 		internal string CheckLicenseStatus(out string licenseCode)
 		{
 			licenseCode = null;
-			LicenseFlags licenseFlags = this.license.RequestedFlags();
+			LicenseFlags licenseFlags = this.license.RequestedFlags;
 			int code = (int)licenseFlags;
 
 			// Expiry is checked before invalidity and takes precedence, and it carries no code.

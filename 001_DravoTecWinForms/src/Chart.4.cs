@@ -143,7 +143,7 @@ namespace DravoTec.WinForms {
                         // collection, and the copy is needed to dispose each one after detaching.
                         object[] objArray = new object[this.extensionCollection.Count];
                         this.extensionCollection.CopyTo(objArray, 0);
-						this.extensionCollection.DetachAll(false);
+						this.extensionCollection.ResetAll(false);
 						foreach (object obj3 in objArray) {
 							IDisposable disposable = obj3 as IDisposable;
 							if (disposable != null) {
@@ -151,7 +151,7 @@ namespace DravoTec.WinForms {
 							}
 						}
 					} else {
-						this.extensionCollection.DetachAll(true);
+						this.extensionCollection.ResetAll(true);
 					}
 					this.extensionCollection = null;
 				}

@@ -322,7 +322,7 @@ namespace DravoTec.WinForms
 		{
 			// A keyboard extension that reports it handled the focus change stops the base event
 			// from being raised.
-			if (this.extensionCollection != null && this.extensionCollection.InvokeMethod(ExtensionKind.Keyboard, IKeyboardXMethod.SetFocus, new object[] { true }))
+			if (this.extensionCollection != null && this.extensionCollection.InvokeOnExtensions(ExtensionKind.Keyboard, IKeyboardXMethod.SetFocus, new object[] { true }))
 			{
 				return;
 			}
@@ -331,7 +331,7 @@ namespace DravoTec.WinForms
 		
 		protected override void OnLostFocus(EventArgs e)
 		{
-			if (this.extensionCollection != null && this.extensionCollection.InvokeMethod(ExtensionKind.Keyboard, IKeyboardXMethod.SetFocus, new object[] { false }))
+			if (this.extensionCollection != null && this.extensionCollection.InvokeOnExtensions(ExtensionKind.Keyboard, IKeyboardXMethod.SetFocus, new object[] { false }))
 			{
 				return;
 			}
@@ -359,7 +359,7 @@ namespace DravoTec.WinForms
 		
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			if (this.extensionCollection != null && this.extensionCollection.InvokeMethod(ExtensionKind.Keyboard, IKeyboardXMethod.KeyDown, new object[] { e }))
+			if (this.extensionCollection != null && this.extensionCollection.InvokeOnExtensions(ExtensionKind.Keyboard, IKeyboardXMethod.KeyDown, new object[] { e }))
 			{
 				return;
 			}
@@ -447,7 +447,7 @@ namespace DravoTec.WinForms
 		
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
-			if (extensionCollection != null && extensionCollection.InvokeMethod(ExtensionKind.Keyboard, IKeyboardXMethod.KeyUp, new object[] { e }))
+			if (extensionCollection != null && extensionCollection.InvokeOnExtensions(ExtensionKind.Keyboard, IKeyboardXMethod.KeyUp, new object[] { e }))
 			{
 				return;
 			}

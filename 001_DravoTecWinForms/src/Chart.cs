@@ -288,12 +288,12 @@ namespace DravoTec.WinForms
     static void ConfigureLicense(RuntimeLicense runtimeLicense, string licenseKey, LicenseFlags flags)
     {
       runtimeLicense.SetLicenseKey(licenseKey);
-      runtimeLicense.RequestedFlags(runtimeLicense.RequestedFlags() | flags);
+      runtimeLicense.RequestedFlags = runtimeLicense.RequestedFlags | flags;
 
-      if (runtimeLicense.HasSubscriptionFlag() && RuntimeLicense.ValidationPending())
+      if (runtimeLicense.HasSubscriptionFlag() && RuntimeLicense.ValidationPending)
       {
         if (runtimeLicense.TickValidation())
-          RuntimeLicense.ValidationPending(false);
+          RuntimeLicense.ValidationPending = false;
         else
           runtimeLicense.ClearFlags();
       }
@@ -430,7 +430,7 @@ namespace DravoTec.WinForms
       if ((paintBar & PaintBarBackground) != 0)
       {
         if (extensionCollection != null)
-          extensionCollection.Invoke(ExtensionKind.Paint, Internal.IPaintXMethod.PaintBackground, new object[] {graphics, (Rectangle)renderContext.m_rcControl, renderContext.IsPrinting, renderContext.m_nLogX, renderContext.m_nLogY});
+          extensionCollection.InvokeOnExtensions(ExtensionKind.Paint, Internal.IPaintXMethod.PaintBackground, new object[] {graphics, (Rectangle)renderContext.m_rcControl, renderContext.IsPrinting, renderContext.m_nLogX, renderContext.m_nLogY});
         // When the frame has a full border, a background paint that also draws the border is not
         // clipped, so the border is not cut off.
         if ((paintBar & PaintBarBorder) != 0 && frame.FullBorder)

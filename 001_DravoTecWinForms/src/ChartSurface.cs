@@ -317,7 +317,7 @@ namespace DravoTec.WinForms {
             if ( chart.ShouldSerializeExtensions() ) {
                 ExtensionCollection extensionCollection = chart.Extensions;
                 object[] args = new object[] { e };
-                if ( extensionCollection.a( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseDown, args ) ) {
+                if ( extensionCollection.InvokeOnExtensions( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseDown, args ) ) {
                     return;
                 }
             }
@@ -375,7 +375,7 @@ namespace DravoTec.WinForms {
             if ( chart.ShouldSerializeExtensions() ) {
                 ExtensionCollection extensionCollection = chart.Extensions;
                 object[] args = new object[] { e };
-                if ( extensionCollection.a( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseUp, args ) ) {
+                if ( extensionCollection.InvokeOnExtensions( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseUp, args ) ) {
                     return;
                 }
             }
@@ -415,7 +415,7 @@ namespace DravoTec.WinForms {
             if ( chart.ShouldSerializeExtensions() ) {
                 ExtensionCollection extensionCollection = chart.Extensions;
                 object[] args = new object[] { e };
-                if ( extensionCollection.a( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseMove, args ) ) {
+                if ( extensionCollection.InvokeOnExtensions( ExtensionKind.Mouse, DravoTec.WinForms.Internal.IMouseXMethod.MouseMove, args ) ) {
                     // page2 records that an extension consumed this move. While it is set, tooltip
                     // text and hover highlighting are suppressed.
                     page2 = true;

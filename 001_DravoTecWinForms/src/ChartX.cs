@@ -141,7 +141,7 @@ namespace DravoTec.WinForms
 				// During a legacy load, object creation is routed through the extension
 				// collection, and the previous delegate is kept so it can be put back after
 				// reading.
-				persist.CreateObjectDelegate = new EventHandler(this.extensionCollection.a);
+				persist.CreateObjectDelegate = new EventHandler(this.extensionCollection.OnCreateSerializedObject);
 			}
 			else {
 				this.ResetState(ChartAction.l);

@@ -99,7 +99,7 @@ namespace DravoTec.WinForms {
 				j;
 			Command
 				c1;
-			if ((persistor.Flags & ObjFlags.Strict) != 0) {
+			if ((persistor.Flags & PersFlags.Strict) != 0) {
 				return;
 			}
 			status = (CommandFlags) persistor.Serialize ("Flags", (System.Enum) status, CommandFlags.Interactive);
@@ -122,7 +122,7 @@ namespace DravoTec.WinForms {
 						}
 						// Only dirty commands are stored, so a reload keeps the resource
 						// definition for every command that was not touched.
-						if ((c2.State & CommandStates.Dirty) == 0) { // only changed commands are written
+						if ((((ICommand)c2).State & CommandStates.Dirty) == 0) { // only changed commands are written
 							continue;
 						}
 						persistor.Serialize ("Command", c2, (string) null, ObjFlags.None);
@@ -143,12 +143,12 @@ namespace DravoTec.WinForms {
 					while (true) {
 						c1 = new Command (this);
 						persistor.Serialize ("Command", c1, "Command", ObjFlags.None);
-						if (c1.Position == -1) {
+						if (((ICommand)c1).Position == -1) {
 							break;
 						}
 						// A command read back replaces the entry at its stored position. Positions
 						// that were not written stay null and are built lazily from the resources.
-						commands[c1.Position] = c1;
+						commands[((ICommand)c1).Position] = c1;
 					}
 				}
 			}
@@ -333,7 +333,7 @@ namespace DravoTec.WinForms {
 				Command
 					c = this.commands[ci + i];
 				if ((c.Style & CommandStyles.Selector) != 0) {
-					c.SubCommands.d (ci + i);
+					c.SubCommands.SetParentIndexOfChildren (ci + i);
 				}
 			}
 			return wp;
@@ -437,12 +437,12 @@ namespace DravoTec.WinForms {
 								si = this.IndexFromId (sid);
 							Command
 								g = this.commands[si];
-							if ((g.State & CommandStates.Checked) == 0) {
+							if ((((ICommand)g).State & CommandStates.Checked) == 0) {
 								continue;
 							}
 							ni = si;
 							oi = sid;
-							g.State &= ~CommandStates.Checked;
+							((ICommand)g).State &= ~CommandStates.Checked;
 							break;
 						}
 						NewCommand.State |= CommandStates.Checked;
@@ -456,8 +456,8 @@ namespace DravoTec.WinForms {
 							for (int j = CommandID; j >= 0; j--) {
 								Command
 									g = GetCommand (j);
-								if ((g.State & CommandStates.Checked) != 0) {
-									g.State &= ~CommandStates.Checked;
+								if ((((ICommand)g).State & CommandStates.Checked) != 0) {
+									((ICommand)g).State &= ~CommandStates.Checked;
 									ni = j;
 									oi = g.ID;
 								}
@@ -480,10 +480,10 @@ namespace DravoTec.WinForms {
 									if ((g.Style & CommandStyles.Group) == 0) {
 										break;
 									}
-									if ((g.State & CommandStates.Checked) == 0) {
+									if ((((ICommand)g).State & CommandStates.Checked) == 0) {
 										continue;
 									}
-									g.State &= ~CommandStates.Checked;
+									((ICommand)g).State &= ~CommandStates.Checked;
 									ni = k;
 									oi = g.ID;
 									break;

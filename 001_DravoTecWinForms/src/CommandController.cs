@@ -513,7 +513,7 @@ namespace DravoTec.WinForms {
 			if (this.chart.Titles.Count == 0) {
 			this.chart.Titles.Add(new TitleDockable());
 			}
-			this.chart.Titles[0].i();
+			this.chart.Titles[0].BeginEdit();
 		return;
 
 		case CommandId.AxesOptionsDialog:

@@ -248,7 +248,7 @@ namespace DravoTec.WinForms
                 {
                     // Target must be non-null here; the public constructor leaves it null until
                     // assigned.
-                    highlightHandler = new HighlightEventHandler(target.OnHighlighted);
+                    highlightHandler = new HighlightEventHandler(target.OnHighlight);
                     highlightManager.Highlighted += highlightHandler;
                     SetMode(highlightManager.Mode);
                 }

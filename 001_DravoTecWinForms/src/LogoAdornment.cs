@@ -128,7 +128,7 @@ namespace DravoTec.WinForms
 			// Runs on OK even without "more info", so closing the prompt always triggers
 			// revalidation and a repaint.
 			ch.License.ClearFlags();
-			RuntimeLicense.ValidationPending(true);
+			RuntimeLicense.ValidationPending = true;
 			ch.bo();
 			ch.Invalidate();
 		}
@@ -548,7 +548,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		static string GetLicenseField(Chart ch, string tag, string def)
 		{
-			string str = ch.License.w();
+			string str = ch.License.GetKeyText();
 			string st = string.Format(CultureInfo.InvariantCulture, "{0}=", tag);
 			int sz = st.Length;
 			int index = str == null ? -1 : str.IndexOf(st);

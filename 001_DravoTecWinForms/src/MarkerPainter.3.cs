@@ -47,7 +47,7 @@ namespace DravoTec.WinForms
               m_nThisCluster = GetReqSeries(m_currentSeries);
             }
           }
-          SeriesAttributes sa = ud.Get(m_currentSeries);
+          SeriesAttributes sa = ud.GetSeriesAttributes(m_currentSeries);
           bool bSeriesVisible = sa.Visible;
           Gallery ga = sa.Gallery;
           if (!bSeriesVisible && (IsMulti(MultiFlag.Visible) || uf != null))
@@ -122,11 +122,11 @@ namespace DravoTec.WinForms
         return;
       }
 
-      SeriesAttributes prev = ud.Get(previousSeries);
+      SeriesAttributes prev = ud.GetSeriesAttributes(previousSeries);
       Gallery ga = prev.Gallery;
       GalleryProp gp = prev.TypeProp;
 
-      SeriesAttributes current = ud.Get(m_currentSeries);
+      SeriesAttributes current = ud.GetSeriesAttributes(m_currentSeries);
       Gallery gc = current.Gallery;
       GalleryProp tc = current.TypeProp;
 

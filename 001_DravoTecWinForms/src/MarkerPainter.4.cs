@@ -148,7 +148,7 @@ namespace DravoTec.WinForms {
 				} else {
 					marg = 0;
 				}
-				uy.a(A_0, A_1, A_2, marg, m_labelFont, un, uo);
+				uy.AddLabel(A_0, A_1, A_2, marg, m_labelFont, un, uo);
 				return;
 			}
 			object Uv;

@@ -317,7 +317,7 @@ namespace DravoTec.WinForms
 				// Measured with 100% so the width covers the widest percentage text.
 				pli.m_szSizeLabel = m_gx.MeasureString(FormatPercentageLabel(pli, 1.00, -1), m_labelFont).ToSize();
 
-				if (!LegendVisible())
+				if (!LegendVisible)
 				{
 					Size empty = System.Drawing.Size.Empty;
 
@@ -353,7 +353,7 @@ namespace DravoTec.WinForms
 			// before the next call.
 			sb.Length = 0;
 					
-			if (nPosition >= 0 && !LegendVisible())
+			if (nPosition >= 0 && !LegendVisible)
 			{
 				if (pli.m_nLabelCount != 0)
 				{

@@ -272,7 +272,7 @@ namespace DravoTec.WinForms
 			dt.Dispose();
 
 			string serial = ambient.GetStringFromTable("Serial");
-			serial = string.Format(ambient.Culture, serial, A_1.License.d());
+			serial = string.Format(ambient.Culture, serial, A_1.License.ComputeSerial());
 			// The serial line reuses the control rectangle, aligned to the top-right where the
 			// version line sits bottom-right.
 			dt = new DrawText(PersistenceHelper.a((int) (A_2 * 255f), 0, 0, 0), StringAlignment.Far, StringAlignment.Near);

@@ -353,7 +353,7 @@ namespace DravoTec.WinForms
 			if(m_chart.ShouldSerializeTitles()) m_chart.Titles.Paint(this, rectMargins);
 
 			if(m_chart.ShouldSerializeExtensions())
-				m_chart.Extensions.InvokePaint(ExtensionKind.Paint, IPaintXMethod.PaintBefore,
+				m_chart.Extensions.InvokeOnExtensions(ExtensionKind.Paint, IPaintXMethod.PaintBefore,
 					new object[] { m_gx, (Rectangle)m_scaleInfo.m_rcControl, m_scaleInfo.IsPrinting, m_scaleInfo.m_nLogX, m_scaleInfo.m_nLogY });
 
 			return axisPaintFlags;
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms
 			}
 
 			if(m_chart.ShouldSerializeExtensions())
-				m_chart.Extensions.InvokePaint(ExtensionKind.Paint, IPaintXMethod.PaintAfter,
+				m_chart.Extensions.InvokeOnExtensions(ExtensionKind.Paint, IPaintXMethod.PaintAfter,
 					new object[] { m_gx, (Rectangle)m_scaleInfo.m_rcControl, m_scaleInfo.IsPrinting, m_scaleInfo.m_nLogX, m_scaleInfo.m_nLogY });
 		}
 

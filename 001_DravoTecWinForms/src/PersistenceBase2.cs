@@ -84,6 +84,11 @@ namespace DravoTec.WinForms
             }
         }
 
+        protected CultureInfo GetCulture()
+        {
+            return culture;
+        }
+
         protected string GetCurrentName()
         {
             return element;

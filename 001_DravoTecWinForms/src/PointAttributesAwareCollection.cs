@@ -67,7 +67,7 @@ namespace DravoTec.WinForms
 
 			// Each entry starts from a fresh clone of the global attributes, so one item's styling
 			// does not leak into the next.
-			mark.m_attributesThis = mark.AttributesGlobal.Clone();
+			mark.m_attributesThis = mark.m_attributes.Clone();
 			ILegendItem attributesTmp = (ILegendItem) this[mark.m_currentSeries];
 
 			attributesTmp.Attributes.Apply(mark.m_attributesThis);

@@ -448,7 +448,7 @@ namespace DravoTec.WinForms
         /// <summary>
         /// Gets or sets the locations at which the charts will be printed.
         /// </summary>
-        public Margins Margins
+        public System.Drawing.Printing.Margins Margins
         {
             get
             {

@@ -2333,7 +2333,7 @@ namespace DravoTec.WinForms
 					gp.AddArc(rc.Left, rc.Top, rc.Width, rc.Height, angleFrom, angleTo - angleFrom);
 					gp.AddArc(rcBottom.Left, rcBottom.Top, rcBottom.Width, rcBottom.Height, angleTo, angleFrom - angleTo);
 					gp.CloseFigure();
-					gp.FillMode = FillMode.Winding;
+					gp.FillMode = System.Drawing.Drawing2D.FillMode.Winding;
 					g.FillPath(brushSide, gp);
 
 					if ((eFlags & DravoTec.WinForms.Internal.Flag3D.InternalBorder) == 0)

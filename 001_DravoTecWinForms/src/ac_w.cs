@@ -278,7 +278,7 @@ namespace DravoTec.WinForms
 				Command selector = this.commands.GetCommandFromIndex(selectorIndex);
 				// Filtering applies only to a selector whose state has bit 32 set; otherwise every
 				// scanned command is listed.
-				if ((selector.Style & CommandStyles.Selector) != 0 && ((int)selector.State & 32) != 0)
+				if ((selector.Style & CommandStyles.Selector) != 0 && ((int)((ICommand)selector).State & 32) != 0)
 				{
 					subCommands = selector.SubCommands;
 				}

@@ -4,6 +4,7 @@ using System.ComponentModel;
 namespace Elsalix.PowerView.RemoteConnection
 {
 	using Elsalix.PowerView.Presentation;
+	using Elsalix.PowerView.Presentation.PQProperties;
 
 	/// <summary>
 	/// An instrument the user has registered, with its contact and credential data.

@@ -7,7 +7,7 @@ using Timer = System.Timers.Timer;
 namespace Elsalix.PowerView.RemoteConnection
 {
     /// <summary>
-    /// Watches the manager and, each time its State becomes Error, counts down secondsBetweenRetry
+    /// Watches the manager and, each time its State becomes ListenError, counts down secondsBetweenRetry
     /// seconds before calling OpenAsync.
     /// </summary>
     public class ManagerReconnector : INotifyPropertyChanged, IDisposable
@@ -53,9 +53,9 @@ namespace Elsalix.PowerView.RemoteConnection
                 return;
             }
 
-            if (_manager.State == TcpManagerState.Error)
+            if (_manager.State == TcpManagerState.ListenError)
             {
-                // Each Error notification restarts the countdown from the full value.
+                // Each ListenError notification restarts the countdown from the full value.
                 Restart();
             }
 
@@ -88,9 +88,9 @@ namespace Elsalix.PowerView.RemoteConnection
 
         private void _timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            // The countdown is abandoned once the manager reaches Opening or Connected by other
+            // The countdown is abandoned once the manager reaches Listening or Connected by other
             // means, or Retrying was cleared.
-            if (!Retrying || _manager.State == TcpManagerState.Opening || _manager.State == TcpManagerState.Connected)
+            if (!Retrying || _manager.State == TcpManagerState.Listening || _manager.State == TcpManagerState.Connected)
             {
                 CancelRestart();
                 return;
@@ -105,7 +105,7 @@ namespace Elsalix.PowerView.RemoteConnection
             }
 
             Log.WriteLine(this, "Now reopening");
-            // Reset before reopening, so an open that fails back to Error can start a fresh
+            // Reset before reopening, so an open that fails back to ListenError can start a fresh
             // countdown.
             CancelRestart();
             _manager.OpenAsync();

@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.RemoteConnection
             get
             {
                 // Reports connected whenever the server result is Registered, whatever the TCP
-                // state. Status counts that result only while Opening.
+                // state. Status counts that result only while Listening.
                 if (_parent.Manager.State == TcpManagerState.Connected ||
                     _parent.Manager.LastServerCallbackResult == ResultType.Registered)
                 {
@@ -50,15 +50,15 @@ namespace Elsalix.PowerView.RemoteConnection
         }
 
         /// <summary>
-        /// Maps the link state to a status. Opening gives Success only once the server reports
-        /// Registered, otherwise Waiting. Connected always gives Success and Error gives Error. Any
+        /// Maps the link state to a status. Listening gives Success only once the server reports
+        /// Registered, otherwise Waiting. Connected always gives Success and ListenError gives Error. Any
         /// other state gives Idle.
         /// </summary>
         public static NetworkStatus GetStatus(TcpManagerState tcpManagerState, ResultType serverResult)
         {
             switch (tcpManagerState)
             {
-                case TcpManagerState.Opening:
+                case TcpManagerState.Listening:
                     if (serverResult == ResultType.Registered)
                     {
                         return NetworkStatus.Success;
@@ -67,7 +67,7 @@ namespace Elsalix.PowerView.RemoteConnection
                     return NetworkStatus.Waiting;
                 case TcpManagerState.Connected:
                     return NetworkStatus.Success;
-                case TcpManagerState.Error:
+                case TcpManagerState.ListenError:
                     return NetworkStatus.Error;
             }
 

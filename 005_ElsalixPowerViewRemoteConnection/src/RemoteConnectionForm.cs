@@ -154,16 +154,15 @@ namespace Elsalix.PowerView.RemoteConnection
 		}
 
 		/// <summary>
-		/// instColor is an int passed through Color.FromArgb(int), so its top byte becomes the
-		/// alpha. serverColor is used as given.
+		/// instColor is an 0xRRGGBB value, drawn opaque. serverColor is used as given.
 		/// </summary>
 		private void SetStatus(int instColor, Color serverColor, Image image, string status)
 		{
-			serverStatusLineA.ForeColor = Color.FromArgb(instColor);
-			serverStatusLineB.ForeColor = Color.FromArgb(instColor);
-			routerStatusLine.ForeColor = Color.FromArgb(instColor);
-			serverStatusLabel.ForeColor = Color.FromArgb(instColor);
-			routerStatusLabel.ForeColor = Color.FromArgb(instColor);
+			serverStatusLineA.ForeColor = Color.FromArgb(255, Color.FromArgb(instColor));
+			serverStatusLineB.ForeColor = Color.FromArgb(255, Color.FromArgb(instColor));
+			routerStatusLine.ForeColor = Color.FromArgb(255, Color.FromArgb(instColor));
+			serverStatusLabel.ForeColor = Color.FromArgb(255, Color.FromArgb(instColor));
+			routerStatusLabel.ForeColor = Color.FromArgb(255, Color.FromArgb(instColor));
 			line1.ForeColor = serverColor;
 			line2.ForeColor = serverColor;
 			line3.ForeColor = serverColor;
@@ -282,7 +281,7 @@ namespace Elsalix.PowerView.RemoteConnection
 		}
 
 		/// <summary>
-		/// Closed always brings the form back and dismisses the dial prompt. Communicating only
+		/// Closed always brings the form back and dismisses the dial prompt. Connected only
 		/// dismisses the prompt, because a client has reached the port.
 		/// </summary>
 		private void Manager_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -310,7 +309,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				case TcpManagerState.Listening:
 					ShowBalloonTip(Localization.GetString("SocketOpenTitle"), Localization.GetAndFormat("SocketOpen", _manager.Manager.Port.ToString(), VendorInfo.AppNameShort), ToolTipIcon.Info);
 					break;
-				case TcpManagerState.Communicating:
+				case TcpManagerState.Connected:
 					var clientIp = _manager.Manager.ClientIP;
 					ShowBalloonTip(Localization.GetString("ClientConnected"), Localization.GetAndFormat("ClientIpInfo", clientIp), ToolTipIcon.Info);
 					CloseNotifyDialForm();
@@ -773,7 +772,7 @@ namespace Elsalix.PowerView.RemoteConnection
 		{
 			get
 			{
-				return _manager.Manager.State == TcpManagerState.Listening || _manager.Manager.State == TcpManagerState.Communicating;
+				return _manager.Manager.State == TcpManagerState.Listening || _manager.Manager.State == TcpManagerState.Connected;
 			}
 		}
 

@@ -125,23 +125,23 @@ namespace Elsalix.PowerView.RemoteConnection
             Log.WriteLine(this, "_manager_PropertyChanged (state)");
             Log.WriteLine(this, "new state: ", _manager.State.ToString());
 
-            // Repeats of the same state are ignored, except Idle, which always stops again.
-            if (_manager.State == _previousState && _manager.State != TcpManagerState.Idle)
+            // Repeats of the same state are ignored, except Closed, which always stops again.
+            if (_manager.State == _previousState && _manager.State != TcpManagerState.Closed)
             {
                 return;
             }
 
             _previousState = _manager.State;
 
-            // Idle or Error ends both the retries and the server link.
-            if (_manager.State == TcpManagerState.Idle || _manager.State == TcpManagerState.Error)
+            // Closed or ListenError ends both the retries and the server link.
+            if (_manager.State == TcpManagerState.Closed || _manager.State == TcpManagerState.ListenError)
             {
                 Log.WriteLine(this, "stopping");
                 Stop();
                 return;
             }
 
-            if (_manager.State == TcpManagerState.Opening)
+            if (_manager.State == TcpManagerState.Listening)
             {
                 StartIfNeeded();
             }

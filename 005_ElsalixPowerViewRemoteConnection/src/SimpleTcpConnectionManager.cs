@@ -374,32 +374,32 @@ namespace Elsalix.PowerView.RemoteConnection
 			KeyMismatch = false;
 			switch(e.State)
 			{
-				case ParserState.PirCallback:
-					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.PIR));
+				case ParserState.ServerCallbackSuccess:
+					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.ServerCallback));
 					break;
-				case ParserState.PirAndProCallback:
-					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.PIRandPRO));
+				case ParserState.ServerCallbackWarning:
+					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.ServerCallbackWarning));
 					break;
-				case ParserState.Callback:
-					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.Callback));
+				case ParserState.ServerInstrumentQuery:
+					OnServerCallbackSuccess(new ServerCallbackEventArgs(ResultType.InstrumentQueried));
 					break;
-				case ParserState.Validated:
+				case ParserState.ClientConnected:
 					_clientSocket = ccp.SocketInfo;
 					State = TcpManagerState.Connected;
 					OnNewClientConnected(new TcpSocketEventArgs(ccp.SocketInfo.Socket));
 					break;
-				case ParserState.SecretInvalid	:
-				case ParserState.AskingSecret	:
-				case ParserState.WrongSecret	:
+				case ParserState.ClientKeyMismatch:
 					KeyMismatch = true;
 					State = TcpManagerState.ListenError;					
 					break;
-				case ParserState.Uninitialized:
+				case ParserState.Idle:
+				case ParserState.ReceiveError:
+				case ParserState.Timeout:
 					State = TcpManagerState.Listening;
 					break;
-				case ParserState.Connected:
-				case ParserState.WaitingForValidation:
-				case ParserState.WaitingHello:
+				case ParserState.ServerCallbackStarted:
+				case ParserState.ClientConnectStarted:
+				case ParserState.ClientKeySent:
 					break;
 
 			}

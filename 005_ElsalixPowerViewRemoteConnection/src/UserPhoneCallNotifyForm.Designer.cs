@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.RemoteConnection
             // pictureBox1
             // 
             resources.ApplyResources(this.pictureBox1, "pictureBox1");
-            this.pictureBox1.Image = global::Elsalix.PowerView.RemoteConnection.Properties.Images.Phone;
+            this.pictureBox1.Image = global::Elsalix.PowerView.RemoteConnection.Images.Phone;
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.TabStop = false;
             // 

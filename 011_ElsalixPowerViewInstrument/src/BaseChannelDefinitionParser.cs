@@ -59,7 +59,7 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         public virtual QuantityInfo GetVoltageHarmonicQuantityInfo(int phaseNo, int harmonicNo)
         {
-            return new QuantityInfo(QuantityType.H_Voltage, _phaseType, phaseNo, IntervalType.None, harmonicNo);
+            return new QuantityInfo(QuantityType.H_Voltage, _phaseType, phaseNo, IntervalType.Undefined, harmonicNo);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Instrument
         public virtual QuantityInfo GetCurrentHarmonicQuantityInfo(int phaseNo, int harmonicNo)
         {
             // Current harmonics are always Star, unlike voltage harmonics which follow the wiring.
-            return new QuantityInfo(QuantityType.H_Current, PhaseType.Star, phaseNo, IntervalType.None, harmonicNo);
+            return new QuantityInfo(QuantityType.H_Current, PhaseType.Star, phaseNo, IntervalType.Undefined, harmonicNo);
         }
 
     }

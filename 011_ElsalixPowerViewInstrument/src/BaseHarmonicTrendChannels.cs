@@ -18,10 +18,10 @@ namespace Elsalix.PowerView.Instrument
 
             TypesInfo[] channelTypes = new TypesInfo[]
             {
-                new TypesInfo(QuantityType.Voltage, QuantityType.ThdVoltage, QuantityType.H_Voltage),
-                new TypesInfo(QuantityType.Current, QuantityType.ThdCurrent, QuantityType.H_Current),
-                new TypesInfo(QuantityType.Voltage, QuantityType.ThdVoltage, QuantityType.InterharmonicVoltage),
-                new TypesInfo(QuantityType.Current, QuantityType.ThdCurrent, QuantityType.InterharmonicCurrent)
+                new TypesInfo(QuantityType.Voltage, QuantityType.VoltageTHD, QuantityType.H_Voltage),
+                new TypesInfo(QuantityType.Current, QuantityType.CurrentTHD, QuantityType.H_Current),
+                new TypesInfo(QuantityType.Voltage, QuantityType.VoltageTHD, QuantityType.InterharmonicVoltage),
+                new TypesInfo(QuantityType.Current, QuantityType.CurrentTHD, QuantityType.InterharmonicCurrent)
             };
 
             foreach (var typesInfo in channelTypes)
@@ -216,7 +216,7 @@ namespace Elsalix.PowerView.Instrument
                     // phase find it instead of recomputing.
                     if (h1Channel == null)
                     {
-                        h1Channel = new PQChannel(new QuantityInfo(typesInfo.HarmType, PhaseType.Star, phaseNo, IntervalType.None, 1));
+                        h1Channel = new PQChannel(new QuantityInfo(typesInfo.HarmType, PhaseType.Star, phaseNo, IntervalType.Undefined, 1));
                         pqRecord.AddChannel(h1Channel);
                     }
 

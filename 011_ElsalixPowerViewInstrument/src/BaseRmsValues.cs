@@ -113,7 +113,7 @@ namespace Elsalix.PowerView.Instrument
                     case QuantityType.harmRealVrms: case QuantityType.harmRealArms:
                         calc = GetVoltageCurrentHarmonicsCalculator();
                         break;
-                    case QuantityType.frequency:
+                    case QuantityType.Frequency:
                         calc = GetFrequencyCalculator();
                         break;
                 }
@@ -203,9 +203,9 @@ namespace Elsalix.PowerView.Instrument
                 // Plain arithmetic mean of all frequency samples. Empty input returned earlier, so
                 // count is never zero here.
                 avg /= count;
-                if (quantityType == QuantityType.frequency)
+                if (quantityType == QuantityType.Frequency)
                 {
-                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.frequency, phaseType, phaseNo), unitPrefix, avg));
+                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.Frequency, phaseType, phaseNo), unitPrefix, avg));
                 }
                 return calculatedValues;
             }
@@ -255,9 +255,9 @@ namespace Elsalix.PowerView.Instrument
                 // -17.3.
                 double Q = 1.0 / Math.Sqrt(3.0) * (2.0 * (Vtr - Vrt) + Vts - Vrs);
                 double S = Math.Sqrt(Math.Pow(P, 2.0) + Math.Pow(Q, 2.0));
-                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.activePower, PhaseType.Unit), P));
-                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.apparentPower, PhaseType.Unit), S));
-                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.reactivePower, PhaseType.Unit), Q));
+                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.ActivePower, PhaseType.Unit), P));
+                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.ApparentPower, PhaseType.Unit), S));
+                calculatedScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.ReactivePower, PhaseType.Unit), Q));
                 calculatedScalars.AddRange(_parent.GetTotalsFactorsCalculator().GetRmsValuesFromTotalPowers(P, Q, S));
                 return calculatedScalars;
             }
@@ -341,9 +341,9 @@ namespace Elsalix.PowerView.Instrument
                         if (q_sign < 0)
                             q = -q;
 
-                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.activePower, PhaseType.Phase, phaseNumber), p));
-                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.apparentPower, PhaseType.Phase, phaseNumber), s));
-                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.reactivePower, PhaseType.Phase, phaseNumber), q));
+                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.ActivePower, PhaseType.Phase, phaseNumber), p));
+                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.ApparentPower, PhaseType.Phase, phaseNumber), s));
+                        calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.ReactivePower, PhaseType.Phase, phaseNumber), q));
 
                         var PF = 0.0;
                         if (s != 0)
@@ -362,12 +362,12 @@ namespace Elsalix.PowerView.Instrument
                         // as capacitive, including q = 0 or p = 0.
                         if ((p > 0 && q > 0) || (p < 0 && q < 0))
                         {
-                            pft = QuantityType.powerFactorInductive;
+                            pft = QuantityType.PowerFactorInductive;
                             disp = QuantityType.cosPhiInductive;
                         }
                         else
                         {
-                            pft = QuantityType.powerFactorCapacitive;
+                            pft = QuantityType.PowerFactorCapacitive;
                             disp = QuantityType.cosPhiCapacitive;
                         }
                         calculatedValues.Add(new ScalarValue(new QuantityInfo(pft, PhaseType.Phase, phaseNumber), PF));
@@ -444,11 +444,11 @@ namespace Elsalix.PowerView.Instrument
                 // anything else capacitive.
                 if ((totalsActivePower > 0 && totalsReactivePower > 0) || (totalsActivePower < 0 && totalsReactivePower < 0))
                 {
-                    pft = QuantityType.powerFactorInductive;
+                    pft = QuantityType.PowerFactorInductive;
                 }
                 else
                 {
-                    pft = QuantityType.powerFactorCapacitive;
+                    pft = QuantityType.PowerFactorCapacitive;
                 }
                 calcScalars.Add(new ScalarValue(pft, PhaseType.Unit, Phi));
                 return calcScalars;
@@ -477,8 +477,8 @@ namespace Elsalix.PowerView.Instrument
                 // Sums every active and reactive power already in the list, which are the
                 // per-phase values added by the four-wire calculator. The flag records whether any
                 // were found.
-                allScalarValues.FilterByQuantity(QuantityType.activePower).ExecuteForAll(rms => { P += rms.Value; foundPhasePowers = true; });
-                allScalarValues.FilterByQuantity(QuantityType.reactivePower).ExecuteForAll(rms => { Q += rms.Value; foundPhasePowers = true; });
+                allScalarValues.FilterByQuantity(QuantityType.ActivePower).ExecuteForAll(rms => { P += rms.Value; foundPhasePowers = true; });
+                allScalarValues.FilterByQuantity(QuantityType.ReactivePower).ExecuteForAll(rms => { Q += rms.Value; foundPhasePowers = true; });
                 // Total apparent power is rebuilt from the summed P and Q, not summed per phase,
                 // because per-phase s values can differ in sign.
                 S = Math.Sqrt(P * P + Q * Q);
@@ -486,9 +486,9 @@ namespace Elsalix.PowerView.Instrument
                 if (foundPhasePowers)
                 {
                     // They calculated correctly by Phase, so just ADD them
-                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.activePower, PhaseType.Unit), P));
-                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.apparentPower, PhaseType.Unit), S));
-                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.reactivePower, PhaseType.Unit), Q));
+                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ActivePower, PhaseType.Unit), P));
+                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ApparentPower, PhaseType.Unit), S));
+                    calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ReactivePower, PhaseType.Unit), Q));
                 }
                 else
                 {
@@ -550,8 +550,8 @@ namespace Elsalix.PowerView.Instrument
                 }
                 else if (quantityType == QuantityType.harmRealArms)
                 {
-                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.thdCurrent, phaseType, phaseNo), unitPrefix, rms));
-                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.thdCurrent, phaseType, phaseNo), new UnitInfo(Unit.Percent), thd));
+                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentTHD, phaseType, phaseNo), unitPrefix, rms));
+                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentTHD, phaseType, phaseNo), new UnitInfo(Unit.Percent), thd));
                 }
                 return calculatedValues;
             }
@@ -622,17 +622,17 @@ namespace Elsalix.PowerView.Instrument
                 {
                     case QuantityType.V:
                         {
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.crestFactorVoltage, phaseType, phaseNo), crestFactor));
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.maxPeakVoltage, phaseType, phaseNo), unitPrefix, max));
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.minPeakVoltage, phaseType, phaseNo), unitPrefix, min));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageCrestFactor, phaseType, phaseNo), crestFactor));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageMaxPeak, phaseType, phaseNo), unitPrefix, max));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageMinPeak, phaseType, phaseNo), unitPrefix, min));
                             break;
                         }
 
                     case QuantityType.A:
                         {
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.crestFactorCurrent, phaseType, phaseNo), crestFactor));
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.maxPeakCurrent, phaseType, phaseNo), unitPrefix, max));
-                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.minPeakCurrent, phaseType, phaseNo), unitPrefix, min));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentCrestFactor, phaseType, phaseNo), crestFactor));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentMaxPeak, phaseType, phaseNo), unitPrefix, max));
+                            calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentMinPeak, phaseType, phaseNo), unitPrefix, min));
                             break;
                         }
                 }

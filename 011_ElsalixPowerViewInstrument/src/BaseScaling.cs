@@ -287,8 +287,8 @@ namespace Elsalix.PowerView.Instrument
                 case QuantityType.ActiveEnergyExportTotalEnergyM1:
                 case QuantityType.ReactiveEnergyCapacitiveTotalEnergyM1:
                 case QuantityType.ReactiveEnergyInductiveTotalEnergyM1:
-                case QuantityType.CrestFactorVoltage:
-                case QuantityType.CrestFactorCurrent:
+                case QuantityType.VoltageCrestFactor:
+                case QuantityType.CurrentCrestFactor:
                 case QuantityType.VoltageDeviationUnder:
                 case QuantityType.VoltageDeviationOver:
                 case QuantityType.DisplacementPowerFactor:

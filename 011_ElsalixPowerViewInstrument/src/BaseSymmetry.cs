@@ -60,12 +60,12 @@ namespace Elsalix.PowerView.Instrument
                 VectorValue currentZeroSequence = (Irst[0] + Irst[1] + Irst[2]) / 3.0;
                 VectorValue currentPositiveSequence = (Irst[0] + operatorA * Irst[1] + operatorA2 * Irst[2]) / 3.0;
                 VectorValue currentNegativeSequence = (Irst[0] + operatorA2 * Irst[1] + operatorA * Irst[2]) / 3.0;
-                voltageZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltagePositive, PhaseType.Total);
-                voltagePositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageZero, PhaseType.Total);
-                voltageNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageNegative, PhaseType.Total);
-                currentZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentPositive, PhaseType.Total);
-                currentPositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentZero, PhaseType.Total);
-                currentNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentNegative, PhaseType.Total);
+                voltageZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltagePositive, PhaseType.Totals);
+                voltagePositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageZero, PhaseType.Totals);
+                voltageNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageNegative, PhaseType.Totals);
+                currentZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentPositive, PhaseType.Totals);
+                currentPositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentZero, PhaseType.Totals);
+                currentNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentNegative, PhaseType.Totals);
                 pqDataSingleRecord.PQRecord.AddVector(voltageZeroSequence);
                 pqDataSingleRecord.PQRecord.AddVector(voltagePositiveSequence);
                 pqDataSingleRecord.PQRecord.AddVector(voltageNegativeSequence);
@@ -105,16 +105,16 @@ namespace Elsalix.PowerView.Instrument
 
                 // The quantity names given to each result are kept exactly as assigned here;
                 // changing them changes which stored value readers get.
-                var sv = new ScalarValue(QuantityType.UnbalanceVoltageZeroToPositive, PhaseType.Total, voltageNegativeRatio);
+                var sv = new ScalarValue(QuantityType.UnbalanceVoltageZeroToPositive, PhaseType.Totals, voltageNegativeRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
 
-                sv = new ScalarValue(QuantityType.UnbalanceVoltageNegativeToPositive, PhaseType.Total, voltageZeroRatio);
+                sv = new ScalarValue(QuantityType.UnbalanceVoltageNegativeToPositive, PhaseType.Totals, voltageZeroRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
 
-                sv = new ScalarValue(QuantityType.UnbalanceCurrentNegativeToPositive, PhaseType.Total, currentNegativeRatio);
+                sv = new ScalarValue(QuantityType.UnbalanceCurrentNegativeToPositive, PhaseType.Totals, currentNegativeRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
 
-                sv = new ScalarValue(QuantityType.UnbalanceCurrentZeroToPositive, PhaseType.Total, currentZeroRatio);
+                sv = new ScalarValue(QuantityType.UnbalanceCurrentZeroToPositive, PhaseType.Totals, currentZeroRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
             }
         }

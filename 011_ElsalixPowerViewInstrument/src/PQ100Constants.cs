@@ -346,7 +346,7 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.Cosfi,       //8
             QuantityType.Dphi,        //9
             QuantityType.Tgfi,        //10
-            QuantityType.Powerfactor, //11
+            QuantityType.PowerFactor, //11
             QuantityType.PSTSUB_PLAB, //12
             QuantityType.PSTSUB_PLAB, //13
             QuantityType.UDev_PLAB,   //14

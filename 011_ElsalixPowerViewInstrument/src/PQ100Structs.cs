@@ -897,9 +897,9 @@ namespace Elsalix.PowerView.Instrument
                 AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetIRms12Max(), pqIntermediateData, QuantityType.TenSecondLineCurrentMax);
                 AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetIRms12Min(), pqIntermediateData, QuantityType.TenSecondLineCurrentMin);
                 AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetIRmsPeak(), pqIntermediateData, QuantityType.InstantaneousLineCurrentPositivePeak);
-                AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetFlickerPLT(), pqIntermediateData, QuantityType.FlickerPlt);
+                AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetFlickerPLT(), pqIntermediateData, QuantityType.FlickerPLT);
                 AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetFlickerPST(), pqIntermediateData, QuantityType.FlickerPstAvg);
-                AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetFlickerPST1min(), pqIntermediateData, QuantityType.FlickerPst);
+                AddScalarsToList(pqIntermediateData.ListOfScalarValues, WF_START_PP.GetFlickerPST1min(), pqIntermediateData, QuantityType.FlickerPST);
             }
 			
 			/// <summary>

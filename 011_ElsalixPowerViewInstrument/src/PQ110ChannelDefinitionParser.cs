@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Instrument
                 int freqNo = bitIndex - 11;
                 AdditionalQuantityInfo additional =
                     new AdditionalQuantityInfo().SetFrequencyIndex(freqNo);
-                return new QuantityInfo(QuantityType.FREQUENCY, _phaseType, phaseNo, additional);
+                return new QuantityInfo(QuantityType.Frequency, _phaseType, phaseNo, additional);
             }
             else
             {

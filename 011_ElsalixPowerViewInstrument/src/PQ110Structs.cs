@@ -116,7 +116,7 @@ namespace Elsalix.PowerView.Instrument
             protected override void GenerateSpecData(IntermediateData pqIntermediateData)
             {
                 // Trigger details are filled in only for 1024- and 512-sample waveform snapshots.
-                if (pqIntermediateData.Properties.MainType == RecordMainType.WAVEFORM_SNAPSHOT)
+                if (pqIntermediateData.Properties.MainType == RecordMainType.WaveformSnapshot)
                 {
                     if (pqIntermediateData.Properties.SubType == RecordSubType.RecordingWaveform1024 ||
                         pqIntermediateData.Properties.SubType == RecordSubType.RecordingWaveform512)

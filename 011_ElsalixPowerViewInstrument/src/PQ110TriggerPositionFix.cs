@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.Instrument
 
             QuantityInfo qI = pqSRec.PQRecordProperties.AdvancedProperties.TriggerQuantity;
 
-            if (qI == null || qI.QuantityType == QuantityType.UNKNOWN)
+            if (qI == null || qI.QuantityType == QuantityType.Unknown)
                 return;
 
             float triggerVal = pqSRec.PQRecordProperties.AdvancedProperties.TriggerValue;

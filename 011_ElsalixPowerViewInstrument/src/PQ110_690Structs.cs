@@ -23,11 +23,11 @@ namespace Elsalix.PowerView.Instrument
                     switch (wiring)
                     {
                         case 0:     // wiring is set manualy
-                            return PhaseWiring.FOUR_WIRE;
+                            return PhaseWiring.FourWire;
                         case 1:     // wiring is auto detected
                             return PhaseWiring.FOUR_WIRE_QUARTER;                            
                         default:
-                            return PhaseWiring.FOUR_WIRE;                            
+                            return PhaseWiring.FourWire;                            
                     }
                 }                
                 return base.GetPhaseWiring(pqIntermediateData);                

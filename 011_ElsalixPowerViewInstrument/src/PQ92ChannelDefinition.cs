@@ -120,7 +120,7 @@ namespace Elsalix.PowerView.Instrument
                 switch (this.QuantityInfo.QuantityType)
                 {
                     case QuantityType.QuantityThdActivePower:
-                        return Unit.PERCENT;
+                        return Unit.Percent;
                     case QuantityType.QuantityThdReactivePower:
                         return Unit.PERMILLE;
                 }

@@ -5,7 +5,7 @@ namespace Elsalix.PowerView.Presentation
   /// </summary>
   public enum CopyMode
   {
-    Move,
+    Cut,
     Copy
   }
 }

@@ -1,11 +1,11 @@
 using Elsalix.PowerView.PQ;
 
-namespace Elsalix.PowerView.Presentation
+namespace Elsalix.PowerView.Presentation.TreeModel
 {
     public class CumulativeEnergyValueMeasurement : ProjectionValueMeasurement
     {
-        private readonly ValueMeasurement _original;
-        public CumulativeEnergyValueMeasurement(ValueMeasurement meas) : base(meas, Cumulative)
+        private readonly ValueMeasurement.ValueMeasurement _original;
+        public CumulativeEnergyValueMeasurement(ValueMeasurement.ValueMeasurement meas) : base(meas, Cumulative)
         {
             _original = meas;
         }

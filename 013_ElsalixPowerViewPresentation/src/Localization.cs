@@ -1101,7 +1101,7 @@ namespace Elsalix.PowerView.Presentation
         {
             // Multi-harmonic analysis entries cover many orders, so they show only the symbol,
             // never a phase or order.
-            if (measurement.QuantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti || measurement.QuantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti)
+            if (measurement.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis || measurement.QuantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis)
             {
                 return GetSymbolOnly(measurement.QuantityInfo);
             }
@@ -1120,7 +1120,7 @@ namespace Elsalix.PowerView.Presentation
         /// </summary>
         public static string GetSymbolPhase(QuantityInfo quantityInfo, DisplayFormatting format, PQChannel channel)
         {
-            if (quantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti || quantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti)
+            if (quantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis || quantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis)
             {
                 return GetSymbolOnly(quantityInfo);
             }
@@ -1479,12 +1479,12 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetSymbolPhaseUnit(ISupportQuantityUnit iSupportQuantityUnit)
         {
-            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti)
+            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis)
             {
                 return GetString("QTypeMultipleHarmonicsAnalysis");
             }
 
-            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti)
+            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis)
                 return GetString("QTypeMultipleInterHarmonicsAnalysis");
 
             return  Format(_templateSymbolUnitInterval, GetSymbolPhase((iSupportQuantityUnit.QuantityInfo)), GetUnit(iSupportQuantityUnit.UnitInfo),"");
@@ -1492,12 +1492,12 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetSymbolUnit(ISupportQuantityUnit iSupportQuantityUnit)
         {
-            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti)
+            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis)
             {
                 return GetString("QTypeMultipleHarmonicsAnalysis");
             }
 
-            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti)
+            if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis)
                 return GetString("QTypeMultipleInterHarmonicsAnalysis");
 
             return Format(_templateSymbolUnitInterval, GetSymbolOnly(iSupportQuantityUnit.QuantityInfo), GetUnit(iSupportQuantityUnit.UnitInfo),"");
@@ -2293,11 +2293,11 @@ namespace Elsalix.PowerView.Presentation
             else
             {
                 templateEn50160Description = _templateVoltageQualityDescription;
-                if (pqCriteria.QuantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti || pqCriteria.QuantityInfo.QuantityType == QuantityType.Harmonic)
+                if (pqCriteria.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis || pqCriteria.QuantityInfo.QuantityType == QuantityType.Harmonic)
                 {
                     quantityName3 = GetQuantityType(QuantityType.Harmonic) + " " + GetHarmonicNumber(pqCriteria.QuantityInfo.HarmonicNumber);
                 }
-                else if (pqCriteria.QuantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti || pqCriteria.QuantityInfo.QuantityType == QuantityType.InterHarmonic)
+                else if (pqCriteria.QuantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis || pqCriteria.QuantityInfo.QuantityType == QuantityType.InterHarmonic)
                 {
                     quantityName3 = GetQuantityType(QuantityType.InterHarmonic) + " " + GetHarmonicNumber(pqCriteria.QuantityInfo.HarmonicNumber);
                 }
@@ -2310,11 +2310,11 @@ namespace Elsalix.PowerView.Presentation
                 // error was found.
                 if (harmonicNumberInfo.HasFlag(EN50160ToolTipHarmonicInfo.DisplayWorstCaseNoteBeforeTooltip) && analysis.MaxRelativeError > 0)
                 {
-                    if (pqCriteria.QuantityInfo.QuantityType == QuantityType.HarmonicAnalysisMulti)
+                    if (pqCriteria.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis)
                     {
                         worstCaseHarmonicNote = GetString("TemplateVoltageQualityHarmonicWorstCase").Replace("{HARMNO}", pqCriteria.QuantityInfo.HarmonicNumber.ToString()) + "\n";
                     }
-                    else if (pqCriteria.QuantityInfo.QuantityType == QuantityType.InterharmonicAnalysisMulti)
+                    else if (pqCriteria.QuantityInfo.QuantityType == QuantityType.MultipleInterHarmonicsAnalysis)
                     {
                         worstCaseHarmonicNote = GetString("TemplateVoltageQualityInterHarmonicWorstCase").Replace("{HARMNO}", pqCriteria.QuantityInfo.HarmonicNumber.ToString()) + "\n";
                     }

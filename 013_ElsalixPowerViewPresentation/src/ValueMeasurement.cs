@@ -37,6 +37,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 
 		private readonly double _max;
 
+		private int[] _flags;
+
 		/// <summary>
 		/// Every public constructor except the copy constructors chains here so DefaultData is
 		/// never null.
@@ -58,6 +60,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			_info = copy._info;
 			_min = copy._min;
 			_max = copy._max;
+			_flags = copy._flags;
+			ParentPqMeasurement = copy.ParentPqMeasurement;
 		}
 
 		/// <summary>
@@ -73,6 +77,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			}
 
 			_initialDateTime = copy._initialDateTime;
+			_flags = copy._flags;
+			ParentPqMeasurement = copy.ParentPqMeasurement;
 
 			// The new PQMeasurement has no parent channel, so RecordName and SiteName on this
 			// copy's info would fail when read.
@@ -101,7 +107,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 					"Measurement must belong to a record. Use a different constructor to supply custom info");
 			}
 			__initialArray = pqMeasurement.AsArray;
-			if (pqMeasurement.ParentChannel.TimeAxis.Representation == Representation.DateTime)
+			if (pqMeasurement.ParentChannel.TimeAxis.Representation == Representation.ActualValues)
 			{
 				_initialDateTime = pqMeasurement.ParentChannel.TimeAxis.ActualDateTime;
 				// This check always passes because the constructor has already thrown when any
@@ -171,6 +177,77 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			_medianIntervalDuration = TimeMeasurement.GetEstimatedIntervalDuration(_initialDateTime);
 			_min = EnumerableHelper.Min(values);
 			_max = EnumerableHelper.Max(values);
+		}
+
+		/// <summary>
+		/// A record's measurement with the interval flags of its channel.
+		/// </summary>
+		public ValueMeasurement(PQMeasurement pqMeasurement, int[] flags)
+			: this(pqMeasurement)
+		{
+			_flags = flags;
+			ParentPqMeasurement = pqMeasurement;
+		}
+
+		/// <summary>
+		/// Values computed from the record's measurement parentPqMeasurement (such as window RMS
+		/// values), on their own time axis, with the record's flags.
+		/// </summary>
+		public ValueMeasurement(PQMeasurement pqMeasurement, PQMeasurement parentPqMeasurement, int[] flags, DateTime[] timeArray, IMeasurementDetailedInfo measInfo)
+			: this(pqMeasurement, timeArray, measInfo)
+		{
+			_flags = flags;
+			ParentPqMeasurement = parentPqMeasurement;
+		}
+
+		public ValueMeasurement(float[] values, int[] flags, IMeasurementDetailedInfo measInfo)
+			: this(values, measInfo)
+		{
+			_flags = flags;
+		}
+
+		/// <summary>
+		/// The record's measurement these values come from; null for values that belong to no
+		/// record.
+		/// </summary>
+		public PQMeasurement ParentPqMeasurement { get; private set; }
+
+		/// <summary>
+		/// One flag word per interval (0: not flagged); null when the values carry no flags.
+		/// </summary>
+		public int[] Flags
+		{
+			get { return _flags; }
+		}
+
+		/// <summary>
+		/// Blanks (NaN) every interval whose flag is set.
+		/// </summary>
+		public void NullifyFlaggedIntervals()
+		{
+			if (_flags == null)
+				return;
+			for (int i = 0; i < __initialArray.Length && i < _flags.Length; i++)
+			{
+				if (_flags[i] != 0)
+					__initialArray[i] = float.NaN;
+			}
+			InvalidateCache();
+		}
+
+		/// <summary>
+		/// Blanks (NaN) every interval marked true in intervals; a null array blanks nothing.
+		/// </summary>
+		public void NullifyIntervals(bool[] intervals)
+		{
+			if (intervals == null)
+				return;
+			for (int i = 0; i < __initialArray.Length && i < intervals.Length; i++)
+			{
+				if (intervals[i])
+					__initialArray[i] = float.NaN;
+			}
+			InvalidateCache();
 		}
 
 		public override IList Data
@@ -468,12 +545,9 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 				get { return _parent._initialDateTime; }
 			}
 
-			/// <summary>
-			/// The wrapped values carry no interval flags.
-			/// </summary>
 			public int[] Flags
 			{
-				get { return null; }
+				get { return _parent._flags; }
 			}
 			#endregion
 

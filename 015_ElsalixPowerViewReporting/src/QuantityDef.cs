@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Reporting
             return QuantityType == other.QuantityType
                    && HarmNo == other.HarmNo
                    && PercentIntervals == other.PercentIntervals
-                   && (PhaseType == other.PhaseType || PhaseType == PhaseType.Unknown || other.PhaseType == PhaseType.Unknown)
+                   && (PhaseType == other.PhaseType || PhaseType == PhaseType.Undefined || other.PhaseType == PhaseType.Undefined)
                    && (QuantityType != QuantityType.Voltage || SignalingNumber == other.SignalingNumber);
         }
 
@@ -60,7 +60,7 @@ namespace Elsalix.PowerView.Reporting
                    && PhaseNo == other.PhaseNo
                    && HarmNo == other.HarmNo
                    && PercentIntervals == other.PercentIntervals
-                   && (PhaseType == other.PhaseType || PhaseType == PhaseType.Unknown || other.PhaseType == PhaseType.Unknown)
+                   && (PhaseType == other.PhaseType || PhaseType == PhaseType.Undefined || other.PhaseType == PhaseType.Undefined)
                    && (QuantityType != QuantityType.Voltage || SignalingNumber == other.SignalingNumber);
         }
 

@@ -18,6 +18,12 @@ namespace Elsalix.PowerView.Reporting
             return _values.GetOrDefault(p).Coalesce(Localization.NotAvailable);
         }
 
+        protected string GetEmpty(string p)
+        {
+            // A key that was never set reads as an empty cell.
+            return _values.GetOrDefault(p) ?? "";
+        }
+
         protected void SetByName(string name, int phaseNo, string value)
         {
             // The name is a format pattern for the phase, e.g. "U{0}" with 2 gives "U2".

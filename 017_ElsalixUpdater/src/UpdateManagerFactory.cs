@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace Elsalix.Updater
 {
     /// <summary>
@@ -9,11 +7,12 @@ namespace Elsalix.Updater
     public static class UpdateManagerFactory
     {
         /// <summary>
-        /// The installed program's version; the updater is installed with the program.
+        /// The installed program's version: the updater's assembly version, as it is installed with
+        /// the program.
         /// </summary>
         public static IVersionInfo PowerViewVersionInfo
         {
-            get { return new VersionInfo(Application.ProductVersion); }
+            get { return new VersionInfo(typeof(UpdateManagerFactory).Assembly.GetName().Version.ToString()); }
         }
 
         public static IUpdateManager CreateForPowerView(IVersionInfo currentVersion)

@@ -14,13 +14,6 @@ namespace DravoTec.WinForms.Internal
 		Text = 0x10
 	}
 
-	public enum IPaintXMethod
-	{
-		PaintAfter = 0,
-		PaintBackground = 1,
-		PaintBefore = 2
-	}
-
 	[Flags]
 	public enum AdornmentItem
 	{
@@ -427,8 +420,7 @@ namespace DravoTec.WinForms.Internal
 		SkipTypeName = 0x2000000000,
 		Static = 0x4000000000,
 		StopApplyStyle = 0x8000000000,
-		Strict = 0x10000000000,
-		Symbol = 0x20000000000
+		Symbol = 0x10000000000
 	}
 
 	public enum Outside
@@ -477,6 +469,28 @@ namespace DravoTec.WinForms.Internal
 		SkipBars = 0x8000000,
 		Smooth = 0x10000000,
 		All = ~0
+	}
+
+	[Flags]
+	public enum PersFlags
+	{
+		None = 0,
+		ClassicPersist = 0x1,
+		Copy = 0x2,
+		Duplicate = 0x4,
+		File = 0x8,
+		IgnoreDefaults = 0x10,
+		Merge = 0x20,
+		PartialName = 0x40,
+		Read = 0x80,
+		ReadOnly = 0x100,
+		SaveToVci = 0x200,
+		Strict = 0x400,
+		UseShortAssemblyName = 0x800,
+		VersionIndependent = 0x1000,
+		Versioned = 0x2000,
+		Write = 0x4000,
+		Xml = 0x8000
 	}
 
 	[Flags]

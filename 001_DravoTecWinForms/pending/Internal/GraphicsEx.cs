@@ -84,6 +84,12 @@ namespace DravoTec.WinForms.Internal
 			graphics.Restore(state);
 		}
 
+		/// <summary>Draws text in rect turned by angle degrees around the rectangle's centre.</summary>
+		public void DrawStringAngle(string text, Font font, Brush brush, Rectangle rect, StringFormat format, float angle)
+		{
+			DrawStringAngle(text, font, brush, rect, format, angle, new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
+		}
+
 		/// <summary>Draws text in rect turned by angle degrees around origin.</summary>
 		public void DrawStringAngle(string text, Font font, Brush brush, Rectangle rect, StringFormat format, float angle, Point origin)
 		{
@@ -232,6 +238,11 @@ namespace DravoTec.WinForms.Internal
 			graphics.DrawImage(image, rect);
 		}
 
+		public void DrawImage(Image image, RectangleF rect)
+		{
+			graphics.DrawImage(image, rect);
+		}
+
 		public void DrawImage(Image image, Point[] destPoints)
 		{
 			graphics.DrawImage(image, destPoints);
@@ -302,9 +313,24 @@ namespace DravoTec.WinForms.Internal
 			graphics.DrawArc(pen, rect, startAngle, sweepAngle);
 		}
 
+		public void DrawArc(Pen pen, int x, int y, int width, int height, double startAngle, double sweepAngle)
+		{
+			graphics.DrawArc(pen, x, y, width, height, (float)startAngle, (float)sweepAngle);
+		}
+
 		public void FillPie(Brush brush, Rectangle rect, float startAngle, float sweepAngle)
 		{
 			graphics.FillPie(brush, rect, startAngle, sweepAngle);
+		}
+
+		public void FillPie(Brush brush, Rectangle rect, double startAngle, double sweepAngle)
+		{
+			graphics.FillPie(brush, rect, (float)startAngle, (float)sweepAngle);
+		}
+
+		public void DrawImage(Image image, int x, int y, Rectangle srcRect)
+		{
+			graphics.DrawImage(image, new Rectangle(x, y, srcRect.Width, srcRect.Height), srcRect, GraphicsUnit.Pixel);
 		}
 
 		public void FillPie(Brush brush, int x, int y, int width, int height, float startAngle, float sweepAngle)

@@ -44,3 +44,54 @@ namespace DravoTec.WinForms.Internal
 		}
 	}
 }
+
+namespace DravoTec.WinForms.Internal
+{
+	/// <summary>The numbers of the chart's context menus in its command set.</summary>
+	internal static class IMenuId
+	{
+		public const int Pane = 98;
+	}
+}
+
+namespace DravoTec.WinForms.Internal
+{
+	/// <summary>Fills the combo boxes of the settings pages.</summary>
+	internal static class ComboBoxFiller
+	{
+		/// <summary>Adds the numbers from to to.</summary>
+		public static void Fill(System.Windows.Forms.ComboBox combo, int from, int to)
+		{
+			combo.Items.Clear();
+			for (int i = from; i <= to; i++)
+				combo.Items.Add(i);
+		}
+
+		/// <summary>Adds count texts of the chart's string table, keyed by format with the index 0 to count-1.</summary>
+		public static void Fill(System.Windows.Forms.ComboBox combo, IAmbient ambient, string format, int count)
+		{
+			combo.Items.Clear();
+			for (int i = 0; i < count; i++)
+				combo.Items.Add(ambient.GetStringFromTable(string.Format(CultureInfo.InvariantCulture, format, i)));
+		}
+	}
+}
+
+namespace DravoTec.WinForms.Internal
+{
+	/// <summary>What an extension tells the chart about itself.</summary>
+	public sealed class ExtensionInfo
+	{
+		/// <summary>How the chart treats an extension.</summary>
+		[Flags]
+		public enum Flag
+		{
+			None = 0,
+			NoDesignTimeSerializeSeries = 0x1,
+		}
+
+		public string Name;
+		public int Version;
+		public Flag Flags;
+	}
+}

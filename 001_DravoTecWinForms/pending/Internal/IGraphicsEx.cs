@@ -27,6 +27,7 @@ namespace DravoTec.WinForms.Internal
 		float GetFontHeight(Font font);
 		void DrawPolygonBorder(Pen pen, Point[] points);
 		void DrawStringAngle(string text, Font font, Brush brush, Point point, StringFormat format, float angle);
+		void DrawStringAngle(string text, Font font, Brush brush, Rectangle rect, StringFormat format, float angle);
 		void DrawStringAngle(string text, Font font, Brush brush, Rectangle rect, StringFormat format, float angle, Point origin);
 		void RenderToolBarCommand(int commandId, IUIObject uiObject, Rectangle rect);
 		void DrawLine(Pen pen, int x1, int y1, int x2, int y2);
@@ -54,6 +55,7 @@ namespace DravoTec.WinForms.Internal
 		SizeF MeasureString(string text, Font font, PointF origin, StringFormat stringFormat);
 		void DrawImage(Image image, Point point);
 		void DrawImage(Image image, Rectangle rect);
+		void DrawImage(Image image, RectangleF rect);
 		void DrawImage(Image image, Point[] destPoints);
 		void DrawImage(Image image, int x, int y);
 		void DrawImage(Image image, int x, int y, int width, int height);
@@ -68,7 +70,10 @@ namespace DravoTec.WinForms.Internal
 		void DrawArc(Pen pen, int x, int y, int width, int height, float startAngle, float sweepAngle);
 		void DrawArc(Pen pen, float x, float y, float width, float height, float startAngle, float sweepAngle);
 		void DrawArc(Pen pen, Rectangle rect, float startAngle, float sweepAngle);
+		void DrawArc(Pen pen, int x, int y, int width, int height, double startAngle, double sweepAngle);
 		void FillPie(Brush brush, Rectangle rect, float startAngle, float sweepAngle);
+		void FillPie(Brush brush, Rectangle rect, double startAngle, double sweepAngle);
+		void DrawImage(Image image, int x, int y, Rectangle srcRect);
 		void FillPie(Brush brush, int x, int y, int width, int height, float startAngle, float sweepAngle);
 		void DrawPie(Pen pen, Rectangle rect, float startAngle, float sweepAngle);
 		void FillPath(Brush brush, GraphicsPath path);

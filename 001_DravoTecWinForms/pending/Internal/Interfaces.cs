@@ -33,9 +33,10 @@ namespace DravoTec.WinForms.Internal
 		void RecalcLayout(bool preLayout);
 	}
 
-	public interface IAmbient : IAmbientDisplay, ILinkHost
+	public interface IAmbient : IFrameAmbient, ILinkHost
 	{
 		bool DesignMode { get; }
+		bool HasExtensions { get; }
 		CultureInfo Culture { get; }
 		ScaleInfoBase ScaleInfo { get; }
 		AttributesBase GlobalAttributes { get; }
@@ -105,10 +106,12 @@ namespace DravoTec.WinForms.Internal
 		event DrawItemCmdEventHandler DrawItem;
 		event MeasureItemCmdEventHandler MeasureItem;
 		event RenderItemCmdEventHandler RenderItem;
+		Font Font { get; set; }
 	}
 
 	public interface ICommandPaint
 	{
+		void SyncSystem(bool force, CommandStyles style);
 		Font Font { get; set; }
 		CommandPaintStyle Style { get; set; }
 		void Dispose();
@@ -159,7 +162,7 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IDataAmbient : IAmbient
 	{
-		ILabelCollection GetSeriesAttributes(IData data);
+		SeriesAttributesCollection GetSeriesAttributes(IData data);
 		ILabelCollection GetValuesLegend(IData data, bool create);
 		void ReadFromDataProvider(IDataProvider provider);
 		bool FitNewValue(Axis axis, int series, int point, double value);
@@ -329,7 +332,7 @@ namespace DravoTec.WinForms.Internal
 		bool IsSerializing { get; }
 	}
 
-	public interface IFrameClient
+	public interface IFrameClient : IFrameAmbient
 	{
 		void LayoutClient(BarLayoutEventArgs args, LayoutClientState state);
 		void GetAdornmentInfo(ref AdornmentInfo info);
@@ -427,11 +430,11 @@ namespace DravoTec.WinForms.Internal
 		void Paint(IGraphicsEx gx, Rectangle bounds);
 	}
 
-	public interface IPersistBase
+	public interface IPersistBase : IDisposable
 	{
 		bool Serialize(string name, ref bool v, bool dv);
 		bool Serialize(string name, ref string v);
-		object Serialize(string name, object obj, string type, ObjFlags flags);
+		object Serialize(string name, object obj, string type, ObjFlags flags = ObjFlags.None);
 		bool Start(object obj, string name, PersFlags flags);
 		bool CanSerialize(string name);
 		bool OpenElement(string name);
@@ -477,8 +480,9 @@ namespace DravoTec.WinForms.Internal
 		void UpdateScrollPosition(EmbeddedScrollBar scrollBar);
 	}
 
-	public interface ISubCommandList
+	public interface ISubCommandList : IEnumerable
 	{
+		int this[int index] { get; }
 		int VirtualCount { get; }
 		int Count { get; }
 		int IndexOf(int commandId);

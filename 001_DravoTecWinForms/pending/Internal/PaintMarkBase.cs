@@ -83,7 +83,7 @@ namespace DravoTec.WinForms.Internal
 		public AxesStyle m_axesStyle;
 
 		// attributes
-		public GlobalAttributes m_allSeries;
+		public AttributesBase m_allSeries;
 		public AttributesBase m_attributes;
 		public AttributesBase m_attributesAll;
 		public AttributesBase m_attributesAux;
@@ -91,7 +91,7 @@ namespace DravoTec.WinForms.Internal
 		public AttributesBase m_attributesCurrent;
 		public AttributesBase m_attributesThis;
 		public AttributesBase m_galleryAttributes;
-		public SeriesAttributes m_currentSeriesAttributes;
+		public int m_currentSeriesAttributes;
 		public MultiFlag m_multiMask;
 		public MultiFlag m_dwMultiMask;
 		public GalleryProp m_dwTypeProp;

@@ -63,7 +63,7 @@ namespace DravoTec.WinForms.Internal
 		public int labelOffset;
 		public int xGap, yGap;
 		public int xAct, yAct;
-		public Size adjustedSize;
+		public int adjustedSize;
 		public Size szLabel;
 		public ILabelCollection pLabel;
 		public double paintMin;
@@ -83,7 +83,7 @@ namespace DravoTec.WinForms.Internal
 	public struct CommandReadContext
 	{
 		public System.Resources.ResourceSet resources;
-		public System.IO.Stream stream;
+		public System.IO.MemoryStream stream;
 		public System.IO.BinaryReader reader;
 	}
 

@@ -97,6 +97,13 @@ namespace DravoTec.WinForms.Internal
 			return Math.Max(min, Math.Min(max, value));
 		}
 
+		public static double Clamp(double value, double min, double max)
+		{
+			if (min > max)
+				Swap(ref min, ref max);
+			return Math.Max(min, Math.Min(max, value));
+		}
+
 		public static void SortMinMax(ref double min, ref double max)
 		{
 			if (min > max)
@@ -108,7 +115,7 @@ namespace DravoTec.WinForms.Internal
 			SortMinMax(ref min, ref max);
 		}
 
-		public static void OrderAngles(ref int angle0, ref int angle1)
+		public static void OrderAngles(ref double angle0, ref double angle1)
 		{
 			if (angle0 > angle1)
 				Swap(ref angle0, ref angle1);
@@ -149,6 +156,11 @@ namespace DravoTec.WinForms.Internal
 
 		// ---- rectangles ----
 
+		public static void Transpose(ref Size s)
+		{
+			s = new Size(s.Height, s.Width);
+		}
+
 		public static void Transpose(ref Rectangle r)
 		{
 			r = new Rectangle(r.Y, r.X, r.Height, r.Width);
@@ -166,6 +178,12 @@ namespace DravoTec.WinForms.Internal
 			if ((flags & RepaintFlags.TopMargin) != 0) { r.Y += size; r.Height -= size; }
 			if ((flags & RepaintFlags.RightMargin) != 0) r.Width -= size;
 			if ((flags & RepaintFlags.BottomMargin) != 0) r.Height -= size;
+		}
+
+		/// <summary>Takes an axis' thickness from the margins of r that flags names.</summary>
+		public static void Combine(ref Rectangle r, RepaintFlags flags, int size)
+		{
+			Reserve(ref r, flags & RepaintFlags.Margin, size);
 		}
 
 		/// <summary>Takes an axis' size from the margins of r that flags names.</summary>
@@ -384,6 +402,11 @@ namespace DravoTec.WinForms.Internal
 			return new Pen(color, width);
 		}
 
+		public static Pen CreatePen(Brush brush)
+		{
+			return new Pen(brush);
+		}
+
 		public static Pen CreatePen(Color color)
 		{
 			return new Pen(color);
@@ -503,9 +526,9 @@ namespace DravoTec.WinForms.Internal
 
 		// ---- graphics ----
 
-		public static Graphics CreateGraphics(Control control)
+		public static IGraphicsEx CreateGraphics(Control control)
 		{
-			return control.CreateGraphics();
+			return new GraphicsEx(control.CreateGraphics(), true);
 		}
 
 		/// <summary>Scrolls the painted layer of a control by dx, dy inside rect.</summary>
@@ -598,6 +621,11 @@ namespace DravoTec.WinForms.Internal
 			return new DrawItemCmdEventArgs(e.Graphics, font ?? e.Font, e.Bounds, commandIndex, state, e.Index, 0);
 		}
 
+		public static MeasureItemCmdEventArgs a(MeasureItemEventArgs e, Font font, int commandIndex, int index)
+		{
+			return new MeasureItemCmdEventArgs(e.Graphics, font, commandIndex, index);
+		}
+
 		// ---- mouse ----
 
 		/// <summary>True when the click asks for the credits (control and shift held).</summary>
@@ -613,6 +641,14 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		// ---- resources and version ----
+
+		public static object GetResource(ResourceSet set, string name, bool throwOnMissing)
+		{
+			object value = set.GetObject(name);
+			if (value == null && throwOnMissing)
+				throw new MissingManifestResourceException(name);
+			return value;
+		}
 
 		public static object GetResource(ResourceReader reader, string name, bool throwOnMissing)
 		{

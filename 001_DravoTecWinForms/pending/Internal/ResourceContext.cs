@@ -47,3 +47,14 @@ namespace DravoTec.WinForms.Internal
 		}
 	}
 }
+
+namespace DravoTec.WinForms.Internal.UI
+{
+	/// <summary>The resource set of the dialogs' layouts, read from the manifest stream the resource manager opens.</summary>
+	internal sealed class ResourceSetOptimized : ResourceSet
+	{
+		public ResourceSetOptimized(System.IO.Stream stream) : base(stream)
+		{
+		}
+	}
+}

@@ -186,7 +186,7 @@ namespace DravoTec.WinForms.Galleries
 				plane[0].y = 
 					plane[1].y = y2;
 				paintbase.m_engine3D.Plane(paintbase.m_gx, plane,
-					Face.Bottom, paintbase.m_brushFill,
+					4, paintbase.m_brushFill,
 					( paintbase.m_bBorders ) ? paintbase.m_penMarker : null);
 				return;
 			}

@@ -248,7 +248,7 @@ namespace DravoTec.WinForms.Internal
 					while (enumerator.MoveNext())
 					{
 						IDockableBar dockableBar = (IDockableBar)enumerator.Current;
-						if (dockableBar != null && dockableBar.Visible && dockableBar.PaintTest(layoutFlags))
+						if (dockableBar != null && dockableBar.Visible && dockableBar.PaintTest((layoutFlags & LayoutFlag.Interactive) != 0 ? PaintBar.None : PaintBar.IgnoreVisibility))
 						{
 							dockableBar.RecalcLayout(barLayoutEventArgs);
 							// Only the first bar that finishes the draw rectangle sets

@@ -18,11 +18,11 @@ namespace DravoTec.WinForms.Internal
 		{
 			// Checked again under the lock so that only one thread builds the license when several
 			// race past this first test.
-			if (DravoTecLicenseProvider.CachedLicense == null || ((DravoTecLicenseProvider.CachedLicense.Flags() & LicenseFlags.y) != 0 && context.UsageMode == LicenseUsageMode.Designtime))
+			if (DravoTecLicenseProvider.CachedLicense == null || ((DravoTecLicenseProvider.CachedLicense.Flags & LicenseFlags.y) != 0 && context.UsageMode == LicenseUsageMode.Designtime))
 			{
 				lock (DravoTecLicenseProvider.syncRoot)
 				{
-					if (DravoTecLicenseProvider.CachedLicense == null || ((DravoTecLicenseProvider.CachedLicense.Flags() & LicenseFlags.y) != 0 && context.UsageMode == LicenseUsageMode.Designtime))
+					if (DravoTecLicenseProvider.CachedLicense == null || ((DravoTecLicenseProvider.CachedLicense.Flags & LicenseFlags.y) != 0 && context.UsageMode == LicenseUsageMode.Designtime))
 					{
 						DravoTecLicenseProvider.CachedLicense = LicenseHelper.GetLicense(context, type, instance, allowExceptions, this);
 					}
@@ -32,18 +32,18 @@ namespace DravoTec.WinForms.Internal
 			{
 				context.SetSavedLicenseKey(type, DravoTecLicenseProvider.CachedLicense.LicenseKey);
 			}
-			else if ((DravoTecLicenseProvider.CachedLicense.Flags() & LicenseFlags.u) != 0)
+			else if ((DravoTecLicenseProvider.CachedLicense.Flags & LicenseFlags.u) != 0)
 			{
 				RuntimeLicense license = DravoTecLicenseProvider.CachedLicense;
 				// The flag is set on the old instance before it is swapped for a writable copy.
-				license.Flags(license.Flags() | LicenseFlags.aa);
+				license.Flags = license.Flags | LicenseFlags.aa;
 				DravoTecLicenseProvider.CachedLicense = DravoTecLicenseProvider.CachedLicense.GetWritableCopy(true, false);
 			}
 			DravoTecLicenseProvider.CachedLicense.VerifyCaller(type);
 			return DravoTecLicenseProvider.CachedLicense;
 		}
 
-		string ILicenseKeyResolver.a(Type type, string key, ref LicenseFlags status)
+		string ILicenseKeyResolver.ResolveKey(Type type, string key, ref LicenseFlags status)
 		{
 			string path = LicenseHelper.BuildResourceName(type, "License.txt");
 			return DravoTecLicenseProvider.ReadRegistryLicense(path, key, type, ref status);

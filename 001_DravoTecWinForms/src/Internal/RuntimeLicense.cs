@@ -12,7 +12,7 @@ namespace DravoTec.WinForms.Internal
 
     using Microsoft.Win32;
 
-	internal sealed class RuntimeLicense : License, ILicense
+	internal sealed partial class RuntimeLicense : License, ILicense
 	{
         internal const string PublicKeyToken = "a1878e2052c08dce";
         private const int SerialLength = 6;
@@ -131,12 +131,12 @@ namespace DravoTec.WinForms.Internal
             string str;
             if (keySource == null)
             {
-                if (!LicenseHelper.TryDecodeKey(licensedType, licenseKey, out str, out isEvaluation, ref requestedFlags))
+                if (!LicenseHelper.Load(licensedType, licenseKey, out str, out isEvaluation, ref requestedFlags))
                 {
                     return;
                 }
             }
-            else if (!LicenseHelper.TryDecodeKey(keySource, licenseKey, out str, ref requestedFlags))
+            else if (!LicenseHelper.VerifyKey(keySource, licenseKey, out str, ref requestedFlags))
             {
                 return;
             }

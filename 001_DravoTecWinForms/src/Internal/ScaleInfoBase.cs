@@ -163,6 +163,8 @@ namespace DravoTec.WinForms.Internal
         public int m_wallWidth;
 
         internal DateTimeScale[] scaleItems;
+        /// <summary>Per series, whether it starts, ends or sits inside its stack (PaintMarkFlags bits).</summary>
+        public int[] b;
     }
 
 }

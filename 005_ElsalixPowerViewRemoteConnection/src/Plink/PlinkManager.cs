@@ -39,7 +39,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
             }
         }
 
-        public IPlinkOptions Options { get; set; }
+        public ISSHOptions Options { get; set; }
 
         public bool IsConnected
         {
@@ -75,7 +75,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
             }
         }
 
-        public PlinkManager(string plinkPath, int timeoutMiliSeconds, Action<object, string[]> logMethod, IPlinkOptions options)
+        public PlinkManager(string plinkPath, int timeoutMiliSeconds, Action<object, string[]> logMethod, ISSHOptions options)
         {
             _plinkPath = plinkPath;
             _logMethod = logMethod;

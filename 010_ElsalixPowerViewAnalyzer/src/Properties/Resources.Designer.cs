@@ -41,11 +41,15 @@ namespace Elsalix.PowerView.Analyzer.Properties
             set { resourceCulture = value; }
         }
 
+        internal static string DataExplorerText => ResourceManager.GetString("DataExplorerText", resourceCulture);
+
         internal static string CreateANewSite => ResourceManager.GetString("CreateANewSite", resourceCulture);
 
         internal static string DeleteRecordsText => ResourceManager.GetString("DeleteRecordsText", resourceCulture);
 
         internal static string DeleteRecordsWarning => ResourceManager.GetString("DeleteRecordsWarning", resourceCulture);
+
+        internal static string EditAnalysisCriteria => ResourceManager.GetString("EditAnalysisCriteria", resourceCulture);
 
         internal static string ExportDialogRemoveFilter => ResourceManager.GetString("ExportDialogRemoveFilter", resourceCulture);
 

@@ -31,14 +31,14 @@ namespace Elsalix.PowerView.Instrument.Instruments
 		/// Builds a file entry without a site: SiteName null, SiteType Default.
 		/// </summary>
 		public RecordEntryInfo(int entryNumber, string fileName, long fileSize, int firstRecord, int lastRecord)
-			: this(entryNumber, fileName, fileSize, null, PQType.Default, firstRecord, lastRecord)
+			: this(entryNumber, fileName, fileSize, null, PQType.Undefined, firstRecord, lastRecord)
 		{
 		}
 
 		/// <summary>
 		/// Entry known only by number; FileName stays null and sizes and record bounds stay 0.
 		/// </summary>
-		public RecordEntryInfo(int entryNumber, string destination = null, PQType destinationType = PQType.Default)
+		public RecordEntryInfo(int entryNumber, string destination = null, PQType destinationType = PQType.Undefined)
 		{
 			RecordEntryNumber = entryNumber;
 			SiteName = destination;

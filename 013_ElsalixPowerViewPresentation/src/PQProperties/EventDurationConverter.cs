@@ -20,7 +20,11 @@ namespace Elsalix.PowerView.Presentation.PQProperties
             if (destinationType != typeof(string) || !(value is TimeSpan))
                 return base.ConvertTo(context, culture, value, destinationType);
 
-            var duration = (TimeSpan) value;
+            return ConvertToEventDurationString((TimeSpan) value);
+        }
+
+        public string ConvertToEventDurationString(TimeSpan duration)
+        {
             return duration < TimeSpan.Zero ? Localization.EventDidNotEnd : Localization.GetDurationFull(duration);
         }
 

@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Presentation.PowerMeasurementMethod
         {
             switch (method)
             {
-                case PowerMeasurementMethodEnum.Ieee1459:
+                case PowerMeasurementMethodEnum.IEEE1459:
                     return new PowerMeasurementMethodMethodIeee1459();
                 case PowerMeasurementMethodEnum.ClassicVector:
                     return new PowerMeasurementMethodMethodClassicVector();

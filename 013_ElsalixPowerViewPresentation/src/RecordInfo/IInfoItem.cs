@@ -8,5 +8,10 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
 	    string Name { get; }
 
 	    string Value { get; }
+
+	    /// <summary>
+	    /// True for a clamp description, which is shortened when printed.
+	    /// </summary>
+	    bool IsClampDescription { get; }
 	}
 }

@@ -11,5 +11,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
         public string Name => throw new NotSupportedException();
 
         public string Value => throw new NotSupportedException();
+
+        public bool IsClampDescription => false;
     }
 }

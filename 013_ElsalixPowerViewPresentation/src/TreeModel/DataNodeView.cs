@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Instrument;
-using Elsalix.PowerView.Instrument.Device;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.ClassLocalization;
 using Elsalix.PowerView.Presentation.PQProperties;

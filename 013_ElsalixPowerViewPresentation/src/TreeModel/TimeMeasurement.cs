@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 throw new NullReferenceException("TimeAxis can not be null");
 
             _initialArray = pqTime.ActualDateTime;
-            if (pqTime.Representation == Representation.Type_Actual_Values)
+            if (pqTime.Representation == Representation.ActualValues)
             {
                 if (pqTime.ParentRecord?.PQRecordProperties != null)
                 {
@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             _initialArray = timeArray;
             MedianIntervalDuration = GetEstimatedIntervalDuration(timeArray);
             _displayAsFractions = displayAsFractions;
-            _nativeRepresentation = Representation.Type_Actual_Values;
+            _nativeRepresentation = Representation.ActualValues;
             _numberOfSamples = timeArray.Length;
             _quantityInfo = new QuantityInfo(QuantityType.ActualDateTime);
             _startTime = startTime;
@@ -220,7 +220,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         private double[] GetFractions()
         {
             var fractions = new double[0];
-            if (_nativeRepresentation == Representation.Type_Actual_Values)
+            if (_nativeRepresentation == Representation.ActualValues)
             {
                 if (_dateTimeActualValues == null)
                 {
@@ -314,7 +314,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         {
             switch (_nativeRepresentation)
             {
-                case Representation.Type_Actual_Values:
+                case Representation.ActualValues:
                     {
                         _dateTimeActualValues = _initialArray;
 
@@ -348,7 +348,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                         }
                     }
                     break;
-                case Representation.Type_Intervals_In_Fractions:
+                case Representation.EquallySpacedArray:
                     {
                         _dateTimeFractions = GetFractions();
                         _dateTimeActualValues = new DateTime[_numberOfSamples];

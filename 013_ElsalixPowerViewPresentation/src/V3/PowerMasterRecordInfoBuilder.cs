@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.PQ.BoardInfo;
 using Elsalix.PowerView.PQ.PV;
 
 namespace Elsalix.PowerView.Presentation.V3
@@ -137,7 +136,7 @@ namespace Elsalix.PowerView.Presentation.V3
                     un = valCalc.ClampCalc.UnitInfo;
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit(curValue, un), false));
 
-                group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.GetPVSlope(_pqProps.Slope), false));
+                group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.GetSlopeString(_pqProps.Slope), false));
             }
 
             // The inrush trigger time is also used for the waveform group; both read the same
@@ -183,7 +182,7 @@ namespace Elsalix.PowerView.Presentation.V3
                     un = valCalc.ClampCalc.UnitInfo;
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit(curValue, un), false));
 
-                group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.GetPVSlope(_pqProps.Slope), false));
+                group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.GetSlopeString(_pqProps.Slope), false));
             }
 
             group.Add(RecordInfo.CreateItem("WfTriggerDate", Localization.GetLongDateTimeWithMs(this._pqProps.InrushTriggerTime), false));

@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed
         {
             var type = measurement.QuantityInfo.QuantityType;
             // Localization must not know about the unintuitive IEC flicker naming
-            if (measurement.QuantityInfo.QuantityType == QuantityType.FLICKER_A_PST)
+            if (measurement.QuantityInfo.QuantityType == QuantityType.FlickerPST)
             {
                 // Short-term flicker is titled as plain flicker, so localization needs no separate
                 // entry for it.

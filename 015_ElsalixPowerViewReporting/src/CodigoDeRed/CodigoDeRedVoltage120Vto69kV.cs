@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed
 
         public string GetDescription()
         {
-            return Localization.GetValueWithUnit(120, Unit.Volt) + " < " + IEEE519CurrentResources.UBus + " ≤ " + Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volt, UnitPrefix.k));
+            return Localization.GetValueWithUnit(120, Unit.Volts) + " < " + IEEE519CurrentResources.UBus + " ≤ " + Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volts, UnitPrefix.Kilo));
         }
 
         public IEnumerable<TddLimit> GetCriteria()

@@ -58,7 +58,7 @@ public class CustomVoltageNameAttribute : DisplayNameAttribute
         {
             // Drops the first character and swaps underscores for the culture's decimal separator,
             // then adds the kilovolt unit; the name must be at least one character long.
-            return _displayName.Remove(0, 1).Replace("_", Localization.CurrentCulture.NumberFormat.NumberDecimalSeparator) + " " + Localization.GetUnit(new PQ.UnitInfo(PQ.Unit.V, PQ.UnitPrefix.K));
+            return _displayName.Remove(0, 1).Replace("_", Localization.CurrentCulture.NumberFormat.NumberDecimalSeparator) + " " + Localization.GetUnit(new PQ.UnitInfo(PQ.Unit.Volts, PQ.UnitPrefix.Kilo));
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Elsalix.PowerView.Reporting.Curves
             // here.
             _overvoltageLimit = limits.Overvoltage.ToArray();
             _undervoltageLimit = limits.Undervoltage.ToArray();
-            _phaseType = PhaseType.Unknown;
+            _phaseType = PhaseType.Undefined;
             Font = SystemFonts.MessageBoxFont;
         }
         public BoundsInfo RenderControl(Graphics g, Rectangle rect,Font font, int targetDpi)
@@ -417,11 +417,11 @@ namespace Elsalix.PowerView.Reporting.Curves
                     // YGridPaddingPercentOfMajor is 10 and is used here as the logarithm base.
                     var valueInMs = Math.Pow(YGridPaddingPercentOfMajor, exponent);
                     var unitPrefix = new UnitPrefixInfo(valueInMs, 1 , false);
-                    xAxisLabel = CommonExtensions.FormatWith("{0} {1}", valueInMs * unitPrefix.Ratio, Localization.GetUnit(new UnitInfo(Unit.Second, unitPrefix.UnitPrefix)));
+                    xAxisLabel = CommonExtensions.FormatWith("{0} {1}", valueInMs * unitPrefix.Ratio, Localization.GetUnit(new UnitInfo(Unit.Seconds, unitPrefix.UnitPrefix)));
                 }
                 else
                 {
-                    xAxisLabel = CommonExtensions.FormatWith("10^{0} {1}", exponent, Localization.GetUnit(Unit.Second, UnitPrefix.None));
+                    xAxisLabel = CommonExtensions.FormatWith("10^{0} {1}", exponent, Localization.GetUnit(Unit.Seconds, UnitPrefix.None));
                 }
 
                 var xAxisLabelSize = TextRendererExtended.MeasureStringExpression(xAxisLabel, baseFont, TextFormatFlags.NoPadding | TextFormatFlags.Right, true);
@@ -440,7 +440,7 @@ namespace Elsalix.PowerView.Reporting.Curves
                 var valueInCycles = valueInMs / _gridFreq;
                 // The label shows 10^i, and the text after a caret is read as an exponent
                 // expression by the text helper.
-                var xAxisLabel = CommonExtensions.FormatWith("{0:0.##} {1}", valueInMs, Localization.GetUnit(Unit.Cycle, UnitPrefix.None)).Replace("^-","^-^");
+                var xAxisLabel = CommonExtensions.FormatWith("{0:0.##} {1}", valueInMs, Localization.GetUnit(Unit.Cycles, UnitPrefix.None)).Replace("^-","^-^");
                 var xAxisLabelSize = TextRendererExtended.MeasureStringExpression(xAxisLabel, baseFont, TextFormatFlags.NoPadding | TextFormatFlags.Right, true);
 
                 //calculate offset in log value

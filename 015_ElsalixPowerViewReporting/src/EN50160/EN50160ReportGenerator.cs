@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using EventInfo = Elsalix.PowerView.Reporting.Curves.EventInfo;
 using System.Threading.Tasks;
 using Itenso.TimePeriod;
 using Elsalix.PowerView.Common;
@@ -102,7 +103,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			En50160EventsGenerator eventsGenerator = new En50160EventsGenerator();
 			En50160ReportSummary reportSummary = new En50160ReportSummary(rec.GetPhaseType());
 			
-			PqCriteriaProvider.VoltageType voltageType = _voltageCoupling.GetVoltageType(criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.VoltageL1N).ReferenceValue);
+			PqCriteriaProvider.VoltageType voltageType = _voltageCoupling.GetVoltageType(criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).ReferenceValue);
 			VoltageLevelStringProvider voltageLevelProvider = new VoltageLevelStringProvider(voltageType, settings.Direction);
 
 			report.Pages["Pics1"].Enabled = false;
@@ -197,17 +198,17 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		{
 			// Events graph on report
 			string graphTitle = "";
-			if (settings.ReportSettingsIncludeGraphType != Mpv.EventGraphType.Disabled)
+			if (settings.ReportSettingsIncludeGraphType != Mpv.EventGraphType.None)
 				graphTitle = Localization.GetString("ViewNameChart" + settings.ReportSettingsIncludeGraphType.ToString() + "Curve");
 			report.Dictionary.Variables.Add(new StiVariable("", "IticCbemaGraphTitle", graphTitle));
 			
-			if (settings.ReportSettingsIncludeGraphType == Mpv.EventGraphType.Disabled) return;
+			if (settings.ReportSettingsIncludeGraphType == Mpv.EventGraphType.None) return;
 			Mpv.EventGraphType graphType = settings.ReportSettingsIncludeGraphType;
 
 			// Graph image
 			var        image    = (StiImage)report.GetComponentByName("EventChart");
 			if (image == null) return;
-			IEventCurveLimits limits = (graphType != Mpv.EventGraphType.Cbema) ? (IEventCurveLimits) new ITICCurveLimits() : new CbemaCurveLimits();
+			IEventCurveLimits limits = (graphType != Mpv.EventGraphType.CBEMA) ? (IEventCurveLimits) new ITICCurveLimits() : new CbemaCurveLimits();
 			
 			var nominalFrequency = (int) criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).ReferenceValue;
 			
@@ -216,7 +217,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				nominalFrequency = 50;
 			}
 
-			var nominalVoltage   = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.VoltageL1N).ReferenceValue;
+			var nominalVoltage   = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).ReferenceValue;
 
 			PhaseType    phaseType       = rec.GetPhaseType();
 			var          eventRenderer   = new EventCurveRenderer(nominalFrequency, limits) {
@@ -226,7 +227,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			var rendererSize     = new Rectangle(0, 0, 1760, 1320);
 			var resultImage      = CreateImage(rendererSize);
 			using (var g = Graphics.FromImage(resultImage)) {
-				eventRenderer.RenderControl(g, rendererSize, new Font("Century", 16f), graphicsDpi: 96);
+				eventRenderer.RenderControl(g, rendererSize, new Font("Century", 16f), targetDpi: 96);
 			}
 			image.Image          = resultImage;
 
@@ -243,26 +244,26 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			Family                    family     = rec.PQRecordProperties.ActualInstrumentUsed.Family;
 			IEnumerable<IMeasurementInfo> measurements = intervalsProvider.GetPlottableMeasurements();
 			
-			if (phase == PhaseType.LL)
+			if (phase == PhaseType.Line)
 				report.GetComponents()["VoltageChartDataBand"].Enabled = false;
 			
 			var chartInfoList      = new[] {
-				new { Quantity = QuantityType.Frequency, Phase = PhaseType.L1  },
-				new { Quantity = QuantityType.Frequency10s, Phase = PhaseType.L1  },
-				new { Quantity = QuantityType.VoltageL1N, Phase = PhaseType.L1N  },
-				new { Quantity = QuantityType.VoltageL1N, Phase = PhaseType.LL },
+				new { Quantity = QuantityType.Frequency, Phase = PhaseType.Phase  },
+				new { Quantity = QuantityType.Frequency10s, Phase = PhaseType.Phase  },
+				new { Quantity = QuantityType.Voltage, Phase = PhaseType.Phase  },
+				new { Quantity = QuantityType.Voltage, Phase = PhaseType.Line },
 				new { Quantity = QuantityType.Voltage, Phase = phase },
-				new { Quantity = QuantityType.ITHD, Phase = PhaseType.L1 },
-				new { Quantity = QuantityType.MovingITHD, Phase = PhaseType.L1 },
-				new { Quantity = QuantityType.DistortionCurrent, Phase = PhaseType.L1 }
+				new { Quantity = QuantityType.CurrentTHD, Phase = PhaseType.Phase },
+				new { Quantity = QuantityType.MovingITHD, Phase = PhaseType.Phase },
+				new { Quantity = QuantityType.CurrentTDD, Phase = PhaseType.Phase }
 			};
 
 			foreach (var chartInfo in chartInfoList){
 				QuantityType       quantity = chartInfo.Quantity;
 				PhaseType          phaseType = chartInfo.Phase;
-				var                interval = PqCriteriaProvider.GetDefaultIntervalType(quantity, family) | IntervalType.None;
+				var                interval = PqCriteriaProvider.GetDefaultIntervalType(quantity, family) | IntervalType.Undefined;
 
-				if (family == Family.E6000 && chartInfo.Quantity == QuantityType.ITHD) {
+				if (family == Family.E6000 && chartInfo.Quantity == QuantityType.CurrentTHD) {
 					continue;
 				}
 
@@ -270,7 +271,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				string             chartName = "";
 				bool               includeLimits = true;
 				foreach (IMeasurementInfo meas in measurements.Where(m => m.QuantityInfo.QuantityType == quantity && m.QuantityInfo.PhaseType == phaseType && (m.IntervalType & interval) > 0)
-					                                           .Where(meas => meas.QuantityInfo.PhaseType == PhaseType.L1 || meas.QuantityInfo.PhaseNumber != 0))
+					                                           .Where(meas => meas.QuantityInfo.PhaseType == PhaseType.Phase || meas.QuantityInfo.PhaseNumber != 0))
 				{
 					
 					if (meas.QuantityInfo.QuantityType == QuantityType.Frequency)
@@ -283,21 +284,21 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 					}
 
-					if (meas.QuantityInfo.QuantityType == QuantityType.VoltageL1N && phase != phaseType)
+					if (meas.QuantityInfo.QuantityType == QuantityType.Voltage && phase != phaseType)
 					{
 						includeLimits = false;
 					}
 
 
-					if (meas.QuantityInfo.QuantityType != QuantityType.VoltageL1N || meas.QuantityInfo.PhaseNumber != 0)
+					if (meas.QuantityInfo.QuantityType != QuantityType.Voltage || meas.QuantityInfo.PhaseNumber != 0)
 					{
 						if (family == Family.E6000 && chartInfo.Quantity == QuantityType.MovingITHD)
 						{
-							quantity = QuantityType.ITHD;
+							quantity = QuantityType.CurrentTHD;
 						}
 						string qTypeString = quantity.ToString();
 
-						if (meas.QuantityInfo.QuantityType == QuantityType.VoltageL1N && meas.QuantityInfo.PhaseType == PhaseType.LL)
+						if (meas.QuantityInfo.QuantityType == QuantityType.Voltage && meas.QuantityInfo.PhaseType == PhaseType.Line)
 						{
 							qTypeString = "LineVoltage";
 						}
@@ -347,10 +348,10 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				plotter.TimePlot(report, measurements.First().Times, cMeasurements, chartName, lines);
 			}
 
-			var thdMeasurement = cMeasurements.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.DistortionCurrent);
+			var thdMeasurement = cMeasurements.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.CurrentTDD);
 			if (thdMeasurement != null)
 			{
-				double avg = new AverageCalculatorProvider().GetCalculator(QuantityType.DistortionCurrent)
+				double avg = new AverageCalculatorProvider().GetCalculator(QuantityType.CurrentTDD)
 					.Calculate(thdMeasurement?.AsArray);
 				var linesAndAvg = lines.ToList();
 				linesAndAvg.Add(new ValueLine(avg, Color.Blue) { Title = $"{Localization.GetString("Avg")} = {avg:0.00}"});
@@ -380,7 +381,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			PQRecordProperties prop = rec.PQRecordProperties;
 			PQRecordSetting sett = prop.ActualSettingsUsed;
 			PQInstrument inst = prop.ActualInstrumentUsed;
-			double nominalVoltage = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.VoltageL1N).ReferenceValue;
+			double nominalVoltage = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).ReferenceValue;
 			double nominalFrequency = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).ReferenceValue;
 
 			yield return new StiVariable("", "Measurement_SiteDescription", prop.Description.Coalesce(Localization.NotAvailable));
@@ -396,7 +397,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			yield return new StiVariable("", "Measurement_Duration", Localization.GetDuration(prop.Duration) + " " + HtmlHelper.TextRed(red));
 			yield return new StiVariable("", "Measurement_Interval", Localization.GetDurationLong(TimeSpan.FromSeconds(sett.IntervalDuration)));
 			yield return new StiVariable("", "Measurement_Connection", Localization.DescribePhaseWiring(sett.PhaseWiring));
-			yield return new StiVariable("", "Measurement_NominalVoltage", Localization.GetValueWithUnit(nominalVoltage, Unit.Voltage));
+			yield return new StiVariable("", "Measurement_NominalVoltage", Localization.GetValueWithUnit(nominalVoltage, Unit.Volts));
 			var nominalFrequencyVar = nominalFrequency;
 			yield return new StiVariable("", "Measurement_NominalFrequency", new PowerMasterFrequencyDescriptionProvider().GetDescription(nominalFrequencyVar));
 			yield return new StiVariable("", "Measurement_EffectiveMeasPeriod", RenderEffectiveDuration(results, rec));
@@ -415,7 +416,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			string              operatingConditions = settings.ReportSettingsNormal == Mpv.Conditions.Normal ? Localization.GetString("Normal") : Localization.GetString("Abnormal");
 			yield return new StiVariable("", "Measurement_Conditions", operatingConditions);
 			
-			string              systemConnectionType = settings.ReportSettingsConnection == Mpv.ConnType.SyncConnectSys ? Localization.GetString("SyncConnectionSystems") : Localization.GetString("NoSyncConnectionSystems");
+			string              systemConnectionType = settings.ReportSettingsConnection == Mpv.ConnType.Synchronous ? Localization.GetString("SyncConnectionSystems") : Localization.GetString("NoSyncConnectionSystems");
 			yield return new StiVariable("", "Measurement_SystemType", systemConnectionType);
 			
 			yield return new StiVariable("", "Pass", Localization.GetString("ReportPassed"));
@@ -440,7 +441,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			
 			for (int i = 1; i <= 2; ++i)
 			{
-				PQChannel signalChan = rec.PQRecord.FindChannel(c => c.QuantityInfo.QuantityType == QuantityType.SignalValue && c.QuantityInfo.AdditionalInfo.SignalingIndex == i);
+				PQChannel signalChan = rec.PQRecord.FindChannel(c => c.QuantityInfo.QuantityType == QuantityType.Signalling3s && c.QuantityInfo.AdditionalInfo.SignalingIndex == i);
 				string frequency = Localization.NotAvailable;
 				string signalingLimit= Localization.NotAvailable;
 
@@ -464,7 +465,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 		private void UpdateConclusion(QuantityType quantityType, bool passed, IReportSummary reportSummary)
 		{
-			if (quantityType == QuantityType.ITHD)
+			if (quantityType == QuantityType.CurrentTHD)
 			{
 				quantityType = QuantityType.MovingITHD;
 			}
@@ -474,7 +475,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 		private string RenderEffectiveDuration(IPQAnalysisResults results, PQDataSingleRecord rec)
 		{
-			double percentageConsidered = results.Results.First(x => x.QuantityInfo.QuantityType == QuantityType.VoltageL1N).NumberOfFlaggedIntervalsConsidered / (float)rec.PQRecordProperties.NumberOfIntervals * 100;
+			double percentageConsidered = results.Results.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).NumberOfFlaggedIntervalsConsidered / (float)rec.PQRecordProperties.NumberOfIntervals * 100;
 
 			return Localization.GetValueWithUnit(percentageConsidered, Unit.Percent);
 
@@ -498,16 +499,16 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			PhaseType phase = rec.GetPhaseType();
 			var yes = new[]
 			{
-				new QuantityInfo(QuantityType.VoltageL1N, phase), 
-				new QuantityInfo(QuantityType.Frequency, PhaseType.Unknown),
+				new QuantityInfo(QuantityType.Voltage, phase), 
+				new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined),
 				new QuantityInfo(QuantityType.Voltage, phase),
-				new QuantityInfo(QuantityType.ITHD, PhaseType.Unknown),
-				new QuantityInfo(QuantityType.Signal1, phase, 0, new AdditionalQuantityInfo(0d, 1)),
-				new QuantityInfo(QuantityType.Signal1, phase, 0, new AdditionalQuantityInfo(0d, 2)),
-				new QuantityInfo(QuantityType.MovingITHD, PhaseType.Unknown),
-				new QuantityInfo(QuantityType.SignalValue, phase, 0, new AdditionalQuantityInfo(0d, 1)),
-				new QuantityInfo(QuantityType.SignalValue, phase, 0, new AdditionalQuantityInfo(0d, 2)),
-				new QuantityInfo(QuantityType.DistortionCurrent, PhaseType.L1),
+				new QuantityInfo(QuantityType.CurrentTHD, PhaseType.Undefined),
+				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 1)),
+				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 2)),
+				new QuantityInfo(QuantityType.MovingITHD, PhaseType.Undefined),
+				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 1)),
+				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 2)),
+				new QuantityInfo(QuantityType.CurrentTDD, PhaseType.Phase),
 			};
 			foreach (var qInfo in yes) {
 				foreach (var v in GetAllVariablesForQuantity(qInfo, rec, results, criteria, settings,  criteriaProvider,reportSummary)) {
@@ -525,7 +526,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			IPQCriteriaProvider                   criteriaProvider,
 			IReportSummary                        reportSummary)
 		{
-			if (rec.PQRecordProperties.ActualInstrumentUsed.Family == Family.E6000 && qInfo.QuantityType == QuantityType.ITHD) {
+			if (rec.PQRecordProperties.ActualInstrumentUsed.Family == Family.E6000 && qInfo.QuantityType == QuantityType.CurrentTHD) {
 				yield break;
 			}
 
@@ -536,7 +537,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			var results1 = criteria.GetOrDefault(qType).Coalesce((() => new List<PQCriteria>())).Where(c => QuantityDef.FromQuantityInfo(c.QuantityInfo, 0d).Equals(qDef)).ToList();
 			bool        firstPass = true;
-			double nominalVoltage = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.VoltageL1N).ReferenceValue;
+			double nominalVoltage = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).ReferenceValue;
 			if (results1.Count > 0)
 			{
 				foreach (PQCriteria criteriaIter in results1)
@@ -564,9 +565,9 @@ namespace Elsalix.PowerView.Reporting.EN50160
 						{
 							results2 = results.GetOrDefault(QuantityType.Frequency10s);
 						}
-						else if (qType == QuantityType.SignalValue)
+						else if (qType == QuantityType.Signalling3s)
 						{
-							results2 = results.GetOrDefault(QuantityType.Signal1);
+							results2 = results.GetOrDefault(QuantityType.Signalling3s);
 						}
 					}
 
@@ -628,9 +629,9 @@ namespace Elsalix.PowerView.Reporting.EN50160
             // signaling number..... or be of phase type unknown.......
             bool harmEq = defInfo.HarmNo == other.HarmNo;
 			bool percEq = defInfo.PercentIntervals == other.PercentIntervals;
-			bool phaseEq = defInfo.PhaseType == other.PhaseType || defInfo.PhaseType == PhaseType.Unknown || other.PhaseType == PhaseType.Unknown;
+			bool phaseEq = defInfo.PhaseType == other.PhaseType || defInfo.PhaseType == PhaseType.Undefined || other.PhaseType == PhaseType.Undefined;
 			bool signEq =
-                defInfo.QuantityType != QuantityType.SignalValue ||
+                defInfo.QuantityType != QuantityType.Signalling3s ||
                 defInfo.SignalingNumber == other.SignalingNumber;
 
             return harmEq && percEq && phaseEq && signEq;
@@ -641,20 +642,20 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			if (rec.PQRecordProperties.ActualInstrumentUsed.Family == Family.E6000
 			    && qInfo.QuantityType == QuantityType.MovingITHD)
 			{
-				qInfo = new QuantityInfo(QuantityType.ITHD, PhaseType.Unknown);
+				qInfo = new QuantityInfo(QuantityType.CurrentTHD, PhaseType.Undefined);
 			}
 			QuantityType qType = qInfo.QuantityType;
-			if (qType == QuantityType.Signal1)
-				qType = QuantityType.SignalValue;
+			if (qType == QuantityType.Signalling3s)
+				qType = QuantityType.Signalling3s;
 			string name = EnumHelper<QuantityType>.ToString(qType);
-			if (qType == QuantityType.SignalValue)
+			if (qType == QuantityType.Signalling3s)
 				name += qInfo.AdditionalInfo.SignalingIndex.ToString();
 			return new StiVariable("", "{0}_{1}{2}".FormatWith(name, valueType, suffix), value);
 		}
 		
 		private EN50160HarmonicRow GetThdRow(IDictionary<QuantityType, IList<PQCriteriaResult>> resultsDict, IDictionary<QuantityType, IList<PQCriteria>> criteriaDict, IReportSummary reportSummary)
 		{
-			PQCriteria criteria = criteriaDict.GetOrDefault(QuantityType.ThdAndFund)?.FirstOrDefault();
+			PQCriteria criteria = criteriaDict.GetOrDefault(QuantityType.VoltageTHD)?.FirstOrDefault();
 			
 			if (criteria == null) {
 				return null;
@@ -665,14 +666,14 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				HarmNo = Localization.GetString("THD"), Requirement = "< " + _renderer.DoubleToString(criteria.MaxThreshold) + " %" 
 			};
 
-			foreach (PQCriteriaResult r in resultsDict.GetOrDefault(QuantityType.ThdAndFund).Coalesce((() => new List<PQCriteriaResult>())))
+			foreach (PQCriteriaResult r in resultsDict.GetOrDefault(QuantityType.VoltageTHD).Coalesce((() => new List<PQCriteriaResult>())))
 			{
 				var value = _renderer.DoubleToString(r.MaxPositiveError) + " %";
 				var pfString =  r.Passed ? Localization.GetString("ReportPassed") : Localization.GetString("ReportFailed").ColoredStatusString(false);
 				row.SetValue(r.QuantityInfo.PhaseNumber, value);
 				row.SetPassFail(r.QuantityInfo.PhaseNumber, pfString);
 				
-				UpdateConclusion(QuantityType.ThdAndFundU, r.Passed, reportSummary);
+				UpdateConclusion(QuantityType.VoltageTHD, r.Passed, reportSummary);
 				
 			}
 			
@@ -686,9 +687,9 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			IDictionary<QuantityType, IList<PQCriteria>> criteriaDict, IReportSummary reportSummary)
 		{
 			IEnumerable<PQChannel> channels = rec.PQRecord.PQChannels.Where(x =>
-				x.QuantityInfo.QuantityType == QuantityType.Signal &&
+				x.QuantityInfo.QuantityType == QuantityType.Signaling &&
 				x.QuantityInfo.AdditionalInfo.SignalingIndex == signallingNr &&
-				x.QuantityInfo.PhaseType == PhaseType.L1N);
+				x.QuantityInfo.PhaseType == PhaseType.Phase);
 				
 			IDictionary<int, EN50160SignallingRow> rows = new Dictionary<int, EN50160SignallingRow>();
 
@@ -739,7 +740,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 					if (!rows.TryGetValue(time, out EN50160SignallingRow item)) {
 						item = new EN50160SignallingRow()
 						{
-							SignallingFrequency = chan.QuantityInfo.AdditionalInfo.SignalingFrequency + " " + Localization.GetUnit(Unit.Frequency),
+							SignallingFrequency = chan.QuantityInfo.AdditionalInfo.SignalingFrequency + " " + Localization.GetUnit(Unit.Hertz),
 							StartTime = startTime,
 							StopTime = timeKey.ToString(CultureInfo.CurrentCulture)					
 						};
@@ -749,7 +750,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 					double value = allDataFromDay / (allDataFromDay + limitDataFromDay) * 100f;
 					item.SetValue(chan.QuantityInfo.PhaseNumber, _renderer.DoubleToString(value) + " %");
 				
-					KeyValuePair<QuantityType, IList<PQCriteria>> criteria = criteriaDict.FirstOrDefault(x => x.Key == QuantityType.Signal);
+					KeyValuePair<QuantityType, IList<PQCriteria>> criteria = criteriaDict.FirstOrDefault(x => x.Key == QuantityType.Signaling);
 				
 					double percentCrit = criteria.Value.Select(x => x.PercentOfIntervalsToConsider).First();
 					if (value >= percentCrit)
@@ -821,7 +822,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				yield return row;
 			}
 			
-			IList<PQCriteria> harmonicCrit = criteriaDict.GetOrDefault(QuantityType.ThdAndFundU);
+			IList<PQCriteria> harmonicCrit = criteriaDict.GetOrDefault(QuantityType.VoltageTHD);
 
 			if (harmonicCrit is null)
 			{
@@ -837,7 +838,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			harmonicCriteriaList.Sort(i => i.QuantityInfo.HarmonicNumber);
 			
-			IList<PQCriteriaResult> resultList = resultsDict.GetOrDefault(QuantityType.ThdAndFundU).Coalesce(() => new List<PQCriteriaResult>());			 
+			IList<PQCriteriaResult> resultList = resultsDict.GetOrDefault(QuantityType.VoltageTHD).Coalesce(() => new List<PQCriteriaResult>());			 
 			
 			int[] resultHarmonics = harmonicCriteriaList.Select(v => v.QuantityInfo.HarmonicNumber).ToArray();
 			
@@ -858,7 +859,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 					string value = _renderer.DoubleToString(r.MaxPositiveError) + " %";
 					row2.SetPassFail(phaseNo, status);
 					row2.SetValue(phaseNo, value);
-					UpdateConclusion(QuantityType.ThdAndFundU, r.Passed, reportSummary);
+					UpdateConclusion(QuantityType.VoltageTHD, r.Passed, reportSummary);
 				}
 				
 				yield return row2;

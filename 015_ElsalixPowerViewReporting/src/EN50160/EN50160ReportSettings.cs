@@ -48,11 +48,11 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
             // These defaults go through the setters, so StartDay also sets the read-only state of
             // the period fields at construction.
-            ReportSettingsConnection = En50160ReportParameters.ConnType._415vSlE3;
-            ReportSettingsNormal = En50160ReportParameters.Conditions.NormalConditions;
-            ReportSettingsIncludeGraphType = En50160ReportParameters.EventGraphType.StandardEvents;
+            ReportSettingsConnection = En50160ReportParameters.ConnType.Synchronous;
+            ReportSettingsNormal = En50160ReportParameters.Conditions.Normal;
+            ReportSettingsIncludeGraphType = En50160ReportParameters.EventGraphType.ITIC;
             StartDay = LocalizedStartDay.NextDay;
-            Direction = En50160ReportParameters.Direction.Upstream;
+            Direction = En50160ReportParameters.Direction.Consumed;
         }
 
         /// <summary>

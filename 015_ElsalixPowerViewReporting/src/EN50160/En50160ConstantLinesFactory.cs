@@ -24,20 +24,20 @@ namespace Elsalix.PowerView.Reporting.EN50160
         public IEnumerable<IConstantLine> GetConstantLines(QuantityType quantityType, UnitInfo unitInfo) 
         {
             switch (quantityType) {
-                case QuantityType.URMS12:
+                case QuantityType.Voltage:
                     return GetVoltageLines(unitInfo);
 
-                case QuantityType.Freq:
-                case QuantityType.FreqRaw:
+                case QuantityType.Frequency:
+                case QuantityType.Frequency10s:
                     return GetFrequencyLines();
 
-                case QuantityType.Pst:
+                case QuantityType.FlickerPST:
                     return GetFlickerLines();
                     
-                case QuantityType.VoltUnbalance:
+                case QuantityType.NegativeSequenceVoltageRatio:
                     return GetVoltageUnbalanceLines();
 
-                case QuantityType.VoltUnsym:
+                case QuantityType.VoltageUnsymmetryNegative:
                     return GetVoltageUnsymmetryLines();
 
                 case QuantityType.DphiPtot:
@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
         private IEnumerable<IConstantLine> GetFlickerLines() 
         {
             // SingleOrDefault throws if more than one Pst criterion exists; none gives no line.
-            var p = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Pst).SingleOrDefault();
+            var p = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.FlickerPST).SingleOrDefault();
             if (p != null) {
                 yield return new ValueLine(p.ReferenceValue + p.MaxThreshold, Colors[ConstantLinesFactoryBase.Limit.Inner]);
             }
@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
         private IEnumerable<IConstantLine> GetVoltageUnsymmetryLines() 
         {
-            var vunsym = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltUnsym).SingleOrDefault();
+            var vunsym = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltageUnsymmetryNegative).SingleOrDefault();
             if (vunsym != null) {
                 yield return new ValueLine(vunsym.ReferenceValue + vunsym.MaxThreshold, Colors[ConstantLinesFactoryBase.Limit.Inner]);
             }
@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
         private IEnumerable<IConstantLine> GetVoltageUnbalanceLines() 
         {
-            var vunsym = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltUnbalance).SingleOrDefault();
+            var vunsym = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceVoltageRatio).SingleOrDefault();
             if (vunsym != null) {
                 yield return new ValueLine(vunsym.ReferenceValue + vunsym.MaxThreshold, Colors[ConstantLinesFactoryBase.Limit.Inner]);
             }
@@ -88,7 +88,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
         private IEnumerable<IConstantLine> GetVoltageLines(UnitInfo unitInfo) 
         {
             // ToList gives a local copy, so the removals below leave the provider's list intact.
-            var voltages = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.URMS12).ToList();
+            var voltages = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage).ToList();
 
             // Walks backwards so removing an element does not shift the ones still to be visited.
             for (int i = voltages.Count - 1; i >= 0; i--) {
@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
         private IEnumerable<IConstantLine> GetFrequencyLines() 
         {
             // Only Freq criteria are read, also when the chart asked for FreqRaw.
-            var frequencies = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Freq).ToList();
+            var frequencies = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).ToList();
             for (int i = frequencies.Count - 1; i >= 0; i--) {
                 var frequency = frequencies.ElementAt(i);
                 // Frequency criteria are checked for exclusion against 0 rather than the nominal

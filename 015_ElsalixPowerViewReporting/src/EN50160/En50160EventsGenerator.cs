@@ -58,10 +58,10 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		{
 			var scaler = new BasicScaler();
 			// Throws when the criteria list has no supply-voltage entry.
-			var criteria = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.SupplyVoltage);
+			var criteria = criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage);
 			// The reference voltage is rescaled to plain volts before residual-voltage classes are
 			// applied.
-			var criteriaValueInVolts = scaler.ChangePrefix(criteria.UnitInfo.UnitPrefix, (float)criteria.ReferenceValue, UnitPrefix.Count);
+			var criteriaValueInVolts = scaler.ChangePrefix(criteria.UnitInfo.UnitPrefix, (float)criteria.ReferenceValue, UnitPrefix.None);
 
 			var durations = GetDurations(type, criteriaProvider);
 			var classes = EN50160DefaultCriteriaProvider.GetEventResidualVoltageClassesInPercent(type);
@@ -86,7 +86,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				var threshold = isA3Device
 					? rec.PQRecordProperties.ActualSettingsUsed.InterruptTreshold * 100
 					: rec.PQRecordProperties.ActualSettingsUsed.InterruptPercentage;
-				yield return new StiVariable("Interruptions_Threshold", GetValueWithUnit(threshold, Unit.Percentage));
+				yield return new StiVariable("Interruptions_Threshold", GetValueWithUnit(threshold, Unit.Percent));
 				// The first duration range ends at the long-interruption threshold, so its upper
 				// bound is that threshold.
 				var timeString = GetDurationShort(TimeSpan.FromMilliseconds(durations.First().To));

@@ -27,15 +27,15 @@ namespace Elsalix.PowerView.Reporting.EN50160 {
         /// Only these quantities are accepted; setting any other key throws KeyNotFoundException.
         /// </summary>
         private readonly Dictionary<QuantityType, ResultType> _passed = new Dictionary<QuantityType, ResultType>(){
-            { QuantityType.Freq            , ResultType.NotMeasured },
-            { QuantityType.URMS12          , ResultType.NotMeasured },
-            { QuantityType.Pst             , ResultType.NotMeasured },
+            { QuantityType.Frequency            , ResultType.NotMeasured },
+            { QuantityType.Voltage          , ResultType.NotMeasured },
+            { QuantityType.FlickerPST             , ResultType.NotMeasured },
             { QuantityType.VoltageDip      , ResultType.NotMeasured },
-            { QuantityType.Harm_UThdSFs    , ResultType.NotMeasured },
+            { QuantityType.VoltageTHD    , ResultType.NotMeasured },
             { QuantityType.Inet            , ResultType.NotMeasured },
-            { QuantityType.VoltUnsym       , ResultType.NotMeasured },
+            { QuantityType.VoltageUnsymmetryNegative       , ResultType.NotMeasured },
             { QuantityType.MarkedVoltages  , ResultType.NotMeasured },
-            { QuantityType.VoltUnbalance   , ResultType.NotMeasured },
+            { QuantityType.NegativeSequenceVoltageRatio   , ResultType.NotMeasured },
             { QuantityType.DphiPtot        , ResultType.NotMeasured },
         };
 

@@ -69,11 +69,11 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		{
 			switch (_voltageType)
 			{
-				case VoltageType.LowVoltage:
+				case VoltageType.VoltageLow:
 					return "4";
-				case VoltageType.MediumVoltage:
+				case VoltageType.VoltageMedium:
 					return "5";
-				case VoltageType.HighVoltage:
+				case VoltageType.VoltageHigh:
 				default:
 					return "6";
 			}
@@ -87,11 +87,11 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		{
 			switch (type)
 			{
-				case VoltageType.LowVoltage:
+				case VoltageType.VoltageLow:
 					return Localization.GetString("LowVoltShort");
-				case VoltageType.MediumVoltage:
+				case VoltageType.VoltageMedium:
 					return Localization.GetString("MedVoltShort");
-				case VoltageType.HighVoltage:
+				case VoltageType.VoltageHigh:
 				default:
 					return Localization.GetString("HighVoltShort");
 			}

@@ -129,7 +129,7 @@ namespace Elsalix.PowerView.Reporting.Energy
             return new Tariff(EnergyResources.TestTariff, 
                               new PeriodInfo(RecurrencePatternElementType.Dummy, DateTime.MinValue, DateTime.MinValue.AddTicks(863999999999)), 
                               0.1m, 
-                              new UnitInfo(Unit.Pieces, UnitPrefix.kilo), 
+                              new UnitInfo(Unit.Pieces, UnitPrefix.Kilo), 
                               TariffPriority.Base, 
                               "");
         }

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 // The channel copies the phase type and number so each deviation series stays tied
                 // to its source phase.
                 var pqChannel = PQChannelBuilder.StartBuilding()
-                                                .WithQuantityType(QuantityType.VoltageDeltaUdin)
+                                                .WithQuantityType(QuantityType.DeltaVoltage)
                                                 .WithPhaseType(p.QuantityInfo.PhaseType)
                                                 .WithPhaseNumber(p.QuantityInfo.PhaseNumber)
                                                 .Build();
@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 // Percent series: 11.5 deviation against a 230 reference gives 5 percent.
                 var measurement = PQMeasurementBuilder.StartBuilding()
                                                       .WithIntervalType(IntervalType.Individual)
-                                                      .WithQuantityType(QuantityType.VoltageDeltaUdin)
+                                                      .WithQuantityType(QuantityType.DeltaVoltage)
                                                       .WithUnit(Unit.Percent)
                                                       .WithData(p.AllDeltas.OrderBy(x => x.OriginalIndex).Select(x => (float)(x.Value * 100) / (float)threshold).ToArray())
                                                       .Build();
@@ -39,7 +39,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 // The same deviations, unscaled, in the quantity's default unit.
                 var absoluteMeasurement = PQMeasurementBuilder.StartBuilding()
                                       .WithIntervalType(IntervalType._3Seconds)
-                                      .WithQuantityType(QuantityType.VoltageDeltaUdin)
+                                      .WithQuantityType(QuantityType.DeltaVoltage)
                                       .WithDefaultUnit()
                                       .WithData(p.AllDeltas.OrderBy(x => x.OriginalIndex).Select(x => x.Value).ToArray())
                                       .Build();

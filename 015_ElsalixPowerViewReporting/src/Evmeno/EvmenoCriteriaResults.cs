@@ -80,22 +80,22 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
             // The limits are a percent of the nominal frequency, so at 60 Hz a limit of 0.6 means
             // 0.36 Hz.
-            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency, PhaseType.Na, 0, IntervalType.TenSeconds),
-                new UnitInfo(Unit.PercentOfNominal), nominalFrequency, -0.6, 0.6, 99);
+            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined, 0, IntervalType.TenSeconds),
+                new UnitInfo(Unit.Percent), nominalFrequency, -0.6, 0.6, 99);
 
-            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.EvmenoFrecuenciaSubita, PhaseType.Na, 0, IntervalType.TenSeconds),
-                new UnitInfo(Unit.PercentOfNominal), nominalFrequency, -1, 1, 100);
+            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.EvmenoFrecuenciaSubita, PhaseType.Undefined, 0, IntervalType.TenSeconds),
+                new UnitInfo(Unit.Percent), nominalFrequency, -1, 1, 100);
 
             // The three unbalance criteria differ only in the index, 1, 2 and 3, and each one is
             // evaluated over ten-minute intervals.
             var pc3 =
-                new PQCriteria(new QuantityInfo(QuantityType.ThreePhaseVUnbalanceZe, 0, 1, IntervalType.TenMinutes), UnitInfo.Empty,
+                new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 1, IntervalType.TenMinutes), UnitInfo.Empty,
                     0, 0, 1, 95);
 
-            var pc4 = new PQCriteria(new QuantityInfo(QuantityType.ThreePhaseVUnbalanceZe, 0, 2, IntervalType.TenMinutes), UnitInfo.Empty,
+            var pc4 = new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 2, IntervalType.TenMinutes), UnitInfo.Empty,
                 0, 0, 1, 95);
 
-            var pc5 = new PQCriteria(new QuantityInfo(QuantityType.ThreePhaseVUnbalanceZe, 0, 3, IntervalType.TenMinutes), UnitInfo.Empty,
+            var pc5 = new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 3, IntervalType.TenMinutes), UnitInfo.Empty,
                 0, 0, 1, 95);
 
             var criteria = new[] { pc1, pc2, pc3, pc4, pc5 };

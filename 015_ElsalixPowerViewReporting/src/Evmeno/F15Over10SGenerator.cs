@@ -27,14 +27,14 @@ namespace Elsalix.PowerView.Reporting.Evmeno
             if (aggregate)
                 values = values.Where((x, i) => i < record.ParentPQDataSingleRecord.PQTimeAxis.ActualDateTime.Length);
 
-            var resultChannel = PQChannelBuilder.StartBuilding().WithQuantityType(QuantityType.IndividualF15Over10Seconds).WithPhaseType(measurement.QuantityInfo.PhaseType).WithPhaseNumber(measurement.QuantityInfo.PhaseNumber).Build();
+            var resultChannel = PQChannelBuilder.StartBuilding().WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithPhaseType(measurement.QuantityInfo.PhaseType).WithPhaseNumber(measurement.QuantityInfo.PhaseNumber).Build();
 
             var nominalFrequency = record.ParentPQDataSingleRecord.PQRecordProperties.ActualSettingsUsed.NominalFrequency;
 
-            var hzmeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType._3Seconds).WithQuantityType(QuantityType.IndividualF15Over10Seconds).WithDefaultUnit().WithData(values.Select(x => x - (float)nominalFrequency).ToArray()).Build();
+            var hzmeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType._3Seconds).WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithDefaultUnit().WithData(values.Select(x => x - (float)nominalFrequency).ToArray()).Build();
             // Percent of nominal: 50.1 Hz against 50 Hz gives 0.2 percent; a zero nominal
             // frequency gives infinities or NaN.
-            var perCentMeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.Individual).WithQuantityType(QuantityType.IndividualF15Over10Seconds).WithUnit(Unit.Percent).WithData(values.Select(x => ((x - (float)nominalFrequency) / (float)nominalFrequency) * 100).ToArray()).Build();
+            var perCentMeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.Individual).WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithUnit(Unit.Percent).WithData(values.Select(x => ((x - (float)nominalFrequency) / (float)nominalFrequency) * 100).ToArray()).Build();
 
             resultChannel.AddMeasurement(hzmeasurement);
             resultChannel.AddMeasurement(perCentMeasurement);

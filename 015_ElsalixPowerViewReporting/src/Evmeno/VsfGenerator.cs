@@ -42,7 +42,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 // set first.
                 var threshold = Page3Controller.VsfPqResult.PQCriteria.ReferenceValue;
 
-                var percentMeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.None).WithQuantityType(QuantityType.VoltageSwells).WithDefaultUnit().WithData(Page3Controller.VsfPqResult.AllDeltas.OrderBy(x => x.OriginalIndex).Select(x => (float)(x.Value * 100) / (float)threshold).ToArray()).Build();
+                var percentMeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.Undefined).WithQuantityType(QuantityType.VoltageSwells).WithDefaultUnit().WithData(Page3Controller.VsfPqResult.AllDeltas.OrderBy(x => x.OriginalIndex).Select(x => (float)(x.Value * 100) / (float)threshold).ToArray()).Build();
                 resultChannel.AddMeasurement(percentMeasurement);
             }
 

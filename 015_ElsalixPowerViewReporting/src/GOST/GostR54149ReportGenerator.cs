@@ -101,7 +101,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 				{ udinType, ResultType.NotMeasured },
 				{ QuantityType.LineVoltageDistortion, ResultType.NotMeasured },
 				{ QuantityType.HarmonicU, ResultType.NotMeasured },
-				{ QuantityType.Pst, ResultType.NotMeasured },
+				{ QuantityType.FlickerPST, ResultType.NotMeasured },
 				{ QuantityType.Plt, ResultType.NotMeasured },
 			};
 		}
@@ -306,7 +306,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 				UpdateConclusion(QuantityType.VoltageDeviation, negResult);
 
 				var pairs = new Tuple<string, QuantityType>[] {
-					Tuple.Create("T7Pst{0}", QuantityType.Pst),
+					Tuple.Create("T7Pst{0}", QuantityType.FlickerPST),
 					Tuple.Create("T8Plt{0}", QuantityType.Plt),
 				};
 
@@ -323,7 +323,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			}
 
 			var limits = new Tuple<string, QuantityType>[] {
-				Tuple.Create("T7PstLimit", QuantityType.Pst),
+				Tuple.Create("T7PstLimit", QuantityType.FlickerPST),
 				Tuple.Create("T8PltLimit", QuantityType.Plt),
 			};
 

@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Reporting.GOST
             }
             _passed = new OrderedDictionary<QuantityType, ResultType>
             {
-                {QuantityType.VoltageValues_V, ResultType.NotMeasured},
+                {QuantityType.Voltage, ResultType.NotMeasured},
                 {QuantityType.VoltageHarmonicValues_Uh, ResultType.NotMeasured},
                 {plt, ResultType.NotMeasured},
                 {pst, ResultType.NotMeasured},

@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.Reporting.GOST
         public IEnumerable<IMeasurementInfo> GetResults(IEnumerable<IMeasurementInfo> measurements)
         {
             // Only 10-minute phase voltages count; entries with phase number 0 are skipped.
-            IEnumerable<IMeasurementInfo> measurements1 = measurements.Where(p => p.QuantityInfo.QuantityType == QuantityType.VoltageValues_V && p.IntervalType == IntervalType._10min && p.QuantityInfo.PhaseNumber > 0);
+            IEnumerable<IMeasurementInfo> measurements1 = measurements.Where(p => p.QuantityInfo.QuantityType == QuantityType.Voltage && p.IntervalType == IntervalType._10min && p.QuantityInfo.PhaseNumber > 0);
 
             foreach (IMeasurementInfo msm in measurements1)
             {

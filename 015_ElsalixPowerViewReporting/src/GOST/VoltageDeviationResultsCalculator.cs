@@ -20,8 +20,8 @@ namespace Elsalix.PowerView.Reporting.GOST
         {
             for (int ph = 1; ph <= 3; ph++)
             {
-                var voltagePosResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageDeviationPositive, PhaseType = phaseType, PhaseNo = ph, PercentIntervals = 100 });
-                var voltageNegResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageDeviationNegative, PhaseType = phaseType, PhaseNo = ph, PercentIntervals = 100 });
+                var voltagePosResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltagePositiveDeviationPerc, PhaseType = phaseType, PhaseNo = ph, PercentIntervals = 100 });
+                var voltageNegResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageNegativeDeviationPerc, PhaseType = phaseType, PhaseNo = ph, PercentIntervals = 100 });
 
                 var voltagePosLimit = voltagePosResult?.PQCriteria;
                 var voltageNegLimit = voltageNegResult?.PQCriteria;

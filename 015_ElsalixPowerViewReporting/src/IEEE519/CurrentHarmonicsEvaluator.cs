@@ -76,7 +76,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
         {
             var flagsProvider = this._rec.PQRecord.FlagsProvider;
             var currentHarmonicsChannels =
-                this._rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentHarmonics);
+                this._rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentHarmonic);
 
             var multiphaseInterrupts = new RecordMultiphaseEventsProvider.RecordInterruptsProvider(this._rec).GetMultiphase();
 
@@ -167,12 +167,12 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                 }
 
                 var pqChannel = new PQChannel(
-                    new QuantityInfo(QuantityType.CurrentHarmonics,
+                    new QuantityInfo(QuantityType.CurrentHarmonic,
                         PhaseType.Category2, 
                         harmonic.QuantityInfo.PhaseNumber, 
                         harmonic.QuantityInfo.IntervalType, 
                         harmonic.QuantityInfo.HarmonicNumber),
-                    new PQMeasurement(IntervalType.PowerROS, Unit.UnitA, newfloatArray)); 
+                    new PQMeasurement(IntervalType.PowerROS, Unit.Amps, newfloatArray)); 
 
                 // Channels run in parallel, so EffectivePerc ends up holding the value from
                 // whichever channel finished last.

@@ -73,7 +73,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 				}
 				_reportMain.Register(new Stimulsoft.Report.Dictionary.StiVariable("", "CurrHarmCriteria",
 					Localization.GetString("QTypeCurrent") + ": " + tddCalculator.TddCriteria.GetDescription() + ", " + tddCalculator.GetTddLimits().GetCriteriaString()));
-				_reportMain.Register(new Stimulsoft.Report.Dictionary.StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.Amp)));
+				_reportMain.Register(new Stimulsoft.Report.Dictionary.StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.Amps)));
 				// The transformer impedance and capacity bands only apply when Isc is calculated
 				// from transformer data, which is not the case for a fixed Isc or Isc < 20.
 				_reportMain.GetComponentByName("DataBandTrafoImp").Enabled = (_reportSettings.ShortCurrentType != ShortCurrentType.IscFixed) && (_reportSettings.ShortCurrentType != ShortCurrentType.IscLessThan20);
@@ -81,7 +81,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 				// With Isc < 20 no short-circuit current value is shown.
 				_reportMain.GetComponentByName("DataBandShortCurrent").Enabled = (_reportSettings.ShortCurrentType != ShortCurrentType.IscLessThan20);
 				var cc = _calculatorFactory.GetCalculator(_reportSettings).CalculateShortCircuitCurrent();
-				var iscText = Localization.GetValueWithUnit(cc, Unit.Amp);
+				var iscText = Localization.GetValueWithUnit(cc, Unit.Amps);
 				_reportMain.Register(new Stimulsoft.Report.Dictionary.StiVariable("", "Measurement_ShortCurrent", iscText));
 				List<SummaryRow> dailyReports = new();
 				List<SummaryRow> weeklyReports = new();

@@ -74,7 +74,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public PQChannel GetTdd(int phaseNo)
         {
-            var tddChannel = new PQChannel(new QuantityInfo(QuantityType.Tdd, PhaseType.SingleOrSplit, phaseNo,
+            var tddChannel = new PQChannel(new QuantityInfo(QuantityType.CurrentTDD, PhaseType.SingleOrSplit, phaseNo,
                 IntervalType.Maximal10m));
 
             // Only the first THD channel supplies the interval count. All THD channels with

@@ -53,11 +53,11 @@ namespace Elsalix.PowerView.Reporting.IEEE519
         {
             switch (this.QType)
             {
-                case QuantityType.VoltageHarmonics:
+                case QuantityType.VoltageHarmonic:
                     return 1;
                 case QuantityType.VoltageTHD:
                     return 2;
-                case QuantityType.CurrentHarmonics:
+                case QuantityType.CurrentHarmonic:
                     return 3;
                 case QuantityType.CurrentTDD:
                     return 4;

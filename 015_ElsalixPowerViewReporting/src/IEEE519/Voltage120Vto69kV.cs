@@ -20,8 +20,8 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public string GetDescription()
         {
-            return Localization.GetValueWithUnit(120, Unit.Volt) + " &lt; " + IEEE519CurrentResources.UBus + " &le; " +
-                   Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volt, UnitPrefix.Kilo));
+            return Localization.GetValueWithUnit(120, Unit.Volts) + " &lt; " + IEEE519CurrentResources.UBus + " &le; " +
+                   Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volts, UnitPrefix.Kilo));
         }
 
         public IEnumerable<TddLimit> GetCriteria()

@@ -24,9 +24,9 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public string GetDescription()
         {
-            return Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volt, UnitPrefix.Kilo)) + " &lt; " +
+            return Localization.GetValueWithUnit(69, new UnitInfo(Unit.Volts, UnitPrefix.Kilo)) + " &lt; " +
                    IEEE519CurrentResources.UBus + " &le; " +
-                   Localization.GetValueWithUnit(161, new UnitInfo(Unit.Volt, UnitPrefix.Kilo));
+                   Localization.GetValueWithUnit(161, new UnitInfo(Unit.Volts, UnitPrefix.Kilo));
         }
 
         public IEnumerable<TddLimit> GetCriteria()

@@ -35,17 +35,17 @@ namespace Elsalix.PowerView.Reporting.IEEE519
             if (Low <= 0)
             {
                 // Limits are held in volts and shown in kV, so a High of 69000 is passed as 69.
-                criteria += IEEE519VoltageResources.UBus + " ≤ " + PowerView.Presentation.Localization.GetValueWithUnit(High / 1000, new PQ.UnitInfo(PQ.Unit.Volt, PQ.UnitPrefix.Kilo));
+                criteria += IEEE519VoltageResources.UBus + " ≤ " + PowerView.Presentation.Localization.GetValueWithUnit(High / 1000, new PQ.UnitInfo(PQ.Unit.Volts, PQ.UnitPrefix.Kilo));
             }
             else if (High.Equals(double.MaxValue))
             {
                 // A High of double.MaxValue means there is no upper bound. The less-than sign is
                 // written as an HTML entity, unlike ≤.
-                criteria += PowerView.Presentation.Localization.GetValueWithUnit(Low / 1000, new PQ.UnitInfo(PQ.Unit.Volt, PQ.UnitPrefix.Kilo)) + " &lt; " + IEEE519VoltageResources.UBus;
+                criteria += PowerView.Presentation.Localization.GetValueWithUnit(Low / 1000, new PQ.UnitInfo(PQ.Unit.Volts, PQ.UnitPrefix.Kilo)) + " &lt; " + IEEE519VoltageResources.UBus;
             }
             else
             {
-                criteria += PowerView.Presentation.Localization.GetValueWithUnit(Low / 1000, new PQ.UnitInfo(PQ.Unit.Volt, PQ.UnitPrefix.Kilo)) + " &lt; " + IEEE519VoltageResources.UBus + " ≤ " + PowerView.Presentation.Localization.GetValueWithUnit(High / 1000, new PQ.UnitInfo(PQ.Unit.Volt, PQ.UnitPrefix.Kilo));
+                criteria += PowerView.Presentation.Localization.GetValueWithUnit(Low / 1000, new PQ.UnitInfo(PQ.Unit.Volts, PQ.UnitPrefix.Kilo)) + " &lt; " + IEEE519VoltageResources.UBus + " ≤ " + PowerView.Presentation.Localization.GetValueWithUnit(High / 1000, new PQ.UnitInfo(PQ.Unit.Volts, PQ.UnitPrefix.Kilo));
             }
             return criteria;
         }

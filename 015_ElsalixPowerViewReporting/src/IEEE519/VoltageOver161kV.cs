@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
         public string GetDescription()
         {
             return IEEE519CurrentResources.UBus + " > " +
-                   Localization.GetValueWithUnit(161, new UnitInfo(Unit.Volt, UnitPrefix.Kilo));
+                   Localization.GetValueWithUnit(161, new UnitInfo(Unit.Volts, UnitPrefix.Kilo));
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Reporting.Korean
             {
                 case StatisticalMethod.Iec61000_4_30:
                     return new CurrentUnbalance_Iec_61000_4_30();
-                case StatisticalMethod.Korean:
+                case StatisticalMethod.JobRegulatory:
                     return new CurrentUnbalance_Korean();
                 default:
                     throw new NotSupportedException($"Not supported for {statisticalMethod}");
@@ -34,9 +34,9 @@ namespace Elsalix.PowerView.Reporting.Korean
                 var qualityCalculator = new QualityCalculator(measurements);
 
                 // Calculating average of L1/L2/L3
-                var currRms10m_L1 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L1, QuantityType.I_rms, IntervalType.Value_10m, PhaseType.L1, UnitPrefix.None);
-                var currRms10m_L2 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L2, QuantityType.I_rms, IntervalType.Value_10m, PhaseType.L1, UnitPrefix.None);
-                var currRms10m_L3 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L3, QuantityType.I_rms, IntervalType.Value_10m, PhaseType.L1, UnitPrefix.None);
+                var currRms10m_L1 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L1, QuantityType.Current, IntervalType.Value_10m, PhaseType.Phase, UnitPrefix.None);
+                var currRms10m_L2 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L2, QuantityType.Current, IntervalType.Value_10m, PhaseType.Phase, UnitPrefix.None);
+                var currRms10m_L3 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L3, QuantityType.Current, IntervalType.Value_10m, PhaseType.Phase, UnitPrefix.None);
 
                 double currRmsAvg = (currRms10m_L1 + currRms10m_L2 + currRms10m_L3) / 3;
                 double maxCurrent = (new[] { currRms10m_L1, currRms10m_L2, currRms10m_L3 }).Max();

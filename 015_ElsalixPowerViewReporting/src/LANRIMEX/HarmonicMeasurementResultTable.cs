@@ -59,10 +59,10 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 		{
 			HarmonicMeasurementResult result = new HarmonicMeasurementResult();
 			result.SetString("Measurement", Localization.GetQuantityType(QuantityType.HarmCurr) + " ");
-			var max = GetMaxMeasurementValue(phase, QuantityType.HarmCurr, PhaseType.Total);
+			var max = GetMaxMeasurementValue(phase, QuantityType.HarmCurr, PhaseType.Totals);
 			int index = max.Item1;
 			float current = max.Item2;
-			result.SetString("Max", current.ToString("0.00 [" + Localization.GetUnit(Unit.Amp) + "]"));
+			result.SetString("Max", current.ToString("0.00 [" + Localization.GetUnit(Unit.Amps) + "]"));
 			// Takes THD at the index where the peak current occurred, not THD's own maximum. NaN
 			// when no matching THD series exists.
 			current = GetThd(phase, QuantityType.ThdiThdC, _phaseLogic.GetPhase(QuantityType.ThdiThdC), index);

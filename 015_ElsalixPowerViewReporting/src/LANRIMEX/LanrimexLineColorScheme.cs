@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
                     { QuantityType.Current1, "#3366cc" },
                     { QuantityType.Frequency2, "#3366cc" },
                     { QuantityType.PowerFactor2, "#3366cc" },
-                    { QuantityType.INeutralTotal, "#80aa00" },
+                    { QuantityType.Current, "#80aa00" },
                     { QuantityType.Current2, "#3366cc" }
                 };
 

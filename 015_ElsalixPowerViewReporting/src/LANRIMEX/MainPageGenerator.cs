@@ -51,7 +51,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
         }
         private void RegisterGeneralReportVariables()
         {
-            string lNominalVoltage = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.V);
+            string lNominalVoltage = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.Volts);
             // GetCalculator returns null until ShortCurrentType has been set on the settings, so
             // this line assumes that has happened.
             lNominalVoltage += HtmlHelper.TextSubscript(Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
@@ -67,13 +67,13 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_Connection", Localization.DescribePhaseWiring((_rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring)))); 
             _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_NominalFrequency", new PowerMasterFrequencyDescriptionProvider().GetDescription(_rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency)));
             _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_Impedance", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoImpedance, Unit.Percent)));
-            _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_Capacity", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VA, UnitPrefix.Kilo))));
+            _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_Capacity", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VoltAmps, UnitPrefix.Kilo))));
 
             // The short-circuit current is recalculated at generation time rather than read from
             // ManualIscEntry, so a fixed manual value does not appear here.
-            string lNominalCurrent = Localization.GetValueWithUnit(_reportSettings.GetCalculator().CalculateShortCircuitCurrent(), Unit.A);
+            string lNominalCurrent = Localization.GetValueWithUnit(_reportSettings.GetCalculator().CalculateShortCircuitCurrent(), Unit.Amps);
             _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_ShortCurrent", lNominalCurrent));
-            _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.A)));
+            _report.Dictionary.Variables.Add(new StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.Amps)));
 
             _report.Dictionary.Variables.Add(new StiVariable("", "Instrument_Name", _rec.PQRecordProperties.ActualInstrumentUsed.Name));
             _report.Dictionary.Variables.Add(new StiVariable("", "Instrument_Model", _rec.PQRecordProperties.ActualInstrumentUsed.Model));

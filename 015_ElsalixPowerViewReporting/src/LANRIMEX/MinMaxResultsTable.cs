@@ -208,7 +208,7 @@ public class MinMaxResultsTable
 
     private IEnumerable<MinMaxResultRow> GenerateVoltageAndCurrents()
     {
-        var voltageQuantities = _rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.PhaseUtoN);
+        var voltageQuantities = _rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.Voltage);
         var currentQuantities = _rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.Current);
         // Voltage channels are handled before current channels, in the order the record returns
         // them.

@@ -22,14 +22,14 @@ public class PhaseDiagramTable
         var referenceAngle = _referenceVectorProvider.GetReferenceValue(vectors, reference);
         // Any vector that is not a phase voltage or a current is skipped, though it can still
         // serve as the reference.
-        foreach (var vector in vectors.Where(x => x.QuantityInfo.QuantityType == QuantityType.PhaseUtoN || x.QuantityInfo.QuantityType == QuantityType.Current))
+        foreach (var vector in vectors.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage || x.QuantityInfo.QuantityType == QuantityType.Current))
         {
             var row = new PhaseValueRow();
             var angle = Localization.GetVectorAbs(vector.Angle + referenceAngle);
             var rstValue = LanrimexResources.ResourceManager.GetString(vector.QuantityInfo.PhaseType + _phaseToRstMapper.Get(vector.QuantityInfo) + "SmallCaps");
             row.SetString("Measurement", Localization.GetSymbolOnly(vector.QuantityInfo) + rstValue);
             row.SetWithUnit("Value", vector.AbsoluteValue, vector.UnitInfo);
-            row.SetWithUnit("Angle", angle, new UnitInfo(Unit.Degree));
+            row.SetWithUnit("Angle", angle, new UnitInfo(Unit.Degrees));
             yield return row;
         }
     }

@@ -30,7 +30,7 @@ public class ReportMeasurementResultsLineTable
     {
         var rms = new RootMeanSquareCalc();
         var row = new MeasurementResultLineRow();
-        var quantityString = Localization.GetQuantityType(QuantityType.PhaseUtoN) + " (" + Localization.GetString("VoltagePhaseLL") + ")" + " [" + Localization.GetUnit(Unit.Volt, UnitPrefix.Null) + "]";
+        var quantityString = Localization.GetQuantityType(QuantityType.Voltage) + " (" + Localization.GetString("VoltagePhaseLL") + ")" + " [" + Localization.GetUnit(Unit.Volts, UnitPrefix.None) + "]";
         row.SetString("Measurement", quantityString);
         // Phase numbers are assumed to run 1..GetLineCount with no gaps. A missing line phase
         // makes First throw.
@@ -40,7 +40,7 @@ public class ReportMeasurementResultsLineTable
             var intervals = _ria.GetInterval(f.AsArray, _dummyCalc);
             // The RMS is taken over the aggregated intervals and then rescaled to no prefix. For
             // example, 0.4 with a kilo prefix becomes 400.
-            var rmsVal = _scaler.ChangePrefix(f.UnitInfo.UnitPrefix, (float)rms.Calculate(intervals), UnitPrefix.Null);
+            var rmsVal = _scaler.ChangePrefix(f.UnitInfo.UnitPrefix, (float)rms.Calculate(intervals), UnitPrefix.None);
             // The column key is "Value" plus the mapped phase name, so the report template must
             // define a matching column for each line.
             row.Set("Value" + _phaseToRstMapper.Get(f.QuantityInfo), rmsVal);
@@ -50,6 +50,6 @@ public class ReportMeasurementResultsLineTable
 
     private PQMeasurement GetMeasurementByPhase(int phaseNo)
     {
-        return _rec.PQRecord.PQChannels.First(x => x.QuantityInfo.QuantityType == QuantityType.PhaseUtoN && x.QuantityInfo.PhaseNumber == phaseNo && x.QuantityInfo.PhaseType == PhaseType.Line).PQMeasurements.First(x => x.IntervalType == IntervalType._10SIntegrated);
+        return _rec.PQRecord.PQChannels.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseNumber == phaseNo && x.QuantityInfo.PhaseType == PhaseType.Line).PQMeasurements.First(x => x.IntervalType == IntervalType._10SIntegrated);
     }
 }

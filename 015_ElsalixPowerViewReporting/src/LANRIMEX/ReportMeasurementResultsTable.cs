@@ -34,10 +34,10 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
         {
             // This is a deferred query. It is evaluated again by the load-factor loop, which
             // therefore sees the same phases in the same order.
-            IEnumerable<IMeasurementInfo> currentData = _intervals.GetMeasurements().Where(x => x.QuantityInfo.QuantityType == QuantityType.FundCurrent && x.QuantityInfo.PhaseType == PhaseType.PhaseNeutral && x.IntervalType == IntervalType.ValueAggregated);
+            IEnumerable<IMeasurementInfo> currentData = _intervals.GetMeasurements().Where(x => x.QuantityInfo.QuantityType == QuantityType.FundCurrent && x.QuantityInfo.PhaseType == PhaseType.Phase && x.IntervalType == IntervalType.ValueAggregated);
             MeasurementResultRow rowCurrent = new MeasurementResultRow();
 
-            rowCurrent.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.FundCurrent, Unit.A));
+            rowCurrent.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.FundCurrent, Unit.Amps));
             foreach (var item in currentData)
             {
                 var data = _ria.GetInterval(item.Data, new DummyCalc());
@@ -63,28 +63,28 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
 
             MeasurementResultRow rowActivePower = new MeasurementResultRow();
-            rowActivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ActivePower, Unit.W, UnitPrefix.Kilo));
+            rowActivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ActivePower, Unit.Watts, UnitPrefix.Kilo));
             // FirstOrDefault returns null when no total active power series exists, and the next
             // line then throws when enumeration reaches this row.
-            var measurementActivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.TotalActivePower && x.QuantityInfo.PhaseType == PhaseType.Total && x.IntervalType == IntervalType.ValueAggregated);
+            var measurementActivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.ValueAggregated);
             var intervalActivePower = _ria.GetInterval(measurementActivePower.Data, new DummyCalc());
             var dataActivePower = _scaler.ChangePrefix(measurementActivePower.UnitInfo.UnitPrefix, intervalActivePower.MaxFinite(), UnitPrefix.Kilo);
             rowActivePower.Set("ValueTot", dataActivePower);
             yield return rowActivePower;
 
             var rowApparentPower = new MeasurementResultRow();
-            rowApparentPower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ApparentPower, Unit.VA, UnitPrefix.Kilo));
+            rowApparentPower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ApparentPower, Unit.VoltAmps, UnitPrefix.Kilo));
             // Unlike the other power rows, this one does not filter on phase type, and First
             // throws when nothing matches.
-            var measurementApparentPower = _intervals.GetMeasurements().First(x => x.QuantityInfo.QuantityType == QuantityType.TotalApparentPower && x.IntervalType == IntervalType.ValueAggregated);
+            var measurementApparentPower = _intervals.GetMeasurements().First(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower && x.IntervalType == IntervalType.ValueAggregated);
             var intervalApparentPower = _ria.GetInterval(measurementApparentPower.Data, new DummyCalc());
             var dataApparentPower = _scaler.ChangePrefix(measurementApparentPower.UnitInfo.UnitPrefix, intervalApparentPower.MaxFinite(), UnitPrefix.Kilo);
             rowApparentPower.Set("ValueTot", dataApparentPower);
             yield return rowApparentPower;
 
             var rowReactivePower = new MeasurementResultRow();
-            rowReactivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ReactivePower, Unit.Var, UnitPrefix.Kilo));
-            var measurementReactivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.TotalReactivePower && x.QuantityInfo.PhaseType == PhaseType.Total && x.IntervalType == IntervalType.ValueAggregated);
+            rowReactivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ReactivePower, Unit.VoltAmpsReactive, UnitPrefix.Kilo));
+            var measurementReactivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ReactivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.ValueAggregated);
             var intervalReactivePower = _ria.GetInterval(measurementReactivePower.Data, new DummyCalc());
             var dataReactivePower = _scaler.ChangePrefix(measurementReactivePower.UnitInfo.UnitPrefix, intervalReactivePower.MaxFinite(), UnitPrefix.Kilo);
             rowReactivePower.Set("ValueTot", dataReactivePower);

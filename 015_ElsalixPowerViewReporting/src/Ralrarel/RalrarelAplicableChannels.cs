@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
                 var phaseProvider = record.GetPhaseType();
                 // Keeps only the numbered phases of the record's phase type. Phase 0 is excluded.
                 return record.PQRecord.PQChannels
-                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage_Phase_RMS
+                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage
                                          && x.QuantityInfo.PhaseType == phaseProvider
                                          && x.QuantityInfo.PhaseNumber != 0);
             }
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
                 // Generated energy keeps only phase-0 channels, which holds for the current
                 // channels too.
                 return record.PQRecord.PQChannels
-                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current_RMS
+                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current
                                          || x.QuantityInfo.QuantityType == QuantityType.Apparent_RMS_Energy_Interval
                                          || x.QuantityInfo.QuantityType == QuantityType.Positive_Active_RMS_Energy_Bins
                                          || x.QuantityInfo.QuantityType == QuantityType.Positive_Active_RMS_Energy_Interval)
@@ -83,7 +83,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
             {
                 // Consumed energy uses the Negative_ energy quantities, also limited to phase 0.
                 return record.PQRecord.PQChannels
-                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current_RMS
+                             .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current
                                          || x.QuantityInfo.QuantityType == QuantityType.Negative_Apparent_RMS_Energy_Interval
                                          || x.QuantityInfo.QuantityType == QuantityType.Negative_Active_RMS_Energy_Bins
                                          || x.QuantityInfo.QuantityType == QuantityType.Negative_Active_RMS_Energy_Interval)

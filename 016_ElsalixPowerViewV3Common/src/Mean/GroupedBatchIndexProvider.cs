@@ -5,7 +5,6 @@ using System.Linq;
 using Itenso.TimePeriod;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.V3.Common.MeanProcessors;
 
 namespace Elsalix.PowerView.V3.Common.Mean
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elsalix.PowerView.V3.Common.MeanProcessors;
 
 namespace Elsalix.PowerView.V3.Common.Mean
 {

@@ -86,14 +86,13 @@ namespace Elsalix.PowerView.V3.Common.Native
 		}
 
 		/// <summary>
-		/// LoadLibrary failure gives an invalid handle object, not null, so this returns true even
-		/// when loading failed; check DllAddress.IsInvalid for that.
+		/// False when the library could not be loaded (LoadLibrary gives an invalid handle, not null).
 		/// </summary>
 		public bool TryInitializeAddress()
 		{
 			DllAddress = Kernel32Methods.LoadLibrary(_pathResolver.Get(_strVersion));
 
-			return DllAddress != null;
+			return DllAddress != null && !DllAddress.IsInvalid;
 		}
 
 		/// <summary>

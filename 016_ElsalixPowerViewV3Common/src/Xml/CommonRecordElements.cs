@@ -8,14 +8,14 @@ namespace Elsalix.PowerView.V3.Common.Xml
     // class of the same name of their own use these.
 
     /// <summary>One sample, harmonic or count, written as the element text.</summary>
-    public class v
+    [XmlType(AnonymousType = true)] public class v
     {
         [XmlText]
         public string Value { get; set; }
     }
 
     /// <summary>A count per phase in the event statistics.</summary>
-    public class N
+    [XmlType(AnonymousType = true)] public class N
     {
         [XmlText]
         public string Value { get; set; }
@@ -31,11 +31,11 @@ namespace Elsalix.PowerView.V3.Common.Xml
         public string type { get; set; }
     }
 
-    public class DPF : PF { }
+    [XmlType(AnonymousType = true)] public class DPF : PF { }
 
-    public class tgF : PF { }
+    [XmlType(AnonymousType = true)] public class tgF : PF { }
 
-    public class FLICKER
+    [XmlType(AnonymousType = true)] public class FLICKER
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string P_INST { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string P_ST { get; set; }
@@ -71,10 +71,10 @@ namespace Elsalix.PowerView.V3.Common.Xml
     }
 
     /// <summary>Power and energy of the interval in progress.</summary>
-    public class POWER_ENERGY_CURRENT : POWER_ENERGY { }
+    [XmlType(AnonymousType = true)] public class POWER_ENERGY_CURRENT : POWER_ENERGY { }
 
     /// <summary>Power and energy of the last finished interval.</summary>
-    public class POWER_ENERGY_LAST : POWER_ENERGY { }
+    [XmlType(AnonymousType = true)] public class POWER_ENERGY_LAST : POWER_ENERGY { }
 
     /// <summary>A time as the instrument writes it; read with SystemExtensions.ConvertTimeStructure.</summary>
     public class TimeStructure
@@ -87,13 +87,13 @@ namespace Elsalix.PowerView.V3.Common.Xml
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string sec { get; set; }
     }
 
-    public class START_TIME : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class START_TIME : TimeStructure { }
 
-    public class END_TIME : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class END_TIME : TimeStructure { }
 
-    public class TRIG_TIME : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class TRIG_TIME : TimeStructure { }
 
-    public class DATE_TIME : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class DATE_TIME : TimeStructure { }
 
-    public class TIME_FIRST_PACKET : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class TIME_FIRST_PACKET : TimeStructure { }
 }

@@ -175,9 +175,9 @@ namespace DravoTec.WinForms.Internal.UI
             });
             PersistenceHelper.EnumToCombo(this.gridStyleCombo, typeof(DashStyle));
             this.gridStyleCombo.Items.RemoveAt(this.gridStyleCombo.Items.Count - 1);
-            PersistenceHelper.EnumToCombo(this.gridWeightCombo, 1, 5);
+            ComboBoxFiller.Fill(this.gridWeightCombo, 1, 5);
             PersistenceHelper.EnumToCombo(this.tickmarkCombo, typeof(TickMark));
-            PersistenceHelper.EnumToCombo(this.labelAngleCombo, this.ambient, "Label{0}", 3);
+            ComboBoxFiller.Fill(this.labelAngleCombo, this.ambient, "Label{0}", 3);
             this.gridStyleCombo.DrawMode = DrawMode.OwnerDrawFixed;
             this.gridWeightCombo.DrawMode = DrawMode.OwnerDrawFixed;
             this.formatCombo.DrawMode = DrawMode.OwnerDrawFixed;
@@ -257,11 +257,11 @@ namespace DravoTec.WinForms.Internal.UI
             ValueFormat labelsFormat = this.axis.LabelsFormat;
             if (labelsFormat.IsDateTime)
             {
-                PersistenceHelper.EnumToCombo(this.formatCombo, 5, 8);
+                ComboBoxFiller.Fill(this.formatCombo, 5, 8);
             }
             else
             {
-                PersistenceHelper.EnumToCombo(this.formatCombo, 0, 4);
+                ComboBoxFiller.Fill(this.formatCombo, 0, 4);
             }
             this.formatCombo.SelectedIndexChanged -= new EventHandler(this.OnFormatSelected);
             this.formatCombo.SelectedIndex = (labelsFormat.IsDateTime ? ((int)labelsFormat.Format - 5) : (int)labelsFormat.Format);

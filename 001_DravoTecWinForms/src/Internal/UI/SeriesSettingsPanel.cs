@@ -207,7 +207,7 @@ namespace DravoTec.WinForms.Internal.UI
                 typeof(System.Drawing.Drawing2D.DashStyle));
             this.comboBorderStyle.Items.RemoveAt(this.comboBorderStyle.Items.Count - 1);
 
-            PersistenceHelper.EnumToCombo(
+            ComboBoxFiller.Fill(
                 this.comboBorderWeight, 
                 1, 5);        
 

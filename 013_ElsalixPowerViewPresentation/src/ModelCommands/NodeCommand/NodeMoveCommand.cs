@@ -4,6 +4,7 @@ namespace Elsalix.PowerView.Presentation.ModelCommands.NodeCommand
 	using System.Collections.Generic;
 
 	using Elsalix.PowerView.Presentation.Commands;
+	using static Elsalix.PowerView.Presentation.TreeModel.NodeTypeExtensions;
 	using Elsalix.PowerView.Presentation.ModelCommands.SitesCommand;
 	using Elsalix.PowerView.Presentation.ModelCommands.SubSitesCommand;
 

@@ -524,7 +524,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 
       foreach (var child in RecNode.GetAllChildViews())
       {
-        if ((child.DataNodeType & DataNodeType.LongWaveformWin) > 0)
+        if ((child.DataNodeType & DataNodeType.TriggeredData) > 0)
         {
           result.Add(new WaveformWindowDataNodeView(this, child));
         }
@@ -539,7 +539,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 
       foreach (var child in RecNode.GetSelectedChildViews())
       {
-        if ((child.DataNodeType & DataNodeType.LongWaveformWin) > 0)
+        if ((child.DataNodeType & DataNodeType.TriggeredData) > 0)
         {
           result.Add(new WaveformWindowDataNodeView(this, child));
         }

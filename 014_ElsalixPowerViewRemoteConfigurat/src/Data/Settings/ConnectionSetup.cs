@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.RemoteConfiguration.Data.Settings
     public class ConnectionSetup : NotifyPropertyChangedBase
     {
         private QuantityType _syncChannel = QuantityType.Demodulated;
-        private PhaseWiring _phaseWiring = PhaseWiring.ThreePh;
+        private PhaseWiring _phaseWiring = PhaseWiring.FourWire;
         private int _currentPercentRange, _voltageRange, _systemFrequency;
 
         public QuantityType SyncChannel { get { return _syncChannel; } set { if (value != _syncChannel) { _syncChannel = value; OnPropertyChanged(); } } }

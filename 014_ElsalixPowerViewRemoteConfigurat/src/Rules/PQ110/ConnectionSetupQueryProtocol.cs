@@ -20,10 +20,10 @@ namespace Elsalix.PowerView.RemoteConfiguration.Rules.PQ110
                                                          QuantityType.Demodulated,
                                                          QuantityType.Modulated),
                                                    Map.Field("PhaseWiring").Distinct("0", "1", "2", "3").To(
-                                                         PhaseWiring.ThreePh,
-                                                         PhaseWiring.SinglePh,
-                                                         PhaseWiring.TwoPh,
-                                                         PhaseWiring.Invalid),
+                                                         PhaseWiring.FourWire,
+                                                         PhaseWiring.OneWire,
+                                                         PhaseWiring.TwoWire,
+                                                         PhaseWiring.Unknown),
                                                    Map.Field("CurrentPercentRange"),
                                                    Map.Field("VoltageRange"),
                                                    Map.Field("SystemFrequency")

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
         {
             // UHar always uses 10-second intervals; for example 10 minutes gives 600 / 10 + 1 =
             // 61, whatever duration was given.
-            return qType == QuantityType.UHar
+            return qType == QuantityType.VoltageHarmonic
                 ? (int) (timeSpan.TotalSeconds / 10) + 1
                 : (int) (timeSpan.TotalSeconds / _durationS) + 1;
         }

@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 return new RequirementRowLimitedFactory(qType, renderer, intervalCounter, _passFailString);
             }
 
-            if (qType == QuantityType.UHar || qType == QuantityType.IHar) {
+            if (qType == QuantityType.VoltageHarmonic || qType == QuantityType.IHar) {
                 return new RequirementRowFullFactory(qType, renderer, _passFailString);
             }
 

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			// the chart series come out in phase order.
 			var currents = _intervalsProvider
 				.GetPlottableMeasurements()
-				.Where(x => x.QuantityInfo.QuantityType == QuantityType.In && x.IntervalType == IntervalType.AggrP95)
+				.Where(x => x.QuantityInfo.QuantityType == QuantityType.Current && x.IntervalType == IntervalType.AggrP95)
 				.OrderBy(x => x.QuantityInfo.PhaseNumber);
 
 			PlotChart(currents);

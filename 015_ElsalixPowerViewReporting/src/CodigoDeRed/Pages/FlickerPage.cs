@@ -51,10 +51,10 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			// its own entry, Pst first and then Plt.
 			var imageCriteria = new ImageCriteria(_report);
 
-			imageCriteria.Register(GetCriteria(QuantityType.Pst));
+			imageCriteria.Register(GetCriteria(QuantityType.FlickerPST));
 			imageCriteria.Register(GetCriteria(QuantityType.Plt));
 
-			PlotChart(QuantityType.Pst);
+			PlotChart(QuantityType.FlickerPST);
 			PlotChart(QuantityType.Plt);
 
 			RegisterResults();
@@ -62,13 +62,13 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 
 		private void RegisterResults()
 		{
-			SmartQUList<PQCriteriaResult> pstResults = _results.Results.FilterByQuantity(QuantityType.Pst);
+			SmartQUList<PQCriteriaResult> pstResults = _results.Results.FilterByQuantity(QuantityType.FlickerPST);
 			SmartQUList<PQCriteriaResult> pltResults = _results.Results.FilterByQuantity(QuantityType.Plt);
 
 			var factory = new RequirementRowFactory();
 			// Both rows use the "Normal" requirement variant with index 0, each checked against
 			// the results for its own quantity.
-			var pstRow = factory.GetRequirementRow(QuantityType.Pst, "Normal", 0).GetRow(pstResults);
+			var pstRow = factory.GetRequirementRow(QuantityType.FlickerPST, "Normal", 0).GetRow(pstResults);
 			var pltRow = factory.GetRequirementRow(QuantityType.Plt, "Normal", 0).GetRow(pltResults);
 
 			var rowList = new List<MeasurementRequirementRow> { pstRow, pltRow };

@@ -85,7 +85,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			// type.
 			string nominalVoltage = Localization.GetValueWithUnit(
 				_reportSettings.ReportSettingsBusVoltage / 1000,
-				new UnitInfo(Unit.V, UnitPrefix.k))
+				new UnitInfo(Unit.Volts, UnitPrefix.Kilo))
 				 + HtmlHelper.TextSubscript(Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_NominalVoltage", nominalVoltage));
 			// This variable goes through Register, while the others are added to the dictionary
@@ -98,10 +98,10 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Connection", _rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring.DescribePhaseWiring()));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_NominalFrequency", new PowerMasterFrequencyDescriptionProvider().GetDescription(_rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Impedance", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoImpedance, Unit.Percent)));
-			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Capacity", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VA, UnitPrefix.k))));
-			string shortCurrent = Localization.GetValueWithUnit(_reportSettings.ManualIscEntry, Unit.A);
+			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Capacity", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VoltAmps, UnitPrefix.Kilo))));
+			string shortCurrent = Localization.GetValueWithUnit(_reportSettings.ManualIscEntry, Unit.Amps);
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_ShortCurrent", shortCurrent));
-			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.A)));
+			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.Amps)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Instrument_Name", _rec.PQRecordProperties.ActualInstrumentUsed.Name));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Instrument_Model", _rec.PQRecordProperties.ActualInstrumentUsed.Model));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Instrument_Manufacturer", _rec.PQRecordProperties.ActualInstrumentUsed.Company));
@@ -112,7 +112,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Instrument_Operater", Environment.UserName));
             _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "ITDD_Perc", string.Format(KoreanResources.ITDDUnit, Localization.GetString("UnitPercent"))));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "VoltagePercent", Localization.GetQuantityTypeUnit(QuantityType.Ud, Unit.Percent, UnitPrefix.None)));
-			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "CurrentPercent", Localization.GetQuantityTypeUnit(QuantityType.In, Unit.Percent, UnitPrefix.None)));
+			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "CurrentPercent", Localization.GetQuantityTypeUnit(QuantityType.Current, Unit.Percent, UnitPrefix.None)));
             _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "ThdTdd", $"{Localization.GetString("THD")} [{Localization.GetUnit(Unit.Percent, UnitPrefix.None)}] / {Localization.GetString("TDD")} [{Localization.GetUnit(Unit.Percent, UnitPrefix.None)}]"));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "HarmonicsUnit",string.Format(LanrimexResources.ResourceManager.GetString("Harmonics"),Localization.GetUnit(Unit.Percent, UnitPrefix.None))));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "LimitUnit", string.Format(LanrimexResources.ResourceManager.GetString("LimitUnit"),Localization.GetUnit(Unit.Percent, UnitPrefix.None))));

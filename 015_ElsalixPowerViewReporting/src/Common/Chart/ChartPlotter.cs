@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.Reporting.Common.Chart
             {
                 // Undefined quantities get no series but are still passed to scaling and legend
                 // setup.
-                if (measurement.QuantityInfo.QuantityType == QuantityType.UNDEF)
+                if (measurement.QuantityInfo.QuantityType == QuantityType.None)
                     continue;
 
                 // A new GUID per series keeps data source names unique in the report dictionary

@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
         {
             // Only current channels are used; with none, the result stays 0 and the prefix comes
             // from the Min1 placeholder measurement.
-            var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.I);
+            var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.Current);
             float maxy = 0;
             var yy = new PQMeasurement(IntervalType.Min1);
             foreach (var c in q)
@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
             }
             // The prefix comes from the last channel, not from the one holding the maximum, so all
             // channels are taken to share a unit prefix.
-            return _scaler.ChangePrefix(yy.UnitInfo.UnitPrefix, maxy, UnitPrefix.BASE);
+            return _scaler.ChangePrefix(yy.UnitInfo.UnitPrefix, maxy, UnitPrefix.None);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
         /// </summary>
         public double GetMaxApparentPowerEffective()
         {
-            var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.Sn);
+            var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower);
             float maxy = 0;
             var yy = new PQMeasurement(IntervalType.Min1);
             foreach (var c in q)
@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
                 if (yy == null) yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
                 if (yy.Max > maxy) maxy = yy.Max;
             }
-            return _scaler.ChangePrefix(yy.UnitInfo.UnitPrefix, maxy, UnitPrefix.kilo);
+            return _scaler.ChangePrefix(yy.UnitInfo.UnitPrefix, maxy, UnitPrefix.Kilo);
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 		{
 			return new[]
 				{
-					QuantityType.Apparent_Power_S,
+					QuantityType.ApparentPower,
 					QuantityType.P_For_Demand,
 					QuantityType.Q_Pos_For_Demand,
 					QuantityType.Q_Neg_For_Demand,
@@ -107,11 +107,11 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
             var chanel = new PQChannel(
                new QuantityInfo(
-                  QuantityType.Harmonic_Pollution,
-                  PhaseType.Total),
+                  QuantityType.HarmonicPollution,
+                  PhaseType.Totals),
                new PQMeasurement(
                   IntervalType.Aggregate,
-                  Unit.Percentage,
+                  Unit.Percent,
                   floats));
             return chanel.PQMeasurements.First();
         }
@@ -125,7 +125,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             // Total_Apparent_Power is not in the supported list, so it is only found when the
             // input measurements include it.
             var su = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.S_Active);
-            var sTotal = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Total_Apparent_Power);
+            var sTotal = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower);
             if ((su == null) || (sTotal == null))
             {
                 return null;
@@ -140,10 +140,10 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             var chanel = new PQChannel(
                 new QuantityInfo(
                     QuantityType.S_Unbalanced_Propotion,
-                    PhaseType.Total),
+                    PhaseType.Totals),
                 new PQMeasurement(
                     IntervalType.Aggregate,
-                    Unit.Percentage,
+                    Unit.Percent,
                     floats));
             return chanel.PQMeasurements.First();
         }

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                 QuantityType.ReactiveEnergyGenerated,
                 QuantityType.RMSErrorEnergyGenerated,
                 QuantityType.RMSReactiveEnergyGenerated,
-                QuantityType.ActiveEnergyGenerated,
+                QuantityType.ActiveEnergyNegative,
                 QuantityType.RMSActiveEnergyGenerated
             };
         }
@@ -107,15 +107,15 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             // Tagged as one-minute LineNeutral percentages regardless of the input interval type
             // and phase.
             var pqChannel = new PQChannel(new QuantityInfo(
-                QuantityType.HarmonicPollutionEnergyGenerated, PhaseType.LineNeutral),
-                new PQMeasurement(IntervalType.OneMinute, Unit.Percentage, pollution));
+                QuantityType.HarmonicPollutionEnergyGenerated, PhaseType.Phase),
+                new PQMeasurement(IntervalType.OneMinute, Unit.Percent, pollution));
 
             return pqChannel.PQMeasurements.First();
         }
 
         PQMeasurement GetLoadUnbalance(IEnumerable<PQMeasurement> results)
         {
-            var pgen = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActiveEnergyGenerated);
+            var pgen = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActiveEnergyNegative);
             var palg = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.NReactiveEnergyGenerated);
 
             if (pgen == null || palg == null)
@@ -130,8 +130,8 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                 fperGenerated[i] = (pgen[i] / palg[i]) * 100;
 
             var pqChannel = new PQChannel(new QuantityInfo(
-                QuantityType.LoadUnbalanceGenerated, PhaseType.LineNeutral),
-                new PQMeasurement(IntervalType.OneMinute, Unit.Percentage, fperGenerated));
+                QuantityType.LoadUnbalanceGenerated, PhaseType.Phase),
+                new PQMeasurement(IntervalType.OneMinute, Unit.Percent, fperGenerated));
 
             return pqChannel.PQMeasurements.First();
         }

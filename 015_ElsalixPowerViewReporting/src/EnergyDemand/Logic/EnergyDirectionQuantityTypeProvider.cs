@@ -28,27 +28,27 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         {
             if (_wiring == PhaseWiring.OneWire)
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyConsumed, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.Total, 1);
+                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ApparentEnergyPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.Totals, 1);
             }
             else
             {
                 // Both branches yield the same eight quantity types in the same order, so a type
                 // added to one branch should be added to the other.
-                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyConsumed, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.LineNeutral, 0);
+                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ApparentEnergyPositive, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.Phase, 0);
             }
         }
 
@@ -60,25 +60,25 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         {
             if (_wiring == PhaseWiring.OneWire)
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyGenerated, PhaseType.Total, 1);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.Total, 1);
+                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ActiveEnergyNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ApparentEnergyNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.Totals, 1);
             }
             else
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyGenerated, PhaseType.LineNeutral, 0);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.LineNeutral, 0);
+                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ActiveEnergyNegative, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ApparentEnergyNegative, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.Phase, 0);
             }
         }
 

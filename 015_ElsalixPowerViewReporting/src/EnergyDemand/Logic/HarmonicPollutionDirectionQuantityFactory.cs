@@ -14,12 +14,12 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
     {
         private class HarmonicPollutionDirectionQuantityTypeConsumed : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.ApparentEnergyConsumed;
+            public QuantityType Qtype => QuantityType.ApparentEnergyPositive;
         }
 
         private class HarmonicPollutionDirectionQuantityTypeGenerated : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.ApparentEnergyGenerated;
+            public QuantityType Qtype => QuantityType.ApparentEnergyNegative;
         }
 
         /// <summary>

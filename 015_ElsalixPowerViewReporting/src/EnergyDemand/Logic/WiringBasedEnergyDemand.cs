@@ -18,14 +18,14 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
         public IEnumerable<IQuantityInfo> GetInfo()
         {
-            var phaseType = PhaseType.LineNeutral;
+            var phaseType = PhaseType.Phase;
             int phaseNumber = 0;
 
             // One-wire recordings read the Total phase with phase number 1; every other wiring
             // keeps LineNeutral with phase number 0.
             if (_wiring == PhaseWiring.OneWire)
             {
-                phaseType = PhaseType.Total;
+                phaseType = PhaseType.Totals;
                 phaseNumber = 1;
             }
 

@@ -30,14 +30,14 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             else
                 qType = QuantityType.ErrorEnergyGenerated;
 
-            var phaseType = PhaseType.LineNeutral;
+            var phaseType = PhaseType.Phase;
             int phaseNumber = 0;
 
             // Same phase selection as the other wiring-based providers: one-wire reads Total phase
             // 1, others LineNeutral phase 0.
             if (_wiring == PhaseWiring.OneWire)
             {
-                phaseType = PhaseType.Total;
+                phaseType = PhaseType.Totals;
                 phaseNumber = 1;
             }
 

@@ -11,6 +11,6 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.ReportRows
         public int FirstIndex { get; set; }
         public int LastIndex { get; set; }
         public IList<MaxPowerEntity> MaxPowerEntity { get; set; } = new List<MaxPowerEntity>();
-        public UnitInfo PtotUnitInfo { get; set; } = new UnitInfo(Unit.W);
+        public UnitInfo PtotUnitInfo { get; set; } = new UnitInfo(Unit.Watts);
     }
 }

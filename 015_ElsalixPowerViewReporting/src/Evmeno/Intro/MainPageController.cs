@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Intro
             yield return new StiVariable("Page1", "Interval", props.NumberOfIntervals);
             // The nominal voltage is followed by the voltage range text for the wiring actually
             // used.
-            yield return new StiVariable("Page1", "Nominal_Voltage", Localization.GetValueWithUnit(criteria.NominalVoltage, PQ.Unit.Volt)
+            yield return new StiVariable("Page1", "Nominal_Voltage", Localization.GetValueWithUnit(criteria.NominalVoltage, PQ.Unit.Volts)
                 + " " + Localization.GetURangeWithLL(props.ActualSettingsUsed.PhaseWiring));
             yield return new StiVariable("Page1", "Connection", Localization.GetPhaseWiring(props.ActualSettingsUsed.PhaseWiring));
             var fdp = new PowerMasterFrequencyDescriptionProvider();

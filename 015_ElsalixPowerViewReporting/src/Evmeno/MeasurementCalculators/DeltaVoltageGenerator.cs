@@ -62,7 +62,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
                 // The same ordered deltas in the default unit, so both measurements line up index
                 // for index.
                 var dvMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.Unknown)
+                    .WithIntervalType(IntervalType.Undefined)
                     .WithQuantityType(QuantityType.Deltau)
                     .WithDefaultUnit()
                     .WithData(

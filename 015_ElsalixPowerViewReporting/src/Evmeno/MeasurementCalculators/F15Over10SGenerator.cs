@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
 
             var channel = new PQChannelBuilder(_wiring)
                 .StartBuilding()
-                .WithQuantityType(QuantityType.Frequency15s10s)
+                .WithQuantityType(QuantityType.Frequency15MinOver10sDetailed)
                 .WithPhaseType(f10SChannel.QuantityInfo.PhaseType)
                 .WithPhaseNumber(f10SChannel.QuantityInfo.PhaseNumber)
                 .Build();
@@ -72,8 +72,8 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
             // Absolute deviation from nominal. For example, 50.05 Hz against a nominal of 50 gives
             // 0.05.
             var f15Measurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.Unknown)
-                .WithQuantityType(QuantityType.Frequency15s10s)
+                .WithIntervalType(IntervalType.Undefined)
+                .WithQuantityType(QuantityType.Frequency15MinOver10sDetailed)
                 .WithDefaultUnit()
                 .WithData(f15OverValues.Select(x => x - (float)nominalFrequency)
                     .ToArray())
@@ -83,7 +83,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
             // nominal of 0 gives infinity or NaN.
             var f15OverPercent = PQMeasurementBuilder.StartBuilding()
                 .WithIntervalType(IntervalType.I1Second)
-                .WithQuantityType(QuantityType.Frequency15s10s)
+                .WithQuantityType(QuantityType.Frequency15MinOver10sDetailed)
                 .WithUnit(Unit.Percent)
                 .WithData(f15OverValues
                     .Select(x => (x - (float)nominalFrequency) / (float)nominalFrequency * 100f)

@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             var phase = PhaseType.Phase;
             // These wirings chart phase-to-phase voltage; the others chart the plain phase type.
             if (_phaseWiring == PhaseWiring.OnePhase || _phaseWiring == PhaseWiring.ThreePhaseLime) {
-                phase = PhaseType.PP;
+                phase = PhaseType.Line;
             }
 
             var deltaInfos = GetPQResults(results)
@@ -118,7 +118,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             // Only the group with the smallest PercentOfIntervalsToConsider is used. First throws
             // when no voltage results exist.
             return results.AnalysisResults.Results
-                          .Where(x => x.QuantityInfo.QuantityType == QuantityType.Volt)
+                          .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage)
                           .GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider)
                           .OrderBy(x => x.Key)
                           .First();
@@ -252,12 +252,12 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         public static PQMeasurement GetEp(ICriteriaResults results, PhaseWiring phaseWiring) {
             // Takes the first active power channel that is phase-neutral, or phase-to-phase phase
             // 1 for single-phase wiring, and its 15-minute measurement.
-            Predicate<PQChannel> pred = channel => channel.QuantityInfo.PhaseType == PhaseType.PN;
+            Predicate<PQChannel> pred = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase;
             if (phaseWiring == PhaseWiring.OnePhase) {
-                pred = channel => channel.QuantityInfo.PhaseType == PhaseType.PP      && channel.QuantityInfo.PhaseNumber == 1;
+                pred = channel => channel.QuantityInfo.PhaseType == PhaseType.Line      && channel.QuantityInfo.PhaseNumber == 1;
             }
 
-            return results.Record.PQRecord.GetChannels(x => pred(x) && x.QuantityInfo.QuantityType == QuantityType.Power_Active)
+            return results.Record.PQRecord.GetChannels(x => pred(x) && x.QuantityInfo.QuantityType == QuantityType.ActivePower)
                           .First().GetMeasurements(x => x.IntervalType == IntervalType._15Mins).First();
         }
 

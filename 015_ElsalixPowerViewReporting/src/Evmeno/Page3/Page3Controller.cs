@@ -108,10 +108,10 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
         {
             // Delta3 and single-phase wiring read line-to-neutral voltages, and every other wiring
             // reads line-to-line. First throws if no channel matches the phase number and type.
-            PhaseType type = PhaseType.LineToLine;
+            PhaseType type = PhaseType.Line;
             if (_phaseWiring == PhaseWiring.Single || _phaseWiring == PhaseWiring.Delta3)
             {
-                type = PhaseType.LineToNeutral;
+                type = PhaseType.Phase;
             }
 
             var channelTypes = GetPQResults(results).First(x => x.QuantityInfo.PhaseNumber == phaseNumber && x.QuantityInfo.PhaseType == type);
@@ -143,7 +143,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
         private static IEnumerable<PQCriteriaResult> GetPQResults(ICriteriaResults results)
         {
             return results.AnalysisResults.Results
-                          .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage_Phase_RMS)
+                          .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage)
                           .GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider)
                           .OrderBy(x => x.Key)
                           .First();
@@ -301,10 +301,10 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
         /// </summary>
         public static PQMeasurement GetEp(ICriteriaResults results, PhaseWiring phaseWiring)
         {
-            Predicate<PQChannel> selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.Total;
+            Predicate<PQChannel> selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.Totals;
             if (phaseWiring == PhaseWiring.Single)
             {
-                selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.LineToNeutral && channel.QuantityInfo.PhaseNumber == 1;
+                selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase && channel.QuantityInfo.PhaseNumber == 1;
             }
 
             PQMeasurement epMeas = results.Record.PQRecord.GetChannels(

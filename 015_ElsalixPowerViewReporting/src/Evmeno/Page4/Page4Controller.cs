@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
             var returnModel = new Page4Model
             {
                 NominalFrequency = nominalFrequency,
-                NominalFrequencyUnit = Localization.GetUnit(Unit.Hz),
+                NominalFrequencyUnit = Localization.GetUnit(Unit.Hertz),
                 SessionNumber = myReportCriteria.SessionNumberF15Min,
                 UnitCompensation = myReportCriteria.UnitCompensationF15Min,
                 FaultyIntervals = page2FaultyIntervalModels,

@@ -153,7 +153,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
         {
             // For biphasic wiring the L13 channel numbered 1 is used in place of L1; each selector
             // must match at least one QSum channel, or First throws.
-            Predicate<PQChannel> loadSelector = channel => channel.QuantityInfo.PhaseType == PhaseType.L1;
+            Predicate<PQChannel> loadSelector = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase;
             if (_phase == PhaseWiring.Biphasic)
                 loadSelector = channel => channel.QuantityInfo.PhaseType == PhaseType.L13 && channel.QuantityInfo.PhaseNumber == 1;
 
@@ -230,7 +230,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             // Only the group with the smallest PercentOfIntervalsToConsider is returned; First
             // throws when no QualityFrequency result exists.
             var list =
-                results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.QualityFrequency)
+                results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency)
                     .GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider)
                     .OrderBy(x => x.Key)
                     .First();

@@ -218,7 +218,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
         public static IEnumerable<float> GetZeroCrossingData(ICriteriaResults results)
         {
             var zeroCrossings =
-                results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.AC_ZeroCrossing);
+                results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.ZeroCrossing);
             // With no zero-crossing channel, the data is empty, and so no days are reported.
             if (zeroCrossings == null) return Enumerable.Empty<float>();
             var zeroCrossingsData = zeroCrossings.PQMeasurements[0].AsArray;

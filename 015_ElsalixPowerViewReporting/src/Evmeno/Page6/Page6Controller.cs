@@ -260,7 +260,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
         {
             // A record without a zero-crossing channel yields no days, so the page reports not
             // available.
-            PQChannel qsd = results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.ZCROSSING);
+            PQChannel qsd = results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.ZeroCrossing);
 
             if (qsd == null)
             {

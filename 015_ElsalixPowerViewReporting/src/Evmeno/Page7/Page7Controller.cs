@@ -161,7 +161,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
         }
         private IEnumerable<PQCriteriaResult> GetPQResults(ICriteriaResults results)
         {
-            return results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.PstFlicker);
+            return results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.FlickerPST);
         }
 
         public IEnumerable<StiVariable> GetVariables(Page7Model model,ReportCriteria myReportCriteria,ICriteriaResults results)
@@ -189,7 +189,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
             }
 
             return singleRec.PQRecord.GetChannels(
-                    x => x.QuantityInfo.QuantityType == QuantityType.PstFlicker && x.QuantityInfo.PhaseType == phasetype).
+                    x => x.QuantityInfo.QuantityType == QuantityType.FlickerPST && x.QuantityInfo.PhaseType == phasetype).
                 SelectMany(x => x.PQMeasurements).Where(x => x.IntervalType == IntervalType.Interval200ms);
         }
 

@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
         public IEnumerable<Common.Rows.ChartDataRow> GetChartData(int phaseNumber, ICriteriaResults results)
         {
-            PhaseType phasetype = PhaseType.PN;
+            PhaseType phasetype = PhaseType.Phase;
             // Single and three-phase wiring read phase-to-earth channels, and every other wiring
             // reads phase-to-neutral.
             if (_wiring == PhaseWiring.Single || _wiring == PhaseWiring.ThreePhase)
@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             }
 
             float[] harmonicsMeasurement = results.Record.PQRecord.GetChannels(x =>
-                x.QuantityInfo.QuantityType == QuantityType.V && x.QuantityInfo.PhaseType == phasetype && x.QuantityInfo.PhaseNumber == phaseNumber)
+                x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseType == phasetype && x.QuantityInfo.PhaseNumber == phaseNumber)
                 .First().PQMeasurements.Where(x => x.IntervalType == IntervalType._10Min).First().AsArray;
 
             // Thins the series to roughly 1200 points or fewer: 4320 values give a step of 3 and
@@ -189,7 +189,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
         private static IEnumerable<PQCriteriaResult> GetTHDPQResults(ICriteriaResults results)
         {
-            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.V);
+            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage);
         }
 
         private IEnumerable<PQCriteriaResult> GetPQResults(ICriteriaResults results)
@@ -234,7 +234,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             return new Page8RequirementsModel
             {
                 Status = thd.Passed,
-                Harmonic = Localization.GetQuantityType(QuantityType.V),
+                Harmonic = Localization.GetQuantityType(QuantityType.Voltage),
                 LimitVi = (float)thd.PQCriteria.MaxThreshold,
                 MeasuredVi = (float)thd.MaxPositiveError
             };

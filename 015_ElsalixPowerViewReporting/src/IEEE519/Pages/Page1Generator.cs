@@ -50,7 +50,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
         {
             // The nominal voltage is rendered as HTML: the value with its unit, followed by the
             // line-to-line or line-to-neutral label as a subscript.
-            var nominalVolatage = Presentation.Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.V) + Reporting.Common.HtmlHelper.TextSubscript(Presentation.Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
+            var nominalVolatage = Presentation.Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.Volts) + Reporting.Common.HtmlHelper.TextSubscript(Presentation.Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
 
 
             _report.Register(new StiVariable("", "Measurement_NominalVoltage", nominalVolatage));
@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             _report.Register(new StiVariable("", "Measurement_Impedance", Presentation.Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoImpedance, Unit.Percent)));
 
             // Transformer capacity is formatted in kVA.
-            _report.Register(new StiVariable("", "Measurement_Capacity", Presentation.Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VA, UnitPrefix.k))));
+            _report.Register(new StiVariable("", "Measurement_Capacity", Presentation.Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VoltAmps, UnitPrefix.Kilo))));
 
 
             _report.Register(new StiVariable("", "Instrument_Name", _rec.PQRecordProperties.ActualInstrumentUsed.Name));

@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             IEEE519VoltageResources.Culture = Localization.CurrentCulture;
             // The nominal voltage text carries an LL/LN subscript that follows the calculator's
             // phase type.
-            var mainsSignalVoltage = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.Volt) + HtmlHelper.TextSubscript(Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
+            var mainsSignalVoltage = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.Volts) + HtmlHelper.TextSubscript(Localization.GetLLLN(_reportSettings.GetCalculator().PhaseType));
             _report.Register(new StiVariable("", "Measurement_NominalVoltage", mainsSignalVoltage));
             _report.Register(new StiVariable("", "VoltHarm95Meas", string.Format(IEEE519VoltageResources.VoltHarmMeasuredQuantity, Localization.GetDurationLong(TimeSpan.FromSeconds(_rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration)))));
             _report.Register(new StiVariable("", "VoltHarm95Limit", string.Format(IEEE519VoltageResources.VoltThdLimit, _percentile, _pageModel.Limit.Thd) + "\n" + string.Format(IEEE519VoltageResources.VoltHarmLimit, _percentile, _pageModel.Limit.Harmonic)));

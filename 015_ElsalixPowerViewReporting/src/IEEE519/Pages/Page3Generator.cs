@@ -72,10 +72,10 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             // TDD-then-harmonics order.
             rows.AddRange(GenerateCurrHarmonics(harmData));
 
-            string nomVolt = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.V) + HtmlHelper.TextSubscript(Localization.GetLLLN(_iscCalculator.PhaseType));
+            string nomVolt = Localization.GetValueWithUnit(_reportSettings.ReportSettingsBusVoltage, Unit.Volts) + HtmlHelper.TextSubscript(Localization.GetLLLN(_iscCalculator.PhaseType));
             _report.Register(new StiVariable("", "Measurement_NominalVoltage", nomVolt));
-            _report.Register(new StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.A)));
-            _report.Register(new StiVariable("", "Measurement_ShortCurrent", Localization.GetValueWithUnit(_iscCalculator.CalculateShortCircuitCurrent(), Unit.A)));
+            _report.Register(new StiVariable("", "Measurement_LoadCurrent", Localization.GetValueWithUnit(_reportSettings.ReportSettingsMaxLoadCurr, Unit.Amps)));
+            _report.Register(new StiVariable("", "Measurement_ShortCurrent", Localization.GetValueWithUnit(_iscCalculator.CalculateShortCircuitCurrent(), Unit.Amps)));
             _report.Register(new StiVariable("", "CurrHarmCriteria", Localization.GetString("QTypeCurrent") + ": " + _tddCalc.TddCriteria.GetDescription() + ", " + _tddCalc.GetTddLimits().GetCriteriaString()));
             _report.Register(new StiVariable("", "CurrHarmCriteria_Short", _tddCalc.TddCriteria.GetDescription() + "<br>" + _tddCalc.GetTddLimits().GetCriteriaString()));
             _report.Register(new StiVariable("", "CurrHarmMeas", string.Format(IEEE519CurrentResources.CurrHarmMeasuredQuantity, Localization.GetDurationLong(TimeSpan.FromSeconds(_rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration)))));
@@ -114,7 +114,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
 
             if (!_reportSettings.ReportSettingsIncludeFlaggedEvents)
             {
-                _report.Register(new StiVariable("", "Measurement_EffectiveMeasPeriod", Localization.GetValueWithUnit(EffectivePerc, Unit.PerCent)));
+                _report.Register(new StiVariable("", "Measurement_EffectiveMeasPeriod", Localization.GetValueWithUnit(EffectivePerc, Unit.Percent)));
             }
 
             AddTrendCharts();
@@ -176,7 +176,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             // subtracting an interval, and First/Last throw on an empty time axis.
             var start = _rec.PQTimeAxis.ActualDateTime.First();
             var end = _rec.PQTimeAxis.ActualDateTime.Last();
-            var result = new Result(QuantityType.Tdd, _percentile, _rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration, start, end, _recordIntervalType);
+            var result = new Result(QuantityType.CurrentTDD, _percentile, _rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration, start, end, _recordIntervalType);
 
             for (int phase = 1; phase <= _noPhases; phase++)
             {
@@ -202,7 +202,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
 
             var start = _rec.PQTimeAxis.ActualDateTime.First();
             var end = _rec.PQTimeAxis.ActualDateTime.Last();
-            var result = new Result(QuantityType.CurrentHarmonics, _percentile, _rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration, start, end, _recordIntervalType);
+            var result = new Result(QuantityType.CurrentHarmonic, _percentile, _rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration, start, end, _recordIntervalType);
 
             // Every harmonic number between the lowest and highest present gets a row, and First
             // throws if any number in that span or any phase of it has no entry, so the evaluator

@@ -148,13 +148,13 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          avg = _calc.CalculateAvg(3, QuantityType.RMSCurrent, IntervalType.Aggregated5, PhaseType.LN);
          mainRow.Set("I3", avg);
 
-         avg = _calc.CalculateAvg(1, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.LL);
+         avg = _calc.CalculateAvg(1, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U1", avg);
 
-         avg = _calc.CalculateAvg(2, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.LL);
+         avg = _calc.CalculateAvg(2, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U2", avg);
 
-         avg = _calc.CalculateAvg(3, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.LL);
+         avg = _calc.CalculateAvg(3, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U3", avg);
 
          // This scales the fractional power factor to percent so it can be compared with the PF
@@ -169,7 +169,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          // Result are all left unset. The row is still yielded.
          if (pqm != null)
          {
-            float sk = _scaler.ChangePrefix(pqm.UnitInfo.UnitPrefix, pqm.Max, UnitPrefix.k);
+            float sk = _scaler.ChangePrefix(pqm.UnitInfo.UnitPrefix, pqm.Max, UnitPrefix.Kilo);
             mainRow.Set("MaxPow", sk);
             // The peak is passed after it has been rescaled to kilo, while the PF is passed still
             // in percent. GetStatusMaxPow does the divide by 100 itself.
@@ -202,7 +202,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
       private void PrintReportStatusCurrMaxPow(double maxPow, bool passedMaxPow)
       {
          _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3", "3."));
-         _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3MaxPow", string.Format(KoreanResources.Pt3MaxPow, string.Format("{0:0.00}", maxPow), Presentation.Localization.GetUnit(Unit.W, UnitPrefix.k), (object)GetLessMoreString(passedMaxPow)) + " " + HtmlHelper.TextBold(GetColoredOpinion(passedMaxPow))));
+         _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3MaxPow", string.Format(KoreanResources.Pt3MaxPow, string.Format("{0:0.00}", maxPow), Presentation.Localization.GetUnit(Unit.Watts, UnitPrefix.Kilo), (object)GetLessMoreString(passedMaxPow)) + " " + HtmlHelper.TextBold(GetColoredOpinion(passedMaxPow))));
       }
 
       private void PrintStatusCurrPf(double pf, bool passedPf)
@@ -316,7 +316,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "Trafo_Input",
-            string.Format(KoreanResources.TrafoInput, Presentation.Localization.GetUnit(Unit.VA, UnitPrefix.k))
+            string.Format(KoreanResources.TrafoInput, Presentation.Localization.GetUnit(Unit.VoltAmps, UnitPrefix.Kilo))
             ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
@@ -326,12 +326,12 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "MaxPowUnit",
-            string.Format(KoreanResources.MaxPowUnit, Presentation.Localization.GetUnit(Unit.W, UnitPrefix.k))
+            string.Format(KoreanResources.MaxPowUnit, Presentation.Localization.GetUnit(Unit.Watts, UnitPrefix.Kilo))
             ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "VoltageLLN",
-            string.Format(KoreanResources.VoltageLLN, Presentation.Localization.GetUnit(Unit.V, UnitPrefix.None), string.Empty)
+            string.Format(KoreanResources.VoltageLLN, Presentation.Localization.GetUnit(Unit.Volts, UnitPrefix.None), string.Empty)
          ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
@@ -341,7 +341,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "CurrentLLN",
-            string.Format(KoreanResources.CurrentLLN, Presentation.Localization.GetUnit(Unit.A, UnitPrefix.None), string.Empty)
+            string.Format(KoreanResources.CurrentLLN, Presentation.Localization.GetUnit(Unit.Amps, UnitPrefix.None), string.Empty)
          ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,

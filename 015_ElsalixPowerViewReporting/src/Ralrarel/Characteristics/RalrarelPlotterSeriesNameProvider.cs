@@ -14,12 +14,12 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Characteristics
             // Only type 77 adds the Pmax suffix.
             if (type == (QuantityType)77)
             {
-                return Localization.GetSymbolPhase(measurement, DisplayFormatting.Plain) + " / " +
+                return Localization.GetSymbolPhase(measurement, DisplayFormatting.PlainText) + " / " +
                        Resources.RalrarelFormResources.Pmax;
             }
             else
             {
-                return Localization.GetSymbolPhase(measurement, DisplayFormatting.Plain);
+                return Localization.GetSymbolPhase(measurement, DisplayFormatting.PlainText);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Characteristics
 
             var measurements = _record.PQRecord.PQChannels
                 .Where(x =>
-                    PQConversion.GetQuantityTypeWithoutQualifierAndSign(x.QuantityInfo.QuantityType) == QuantityType.U_rms &&
+                    PQConversion.GetQuantityTypeWithoutQualifierAndSign(x.QuantityInfo.QuantityType) == QuantityType.Voltage &&
                     x.QuantityInfo.PhaseType == phaseType)
                 .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Value_3s))
                 .ToArray();

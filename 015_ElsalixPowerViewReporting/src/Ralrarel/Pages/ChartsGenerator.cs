@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             // are plotted.
             var frequencyMeasurement = _record.PQRecord.PQChannels
                 .First(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).PQMeasurements
-                .Where(x => x.IntervalType == IntervalType.Average).ToList();
+                .Where(x => x.IntervalType == IntervalType.RmsAvg).ToList();
             chartPlotter2.TimePlot(report, _record.PQTimeAxis.ActualDateTime, frequencyMeasurement, "Chart2");
         }
 
@@ -133,7 +133,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
                 values[i] = powerMeasurement.AsArray[i] / pMax;
 
             var channel = new PQChannel(powerMeasurement.QuantityInfo);
-            var measurement = new PQMeasurement(IntervalType.Trend, Unit.W, values);
+            var measurement = new PQMeasurement(IntervalType.Trend, Unit.Watts, values);
             channel.AddMeasurement(measurement);
 
             foreach (var pqMeasurement in channel.PQMeasurements)

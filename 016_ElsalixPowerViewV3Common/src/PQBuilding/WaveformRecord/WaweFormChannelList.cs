@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.V3.Common.Extensions;
-using Elsalix.PowerView.V3.Common.Helpers;
-using Elsalix.PowerView.V3.Common.Presentation;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 using Elsalix.PowerView.V3.Common.Utils;
 using Elsalix.PowerView.PQ;

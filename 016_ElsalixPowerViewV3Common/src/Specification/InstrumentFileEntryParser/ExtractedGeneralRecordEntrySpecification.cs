@@ -1,5 +1,4 @@
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.V3.Common.ChainOfResponsibility.Classes;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Structures;
 

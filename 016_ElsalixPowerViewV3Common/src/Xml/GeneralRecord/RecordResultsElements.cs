@@ -24,37 +24,37 @@ namespace Elsalix.PowerView.V3.Common.Xml.GeneralRecord
         [XmlElement("v", Form = XmlSchemaForm.Unqualified)] public v[] v { get; set; }
     }
 
-    public class ProjectRECORDSRECORD_RESULTSCURRENTSI : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSF_sampl : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSF_200ms : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSF_10s : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSFreq10s : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSZero_crossings : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSPHASE_POWERSP : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSPT : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSSym : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSTemperature : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSVOLTAGESUSIGNALING_3s : RecordResultsValue { }
-    public class ProjectRECORDSRECORD_RESULTSVOLTAGESUUNDER_OVER_VOLTAGE : RecordResultsValue { }
-    public class rms : RecordResultsValue { }
-    public class thd : RecordResultsValue { }
-    public class thdPr : RecordResultsValue { }
-    public class tdd : RecordResultsValue { }
-    public class tddPr : RecordResultsValue { }
-    public class cf : RecordResultsValue { }
-    public class Pp : RecordResultsValue { }
-    public class Pm : RecordResultsValue { }
-    public class Qip : RecordResultsValue { }
-    public class Qim : RecordResultsValue { }
-    public class Qcp : RecordResultsValue { }
-    public class Qcm : RecordResultsValue { }
-    public class S : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSCURRENTSI : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSF_sampl : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSF_200ms : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSF_10s : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSFreq10s : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSZero_crossings : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSPHASE_POWERSP : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSPT : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSSym : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSTemperature : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSVOLTAGESUSIGNALING_3s : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSVOLTAGESUUNDER_OVER_VOLTAGE : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class rms : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class thd : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class thdPr : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class tdd : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class tddPr : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class cf : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Pp : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Pm : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Qip : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Qim : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Qcp : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class Qcm : RecordResultsValue { }
+    [XmlType(AnonymousType = true)] public class S : RecordResultsValue { }
 
-    public class ProjectRECORDSRECORD_RESULTSHARMONICS_UHARM_U : RecordResultsSpectrum { }
-    public class ProjectRECORDSRECORD_RESULTSHARMONICS_IHARM_I : RecordResultsSpectrum { }
-    public class ProjectRECORDSRECORD_RESULTSINTER_HARMONICS_UIHARM_U : RecordResultsSpectrum { }
-    public class ProjectRECORDSRECORD_RESULTSINTER_HARMONICS_IIHARM_I : RecordResultsSpectrum { }
-    public class ProjectRECORDSRECORD_RESULTSHARMONICS_THDHARM_THD : RecordResultsSpectrum { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSHARMONICS_UHARM_U : RecordResultsSpectrum { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSHARMONICS_IHARM_I : RecordResultsSpectrum { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSINTER_HARMONICS_UIHARM_U : RecordResultsSpectrum { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSINTER_HARMONICS_IIHARM_I : RecordResultsSpectrum { }
+    [XmlType(AnonymousType = true)] public class ProjectRECORDSRECORD_RESULTSHARMONICS_THDHARM_THD : RecordResultsSpectrum { }
 
     /// <summary>The two signalling frequencies (UIF_PARAMS) or their levels (RECORD_RESULTS).</summary>
     public class SIGNALING

@@ -6,7 +6,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.Settings
     // The sections of UIF_PARAMS (the record settings that every record file carries and that
     // SETTINGS.XML sends to the instrument), with the members their readers and writers use.
 
-    public class START_TIME : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class START_TIME : TimeStructure { }
 
     /// <summary>A current clamp of one phase or the neutral.</summary>
     public class ProjectUIF_PARAMSCLAMP_PH
@@ -93,17 +93,17 @@ namespace Elsalix.PowerView.V3.Common.Xml.Settings
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public TRIG_TIME TRIG_TIME { get; set; }
     }
 
-    public class ProjectUIF_PARAMSINRUSH_PARAMS : TriggeredRecorderParams
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSINRUSH_PARAMS : TriggeredRecorderParams
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string MAX_I { get; set; }
     }
 
-    public class ProjectUIF_PARAMSWAVE_RECORD_PARAMS : TriggeredRecorderParams
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSWAVE_RECORD_PARAMS : TriggeredRecorderParams
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string INTERVAL { get; set; }
     }
 
-    public class ProjectUIF_PARAMSTRANSIENTS_RECORD_PARAMS : TriggeredRecorderParams
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSTRANSIENTS_RECORD_PARAMS : TriggeredRecorderParams
     {
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string TRIGGER_TYPE { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string MAX_NUM { get; set; }
@@ -123,15 +123,15 @@ namespace Elsalix.PowerView.V3.Common.Xml.Settings
     }
 
     // The same sections under the names that the other record files' UIF_PARAMS use.
-    public class ProjectUIF_PARAMSCLAMP_N : ProjectUIF_PARAMSCLAMP_PH { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSCLAMP_N : ProjectUIF_PARAMSCLAMP_PH { }
 
-    public class ProjectUIF_PARAMSCLAMP_PH1 : ProjectUIF_PARAMSCLAMP_PH { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSCLAMP_PH1 : ProjectUIF_PARAMSCLAMP_PH { }
 
-    public class ProjectUIF_PARAMSCLAMP_PH2 : ProjectUIF_PARAMSCLAMP_PH { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSCLAMP_PH2 : ProjectUIF_PARAMSCLAMP_PH { }
 
-    public class ProjectUIF_PARAMSCLAMP_PH3 : ProjectUIF_PARAMSCLAMP_PH { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSCLAMP_PH3 : ProjectUIF_PARAMSCLAMP_PH { }
 
-    public class ProjectUIF_PARAMSSIGNALING : GeneralRecord.SIGNALING { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSSIGNALING : GeneralRecord.SIGNALING { }
 
-    public class ProjectUIF_PARAMSRECORD_PARAMSTIME_LAST_PACKET : TimeStructure { }
+    [XmlType(AnonymousType = true)] public class ProjectUIF_PARAMSRECORD_PARAMSTIME_LAST_PACKET : TimeStructure { }
 }

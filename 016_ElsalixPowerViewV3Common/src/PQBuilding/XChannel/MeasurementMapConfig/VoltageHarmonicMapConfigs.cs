@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Enumeration;
-using Elsalix.PowerView.V3.Common.Shared.Extensions;
 using Elsalix.PowerView.V3.Common.Xml;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Enumeration;
 using Elsalix.PowerView.V3.Common.Xml;
-using Elsalix.PowerView.V3.Common.Xml.Configs;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 {

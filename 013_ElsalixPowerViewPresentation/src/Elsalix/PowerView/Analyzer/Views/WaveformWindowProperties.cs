@@ -1,9 +1,9 @@
 using System.Linq;
 using Elsalix.PowerView.PQ;
 
-namespace Elsalix.PowerView.Analyzer.Views
+namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 {
-    internal class WaveformWindowProperties : IGetWindowProperties
+    public class WaveformWindowProperties : IWindowProperties
     {
         private readonly PQDataSingleRecord _rec;
 

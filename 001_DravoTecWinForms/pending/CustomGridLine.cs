@@ -1,0 +1,200 @@
+// Lines drawn across the plot area at a value of an axis, with an optional text.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using DravoTec.WinForms.Internal;
+
+namespace DravoTec.WinForms
+{
+	/// <summary>Which series a custom grid line highlights with it, and under which condition.</summary>
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public sealed class CustomGridLineHighlight
+	{
+		/// <summary>The series highlighted with the line; -1 for all, -3 for none.</summary>
+		[DefaultValue(-1)]
+		public int Series { get; set; } = -1;
+
+		[DefaultValue(HighlightCondition.None)]
+		public HighlightCondition Condition { get; set; }
+	}
+
+	/// <summary>A line across the plot area at Value of its axis, with an optional text at one end.</summary>
+	public class CustomGridLine : LabelItem, IPersistable, IUIObject
+	{
+		private double value;
+		private Color color = Color.Empty;
+		private string text = string.Empty;
+		private StringAlignment alignment = StringAlignment.Near;
+		private int width = 1;
+		private DashStyle style = DashStyle.Solid;
+		private bool showText = true;
+		private readonly CustomGridLineHighlight highlight = new CustomGridLineHighlight();
+		internal Axis Axis;
+
+		public double Value { get { return value; } set { this.value = value; Changed(); } }
+		public Color Color { get { return color; } set { color = value; Changed(); } }
+		[DefaultValue(StringAlignment.Near)]
+		public StringAlignment Alignment { get { return alignment; } set { alignment = value; Changed(); } }
+		[DefaultValue(1)]
+		public int Width { get { return width; } set { width = value; Changed(); } }
+		[DefaultValue(DashStyle.Solid)]
+		public DashStyle Style { get { return style; } set { style = value; Changed(); } }
+		[DefaultValue(true)]
+		public bool ShowText { get { return showText; } set { showText = value; Changed(); } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public CustomGridLineHighlight Highlight { get { return highlight; } }
+
+		public override string Text
+		{
+			get { return text; }
+			set { NotifyTextChanged(value ?? string.Empty); text = value ?? string.Empty; Changed(); }
+		}
+
+		private void Changed()
+		{
+			if (Axis != null && Axis.Ambient != null)
+				Axis.Ambient.InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Paint);
+		}
+
+		/// <summary>Draws the line, and its text when shown, across the plot rectangle.</summary>
+		internal void Paint(MarkerPainter painter, Axis axis)
+		{
+			ScaleInfoBase scaleInfo = painter.m_scaleInfo;
+			Rectangle plot = painter.m_rcChart;
+			int pixel = axis.ValueToPixel(scaleInfo, value);
+			bool horizontalAxis = axis.IsHorizontal(scaleInfo);
+			Point from = horizontalAxis ? new Point(pixel, plot.Top) : new Point(plot.Left, pixel);
+			Point to = horizontalAxis ? new Point(pixel, plot.Bottom) : new Point(plot.Right, pixel);
+			Color lineColor = color.IsEmpty ? axis.TextColor : color;
+			if (lineColor.IsEmpty)
+				lineColor = Color.Black;
+			painter.m_gx.CurrentObject = this;
+			using (Pen pen = new Pen(lineColor, Math.Max(1, width)))
+			{
+				pen.DashStyle = style;
+				painter.m_gx.DrawLine(pen, from, to);
+			}
+			if (showText && text.Length != 0)
+			{
+				Font font = ((IAmbientDisplay)painter.m_chart).AmbientFont;
+				using (SolidBrush brush = new SolidBrush(lineColor))
+				using (StringFormat format = new StringFormat())
+				{
+					format.Alignment = alignment;
+					format.LineAlignment = StringAlignment.Far;
+					Rectangle band = horizontalAxis
+						? new Rectangle(pixel + 2, plot.Top, plot.Width, plot.Height)
+						: new Rectangle(plot.Left, pixel - font.Height - 1, plot.Width, font.Height);
+					painter.m_gx.DrawString(text, font, brush, band, format);
+				}
+			}
+			painter.m_gx.CurrentObject = null;
+		}
+
+		/// <summary>True when the point x, y is on the line (within 2 pixels).</summary>
+		internal bool HitTest(MarkerPainter painter, Axis axis, int x, int y)
+		{
+			int pixel = axis.ValueToPixel(painter.m_scaleInfo, value);
+			int pos = axis.IsHorizontal(painter.m_scaleInfo) ? x : y;
+			return painter.m_rcChart.Contains(x, y) && Math.Abs(pos - pixel) <= Math.Max(2, width);
+		}
+
+		void IPersistable.Serialize(bool saving, IPersistBase persist)
+		{
+			persist.Serialize("Value", ref value, 0.0);
+			persist.Serialize("Color", ref color);
+			persist.Serialize("Text", ref text);
+			if (text == null)
+				text = string.Empty;
+			alignment = (StringAlignment)persist.Serialize("Alignment", alignment, StringAlignment.Near);
+			persist.Serialize("Width", ref width, 1);
+			style = (DashStyle)persist.Serialize("Style", style, DashStyle.Solid);
+			persist.Serialize("ShowText", ref showText, true);
+		}
+
+		HitType IHitTestElement.HitType { get { return HitType.Axis; } }
+		object IHitTestElement.ContextData { get { return this; } }
+		int IUIObject.GetCommandMenu() { return 0; }
+		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled) { }
+		string IUIObject.GetString(UIString which) { return which == UIString.Text || which == UIString.ToolTip ? text : null; }
+		object IUIObject.GetValue(UIValue which) { return which == UIValue.Value ? (object)value : null; }
+		bool IUIObject.MouseTrack(int x, int y) { return false; }
+	}
+
+	/// <summary>The custom grid lines of one axis.</summary>
+	public sealed class CustomGridLineCollection : RequiresAmbientCollection, IRequiresAmbient
+	{
+		private Axis axis;
+
+		public CustomGridLineCollection() : this(null, null)
+		{
+		}
+
+		internal CustomGridLineCollection(IAmbient ambient, Axis axis) : base(ambient, false, RepaintFlags.Axes | RepaintFlags.Paint)
+		{
+			this.axis = axis;
+		}
+
+		void IRequiresAmbient.SetAmbient(IAmbient ambient)
+		{
+			SetAmbient(ambient);
+		}
+
+		internal Axis Axis
+		{
+			get { return axis; }
+			set
+			{
+				axis = value;
+				foreach (CustomGridLine line in this)
+					line.Axis = value;
+			}
+		}
+
+		protected override object NewItem()
+		{
+			return new CustomGridLine();
+		}
+
+		protected override void PrepareItemBeforeAdding(object item, int index)
+		{
+			base.PrepareItemBeforeAdding(item, index);
+			((CustomGridLine)item).Axis = axis;
+		}
+
+		public new CustomGridLine this[int index]
+		{
+			get { return (CustomGridLine)base[index]; }
+		}
+
+		public void Add(CustomGridLine line)
+		{
+			base.Add(line);
+		}
+
+		/// <summary>Lines take no room of their own in the margins; texts sit inside the plot area.</summary>
+		internal void Paint(ScaleInfoBase scaleInfo, Axis axis, RepaintFlags flags, ref Rectangle rect, IGraphicsEx gx)
+		{
+		}
+
+		/// <summary>The line under the painter's detection point, or null.</summary>
+		internal IUIObject a(MarkerPainter painter, Axis axis, bool before)
+		{
+			foreach (CustomGridLine line in this)
+			{
+				if (line.HitTest(painter, axis, painter.m_xDetect, painter.m_yDetect))
+					return line;
+			}
+			return null;
+		}
+
+		/// <summary>Paints the lines.</summary>
+		internal void b(MarkerPainter painter, Axis axis, bool before)
+		{
+			foreach (CustomGridLine line in this)
+				line.Paint(painter, axis);
+		}
+	}
+}

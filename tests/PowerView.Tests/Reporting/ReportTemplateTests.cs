@@ -1,0 +1,76 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Elsalix.PowerView.Reporting.EnergyDemand;
+using Stimulsoft.Report;
+using Stimulsoft.Report.Dictionary;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The report templates that 015 ships, as its loaders find them (first manifest resource whose
+    /// name contains the template file name), rendered and exported through the report stand-in.
+    /// </summary>
+    public class ReportTemplateTests
+    {
+        private static readonly Assembly Reporting = typeof(EnergyDemandGlobalizationManager).Assembly;
+
+        private static StiReport Load(string template)
+        {
+            var report = new StiReport();
+            report.LoadReportFromResource(Reporting, Reporting.GetManifestResourceNames().First(r => r.Contains(template)));
+            return report;
+        }
+
+        [Fact]
+        public void EveryTemplateTheLoadersNameIsEmbeddedOnceAndLoads()
+        {
+            var templates = new[] { "EN50160", "GOST", "CHINESE", "EVMENO", "KOREAN", "KOREAN_V2", "ENERGY", "ENERGYDEMAND",
+                "LANRIMEX", "CODIGO_DE_RED", "CODIGO_DE_RED_CURRENT_SUBREPORT", "CUSTOM", "CUSTOM_SUBREPORT", "RALRAREL",
+                "IEEE519", "IEEE519Main", "IEEE519Voltage", "IEEE519Current" };
+            foreach (string name in templates)
+            {
+                Assert.Single(Reporting.GetManifestResourceNames(), r => r.Contains(name + ".mrt"));
+                Assert.NotEmpty(Load(name + ".mrt").Pages);
+            }
+        }
+
+        [Fact]
+        public void EnergyDemandReportRendersItsValuesAndExportsThem()
+        {
+            var report = Load("ENERGYDEMAND.mrt");
+            report.GlobalizationManager = new EnergyDemandGlobalizationManager("Elsalix.PowerView.Reporting.EnergyDemand.Resources.EnergyDemandResources", CultureInfo.InvariantCulture);
+            report.Dictionary.Variables.Add(new StiVariable("", "TimeFrame", "4 March 2024 - 11 March 2024"));
+            report.RegData("AvgPowerDemandRow", new[] { new { QType = "Active power", Value = "12.5 kW" } });
+            report.Render();
+            Assert.NotEmpty(report.RenderedPages);
+
+            string html = Export(report, "ExportHtml", ".html");
+            Assert.Contains("4 March 2024 - 11 March 2024", html);
+            Assert.Contains("12.5 kW", html);
+            Assert.StartsWith("%PDF", Export(report, "ExportPdf", ".pdf"));
+        }
+
+        /// <summary>
+        /// The stand-in's exporters are what its viewer's save button calls.
+        /// </summary>
+        private static string Export(StiReport report, string exporter, string extension)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "report-test-" + Guid.NewGuid() + extension);
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod(exporter, BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                return File.ReadAllText(path);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
