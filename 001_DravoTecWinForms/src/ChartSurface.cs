@@ -5,7 +5,7 @@ namespace DravoTec.WinForms {
     /// is itself the fallback hit element and the tracker for zoom and crosshair drags when no
     /// other element takes the drag.
     /// </summary>
-    internal sealed class ChartSurface : System.Windows.Forms.Control, DravoTec.WinForms.Internal.IHitTest, DravoTec.WinForms.Internal.Highlight.IHighlightSource, DravoTec.WinForms.Internal.UI.d, IInteractiveToolBar, DravoTec.WinForms.Internal.IUIObjectTrack {
+    internal sealed class ChartSurface : System.Windows.Forms.Control, DravoTec.WinForms.Internal.IHitTest, DravoTec.WinForms.Internal.Highlight.IHighlightSource, ITabPageProvider, IInteractiveToolBar, DravoTec.WinForms.Internal.IUIObjectTrack {
         #region Private Data
         private Chart chart;
         private DravoTec.WinForms.Internal.IAmbient ambient;
@@ -965,7 +965,7 @@ namespace DravoTec.WinForms {
             menuHost.Visible = true;
         }
 
-        DravoTec.WinForms.Internal.UI.ChartTabPage[] DravoTec.WinForms.Internal.UI.d.a( DravoTec.WinForms.Internal.UI.SettingsDialog parameter ) {
+        DravoTec.WinForms.Internal.UI.ChartTabPage[] ITabPageProvider.CreateTabs( DravoTec.WinForms.Internal.UI.SettingsDialog parameter ) {
 
             DravoTec.WinForms.Internal.UI.ChartTabPage[] cc = new DravoTec.WinForms.Internal.UI.ChartTabPage[3];
 

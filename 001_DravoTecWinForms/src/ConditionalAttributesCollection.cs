@@ -115,6 +115,16 @@ namespace DravoTec.WinForms
 				m_pointsDisplayed[nSeries, nPoint] = null;
 		}
 
+		/// <summary>Writes the conditional attributes that apply to the point of attributes into them.</summary>
+		internal void ApplyConditions(AttributesBase attributes)
+		{
+			if (m_pointsDisplayed == null)
+				return;
+			PointAttributes applied = m_pointsDisplayed.GetAttributes(attributes.seriesIndex, attributes.pointIndex);
+			if (applied != null)
+				applied.Apply(attributes);
+		}
+
 		private void Repaint()
 		{
 			Repaint(RepaintFlags.RepaintAreas | RepaintFlags.FullRecalculations);

@@ -67,7 +67,7 @@ namespace DravoTec.WinForms
         if (grid.highlightAttributes != null && grid.highlightAttributes.HighlightManager != null && (grid.highlightAttributes.HighlightManager.Mode & HighlightModes.On) != 0)
         {
           m_hm.font = m_font;
-          grid.highlightAttributes.a(m_hm);
+          grid.highlightAttributes.ApplyPaintStyle(m_hm);
         }
         m_point_info = new SeriesPointInfo();
         m_point_info.ForcePoint = true;

@@ -488,8 +488,8 @@ namespace DravoTec.WinForms {
 		}
 
 		private static void InitializeSeriesAttributes(IData data) {
-			ILabelCollection iLabelCollection = data.GetSeriesAttributes();
-			iLabelCollection.a(data);
+			SeriesAttributesCollection seriesAttributes = data.GetSeriesAttributes();
+			seriesAttributes.SyncWithData(data);
 		}
 
 		private void GetDataArrays(IDataEx data, FieldUsageCounts counts, bool transposed, out IDataArray values, out IDataArray xValues, out IDataArray fromValues, out ILabelCollection labels, out ILabelCollection keyLabels) {

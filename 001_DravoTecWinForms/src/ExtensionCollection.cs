@@ -185,6 +185,33 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 		return 29482;
 	}
 
+	/// <summary>
+	/// The id of a gallery type: its command key when it is registered here, the built-in gallery
+	/// of the same class otherwise, and 0 when it is neither.
+	/// </summary>
+	internal int GetGalleryId(IGalleryType galleryType) {
+		int index;
+		int key = GetKeyForGalleryType(galleryType, out index);
+		if (extCommands != null && extCommands.ContainsKey(key) && ((GalleryEntry)extCommands[key]).GalleryType == galleryType)
+			return key;
+		if (chart != null) {
+			for (int g = 1; g <= (int)Gallery.Gantt; g++) {
+				IGalleryType builtIn;
+				IGalleryTypeEx builtInEx;
+				chart.AllSeries.CreateGalleryType((Gallery)g, out builtIn, out builtInEx);
+				if (builtIn != null && builtIn.GetType() == galleryType.GetType())
+					return g;
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>Adds a gallery type as an extension and returns its command key and sub-type index.</summary>
+	internal int AddGalleryType(IGalleryType galleryType, out int index) {
+		AddCore(chart, galleryType);
+		return GetKeyForGalleryType(galleryType, out index);
+	}
+
 	internal int AddCore(IContainerX container, object obj) {
 		if (chart != null)
 			AmbientUtils.SetAmbient(obj, chart);

@@ -20,6 +20,21 @@ namespace Elsalix.PowerView.Common
         }
 
         /// <summary>
+        /// Rotates the array in place so that the part after index comes first: a[index + 1..] followed by a[0..index].
+        /// Puts a wrapped circular buffer in order when index is the position of its newest item.
+        /// </summary>
+        public static void SwapArrayParts<T>(this T[] array, int index)
+        {
+            if (array == null || index < 0 || index >= array.Length - 1)
+                return;
+
+            T[] copy = (T[])array.Clone();
+            int tail = array.Length - index - 1;
+            Array.Copy(copy, index + 1, array, 0, tail);
+            Array.Copy(copy, 0, array, tail, index + 1);
+        }
+
+        /// <summary>
         /// An empty source returns an empty array whatever index and length are; otherwise
         /// Array.Copy throws when index + length exceeds data.Length.
         /// </summary>

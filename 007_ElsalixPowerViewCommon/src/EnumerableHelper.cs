@@ -14,7 +14,7 @@ namespace Elsalix.PowerView.Common
         /// <typeparam name="T">Type of item</typeparam>
         /// <param name="item">Item</param>
         /// <returns>IEnumerable object</returns>
-        public static IEnumerable<T> FromSingleItem<T>(T item)
+        public static IEnumerable<T> FromSingleItem<T>(this T item)
         {
             // The item is produced lazily when the sequence is enumerated.
             yield return item;

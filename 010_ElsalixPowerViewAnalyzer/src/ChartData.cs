@@ -227,13 +227,13 @@ namespace Elsalix.PowerView.Analyzer
 
         private void ViewOptionsDisplay_DataChanged(object sender, DataChangedEventArgs e)
         {
-            if (e.Impact.HasFlag(DataChangedImpact.DisplayData) || e.Impact.HasFlag(DataChangedImpact.DisplaySettings))
+            if (e.Impact.HasFlag(ChangedDataImpact.MustRefreshChart) || e.Impact.HasFlag(ChangedDataImpact.MustUpdateChartProperties))
             {
                 // Settings changes are ignored while the properties say so. A full redraw happens
                 // only when display data changed.
                 if (this.Properties.IgnoreUpdating) return;
 
-                if (e.Impact.HasFlag(DataChangedImpact.DisplayData))
+                if (e.Impact.HasFlag(ChangedDataImpact.MustRefreshChart))
                 {                    
                     this.DisplayGatheredData();                    
                 }

@@ -60,6 +60,7 @@ namespace Elsalix.PowerView.Analyzer
         public DataExplorer(PresentationModel model)
         {
             Model = model;
+            Name = nameof(DataExplorer);
             Text = Properties.Resources.DataExplorerText;
             CloseButtonVisible = false;
             DockAreas = DockAreas.DockLeft | DockAreas.DockRight | DockAreas.Float;
@@ -152,17 +153,19 @@ namespace Elsalix.PowerView.Analyzer
         {
             _contextMenu.Items.Clear();
             CurrentNodeClipboard.AppendMenuItems(_contextMenu.Items);
-            var edit = new ToolStripItemCollection(_contextMenu, new ToolStripItem[0]);
-            AppendMenuItems(MenuGroupType.Edit, edit, null);
-            var action = new ToolStripItemCollection(_contextMenu, new ToolStripItem[0]);
-            AppendMenuItems(MenuGroupType.Action, action, null);
-            foreach (var group in new[] { edit, action })
+            using (var edit = new ToolStrip())
+            using (var action = new ToolStrip())
             {
-                // Only the commands that can run on the selection are offered here.
-                var enabled = group.Cast<ToolStripItem>().Where(i => i.Enabled).ToList();
-                if (enabled.Count == 0) continue;
-                _contextMenu.Items.Add(new ToolStripSeparator());
-                _contextMenu.Items.AddRange(enabled.ToArray());
+                AppendMenuItems(MenuGroupType.Edit, edit.Items, null);
+                AppendMenuItems(MenuGroupType.Action, action.Items, null);
+                foreach (var group in new[] { edit, action })
+                {
+                    // Only the commands that can run on the selection are offered here.
+                    var enabled = group.Items.Cast<ToolStripItem>().Where(i => i.Enabled).ToArray();
+                    if (enabled.Length == 0) continue;
+                    _contextMenu.Items.Add(new ToolStripSeparator());
+                    _contextMenu.Items.AddRange(enabled);
+                }
             }
             e.Cancel = _contextMenu.Items.Count == 0;
         }

@@ -201,12 +201,7 @@ namespace Elsalix.PowerView.Analyzer
         MustReopenRecord = 256,
         MustHideEmptyViews = 512,
         MustRecalculateEN50160 = 1024,
-        /// <summary>
-        /// Holds MustRefreshDataExplorer plus the value 1024, so setting it also sets
-        /// MustRecalculateEN50160. Testing for either of those flags on their own also matches this
-        /// value.
-        /// </summary>
-        MustRefreshEnvironment = MustRefreshDataExplorer + 1024
+        MustRefreshEnvironment = 2048
     }
 
     public enum WindowTypeEnum
@@ -308,6 +303,11 @@ namespace Elsalix.PowerView.Analyzer
     interface IRssDataLoader
     {
         System.Xml.Linq.XDocument GetData();
+    }
+
+    interface IRssParser
+    {
+        Common.Rss.RssChannel GetRss();
     }
 
     #endregion

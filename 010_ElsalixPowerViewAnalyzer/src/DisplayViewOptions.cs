@@ -261,7 +261,7 @@ namespace Elsalix.PowerView.Analyzer
                 if (_includeFlaggedData != value)
                 {
                     _includeFlaggedData = value;
-                    OnDataChanged(new DataChangedEventArgs(ChangedDataImpact.MustRefreshDynamicViews, "IncludeFlaggedData"));
+                    OnDataChanged(new DataChangedEventArgs(ChangedDataImpact.MustRefreshDynamicViews | ChangedDataImpact.MustReopenRecord, "IncludeFlaggedData"));
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace Elsalix.PowerView.Analyzer
                 if (_includeGlobalInterrupts != value)
                 {
                     _includeGlobalInterrupts = value;
-                    OnDataChanged(new DataChangedEventArgs(ChangedDataImpact.MustRefreshDynamicViews, "IncludeGlobalInterrupts"));
+                    OnDataChanged(new DataChangedEventArgs(ChangedDataImpact.MustRefreshDynamicViews | ChangedDataImpact.MustRecalculateEN50160, "IncludeGlobalInterrupts"));
                 }
             }
         }

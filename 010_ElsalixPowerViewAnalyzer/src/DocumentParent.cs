@@ -44,6 +44,8 @@ namespace Elsalix.PowerView.Analyzer
         protected DataExplorer dataExplorer;
         private HarmonicsAnalysisForm _harmAnalysisForm; // harmonics form
         private MarkedMeasurementForm _valMeasDistanceForm;
+        private AnnotationExplorer _annotationExplorer;
+        private AnnotationStatusView _annotationStatusView;
         private ITooltipRenderer _tooltipRenderer;
         /// <summary>
         /// RebuildMenuItems does nothing until LoadDelayed has finished.
@@ -68,6 +70,7 @@ namespace Elsalix.PowerView.Analyzer
                 if (dataExplorer != null) { yield return dataExplorer; }
                 if (_harmAnalysisForm != null) { yield return _harmAnalysisForm; }
                 if (_valMeasDistanceForm != null) { yield return _valMeasDistanceForm; }
+                if (_annotationExplorer != null) { yield return _annotationExplorer; }
             }
         }
 
@@ -469,12 +472,12 @@ namespace Elsalix.PowerView.Analyzer
             }
         }
 
-        public event EventHandler<ViewSnapshotEventArgs> ViewSnapshotDataChanged;
+        public event EventHandler<ViewSnapshots.ViewSnapshotEventArgs> ViewSnapshotDataChanged;
 
         protected virtual void OnViewSnapshotDataChanged(ViewSnapshot vs)
         {
             var handler = ViewSnapshotDataChanged;
-            handler?.Invoke(this, new ViewSnapshotEventArgs(vs));
+            handler?.Invoke(this, new ViewSnapshots.ViewSnapshotEventArgs(vs));
         }
 
         /// <summary>
@@ -491,6 +494,11 @@ namespace Elsalix.PowerView.Analyzer
             dataExplorer = new DataExplorer(Model);
             dataExplorer.Show(dockPanel, DockState.DockLeft);
             Log.DebugWriteLine(this, "Creating data explorer", " done");
+
+            // The annotations of the active analyzer's snapshot, kept in step by the status view.
+            _annotationExplorer = new AnnotationExplorer();
+            _annotationExplorer.Show(dockPanel, DockState.DockRightAutoHide);
+            _annotationStatusView = new AnnotationStatusView(this, _annotationExplorer);
 
             if (ViewOptions.Current.Display.ShowHarmonicAnalysis)
             {
@@ -833,6 +841,10 @@ namespace Elsalix.PowerView.Analyzer
             {
                 _valMeasDistanceForm.FormClosing += ToolWindow_FormClosing;
             }
+            if (_annotationExplorer != null)
+            {
+                _annotationExplorer.FormClosing += ToolWindow_FormClosing;
+            }
             if (Model != null)
             {
                 Model.FileNameChanged += model_FileNameChanged;
@@ -877,6 +889,10 @@ namespace Elsalix.PowerView.Analyzer
             if (_valMeasDistanceForm != null)
             {
                 _valMeasDistanceForm.FormClosing -= ToolWindow_FormClosing;
+            }
+            if (_annotationExplorer != null)
+            {
+                _annotationExplorer.FormClosing -= ToolWindow_FormClosing;
             }
             if (Model != null)
             {
@@ -956,18 +972,18 @@ namespace Elsalix.PowerView.Analyzer
         private void GlobalViewOptions_DataChanged(object sender, DataChangedEventArgs e)
         {
             // Impact is a flag set, so several of the blocks below can run for one change.
-            if ((e.Impact & DataChangedImpact.ReportSettings) > 0)
+            if ((e.Impact & ChangedDataImpact.MustRefreshDataCache) > 0)
             {
                 Model.GetCheckedNodes().Where(x => x.DataNodeType.IsNodeTypeRecord()).ForEach(x =>
                 {
                     x.DataNodeView.InvalidateCache();
                 });
             }
-            if ((e.Impact & DataChangedImpact.TreeViewCheckboxes) > 0)
+            if ((e.Impact & ChangedDataImpact.MustRefreshDataExplorer) > 0)
             {
                 dataExplorer.TreeView.Invalidate(); // Repaint check boxes we might want to show them or to hide them
             }
-            if ((e.Impact & DataChangedImpact.IncludeFlaggedData) > 0)
+            if ((e.Impact & ChangedDataImpact.MustReopenRecord) > 0)
             {
                 var selectedNode = dataExplorer.TreeView.SelectedNode?.DataNode;
                 selectedNode = selectedNode?.GetParentRecordNode();
@@ -988,7 +1004,7 @@ namespace Elsalix.PowerView.Analyzer
                 }
             }
 
-            if ((e.Impact & DataChangedImpact.IncludeGlobalInterrupts) > 0)
+            if ((e.Impact & ChangedDataImpact.MustRecalculateEN50160) > 0)
             {
                 var selectedNode = dataExplorer.TreeView.SelectedNode?.DataNode;
                 if (selectedNode != null)
@@ -999,21 +1015,21 @@ namespace Elsalix.PowerView.Analyzer
                 }
             }
 
-            if ((e.Impact & (DataChangedImpact.StaticImage | DataChangedImpact.VisibleChart)) > 0)
+            if ((e.Impact & (ChangedDataImpact.MustRefreshStaticViews | ChangedDataImpact.MustRefreshDynamicViews)) > 0)
             {
                 foreach (var analyzer in GetAllRecordAnalyzers())
                 {
-                    if ((e.Impact & DataChangedImpact.StaticImage) > 0)
+                    if ((e.Impact & ChangedDataImpact.MustRefreshStaticViews) > 0)
                     {
                         analyzer.UpdateStaticViews();
                     }
-                    if ((e.Impact & DataChangedImpact.VisibleChart) > 0)
+                    if ((e.Impact & ChangedDataImpact.MustRefreshDynamicViews) > 0)
                     {
                         analyzer.UpdateViewsImmediately();
                     }
                 }
             }
-            if ((e.Impact & DataChangedImpact.VisibleLegends) > 0)
+            if ((e.Impact & ChangedDataImpact.MustHideEmptyViews) > 0)
             {
                 foreach (var analyzer in GetAllRecordAnalyzers())
                 {

@@ -36,6 +36,24 @@ namespace Elsalix.PowerView.Analyzer
             FileMenu.DropDownItems.Add(new ToolStripSeparator());
             FileMenu.DropDownItems.Add("Start &Page", null, (s, e) => ShowStartPage());
             DataWelcome.CommandClicked += DataWelcome_CommandClicked;
+
+            // The active document's tool windows (data explorer, annotations, ...), shown or hidden.
+            var viewMenu = new ToolStripMenuItem("&View");
+            viewMenu.DropDownItems.Add(new ToolStripSeparator());
+            viewMenu.DropDownOpening += (s, e) =>
+            {
+                viewMenu.DropDownItems.Clear();
+                var document = GetActiveDocument();
+                foreach (var toolWindow in document?.ToolWindows ?? Enumerable.Empty<BaseToolbar>())
+                {
+                    var name = toolWindow.Name;
+                    viewMenu.DropDownItems.Add(new ToolStripMenuItem(toolWindow.Text, null, (o, a) => document.ToggleVisibility(name))
+                    {
+                        Checked = document.IsToolWindowVisible(name)
+                    });
+                }
+            };
+            _menuStrip.Items.Insert(1, viewMenu);
         }
 
         partial void OnShellShown()
@@ -67,7 +85,7 @@ namespace Elsalix.PowerView.Analyzer
             if (_startPage == null || _startPage.IsDisposed)
             {
                 var recent = new FileListProvider(SettingsHelper<ViewOptions>.Current.Environment.RecentFiles);
-                _startPage = new DataWelcome(recent, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, null);
+                _startPage = new DataWelcome(recent, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, new UpdateProcessor());
             }
             _startPage.Show(_dockPanel, DockState.Document);
         }

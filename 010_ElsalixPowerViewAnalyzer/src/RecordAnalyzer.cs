@@ -45,13 +45,13 @@ namespace Elsalix.PowerView.Analyzer
 
         public event EventHandler ViewSnapshotDataChanged;
 
-        public event EventHandler<TooltipContextArgs> TooltipRequested;
+        internal event EventHandler<TooltipContextArgs> TooltipRequested;
 
-        public event EventHandler<TooltipContextArgs> MeasurementRequested;
+        internal event EventHandler<TooltipContextArgs> MeasurementRequested;
 
         public event EventHandler<TableRangeEventArgs> PartialDeleteRequested;
 
-        public RecordAnalyzer(DataNode recordNode, ICommandManager commandManager, Action<RecordAnalyzer> postLoadCallback, MarkedMeasurementForm measurementForm)
+        internal RecordAnalyzer(DataNode recordNode, ICommandManager commandManager, Action<RecordAnalyzer> postLoadCallback, MarkedMeasurementForm measurementForm)
         {
             RecordDataNode = recordNode;
             CommandManager = commandManager;
@@ -85,13 +85,13 @@ namespace Elsalix.PowerView.Analyzer
 
         public bool HasUnsavedAnnotations => _hasUnsavedAnnotations;
 
-        public View ActiveView => TabbedViews?.ActiveView;
+        public Views.View ActiveView => TabbedViews?.ActiveView;
 
         public IClipboardMenuProvider CurrentViewClipboard =>
-            TabbedViews?.CurrentViewClipboard ?? View.ClipboardNotSupported.Default;
+            TabbedViews?.CurrentViewClipboard ?? Views.View.ClipboardNotSupported.Default;
 
         public IViewMenuProvider CurrentViewMenuProvider(MenuGroupType menuGroupType) =>
-            TabbedViews?.CurrentViewMenuProvider(menuGroupType) ?? View.ClipboardNotSupported.Default;
+            TabbedViews?.CurrentViewMenuProvider(menuGroupType) ?? Views.View.ClipboardNotSupported.Default;
 
         public IViewInfo CurrentViewInfo => TabbedViews?.CurrentViewInfo ?? EmptyViewInfo.Instance;
 
@@ -104,7 +104,7 @@ namespace Elsalix.PowerView.Analyzer
             RecordDataNode.GetAllChildren(n => n.IsLeaf && n.IsChecked)
                 .Any(n => (n.ActualData as PQChannel)?.FindMeasurement(intervalType) != null);
 
-        public IChartState GetChartState() => TabbedViews?.GetChartState();
+        internal IChartState GetChartState() => TabbedViews?.GetChartState();
 
         /// <summary>
         /// The command manager of the active view where it has its own (a report's text), else

@@ -18,12 +18,12 @@ namespace Elsalix.PowerView.Instrument
             _lookupTables = lookupTables;
             // One-wire recordings label phases as Abc, every other wiring as Star; all phase and
             // voltage-harmonic infos below follow this choice.
-            _phaseType = recordSettings.WiringConfiguration == WiringConfiguration.OneWire ? PhaseType.Abc : PhaseType.Star;
+            _phaseType = recordSettings.WiringConfiguration == WiringConfiguration.OneWire ? PhaseType.Abc : PhaseType.Phase;
         }
 
         public virtual QuantityInfo GetTotalsQuantityInfo(int bitIndex)
         {
-            return new QuantityInfo(_lookupTables.Totals[bitIndex], PhaseType.None);
+            return new QuantityInfo(_lookupTables.Totals[bitIndex], PhaseType.Undefined);
         }
 
         public virtual QuantityInfo GetPhaseQuantityInfo(int bitIndex, int phaseNo)
@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Instrument
             {
                 // In one-wire mode currents stay Star while every other phase quantity becomes
                 // Abc, ignoring the per-bit phase table.
-                phaseType = quantityType == QuantityType.Current ? PhaseType.Star : PhaseType.Abc;
+                phaseType = quantityType == QuantityType.Current ? PhaseType.Phase : PhaseType.Abc;
             }
             else
             {
@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Instrument
             // whatever the wiring.
             if (PQConversion.GetQuantityCategory(quantityType) == QuantityCategory.User)
             {
-                phaseType = PhaseType.None;
+                phaseType = PhaseType.Undefined;
                 phaseNo = 0;
             }
 
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Instrument
         public virtual QuantityInfo GetCurrentHarmonicQuantityInfo(int phaseNo, int harmonicNo)
         {
             // Current harmonics are always Star, unlike voltage harmonics which follow the wiring.
-            return new QuantityInfo(QuantityType.H_Current, PhaseType.Star, phaseNo, IntervalType.Undefined, harmonicNo);
+            return new QuantityInfo(QuantityType.H_Current, PhaseType.Phase, phaseNo, IntervalType.Undefined, harmonicNo);
         }
 
     }

@@ -23,8 +23,8 @@ namespace Elsalix.PowerView.Instrument
                 case QuantityType.ActivePowerB: return QuantityType.ActiveEnergyB;
                 case QuantityType.ActivePowerC: return QuantityType.ActiveEnergyC;
                 case QuantityType.ActivePowerAll: return QuantityType.ActiveEnergyAll;
-                case QuantityType.ReactivePowerCAP: return QuantityType.ReactiveEnergyCAP;
-                case QuantityType.ReactivePowerIND: return QuantityType.ReactiveEnergyIND;
+                case QuantityType.ReactivePowerCapacitive: return QuantityType.ReactiveEnergyCAP;
+                case QuantityType.ReactivePowerInductive: return QuantityType.ReactiveEnergyIND;
                 case QuantityType.ReactivePowerAll: return QuantityType.ReactiveEnergyAll;
                 case QuantityType.ApparentPowerAll: return QuantityType.ApparentEnergyAll;
 
@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Instrument
                 if (!ShouldCalculateEnergy(srcChannel))
                     continue;
 
-                PQMeasurement avgMeasurement = srcChannel.FindMeasurement(IntervalType.Avg);
+                PQMeasurement avgMeasurement = srcChannel.FindMeasurement(IntervalType.RmsAvg);
 
                 if (avgMeasurement == null || avgMeasurement.Length == 0)
                     continue;
@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Instrument
                     energyValues[i] = (float)(avgMeasurement[i] * timespan.TotalSeconds / 3600f);
                 }
 
-                PQMeasurement energyMeasurement = new PQMeasurement(IntervalType.Avg, PQConversion.GetDefaultUnit(energyChannel.QuantityInfo.QuantityType), energyValues);
+                PQMeasurement energyMeasurement = new PQMeasurement(IntervalType.RmsAvg, PQConversion.GetDefaultUnit(energyChannel.QuantityInfo.QuantityType), energyValues);
                 // The power unit prefix is kept, so kW averages give kWh values.
                 energyMeasurement.UnitInfo = energyMeasurement.UnitInfo.SetUnitPrefix(avgMeasurement.UnitInfo.UnitPrefix);
                 energyChannel.PQMeasurements.Add(energyMeasurement);

@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.Instrument
                     // and UNKNOWN events are always dropped, so only real events get regrouped.
                     if (Settings.Current.SaveSystemEvents || !gbEvt.IsEventTypeSystem)
                     {
-                        if (!gbEvt.IsEventTypeGroup && gbEvt.Type != PQEventType.UNKNOWN)
+                        if (!gbEvt.IsEventTypeGroup && gbEvt.Type != EventType.Unknown)
                         {
                             newGroupedEvents.Add(gbEvt);
                         }

@@ -20,8 +20,8 @@ namespace Elsalix.PowerView.Instrument
             {
                 new TypesInfo(QuantityType.Voltage, QuantityType.VoltageTHD, QuantityType.H_Voltage),
                 new TypesInfo(QuantityType.Current, QuantityType.CurrentTHD, QuantityType.H_Current),
-                new TypesInfo(QuantityType.Voltage, QuantityType.VoltageTHD, QuantityType.InterharmonicVoltage),
-                new TypesInfo(QuantityType.Current, QuantityType.CurrentTHD, QuantityType.InterharmonicCurrent)
+                new TypesInfo(QuantityType.Voltage, QuantityType.VoltageTHD, QuantityType.VoltageInterHarmonic),
+                new TypesInfo(QuantityType.Current, QuantityType.CurrentTHD, QuantityType.CurrentInterHarmonic)
             };
 
             foreach (var typesInfo in channelTypes)
@@ -186,12 +186,12 @@ namespace Elsalix.PowerView.Instrument
 
                 if (rmsChannel != null && thdChannel != null)
                 {                    
-                    PQMeasurement rmsMeasurement = rmsChannel.FindMeasurement(IntervalType.AvgOn);
+                    PQMeasurement rmsMeasurement = rmsChannel.FindMeasurement(IntervalType.RmsAvgOn);
 
                     if (rmsMeasurement == null)
                     {
                         Log.DebugWriteLine(this, "Could not find Rms.AvgOn, trying Rms.Avg");
-                        rmsMeasurement = rmsChannel.FindMeasurement(IntervalType.Avg);
+                        rmsMeasurement = rmsChannel.FindMeasurement(IntervalType.RmsAvg);
                     }
 
                     // Thd is read from the CountPerDur90ONE3S interval, not an average.
@@ -216,7 +216,7 @@ namespace Elsalix.PowerView.Instrument
                     // phase find it instead of recomputing.
                     if (h1Channel == null)
                     {
-                        h1Channel = new PQChannel(new QuantityInfo(typesInfo.HarmType, PhaseType.Star, phaseNo, IntervalType.Undefined, 1));
+                        h1Channel = new PQChannel(new QuantityInfo(typesInfo.HarmType, PhaseType.Phase, phaseNo, IntervalType.Undefined, 1));
                         pqRecord.AddChannel(h1Channel);
                     }
 

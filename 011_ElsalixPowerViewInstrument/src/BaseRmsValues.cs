@@ -224,7 +224,7 @@ namespace Elsalix.PowerView.Instrument
             {
                 var calculatedScalars = new SmartQUList<ScalarValue>();
                 var allMeasurements = measurementData.GetIPQMeasurements();
-                var voltages = allMeasurements.FilterByQuantityPhase(QuantityType.V, PhaseType.PhaseToPhase);
+                var voltages = allMeasurements.FilterByQuantityPhase(QuantityType.V, PhaseType.Line);
                 var currents = allMeasurements.FilterByQuantity(QuantityType.A);
                 var scaling = _parent.GetScaling();
                 // Needs at least three phase-to-phase voltages and three currents. With fewer, no
@@ -241,7 +241,7 @@ namespace Elsalix.PowerView.Instrument
                 var IRMS = new double[4];
                 // The arrays are sized 4 so they can be indexed directly by phase numbers 1..3.
                 // Index 0 stays unused.
-                allScalarValues.FilterByQuantityPhaseType(QuantityType.V, PhaseType.PhaseToPhase).ExecuteForAll(scalar => VRMS[scalar.QuantityInfo.PhaseNumber] = scalar.Value);
+                allScalarValues.FilterByQuantityPhaseType(QuantityType.V, PhaseType.Line).ExecuteForAll(scalar => VRMS[scalar.QuantityInfo.PhaseNumber] = scalar.Value);
                 allScalarValues.FilterByQuantity(QuantityType.A).ExecuteForAll(scalar => IRMS[scalar.QuantityInfo.PhaseNumber] = scalar.Value);
                 double Vrs = this.GetPowerFromUI(v_L1, i_L1);
                 // Vts and Vtr enter with a negated sign, so P = Vrs + Vts is a sum of one positive
@@ -363,12 +363,12 @@ namespace Elsalix.PowerView.Instrument
                         if ((p > 0 && q > 0) || (p < 0 && q < 0))
                         {
                             pft = QuantityType.PowerFactorInductive;
-                            disp = QuantityType.cosPhiInductive;
+                            disp = QuantityType.DisplacementFactorInductive;
                         }
                         else
                         {
                             pft = QuantityType.PowerFactorCapacitive;
-                            disp = QuantityType.cosPhiCapacitive;
+                            disp = QuantityType.DisplacementFactorCapacitive;
                         }
                         calculatedValues.Add(new ScalarValue(new QuantityInfo(pft, PhaseType.Phase, phaseNumber), PF));
 
@@ -545,8 +545,8 @@ namespace Elsalix.PowerView.Instrument
                 {
                     // The absolute harmonic RMS and the percentage share one quantity and differ
                     // only by unit.
-                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.thdVolatge, phaseType, phaseNo), unitPrefix, rms));
-                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.thdVolatge, phaseType, phaseNo), new UnitInfo(Unit.Percent), thd));
+                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageTHD, phaseType, phaseNo), unitPrefix, rms));
+                    calculatedValues.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageTHD, phaseType, phaseNo), new UnitInfo(Unit.Percent), thd));
                 }
                 else if (quantityType == QuantityType.harmRealArms)
                 {

@@ -178,12 +178,12 @@ namespace Elsalix.PowerView.Instrument
         {
             switch (intervalType)
             {
-                case IntervalType.Min:
+                case IntervalType.RmsMin:
                     return IntervalType.HarmPercentMin;
-                case IntervalType.Max:
-                    return IntervalType.HarmPercentMax;
-                case IntervalType.Avg:
-                    return IntervalType.HarmPercentAvg;
+                case IntervalType.RmsMax:
+                    return IntervalType.HarmMaxPerc;
+                case IntervalType.RmsAvg:
+                    return IntervalType.HarmAvgPerc;
                 default:
                     return IntervalType.HarmPercentActive;
             }
@@ -246,22 +246,22 @@ namespace Elsalix.PowerView.Instrument
 
             switch (quantityType)
             {
-                case QuantityType.CurrentRms:
+                case QuantityType.Current:
                 case QuantityType.CurrentRmsHalfCycle:
                 case QuantityType.DefaultCurrent:
                 case QuantityType.EnergyOscCurrentL1:
                 case QuantityType.EnergyOscCurrentUnsign:
                 case QuantityType.EnergyRawCurrent:
-                    return QuantityType.CurrentRms;
+                    return QuantityType.Current;
 
-                case QuantityType.VoltageRms:
+                case QuantityType.Voltage:
                 case QuantityType.VoltageRmsHalfCycle:
                 case QuantityType.DefaultVoltage:
                 case QuantityType.EnergyOscVoltage:
                 case QuantityType.EnergyOscVoltageUnsign:
                 case QuantityType.EnergyRawVoltage:
                 case QuantityType.PowerRatio:
-                    return QuantityType.VoltageRms;
+                    return QuantityType.Voltage;
 
                 case QuantityType.ActivePowerTotalM1:
                 case QuantityType.ReactivePowerTotalM1:
@@ -291,7 +291,7 @@ namespace Elsalix.PowerView.Instrument
                 case QuantityType.CurrentCrestFactor:
                 case QuantityType.VoltageDeviationUnder:
                 case QuantityType.VoltageDeviationOver:
-                case QuantityType.DisplacementPowerFactor:
+                case QuantityType.DisplacementFactor:
                 case QuantityType.CosPhi:
                 case QuantityType.ActiveEnergyImportTotalEnergyM2:
                 case QuantityType.ActiveEnergyExportTotalEnergyM2:
@@ -306,14 +306,14 @@ namespace Elsalix.PowerView.Instrument
                     {
                         switch (quantityType)
                         {
-                            case QuantityType.VoltageHarmonics:
+                            case QuantityType.VoltageHarmonic:
                             case QuantityType.DefaultThd:
                             case QuantityType.Thd:
-                                return QuantityType.VoltageRms;
-                            case QuantityType.CurrentHarmonics:
+                                return QuantityType.Voltage;
+                            case QuantityType.CurrentHarmonic:
                             case QuantityType.DefaultIthd:
                             case QuantityType.Ithd:
-                                return QuantityType.CurrentRms;
+                                return QuantityType.Current;
                         }
                     }
 
@@ -331,11 +331,11 @@ namespace Elsalix.PowerView.Instrument
 
             switch (quantityType)
             {
-                case QuantityType.VoltageRms:
+                case QuantityType.Voltage:
                     {
                         return scalingData.VoltageRatio.Ratio;
                     }
-                case QuantityType.CurrentRms:
+                case QuantityType.Current:
                     {
                         return scalingData.ClampData.ClampRatio;
                     }
@@ -359,15 +359,15 @@ namespace Elsalix.PowerView.Instrument
                         return 0.1F; // Specification scaling
                     }
 
-                case QuantityType.VoltageHarmonics:
-                case QuantityType.CurrentHarmonics:
+                case QuantityType.VoltageHarmonic:
+                case QuantityType.CurrentHarmonic:
                 case QuantityType.DefaultThd:
                 case QuantityType.DefaultIthd:
                     {
                         return 1.0;
                     }
 
-                case QuantityType.FrequencyHz:
+                case QuantityType.Frequency:
                 case QuantityType.IpFrequency:
                 case QuantityType.IpFrequencySlowM1:
                 case QuantityType.IpFrequencySlowM2:

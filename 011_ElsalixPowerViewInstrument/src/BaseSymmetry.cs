@@ -26,13 +26,13 @@ namespace Elsalix.PowerView.Instrument
                 {
                     if (vectorValue.QuantityInfo.PhaseNumber > 0)
                     {
-                        if (vectorValue.QuantityInfo.QuantityType == QuantityType.VoltageRms && vectorValue.QuantityInfo.PhaseType == phaseType)
+                        if (vectorValue.QuantityInfo.QuantityType == QuantityType.Voltage && vectorValue.QuantityInfo.PhaseType == phaseType)
                         {
                             Vrst[vectorValue.QuantityInfo.PhaseNumber - 1] = vectorValue;
                         }
                         else
                         {
-                            if (vectorValue.QuantityInfo.QuantityType == QuantityType.CurrentRms)
+                            if (vectorValue.QuantityInfo.QuantityType == QuantityType.Current)
                             {
                                 Irst[vectorValue.QuantityInfo.PhaseNumber - 1] = vectorValue;
                             }

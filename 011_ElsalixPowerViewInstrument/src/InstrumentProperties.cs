@@ -108,7 +108,7 @@ namespace Elsalix.PowerView.Instrument
                 throw new InvalidOperationException("Cannot instantiate VoltScanner properties without calib constants");
             }
             
-            InstrumentProperties instrumentProperties = FromVersion(instrument.HardwareVersionSimple, instrument.FirmwareVersionSimple, instrument.BuildVersionSimple);
+            InstrumentProperties instrumentProperties = FromVersion(instrument.HardwareVersionSimple, instrument.FirmwareVersionSimple, (long)instrument.BuildVersionSimple);
             instrumentProperties.PQInstrumentDefinition = instrument;
             return instrumentProperties;
         }
@@ -119,7 +119,7 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         public static Family GetInstrumentFamily(PQInstrument pqDataInstrument)
         {
-            return GetInstrumentFamily(pqDataInstrument.HardwareVersionSimple, pqDataInstrument.FirmwareVersionSimple, pqDataInstrument.BuildVersionSimple);
+            return GetInstrumentFamily(pqDataInstrument.HardwareVersionSimple, pqDataInstrument.FirmwareVersionSimple, (long)pqDataInstrument.BuildVersionSimple);
         }
 
         private static Family GetInstrumentFamily(UInt64 hw, UInt64 fw, Int64 build)

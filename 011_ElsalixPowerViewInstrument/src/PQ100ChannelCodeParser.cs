@@ -142,7 +142,7 @@ namespace Elsalix.PowerView.Instrument
             // through the table below.
             if (!this.IsChannelCodeSystem(chanNo))
             {
-                return AlarmType.ProgrammableAlarms;
+                return AlarmType.UserDefined;
             }
 
             chanNo &= MaskChannelCode;
@@ -153,23 +153,23 @@ namespace Elsalix.PowerView.Instrument
                 case 0x0005:
                     return AlarmType.WfStop;
                 case 0x0004:
-                    return AlarmType.Startup;
+                    return AlarmType.InstrumentTurnedOn;
                 case 0x0003:
                     return AlarmType.MaxDuration;
                 case 0x0007:
                     return AlarmType.ManualStop;
                 case 0x0006:
-                    return AlarmType.Error;
+                    return AlarmType.ErrorFlag;
                 case 0x000C:
                     return AlarmType.Silence;
                 case 0x000D:
                     return AlarmType.ShowNewStructure;
                 case 0x0001:
-                    return AlarmType.TimeAdjustment;
+                    return AlarmType.InstrumentTimeChanged;
                 case 0x0002:
                     return AlarmType.TimeAdjustmentEx;
                 default:
-                    return AlarmType.Undefined;
+                    return AlarmType.Unknown;
             }
         }
 

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Instrument
             switch ((nativeCode & 0x1F))
             {
                 case 0x00: // Wrong or missing clamp
-                    return ClampType.ClampType_None;
+                    return ClampType.Undefined;
 
                 case 0x01: // 10A AC/DC Clamp
                     return ClampType.ClampType_10A_AC_DC;
@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Instrument
                 case 0x19: // IXOS_3000A AC Rogowski
                     return ClampType.ClampType_IXF_3000A;
                 default:
-                    return ClampType.ClampType_Unknown;
+                    return ClampType.Unknown;
             }
         }
 

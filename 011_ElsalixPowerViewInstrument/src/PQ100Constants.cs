@@ -297,13 +297,13 @@ namespace Elsalix.PowerView.Instrument
         protected readonly static QuantityType[] TotalsQuantityLookupTable = new QuantityType[]
         {
             QuantityType.Urms12,        //0
-            QuantityType.Freq,          //1
+            QuantityType.Frequency,          //1
             QuantityType.ULL12,         //2
             QuantityType.Irms12,        //3
             QuantityType.Pactive,       //4
             QuantityType.Preactive,     //5
             QuantityType.Papparent,     //6
-            QuantityType.Dppf,          //7
+            QuantityType.DisplacementFactor,          //7
             QuantityType.PIactive1,     //8
             default(QuantityType),      //9
             default(QuantityType),      //10
@@ -326,7 +326,7 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.U12,           //27
             QuantityType.U12Dev,        //28
             QuantityType.U12Dev_PLAB,   //29
-            QuantityType.PST,           //30
+            QuantityType.FlickerPST,           //30
             QuantityType.Tag,           //31
         };
         /// <summary>
@@ -343,9 +343,9 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.LLurms,      //5
             QuantityType.Passive1,    //6
             QuantityType.Passive1,    //7
-            QuantityType.Cosfi,       //8
+            QuantityType.CosPhi,       //8
             QuantityType.Dphi,        //9
-            QuantityType.Tgfi,        //10
+            QuantityType.Tangens,        //10
             QuantityType.PowerFactor, //11
             QuantityType.PSTSUB_PLAB, //12
             QuantityType.PSTSUB_PLAB, //13
@@ -365,7 +365,7 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.U12,         //27
             QuantityType.U12Dev,      //28
             QuantityType.U12Dev_PLAB, //29
-            QuantityType.PST,         //30
+            QuantityType.FlickerPST,         //30
             QuantityType.Tag,         //31
         };
         /// <summary>

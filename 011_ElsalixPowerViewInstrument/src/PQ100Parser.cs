@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Instrument
             if (this.PqIntermediateData != null && this.PqIntermediateData.Properties != null) {
                 // Per-interval CRC checking needs a known record subtype; the complexity part of
                 // this condition is always true, so only the subtype decides.
-                this.StateData.CalculateSingleIpCrc = (this.PqIntermediateData.Properties.SubType != PQSubType.Undefined
+                this.StateData.CalculateSingleIpCrc = (this.PqIntermediateData.Properties.SubType != RecordSubType.None
                     && (this.PqIntermediateData.Properties.RecordComplexity != RecordComplexity.MTR_VIOLATION || this.PqIntermediateData.Properties.RecordComplexity != 0));
                 // Running CRC of a single interval restarts for every record.
                 this.StateData.SingleIpCrc = 0;

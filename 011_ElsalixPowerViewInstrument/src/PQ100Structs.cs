@@ -149,7 +149,7 @@ namespace Elsalix.PowerView.Instrument
 				{
 					// The event count is the total record size divided by the size of one
 					// REC_VEVENT. Integer division drops any trailing partial record.
-					pqIntermediateData.Properties.NumberOfEvents = pqIntermediateData.TotalRecordSize / (ulong)Marshal.SizeOf(typeof(PQ100Native.REC_VEVENT));
+					pqIntermediateData.Properties.NumberOfEvents = (int)(pqIntermediateData.TotalRecordSize / (ulong)Marshal.SizeOf(typeof(PQ100Native.REC_VEVENT)));
 				}
 				pqIntermediateData.Properties.EventsAlarmsIncludedFlags = REC_ENTRY_PP.v10_EventAlarmBits;
 			}
@@ -238,7 +238,7 @@ namespace Elsalix.PowerView.Instrument
                 // The array is sized from chNum, not from the set bits. Slots past the active
                 // channels keep a default PQ100ChannelDefinition without a quantity.
                 chanDefs = new PQChannelDefinition[this.REC_SPEC_PP.wfRec.chNum]; // allow room for maximum number of channels
-                pqIntermediateData.Properties.NumberOfChannels = (ulong)chanDefs.Length;
+                pqIntermediateData.Properties.NumberOfChannels = chanDefs.Length;
                 pqIntermediateData.Properties.NumberOfConsecutiveWf = this.REC_SPEC_PP.wfRec.wavnumber;
 
 				//Build the actual channel definitions, keep only valid ones
@@ -343,7 +343,7 @@ namespace Elsalix.PowerView.Instrument
 					case RecordMainType.PowerQuality:
 						// Subtype 128 is read from the inRec part of the spec, and every other
 						// subtype from ipRec. The same split appears in GetNumberOfIntervals.
-						if (pqIntermediateData.Properties.SubType == 128)
+						if ((long)pqIntermediateData.Properties.SubType == 128)
 						{
 							//get the channel masks
 							totFlags = REC_SPEC_PP.inRec.ipsel.GetTotalsChannelFlags();
@@ -372,7 +372,7 @@ namespace Elsalix.PowerView.Instrument
 							});
 							if (theseAreValid)
 							{
-								if (pqIntermediateData.Properties.SubType == 128)
+								if ((long)pqIntermediateData.Properties.SubType == 128)
 								{
 									Log.LogStruct(this, REC_SPEC_PP.inRec.GetType(), REC_SPEC_PP.inRec);
 								}
@@ -425,7 +425,7 @@ namespace Elsalix.PowerView.Instrument
 						chanDefParser = CreateChannelDefinitionParser(pqIntermediateData, GetQuantityLookupTables());
 						//create a list of channels
 						chanDefs = CreateIpChannelDefinitions(chanDefParser, totFlags, phFlags, thisPhaseType).ToArray();
-						pqIntermediateData.Properties.NumberOfChannels = (ulong)channelCount;
+						pqIntermediateData.Properties.NumberOfChannels = channelCount;
 						//validate
 						if (theseAreValid)
 						{
@@ -609,7 +609,7 @@ namespace Elsalix.PowerView.Instrument
                  pqIntermediateData.Settings.DipPercentage = this.REC_SPEC_PP.ipRec.dipPerc / 10.0;
                  pqIntermediateData.Settings.InterruptPercentage = this.REC_SPEC_PP.ipRec.interPerc / 10.0;
                  pqIntermediateData.Settings.NominalVoltage = (double)stateData.Scaling.ConvertToActualIpValue(this.REC_SPEC_PP.ipRec.unom, ScalingData.FromIntermediateData(pqIntermediateData, new QuantityInfo(QuantityType.InstantaneousLineVoltage, PhaseType.SingleSplit)));
-                 pqIntermediateData.Properties.CircularRecordFirstIpNumber = (long)this.REC_SPEC_PP.ipRec.firstIP;
+                 pqIntermediateData.Properties.CircularRecordFirstIpNumber = (int)this.REC_SPEC_PP.ipRec.firstIP;
                  //add some more advanced properties
                  pqIntermediateData.Properties.AdvancedProperties.Add("IpRec.FirstVEadr", REC_SPEC_PP.ipRec.firstVEadr.ToString());
                  pqIntermediateData.Properties.AdvancedProperties.Add("IpRec.firstVEgroup", REC_SPEC_PP.ipRec.firstVEgroup.ToString());
@@ -673,13 +673,13 @@ namespace Elsalix.PowerView.Instrument
 				switch (REC_SPEC_PP.inRec.trig_dir)
 				{
 					case 0:
-						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.Positive;
+						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.Rise;
 						return;
                     case 1:
-						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.Negative;
+						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.Fall;
 						return;
                     case 2:
-						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.PositiveNegative;
+						pqIntermediateData.Settings.InrushTriggerDirection = TriggerDirection.Both;
 						return;
 					default:
 						return;
@@ -751,11 +751,11 @@ namespace Elsalix.PowerView.Instrument
 								"Len will be changed to "+REC_SPEC_PP.wfRec.wavnumber+"*1024 !!!";
 							Log.WriteLine(this, log);
 							pqIntermediateData.Properties.AdvancedProperties.Add("PQ100RecSpec.GetNumberOfIntervals", log);
-							pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC_PP.wfRec.wavnumber * 1024ul;
+							pqIntermediateData.Properties.NumberOfIntervals = (int)(REC_SPEC_PP.wfRec.wavnumber * 1024ul);
 						}
 						else
 						{
-							pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC_PP.wfRec.len;
+							pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.wfRec.len;
 						}
 
 						//do a datetime check, this seems to be vital in some cases
@@ -769,7 +769,7 @@ namespace Elsalix.PowerView.Instrument
 							// 3072 at 50 Hz gives 0.6 s. Subtype 2048 gives a tenth of that.
 							double calculatedDuration = (((double)pqIntermediateData.Properties.NumberOfIntervals / 1024.0)* 10.0) /
 														pqIntermediateData.Settings.NominalFrequency;
-                            if (pqIntermediateData.Properties.SubType == 2048)
+                            if ((long)pqIntermediateData.Properties.SubType == 2048)
                             {
                                 calculatedDuration /= 10;
                             }
@@ -784,18 +784,18 @@ namespace Elsalix.PowerView.Instrument
 				    case RecordMainType.Inrush:
                     case RecordMainType.PowerQuality:
                     case RecordMainType.AllQuantities:
-                        if (pqIntermediateData.Properties.SubType == 128)
+                        if ((long)pqIntermediateData.Properties.SubType == 128)
                         {
-                            pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC_PP.inRec.ipnumber;
+                            pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.inRec.ipnumber;
                         }
                         else
                         {
-                            pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC_PP.ipRec.ipnumber;
+                            pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.ipRec.ipnumber;
                         }
                         break;
 				    case RecordMainType.Events:
 				        // Event tables have no channels.
-				        pqIntermediateData.Properties.NumberOfChannels = 0ul;
+				        pqIntermediateData.Properties.NumberOfChannels = 0;
                         break;
                 }
             }
@@ -835,7 +835,7 @@ namespace Elsalix.PowerView.Instrument
 			{
 				pqDataSingleRecord.PQTimeAxis.AddItem(stateData.CurrentSampleNo, IP_START_PQ.time, (uint) IP_START_PQ.ms);
 				ushort[] freq10s = IP_START_PQ.GetFreq10sBuffer();
-                QuantityInfo quantityInfo = new QuantityInfo(QuantityType.Frequency, PhaseType.None);
+                QuantityInfo quantityInfo = new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined);
 				int count = freq10s.Length;
 				// Each record holds a fixed block of 10 s frequencies. The buffer index is
 				// sampleNo * block length + i, so records must arrive in sample order.
@@ -1063,7 +1063,7 @@ namespace Elsalix.PowerView.Instrument
 					switch (VEVENT_TYPE & 0xE000) //bits[13..15]
 					{
 						case (1 << 13): return EventType.Occurrence;
-						case (1 << 14): return EventType.Group;
+						case (1 << 14): return EventType.EventGroup;
 						case (1 << 15): return EventType.ActionStart;
 						default: return EventType.Unknown;
 					}

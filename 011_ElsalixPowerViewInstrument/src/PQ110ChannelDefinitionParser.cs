@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Instrument
         {
             const RecordSubType includeHarmLN =
                 RecordSubType.RecordingLineToLineHarmonicChannels;
-            const RecordSubType includeHarmLNLL = RecordSubType.RecordingHarmonicChannels |
+            const RecordSubType includeHarmLNLL = RecordSubType.Harmonics |
                                                   RecordSubType.RecordingLineToLineHarmonicChannels;
 
             if (_properties.OnlyVoltageHarmonicsIncludedInRecording)
@@ -106,7 +106,7 @@ namespace Elsalix.PowerView.Instrument
         {
             const RecordSubType includeHarmLN =
                 RecordSubType.RecordingLineToLineHarmonicChannels;
-            const RecordSubType includeHarmLNLL = RecordSubType.RecordingHarmonicChannels |
+            const RecordSubType includeHarmLNLL = RecordSubType.Harmonics |
                                                   RecordSubType.RecordingLineToLineHarmonicChannels;
 
             if (_properties.OnlyVoltageHarmonicsIncludedInRecording)

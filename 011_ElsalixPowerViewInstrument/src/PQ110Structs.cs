@@ -125,7 +125,7 @@ namespace Elsalix.PowerView.Instrument
                         // The upper 12 bits of trigSel hold the source channel code; the low 4
                         // bits hold the trigger source flags.
                         UInt16 srcChanVrsNo = (UInt16)((REC_SPEC_PP.wfRec.trigSel & (UInt16)0xFFF0) >> 4);
-                        TriggerSource trigSrc = TriggerSource.UNKNOWN;
+                        TriggerSource trigSrc = TriggerSource.None;
 
                         // If second byte of the triggerSource 
                         //     (which is used to describe transient trigger sources) is not zero
@@ -185,7 +185,7 @@ namespace Elsalix.PowerView.Instrument
                 source &= (UInt16)0x000F;
 
                 if (source == 0x0000)
-                    return TriggerSource.UNKNOWN;
+                    return TriggerSource.None;
 
                 return FlagsMapper.Map<TriggerSource>(source,
                                     Fmap.Get(0x0001, TriggerSource.HALFCYCLE_RMS),
@@ -198,7 +198,7 @@ namespace Elsalix.PowerView.Instrument
                 source &= (UInt16)0x000F;
 
                 if (source == 0x0000)
-                    return TriggerSource.UNKNOWN;
+                    return TriggerSource.None;
 
                 return TriggerSource.HALFCYCLE_RMS_FAST;
             }
@@ -219,16 +219,16 @@ namespace Elsalix.PowerView.Instrument
 
                 pqIntermediateData.Properties.SelectedChannelGroups =
                     FlagsMapper.Map<RecordSubType>(channels,
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VCF, RecordSubType.RecordingVoltageCurrentFrequency),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_FLICK, RecordSubType.RecordingFlicker),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_HARM, RecordSubType.RecordingHarmonicChannels),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VCF, RecordSubType.UIF),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_FLICK, RecordSubType.Flicker),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_HARM, RecordSubType.Harmonics),
                                                    Fmap.Get((UInt32)PQ110Constants.REC_INC_IHARM, RecordSubType.RecordingLineToLineHarmonicChannels),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VIHARM, RecordSubType.RecordingVoltageInterHarmonicChannels),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_PWR_ENG, RecordSubType.RecordingPowerEnergy),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SIG, RecordSubType.RecordingSignalingVoltage),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SYM, RecordSubType.RecordingAnalysisPhaseAngle),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VIHARM, RecordSubType.IHarmonics),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_PWR_ENG, RecordSubType.Power),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SIG, RecordSubType.Signaling),
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SYM, RecordSubType.Symmetry),
                                                    Fmap.Get((UInt32)PQ110Constants.REC_START_MAN_AUTO, RecordSubType.RecordingManual),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_CIRC_FLASH, RecordSubType.FlashRecord));
+                                                   Fmap.Get((UInt32)PQ110Constants.REC_CIRC_FLASH, RecordSubType.Circular));
                 // REC_INC_VIHARM marks recordings that contain only voltage interharmonics, which
                 // switches the harmonic mapping in the channel parser.
                 bool retVal = ((channels & PQ110Constants.REC_INC_VIHARM) == PQ110Constants.REC_INC_VIHARM);

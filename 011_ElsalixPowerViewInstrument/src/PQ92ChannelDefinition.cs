@@ -137,7 +137,7 @@ namespace Elsalix.PowerView.Instrument
                 case IntervalType.Max3sAvgAvg3s:
                 case IntervalType.Min3sAvgAvg3s:
                 {
-                    return Unit.SECOND;
+                    return Unit.Seconds;
                 }
             }
             return this.GetUnit(recordMainType);
@@ -155,7 +155,7 @@ namespace Elsalix.PowerView.Instrument
                 return this.GetEnIntervalType(measurementNumber);
             }
             // Record types other than Std, Voltage and Logging have no interval mapping.
-            return IntervalType.Unknown;
+            return IntervalType.Undefined;
         }
 
         override public int GetMeasurementIndex(IntervalType intervalType)

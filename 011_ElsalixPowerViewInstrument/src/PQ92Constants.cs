@@ -203,11 +203,11 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.QuantityPhaseVoltageRms,
             QuantityType.QuantityAuxInputEnergy,
             QuantityType.QuantityAuxInputEnergyReactive,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
 
             QuantityType.QuantityPowerRms,
             QuantityType.QuantityPowerActive,
@@ -221,10 +221,10 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.QuantityPowerFactorCalculatedIECPositive,
             QuantityType.QuantityPowerFactorCalculatedIECNegative,
             QuantityType.QuantityPowerFactorCalculatedCircle,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown
         };
 
         #endregion Totals QuantityType LUT
@@ -246,11 +246,11 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.QuantityPhaseVoltageRms, //CHAN_NO_ULINE
             QuantityType.QuantityAuxInputEnergy,
             QuantityType.QuantityAuxInputEnergyReactive,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
             QuantityType.QuantityPowerRms,
             QuantityType.QuantityPowerActive,
             QuantityType.QuantityPowerReactive,
@@ -263,10 +263,10 @@ namespace Elsalix.PowerView.Instrument
             QuantityType.QuantityPowerFactorCalculatedIECPositive,
             QuantityType.QuantityPowerFactorCalculatedIECNegative,
             QuantityType.QuantityPowerFactorCalculatedCircle,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown,
-            QuantityType.QuantityUnknown
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown,
+            QuantityType.Unknown
         };
 
         #endregion Phase QuantityType LUT
@@ -285,17 +285,14 @@ namespace Elsalix.PowerView.Instrument
             PhaseType.A,
             PhaseType.A,
             PhaseType.A,
-            PhaseType.Sum,//CHAN_NO_ULINE
+            PhaseType.Totals,//CHAN_NO_ULINE
             PhaseType.A,
             PhaseType.A,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.A,
-            PhaseType.A,
-            PhaseType.A,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
             PhaseType.A,
             PhaseType.A,
             PhaseType.A,
@@ -305,10 +302,13 @@ namespace Elsalix.PowerView.Instrument
             PhaseType.A,
             PhaseType.A,
             PhaseType.A,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.Unknown,
-            PhaseType.Unknown
+            PhaseType.A,
+            PhaseType.A,
+            PhaseType.A,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
+            PhaseType.Undefined,
+            PhaseType.Undefined
         };
 
         /// <summary>

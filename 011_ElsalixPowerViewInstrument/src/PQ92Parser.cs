@@ -460,7 +460,7 @@ namespace Elsalix.PowerView.Instrument
                             case RecordComplexity.StreamingMode:
                                 State = ParserState.RecordIPsmpStarted;
                                 break;
-                            case RecordComplexity.StandardMode:
+                            case RecordComplexity.Standard:
                                 State = ParserState.RecordIPstdStarted;
                                 break;
                             case RecordComplexity.AdvancedMode:
@@ -1061,7 +1061,7 @@ namespace Elsalix.PowerView.Instrument
                 return;
             }
 
-            var flickerQuantities = new List<QuantityType> { QuantityType.Pinst, QuantityType.Psh, QuantityType.Plong };
+            var flickerQuantities = new List<QuantityType> { QuantityType.Pinst, QuantityType.Psh, QuantityType.FlickerPLT };
 
             // Covers phase numbers 0 to 3 inclusive. One combined Pst trend channel is created per
             // phase that has any Pinst, Psh or Plong channel.
@@ -1072,7 +1072,7 @@ namespace Elsalix.PowerView.Instrument
                 if (flickerChannels.Count > 0)
                 {
                     PQChannel flickerTrendChannel =
-                        new PQChannel(flickerChannels[0].QuantityInfo.SetQuantityType(QuantityType.Pst));
+                        new PQChannel(flickerChannels[0].QuantityInfo.SetQuantityType(QuantityType.FlickerPST));
 
                     foreach (PQChannel channel in flickerChannels)
                     {
@@ -1130,7 +1130,7 @@ namespace Elsalix.PowerView.Instrument
                     return 1; // 2^0
                 case QuantityType.Psh:
                     return 2; // 2^1
-                case QuantityType.Plong:
+                case QuantityType.FlickerPLT:
                     return 4; // 2^2
                 default:
                     // Any quantity outside the three flicker types contributes bit 9, which is
@@ -1235,7 +1235,7 @@ namespace Elsalix.PowerView.Instrument
                         {
                             // add a signaling frequency event channels
                             var countersArray = PqIntermediateData.GetSignalingCounterArray(sigIndex, i);
-                            var counterQInfo = new QuantityInfo(qType, PqIntermediateData.Settings.PhaseType, i, new AdditionalQuantityInfo(signalingIndex: sigIndex));
+                            var counterQInfo = new QuantityInfo(qType, PqIntermediateData.Settings.PhaseType, i, new AdditionalQuantityInfo(0, index: sigIndex));
 
                             // When a flags channel exists for this signalling index, its
                             // additional info is carried over onto the counter channel. This keeps

@@ -242,7 +242,7 @@ namespace Elsalix.PowerView.Instrument
                 // Every matching bit is combined into the flags, so one entry can report several
                 // causes at once.
                 var stopCause = FlagsMapper.Map(REC_ENTRY.stopType,
-                    Fmap.Get<RecordStopCause>(0b1000_0000_0000_0000, RecordStopCause.Manual),
+                    Fmap.Get<RecordStopCause>(0b1000_0000_0000_0000, RecordStopCause.ManualStop),
                     Fmap.Get<RecordStopCause>(0b0100_0000_0000_0000, RecordStopCause.SchedulerAbort),
                     Fmap.Get<RecordStopCause>(0b0010_0000_0000_0000, RecordStopCause.LowVoltage),
                     Fmap.Get<RecordStopCause>(0b0000_0000_0000_0010, RecordStopCause.FaultLeadVoltages),
@@ -250,7 +250,7 @@ namespace Elsalix.PowerView.Instrument
                     Fmap.Get<RecordStopCause>(0b0000_0000_0000_0100, RecordStopCause.FaultLeadCurrents),
                     Fmap.Get<RecordStopCause>(0b0000_0000_0000_1000, RecordStopCause.DataMemoryFull),
                     Fmap.Get<RecordStopCause>(0b0000_0000_0001_0000, RecordStopCause.EventMemoryFull),
-                    Fmap.Get<RecordStopCause>(0b0000_0000_0010_0000, RecordStopCause.StopTime));
+                    Fmap.Get<RecordStopCause>(0b0000_0000_0010_0000, RecordStopCause.ProgrammedStop));
                 Log.WriteLine(this, string.Format("STOP CAUSE: {0:X4}, {1}", REC_ENTRY.stopType, stopCause.ToString()));
                 return stopCause;
             }
@@ -271,7 +271,7 @@ namespace Elsalix.PowerView.Instrument
                     case 3:
                         return RecordComplexity.Extended;
                     default:
-                        return RecordComplexity.N_A;
+                        return RecordComplexity.NotApplicable;
                 }
             }
             protected virtual RecordSyncType GetRecordSyncType(IntermediateData pqIntermediateData)
@@ -471,11 +471,11 @@ namespace Elsalix.PowerView.Instrument
                 // For transients, the interval count is the waveform length. For inrush records it
                 // comes from inRec, and for everything else from ipRec.
                 if (pqIntermediateData.Properties.MainType == RecordMainType.Transient)
-                    pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC.wfRec.len;
+                    pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC.wfRec.len;
                 else if (pqIntermediateData.Properties.SubType == RecordSubType.Inrush)
-                    pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC.inRec.ipnumber;
+                    pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC.inRec.ipnumber;
                 else
-                    pqIntermediateData.Properties.NumberOfIntervals = REC_SPEC.ipRec.ipnumber;
+                    pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC.ipRec.ipnumber;
             }
             protected virtual PQChannelDefinition[] GetWfChannelDefinitions(IntermediateData pqIntermediateData)
             {
@@ -487,7 +487,7 @@ namespace Elsalix.PowerView.Instrument
                 // indexing below runs past the array. Entries beyond the selected channels stay as
                 // fresh definitions with no quantity set.
                 var chanDef = new PQChannelDefinition[REC_SPEC.wfRec.chNum];
-                pqIntermediateData.Properties.NumberOfChannels = (ulong)chanDef.Length;
+                pqIntermediateData.Properties.NumberOfChannels = chanDef.Length;
                 pqIntermediateData.Properties.NumberOfConsecutiveWf = 1;
                 for (int i = 0; i < chanDef.Length; i++) { chanDef[i] = CreateNewChannelDefinition(); }
                 ushort[] vConvGain = REC_SPEC.wfRec.GetVoltageGains();
@@ -647,7 +647,7 @@ namespace Elsalix.PowerView.Instrument
                     Log.DisplayHexAndBits(this, "Harm", harm);
                 }
                 
-                pqIntermediateData.Properties.NumberOfChannels = (ulong)chanDef.Length;
+                pqIntermediateData.Properties.NumberOfChannels = chanDef.Length;
                 for (int i = 0; i < chanDef.Length; i++) { chanDef[i] = new PQ92ChannelDefinition(); }
 
                 IChannelDefinitionParser channelDefinitionParser;
@@ -763,7 +763,7 @@ namespace Elsalix.PowerView.Instrument
             {
                 for (int i = 0; i < chanDefs.Length; i++)
                 {
-                    if (chanDefs[i].QuantityInfo.QuantityType == QuantityType.UnInitialized || chanDefs[i].QuantityInfo.QuantityType == QuantityType.ErrorQuantityType)
+                    if (chanDefs[i].QuantityInfo.QuantityType == QuantityType.None || chanDefs[i].QuantityInfo.QuantityType == QuantityType.Error)
                     {
                         Log.WriteLine(this, "WARNING! Quantity type not recognized while parsing REC_SPEC: channel no. ", i.ToString());
                     }
@@ -877,7 +877,7 @@ namespace Elsalix.PowerView.Instrument
                 pqIntermediateData.Settings.InrushTriggerSources.AddRange(GetTriggerSources(pqIntermediateData, REC_SPEC.inRec.trig_sel));
                 pqIntermediateData.Settings.InrushTriggerLevel = GetInrushTriggerLevel(pqIntermediateData, REC_SPEC.inRec.trig_level);
                 // Bit 15 of trig_sel set means ascending, and clear means descending.
-                pqIntermediateData.Settings.InrushTriggerDirection = (REC_SPEC.inRec.trig_sel & 0b1000000000000000) == 0b1000000000000000 ? TriggerDirection.Ascending : TriggerDirection.Descending;
+                pqIntermediateData.Settings.InrushTriggerDirection = (REC_SPEC.inRec.trig_sel & 0b1000000000000000) == 0b1000000000000000 ? TriggerDirection.Rise : TriggerDirection.Fall;
             }
             protected virtual IEnumerable<QuantityInfo> GetTriggerSources(IntermediateData pqIntermediateData, ushort trigSel)
             {
@@ -1103,11 +1103,11 @@ namespace Elsalix.PowerView.Instrument
                     case 0b0010000000000000:
                         return EventType.Swell;
                     case 0b0100000000000000:
-                        return EventType.Interrupt;
+                        return EventType.Interruption;
                     case 0b1000000000000000:
                         return EventType.Dip;
                     default:
-                        return EventType.UnInitialized;
+                        return EventType.Unknown;
                 }
             }
             #endregion
@@ -1249,7 +1249,7 @@ namespace Elsalix.PowerView.Instrument
                         currentSample,
                         pqIntermediateData,
                         new ushort[] { IP_REC.rms.avg, IP_REC.rms.min, IP_REC.rms.max },
-                        new IntervalType[] { IntervalType.Avg, IntervalType.Min, IntervalType.Max });
+                        new IntervalType[] { IntervalType.RmsAvg, IntervalType.RmsMin, IntervalType.RmsMax });
                 }
                 else
                 {
@@ -1258,7 +1258,7 @@ namespace Elsalix.PowerView.Instrument
                         currentSample,
                         pqIntermediateData,
                         new ushort[] { IP_REC.harm.avgon, IP_REC.harm.max, IP_REC.harm.maxTHDrms },
-                        new IntervalType[] { IntervalType.AvgOn, IntervalType.HarmMax, IntervalType.MaxTHDrms });
+                        new IntervalType[] { IntervalType.RmsAvgOn, IntervalType.HarmMax, IntervalType.HarmMaxTHDrms });
 
                 }
                 stateData.CurrentChannelNo = channelNo + 1;
@@ -1314,7 +1314,7 @@ namespace Elsalix.PowerView.Instrument
                         currentInterval,
                         pqIntermediateData,
                         new ushort[] { IP_REC_EXT.erms.avg, IP_REC_EXT.erms.min, IP_REC_EXT.erms.max, IP_REC_EXT.erms.avgon },
-                        new IntervalType[] { IntervalType.Avg, IntervalType.Min, IntervalType.Max, IntervalType.RmsAvgOn });
+                        new IntervalType[] { IntervalType.RmsAvg, IntervalType.RmsMin, IntervalType.RmsMax, IntervalType.RmsAvgOn });
 
                 }
                 else
@@ -1326,7 +1326,7 @@ namespace Elsalix.PowerView.Instrument
                         currentInterval,
                         pqIntermediateData,
                         new ushort[] { IP_REC_EXT.eharm.avgon, IP_REC_EXT.eharm.avgperc, IP_REC_EXT.eharm.max, IP_REC_EXT.eharm.maxTHDrms },
-                        new IntervalType[] { IntervalType.AvgOn, IntervalType.Pct95, IntervalType.HarmMax, IntervalType.MaxTHDrms });
+                        new IntervalType[] { IntervalType.RmsAvgOn, IntervalType.Pct95, IntervalType.HarmMax, IntervalType.HarmMaxTHDrms });
 
                 }
                 stateData.CurrentChannelNo = channelNo + 1;
@@ -1402,7 +1402,7 @@ namespace Elsalix.PowerView.Instrument
                 var qInfo = pqIntermediateData.Settings.FrequencySyncQuantity;
                 // A frequency scalar is added only when a sync quantity has been defined for the
                 // record.
-                if (qInfo.QuantityType != QuantityType.UnInitialized)
+                if (qInfo.QuantityType != QuantityType.None)
                 {
                     pqIntermediateData.ListOfScalarValues.Add(new ScalarValue(
                         qInfo.SetQuantityType(QuantityType.Frequency),

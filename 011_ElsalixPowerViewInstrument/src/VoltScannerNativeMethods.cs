@@ -91,7 +91,7 @@ namespace Elsalix.PowerView.Instrument
             // other events.
             if (evType == 9 /*0x0009*/ || evType == 44 /*0x002C*/)
             {
-                return new VSEventInfo(evType, PQ.EventType.VoltageInterruption, 1 /*phase1*/, 265, 500);
+                return new VSEventInfo(evType, PQ.EventType.Interruption, 1 /*phase1*/, 265, 500);
             }
 
             // Bits 2 and 3 choose the group; each group then reads its own bits.

@@ -457,7 +457,7 @@ namespace Elsalix.PowerView.Instrument
 				rec.Properties.MainType = RecordMainType.Event;
 				rec.Properties.SubType = RecordSubType.Captured;
 				//based on info from docx VS v3.2.pdf: events + dips record = 5 bytes/event + 1 for the dips
-				rec.Properties.NumberOfEvents = (ulong)_stateData.RecLengthInBytes / 5 + 1;
+				rec.Properties.NumberOfEvents = (int)((ulong)_stateData.RecLengthInBytes / 5 + 1);
 				//We need actual stop time, but at this point only rec length is available
 				rec.Properties.ActualStopTime = DateTime.Now;
 				// The stop time is clamped so it never falls before the start time.
@@ -485,7 +485,7 @@ namespace Elsalix.PowerView.Instrument
 				// intervals, and with a 60 s duration the stop time is 12060 s after start.
 				// TransitionRecordReceived replaces both with the real sample count and the last
 				// sample's time.
-				rec.Properties.NumberOfIntervals = (ulong)_stateData.RecLengthInBytes / 5 + 1;
+				rec.Properties.NumberOfIntervals = (int)((ulong)_stateData.RecLengthInBytes / 5 + 1);
 				rec.Settings.IntervalDuration = _stateData.PeriodicsSettings.IpDuration;
 				rec.Properties.ActualStopTime = rec.Properties.ActualStartTime.AddSeconds(rec.Properties.NumberOfIntervals * rec.Settings.IntervalDuration);
 			}
@@ -602,18 +602,18 @@ namespace Elsalix.PowerView.Instrument
 				// in the numbering.
 				pqEvent.Number = (ulong)(eventNumber++);
 
-				if (eventInfo.Type == PQEventType.Voltage_Rms || eventInfo.Type == PQEventType.Voltage_Tr)
+				if (eventInfo.Type == EventType.Dip || eventInfo.Type == EventType.Swell || eventInfo.Type == EventType.Interruption || eventInfo.Type == EventType.Transient)
 				{
 					//dip, swell, trans
 					pqEvent.QuantityType = QuantityType.Voltage;
-					pqEvent.Unit = Unit.V;
+					pqEvent.Unit = Unit.Volts;
 					pqEvent.PhaseType = PhaseType.L1;
 				}
 				else
 				{
 					//hfr and lfr
 					pqEvent.QuantityType = QuantityType.AC_Frequency;
-					pqEvent.Unit = Unit.Hz;
+					pqEvent.Unit = Unit.Hertz;
 					pqEvent.PhaseType = PhaseType.DC;
 				}
 
@@ -953,7 +953,7 @@ namespace Elsalix.PowerView.Instrument
 				var max = samples.Select(s => s.Max).ToArray();
 				var rms = samples.Select(s => s.Avg).ToArray();
 
-				rec.PQRecordProperties.NumberOfIntervals = (ulong)_samples.Count;
+				rec.PQRecordProperties.NumberOfIntervals = _samples.Count;
 				// This needs at least one sample. An empty list throws here, and MainLoopBody
 				// reports that as MiscFailure.
 				rec.PQRecordProperties.ActualStopTime = _samples[_samples.Count - 1].Time;
@@ -962,9 +962,9 @@ namespace Elsalix.PowerView.Instrument
 				rec.PQTimeAxis.Representation = Representation.Types;
 
 				var vc = new PQChannel(new QuantityInfo(QuantityType.AC_Frequency, PhaseType.DC, 1));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.Cumulative, Unit.Hz, rms));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.Minimum, Unit.Hz, min));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.Maximum, Unit.Hz, max));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.Cumulative, Unit.Hertz, rms));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMin, Unit.Hertz, min));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Hertz, max));
 
 				var record = new PQRecord();
 				rec.PQRecord = record; ;

@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.PQ
             return (intervalType & AllAvgOnIntervals) == intervalType && intervalType != 0;
         }
 
-        public static bool IsAvg(IntervalType intervalType)
+        public static bool IsAvg(this IntervalType intervalType)
         {
             return (intervalType & AllAvgIntervals) == intervalType && intervalType != 0;
         }
@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.PQ
         /// The first match wins, in the order Avg, Max, Min, AvgOn. A value whose bits span two
         /// groups, such as RmsAvg | RmsMax, fits none and returns None.
         /// </summary>
-        public static BasicIntervalType GetBasicType(IntervalType intervalType)
+        public static BasicIntervalType GetBasicType(this IntervalType intervalType)
         {
             if (intervalType == IntervalType.Undefined)
             {
@@ -98,7 +98,7 @@ namespace Elsalix.PowerView.PQ
         /// This mask overlaps the basic groups. HarmMaxPerc, for example, is both a percent
         /// interval and Max, so this test is independent of GetBasicType.
         /// </summary>
-        public static bool IsHarmPercentInterval(IntervalType intervalType)
+        public static bool IsHarmPercentInterval(this IntervalType intervalType)
         {
             return (intervalType & HarmPercentIntervals) == intervalType && intervalType != 0;
         }

@@ -80,7 +80,7 @@ namespace Elsalix.PowerView.PQ
             return name.Contains("Power") || name.Contains("Energy") || name.Contains("Factor") || name.Contains("Tangens") || name.Contains("HarmonicPollution");
         }
 
-        public static QuantitySign GetQuantitySign(QuantityType quantityType)
+        public static QuantitySign GetQuantitySign(this QuantityType quantityType)
         {
             var name = quantityType.ToString();
             if (!IsSignable(name))
@@ -110,7 +110,7 @@ namespace Elsalix.PowerView.PQ
         /// The type without its Inductive/Capacitive qualifier and Positive/Negative sign, when
         /// such a type exists; ReactivePowerInductivePositive gives ReactivePower.
         /// </summary>
-        public static QuantityType GetQuantityTypeWithoutQualifierAndSign(QuantityType quantityType)
+        public static QuantityType GetQuantityTypeWithoutQualifierAndSign(this QuantityType quantityType)
         {
             return BaseTypes.GetOrAdd(quantityType, type =>
             {
@@ -125,7 +125,7 @@ namespace Elsalix.PowerView.PQ
             });
         }
 
-        public static bool IsSingleHarmonic(QuantityType quantityType)
+        public static bool IsSingleHarmonic(this QuantityType quantityType)
         {
             return quantityType == QuantityType.VoltageHarmonic || quantityType == QuantityType.CurrentHarmonic;
         }
@@ -137,12 +137,12 @@ namespace Elsalix.PowerView.PQ
 
         public static bool IsHarmonicSupported(QuantityType quantityType) => IsSingleHarmonic(quantityType) || IsSingleInterHarmonic(quantityType);
 
-        public static QuantityType GetHarmonicType(QuantityType quantityType)
+        public static QuantityType GetHarmonicType(this QuantityType quantityType)
         {
             return IsVoltage(quantityType) ? QuantityType.VoltageHarmonic : QuantityType.CurrentHarmonic;
         }
 
-        public static QuantityType GetInterHarmonicType(QuantityType quantityType)
+        public static QuantityType GetInterHarmonicType(this QuantityType quantityType)
         {
             return IsVoltage(quantityType) ? QuantityType.VoltageInterHarmonic : QuantityType.CurrentInterHarmonic;
         }
@@ -235,7 +235,23 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// Sort order of quantities: the enum order of their base type.
         /// </summary>
-        public static int GetPriority(QuantityType quantityType) => (int)GetQuantityTypeWithoutQualifierAndSign(quantityType);
+        public static int GetPriority(this QuantityType quantityType) => (int)GetQuantityTypeWithoutQualifierAndSign(quantityType);
+
+        /// <summary>
+        /// Sort order of interval kinds: the position of their lowest bit.
+        /// </summary>
+        public static int GetPriority(this IntervalType intervalType)
+        {
+            long bits = (long)intervalType;
+            int priority = 0;
+            while (bits != 0 && (bits & 1) == 0)
+            {
+                bits >>= 1;
+                priority++;
+            }
+
+            return priority;
+        }
 
         /// <summary>
         /// Sort order of phase types: phases, then lines, neutral and totals.
@@ -255,7 +271,7 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// Three-wire systems measure between lines, others between phase and neutral.
         /// </summary>
-        public static PhaseType GetPhaseType(WiringConfiguration wiringConfiguration)
+        public static PhaseType GetPhaseType(this WiringConfiguration wiringConfiguration)
         {
             return wiringConfiguration == WiringConfiguration.ThreeWire ? PhaseType.Line : PhaseType.Phase;
         }

@@ -104,6 +104,9 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         AmpHour,
+
+        /// <remarks/>
+        PERMILLE,
     }
     
     /// <summary>
@@ -123,6 +126,33 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         FourWire,
+
+        /// <remarks/>
+        AUTO,
+        /// <remarks/>
+        Dephase,
+        /// <remarks/>
+        Medium,
+        /// <remarks/>
+        OneWire,
+        /// <remarks/>
+        Phase1Wire,
+        /// <remarks/>
+        Phase2Wire,
+        /// <remarks/>
+        Phase3wire,
+        /// <remarks/>
+        SinglePhaseTwoWire,
+        /// <remarks/>
+        SplitPhaseThreeWire,
+        /// <remarks/>
+        Star3N,
+        /// <remarks/>
+        ThreePhaseThreeWireType1,
+        /// <remarks/>
+        Voltage3N,
+        /// <remarks/>
+        Wye,
     }
     
     /// <summary>
@@ -1085,6 +1115,407 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         ReactivePowerSum,
+
+        /// <remarks/>
+        A,
+        /// <remarks/>
+        AC_Frequency,
+        /// <remarks/>
+        ActiveEnergyA,
+        /// <remarks/>
+        ActiveEnergyAll,
+        /// <remarks/>
+        ActiveEnergyB,
+        /// <remarks/>
+        ActiveEnergyC,
+        /// <remarks/>
+        ActiveEnergyExportTotalEnergyM1,
+        /// <remarks/>
+        ActiveEnergyExportTotalEnergyM2,
+        /// <remarks/>
+        ActiveEnergyImportTotalEnergyM1,
+        /// <remarks/>
+        ActiveEnergyImportTotalEnergyM2,
+        /// <remarks/>
+        ActivePowerA,
+        /// <remarks/>
+        ActivePowerAll,
+        /// <remarks/>
+        ActivePowerB,
+        /// <remarks/>
+        ActivePowerC,
+        /// <remarks/>
+        ActivePowerTotalM1,
+        /// <remarks/>
+        ActivePowerTotalM2,
+        /// <remarks/>
+        ApparentEnergyAll,
+        /// <remarks/>
+        ApparentPowerAll,
+        /// <remarks/>
+        ApparentPowerTotalM1,
+        /// <remarks/>
+        ApparentPowerTotalM2,
+        /// <remarks/>
+        CTIF,
+        /// <remarks/>
+        CURRENT_ANGLE_HARMONIC_LL,
+        /// <remarks/>
+        CurrentL1,
+        /// <remarks/>
+        CurrentRmsHalfCycle,
+        /// <remarks/>
+        DF,
+        /// <remarks/>
+        DefaultCurrent,
+        /// <remarks/>
+        DefaultIthd,
+        /// <remarks/>
+        DefaultThd,
+        /// <remarks/>
+        DefaultVoltage,
+        /// <remarks/>
+        Dphi,
+        /// <remarks/>
+        EnergyOscCurrentL1,
+        /// <remarks/>
+        EnergyOscCurrentUnsign,
+        /// <remarks/>
+        EnergyOscVoltage,
+        /// <remarks/>
+        EnergyOscVoltageUnsign,
+        /// <remarks/>
+        EnergyRawCurrent,
+        /// <remarks/>
+        EnergyRawVoltage,
+        /// <remarks/>
+        F10s,
+        /// <remarks/>
+        F10sEventFlags,
+        /// <remarks/>
+        Flags,
+        /// <remarks/>
+        FlickerPstAvg,
+        /// <remarks/>
+        FrequencyMax,
+        /// <remarks/>
+        FrequencyMin,
+        /// <remarks/>
+        Fundamental,
+        /// <remarks/>
+        HHF,
+        /// <remarks/>
+        H_Current,
+        /// <remarks/>
+        H_Voltage,
+        /// <remarks/>
+        Harm,
+        /// <remarks/>
+        Harmonics,
+        /// <remarks/>
+        I12Dev_PLAB,
+        /// <remarks/>
+        IFC,
+        /// <remarks/>
+        Iactive1,
+        /// <remarks/>
+        InstantaneousLineCurrent,
+        /// <remarks/>
+        InstantaneousLineCurrentPositivePeak,
+        /// <remarks/>
+        InstantaneousLineVoltage,
+        /// <remarks/>
+        InstantaneousLineVoltagePositivePeak,
+        /// <remarks/>
+        InterruptionAccDuration,
+        /// <remarks/>
+        IpFrequency,
+        /// <remarks/>
+        IpFrequencySlowM1,
+        /// <remarks/>
+        IpFrequencySlowM2,
+        /// <remarks/>
+        Irms1,
+        /// <remarks/>
+        Irms12,
+        /// <remarks/>
+        Ithd,
+        /// <remarks/>
+        LLurms,
+        /// <remarks/>
+        NTIF,
+        /// <remarks/>
+        OverVoltageAccDuration,
+        /// <remarks/>
+        PHVF,
+        /// <remarks/>
+        PIactive1,
+        /// <remarks/>
+        POWER_FREQUENCY,
+        /// <remarks/>
+        PRESENT_HUM_TEMP_TEMP,
+        /// <remarks/>
+        PSTSUB_PLAB,
+        /// <remarks/>
+        Pactive,
+        /// <remarks/>
+        Papparent,
+        /// <remarks/>
+        Passive1,
+        /// <remarks/>
+        Percentage,
+        /// <remarks/>
+        Pinst,
+        /// <remarks/>
+        PowerFactorTotalM1,
+        /// <remarks/>
+        PowerRatio,
+        /// <remarks/>
+        Preactive,
+        /// <remarks/>
+        Psh,
+        /// <remarks/>
+        QuantityAuxInputEnergy,
+        /// <remarks/>
+        QuantityAuxInputEnergyReactive,
+        /// <remarks/>
+        QuantityEnergyApparent,
+        /// <remarks/>
+        QuantityEnergyPositive,
+        /// <remarks/>
+        QuantityEnergyReactiveDistorted,
+        /// <remarks/>
+        QuantityEnergyReactiveFundamental,
+        /// <remarks/>
+        QuantityPhaseCurrentRms,
+        /// <remarks/>
+        QuantityPhaseVoltageRms,
+        /// <remarks/>
+        QuantityPower,
+        /// <remarks/>
+        QuantityPowerActive,
+        /// <remarks/>
+        QuantityPowerDistortion,
+        /// <remarks/>
+        QuantityPowerDistortionFictInterNeg,
+        /// <remarks/>
+        QuantityPowerDistortionFictInterPos,
+        /// <remarks/>
+        QuantityPowerFactorCalculatedCircle,
+        /// <remarks/>
+        QuantityPowerFactorCalculatedIEC,
+        /// <remarks/>
+        QuantityPowerFactorCalculatedIECNegative,
+        /// <remarks/>
+        QuantityPowerFactorCalculatedIECPositive,
+        /// <remarks/>
+        QuantityPowerNonFunFictInterNeg,
+        /// <remarks/>
+        QuantityPowerNonFunFictInterPos,
+        /// <remarks/>
+        QuantityPowerNonFundamental,
+        /// <remarks/>
+        QuantityPowerReactive,
+        /// <remarks/>
+        QuantityPowerRms,
+        /// <remarks/>
+        QuantityThdActivePower,
+        /// <remarks/>
+        QuantityThdReactivePower,
+        /// <remarks/>
+        ReactiveEnergyAll,
+        /// <remarks/>
+        ReactiveEnergyCAP,
+        /// <remarks/>
+        ReactiveEnergyCapacitiveTotalEnergyM1,
+        /// <remarks/>
+        ReactiveEnergyIND,
+        /// <remarks/>
+        ReactiveEnergyInductiveTotalEnergyM1,
+        /// <remarks/>
+        ReactiveEnergyInductiveTotalEnergyM2,
+        /// <remarks/>
+        ReactivePowerAll,
+        /// <remarks/>
+        ReactivePowerCAPTotal,
+        /// <remarks/>
+        ReactivePowerINDTotal,
+        /// <remarks/>
+        ReactivePowerTotalM1,
+        /// <remarks/>
+        ReactivePowerTotalM2,
+        /// <remarks/>
+        RsdIpE,
+        /// <remarks/>
+        SigFreqQty,
+        /// <remarks/>
+        SnVoltageHarmonics,
+        /// <remarks/>
+        THC,
+        /// <remarks/>
+        TIF,
+        /// <remarks/>
+        Tag,
+        /// <remarks/>
+        TenSecondLineCurrentMax,
+        /// <remarks/>
+        TenSecondLineCurrentMin,
+        /// <remarks/>
+        TenSecondLineVoltageMax,
+        /// <remarks/>
+        TenSecondLineVoltageMin,
+        /// <remarks/>
+        Thd,
+        /// <remarks/>
+        TransientSignalingLevel,
+        /// <remarks/>
+        TuP,
+        /// <remarks/>
+        U12,
+        /// <remarks/>
+        U12Dev,
+        /// <remarks/>
+        U12Dev_PLAB,
+        /// <remarks/>
+        U23,
+        /// <remarks/>
+        UDev_PLAB,
+        /// <remarks/>
+        UH,
+        /// <remarks/>
+        UIH,
+        /// <remarks/>
+        ULL12,
+        /// <remarks/>
+        UnbalanceCurrentNegative,
+        /// <remarks/>
+        UnbalanceCurrentNegativeToPositive,
+        /// <remarks/>
+        UnbalanceCurrentPositive,
+        /// <remarks/>
+        UnbalanceCurrentZero,
+        /// <remarks/>
+        UnbalanceCurrentZeroToPositive,
+        /// <remarks/>
+        UnbalancePower,
+        /// <remarks/>
+        UnbalancePowerM2,
+        /// <remarks/>
+        UnbalanceVoltageNegative,
+        /// <remarks/>
+        UnbalanceVoltageNegativeToPositive,
+        /// <remarks/>
+        UnbalanceVoltagePositive,
+        /// <remarks/>
+        UnbalanceVoltageZero,
+        /// <remarks/>
+        UnbalanceVoltageZeroToPositive,
+        /// <remarks/>
+        Urms1,
+        /// <remarks/>
+        Urms12,
+        /// <remarks/>
+        Urms3WAveMax,
+        /// <remarks/>
+        UrmsLn,
+        /// <remarks/>
+        UrmsMidPhase,
+        /// <remarks/>
+        V,
+        /// <remarks/>
+        VOLTAGE_ANGLE_HARMONIC_LL,
+        /// <remarks/>
+        VdipVswell,
+        /// <remarks/>
+        VoltageDeviationOver,
+        /// <remarks/>
+        VoltageDeviationUnder,
+        /// <remarks/>
+        VoltageDipAccDuration,
+        /// <remarks/>
+        VoltageL1,
+        /// <remarks/>
+        VoltageRmsHalfCycle,
+        /// <remarks/>
+        harmRealArms,
+        /// <remarks/>
+        harmRealVrms,
+        
+        /// <remarks/>
+        CosPhi,
+        
+        /// <remarks/>
+        Demodulated,
+        
+        /// <remarks/>
+        Modulated,
+
+        // Quantities of the presentation part (013): PV power and energy kinds, their totals,
+        // waveform and signalling values.
+        ActiveEnergyArithmetical,
+        ActiveEnergyHarmonics,
+        ActiveEnergyInverter,
+        ActiveEnergyMinusAll,
+        ActivePowerHarmonicFundamental,
+        ActivePowerHarmonics,
+        ActivePowerHarmonicsFundamental,
+        ApparentEnergyVectorial,
+        ApparentOfLoad,
+        ApparentPowerArithmetical,
+        ApparentPowerHarmonicFundamental,
+        ApparentPowerHarmonicScalar,
+        ApparentPowerVectorial,
+        ApparentPowerVectorialHarmonics,
+        AverageCurrentHarmonicsPWHD,
+        AverageCurrentInterHarmonicsPWHD,
+        AverageTDF,
+        AveragedFrequency,
+        BatteryLevel,
+        BurdenUnitTemperature,
+        CurrentFundamental,
+        EFactor,
+        EFactorValue,
+        Flicker,
+        FrequencyCounter,
+        FrequencyValue,
+        GenericEnergy,
+        Harmonic,
+        InterHarmonic,
+        I_InterHarm_Total,
+        V_InterHarm_Total,
+        InstantaneousPowerHarmonics,
+        InstantaneousPowerHarmonicsFundamental,
+        InterHarmonicsReactivePowerCapacit,
+        InterHarmonicsReactivePowerInduct,
+        InterHarmonicsReactivePowerScalar,
+        MainsSignallingVoltageFrequency,
+        NegativeSequenceUnsymmetryFactor,
+        PositiveSequenceUnsymmetryFactor,
+        PowerFactorInverter,
+        RapidVoltageChange,
+        ReactiveEnergyInverter,
+        ReactivePowerHarmonics,
+        ReactivePowerHarmonicsCapacitive,
+        ReactivePowerHarmonicsInductive,
+        ReactivePowerHarmonicsScalar,
+        RmsCurrentH1,
+        RmsVoltageH1,
+        RvcPlt,
+        SignallingLevel,
+        SignallingLevelArithmetical,
+        TotalInterharmonicsDistortion,
+        TrueRmsVoltage,
+        TrueRmsVoltageFundamental,
+        TrueRmsVoltageHarmonic,
+        UImb10s,
+        UNominal,
+        UThree,
+        Unbalance,
+        VoltageFundamental,
+        VoltageInterruption,
+        WaveformMarker,
+        WaveformValueAc,
+        WaveformValueDc,
     }
     
     /// <summary>
@@ -1103,6 +1534,13 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         EquallySpacedArray,
+
+        /// <remarks/>
+        Absolute,
+        /// <remarks/>
+        Relative,
+        /// <remarks/>
+        Types,
     }
     
     /// <summary>
@@ -1149,6 +1587,55 @@ namespace Elsalix.PowerView.PQ {
 
         /// <remarks/>
         Emeter,
+
+        /// <remarks/>
+        AllQuantities,
+        /// <remarks/>
+        CUSTOM_LOGGING_SET,
+        /// <remarks/>
+        Energy,
+        /// <remarks/>
+        EnergyAndLog,
+        /// <remarks/>
+        Event,
+        /// <remarks/>
+        Events,
+        /// <remarks/>
+        IPEn50160Standard,
+        /// <remarks/>
+        IPStandardPLT,
+        /// <remarks/>
+        Inrush,
+        /// <remarks/>
+        Log,
+        /// <remarks/>
+        Logging,
+        /// <remarks/>
+        OUTPUT_MEASUREMENT,
+        /// <remarks/>
+        PowerAndAggregated,
+        /// <remarks/>
+        PowerQuality,
+        /// <remarks/>
+        Std,
+        /// <remarks/>
+        Transient,
+        /// <remarks/>
+        Trending,
+        /// <remarks/>
+        Voltage,
+        /// <remarks/>
+        VoltageAlarms,
+        /// <remarks/>
+        VoltageEvents,
+        /// <remarks/>
+        Waveform,
+        AlarmsDataTable,
+        EventsDataTable,
+        Frequency,
+        VoltageQuality,
+        VoltageQualitySignaling,
+        WaveformSnapshotSignaling,
     }
     
     /// <summary>
@@ -1159,7 +1646,7 @@ namespace Elsalix.PowerView.PQ {
     [global::System.SerializableAttribute()]
     [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/PQData.xsd")]
     [global::System.FlagsAttribute()]
-    public enum RecordSubType {
+    public enum RecordSubType : long {
         
         /// <remarks/>
         None = 0,
@@ -1217,6 +1704,43 @@ namespace Elsalix.PowerView.PQ {
 
         /// <remarks/>
         Emeter = 1 << 16,
+
+        /// <remarks/>
+        Captured = 1L << 17,
+        /// <remarks/>
+        Continuous = 1L << 18,
+        /// <remarks/>
+        DeltaU = 1L << 19,
+        /// <remarks/>
+        Events = 1L << 20,
+        /// <remarks/>
+        Ip = 1L << 21,
+        /// <remarks/>
+        POW = 1L << 22,
+        /// <remarks/>
+        RecEvFlicker = 1L << 23,
+        /// <remarks/>
+        RecordingLineToLineHarmonicChannels = 1L << 24,
+        /// <remarks/>
+        RecordingManual = 1L << 25,
+        /// <remarks/>
+        RecordingWaveform1024 = 1L << 26,
+        /// <remarks/>
+        RecordingWaveform512 = 1L << 28,
+        /// <remarks/>
+        Rms = 1L << 29,
+        /// <remarks/>
+        RmsCont = 1L << 30,
+        /// <remarks/>
+        RmsU = 1L << 31,
+        /// <remarks/>
+        TrendingPlt5sec = 1L << 32,
+        /// <remarks/>
+        Wf = 1L << 33,
+        /// <remarks/>
+        WfEvent = 1L << 34,
+        /// <remarks/>
+        LiveInrush = 1L << 35,
     }
     
     /// <summary>
@@ -1242,6 +1766,13 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         DiffVoltage = 8,
+
+        /// <remarks/>
+        HALFCYCLE_RMS = 1 << 4,
+        /// <remarks/>
+        HALFCYCLE_RMS_FAST = 1 << 5,
+        /// <remarks/>
+        PQ_SIGNALING = 1 << 6,
     }
     
     /// <summary>
@@ -1272,6 +1803,11 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         SyncWithRTCstart,
+
+        /// <remarks/>
+        Frequency,
+        /// <remarks/>
+        PLL,
     }
     
     /// <summary>
@@ -1324,6 +1860,25 @@ namespace Elsalix.PowerView.PQ {
         FinishedSuccessfully = 1 << 30,
         /// <remarks/>
         SDCardFull = 1 << 10,
+
+        /// <remarks/>
+        DataMemoryFull = 1 << 7,
+        /// <remarks/>
+        EventMemoryFull = 1 << 8,
+        /// <remarks/>
+        FaultGround = 1 << 9,
+        /// <remarks/>
+        FaultLeadCurrents = 1 << 11,
+        /// <remarks/>
+        FaultLeadVoltages = 1 << 12,
+        /// <remarks/>
+        Incomplete = 1 << 13,
+        /// <remarks/>
+        LowVoltage = 1 << 14,
+        /// <remarks/>
+        SchedulerAbort = 1 << 15,
+        /// <remarks/>
+        WasErased = 1 << 16,
     }
     
     /// <summary>
@@ -1408,6 +1963,23 @@ namespace Elsalix.PowerView.PQ {
         
         /// <remarks/>
         NotApplicable,
+
+        /// <remarks/>
+        AdvancedMode,
+        /// <remarks/>
+        Dummy,
+        /// <remarks/>
+        EnergyAndLog,
+        /// <remarks/>
+        MTR_VIOLATION,
+        /// <remarks/>
+        Normal,
+        /// <remarks/>
+        Quick,
+        /// <remarks/>
+        StreamingMode,
+        /// <remarks/>
+        VoltageSingle,
     }
     
     

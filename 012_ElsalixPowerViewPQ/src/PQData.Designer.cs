@@ -169,7 +169,7 @@ namespace Elsalix.PowerView.PQ
                         this.ParentPQData.PQRecordSettings.Add(value.ActualSettingsUsed);
                     }
 
-                    if (!this.ParentPQData.PQSites.Contains(value.ActualSiteUsed))
+                    if (value.ActualSiteUsed.IsUnknown == false && !this.ParentPQData.PQSites.Contains(value.ActualSiteUsed))
                     {
                         this.ParentPQData.PQSites.Add(value.ActualSiteUsed);
                     }

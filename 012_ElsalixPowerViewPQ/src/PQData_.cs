@@ -22,6 +22,29 @@ namespace Elsalix.PowerView.PQ {
         P50 = 12,
         P20 = 13,
         Unknown = 14,
+        ClampType_100A_AC_DC_X10,
+        ClampType_100A_AC_DC_X100,
+        ClampType_10A1083_81251_10_100_1000A_AC_DC,
+        ClampType_10A_AC_DC,
+        ClampType_10A_AC_DC_X1000,
+        ClampType_1A_AC_DC,
+        ClampType_20A1128_81252_20_200A_AC_DC_X100,
+        ClampType_A1281_1_10_100_AC_DC_X1000,
+        ClampType_IXF_3000A,
+        ClampType_MN92_1000A_MA_N,
+        ClampType_RK6_1000A,
+        ClampType_S200,
+        ClassicMiniSafetyClamp,
+        ClassicSafetyClamp,
+        MaxiFlexi,
+        MidiFlexi,
+        MiniClampF2,
+        MiniFlexi,
+        MiniSafetyClamp,
+        Rogowski,
+        SafetyClamp,
+        StandardClamp,
+        TRMS,
     }
     
     public enum ClampAutoRangeType {
@@ -66,6 +89,14 @@ namespace Elsalix.PowerView.PQ {
         InstrumentTurnedOff = 1024,
         
         SystemAlarms = 65534,
+        InternalA = 1 << 11,
+        ManualStop = 1 << 12,
+        MaxDuration = 1 << 13,
+        NeutralDeviationEnd = 1 << 14,
+        ShowNewStructure = 1 << 15,
+        Silence = 1 << 16,
+        TimeAdjustmentEx = 1 << 17,
+        WfStop = 1 << 18,
     }
     
     [System.Flags()]

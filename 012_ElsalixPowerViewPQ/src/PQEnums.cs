@@ -18,6 +18,21 @@ namespace Elsalix.PowerView.PQ
         Line,
         Neutral,
         Totals,
+        A,
+        Abc,
+        BackBone,
+        DC,
+        L1,
+        Metric,
+        Phase1,
+        Phase2,
+        Phase21,
+        Phase31,
+        SingleSplit,
+        ThreePhase,
+        Unit,
+        Angle,
+        Magnitude,
     }
 
     /// <summary>
@@ -27,7 +42,7 @@ namespace Elsalix.PowerView.PQ
     [Flags]
     [Serializable]
     [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
-    public enum IntervalType
+    public enum IntervalType : long
     {
         Undefined = 0,
         RmsMin = 1 << 0,
@@ -52,10 +67,42 @@ namespace Elsalix.PowerView.PQ
         Delta = 1 << 19,
         RmsAvgAgg = 1 << 20,
 
+        Avg10Cycle = 1L << 21,
+        Avg150Cycle = 1L << 22,
+        Avg16Cycle = 1L << 23,
+        Avg200Ms = 1L << 24,
+        Avg3s = 1L << 25,
+        Avg50Cycle = 1L << 26,
+        AvgAbs = 1L << 27,
+        AvgP = 1L << 28,
+        CountPerDur90ONE3S = 1L << 29,
+        Cumulative = 1L << 30,
+        CurrentInterval = 1L << 31,
+        HarmPercentActive = 1L << 32,
+        HarmPercentMin = 1L << 33,
+        Interval = 1L << 34,
+        Max10Ms = 1L << 35,
+        Max3sAvgAvg3s = 1L << 36,
+        MaxMax500msAvg16Cycle = 1L << 37,
+        Min3sAvgAvg3s = 1L << 38,
+        MinMin500mAvgvg16Cycle = 1L << 39,
+        Normal = 1L << 40,
+        Nreg = 1L << 41,
+        Pct95 = 1L << 42,
+        Quater = 1L << 43,
+        ReservedAvgOn = 1L << 44,
+        ReservedAvgOnP = 1L << 45,
+        SpecialTrendLog = 1L << 46,
+        SpecialTrendLogP = 1L << 47,
+        Step10Ms = 1L << 48,
+        THREE_SECONDS = 1L << 49,
+        Tariff = 1L << 50,
+        TariffCounter = 1L << 51,
+
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1 << 21) - 1,
+        All = (1L << 52) - 1,
     }
 
     [Serializable]
@@ -70,31 +117,72 @@ namespace Elsalix.PowerView.PQ
         Aron,
         Inverter1W,
         Inverter3W,
+        Delta,
+        FOUR_WIRE_QUARTER,
+        L_L_L,
+        L_N,
+        PhaseToNeutral,
+        SinglePhase,
+        SplitPhase,
+        Wye,
+        DC,
     }
 
+    /// <summary>
+    /// Kinds of an event. A group of events carries the kinds of all its members, so each kind is
+    /// one bit (Unknown is none).
+    /// </summary>
+    [Flags]
     [Serializable]
     [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
-    public enum EventType
+    public enum EventType : long
     {
-        Unknown,
-        Dip,
-        Swell,
-        Interruption,
-        ShortInterruption,
-        LongInterruption,
-        GlobalInterruption,
-        EventGroup,
-        SystemGroup,
-        ReferenceValueChanged,
-        DipLimitChanged,
-        SwellLimitChanged,
-        InterruptLimitChanged,
-        FrequencyLow,
-        FrequencyHigh,
-        Transient,
-        TransientPlus,
-        TransientMinus,
-        RapidVoltageChange,
+        Unknown = 0,
+        Dip = 1L << 0,
+        Swell = 1L << 1,
+        Interruption = 1L << 2,
+        ShortInterruption = 1L << 3,
+        LongInterruption = 1L << 4,
+        GlobalInterruption = 1L << 5,
+        EventGroup = 1L << 6,
+        SystemGroup = 1L << 7,
+        ReferenceValueChanged = 1L << 8,
+        DipLimitChanged = 1L << 9,
+        SwellLimitChanged = 1L << 10,
+        InterruptLimitChanged = 1L << 11,
+        FrequencyLow = 1L << 12,
+        FrequencyHigh = 1L << 13,
+        Transient = 1L << 14,
+        TransientPlus = 1L << 15,
+        TransientMinus = 1L << 16,
+        RapidVoltageChange = 1L << 17,
+        ActionEnd = 1L << 18,
+        ActionStart = 1L << 19,
+        DipEnd = 1L << 20,
+        DipStart = 1L << 21,
+        Flicker = 1L << 22,
+        HarmonicCurrentNotShifted = 1L << 23,
+        HarmonicCurrentRemains = 1L << 24,
+        HarmonicCurrentShifted = 1L << 25,
+        HarmonicVoltageNotShifted = 1L << 26,
+        HarmonicVoltageRemains = 1L << 27,
+        HarmonicVoltageShifted = 1L << 28,
+        HigherTransMagnetizingCurrent = 1L << 29,
+        InterruptionStart = 1L << 30,
+        IntervalPlt = 1L << 31,
+        IntervalVVar = 1L << 32,
+        LowerTransMagnetizingCurrent = 1L << 33,
+        Occurrence = 1L << 34,
+        OverdeviationEnd = 1L << 35,
+        OverdeviationStart = 1L << 36,
+        SwellEnd = 1L << 37,
+        SwellStart = 1L << 38,
+        Tracking = 1L << 39,
+        TransientStart = 1L << 40,
+        UnderdeviationEnd = 1L << 41,
+        UnderdeviationStart = 1L << 42,
+        Alarm = 1L << 43,
+        TransientLow = 1L << 44,
     }
 
     [Serializable]
@@ -123,6 +211,17 @@ namespace Elsalix.PowerView.PQ
         PowerQ,
         PowerMaster,
         VoltageScanner,
+        FieldBox,
+        Fluke430Series2,
+        FlukeConnect,
+        Power,
+        QualityBox,
+        SECULLUM,
+        Ares2300,
+        E_8,
+        Family435,
+        HarmonicAnalysers9100,
+        M2192,
     }
 
     public enum PVInstrument
@@ -187,6 +286,7 @@ namespace Elsalix.PowerView.PQ
         SignallingEvent,
         VoltageQualityData,
         ClampData,
+        Load,
     }
 
     /// <summary>
@@ -234,6 +334,14 @@ namespace Elsalix.PowerView.PQ
         Inverter,
         Signaling,
         SystemQuantity,
+        HarmonicPercent,
+        Inrush,
+        Quantity_ContEnergy,
+        SingleHarmonicPercentCurrent,
+        Totals,
+        User,
+        PowerW,
+        HarmonicSymmetricalComponents,
     }
 
     public enum QuantitySign
@@ -241,6 +349,7 @@ namespace Elsalix.PowerView.PQ
         Unknown,
         Positive,
         Negative,
+        Count,
     }
 
     public enum Qualifier
@@ -248,6 +357,29 @@ namespace Elsalix.PowerView.PQ
         Unknown,
         Inductive,
         Capacitive,
+        Min,
+        Max,
+        Count,
+    }
+
+    /// <summary>
+    /// How a range of harmonics is given: by harmonic number, by order, or starting at DC.
+    /// </summary>
+    public enum HarmonicRangeType
+    {
+        Number,
+        Order,
+        DC,
+    }
+
+    /// <summary>
+    /// How a recorder fills its memory: it stops when the memory is full (Linear) or overwrites the
+    /// oldest data (Circular).
+    /// </summary>
+    public enum MemoryStructure
+    {
+        Linear,
+        Circular,
     }
 
     public enum FeatureType

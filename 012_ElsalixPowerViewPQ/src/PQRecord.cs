@@ -147,6 +147,10 @@ namespace Elsalix.PowerView.PQ
 
         public SmartPQMList GetMeasurements(QuantityInfo quantityInfo) => GetMeasurements((QuantityInfo q) => Equals(q, quantityInfo));
 
+        public SmartPQMList GetMeasurements(QuantityType quantityType, PhaseType phaseType) => GetMeasurements((QuantityInfo q) => q.QuantityType == quantityType && q.PhaseType == phaseType);
+
+        public SmartPQMList GetMeasurements(QuantityType quantityType, PhaseType phaseType, int phaseNumber) => GetMeasurements((QuantityInfo q) => q.QuantityType == quantityType && q.PhaseType == phaseType && q.PhaseNumber == phaseNumber);
+
         /// <summary>
         /// Creates one empty channel for each channel definition of the parsed data.
         /// </summary>

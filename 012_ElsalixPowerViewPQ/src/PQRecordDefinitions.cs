@@ -123,6 +123,11 @@ namespace Elsalix.PowerView.PQ
         /// </summary>
         public static PQSite Unknown => new PQSite { IsUnknown = true };
 
+        /// <summary>
+        /// A new site whose ID and name are both the given identifier (the site name stored on the instrument).
+        /// </summary>
+        public static PQSite CreateUsingID(string id) => new PQSite { ID = id, Name = id };
+
         public string CompanyName { get => _companyName; set { _companyName = value; OnPropertyChanged(nameof(CompanyName)); } }
         public string Customer { get => _customer; set { _customer = value; OnPropertyChanged(nameof(Customer)); } }
         public string Address { get => _address; set { _address = value; OnPropertyChanged(nameof(Address)); } }
@@ -210,6 +215,11 @@ namespace Elsalix.PowerView.PQ
         [XmlIgnore]
         public PQSite ParentSite;
 
+        /// <summary>
+        /// A new subsite whose ID and name are both the given identifier (the site name stored on the instrument).
+        /// </summary>
+        public static PQSubSite CreateUsingID(string id) => new PQSubSite { ID = id, Name = id };
+
         public string Address { get => _address; set { _address = value; OnPropertyChanged(nameof(Address)); } }
         public string Location { get => _location; set { _location = value; OnPropertyChanged(nameof(Location)); } }
 
@@ -278,6 +288,12 @@ namespace Elsalix.PowerView.PQ
         /// A new placeholder for a record whose instrument is not known.
         /// </summary>
         public static PQInstrument Unknown => new PQInstrument { IsUnknown = true };
+
+        /// <summary>
+        /// The instrument assumed when detection is skipped (CommunicationParameters.ForcePQPlusPlus):
+        /// the newest PQ generation, firmware 12.0 and up.
+        /// </summary>
+        public static PQInstrument GetForcedPQPlusPlus() => new PQInstrument { Family = Family.QualityBox, FirmwareVersionSimple = 120 };
 
         public string Company { get => _company; set { _company = value; OnPropertyChanged(nameof(Company)); } }
         public string Model { get => _model; set { _model = value; OnPropertyChanged(nameof(Model)); } }
@@ -399,6 +415,12 @@ namespace Elsalix.PowerView.PQ
         private Collection<PQClampData> _clampData = new Collection<PQClampData>();
         private Collection<PowerMasterClampData> _powerMasterClampData = new Collection<PowerMasterClampData>();
         private Collection<PQAlarmSetting> _alarmSettings = new Collection<PQAlarmSetting>();
+        private uint _inrushPretriggerIntervals;
+        private uint _inrushTotalIntervals;
+        private double _inrushTriggerLevel;
+        private TriggerDirection _inrushTriggerDirection;
+        private List<QuantityInfo> _inrushTriggerSources = new List<QuantityInfo>();
+        private List<QuantityInfo> _inrushTriggerDetected = new List<QuantityInfo>();
 
         [XmlIgnore]
         public PQData ParentPQData;
@@ -448,6 +470,21 @@ namespace Elsalix.PowerView.PQ
         /// The harmonics the partial weighted harmonic distortion was last calculated from.
         /// </summary>
         public PqwdCalculationSettings PqwdCalculationSettings { get => _pqwdCalculationSettings; set { _pqwdCalculationSettings = value; OnPropertyChanged(nameof(PqwdCalculationSettings)); } }
+
+        public uint InrushPretriggerIntervals { get => _inrushPretriggerIntervals; set { _inrushPretriggerIntervals = value; OnPropertyChanged(nameof(InrushPretriggerIntervals)); } }
+        public uint InrushTotalIntervals { get => _inrushTotalIntervals; set { _inrushTotalIntervals = value; OnPropertyChanged(nameof(InrushTotalIntervals)); } }
+        public double InrushTriggerLevel { get => _inrushTriggerLevel; set { _inrushTriggerLevel = value; OnPropertyChanged(nameof(InrushTriggerLevel)); } }
+        public TriggerDirection InrushTriggerDirection { get => _inrushTriggerDirection; set { _inrushTriggerDirection = value; OnPropertyChanged(nameof(InrushTriggerDirection)); } }
+
+        /// <summary>
+        /// The channels the inrush trigger watches.
+        /// </summary>
+        public List<QuantityInfo> InrushTriggerSources => _inrushTriggerSources;
+
+        /// <summary>
+        /// The channels on which the inrush trigger fired.
+        /// </summary>
+        public List<QuantityInfo> InrushTriggerDetected => _inrushTriggerDetected;
 
         [XmlArrayItem(IsNullable = false)]
         public Collection<PQChannelRatio> VoltageRatios => _voltageRatios;
@@ -501,7 +538,24 @@ namespace Elsalix.PowerView.PQ
             copy._clampData = new Collection<PQClampData>(ClampData.Select(c => c.GetUniqueDeepCopy()).ToList());
             copy._powerMasterClampData = new Collection<PowerMasterClampData>(PowerMasterClampData.Select(c => c.GetUniqueDeepCopy()).ToList());
             copy._alarmSettings = new Collection<PQAlarmSetting>(AlarmSettings.Select(a => a.GetUniqueDeepCopy()).ToList());
+            copy._inrushTriggerSources = InrushTriggerSources.ToList();
+            copy._inrushTriggerDetected = InrushTriggerDetected.ToList();
             return copy;
+        }
+
+        /// <summary>
+        /// The voltage ratio of the given phase; phase 0 (or a phase without its own ratio) gets the first one.
+        /// </summary>
+        public PQChannelRatio GetVoltageRatioByPhaseNumber(int phaseNumber) => GetRatioByPhaseNumber(VoltageRatios, phaseNumber);
+
+        /// <summary>
+        /// The current ratio of the given phase; phase 0 (or a phase without its own ratio) gets the first one.
+        /// </summary>
+        public PQChannelRatio GetCurrentRatioByPhaseNumber(int phaseNumber) => GetRatioByPhaseNumber(CurrentRatios, phaseNumber);
+
+        private static PQChannelRatio GetRatioByPhaseNumber(Collection<PQChannelRatio> ratios, int phaseNumber)
+        {
+            return ratios.FirstOrDefault(r => r.PhaseNumber == phaseNumber) ?? ratios.FirstOrDefault() ?? new PQChannelRatio(phaseNumber, 0, 1);
         }
 
         public bool IsDeepCopyOf(PQRecordSetting other) => IsSameDefinitionAs(other);

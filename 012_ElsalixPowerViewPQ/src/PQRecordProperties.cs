@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.PQ
         private string _downloadedBy;
         private string _downloadedWith;
         private string _downloadedUsingWindowsVersion;
-        private int _downloadedAsEntryNo;
+        private string _downloadedAsEntryNo;
         private int _entryNumber;
         private string _recordedBy;
         private string _gpsPosition;
@@ -73,6 +73,12 @@ namespace Elsalix.PowerView.PQ
         private bool _onlyVoltageHarmonicsIncludedInRecording;
         private bool _isRecordCircular;
         private int _circularRecordFirstIpNumber;
+        private DateTime _downloadedStartTime;
+        private DateTime _downloadedStopTime;
+        private uint _eventTablePointerToFirstEvent;
+        private byte _eventsAlarmsIncludedFlags;
+        private RecordSubType _selectedChannelGroups;
+        private bool? _isRecordSystem;
         private bool _enableCurrentDirectionPresentation;
         private bool _userSpecifiedTDDCurrent;
         private double _tddAverageCurrent;
@@ -146,7 +152,7 @@ namespace Elsalix.PowerView.PQ
         public string DownloadedBy { get => _downloadedBy; set { _downloadedBy = value; OnPropertyChanged(nameof(DownloadedBy)); } }
         public string DownloadedWith { get => _downloadedWith; set { _downloadedWith = value; OnPropertyChanged(nameof(DownloadedWith)); } }
         public string DownloadedUsingWindowsVersion { get => _downloadedUsingWindowsVersion; set { _downloadedUsingWindowsVersion = value; OnPropertyChanged(nameof(DownloadedUsingWindowsVersion)); } }
-        public int DownloadedAsEntryNo { get => _downloadedAsEntryNo; set { _downloadedAsEntryNo = value; OnPropertyChanged(nameof(DownloadedAsEntryNo)); } }
+        public string DownloadedAsEntryNo { get => _downloadedAsEntryNo; set { _downloadedAsEntryNo = value; OnPropertyChanged(nameof(DownloadedAsEntryNo)); } }
         public int EntryNumber { get => _entryNumber; set { _entryNumber = value; OnPropertyChanged(nameof(EntryNumber)); } }
         public string RecordedBy { get => _recordedBy; set { _recordedBy = value; OnPropertyChanged(nameof(RecordedBy)); } }
         public string GpsPosition { get => _gpsPosition; set { _gpsPosition = value; OnPropertyChanged(nameof(GpsPosition)); } }
@@ -173,6 +179,26 @@ namespace Elsalix.PowerView.PQ
         public IncludeEnum AlarmsCaptureExtended { get => _alarmsCaptureExtended; set { _alarmsCaptureExtended = value; OnPropertyChanged(nameof(AlarmsCaptureExtended)); } }
         public RecHarmonicsIncluded HarmonicsCaptureType { get => _harmonicsCaptureType; set { _harmonicsCaptureType = value; OnPropertyChanged(nameof(HarmonicsCaptureType)); } }
         public bool OnlyVoltageHarmonicsIncludedInRecording { get => _onlyVoltageHarmonicsIncludedInRecording; set { _onlyVoltageHarmonicsIncludedInRecording = value; OnPropertyChanged(nameof(OnlyVoltageHarmonicsIncludedInRecording)); } }
+        /// <summary>
+        /// The start and stop time the instrument reported when the record was downloaded (before any repair).
+        /// </summary>
+        public DateTime DownloadedStartTime { get => _downloadedStartTime; set { _downloadedStartTime = value; OnPropertyChanged(nameof(DownloadedStartTime)); } }
+        public DateTime DownloadedStopTime { get => _downloadedStopTime; set { _downloadedStopTime = value; OnPropertyChanged(nameof(DownloadedStopTime)); } }
+
+        /// <summary>
+        /// Interval number of the first event of an instrument event table.
+        /// </summary>
+        public uint EventTablePointerToFirstEvent { get => _eventTablePointerToFirstEvent; set { _eventTablePointerToFirstEvent = value; OnPropertyChanged(nameof(EventTablePointerToFirstEvent)); } }
+
+        /// <summary>
+        /// The instrument's bits telling which events and alarms the record holds.
+        /// </summary>
+        public byte EventsAlarmsIncludedFlags { get => _eventsAlarmsIncludedFlags; set { _eventsAlarmsIncludedFlags = value; OnPropertyChanged(nameof(EventsAlarmsIncludedFlags)); } }
+
+        /// <summary>
+        /// The channel groups selected for the recording.
+        /// </summary>
+        public RecordSubType SelectedChannelGroups { get => _selectedChannelGroups; set { _selectedChannelGroups = value; OnPropertyChanged(nameof(SelectedChannelGroups)); } }
         public bool IsRecordCircular { get => _isRecordCircular; set { _isRecordCircular = value; OnPropertyChanged(nameof(IsRecordCircular)); } }
         public int CircularRecordFirstIpNumber { get => _circularRecordFirstIpNumber; set { _circularRecordFirstIpNumber = value; OnPropertyChanged(nameof(CircularRecordFirstIpNumber)); } }
         public bool EnableCurrentDirectionPresentation { get => _enableCurrentDirectionPresentation; set { _enableCurrentDirectionPresentation = value; OnPropertyChanged(nameof(EnableCurrentDirectionPresentation)); } }
@@ -204,7 +230,7 @@ namespace Elsalix.PowerView.PQ
         public bool IsRecordInrush => (SubType & (RecordSubType.Inrush | RecordSubType.InrushXt)) != 0;
 
         [XmlIgnore]
-        public bool IsRecordSystem => MainType == RecordMainType.AlarmTable || MainType == RecordMainType.VoltageEventTable;
+        public bool IsRecordSystem { get => _isRecordSystem ?? (MainType == RecordMainType.AlarmTable || MainType == RecordMainType.VoltageEventTable); set => _isRecordSystem = value; }
 
         /// <summary>
         /// Sets the start time after a record was cut or shifted, without touching the stop time.
@@ -304,6 +330,25 @@ namespace Elsalix.PowerView.PQ
 
         [XmlArrayItem(IsNullable = false)]
         public Collection<NameValuePair<string>> Properties => _properties;
+
+        /// <summary>
+        /// The value stored under a name in Properties, null when there is none; setting replaces it.
+        /// </summary>
+        [XmlIgnore]
+        public string this[string name]
+        {
+            get => _properties.FirstOrDefault(p => p.Name == name)?.Value;
+            set
+            {
+                var existing = _properties.FirstOrDefault(p => p.Name == name);
+                if (existing != null)
+                {
+                    _properties.Remove(existing);
+                }
+
+                _properties.Add(new NameValuePair<string>(name, value));
+            }
+        }
 
         public TriggerSource TriggerSource { get; set; }
         public PVTriggerEnum TriggerSourcePV { get; set; }

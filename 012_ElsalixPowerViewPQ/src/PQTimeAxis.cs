@@ -22,6 +22,15 @@ namespace Elsalix.PowerView.PQ
         [XmlIgnore]
         public PQDataSingleRecord ParentRecord;
 
+        public PQTimeAxis()
+        {
+        }
+
+        public PQTimeAxis(DateTime[] actualDateTime)
+        {
+            _actualDateTime = actualDateTime ?? new DateTime[0];
+        }
+
         [XmlAttribute]
         public string ID { get => _id; set => _id = value; }
 

@@ -1515,7 +1515,7 @@ namespace Elsalix.PowerView.Presentation
         public static string GetSymbolPhaseUnitInterval(IPQMeasurementInfo pqCommonQuantityData, DisplayFormatting format = DisplayFormatting.PlainText)
         {
             string intType;
-            if(pqCommonQuantityData.IntervalType != IntervalType.SpotValue)
+            if(pqCommonQuantityData.IntervalType != IntervalType.Undefined)
             {
                 intType = GetIntervalTypeParentheses(pqCommonQuantityData.IntervalType);
             }
@@ -1914,7 +1914,7 @@ namespace Elsalix.PowerView.Presentation
             foreach (EventType et in Enum.GetValues(typeof (EventType)))
             {
                 //if not alarm, unknown or system group type
-                if((et & (EventType.Alarm | EventType.Unknown | EventType.SystemGroup)) == EventType.Empty && (eventType & et)>EventType.Empty)
+                if((et & (EventType.Alarm | EventType.Unknown | EventType.SystemGroup)) == EventType.Unknown && (eventType & et)>EventType.Unknown)
                 {
                     result.Append(GetEventType(et));
                     result.Append(", ");
@@ -2251,7 +2251,7 @@ namespace Elsalix.PowerView.Presentation
         {
             PQCriteria pqCriteria = analysis.PQCriteria;
 
-            if (pqCriteria.QuantityInfo.QuantityType == QuantityType.Empty)
+            if (pqCriteria.QuantityInfo.QuantityType == QuantityType.None)
             {
                 return String.Empty;
             }
@@ -2271,7 +2271,7 @@ namespace Elsalix.PowerView.Presentation
             string quantityName3 = null;
             
             string worstCaseHarmonicNote = string.Empty;
-            if (pqCriteria.QuantityInfo.QuantityType == QuantityType.EventsAll)
+            if (pqCriteria.QuantityInfo.QuantityType == QuantityType.Events)
             {
                 templateEn50160Description = _templateVoltageQualityEventsDescription;
                 quantityName3 = GetEventType(pqCriteria.EventType);
@@ -2952,7 +2952,7 @@ namespace Elsalix.PowerView.Presentation
 
         public static string GetRangeError(PQCriteriaResult en50160)
         {
-            if(en50160.QuantityInfo.QuantityType == QuantityType.EventsAll)
+            if(en50160.QuantityInfo.QuantityType == QuantityType.Events)
             {
                 return GetMaximumErrorOnly(en50160);
             }
@@ -2972,7 +2972,7 @@ namespace Elsalix.PowerView.Presentation
             string minStr;
             string maxStr;
             // This comparison is always true because EventsAll returned earlier.
-            if (en50160.QuantityInfo.QuantityType != QuantityType.EventsAll)
+            if (en50160.QuantityInfo.QuantityType != QuantityType.Events)
             {
                 minStr = GetValueWithUnit(min, en50160.UnitInfo);
                 maxStr = GetValueWithUnit(max, en50160.UnitInfo);
@@ -3000,7 +3000,7 @@ namespace Elsalix.PowerView.Presentation
                 resultTol = en50160.MaxNegativeError;
             }
 
-            if(en50160.QuantityInfo.QuantityType != QuantityType.EventsAll)
+            if(en50160.QuantityInfo.QuantityType != QuantityType.Events)
             {
                 return GetValueWithUnit(resultTol, en50160.UnitInfo);
             }
@@ -3528,11 +3528,11 @@ namespace Elsalix.PowerView.Presentation
             switch (pQRecordProperties.MainType)
             {
                 case RecordMainType.WaveformSnapshot:
-                    if(pQRecordProperties.SubType == RecordSubType.WaveformSnapshotInrushCurrent)
+                    if(pQRecordProperties.SubType == RecordSubType.Inrush)
                     {
                         return DataNodeType.RecordInrush;
                     }
-                    if(pQRecordProperties.SubType == RecordSubType.WaveformSnapshotInrushCurrentXt)
+                    if(pQRecordProperties.SubType == RecordSubType.InrushXt)
                     {
                         return DataNodeType.RecordInrushXt;
                     }
@@ -3556,7 +3556,7 @@ namespace Elsalix.PowerView.Presentation
                     return DataNodeType.RecordEventTable;
                 case RecordMainType.AlarmsDataTable:
                     return DataNodeType.RecordAlarmTable;
-                case RecordMainType.EnergyMeter:
+                case RecordMainType.Emeter:
                     return DataNodeType.RecordEmeter;
                 default:
                     return DataNodeType.RecordGeneral;

@@ -11,7 +11,7 @@ namespace Elsalix.PowerView.Presentation
         public PowerEnergyPhaseGroup()
         {
             // The import and export lists must be kept in step by hand when a quantity is added.
-            AddNode(new EnergyDirectionLeafGroup(EnergyDirection.Import, new [] {
+            AddNode(new EnergyDirectionLeafGroup(EnergyDirection.Motor, new [] {
                                                                           QuantityType.p, QuantityType.tf, QuantityType.q,
                                                                           QuantityType.q_f_c, QuantityType.q_h_capacitive, QuantityType.tf_plus,
                                                                           QuantityType.s, QuantityType.unbalance_s_h_capacitive, QuantityType.s_plus_h,
@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Presentation
                                                                           QuantityType.pf_h_capacitive, QuantityType.pf_f
                                                                       }));
             
-            AddNode(new EnergyDirectionLeafGroup(EnergyDirection.Export, new [] {
+            AddNode(new EnergyDirectionLeafGroup(EnergyDirection.Generator, new [] {
                                                                           QuantityType.p, QuantityType.tf, QuantityType.q,
                                                                           QuantityType.q_f_c, QuantityType.q_h_capacitive, QuantityType.tf_plus,
                                                                           QuantityType.s, QuantityType.unbalance_s_h_capacitive, QuantityType.pf_h_capacitive,

@@ -559,8 +559,8 @@ namespace Elsalix.PowerView.Presentation
       if (suspendRecordPropertiesHandler)
 	      return;
       
-		  Log.DebugWriteLine(this, "pqData_RecordPropertiesChanged, actual data=", ((object)e.ActualData).ToString(), ", e.DataNode=", (e.PropertyName));
-      var dataNode = FindNodeByActualData(e.ActualData);
+		  Log.DebugWriteLine(this, "pqData_RecordPropertiesChanged, actual data=", ((object)e.ChangedObject).ToString(), ", e.DataNode=", (e.PropertyName));
+      var dataNode = FindNodeByActualData(e.ChangedObject);
       if (dataNode == null)
         return;
       // A changed site or sub-site moves the record node under the matching node; if the sub-site
@@ -584,7 +584,7 @@ namespace Elsalix.PowerView.Presentation
     private void pqData_RecordDataChanged(object sender, PQDataChangedEventArgs e)
     {
       NotifyFileContentsChanged();
-      DataNode dataNode = FindNodeByActualData(e.ActualData as PQDataSingleRecord);
+      DataNode dataNode = FindNodeByActualData(e.ChangedObject as PQDataSingleRecord);
       
       switch (e.PropertyName)
       {
@@ -603,7 +603,7 @@ namespace Elsalix.PowerView.Presentation
     private void pqData_DataAdded(object sender, PQDataChangedEventArgs e)
     {
       NotifyFileContentsChanged();
-      var pqSite = e.ActualData as PQSite;
+      var pqSite = e.ChangedObject as PQSite;
       if (pqSite != null)
       {
         Log.DebugWriteLine(this, "DataAdded, site");
@@ -611,7 +611,7 @@ namespace Elsalix.PowerView.Presentation
       }
       else
       {
-        var pqSubSite = e.ActualData as PQSubSite;
+        var pqSubSite = e.ChangedObject as PQSubSite;
         if (pqSubSite != null)
         {
           Log.DebugWriteLine(this, "DataAdded, site");
@@ -619,7 +619,7 @@ namespace Elsalix.PowerView.Presentation
         }
         else
         {
-          var pqInstrument = e.ActualData as PQInstrument;
+          var pqInstrument = e.ChangedObject as PQInstrument;
           if (pqInstrument != null)
           {
             Log.DebugWriteLine(this, "DataAdded, instrument");
@@ -634,9 +634,9 @@ namespace Elsalix.PowerView.Presentation
       Log.DebugWriteLine(this, "RecordAdded");
 
       NotifyFileContentsChanged();
-			PQDataSingleRecord pqDataSingleRecord = (PQDataSingleRecord)e.ActualData;
+			PQDataSingleRecord pqDataSingleRecord = (PQDataSingleRecord)e.ChangedObject;
 			PQDataManager.LocalizeRecord(pqDataSingleRecord);
-      var recNode = AddSingleRecordToTree(pqDataSingleRecord, e.ListIndex);
+      var recNode = AddSingleRecordToTree(pqDataSingleRecord, e.Index);
 			Group(recNode);
     }
 
@@ -644,14 +644,14 @@ namespace Elsalix.PowerView.Presentation
     {
       NotifyFileContentsChanged();
       Log.DebugWriteLine(this, "RecordRemoved");
-      RemoveSingleItemFromTree(e.ActualData);
+      RemoveSingleItemFromTree(e.ChangedObject);
     }
 
     private void pqData_DataRemoved(object sender, PQDataChangedEventArgs e)
     {
       NotifyFileContentsChanged();
       Log.DebugWriteLine(this, "DataRemoved");
-      RemoveSingleItemFromTree(e.ActualData);
+      RemoveSingleItemFromTree(e.ChangedObject);
     }
 
     ///<summary>
@@ -771,8 +771,8 @@ namespace Elsalix.PowerView.Presentation
       // The default channel node type is LoggingData; inrush records use InrushData, and waveform,
       // fast-waveform and transient records override it per channel below.
       DataNodeType channelsNodeType = DataNodeType.LoggingData;
-      if (record.PQRecordProperties.SubType == PQRecordSubType.Inrush
-      	  || record.PQRecordProperties.SubType == PQRecordSubType.LiveInrush)
+      if (record.PQRecordProperties.SubType == RecordSubType.Inrush
+      	  || record.PQRecordProperties.SubType == RecordSubType.LiveInrush)
       {
         channelsNodeType = DataNodeType.InrushData;
       }
@@ -789,10 +789,10 @@ namespace Elsalix.PowerView.Presentation
             switch(pqChannel.QuantityInfo.QuantityType)
             {
               case QuantityType.Harmonic:
-              case QuantityType.TotalHarmonicsDistortion:
+              case QuantityType.Thd:
               	channelsNodeType = DataNodeType.HarmonicsData;
                 break;
-              case QuantityType.Interharmonic:
+              case QuantityType.InterHarmonic:
               case QuantityType.TotalInterharmonicsDistortion:
               	channelsNodeType = DataNodeType.InterHarmonicsData;
                 break;

@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Presentation
                 _startTime = pqTime.ParentRecord.PQRecordProperties.ActualStartTime;
             }
 
-            _quantityInfo = new QuantityInfo(pqTime.QuantityType, PhaseType.Unknown);
+            _quantityInfo = new QuantityInfo(pqTime.QuantityType, PhaseType.Undefined);
             _unitInfo = new UnitInfo(pqTime.Unit, pqTime.UnitPrefix);
         }
 
@@ -142,7 +142,7 @@ namespace Elsalix.PowerView.Presentation
             // timeArray[0] and so needs at least one element.
             _numberOfSamples = timeArray.Length;
 
-            _quantityInfo = new QuantityInfo(QuantityType.Time, PhaseType.Unknown);
+            _quantityInfo = new QuantityInfo(QuantityType.Time, PhaseType.Undefined);
             _startTime = startTime;
 
             if (displayAsFractions)

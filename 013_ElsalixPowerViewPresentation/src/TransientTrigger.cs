@@ -110,11 +110,11 @@ namespace Elsalix.PowerView.Presentation
                     return QuantityType.Irms;
 
                 case TransientTriggerChannel.Disabled:
-                    return QuantityType.Empty;
+                    return QuantityType.None;
 
                 // Unknown channels map to Empty instead of throwing.
                 default:
-                    return QuantityType.Empty;
+                    return QuantityType.None;
             }
         }
     }

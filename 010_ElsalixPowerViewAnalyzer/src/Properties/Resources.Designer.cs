@@ -41,6 +41,22 @@ namespace Elsalix.PowerView.Analyzer.Properties
             set { resourceCulture = value; }
         }
 
+        internal static string CancelText => ResourceManager.GetString("CancelText", resourceCulture);
+
+        internal static string OkText => ResourceManager.GetString("OkText", resourceCulture);
+
+        internal static string SettingsDebug => ResourceManager.GetString("SettingsDebug", resourceCulture);
+
+        internal static string SettingsConnection => ResourceManager.GetString("SettingsConnection", resourceCulture);
+
+        internal static string SettingsEnvironment => ResourceManager.GetString("SettingsEnvironment", resourceCulture);
+
+        internal static string SettingsConfig => ResourceManager.GetString("SettingsConfig", resourceCulture);
+
+        internal static string SettingsDisplay => ResourceManager.GetString("SettingsDisplay", resourceCulture);
+
+        internal static string SettingsTitle => ResourceManager.GetString("SettingsTitle", resourceCulture);
+
         internal static string DataExplorerText => ResourceManager.GetString("DataExplorerText", resourceCulture);
 
         internal static string CreateANewSite => ResourceManager.GetString("CreateANewSite", resourceCulture);

@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             _docParent.ViewSnapshotDataChanged -= _docParent_ViewSnapshotDataChanged;
         }
 
-        private void _docParent_ViewSnapshotDataChanged(object sender, ViewSnapshotEventArgs e)
+        private void _docParent_ViewSnapshotDataChanged(object sender, ViewSnapshots.ViewSnapshotEventArgs e)
         {
             _annExplorer.ShowAnnotations(e.ViewSnapshot);
         }

@@ -538,37 +538,37 @@ namespace Elsalix.PowerView.Analyzer.Views
 
                 // For event and alarm nodes the matching view's tab is brought forward. When
                 // several checks match, the last selection made wins.
-                if ((dataNode.DataNodeType == TreeNodeType.LoggerRvcEvents) || (dataNode.DataNodeType == TreeNodeType.RecordRvcEvents))
+                if (dataNode.DataNodeType == DataNodeType.RvcEventsGroup)
                 {
                     AddViewToList<RvcEventsView>(_dynamicViews);
                 }
-                if ((dataNode.DataNodeType == TreeNodeType.LoggerSignallingEvents) || (dataNode.DataNodeType == TreeNodeType.RecordSignallingEvents))
+                if (dataNode.DataNodeType == DataNodeType.SignallingEventsGroup)
                 {
                     AddViewToList<SignallingEventsView>(_dynamicViews);
                 }
-                if ((dataNode.DataNodeType == TreeNodeType.RecordEvents) || (dataNode.DataNodeType == TreeNodeType.RecordEventsV3))
+                if ((dataNode.DataNodeType == DataNodeType.VoltageEventsGroup) || (dataNode.DataNodeType == DataNodeType.VoltageEventsGroupNative))
                 {
                     AddViewToList<EventsView>(_dynamicViews);
                     AddViewToList<EventsViewV3>(_dynamicViews);
                 }
-                if ((dataNode.DataNodeType == TreeNodeType.RecordAlarms) || (dataNode.DataNodeType == TreeNodeType.RecordAlarmsV3))
+                if (dataNode.DataNodeType == DataNodeType.AlarmsGroup)
                 {
                     AddViewToList<AlarmsView>(_staticViews);
                     AddViewToList<AlarmsViewV3>(_dynamicViews);
                 }
-                if (dataNode.DataNodeType == TreeNodeType.RecordTransients)
+                if (dataNode.DataNodeType == DataNodeType.TransientGroup)
                 {
                     AddViewToList<TransientTableView>(_dynamicViews);
                 }
-                if (dataNode.DataNodeType == TreeNodeType.RecordInrush)
+                if (dataNode.DataNodeType == DataNodeType.InrushGroup)
                 {
                     AddViewToList<InrushTableView>(_dynamicViews);
                 }
-                if (dataNode.DataNodeType == TreeNodeType.LoggerAlarms)
+                if (dataNode.DataNodeType == DataNodeType.SystemAlarmsGroup)
                 {
                     AddViewToList<SystemAlarmsView>(_staticViews);
                 }
-                if (dataNode.DataNodeType == TreeNodeType.LoggerAlarmsAdvanced)
+                if (dataNode.DataNodeType == DataNodeType.SystemAdvancedAlarmsGroup)
                 {
                     AddViewToList<SystemAdvancedAlarmsView>(_staticViews);
                 }

@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Presentation.Export
 			}
 
 			filterElement = new FilterElementBuilder()
-				.WithQuantity(QuantityType.VoltageUnbalance)
+				.WithQuantity(QuantityType.VoltageUnsymmetry)
 				.WithIntervalType(BasicIntervalType.Interval10Min)
 				.WithUnit(Unit.Absolute)
 				.WithPhase(PhaseType.SystemPhase)

@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             // With a known phase type, a node needs both phase number and phase type to match, so
             // for example phase 1 total and phase 1 line go to different groups.
-            if (_phaseType != PhaseType.Unknown)
+            if (_phaseType != PhaseType.Undefined)
                 return dataNode.PhaseNo == _phaseNumber && dataNode.PhaseType == _phaseType;
             else
                 return dataNode.PhaseNo == _phaseNumber;

@@ -251,7 +251,7 @@ namespace Elsalix.PowerView.Presentation.PQProperties
         }
 
         [GlobalizedCategory("Misc")]
-        public IList<NameStringPair> InternalProperties
+        public IList<NameValuePair<string>> InternalProperties
         {
             get { return pqRecProperties.AdvancedProperties.Properties; }
         }

@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 			this._onceExecutor = new Lazy<IOnlyOnce>(() => new OnlyOnce(() =>
 			{
 				this._presentCurrentAsNegative = new Dictionary<int, float[]>();
-				IntervalType intervalType = IntervalType.Average;
+				IntervalType intervalType = IntervalType.RmsAvg;
 
 				// Only average-interval reactive power is used, and neutral is skipped. The table
 				// is keyed by phase number, one sign per sample of the inductive measurement.
@@ -218,7 +218,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 			// With direction presentation on, current samples are multiplied by the sign table
 			// built once per view, so values are shown negative when capacitive reactive power
 			// dominates that phase.
-			if (this.ParentRecord.PQRecordProperties.EnableCurrentDirectionPresentation && pqChannel.QuantityInfo.QuantityType == QuantityType.CurrentMeasure)
+			if (this.ParentRecord.PQRecordProperties.EnableCurrentDirectionPresentation && pqChannel.QuantityInfo.QuantityType == QuantityType.Current)
 			{
 				this._onceExecutor.Value.Run();
 
@@ -284,7 +284,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 				return;
 			}
 
-			PQMeasurement sourceMeasurment = pqChannel.FindMeasurement(IntervalType.Interval200ms);
+			PQMeasurement sourceMeasurment = pqChannel.FindMeasurement(IntervalType.Avg200Ms);
 			float[] sourceData = sourceMeasurment.AsArray;
 			IWindowProperties wp = this._dataNode.DataNodeView.WindowProperties;
 			int numberOfWindows = wp.GetNumberOfWindows(sourceData);
@@ -324,7 +324,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 			}
 
 			result[result.Length - 1] = result[result.Length - 2];
-			PQMeasurement pqrecordwindowsignal = new PQMeasurement(IntervalType.Average, sourceMeasurment.UnitInfo, result);
+			PQMeasurement pqrecordwindowsignal = new PQMeasurement(IntervalType.RmsAvg, sourceMeasurment.UnitInfo, result);
 
 			ValueMeasurement.ValueMeasurement pqmeas = new ValueMeasurement.ValueMeasurement(pqrecordwindowsignal,
 														   sourceMeasurment,
@@ -457,7 +457,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 						PQChannel channel = typeInfo as PQChannel;
 						if (channel != null)
 						{
-							if (channel.QuantityInfo.QuantityType == QuantityType.CurrentMeasure)
+							if (channel.QuantityInfo.QuantityType == QuantityType.Current)
 							{
 								rval = new CurrentChannelProperties(typeInfo);
 							}
@@ -799,7 +799,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 
 				DataNode parentRecord = this._dataNode.GetParentRecordNode();
 				// Thresholds apply only to RMS voltage nodes under non-waveform records.
-				if (this._dataNode.QuantityType != QuantityType.RmsVoltage || parentRecord == null || parentRecord.DataNodeType.IsNodeTypeRecordWf())
+				if (this._dataNode.QuantityType != QuantityType.Voltage || parentRecord == null || parentRecord.DataNodeType.IsNodeTypeRecordWf())
 				{
 					return this._valueThresholds;
 				}
@@ -833,9 +833,9 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 
 				double interruptThresh = (interruptVoltagePercentage / 100) * nominalVoltage;
 
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Dip, dipThresh));
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Swell, swellThresh));
-				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.RmsVoltage, EventType.Interruption, interruptThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.Voltage, EventType.Dip, dipThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.Voltage, EventType.Swell, swellThresh));
+				this._valueThresholds.Add(new LocalizedEventThreshold(QuantityType.Voltage, EventType.Interruption, interruptThresh));
 
 				return this._valueThresholds;
 			}

@@ -51,18 +51,18 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 
 
 
-        public MultipleIntervals(QuantityInfo quantityInfo, IEnumerable<ValueMeasurement.ValueMeasurement> list, IntervalType intervalFilter = IntervalType.AllCustomIntervals)
+        public MultipleIntervals(QuantityInfo quantityInfo, IEnumerable<ValueMeasurement.ValueMeasurement> list, IntervalType intervalFilter = IntervalType.All)
         {
             foreach (var meas in list)
             {
                 if (meas.IsIntervalType(intervalFilter))
                 {
                     // If several measurements share the same interval type, the last one wins.
-                    if (meas.IntervalType == IntervalType.Minimum)
+                    if (meas.IntervalType == IntervalType.RmsMin)
                     {
                         MinInterval = meas;
                     }
-                    else if (meas.IntervalType == IntervalType.Maximum)
+                    else if (meas.IntervalType == IntervalType.RmsMax)
                     {
                         MaxInterval = meas;
                     }
@@ -106,7 +106,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         {}
 
         public MultipleIntervals(ISupportQuantityInfo channel, IEnumerable<ValueMeasurement.ValueMeasurement> list, IntervalType intervalFilter) : this (channel.QuantityInfo, list, intervalFilter) { }
-        private MultipleIntervals(MultipleIntervals multipleIntervals, IntervalType intervalFilter = IntervalType.AllCustomIntervals) : 
+        private MultipleIntervals(MultipleIntervals multipleIntervals, IntervalType intervalFilter = IntervalType.All) : 
             this(multipleIntervals.QuantityInfo, multipleIntervals.GetAllIntervals(), intervalFilter)
         {}
 
@@ -114,18 +114,18 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         /// Wraps each raw channel measurement together with the flags for this channel's quantity.
         /// The pairing and priority rules match the other constructor.
         /// </summary>
-        public MultipleIntervals(PQChannel channel, IntervalType intervalFilter = IntervalType.AllCustomIntervals)
+        public MultipleIntervals(PQChannel channel, IntervalType intervalFilter = IntervalType.All)
         {
             var fp = channel.ParentRecord.ParentPQDataSingleRecord.FlagsProvider;
             foreach (var meas in channel.GetAllMeasurements())
             {
                 if (meas.IsIntervalType(intervalFilter))
                 {
-                    if (meas.IntervalType == IntervalType.Minimum)
+                    if (meas.IntervalType == IntervalType.RmsMin)
                     {
                         MinInterval = new ValueMeasurement.ValueMeasurement(meas, fp.GetFlags(channel.QuantityInfo));
                     }
-                    else if (meas.IntervalType == IntervalType.Maximum)
+                    else if (meas.IntervalType == IntervalType.RmsMax)
                     {
                         MaxInterval = new ValueMeasurement.ValueMeasurement(meas, fp.GetFlags(channel.QuantityInfo));
                     }

@@ -268,7 +268,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         {
             // A single element with an undefined quantity type passes everything through, after
             // the same average-interval check as in GetValueMeasurements.
-            if (elements.Count == 1 && elements.First().QuantityType == QuantityType.NotDefined)
+            if (elements.Count == 1 && elements.First().QuantityType == QuantityType.None)
             {
                 var element = elements.First();
                 if (element.IntervalType != BasicIntervalType.Avg)
@@ -298,7 +298,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                           measurement.QuantityInfo.PhaseNumber == element.PhaseNo &&
                           measurement.QuantityInfo.PhaseType == element.PhaseType &&
                           (measurement.UnitInfo.Unit == element.Unit ||
-                           element.Unit == Unit.NotDefined))
+                           element.Unit == Unit.None))
                         && !(element.QuantityType == QuantityType.RapidVoltageChange
                              && measurement.QuantityInfo.QuantityType ==
                              QuantityType.RapidVoltageChange)
@@ -419,8 +419,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             {
                 UnitInfo = new UnitInfo(Unit.Hertz),
                 QuantityInfo = new QuantityInfo(
-                    QuantityType.Freq,
-                    PhaseType.NotApplicable
+                    QuantityType.Frequency,
+                    PhaseType.Undefined
                 )
             };
 

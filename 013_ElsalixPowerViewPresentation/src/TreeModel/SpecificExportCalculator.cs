@@ -136,8 +136,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                                         element.QuantityInfo.PhaseNumber == filter.PhaseNo &&
                                         element.QuantityInfo.PhaseType == filter.PhaseType &&
                                         (element.UnitInfo.Unit == filter.Unit || filter.Unit == Unit.None) ||
-                                        (filter.QuantityType == QuantityType.ActualDateTime &&
-                                        element.QuantityInfo.QuantityType == QuantityType.ActualDateTime));
+                                        (filter.QuantityType == QuantityType.DateTime &&
+                                        element.QuantityInfo.QuantityType == QuantityType.DateTime));
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             _displayAsFractions = displayAsFractions;
             _nativeRepresentation = Representation.ActualValues;
             _numberOfSamples = timeArray.Length;
-            _quantityInfo = new QuantityInfo(QuantityType.ActualDateTime);
+            _quantityInfo = new QuantityInfo(QuantityType.DateTime);
             _startTime = startTime;
 
             if (displayAsFractions)
@@ -367,7 +367,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 
         public override QuantityInfo QuantityInfo => _quantityInfo;
         public override UnitInfo UnitInfo => _unitInfo;
-        public override IntervalType IntervalType => IntervalType.realtime;
+        public override IntervalType IntervalType => IntervalType.Undefined;
         /// <summary>
         /// With no timestamps, Min is the latest possible date and Max the earliest, so any range
         /// comparison fails.

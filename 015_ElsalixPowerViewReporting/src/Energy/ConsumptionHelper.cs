@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.Reporting.Energy
             _energyDirection = energyDirection;
             // Only interval-type measurements are used. Other interval types on the same channel
             // are ignored.
-            _measurementPredicate = measurement => measurement.IntervalType == IntervalType.Interval;
+            _measurementPredicate = measurement => measurement.IntervalType == IntervalType.RmsAvg;
         }
 
         /// <summary>
@@ -105,18 +105,18 @@ namespace Elsalix.PowerView.Reporting.Energy
             QuantityType qType;
             if (_energyDirection == EnergyDirection.Generated)
             {
-                qType = QuantityType.EnergyActivePositive_All_Generated;
+                qType = QuantityType.ActiveEnergyNegative;
             }
             else
             {
-                qType = QuantityType.EnergyActivePositive_All_Consumed;
+                qType = QuantityType.ActiveEnergyPositive;
             }
 
-            Func<PQChannel, bool> function = x => x.QuantityInfo.QuantityType == qType && x.QuantityInfo.PhaseType == PhaseType.PositiveDuTo;
+            Func<PQChannel, bool> function = x => x.QuantityInfo.QuantityType == qType && x.QuantityInfo.PhaseType == PhaseType.Totals;
 
-            if (connection == PhaseWiring.P2W)
+            if (connection == PhaseWiring.OneWire)
             {
-                function = x => x.QuantityInfo.QuantityType == qType && x.QuantityInfo.PhaseType == PhaseType.Single && x.QuantityInfo.PhaseNumber == 1;
+                function = x => x.QuantityInfo.QuantityType == qType && x.QuantityInfo.PhaseType == PhaseType.Phase && x.QuantityInfo.PhaseNumber == 1;
             }
 
             return function;

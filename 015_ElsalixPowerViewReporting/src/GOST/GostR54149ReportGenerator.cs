@@ -5,20 +5,36 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Itenso.TimePeriod;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.Options;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
+using Elsalix.PowerView.Reporting.EN50160.Intro;
 using Elsalix.PowerView.Reporting.GOST.Resources;
 using Stimulsoft.Base.Drawing;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 namespace Elsalix.PowerView.Reporting.GOST {
-	public class GostR54149ReportGenerator : IReportGenerator {
+	public class GostReportGenerator : IReportGenerator {
 
 		public PQStandard Standard { get; } = PQStandard.GOST_P_54149_2010;
+
+		private readonly IIgnorableCriteriaProvider _ignorableCriteriaProvider;
+
+		public GostReportGenerator(IIgnorableCriteriaProvider ignorableCriteriaProvider) {
+			_ignorableCriteriaProvider = ignorableCriteriaProvider;
+		}
+
+		/// <summary>
+		/// Builds the report of the provider's main record on a worker thread.
+		/// </summary>
+		public Task<StiReport> CreateReportAsync(IReportRecordProvider recordProvider, object settings) {
+			return Task.Run(() => CreateReportFor(recordProvider.GetMainRecord(), settings));
+		}
 
 		private enum ResultType {
 			NotMeasured = 0,
@@ -606,7 +622,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 		/// <summary>
 		/// A null item prints the localized not-available text instead of a number.
 		/// </summary>
-		static string CoalesceValue<T>(T item, Func<T, double> projection) {
+		internal static string CoalesceValue<T>(T item, Func<T, double> projection) {
 			if (item == null) {
 				return Localization.GetString("ReportValueNotAvailable");
 			}

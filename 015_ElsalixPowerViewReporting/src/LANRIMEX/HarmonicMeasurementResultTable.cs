@@ -6,7 +6,6 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.Calculator;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.PQ.Limit;
 using Elsalix.PowerView.V3.Common.Mean;
 using Elsalix.PowerView.Reporting.IEEE519;
 

@@ -121,7 +121,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
                 // The calculator is rebuilt from the current settings before the branch, so the
                 // computed value reflects the bus voltage, impedance and capacity already set.
                 _iscCalculator = _calculatorFactory.GetCalculator(this);
-                if (_shortCurrentType == ShortCurrentType.IscComputed)
+                if (_shortCurrentType == ShortCurrentType.Normal)
                 {
                     ManualIscEntry = _iscCalculator.CalculateShortCircuitCurrent();
                     // These calls make the inputs of the computed current visible, and make the

@@ -11,6 +11,7 @@ using Stimulsoft.Report.Components;
 using System;
 using Elsalix.PowerView.Reporting.IEEE519.Pages;
 using Elsalix.PowerView.Reporting.LANRIMEX.Resources;
+using Result = Elsalix.PowerView.Reporting.IEEE519.Result;
 
 namespace Elsalix.PowerView.Reporting.LANRIMEX
 {

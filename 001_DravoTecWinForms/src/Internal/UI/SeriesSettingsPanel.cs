@@ -487,7 +487,7 @@ namespace DravoTec.WinForms.Internal.UI
             if ((int)this.gallery <= 20)
             {
                 IGalleryTypeEx galleryTypeEx;
-                this.chart.AllSeries.GetGalleryType(this.gallery, out galleryType, out galleryTypeEx);
+                this.chart.AllSeries.CreateGalleryType(this.gallery, out galleryType, out galleryTypeEx);
                 galleryIndex = (int)this.gallery;
             }
             else

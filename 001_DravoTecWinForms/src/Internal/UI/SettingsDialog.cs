@@ -260,7 +260,7 @@ namespace DravoTec.WinForms.Internal.UI
 		/// The child controls are added while layout is suspended, so the group box lays itself out
 		/// once after all of them are in. A group box never takes focus.
 		/// </summary>
-		internal static System.Windows.Forms.GroupBox CreateGroupBox(ResourceContext resources, string name, Control[] controls)
+		internal static System.Windows.Forms.GroupBox CreateGroupBox(ResourceContext resources, string name, params Control[] controls)
 		{
 			System.Windows.Forms.GroupBox groupBox1;
 			groupBox1 = new System.Windows.Forms.GroupBox();

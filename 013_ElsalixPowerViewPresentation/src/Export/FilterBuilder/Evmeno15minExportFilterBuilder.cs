@@ -618,7 +618,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int pI = 1; pI <= 3; pI++)
             {
                 var filterElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.CurrentKFactor)
+                    .WithQuantity(QuantityType.KFactor)
                     .WithIntervalType(BasicIntervalType.Min10)
                     .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
@@ -657,7 +657,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             this._eFilter.AddFilterElement(filterElementCurrentCrestFactorMinA);
 
             var filterElementCurrentKFactorMinA = new FilterElementBuilder()
-            .WithQuantity(QuantityType.CurrentKFactor)
+            .WithQuantity(QuantityType.KFactor)
             .WithIntervalType(BasicIntervalType.Min10)
             .WithUnit(Unit.Volts)
             .WithPhase(PhaseType.AllPhases)

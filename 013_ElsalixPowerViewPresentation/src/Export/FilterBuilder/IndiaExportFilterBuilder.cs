@@ -182,12 +182,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             #region Voltage Unbalance
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnbalance)
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnsymmetry)
                     .WithIntervalType(BasicIntervalType.Average)
                     .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
-            fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnbalance)
+            fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnsymmetry)
                 .WithIntervalType(BasicIntervalType.Average)
                 .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);

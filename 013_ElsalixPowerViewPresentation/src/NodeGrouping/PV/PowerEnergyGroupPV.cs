@@ -17,8 +17,8 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PV
         public PowerEnergyGroupPV(IEnergyDirectionProvider energyDirectionProvider, IPowerMeasurementMethod measurementMethod)
         {
             _measurementMethod = measurementMethod;
-            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Import, GetPowerNodes()));
-            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Export, GetPowerNodes()));
+            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Motor, GetPowerNodes()));
+            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Generator, GetPowerNodes()));
         }
 
         private IEnumerable<DataNode> GetPowerNodes()

@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PhaseGroups
         private void AddPhaseLineFrequencyGroupNode(ICollection<GroupNode> list, int phaseNumber)
         {
             list.Add(new PhaseLineGroupNodeWithException(phaseNumber, GetPhaseNodes(phaseNumber), 
-                dataNode => dataNode.QuantityType == PQ.QuantityType.SupplyFreq));
+                dataNode => dataNode.QuantityType == PQ.QuantityType.Frequency));
         }
 
         private IList<DataNode> GetTotalsNodes()

@@ -10,14 +10,20 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PhaseGroups
     /// </summary>
     public sealed class HarmonicTHDPhaseGroup : MultipleGroupOrQuantityLeafGroup
     {
+        public HarmonicTHDPhaseGroup() : base(GetGroups(), Localization.GetGroupName("HarmTHD"),
+                PQ.QuantityType.VoltageHarmonic,
+                PQ.QuantityType.CurrentHarmonic)
+        {
+        }
+
         private static List<DataNode> GetGroups()
         {
             return new List<DataNode>
             {
-                new QuantityLeafGroupNode(QuantityType.V_Harm_Total), new QuantityLeafGroupNode(QuantityType.I_Harm_Total)
+                new QuantityLeafGroupNode(QuantityType.VoltageTHD), new QuantityLeafGroupNode(QuantityType.CurrentTHD)
             };
         }
 
-        public override Bitmap GroupIcon => Localization.GetSmallIconIpByQuantity(QuantityType.V_Harm_Total);
+        public override Bitmap GroupIcon => Localization.GetSmallIconIpByQuantity(QuantityType.VoltageTHD);
     }
 }

@@ -10,8 +10,8 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PhaseGroups
     public sealed class InterHarmonicTHDPhaseGroup : MultipleGroupOrQuantityLeafGroup
     {
         public InterHarmonicTHDPhaseGroup() : base(GetGroups(), Localization.GetGroupName("InterHarmTHD"),
-                PQ.QuantityType.V_InterHarm,
-                PQ.QuantityType.I_InterHarm)
+                PQ.QuantityType.VoltageInterHarmonic,
+                PQ.QuantityType.CurrentInterHarmonic)
         {
         }
 

@@ -8,10 +8,17 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PhaseGroups
     {
         private readonly int _phaseNumber;
 
+        public UIFPhaseGroup(int phaseNumber)
+            : base(Localization.GetGroupName("UIf"), QuantityType.Frequency, QuantityType.Voltage, QuantityType.Current,
+                QuantityType.VoltageDeviationPerc, QuantityType.VoltageUnsymmetry)
+        {
+            _phaseNumber = phaseNumber;
+        }
+
         public override bool CanAcceptNode(DataNode dataNode)
         {
             if (!base.CanAcceptNode(dataNode)) return false;
-            if (dataNode.QuantityType == QuantityType.SupplyFreq)
+            if (dataNode.QuantityType == QuantityType.Frequency)
             {
                 // The parent record node's data is cast, so it must be a PQDataSingleRecord or
                 // null.
@@ -26,6 +33,6 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.PhaseGroups
             return true;
         }
 
-        public override Bitmap GroupIcon => Localization.GetSmallIconIpByQuantity(QuantityType.V_Rms);
+        public override Bitmap GroupIcon => Localization.GetSmallIconIpByQuantity(QuantityType.Voltage);
     }
 }

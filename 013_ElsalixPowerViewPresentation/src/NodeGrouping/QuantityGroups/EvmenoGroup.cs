@@ -12,6 +12,10 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
     /// </summary>
     public class EvmenoGroup : QuantityLeafGroupNode
     {
+        public EvmenoGroup() : base(Localization.GetString("EvmenoDataExplorerItem"))
+        {
+        }
+
         public override bool CanAcceptNode(DataNode dataNode)
         {
             switch(dataNode.QuantityType)
@@ -19,7 +23,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
                 // These two frequency kinds are claimed here in addition to whatever the base
                 // group accepts.
                 case QuantityType.AveragedFrequency:
-                case QuantityType.MaximumFrequency:
+                case QuantityType.FrequencyMax:
                     return true;
                 default:
                     return base.CanAcceptNode(dataNode);

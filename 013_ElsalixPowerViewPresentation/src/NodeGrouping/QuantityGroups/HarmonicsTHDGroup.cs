@@ -34,18 +34,18 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 
         private void AddKFactorNodes()
         {
-            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentKFactor));
+            AddNode(new QuantityLeafGroupNode(QuantityType.KFactor));
         }
 
         private void AddTHDNodes()
         {
-            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageHarmonicTHD));
-            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentHarmonicTHD));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageTHD));
+            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentTHD));
         }
 
         private void AddTDDNodes()
         {
-            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentHarmonicTDD));
+            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentTDD));
         }
 
         private void AddHarmonicNodes()

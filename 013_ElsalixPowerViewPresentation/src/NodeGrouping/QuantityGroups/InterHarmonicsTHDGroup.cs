@@ -20,8 +20,8 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 
         protected virtual void AddThdNodes()
         {
-            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageHarmonicTHD));
-            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentHarmonicTHD));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageTHD));
+            AddNode(new QuantityLeafGroupNode(QuantityType.CurrentTHD));
         }
 
         protected virtual void AddHarmonicNodes()

@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.Linq;
+using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
 {
@@ -7,6 +10,15 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
     /// </summary>
     public class InverterGroup : QuantityLeafGroupNode
     {
+        /// <summary>
+        /// Holds every inverter quantity (PQConversion.IsInverterMeasurement).
+        /// </summary>
+        public InverterGroup()
+            : base(Localization.GetQuantityCategory(QuantityCategory.Inverter),
+                Enum.GetValues(typeof(QuantityType)).Cast<QuantityType>().Where(PQConversion.IsInverterMeasurement).ToArray())
+        {
+        }
+
         public override Bitmap GroupIcon
         {
             get

@@ -13,8 +13,8 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
         /// </summary>
         public PowerEnergyGroup(EnergyDirectionProvider energyDirectionProvider)
         {
-            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Import, GetPowerNodes()));
-            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Export, GetPowerNodes()));
+            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Motor, GetPowerNodes()));
+            AddNode(new EnergyDirectionGroup(energyDirectionProvider, EnergyDirection.Generator, GetPowerNodes()));
         }
 
         private static IEnumerable<DataNode> GetPowerNodes()
@@ -22,11 +22,11 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
             var dataNodes = new List<DataNode>();
             // Each leaf joins total and fundamental quantities of one power kind under a single
             // name.
-            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ActivePE"), QuantityType.Active, QuantityType.ActiveFunda));
-            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ReactivePE"), QuantityType.Reactive, QuantityType.ReactiveFunda));
-            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ApparentPE"), QuantityType.Apparent, QuantityType.ApparentFunda));
+            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ActivePE"), QuantityType.ActivePower, QuantityType.FundamentalActivePower));
+            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ReactivePE"), QuantityType.ReactivePower, QuantityType.FundamentalReactivePower));
+            dataNodes.Add(new QuantityLeafGroupNode(Localization.GetGroupName("ApparentPE"), QuantityType.ApparentPower, QuantityType.FundamentalApparentPower));
             dataNodes.Add(new QuantityLeafGroupNode(QuantityType.ApparentOfLoad));
-            dataNodes.Add(new QuantityLeafGroupNode(QuantityType.DPF));
+            dataNodes.Add(new QuantityLeafGroupNode(QuantityType.DisplacementFactor));
             return dataNodes;
         }
 

@@ -9,13 +9,13 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
         {
             // Maximum frequency and, through the filter list, averaged frequency appear under the
             // frequency leaf.
-            var frequencyNode = new FrequencyQuantityLeaf(Localization.GetQuantityType(QuantityType.Frequency),QuantityType.Frequency, QuantityType.MaximumFrequency);
-            frequencyNode.AddToFilterList(new QuantityInfo(QuantityType.AveragedFrequency, PhaseType.UNDEFINED));
+            var frequencyNode = new FrequencyQuantityLeaf(Localization.GetQuantityType(QuantityType.Frequency),QuantityType.Frequency, QuantityType.FrequencyMax);
+            frequencyNode.AddToFilterList(new QuantityInfo(QuantityType.AveragedFrequency, PhaseType.Undefined));
             AddNode(new QuantityLeafGroupNode(QuantityType.Voltage));
             AddNode(new QuantityLeafGroupNode(QuantityType.Current));
             AddNode(frequencyNode);
-            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageDeviation));
-            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageUnbalance));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageDeviationPerc));
+            AddNode(new QuantityLeafGroupNode(QuantityType.VoltageUnsymmetry));
             AddNode(new QuantityLeafGroupNode(QuantityType.VoltageInterruption)); 
         }
 

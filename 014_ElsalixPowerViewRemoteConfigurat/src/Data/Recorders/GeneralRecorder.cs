@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Elsalix.PowerView.Common;
+using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.RemoteConfiguration.Data.Recorders
 {
@@ -76,11 +77,6 @@ namespace Elsalix.PowerView.RemoteConfiguration.Data.Recorders
         public bool Harmonics { get { return _harmonics; } set { if (value != _harmonics) { _harmonics = value; OnPropertyChanged(); } } }
         public bool InterHarmonics { get { return _interHarmonics; } set { if (value != _interHarmonics) { _interHarmonics = value; OnPropertyChanged(); } } }
         public bool OnlyVoltageHarmonics { get { return _onlyVoltageHarmonics; } set { if (value != _onlyVoltageHarmonics) { _onlyVoltageHarmonics = value; OnPropertyChanged(); } } }
-    }
-
-    public enum HarmonicRangeType
-    {
-        Number, Order, DC
     }
 
     /// <summary>

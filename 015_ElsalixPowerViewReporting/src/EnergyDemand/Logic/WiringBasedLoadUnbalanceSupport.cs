@@ -26,9 +26,9 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                     return false;
 
                 case PhaseWiring.TwoWire:
-                case PhaseWiring.ThreeWireWye:
+                case PhaseWiring.ThreeWire:
                 case PhaseWiring.ThreeWireDelta:
-                case PhaseWiring.FourWireWye:
+                case PhaseWiring.FourWire:
                 case PhaseWiring.FourWireWyeWithDelta:
                 case PhaseWiring.FourWireDelta:
                     return true;

@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
 
             // Single-phase wiring has only phase 1, so phases 2 and 3 stay empty rather than
             // failing in First.
-            if (_phaseWiring != PhaseWiring.OnePhase) {
+            if (_phaseWiring != PhaseWiring.OneWire) {
                 chartData2 = GetChartData(results, 2, criteria);
                 chartData3 = GetChartData(results, 3, criteria);
             }
@@ -78,7 +78,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         private IEnumerable<ChartDataRow> GetChartData(ICriteriaResults results, int phaseNumber, ReportCriteria criteria) {
             var phase = PhaseType.Phase;
             // These wirings chart phase-to-phase voltage; the others chart the plain phase type.
-            if (_phaseWiring == PhaseWiring.OnePhase || _phaseWiring == PhaseWiring.ThreePhaseLime) {
+            if (_phaseWiring == PhaseWiring.OneWire || _phaseWiring == PhaseWiring.ThreePhaseLime) {
                 phase = PhaseType.Line;
             }
 
@@ -253,7 +253,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             // Takes the first active power channel that is phase-neutral, or phase-to-phase phase
             // 1 for single-phase wiring, and its 15-minute measurement.
             Predicate<PQChannel> pred = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase;
-            if (phaseWiring == PhaseWiring.OnePhase) {
+            if (phaseWiring == PhaseWiring.OneWire) {
                 pred = channel => channel.QuantityInfo.PhaseType == PhaseType.Line      && channel.QuantityInfo.PhaseNumber == 1;
             }
 

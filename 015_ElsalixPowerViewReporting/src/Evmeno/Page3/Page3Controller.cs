@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
             var results3 = Enumerable.Empty<ChartDataRow>();
 
             // Only to 3P4L and 3P3L
-            if (_phaseWiring != PhaseWiring.Single)
+            if (_phaseWiring != PhaseWiring.OneWire)
             {
                 results2 = GetChartData(results, 2, criteria);
                 results3 = GetChartData(results, 3, criteria);
@@ -109,7 +109,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
             // Delta3 and single-phase wiring read line-to-neutral voltages, and every other wiring
             // reads line-to-line. First throws if no channel matches the phase number and type.
             PhaseType type = PhaseType.Line;
-            if (_phaseWiring == PhaseWiring.Single || _phaseWiring == PhaseWiring.Delta3)
+            if (_phaseWiring == PhaseWiring.OneWire || _phaseWiring == PhaseWiring.ThreeWire)
             {
                 type = PhaseType.Phase;
             }
@@ -302,7 +302,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
         public static PQMeasurement GetEp(ICriteriaResults results, PhaseWiring phaseWiring)
         {
             Predicate<PQChannel> selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.Totals;
-            if (phaseWiring == PhaseWiring.Single)
+            if (phaseWiring == PhaseWiring.OneWire)
             {
                 selectorPhase = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase && channel.QuantityInfo.PhaseNumber == 1;
             }

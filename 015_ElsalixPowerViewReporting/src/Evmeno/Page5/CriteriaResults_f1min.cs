@@ -154,7 +154,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             // For biphasic wiring the L13 channel numbered 1 is used in place of L1; each selector
             // must match at least one QSum channel, or First throws.
             Predicate<PQChannel> loadSelector = channel => channel.QuantityInfo.PhaseType == PhaseType.Phase;
-            if (_phase == PhaseWiring.Biphasic)
+            if (_phase == PhaseWiring.TwoWire)
                 loadSelector = channel => channel.QuantityInfo.PhaseType == PhaseType.L13 && channel.QuantityInfo.PhaseNumber == 1;
 
             var max = EnumerableHelper.Max(evmenoCriteriaResults.Record.PQRecord

@@ -110,7 +110,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             // reads the L1 channel instead. First() throws if no matching channel or long-interval
             // measurement exists.
             Predicate<PQChannel> phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.N;
-            if (_phase == PhaseWiring.P1N)
+            if (_phase == PhaseWiring.OneWire)
                 phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.L && channel.QuantityInfo.PhaseNumber == 1;
             var v = EnumerableHelper.Max(evmenoCriteriaResults.Record.PQRecord.GetChannels(x =>
                     x.QuantityInfo.QuantityType == QuantityType.Frequency_deviation

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
             var flickerPhase2 = Enumerable.Empty<ChartDataRow>();
             var flickerPhase3 = Enumerable.Empty<ChartDataRow>();
             // Single-phase wiring charts only phase 1. Phases 2 and 3 stay empty, not null.
-            if (_phaseWiring != PhaseWiring.SinglePhase)
+            if (_phaseWiring != PhaseWiring.OneWire)
             {
                 flickerPhase2 = GetChartData(evmenoCriteriaResults, 2);
                 flickerPhase3 = GetChartData(evmenoCriteriaResults, 3);
@@ -183,7 +183,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
             var phasetype = PhaseType.Neutral;
             // Single- and two-phase wiring read the Average channel. Other wiring reads the
             // Neutral channel. Only 200 ms measurements are returned.
-            if (wiring == PhaseWiring.SinglePhase || wiring == PhaseWiring.TwoPhase)
+            if (wiring == PhaseWiring.OneWire || wiring == PhaseWiring.TwoWire)
             {
                 phasetype = PhaseType.Average;
             }

@@ -39,7 +39,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             var chartDataRows2 = Enumerable.Empty<Common.Rows.ChartDataRow>();
             var chartDataRows3 = Enumerable.Empty<Common.Rows.ChartDataRow>();
 
-            if (_wiring != PhaseWiring.Single)
+            if (_wiring != PhaseWiring.OneWire)
             {
                 chartDataRows2 = GetChartData(2, results);
                 chartDataRows3 = GetChartData(3, results);
@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             PhaseType phasetype = PhaseType.Phase;
             // Single and three-phase wiring read phase-to-earth channels, and every other wiring
             // reads phase-to-neutral.
-            if (_wiring == PhaseWiring.Single || _wiring == PhaseWiring.ThreePhase)
+            if (_wiring == PhaseWiring.OneWire || _wiring == PhaseWiring.ThreePhase)
             {
                 phasetype = PhaseType.PE;
             }

@@ -28,8 +28,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese
             IIntervalsProvider intervalsProvider;
             // Three-wire and single-phase two-wire wiring have their own interval provider; every
             // other wiring uses the general provider with flag checking.
-            if (Record.GetPhaseWiring() == PhaseWiring.THREE_PHASE_3W || 
-                Record.GetPhaseWiring() == PhaseWiring.SINGLE_PHASE_2W)
+            if (Record.GetPhaseWiring() == PhaseWiring.ThreeWire || 
+                Record.GetPhaseWiring() == PhaseWiring.OneWire)
             {
                 intervalsProvider = new Chinese3WFullIntervalsProvider(Record, CriteriaProvider);
             }

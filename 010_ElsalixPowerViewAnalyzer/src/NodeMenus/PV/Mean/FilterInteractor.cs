@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
         /// </summary>
         TreeNodeFilter GetFilter(Guid filterId);
         void AddFilter(TreeNodeFilter filter);
-        IEnumerable<(Guid, string)> GetFiltersMetaData();
+        IEnumerable<(Guid id, string titleStr)> GetFiltersMetaData();
         void RemoveFilter(Guid filterId);
     }
 

@@ -81,7 +81,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             // suppresses GBValue below.
             result.ProbabilityA = criteriaResult1A != null ? (Single)criteriaResult1A.MaxPositiveError : Single.NaN;
 
-            if (_phase != PhaseWiring.SinglePhase)
+            if (_phase != PhaseWiring.OneWire)
             {
                 var criteriaResult2A = GetCriteriaResult(harmonicNumber, 2, info);
 

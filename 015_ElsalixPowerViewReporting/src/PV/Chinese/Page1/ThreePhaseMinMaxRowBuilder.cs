@@ -94,7 +94,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
             // Single-phase rows leave the B and C fields at their defaults; any other wiring
             // requires B and C measurements to be non-null.
-            if (_wiring != PhaseWiring.SinglePhase)
+            if (_wiring != PhaseWiring.OneWire)
             {
                 result.MaximumB = EnumerableHelper.Max(_phaseB.AsArray);
                 result.MinimumB = EnumerableHelper.Min(_phaseB.AsArray);

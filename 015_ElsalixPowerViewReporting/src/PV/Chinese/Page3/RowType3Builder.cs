@@ -114,7 +114,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
 
             // Phase B and C voltages are always looked up above, even for single-phase wiring, so
             // they must exist in the input. This check only skips filling their columns.
-            if (_phase != PhaseWiring.SinglePhase)
+            if (_phase != PhaseWiring.OneWire)
             {
                 resultRow.SampleNumPhaseBVoltage = voltagePhaseB
                  .AsArray

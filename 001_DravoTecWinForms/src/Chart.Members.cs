@@ -774,5 +774,33 @@ namespace DravoTec.WinForms
 		Color IAmbientDisplay.GetElementColor(ElementColor element) { return GetElementColor(element); }
 		int IAmbientDisplay.LogicalToPhysical(int l) { return ScaleInfoBase.LogicalToScreen(l); }
 		void IAmbientDisplay.RecalcLayout() { InvalidateComponents(RepaintFlags.Layout); }
-	}
+	
+		// ---- preferences and extension features ----
+
+		/// <summary>
+		/// A new chart's personalization options start at the values their persistence takes as
+		/// defaults (Enabled and EnableRestore on, PersonalizeAttributes' XML serialization).
+		/// </summary>
+		void ConvertPreferences()
+		{
+			personalizeAttributes.Flags = PersonalizeOptions.Enabled | PersonalizeOptions.EnableRestore;
+		}
+
+		/// <summary>
+		/// An extension whose licence entry enables it: the reserved command ids are handed out
+		/// again, the extensions set up their commands and the chart repaints, as asked.
+		/// </summary>
+		internal void EnableExtensionFeatures(bool resetCommands, bool initializeCommands, bool repaint)
+		{
+			if (ShouldSerializeCommands())
+			{
+				if (resetCommands)
+					((ICommandCollection)commands).ResetReserved();
+				if (initializeCommands && extensionCollection != null)
+					extensionCollection.InitializeAllCommands(commands);
+			}
+			if (repaint)
+				InvalidateComponents(RepaintFlags.All);
+		}
+}
 }

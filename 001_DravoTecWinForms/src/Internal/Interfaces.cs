@@ -77,6 +77,7 @@ namespace DravoTec.WinForms.Internal
 
 	public interface ICommandCollection
 	{
+		Command this[int commandId] { get; }
 		ICommandPaint Painter { get; set; }
 		bool DelayedInit(bool ForcePaint);
 		void Init(ResourceSet rs, int ipr, int firstCmd, int lastCmd, int firstCmdId, ILinkHost LinkHost);

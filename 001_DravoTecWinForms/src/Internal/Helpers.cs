@@ -95,3 +95,38 @@ namespace DravoTec.WinForms.Internal
 		public Flag Flags;
 	}
 }
+
+namespace DravoTec.WinForms.Internal
+{
+	/// <summary>Gives count colours blending evenly from one colour to another.</summary>
+	internal sealed class ColorBlender
+	{
+		private readonly Color from, to;
+		private readonly int count;
+		private int index;
+
+		public ColorBlender(Color from, Color to, int count)
+		{
+			this.from = from;
+			this.to = to;
+			this.count = Math.Max(count, 1);
+		}
+
+		public void StartBlending()
+		{
+			index = 0;
+		}
+
+		/// <summary>The next colour; after count colours it stays at the last one.</summary>
+		public Color NextColor()
+		{
+			double f = count <= 1 ? 0 : Math.Min(index, count - 1) / (double)(count - 1);
+			index++;
+			return Color.FromArgb(
+				(int)(from.A + (to.A - from.A) * f),
+				(int)(from.R + (to.R - from.R) * f),
+				(int)(from.G + (to.G - from.G) * f),
+				(int)(from.B + (to.B - from.B) * f));
+		}
+	}
+}

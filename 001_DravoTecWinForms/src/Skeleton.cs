@@ -1,5 +1,5 @@
 // Declarations of the chart's base layer that are still to be written out (ColorBlender and ValidationColumnInfo
-// are empty so far), with the delegates and the settings-page provider interface.
+// are empty so far), with the delegates.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -10,12 +10,7 @@ using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms.Internal
 {
 	public class ValidationColumnInfo { }
-	public class ColorBlender { }
 	public delegate void DataChangedEventHandler(object sender, DataChangedEventArgs e);
-}
-namespace DravoTec.WinForms.Internal.UI
-{
-	internal interface d { ChartTabPage[] a(SettingsDialog dialog); }
 }
 namespace DravoTec.WinForms.Internal.Highlight
 {

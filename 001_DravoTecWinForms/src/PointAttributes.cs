@@ -105,6 +105,13 @@ namespace DravoTec.WinForms
 			return new List<AttributeCode>(values.Keys);
 		}
 
+		/// <summary>Tells the chart that the user changed these attributes.</summary>
+		internal void ChangedByUser()
+		{
+			if (ambient != null)
+				ambient.AfterUserChange();
+		}
+
 		/// <summary>Writes the values set here into the resolved attributes.</summary>
 		public virtual bool Apply(AttributesBase attributes)
 		{

@@ -10,7 +10,7 @@ namespace DravoTec.WinForms.Internal
 	/// position (IRequiresIndex, when the collection supports positions); every change repaints the
 	/// parts of the chart named by the collection's repaint flags.
 	/// </summary>
-	public abstract class RequiresAmbientCollection : IList, IDisposable
+	public abstract class RequiresAmbientCollection : IList, IDisposable, IConditionalCollection
 	{
 		private readonly ArrayList items = new ArrayList();
 		private IAmbient ambient;
@@ -140,6 +140,27 @@ namespace DravoTec.WinForms.Internal
 		{
 			items.Clear();
 			Changed();
+		}
+
+		/// <summary>Puts the items in the order of comparer.</summary>
+		public void Sort(IComparer comparer)
+		{
+			items.Sort(comparer);
+			Reindex(0);
+			Changed();
+		}
+
+		/// <summary>An item's text changed: label collections update their caches.</summary>
+		void IConditionalCollection.SetText(int index, string text)
+		{
+			ILabelUpdater updater = this as ILabelUpdater;
+			if (updater != null && index >= 0 && index < items.Count)
+				updater.UpdateText(index, text);
+		}
+
+		void IConditionalCollection.SetSeriesText(int series, string text)
+		{
+			((IConditionalCollection)this).SetText(series, text);
 		}
 
 		/// <summary>Adds every item of items.</summary>

@@ -157,7 +157,7 @@ namespace DravoTec.WinForms.Internal
 		public bool m_bBorders;
 		public Outside m_clippedFlags;
 		public Outside m_clippedFlagsLast;
-		public object m_pointOwner;
+		public bool m_pointOwner;
 
 		// detection
 		public bool m_bDetecting;

@@ -11,6 +11,8 @@ namespace DravoTec.WinForms
 	public sealed partial class DataGrid
 	{
 		private IAmbient m_ambient;
+		private Font font;
+		internal HighlightDataGridAttributes highlightAttributes;
 
 		public DataGrid() : this(null)
 		{
@@ -19,8 +21,37 @@ namespace DravoTec.WinForms
 		internal DataGrid(IAmbient ambient) : base(ElementColor.DataGridColor)
 		{
 			m_ambient = ambient;
+			highlightAttributes = new HighlightDataGridAttributes(this);
 			Dock = DockArea.Bottom;
 			Border = DockBorder.Soft;
+		}
+
+		/// <summary>The font of the cells; by default the chart's font.</summary>
+		public Font Font
+		{
+			get { return font ?? (m_ambient != null ? ((IAmbientDisplay)m_ambient).AmbientFont : Control.DefaultFont); }
+			set { font = value; Repaint(); }
+		}
+
+		/// <summary>Fills a highlighted cell and gives the bold font and highlight text colour.</summary>
+		internal static void DrawCellStyle(IGraphicsEx gx, Rectangle rect, ref Font font, ref Color color, HighlightPaintContext hm)
+		{
+			gx.FillRectangle(SystemBrushes.Highlight, rect);
+			color = SystemColors.HighlightText;
+			font = new Font(font, font.Style | FontStyle.Bold);
+		}
+
+		/// <summary>The grid has no per-cell attributes; cells keep the grid's font and colour.</summary>
+		internal bool ApplyCellAttributes(IGraphicsEx gx, int row, int column, Rectangle rect, ref Font font, ref Color color)
+		{
+			return false;
+		}
+
+		/// <summary>Draws the series marker at the left of a row header cell.</summary>
+		internal void PaintMarker(MarkerPainter painter, Rectangle rect, int spacing, bool selected)
+		{
+			int size = Math.Max(2, rect.Height / 2 - spacing);
+			painter.DrawMarker(rect.X + spacing + size, rect.Y + rect.Height / 2, 0, size);
 		}
 
 		void IRequiresAmbient.SetAmbient(IAmbient ambient)

@@ -439,6 +439,7 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PaintBar
 	{
+		None = 0,
 		Axes = 0x1,
 		Background = 0x2,
 		BackgroundText = 0x4,

@@ -122,9 +122,9 @@ namespace DravoTec.WinForms
 		object ItemFromIndex(int[] indexes);
 	}
 
-	public interface ITabPageProvider
+	internal interface ITabPageProvider
 	{
-
+		DravoTec.WinForms.Internal.UI.ChartTabPage[] CreateTabs(DravoTec.WinForms.Internal.UI.SettingsDialog dialog);
 	}
 
 	public interface ITimerControl : IDisposable

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Elsalix.PowerView.Analyzer.RemoteConfiguration;
+using Elsalix.PowerView.Analyzer.WindowsForms;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.V3.Common;
+
+namespace Elsalix.PowerView.Analyzer
+{
+    /// <summary>
+    /// The main window's instrument jobs: detect the connected instrument and download its
+    /// records, or import records from a folder; the records open in a new document.
+    /// </summary>
+    public partial class MDIParentForm
+    {
+        partial void AddInstrumentMenus()
+        {
+            InstrumentMenu.DropDownItems.Add("&Download...", Properties.Resources.WDownload, (s, e) => StartDownload());
+            InstrumentMenu.DropDownItems.Add("&Import...", Properties.Resources.WImport, (s, e) => StartImport());
+        }
+
+        /// <summary>
+        /// Detects the instrument on the configured connection, then downloads through the
+        /// window for its protocol: the text protocol of DL450 recorders or the binary one.
+        /// </summary>
+        partial void StartDownloadJob()
+        {
+            var detection = new InstrumentDetectionProgress();
+            if (detection.ShowDialog(this) != DialogResult.OK || detection.InstrumentProperties == null)
+            {
+                detection.DisposeDataProvider();
+                detection.Dispose();
+                return;
+            }
+
+            Form window;
+            if (detection.InstrumentProperties.PQInstrumentDefinition.Family == Family.DL450)
+            {
+                window = new DownloadDialog(detection, GetSiteNodes(), new RunningRecordChecker());
+            }
+            else
+            {
+                window = new Download(detection);
+            }
+            ShowRecordsWindow(window);
+        }
+
+        partial void StartImportJob()
+        {
+            ShowRecordsWindow(new ImportDialog(GetSiteNodes()));
+        }
+
+        /// <summary>
+        /// The first records the window hands over open in a new document; the window may raise
+        /// its event again with the same or partial data while it closes.
+        /// </summary>
+        private void ShowRecordsWindow(Form window)
+        {
+            var recordsWindow = (IInstrumentInterfaceForm)window;
+            EventHandler<PQDataEventArgs> handler = null;
+            handler = (s, e) =>
+            {
+                if (e?.PQData == null || e.PQData.PQDataRecords.Count == 0) return;
+                recordsWindow.RecordsDownloaded -= handler;
+                OpenData(e.PQData, null);
+            };
+            recordsWindow.RecordsDownloaded += handler;
+            window.Show(this);
+        }
+
+        /// <summary>
+        /// Where downloaded records may go: a new site, or a site of an open document.
+        /// </summary>
+        private List<ISiteNodeInfo> GetSiteNodes()
+        {
+            var sites = new List<ISiteNodeInfo> { DocumentSite.Empty };
+            foreach (var document in _dockPanel.Documents.OfType<DocumentParent>())
+            {
+                sites.AddRange(document.GetSiteNodes().Select(node => (ISiteNodeInfo)new DocumentSite(document, node, PQType.Site)));
+            }
+            return sites;
+        }
+    }
+}

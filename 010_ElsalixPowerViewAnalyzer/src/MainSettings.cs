@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Elsalix.PowerView.Common;
+
+namespace Elsalix.PowerView.Analyzer
+{
+    /// <summary>
+    /// The settings dialog: one page per part of ViewOptions (display, configuration,
+    /// environment, connection, debugging). The pages edit a copy; OK sets each changed value on
+    /// the current settings, so their change events reach the open windows, and saves the file.
+    /// </summary>
+    public class MainSettings : Form
+    {
+        private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
+
+        public MainSettings()
+        {
+            EditedOptions = Copy(ViewOptions.Current);
+
+            Text = Properties.Resources.SettingsTitle;
+            Font = System.Drawing.SystemFonts.MessageBoxFont;
+            Size = new System.Drawing.Size(640, 560);
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = false;
+            MaximizeBox = false;
+            ShowInTaskbar = false;
+
+            AddPage(Properties.Resources.SettingsDisplay, EditedOptions.Display);
+            AddPage(Properties.Resources.SettingsConfig, EditedOptions.Config);
+            AddPage(Properties.Resources.SettingsEnvironment, EditedOptions.Environment);
+            AddPage(Properties.Resources.SettingsConnection, EditedOptions.Connection);
+            AddPage(Properties.Resources.SettingsDebug, EditedOptions.Debug);
+
+            var ok = new Button { Text = Properties.Resources.OkText, DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            var cancel = new Button { Text = Properties.Resources.CancelText, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            ok.Click += (s, e) => ApplyAndSave();
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            AcceptButton = ok;
+            CancelButton = cancel;
+
+            Controls.Add(_tabs);
+            Controls.Add(buttons);
+        }
+
+        /// <summary>
+        /// The copy of the settings that the pages edit.
+        /// </summary>
+        public ViewOptions EditedOptions { get; }
+
+        private void AddPage(string title, object part)
+        {
+            var page = new TabPage(title);
+            page.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = part, ToolbarVisible = false });
+            _tabs.TabPages.Add(page);
+        }
+
+        /// <summary>
+        /// Sets every changed value on the current settings and saves them.
+        /// </summary>
+        public void ApplyAndSave()
+        {
+            var current = ViewOptions.Current;
+            CopyValues(EditedOptions.Display, current.Display);
+            CopyValues(EditedOptions.Config, current.Config);
+            CopyValues(EditedOptions.Environment, current.Environment);
+            CopyValues(EditedOptions.Connection, current.Connection);
+            CopyValues(EditedOptions.Debug, current.Debug);
+            try
+            {
+                ViewOptions.Save();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteException(this, ex);
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private static ViewOptions Copy(ViewOptions options)
+        {
+            var serializer = XmlSerializerCache<ViewOptions>.GetInstance();
+            using (var writer = new StringWriter())
+            {
+                serializer.Serialize(writer, options);
+                using (var reader = new StringReader(writer.ToString()))
+                {
+                    return (ViewOptions)serializer.Deserialize(reader);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The stored (serialized) properties whose value differs are set through their setters.
+        /// </summary>
+        private static void CopyValues<T>(T from, T to)
+        {
+            foreach (var property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!property.CanRead || !property.CanWrite || property.GetIndexParameters().Length > 0 ||
+                    property.GetSetMethod() == null || property.IsDefined(typeof(XmlIgnoreAttribute), true))
+                {
+                    continue;
+                }
+                var value = property.GetValue(from, null);
+                if (!Equals(property.GetValue(to, null), value))
+                {
+                    property.SetValue(to, value, null);
+                }
+            }
+        }
+    }
+}

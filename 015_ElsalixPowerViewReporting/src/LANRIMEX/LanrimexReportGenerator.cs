@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Itenso.TimePeriod;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Reporting.Common;
+using Elsalix.PowerView.Reporting.Common.Chart;
+using Elsalix.PowerView.Reporting.Common.Chart.Axis;
+using Elsalix.PowerView.Reporting.Common.Interfaces;
+using Elsalix.PowerView.Reporting.IEEE519;
+using Elsalix.PowerView.Reporting.LANRIMEX.Resources;
+using Elsalix.PowerView.V3.Common.Mean;
+using Stimulsoft.Report;
+
+namespace Elsalix.PowerView.Reporting.LANRIMEX
+{
+    /// <summary>
+    /// LANRIMEX report: the main page, the measurement, minimum/maximum, harmonic and phase-diagram
+    /// tables of the monitoring period in the settings, and the time plots of voltage, current and
+    /// power. Harmonic limits follow IEEE 519-2014 (voltage distortion and TDD at the 95th
+    /// percentile of a week).
+    /// </summary>
+    public class LanrimexReportGenerator : IReportGenerator
+    {
+        public PQStandard Standard { get; } = PQStandard.LANRIMEX;
+
+        /// <summary>
+        /// Time plots: chart component of the template and the quantities it shows.
+        /// </summary>
+        private static readonly Dictionary<string, QuantityType[]> TimePlots = new Dictionary<string, QuantityType[]>
+        {
+            { "VoltageChart", new[] { QuantityType.Voltage } },
+            { "CurrentChart", new[] { QuantityType.Current } },
+            { "ActivePowerChart", new[] { QuantityType.ActivePower } },
+            { "ReactivePowerChart", new[] { QuantityType.ReactivePower } },
+            { "ApparentPowerChart", new[] { QuantityType.ApparentPower } },
+            { "PowerFactorChart", new[] { QuantityType.PowerFactor } },
+        };
+
+        /// <summary>
+        /// Settings must be a <see cref="LanrimexReportSettings"/>.
+        /// </summary>
+        public Task<StiReport> CreateReportAsync(IReportRecordProvider recordProvider, object settings)
+        {
+            return Task.Run(() => CreateReportFor(recordProvider.GetMainRecord(), (LanrimexReportSettings)settings));
+        }
+
+        private StiReport CreateReportFor(PQDataSingleRecord rec, LanrimexReportSettings settings)
+        {
+            LanrimexResources.Culture = Localization.CurrentCulture;
+            StiReport report = ReportUtil.LoadReportFrom(Standard, new LanrimexGlobalizationManager(Localization.CurrentCulture));
+
+            new MainPageGenerator(report, rec, settings).Generate();
+
+            var scaler = new BasicScaler();
+            var intervalsProvider = new LanrimexFullIntervalsProvider(rec);
+            var aggregator = GetAggregator(rec, settings);
+
+            report.RegData("MeasurementResultRow", new ReportMeasurementResultsTable(intervalsProvider, scaler, aggregator).GetResults(settings.ReportSettingsMaxLoadCurr).ToList());
+            report.RegData("MeasurementResultLineRow", new ReportMeasurementResultsLineTable(rec, aggregator, scaler).GetResults().ToList());
+            report.RegData("MinMaxResultRow", new MinMaxResultsTable(rec, aggregator).GetResults().ToList());
+
+            var voltageHarmonics = rec.PQRecord.GetMeasurements(QuantityType.VoltageHarmonic).ToList();
+            var currentHarmonics = rec.PQRecord.GetMeasurements(QuantityType.CurrentHarmonic).ToList();
+            report.RegData("HarmonicRow", new HarmonicResultsTable().GetResults(voltageHarmonics, currentHarmonics,
+                rec.PQRecord.GetScalarsByCriteria(q => q.QuantityType == QuantityType.VoltageTHD),
+                rec.PQRecord.GetScalarsByCriteria(q => q.QuantityType == QuantityType.CurrentTHD)).ToList());
+            report.RegData("HarmonicRowId", new HarmonicRowIdTable().GetResults(voltageHarmonics).ToList());
+            report.RegData("HarmonicMeasurementResult", GetHarmonicMeasurementResults(rec, settings, intervalsProvider, aggregator).ToList());
+            report.RegData("PhaseValueRow", new PhaseDiagramTable().GetResults(rec.PQRecord.PQVectors, QuantityType.Voltage).ToList());
+
+            AddTimePlots(report, intervalsProvider);
+            return report;
+        }
+
+        /// <summary>
+        /// Batches of one logged interval over the monitoring period of the settings.
+        /// </summary>
+        private static RecordIntervalAggregator GetAggregator(PQDataSingleRecord rec, LanrimexReportSettings settings)
+        {
+            var intervalDuration = (int)rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
+            var interval = TimeSpan.FromSeconds(intervalDuration);
+            var batchIndexProvider = new GroupedBatchIndexProvider(
+                rec.PQTimeAxis,
+                new BatchIndexTrimmer(interval, intervalDuration),
+                new TimeRange(settings.ActualStartTime, settings.ActualStopTime, false),
+                new GroupingFunction(interval),
+                false, true, true);
+            return new RecordIntervalAggregator(batchIndexProvider, interval);
+        }
+
+        /// <summary>
+        /// One voltage and one current row per phase, evaluated against the IEEE 519-2014 limits
+        /// for the bus voltage of the settings.
+        /// </summary>
+        private IEnumerable<HarmonicMeasurementResult> GetHarmonicMeasurementResults(PQDataSingleRecord rec,
+            LanrimexReportSettings settings, IIntervalsProvider intervalsProvider, IRecordIntervalAggregator aggregator)
+        {
+            IGetTddCriteria tddCriteria = new TddCriteriaProvider().GetTddCriteria(PQStandard.Standard519_2014, 95.0, ReportTypeEnum.Weekly, settings.ReportSettingsBusVoltage);
+            var tddCalculator = new Ieee519TddCalculator(tddCriteria, settings.GetCalculator(), settings.ReportSettingsMaxLoadCurr, rec,
+                settings.ReportSettingsIncludeFlaggedEvents, settings.ReportSettingsIncludeInterrupts);
+            var table = new HarmonicMeasurementResultTable(new VoltageDistortionCriteria(ReportTypeEnum.Weekly), tddCalculator, aggregator,
+                (float)settings.ReportSettingsBusVoltage, new QuantityBasedPhaseLogicProvider.PhaseLogic());
+
+            var measurements = intervalsProvider.GetMeasurements().ToList();
+            foreach (var phase in measurements.GroupBy(m => m.QuantityInfo.PhaseNumber).Where(g => g.Key > 0).OrderBy(g => g.Key))
+            {
+                foreach (var result in table.GetResults(phase))
+                {
+                    yield return result;
+                }
+            }
+        }
+
+        private static void AddTimePlots(StiReport report, IIntervalsProvider intervalsProvider)
+        {
+            var plotter = new ChartPlotter(new ChartPlotterAxis(), new YAxisScaling(), new LanrimexLineColorScheme(), new ChartPlotterSeriesNameProvider(), new DateTimeRangeExpander());
+            DateTime[] times = intervalsProvider.GetTimestamps().ToArray();
+            var measurements = intervalsProvider.GetMeasurements().ToList();
+            foreach (var plot in TimePlots)
+            {
+                var plotted = measurements.Where(m => plot.Value.Contains(m.QuantityInfo.QuantityType))
+                                          .Select(m => new PQMeasurement(m.IntervalType, m.UnitInfo, m.Data) { QuantityInfo = m.QuantityInfo })
+                                          .ToList();
+                if (plotted.Count > 0)
+                {
+                    plotter.TimePlot(report, times, plotted, plot.Key);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
+using PowerView.Tests.PQ;
+using Xunit;
+
+namespace PowerView.Tests.Analyzer
+{
+    /// <summary>
+    /// The main window's jobs on a data file: open it into a document with its tree, run a node
+    /// command and undo and redo it, save the file and open it again; and the settings dialog.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ShellTests : IDisposable
+    {
+        private readonly string _file = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".pvz");
+
+        public void Dispose() => File.Delete(_file);
+
+        private void WriteDataFile()
+        {
+            var data = new PQData();
+            data.PQDataRecords.Add(PQTestRecords.Create(144, i => 230f + (i % 7), i => 50f));
+            new PQDataFileSerializer().XmlSerialize(_file, new PQDataFile(data));
+        }
+
+        /// <summary>
+        /// Runs the test on the main window's own thread, with its message loop, and closes the
+        /// window after it.
+        /// </summary>
+        private static void WithMainWindow(Action<MDIParentForm> test)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var form = new MDIParentForm();
+                form.Shown += (s, e) =>
+                {
+                    try { test(form); }
+                    catch (Exception ex) { error = ex; }
+                    finally
+                    {
+                        foreach (var document in form.DockPanel.Documents.OfType<DocumentParent>().ToList())
+                            document.CloseUnconditionally();
+                        form.Close();
+                    }
+                };
+                Application.Run(form);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(120000), "the main window did not close");
+            if (error != null) throw new Exception("test failed on the UI thread", error);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var deadline = DateTime.Now.AddSeconds(60);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < deadline, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static ToolStripItem FindMenuItem(ToolStripItemCollection items, string text)
+        {
+            return items.OfType<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        private static DocumentParent OpenFile(MDIParentForm form, string file)
+        {
+            form.OpenFile(file);
+            WaitFor(() => form.GetActiveDocument()?.DataExplorer != null);
+            return form.GetActiveDocument();
+        }
+
+        [Fact]
+        public void Opened_file_shows_its_sites_and_records_in_the_data_tree()
+        {
+            WriteDataFile();
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+
+                var tree = document.DataExplorer.TreeView;
+                var site = tree.Root.Children.Single();
+                Assert.Equal("Substation 4", site.DataNode.Text);
+                var record = document.Model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).Single();
+                Assert.NotNull(tree.FindTreeNodeByDataNode(record));
+                Assert.Equal(_file, ViewOptions.Current.Environment.RecentFiles.First());
+            });
+        }
+
+        /// <summary>
+        /// Add site from the Action menu is undone and redone, the file is saved from the File menu
+        /// and opens again with the new site.
+        /// </summary>
+        [Fact]
+        public void Node_command_is_undone_and_redone_and_the_saved_file_keeps_it()
+        {
+            WriteDataFile();
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+                var explorer = document.DataExplorer;
+                explorer.TreeView.SelectedNode = null;
+
+                var actions = new ToolStrip().Items;
+                explorer.AppendMenuItems(MenuGroupType.Action, actions, null);
+                FindMenuItem(actions, Localization.GetString("ContextMenuAddSite")).PerformClick();
+                Assert.Equal(2, document.Model.GetSiteNodes().Count());
+                Assert.True(form.CommandManager.CanUndo);
+
+                form.CommandManager.Undo();
+                Assert.Single(document.Model.GetSiteNodes());
+                form.CommandManager.Redo();
+                Assert.Equal(2, document.Model.GetSiteNodes().Count());
+
+                var fileMenu = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                FindMenuItem(fileMenu.DropDownItems, "&Save").PerformClick();
+                document.CloseUnconditionally();
+                WaitFor(() => form.GetActiveDocument() == null);
+
+                var reopened = OpenFile(form, _file);
+                Assert.Equal(2, reopened.Model.GetSiteNodes().Count());
+            });
+        }
+
+        /// <summary>
+        /// A record opens in a record analyzer when the tree checks it.
+        /// </summary>
+        [Fact]
+        public void Checked_record_opens_in_a_record_analyzer()
+        {
+            WriteDataFile();
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+                var record = document.Model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).Single();
+
+                record.CheckState = ChkState.Checked;
+                WaitFor(() => document.GetActiveAnalyzer() != null);
+
+                Assert.Same(record, document.GetActiveAnalyzer().RecordDataNode);
+            });
+        }
+
+        [Fact]
+        public void Settings_dialog_applies_changed_values_and_saves_them()
+        {
+            var settingsFile = ViewOptions.Current.SettingsFileName ?? ViewOptions.Default.DefaultFileName;
+            var backup = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
+            var before = ViewOptions.Current.Display.ChartShowLegend;
+            string changedProperty = null;
+            EventHandler<DataChangedEventArgs> handler = (s, e) => changedProperty = e.PropertyName;
+            ViewOptions.Current.Display.DataChanged += handler;
+            try
+            {
+                using (var dialog = new MainSettings())
+                {
+                    dialog.EditedOptions.Display.ChartShowLegend = !before;
+                    Assert.Equal(before, ViewOptions.Current.Display.ChartShowLegend);
+                    dialog.ApplyAndSave();
+                }
+
+                Assert.Equal(!before, ViewOptions.Current.Display.ChartShowLegend);
+                Assert.Equal("ChartShowLegend", changedProperty);
+                Assert.Contains("<ChartShowLegend>" + (!before).ToString().ToLowerInvariant(), File.ReadAllText(ViewOptions.Current.SettingsFileName));
+            }
+            finally
+            {
+                ViewOptions.Current.Display.DataChanged -= handler;
+                ViewOptions.Current.Display.ChartShowLegend = before;
+                if (backup != null) File.WriteAllText(settingsFile, backup);
+            }
+        }
+    }
+}
