@@ -79,6 +79,13 @@ namespace DravoTec.WinForms
 			}
 		}
 
+		/// <summary>The margins around the plot area; -1 lets the chart compute one.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public Margins PlotAreaMargin
+		{
+			get { return chartMargins; }
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public PaneCollection Panes
 		{
@@ -449,6 +456,7 @@ namespace DravoTec.WinForms
 
 		internal void StartSession()
 		{
+			InternalInit();
 			dataValues.RequestRepaint(RepaintFlags.Recalculate);
 		}
 
@@ -472,8 +480,8 @@ namespace DravoTec.WinForms
 					BinarySerializer serializer = new BinarySerializer(stream);
 					IPersistBase persist = serializer;
 					persist.FileContents = (int)(format == FileFormat.BinaryTemplate ? templateFileContents : fileContentsValue);
+					// Serialize ends the write and disposes the serializer.
 					((IPersistable)this).Serialize(true, persist);
-					serializer.Dispose();
 					break;
 				}
 				case FileFormat.Xml:
@@ -481,7 +489,6 @@ namespace DravoTec.WinForms
 					XmlPersistWriter writer = new XmlPersistWriter(stream, CultureInfo.InvariantCulture, PersFlags.Write);
 					((IPersistBase)writer).FileContents = (int)fileContentsValue;
 					((IPersistable)this).Serialize(true, writer);
-					writer.Dispose();
 					break;
 				}
 				case FileFormat.Text:
@@ -519,11 +526,8 @@ namespace DravoTec.WinForms
 				default:
 					throw new ArgumentException(GetResourceString("ErrRead"), "format");
 			}
+			// Serialize ends the read: it disposes the reader and runs OnDeserialization.
 			((IPersistable)this).Serialize(false, persist);
-			((IDeserializationCallback)this).OnDeserialization(this);
-			IDisposable disposable = persist as IDisposable;
-			if (disposable != null)
-				disposable.Dispose();
 		}
 
 		/// <summary>Writes the chart's values as tab-separated text, one line per point.</summary>
@@ -775,6 +779,18 @@ namespace DravoTec.WinForms
 		int IAmbientDisplay.LogicalToPhysical(int l) { return ScaleInfoBase.LogicalToScreen(l); }
 		void IAmbientDisplay.RecalcLayout() { InvalidateComponents(RepaintFlags.Layout); }
 	
+		/// <summary>Text is always null (Chart.8.cs); the window is created with an empty caption, as Mono's window layer needs one.</summary>
+		protected override System.Windows.Forms.CreateParams CreateParams
+		{
+			get
+			{
+				System.Windows.Forms.CreateParams cp = base.CreateParams;
+				if (cp.Caption == null)
+					cp.Caption = string.Empty;
+				return cp;
+			}
+		}
+
 		// ---- preferences and extension features ----
 
 		/// <summary>

@@ -58,6 +58,17 @@ namespace DravoTec.WinForms
 		internal AxisYCollection(IAmbient ambient, Pane pane) : base(ambient)
 		{
 			this.pane = pane;
+			foreach (AxisY axis in this)
+				axis.SetPane(pane);
+		}
+
+		/// <summary>A Y axis belongs to the pane of the collection that holds it.</summary>
+		protected override void PrepareItemBeforeAdding(object item, int index)
+		{
+			base.PrepareItemBeforeAdding(item, index);
+			AxisY axis = item as AxisY;
+			if (axis != null && pane != null)
+				axis.SetPane(pane);
 		}
 
 		internal Pane Pane

@@ -65,6 +65,9 @@ namespace DravoTec.WinForms
 
 			m_attributes = m_chartBase.GlobalAttributes.Clone();
 			m_attributesCurrent = m_attributesThis = m_attributes;
+			// The all-series clone is also what each series' own attributes start from.
+			m_attributesAll = m_allSeries = m_galleryAttributes = m_attributesAuxDefined = m_attributes;
+			m_attributesAux = m_attributes.Clone();
 			// The marker size is converted from logical to physical units once, on the cloned
 			// attributes, so the chart's global attributes keep their logical value.
 			m_attributesThis.markerSize = (short)m_scaleInfo.LogicalToPhysical(m_attributesThis.markerSize);

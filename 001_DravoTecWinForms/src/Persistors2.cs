@@ -107,6 +107,9 @@ namespace DravoTec.WinForms
 					{
 						continue;
 					}
+					// A node is read once: keys written more than once (the frame's _Pos and
+					// _Contents per bar) are then read back in the order they were written.
+					this.currentNode.RemoveChild(item);
 					return item;
 				}
 			}
@@ -123,7 +126,15 @@ namespace DravoTec.WinForms
 					return null;
 			}
 			// With no name given, the text of the current node itself is read, as the writer does
-			// for simple list items.
+			// for simple list items; the text of its child elements is not part of it.
+			if (name == null)
+			{
+				string text = null;
+				foreach (XmlNode child in node.ChildNodes)
+					if (child.NodeType == XmlNodeType.Text || child.NodeType == XmlNodeType.CDATA)
+						text += child.Value;
+				return text == null ? null : text.Trim();
+			}
 			return node.InnerText.Trim();
 		}
 

@@ -475,7 +475,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				new BindingInfo<bool, bool>("Retrying", "Visible"), 
 				new BindingInfo<int, string>("SecondsRemaining", "Text", GetRetryText));
 
-			_bindings.AddRange(
+			_bindings.AddRange(new[] {
 				BindingHelper.Bind(_manager.InstrumentToServer)
 					.To(instServerStatusLineA, instServerStatusLineB, instServerStatusLabel)
 					.Using(bindingStatus)
@@ -514,7 +514,7 @@ namespace Elsalix.PowerView.RemoteConnection
 					.To(lblInstSerial)
 					.Using(new TextBoxBindingInfo<string>("SerialNumber", GetSerialNumberText))
 					.To(lblInstPhone)
-					.Using(new TextBoxBindingInfo<string>("PhoneNumber", GetPhoneNumberText)));
+					.Using(new TextBoxBindingInfo<string>("PhoneNumber", GetPhoneNumberText)) });
 			
 			// Server and router are bound only when the tunnel is not used, or when the tunnel is
 			// already up. Otherwise SetLines paints those links from the tunnel state.
@@ -525,7 +525,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				// is cleared so the tunnel picture does not cover the bound status picture.
 				serverStatusImage.Image = null;
 				routerStatusImage.Image = null;
-				_bindings.AddRange(
+				_bindings.AddRange(new[] {
 					BindingHelper.Bind(_manager.Server)
 						.To(serverStatusLineA, serverStatusLineB, serverStatusLabel, lblServerStatus)
 						.Using(bindingStatus)
@@ -547,7 +547,7 @@ namespace Elsalix.PowerView.RemoteConnection
 						.To(lblRouterIp)
 						.Using(bindingIp)
 						.To(lblRouterStatus)
-						.Using(bindingMsg));
+						.Using(bindingMsg) });
 			}
 		}
 

@@ -231,6 +231,11 @@ namespace Elsalix.PowerView.Connections
                         return false;
                     }
                 }
+                catch (SocketException e) when (e.SocketErrorCode == SocketError.WouldBlock || e.SocketErrorCode == SocketError.TimedOut)
+                {
+                    // The pending receive took the data between Poll and Peek: the link is open.
+                    return true;
+                }
                 catch (SocketException e)
                 {
                     Log.WriteLine("IsOpen -exception- " + e);

@@ -2,6 +2,7 @@
     using System.ComponentModel;
     using System.Linq;
     using System.Xml.Serialization;
+    using Elsalix.PowerView.Analyzer.Models;
     using Elsalix.PowerView.Analyzer.Views;
     using Elsalix.PowerView.Common;
     using Elsalix.PowerView.Connections;

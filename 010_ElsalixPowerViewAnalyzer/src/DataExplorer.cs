@@ -134,18 +134,13 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// Adds the items of one menu group; a null collection gets nothing. Only items with an
-        /// image go to the toolbar.
+        /// Adds the items of one menu group; a null collection gets nothing.
         /// </summary>
         public void AppendNodeMenuItems(IEnumerable<NodeMenuItem> items, MenuGroupType menuGroupType, ToolStripItemCollection menu, ToolStripItemCollection toolbar)
         {
             foreach (var item in items.Where(i => i.MenuGroupType == menuGroupType))
             {
-                menu?.Add(item.CreateMenuItem());
-                if (toolbar != null && item.MenuItemImage != null)
-                {
-                    toolbar.Add(item.CreateToolbarItem());
-                }
+                item.Attach(menu, toolbar);
             }
         }
 
@@ -161,13 +156,39 @@ namespace Elsalix.PowerView.Analyzer
                 foreach (var group in new[] { edit, action })
                 {
                     // Only the commands that can run on the selection are offered here.
-                    var enabled = group.Items.Cast<ToolStripItem>().Where(i => i.Enabled).ToArray();
+                    var enabled = group.Items.Cast<ToolStripItem>().Where(i => i.Enabled && !(i is ToolStripSeparator)).ToArray();
                     if (enabled.Length == 0) continue;
                     _contextMenu.Items.Add(new ToolStripSeparator());
                     _contextMenu.Items.AddRange(enabled);
                 }
             }
             e.Cancel = _contextMenu.Items.Count == 0;
+        }
+
+        /// <summary>
+        /// The property sheet of the selected node (a record's, for the nodes inside it); values
+        /// changed there refresh the record's views.
+        /// </summary>
+        public void ShowPropertiesForm()
+        {
+            var node = _treeView.ActiveDataNode;
+            var properties = node?.DataNodeView.GlobalizedProperties;
+            if (properties == null) return;
+            using (var form = new Form
+            {
+                Text = node.Text,
+                Size = new System.Drawing.Size(440, 540),
+                StartPosition = FormStartPosition.CenterParent,
+                ShowInTaskbar = false,
+                MinimizeBox = false,
+                MaximizeBox = false
+            })
+            {
+                var grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = properties, ToolbarVisible = false };
+                grid.PropertyValueChanged += (s, e) => RefreshViews(node);
+                form.Controls.Add(grid);
+                form.ShowDialog(this);
+            }
         }
 
         public IEnumerable<DataNode> GetSiteNodes()

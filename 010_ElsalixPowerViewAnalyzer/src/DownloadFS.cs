@@ -6,11 +6,6 @@ using Elsalix.PowerView.Connections;
 using System.Threading;
 using System;
 
-using Elsalix.Instrument;
-using Elsalix.Instrument.Setup;
-using Elsalix.Instrument.Interface;
-using Elsalix.Instrument.Resources;
-using Elsalix.Instrument.Events;
 
 namespace Elsalix.PowerView.Analyzer
 {

@@ -1,11 +1,6 @@
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.Connections;
-using Elsalix.Instrument;
-using Elsalix.Instrument.Setup;
-using Elsalix.Instrument.Events;
-using Elsalix.Instrument.Interface;
-using Elsalix.Instrument.Resources;
 using Exception=System.Exception;
 using System;
 using System.Windows.Forms;

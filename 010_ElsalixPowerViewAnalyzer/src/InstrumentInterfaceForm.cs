@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Elsalix.PowerView.Analyzer.Misc;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
 using Elsalix.PowerView.Analyzer.WindowsForms;

@@ -8,6 +8,7 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Commands;
+using Elsalix.PowerView.Presentation.Export;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Elsalix.PowerView.Analyzer
@@ -32,6 +33,8 @@ namespace Elsalix.PowerView.Analyzer
             FileMenu.DropDownItems.Add("&Open...", null, (s, e) => OpenFileWithDialog());
             FileMenu.DropDownItems.Add("&Save", null, (s, e) => GetActiveDocument()?.SaveToCurrentFileIfDefined());
             FileMenu.DropDownItems.Add("Save &As...", null, (s, e) => GetActiveDocument()?.SaveToFileWithDialog());
+            FileMenu.DropDownItems.Add("&Export...", Properties.Resources.TableExportHS, (s, e) => ExportWithDialog());
+            FileMenu.DropDownItems.Add("Create &report", null, (s, e) => GetActiveDocument()?.CreateReport());
             FileMenu.DropDownItems.Add("&Close", null, (s, e) => GetActiveDocument()?.Close());
             FileMenu.DropDownItems.Add(new ToolStripSeparator());
             FileMenu.DropDownItems.Add("Start &Page", null, (s, e) => ShowStartPage());
@@ -137,6 +140,33 @@ namespace Elsalix.PowerView.Analyzer
                     SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath = Path.GetDirectoryName(dialog.FileName);
                     OpenFile(dialog.FileName);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Exports the selected record's data to the format and file chosen in the export dialog,
+        /// through the filter chosen there.
+        /// </summary>
+        private async void ExportWithDialog()
+        {
+            var document = GetActiveDocument();
+            if (document == null || !document.CanExport) return;
+            var path = SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath ?? string.Empty;
+            ExportTarget target;
+            using (var dialog = new ExportDialog(new CheckedNodesExportProvider(document), path))
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                target = dialog.GetExportTarget();
+            }
+            if (target == null || target == ExportTarget.None) return;
+            try
+            {
+                await document.ExportAsync(target);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteException(this, ex);
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -12,7 +12,8 @@ namespace Elsalix.PowerView.Analyzer
 {
     /// <summary>
     /// The main window's instrument jobs: detect the connected instrument and download its
-    /// records, or import records from a folder; the records open in a new document.
+    /// records, or import records from a folder (the records open in a new document); memory dump,
+    /// firmware update and remote configuration (legacy and V3).
     /// </summary>
     public partial class MDIParentForm
     {
@@ -20,6 +21,48 @@ namespace Elsalix.PowerView.Analyzer
         {
             InstrumentMenu.DropDownItems.Add("&Download...", Properties.Resources.WDownload, (s, e) => StartDownload());
             InstrumentMenu.DropDownItems.Add("&Import...", Properties.Resources.WImport, (s, e) => StartImport());
+            InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
+            InstrumentMenu.DropDownItems.Add("&Memory dump...", null, (s, e) => StartMemoryDump());
+            InstrumentMenu.DropDownItems.Add("&Firmware update...", null, (s, e) =>
+            {
+                using (var updater = new FirmwareUpdater()) updater.ShowDialog(this);
+            });
+            InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
+            InstrumentMenu.DropDownItems.Add("Remote &configuration...", Properties.Resources.Config,
+                (s, e) => new PQRemoteConfigForm(ViewOptions.Current.Debug.AllowRemoteConfigDebugTerminal).Show(this));
+            InstrumentMenu.DropDownItems.Add("Remote configuration &V3...", Properties.Resources.Config, (s, e) => StartRemoteConfigurationV3());
+        }
+
+        /// <summary>
+        /// Detects the instrument on the configured connection; null when the user cancelled or
+        /// nothing answered.
+        /// </summary>
+        private InstrumentDetectionProgress DetectInstrument()
+        {
+            var detection = new InstrumentDetectionProgress();
+            if (detection.ShowDialog(this) == DialogResult.OK && detection.InstrumentProperties != null)
+            {
+                return detection;
+            }
+            detection.DisposeDataProvider();
+            detection.Dispose();
+            return null;
+        }
+
+        /// <summary>
+        /// The V3 recorders are configured over the detected connection; the legacy form opens
+        /// its own port.
+        /// </summary>
+        private void StartRemoteConfigurationV3()
+        {
+            var detection = DetectInstrument();
+            if (detection != null) new PVRemoteConfigForm(detection).Show(this);
+        }
+
+        private void StartMemoryDump()
+        {
+            var detection = DetectInstrument();
+            if (detection != null) new MemoryDumpForm(detection).Show(this);
         }
 
         /// <summary>
@@ -28,13 +71,8 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         partial void StartDownloadJob()
         {
-            var detection = new InstrumentDetectionProgress();
-            if (detection.ShowDialog(this) != DialogResult.OK || detection.InstrumentProperties == null)
-            {
-                detection.DisposeDataProvider();
-                detection.Dispose();
-                return;
-            }
+            var detection = DetectInstrument();
+            if (detection == null) return;
 
             Form window;
             if (detection.InstrumentProperties.PQInstrumentDefinition.Family == Family.DL450)

@@ -5,7 +5,6 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.RemoteConnection;
 using Elsalix.PowerView.RemoteConnection.Plink;
-using Elsalix.Updater;
 
 namespace Elsalix.PowerView.Analyzer
 {
@@ -16,7 +15,7 @@ namespace Elsalix.PowerView.Analyzer
     public partial class MDIParentForm
     {
         private RemoteConnectionForm _remoteConnectionForm;
-        private BackgroundUpdate _backgroundUpdate;
+        private Elsalix.Updater.BackgroundUpdate _backgroundUpdate;
 
         partial void AddToolsMenus()
         {
@@ -116,8 +115,8 @@ namespace Elsalix.PowerView.Analyzer
             if (!ViewOptions.Current.Environment.SwVersionNotification.AllowNotifications) return;
             try
             {
-                var installed = UpdateManagerFactory.PowerViewVersionInfo;
-                _backgroundUpdate = new BackgroundUpdate(UpdateManagerFactory.CreateForPowerView(installed), installed);
+                var installed = Elsalix.Updater.UpdateManagerFactory.PowerViewVersionInfo;
+                _backgroundUpdate = new Elsalix.Updater.BackgroundUpdate(Elsalix.Updater.UpdateManagerFactory.CreateForPowerView(installed), installed);
                 _backgroundUpdate.NewVersionAvailable += (s, e) =>
                 {
                     if (IsDisposed || StartedDisposing) return;

@@ -129,8 +129,6 @@ namespace Elsalix.PowerView.Analyzer
 
         public override Image MenuItemImage => Resources.DeleteHS;
 
-        public override Keys ShortcutKeys => Keys.Delete;
-
         public override bool SupportsNode(DataNode dataNode)
         {
             return new NodeDeleteCommand(TreeView.SelectedDataNodes).IsValid;

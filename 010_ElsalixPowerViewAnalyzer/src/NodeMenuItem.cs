@@ -1,6 +1,3 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
@@ -9,26 +6,32 @@ using Elsalix.PowerView.Presentation.TreeModel;
 namespace Elsalix.PowerView.Analyzer
 {
     /// <summary>
-    /// A command of the data explorer on the selected tree node: it says which nodes it supports,
-    /// which menu group it belongs to, and builds the menu or toolbar item that runs it.
+    /// A command of the data explorer on the selected tree node: it says which nodes it supports;
+    /// the menu and toolbar items come from DynamicMenuItem, enabled when the selection is
+    /// supported.
     /// </summary>
-    public abstract class NodeMenuItem : ILocalizedMenuInfo
+    public abstract class NodeMenuItem : DynamicMenuItem
     {
         /// <summary>
-        /// The explorer the command acts on; its tree, model and command manager.
+        /// The explorer window itself, for the commands that need more than its tree, model and
+        /// command manager (the properties window).
         /// </summary>
-        protected readonly ISupportTreeViewModel dataExplorer;
+        protected readonly DataExplorer dataExplorer;
 
         protected NodeMenuItem(ISupportTreeViewModel dataExplorer)
         {
-            this.dataExplorer = dataExplorer;
+            DataExplorer = dataExplorer;
+            this.dataExplorer = dataExplorer as DataExplorer;
         }
 
-        public ISupportTreeViewModel DataExplorer => dataExplorer;
+        /// <summary>
+        /// The explorer the command acts on: its tree, model and command manager.
+        /// </summary>
+        public ISupportTreeViewModel DataExplorer { get; }
 
-        public TreeViewAdv TreeView => dataExplorer.TreeView;
+        public TreeViewAdv TreeView => DataExplorer.TreeView;
 
-        public PresentationModel PqModel => dataExplorer.Model;
+        public PresentationModel PqModel => DataExplorer.Model;
 
         /// <summary>
         /// True when the command can run on this (non-null) selected node.
@@ -39,16 +42,6 @@ namespace Elsalix.PowerView.Analyzer
         /// True when the command can run while no node is selected.
         /// </summary>
         public abstract bool SupportsNullNode();
-
-        public abstract MenuGroupType MenuGroupType { get; }
-
-        public abstract string MenuItemText { get; }
-
-        public abstract Image MenuItemImage { get; }
-
-        public virtual Keys ShortcutKeys => Keys.None;
-
-        protected abstract void MenuItemClickedEventHandler(object sender, EventArgs e);
 
         /// <summary>
         /// Whether the command can run on the current selection.
@@ -63,31 +56,16 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// The menu entry; commands with a drop-down of their own override it.
+        /// Adds the command's menu item, and its toolbar button where it has an image, enabled or
+        /// not as the selection allows.
         /// </summary>
-        protected virtual ToolStripItem GetMenuItem(bool enabled)
+        public void Attach(System.Windows.Forms.ToolStripItemCollection menu, System.Windows.Forms.ToolStripItemCollection toolbar)
         {
-            return new ToolStripMenuItem(MenuItemText, MenuItemImage, MenuItemClickedEventHandler)
-            {
-                Enabled = enabled,
-                ShortcutKeys = ShortcutKeys
-            };
+            var toolbarTarget = MenuItemImage != null ? toolbar : null;
+            if (IsEnabled)
+                AttachEnabledItems(menu, toolbarTarget);
+            else
+                AttachDisabledItems(menu, toolbarTarget);
         }
-
-        /// <summary>
-        /// The toolbar button: the image with the text as its tooltip.
-        /// </summary>
-        protected virtual ToolStripItem GetToolbarItem(bool enabled)
-        {
-            return new ToolStripButton(MenuItemText, MenuItemImage, MenuItemClickedEventHandler)
-            {
-                Enabled = enabled,
-                DisplayStyle = MenuItemImage != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text
-            };
-        }
-
-        public ToolStripItem CreateMenuItem() => GetMenuItem(IsEnabled);
-
-        public ToolStripItem CreateToolbarItem() => GetToolbarItem(IsEnabled);
     }
 }

@@ -91,6 +91,11 @@ namespace Elsalix.PowerView.PQ
                 return BasicIntervalType.AvgOn;
             }
 
+            if (intervalType == IntervalType.RmsAvgAgg)
+            {
+                return BasicIntervalType.Agr;
+            }
+
             return BasicIntervalType.None;
         }
 

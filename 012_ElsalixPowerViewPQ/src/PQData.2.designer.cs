@@ -107,6 +107,10 @@ namespace Elsalix.PowerView.PQ {
 
         /// <remarks/>
         PERMILLE,
+        /// <remarks/>
+        PerU,
+        /// <remarks/>
+        TimeString,
     }
     
     /// <summary>
@@ -1516,6 +1520,45 @@ namespace Elsalix.PowerView.PQ {
         WaveformMarker,
         WaveformValueAc,
         WaveformValueDc,
+        PT,
+        PST,
+        Phasor,
+        SINAD,
+        RapidVoltageChanges,
+        TimeOverThresholdTHD,
+        NrOfTimesOverThresholdTHD,
+        VoltageLL,
+        VoltageLN,
+        VoltageSwell,
+        VoltageDip,
+        SignalingVoltage,
+        VoltageTHDSumR50,
+        VoltageHarmRms,
+        IntraharmonicVoltages,
+        VoltageIntWithAffectRms,
+        MainsSignallingVoltageToCENELEC,
+        MainsSignallingVoltageToEN50160,
+        TDD_IT_PCT,
+        THD_IT_PCT,
+        I1_1P,
+        BatteryCapacity,        Psa,
+        Psax,
+        Qa,
+        Sa,
+        Sax,
+        Pa,
+        Qi,
+        SharmFlicker,
+        UMaxRelRangeA,
+        UMinRelRangeA,
+        UMaxRelRangeB,
+        UMinRelRangeB,
+        UMaxRelRangeC,
+        UMinRelRangeC,
+        UMaxRelRange,
+        UMinRelRange,
+        u2Independent,
+        u0Independent,
     }
     
     /// <summary>
@@ -1636,6 +1679,8 @@ namespace Elsalix.PowerView.PQ {
         VoltageQuality,
         VoltageQualitySignaling,
         WaveformSnapshotSignaling,
+        PowerMaster,
+        PQDIF_STATUS,
     }
     
     /// <summary>
@@ -1741,6 +1786,15 @@ namespace Elsalix.PowerView.PQ {
         WfEvent = 1L << 34,
         /// <remarks/>
         LiveInrush = 1L << 35,
+        /// <remarks/>
+        EventsAndAlarms = 1L << 36,
+        /// <remarks/>
+        FastWaveform = 1L << 37,
+        /// <remarks/>
+        Timeplot = 1L << 38,
+        
+        /// <remarks/>
+        Snapshot = 1L << 39,
     }
     
     /// <summary>
@@ -1773,6 +1827,7 @@ namespace Elsalix.PowerView.PQ {
         HALFCYCLE_RMS_FAST = 1 << 5,
         /// <remarks/>
         PQ_SIGNALING = 1 << 6,
+        Spectrum = 1 << 7,
     }
     
     /// <summary>

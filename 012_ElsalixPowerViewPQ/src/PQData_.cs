@@ -97,6 +97,7 @@ namespace Elsalix.PowerView.PQ {
         Silence = 1 << 16,
         TimeAdjustmentEx = 1 << 17,
         WfStop = 1 << 18,
+        Normal = 1 << 19,
     }
     
     [System.Flags()]
@@ -111,6 +112,8 @@ namespace Elsalix.PowerView.PQ {
         Avg = 4,
         
         AvgOn = 8,
+
+        Agr = 16,
     }
     
     [System.SerializableAttribute()]
@@ -198,6 +201,9 @@ namespace Elsalix.PowerView.PQ {
         Valrinix = 16,
         Evmeno2 = 17,
         Brisatec = 18,
+        Quarovio = 19,
+        BeneQ = 20,
+        ZALVIRIO = 21,
     }
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]

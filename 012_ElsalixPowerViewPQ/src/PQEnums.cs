@@ -33,6 +33,8 @@ namespace Elsalix.PowerView.PQ
         Unit,
         Angle,
         Magnitude,
+        Avg,
+        AvailableOnDGA,
     }
 
     /// <summary>
@@ -126,6 +128,8 @@ namespace Elsalix.PowerView.PQ
         SplitPhase,
         Wye,
         DC,
+        P2_2w_DELTA_UL12,
+        P3_4w_DELTA_IT_UL12_UL31,
     }
 
     /// <summary>
@@ -222,6 +226,7 @@ namespace Elsalix.PowerView.PQ
         Family435,
         HarmonicAnalysers9100,
         M2192,
+        Power1,
     }
 
     public enum PVInstrument
@@ -234,6 +239,7 @@ namespace Elsalix.PowerView.PQ
         MasterQ4,
         PowerSimulator,
         PowerSimulatorCalibrator,
+        POWER_QUALITY_ANALYSER_EX,
     }
 
     /// <summary>
@@ -380,6 +386,24 @@ namespace Elsalix.PowerView.PQ
     {
         Linear,
         Circular,
+    }
+
+    /// <summary>
+    /// Whether a PowerMaster clamp measures through a current transformer.
+    /// </summary>
+    public enum PMTrafo
+    {
+        TrafoOff,
+        TrafoOn,
+    }
+
+    /// <summary>
+    /// Whether a PowerMaster clamp measures one feeder or several parallel feeders.
+    /// </summary>
+    public enum PMParallelFeeders
+    {
+        ParSingleFeed,
+        ParMultipleFeed,
     }
 
     public enum FeatureType

@@ -143,6 +143,8 @@ namespace Elsalix.PowerView.PQ
 
         public SmartPQMList GetMeasurements(Predicate<PQMeasurement> match) => new SmartPQMList(GetMeasurements().Where(m => match(m)));
 
+        public SmartPQMList GetMeasurements(Predicate<QuantityInfo> quantityMatch, Predicate<IntervalType> intervalMatch) => new SmartPQMList(GetMeasurements(quantityMatch).Where(m => intervalMatch(m.IntervalType)));
+
         public SmartPQMList GetMeasurements(params QuantityType[] quantityTypes) => GetMeasurements((QuantityInfo q) => quantityTypes.Contains(q.QuantityType));
 
         public SmartPQMList GetMeasurements(QuantityInfo quantityInfo) => GetMeasurements((QuantityInfo q) => Equals(q, quantityInfo));

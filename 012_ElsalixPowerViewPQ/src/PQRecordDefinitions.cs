@@ -460,6 +460,23 @@ namespace Elsalix.PowerView.PQ
         public double Signalling2Freq { get => _signalling2Freq; set { _signalling2Freq = value; OnPropertyChanged(nameof(Signalling2Freq)); } }
         public DateTime StartPressedTime { get => _startPressedTime; set { _startPressedTime = value; OnPropertyChanged(nameof(StartPressedTime)); } }
         public string Customer { get => _customer; set { _customer = value; OnPropertyChanged(nameof(Customer)); } }
+        /// <summary>
+        /// The instrument's name of its measurement mode, as the record file gives it.
+        /// </summary>
+        public string MeasurementType { get; set; }
+        /// <summary>
+        /// Voltage transformer ratio (primary to secondary); 1 without a transformer.
+        /// </summary>
+        public double VoltageRatio { get; set; } = 1;
+        public double VoltageRatioSecondary { get; set; }
+        /// <summary>
+        /// Connection of the voltage transformer: 0 none, 1 delta to star, 2 star to delta.
+        /// </summary>
+        public int TrikotStarFactorId { get; set; }
+        /// <summary>
+        /// Whether the recorder captured voltage events while recording.
+        /// </summary>
+        public bool CaptureEvents { get; set; }
         public ProfileEnum Profile { get => _profile; set { _profile = value; OnPropertyChanged(nameof(Profile)); } }
         public PV.TransientNGND SelectTransientNGND { get => _selectTransientNGND; set { _selectTransientNGND = value; OnPropertyChanged(nameof(SelectTransientNGND)); } }
         public TransientXtSettings TransientSettings { get => _transientSettings; set { _transientSettings = value; OnPropertyChanged(nameof(TransientSettings)); } }
@@ -619,6 +636,7 @@ namespace Elsalix.PowerView.PQ
         [XmlAttribute] public int PhaseNumber { get; set; }
         [XmlAttribute] public ClampType ClampType { get; set; }
         [XmlAttribute] public double ClampRatio { get; set; }
+        [XmlAttribute] public double NominalCurrent { get; set; }
         [XmlAttribute] public double BasePrimary { get; set; }
         [XmlAttribute] public double PrimaryMultiplier { get; set; }
         [XmlAttribute] public double Secondary { get; set; }

@@ -115,8 +115,24 @@ namespace Elsalix.PowerView.PQ
         [XmlAttribute] public int Flags { get; set; }
         public string Description { get; set; }
 
+        /// <summary>
+        /// The signalling level the instrument recorded over the event, one value per time stamp
+        /// of TimeAxis; null when the record holds none.
+        /// </summary>
+        public float[] Values { get; set; }
+
+        public PQTimeAxis TimeAxis { get; set; }
+
         [XmlIgnore]
         public QuantityType QuantityType => QuantityType.Signaling;
+
+        /// <summary>
+        /// The phases that triggered the event: its own and those of its sub-events, each once.
+        /// </summary>
+        public IEnumerable<Tuple<PhaseType, int>> GetTriggeredPhase()
+        {
+            return new[] { this }.Concat(SubEvents).Select(e => Tuple.Create(e.PhaseType, (int)e.PhaseNo)).Distinct();
+        }
 
         [XmlArrayItem(IsNullable = false)]
         public Collection<PQSignallingEvent> SubEvents => _subEvents;

@@ -53,8 +53,8 @@ namespace Elsalix.PowerView.PQ
         private string _gpsPosition;
         private string _clockType;
         private string _systemAlarmsContent;
-        private int _samplesPerWfRecord;
-        private int _actualSamplesPerWfRecord;
+        private int[] _samplesPerWfRecord;
+        private int[] _actualSamplesPerWfRecord;
         private int _numberOfConsecutiveWf;
         private int _originalInrushNumberOfSamples;
         private double _snapshotFrequencyHz;
@@ -158,8 +158,8 @@ namespace Elsalix.PowerView.PQ
         public string GpsPosition { get => _gpsPosition; set { _gpsPosition = value; OnPropertyChanged(nameof(GpsPosition)); } }
         public string ClockType { get => _clockType; set { _clockType = value; OnPropertyChanged(nameof(ClockType)); } }
         public string SystemAlarmsContent { get => _systemAlarmsContent; set { _systemAlarmsContent = value; OnPropertyChanged(nameof(SystemAlarmsContent)); } }
-        public int SamplesPerWfRecord { get => _samplesPerWfRecord; set { _samplesPerWfRecord = value; OnPropertyChanged(nameof(SamplesPerWfRecord)); } }
-        public int ActualSamplesPerWfRecord { get => _actualSamplesPerWfRecord; set { _actualSamplesPerWfRecord = value; OnPropertyChanged(nameof(ActualSamplesPerWfRecord)); } }
+        public int[] SamplesPerWfRecord { get => _samplesPerWfRecord; set { _samplesPerWfRecord = value; OnPropertyChanged(nameof(SamplesPerWfRecord)); } }
+        public int[] ActualSamplesPerWfRecord { get => _actualSamplesPerWfRecord; set { _actualSamplesPerWfRecord = value; OnPropertyChanged(nameof(ActualSamplesPerWfRecord)); } }
         public int NumberOfConsecutiveWf { get => _numberOfConsecutiveWf; set { _numberOfConsecutiveWf = value; OnPropertyChanged(nameof(NumberOfConsecutiveWf)); } }
         public int OriginalInrushNumberOfSamples { get => _originalInrushNumberOfSamples; set { _originalInrushNumberOfSamples = value; OnPropertyChanged(nameof(OriginalInrushNumberOfSamples)); } }
         public double SnapshotFrequencyHz { get => _snapshotFrequencyHz; set { _snapshotFrequencyHz = value; OnPropertyChanged(nameof(SnapshotFrequencyHz)); } }

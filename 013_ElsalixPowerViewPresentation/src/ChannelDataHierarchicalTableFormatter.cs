@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.Presentation
         {
             // Measurements with an interval type are labelled by interval and unit. All others are
             // labelled by symbol, phase and unit.
-            if (valueMeasurement.IntervalType != IntervalType.NotSpecified)
+            if (valueMeasurement.IntervalType != IntervalType.Undefined)
                 return Localization.GetIntervalTypeUnit(valueMeasurement);
 
             return Localization.GetSymbolPhaseUnit(valueMeasurement);

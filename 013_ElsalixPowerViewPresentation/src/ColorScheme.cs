@@ -157,7 +157,7 @@ namespace Elsalix.PowerView.Presentation
 			Color color;
 			switch (phaseType)
 			{
-				case PhaseType.PHASE:
+				case PhaseType.Phase:
 					color = GetPhaseColor(p);
 					break;
 

@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Presentation
                 var downloadInfo = string.Empty;
                 if (downloadSpeed > 0)
                     downloadInfo += _fileSizeFriendly.GetSizeInfo(downloadSpeed) + "/" +
-                        Localization.GetUnit(Unit.Seconds, UnitPrefix.OneSuchUnit);
+                        Localization.GetUnit(Unit.Seconds, UnitPrefix.None);
                 else
                     downloadInfo += Localization.GetString("CalculatingDownloadSpeed");
                 return downloadInfo;

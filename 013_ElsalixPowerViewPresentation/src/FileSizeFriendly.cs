@@ -11,7 +11,7 @@ namespace Elsalix.PowerView.Presentation
         public string GetSizeInfo(double actualDownloadedUnits)
         {
             double newSizeUnits = actualDownloadedUnits;
-            UnitPrefix unitPrefix = UnitPrefix.OneSuchUnit;
+            UnitPrefix unitPrefix = UnitPrefix.None;
             if (actualDownloadedUnits >= 1024 * 1024 * 1024)
             {
                 newSizeUnits = actualDownloadedUnits / (1024 * 1024 * 1024);
@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Presentation
                 unitPrefix = UnitPrefix.Kilo;
             }
 
-            return string.Format("{0:0.00} {1}", newSizeUnits, Localization.GetUnit(Unit.byt, unitPrefix));
+            return string.Format("{0:0.00} {1}", newSizeUnits, Localization.GetUnit(Unit.Bytes, unitPrefix));
         }
     }
 }

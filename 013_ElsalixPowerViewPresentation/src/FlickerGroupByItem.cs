@@ -45,8 +45,8 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
     {
         public FlickerGroup()
             : base(Localization.GetQuantityCategory(QuantityCategory.Flicker),
-                QuantityType.Pst,
-                QuantityType.Plt,
+                QuantityType.FlickerPST,
+                QuantityType.FlickerPLT,
                 QuantityType.Pinst)
         { }
     }

@@ -1463,6 +1463,7 @@ namespace Elsalix.PowerView.Presentation
         {
             switch (phaseType)
             {
+                case PhaseType.Phase:
                 case PhaseType.Neutral:
                     return phaseNo.ToString();
                 case PhaseType.Line:

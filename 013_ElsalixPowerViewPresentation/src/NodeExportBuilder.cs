@@ -245,7 +245,7 @@ namespace Elsalix.PowerView.Presentation
             var meas10SInfo = new ValueMeasurement.MeasurementDetailedInfo
                 {
                     UnitInfo = new Elsalix.PowerView.PQ.UnitInfo(Elsalix.PowerView.PQ.Unit.Hz),
-                    QuantityInfo = new Elsalix.PowerView.PQ.QuantityInfo(Elsalix.PowerView.PQ.QuantityType.Freq, Elsalix.PowerView.PQ.PhaseType.A)
+                    QuantityInfo = new Elsalix.PowerView.PQ.QuantityInfo(Elsalix.PowerView.PQ.QuantityType.Frequency, Elsalix.PowerView.PQ.PhaseType.A)
                 };
             return new[] { new ValueMeasurement(values, meas10SInfo) };
         }

@@ -44,8 +44,8 @@ namespace Elsalix.PowerView.Presentation
         #region Class members
         public override bool CanAcceptNode(DataNode dataNode)
         {
-            // PhaseType.None means any phase type, so only the number is compared.
-            if (_phaseType != PhaseType.None)
+            // PhaseType.Undefined means any phase type, so only the number is compared.
+            if (_phaseType != PhaseType.Undefined)
             {
                 return dataNode.PhaseNo == _phaseNumber && dataNode.PhaseType == _phaseType;
             }

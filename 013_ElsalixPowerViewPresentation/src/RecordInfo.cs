@@ -120,7 +120,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
                 {
                     // Duration is the interval count times the interval length in seconds, e.g.
                     // 144 intervals of 600 s give 24 hours.
-                    info.Add(CreateItem("RecPropDuration", Localization.GetDurationLogging(TimeSpan.FromSeconds(props.NumberOfIntervals * props.ActualSettingsUsed.IntervalDuration), props.NumberOfIntervals, TimeSpan.FromSeconds(props.ActualSettingsUsed.IntervalDuration))));
+                    info.Add(CreateItem("RecPropDuration", Localization.GetDurationLogging(TimeSpan.FromSeconds(props.NumberOfIntervals * props.ActualSettingsUsed.IntervalDuration), (ulong)props.NumberOfIntervals, TimeSpan.FromSeconds(props.ActualSettingsUsed.IntervalDuration))));
                 }
             }
             info.Add(CreateItem("RecPropStopCause", Localization.GetRecordStopCause(props.StopCause)));

@@ -15,7 +15,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
 
         private List<TitleRow> _titleRows = new List<TitleRow>();
         // Generate the internal table on construction.
-        protected List<InfoItem> _internalTable = new List<InfoItem>();
+        protected List<IInfoItem> _internalTable = new List<IInfoItem>();
 
         public int NumberOfDataColumns
         {

@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.Presentation
                 foreach (var thdChannel in thdChannels)
                 {
                     PQMeasurement emptyTddChannelMeas = new PQMeasurement(IntervalType.ACTIVE_AVERAGE, Unit.Percent, new float[thdChannel.PQMeasurements[0].AsArray.Length]);
-                    PQChannel newTddChannel = new PQChannel(thdChannel.QuantityInfo.SetQuantityType(QuantityType.TDD_IT_PCT).SetPhaseType(PhaseType.PHASE), emptyTddChannelMeas);
+                    PQChannel newTddChannel = new PQChannel(thdChannel.QuantityInfo.SetQuantityType(QuantityType.TDD_IT_PCT).SetPhaseType(PhaseType.Phase), emptyTddChannelMeas);
                     exTddChannels.Add(newTddChannel);
                     newTddChannels.Add(newTddChannel);
                 }
@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Presentation
             // A - take values
             // A1 - THD
             var thdCh = thdChannels.FirstOrDefault(t => t.QuantityInfo.PhaseNumber == phNo);
-            var thdMeas = thdCh?.GetMeasurements(IntervalType.AVERAGE).FirstOrDefault();
+            var thdMeas = thdCh?.GetMeasurements(IntervalType.RmsAvg).FirstOrDefault();
 
             if (null == thdMeas)
             {
@@ -110,7 +110,7 @@ namespace Elsalix.PowerView.Presentation
             {
                 // First throws if there is no current channel for this phase; the count check in
                 // AddTDDChannel does not guarantee matching phase numbers.
-                var currentMeas = currentChannels.First(c => c.QuantityInfo.PhaseNumber == phNo).GetMeasurements(IntervalType.MAX).FirstOrDefault();
+                var currentMeas = currentChannels.First(c => c.QuantityInfo.PhaseNumber == phNo).GetMeasurements(IntervalType.RmsMax).FirstOrDefault();
 
                 if (null == currentMeas)
                 {

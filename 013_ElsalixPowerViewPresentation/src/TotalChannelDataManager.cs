@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Presentation
           UnitPrefix oldPref = measurement.ParentPqMeasurement.UnitInfo.UnitPrefix;
           UnitPrefix newPref = measInfo.UnitInfo.UnitPrefix;
           value = scaler.ChangePrefix(oldPref, sum, newPref);
-          sumInfo = new UnitInfo(Unit.WattHour, newPref);
+          sumInfo = new UnitInfo(Unit.WattHours, newPref);
         }
 
         if(measInfo.QuantityInfo.QuantityCategory == QuantityCategory.Energy)

@@ -97,7 +97,7 @@ namespace Elsalix.PowerView.Presentation
                 case TransientTriggerChannel.UL2N:
                 case TransientTriggerChannel.UL3N:
                 case TransientTriggerChannel.UL4N:
-                    return QuantityType.Urms;
+                    return QuantityType.Voltage;
 
                 case TransientTriggerChannel.L1:
                 case TransientTriggerChannel.N:
@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Presentation
                 case TransientTriggerChannel.UL2:
                 case TransientTriggerChannel.UL3:
                 case TransientTriggerChannel.UN:
-                    return QuantityType.Irms;
+                    return QuantityType.Current;
 
                 case TransientTriggerChannel.Disabled:
                     return QuantityType.None;

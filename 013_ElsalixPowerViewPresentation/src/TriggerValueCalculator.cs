@@ -24,12 +24,12 @@ namespace Elsalix.PowerView.Presentation
         public double Calculate(PQ.PV.PVTriggerEnum triggerSource)
         {
             double resultVal = 0.0;
-            if (triggerSource == PQ.PV.PVTriggerEnum.Voltage)
+            if (triggerSource == PQ.PV.PVTriggerEnum.LEVELU)
             {
                 // Example: 230 V nominal and 10 % give 23.
                 resultVal = _nominalVoltage * (_levelValue / 100.0);
             }
-            else if (triggerSource == PQ.PV.PVTriggerEnum.Current)
+            else if (triggerSource == PQ.PV.PVTriggerEnum.LEVELI)
             {
                 // The clamp range is recalculated on each call before it is read.
                 ClampCalc.Calculate();

@@ -545,8 +545,11 @@ namespace DravoTec.WinForms.Internal
 				persist.Serialize("_Pos", ref pos, (short)0);
 				while (pos != 0)
 				{
-					IDockableBar barNew = (IDockableBar)persist.Serialize("_DockableBar", null, null, ObjFlags.Contents);
+					IDockableBar barNew = (IDockableBar)persist.Serialize("_Contents", null, null, ObjFlags.Contents);
 					this.Add(barNew, false);
+					// The closing _Pos 0 equals its default, which a text format does not write, so
+					// a missing entry has to read as 0.
+					pos = 0;
 					persist.Serialize("_Pos", ref pos, (short)0);
 				}
 			}

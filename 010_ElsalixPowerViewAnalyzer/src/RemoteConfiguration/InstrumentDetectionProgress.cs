@@ -3,8 +3,6 @@ using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.RemoteConnection;
-using Elsalix.PowerView.V3.Common.Base.Events;
-using Elsalix.PowerView.V3.Common.Local;
 using Elsalix.Updater;
 using System;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
 #region :   Using
-using Elsalix.PowerView.Forms.RemoteConfiguration;
 using Elsalix.PowerView.RemoteConfiguration.Data;
 #endregion
 

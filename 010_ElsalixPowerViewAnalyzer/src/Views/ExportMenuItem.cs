@@ -40,7 +40,12 @@ namespace Elsalix.PowerView.Analyzer.Views {
         protected override void MenuItemClickedEventHandler(object sender, EventArgs e) {
             // Nothing happens unless exactly one node is selected.
             if ((dataExplorer.TreeView.SelectedDataNodes).Count == 1) {
-                ExportTarget exportTo = ExportDialog.GetExportTarget();
+                ExportTarget exportTo;
+                using (var dialog = new ExportDialog(new CheckedNodesExportProvider(MDIParentForm.MainForm.GetActiveDocument())))
+                {
+                    if (dialog.ShowDialog() != DialogResult.OK) return;
+                    exportTo = dialog.GetExportTarget();
+                }
                 
                 // The target comes straight from the dialog and is passed on without checks.
                 PresentationModel.Export(((DataNode)dataExplorer.TreeView.SelectedNode.DataNode), exportTo);

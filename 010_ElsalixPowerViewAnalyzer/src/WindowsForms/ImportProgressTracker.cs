@@ -1,4 +1,3 @@
-using Elsalix.PowerView.Analyzer.Interface;
 using Elsalix.PowerView.Presentation;
 
 namespace Elsalix.PowerView.Analyzer.WindowsForms

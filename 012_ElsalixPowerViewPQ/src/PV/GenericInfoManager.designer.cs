@@ -41,7 +41,15 @@ namespace Elsalix.PowerView.PQ.PV {
         /// <summary>
         /// Interval trigger.
         /// </summary>
-        INTERVAL
+        INTERVAL,
+        /// <summary>
+        /// Trigger from the instrument's external input.
+        /// </summary>
+        ExternalTrig,
+        /// <summary>
+        /// Mark set on the instrument.
+        /// </summary>
+        MarkFromInstrument,
     }
     
     public enum StoreModeEnum {

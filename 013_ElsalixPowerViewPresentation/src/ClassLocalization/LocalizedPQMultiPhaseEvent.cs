@@ -109,9 +109,9 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 			var result = new StringBuilder();
 			foreach (var phaseInfoElement in phaseInfo)
 			{
-				if (phaseInfoElement.Item1 == PhaseType.PhaseNeutral)
+				if (phaseInfoElement.Item1 == PhaseType.Neutral)
 				{
-					result.Append(Localization.GetPhaseDescription(PhaseType.PhaseNeutral, 0));
+					result.Append(Localization.GetPhaseDescription(PhaseType.Neutral, 0));
 				}
 				else
 				{

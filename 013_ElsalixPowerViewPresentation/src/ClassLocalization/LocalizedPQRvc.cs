@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 			// itself, not just on this row.
 			if (ipRvc.UnitInfo == UnitInfo.Empty)
 			{
-				ipRvc.UnitInfo = new UnitInfo(Elsalix.PowerView.PQ.Unit.V);
+				ipRvc.UnitInfo = new UnitInfo(Elsalix.PowerView.PQ.Unit.Volts);
 			}
 
 			Unit = Localization.GetUnit(ipRvc.UnitInfo);

@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 		{
 			public string GetPhases(PhaseType pType, PQRvc ipRvc)
 			{
-				return Localization.GetPhase(pType, ipRvc.Phase);
+				return Localization.GetPhase(pType, ipRvc.PhaseNo);
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 			{
 				var phaseStr = "";
 
-				var phase = ipRvc.Phase;
+				var phase = ipRvc.PhaseNo;
 
 				for (var i = 0; i < 3; i++)
 				{

@@ -146,7 +146,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 
             _eventNumberField = (int)ipEvent.Number;
 
-            FrequencyField = ipEvent.SigFreq;
+            FrequencyField = (float)ipEvent.SigFreq;
 
             _endTimeField = ipEvent.EndTime;
             _startTimeField = ipEvent.StartTime;

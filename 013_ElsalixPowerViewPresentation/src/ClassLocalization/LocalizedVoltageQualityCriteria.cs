@@ -102,7 +102,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.Frequency));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageLL));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageLN));
-                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.FlickerPst));
+                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.FlickerPST));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageSwell));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageDip));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageInterruption));
@@ -120,21 +120,21 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
                     }
                 }
 
-                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.UnbalanceVoltageNeg));
+                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.UnbalanceVoltageNegative));
 
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageTHDSumR50));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageTHD));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageHarmRms));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.IntraharmonicVoltages));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageIntWithAffectRms));
-                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageUnbalanceZero));
+                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.UnbalanceVoltageZero));
 
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.MainsSignallingVoltageToCENELEC));
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.MainsSignallingVoltageToEN50160));
 
                 qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.RapidVoltageChange));
-                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageUnderdeviation));
-                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageOverdeviation));
+                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageDeviationUnder));
+                qiList.Add(GetQI(Elsalix.PowerView.PQ.QuantityType.VoltageDeviationOver));
 
                 // Names that render as null are left out. A repeated name is listed twice, and the
                 // map keeps the later quantity.

@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Presentation.Flagging
                     // trailing space.
                     phase = _codes[inner.Value];
                 }
-                return Localization.GetQuantityType(PQ.QuantityType.Urms) + " " + Localization.GetString("Range") + " " +
+                return Localization.GetQuantityType(PQ.QuantityType.Voltage) + " " + Localization.GetString("Range") + " " +
                        phase;
             }
             // Fallback for names that match none of the patterns above; this text is not

@@ -4,6 +4,7 @@ using Elsalix.PowerView.PQ;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Presentation.ModelCommands
@@ -89,7 +90,7 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
                 }
                 else if (destinationSite != null)
                 {
-                    IList<PQDataSingleRecord> records = destinationSite.GetRecords();
+                    IList<PQDataSingleRecord> records = destinationSite.GetRecords().ToList();
 
                     // Dropping onto a site places the records right after its last record, or at 0
                     // if the site has none.
@@ -98,7 +99,7 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
                 }
                 else if (destinationSubSite != null)
                 {
-                    IList<PQDataSingleRecord> records = destinationSubSite.GetRecords();
+                    IList<PQDataSingleRecord> records = destinationSubSite.GetRecords().ToList();
 
                     destinationPosition = records.Count == 0 ?
                         0 : destinationPQData.PQDataRecords.IndexOf(records[records.Count - 1]) + 1;

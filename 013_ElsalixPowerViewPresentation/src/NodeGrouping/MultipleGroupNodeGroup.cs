@@ -24,6 +24,14 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
 
         public override bool CanAcceptNode(DataNode dataNode)
         {
+            return CanAcceptBySubGroup(dataNode);
+        }
+
+        /// <summary>
+        /// Asks the child groups only; derived groups that skip their own checks call it.
+        /// </summary>
+        protected bool CanAcceptBySubGroup(DataNode dataNode)
+        {
             // Only child groups are asked, in insertion order; plain data children are skipped.
             foreach (var node in DataNodes)
             {

@@ -21,7 +21,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             // The predicate skips the phase and totals checks, but the sub-groups still have to
             // take the node.
-            if (_exceptionMatch(dataNode)) return true;
+            if (_exceptionMatch(dataNode)) return CanAcceptBySubGroup(dataNode);
             return base.CanAcceptNode(dataNode);
         }
     }

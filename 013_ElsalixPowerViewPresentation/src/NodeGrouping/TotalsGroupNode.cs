@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping
         {
             get
             {
-                return Localization.GetSmallIconIpByPhase(PhaseType.Totals);
+                return Localization.GetSmallIconIpByPhase(PhaseType.Totals, 0);
             }
         }
     }

@@ -183,13 +183,13 @@ namespace Elsalix.PowerView.Presentation.PQProperties
         [GlobalizedCategory("Misc")]
         public ulong NumberOfEvents
         {
-            get { return pqRecProperties.NumberOfEvents; }
+            get { return (ulong)pqRecProperties.NumberOfEvents; }
         }
 
         [GlobalizedCategory("Misc")]
         public ulong NumberOfIntervals
         {
-            get { return pqRecProperties.NumberOfIntervals; }
+            get { return (ulong)pqRecProperties.NumberOfIntervals; }
         }
 
         [GlobalizedCategory("Misc")]
@@ -374,13 +374,13 @@ namespace Elsalix.PowerView.Presentation.PQProperties
         }
 
         [GlobalizedCategory("MeasurementSettings")]
-        public List<PQChannelRatio> VoltageRatios
+        public IList<PQChannelRatio> VoltageRatios
         {
             get { return pqMeasSettings.VoltageRatios; }
         }
 
         [GlobalizedCategory("MeasurementSettings")]
-        public List<PQChannelRatio> CurrentRatios
+        public IList<PQChannelRatio> CurrentRatios
         {
             get { return pqMeasSettings.CurrentRatios; }
         }
@@ -441,7 +441,7 @@ namespace Elsalix.PowerView.Presentation.PQProperties
         [GlobalizedCategory("MeasurementSettings")]
         public string Profile
         {
-            get { return pqRecProperties.Profile; }
+            get { return pqRecProperties.Profile.ToString(); }
         }
         
         [GlobalizedCategory("MeasurementSettings")]
@@ -513,7 +513,7 @@ namespace Elsalix.PowerView.Presentation.PQProperties
         [GlobalizedCategory("TimeAxisData")]
         public ulong NumberOfSamples
         {
-            get { return pqCommonAxis.NumberOfSamples; }
+            get { return (ulong)pqCommonAxis.NumberOfSamples; }
         }
 
         [GlobalizedCategory("TimeAxisData")]

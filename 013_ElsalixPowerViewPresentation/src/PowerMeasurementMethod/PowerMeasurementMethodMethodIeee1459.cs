@@ -22,10 +22,10 @@ namespace Elsalix.PowerView.Presentation.PowerMeasurementMethod
             
             // Explicit no-phase type and index 0 give a single total node rather than per-phase
             // nodes.
-            yield return new QuantityLeafGroupNode(QuantityType.WattHour, PhaseLeafGroupNode.PhaseType.NotSet, 0);
+            yield return new PowerHarmPhaseLeafGroupNode(QuantityType.ActiveEnergy, 0);
                 // display power harmonic (1,2...50) totals
 
-            foreach (var q in GetPhases(QuantityType.DeltaVolt))
+            foreach (var q in GetPhases(QuantityType.DeltaVoltage))
                 yield return q;
         }
 
@@ -52,7 +52,7 @@ namespace Elsalix.PowerView.Presentation.PowerMeasurementMethod
             foreach (var x in GetPhases(QuantityType.CurrentCrestFactor))
                 yield return x;
 
-            foreach (var x in GetPhases(QuantityType.DeltaVolt))
+            foreach (var x in GetPhases(QuantityType.DeltaVoltage))
                 yield return x;
         }
 

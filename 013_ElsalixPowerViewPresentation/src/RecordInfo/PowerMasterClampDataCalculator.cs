@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             // range as not available.
             Range = -1f;
             _clampData = clampData;
-            UnitInfo = new UnitInfo(Unit.curr_amp);
+            UnitInfo = new UnitInfo(Unit.Amps);
         }
 
         public float Range { get; private set; }
@@ -50,9 +50,9 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
 
             // Clamps rated below 1 A switch to milliamps and scale by 1000; a zero range is left
             // in amps.
-            if (_clampData.Range < 1.0f && _clampData.Range != 0 && UnitInfo.UnitPrefix != UnitPrefix.mi)
+            if (_clampData.Range < 1.0f && _clampData.Range != 0 && UnitInfo.UnitPrefix != UnitPrefix.Milli)
             {
-                UnitInfo = new UnitInfo(Unit.curr_amp, UnitPrefix.mi);
+                UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.Milli);
                 Range = Range * 1000;
             }
             // The current-range percentage is applied a second time here, on top of the one

@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             // transformer adds nothing.
             if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParSingleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOn)
             {
-                trafoAndParFeedDesc = $", {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.curr_amp, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.curr_amp, UnitPrefix.a))}";
+                trafoAndParFeedDesc = $", {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.a))}";
             }
             else if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParMultipleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOff)
             {
@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             }
             else if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParMultipleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOn)
             {
-                trafoAndParFeedDesc = $", {measur1WireName} {clampData.WiresNum} {parallelFeedName}, {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.curr_amp, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.curr_amp, UnitPrefix.a))}";
+                trafoAndParFeedDesc = $", {measur1WireName} {clampData.WiresNum} {parallelFeedName}, {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.a))}";
             }
 
             string description;

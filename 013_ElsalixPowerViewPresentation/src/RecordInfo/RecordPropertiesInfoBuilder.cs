@@ -62,7 +62,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
                 recordProps.Add(RecordInfo.CreateItem("InterruptIntervals", interruptIntervals.ToString()));
             }
 
-            if (_pqProps.StartCause != RecordStartCause.None)
+            if (_pqProps.StartCause != RecordStartCause.Unknown)
             {
                 recordProps.Add(RecordInfo.CreateItem("RecPropStartCause", Localization.GetRecordStartCause(_pqProps.StartCause)));
             }

@@ -20,19 +20,19 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
         {
             var rvcSettingsGroup = RecordInfo.CreateGroup(RvcSettingsGroupName);
             var urangeForWiring =  Localization.GetURangeWithLL(_pqSett.PhaseWiring);
-            var nominalVolt = $"{Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.Voltage)} {urangeForWiring}";
+            var nominalVolt = $"{Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.Volts)} {urangeForWiring}";
             rvcSettingsGroup.Add(RecordInfo.CreateItem($"{PowerMasterRecordInfoBuilder.FormatMeasurementGroupName(nameof(_pqSett.NominalVoltage))}", nominalVolt));
             // Threshold is stored as a fraction: 0.05 shows as 5 % and, at 230 V nominal, 11.5 V.
             if (_pqSett.RvcThreshold.HasValue) 
             {
-                rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Threshold"), $"{Localization.GetValueWithUnit(_pqSett.RvcThreshold.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (float)_pqSett.RvcThreshold.Value, Unit.Voltage)})"));
+                rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Threshold"), $"{Localization.GetValueWithUnit(_pqSett.RvcThreshold.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (float)_pqSett.RvcThreshold.Value, Unit.Volts)})"));
             }
             if (_pqSett.RvcHysteresis.HasValue)
             {
                 // Hysteresis is shown as a fraction of the threshold voltage, e.g. 0.5 of 11.5 V
                 // gives 5.75 V; this reads RvcThreshold.Value, so a hysteresis without a threshold
                 // throws.
-                rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Hysteresis"), $"{Localization.GetValueWithUnit(_pqSett.RvcHysteresis.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * _pqSett.RvcHysteresis.Value  * (float)_pqSett.RvcThreshold.Value, Unit.Voltage)})"));
+                rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Hysteresis"), $"{Localization.GetValueWithUnit(_pqSett.RvcHysteresis.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * _pqSett.RvcHysteresis.Value  * (float)_pqSett.RvcThreshold.Value, Unit.Volts)})"));
             }
             return rvcSettingsGroup;
         }

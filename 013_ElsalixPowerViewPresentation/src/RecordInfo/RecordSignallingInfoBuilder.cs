@@ -20,30 +20,30 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
         {
             var signallingSettingsGroup = RecordInfo.CreateGroup(SignallingSettingsGroupName);
             var urangeForWiring =  Localization.GetURangeWithLL(_pqSett.PhaseWiring);
-            var nominalVolt = $"{Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.Voltage)} {urangeForWiring}";
+            var nominalVolt = $"{Localization.GetValueWithUnit(_pqSett.NominalVoltage, Unit.Volts)} {urangeForWiring}";
             signallingSettingsGroup.Add(RecordInfo.CreateItem($"{PowerMasterRecordInfoBuilder.FormatMeasurementGroupName(nameof(_pqSett.NominalVoltage))}", nominalVolt));
 
             if (_pqSett.Signalling1Freq.HasValue)
             {
                 signallingSettingsGroup.Add(RecordInfo.CreateItem(FormatSignallingSettingsGroupName("Frequency1"),
-                    Localization.GetValueWithUnit(_pqSett.Signalling1Freq.Value, Unit.Frequency)));
+                    Localization.GetValueWithUnit(_pqSett.Signalling1Freq.Value, Unit.Hertz)));
             }
             if (_pqSett.Signalling2Freq.HasValue)
             {
                 signallingSettingsGroup.Add(RecordInfo.CreateItem(FormatSignallingSettingsGroupName("Frequency2"),
-                    Localization.GetValueWithUnit(_pqSett.Signalling2Freq.Value, Unit.Frequency)));
+                    Localization.GetValueWithUnit(_pqSett.Signalling2Freq.Value, Unit.Hertz)));
             }
             if (_pqSett.SignallingDuration.HasValue)
             {
                 signallingSettingsGroup.Add(RecordInfo.CreateItem(FormatSignallingSettingsGroupName("Duration"),
-                    Localization.GetValueWithUnit(_pqSett.SignallingDuration.Value, Unit.DurationSeconds)));
+                    Localization.GetValueWithUnit(_pqSett.SignallingDuration.Value, Unit.Seconds)));
             }
             if (_pqSett.SignallingThreshold.HasValue)
             {
                 // Unlike the rapid voltage change threshold, this one is already in percent: 2 %
                 // of 230 V shows as 4.6 V.
                 signallingSettingsGroup.Add(RecordInfo.CreateItem(FormatSignallingSettingsGroupName("Threshold"),
-                    $"{Localization.GetValueWithUnit(_pqSett.SignallingThreshold.Value, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (double)_pqSett.SignallingThreshold.Value / 100.0, Unit.Voltage)})"));
+                    $"{Localization.GetValueWithUnit(_pqSett.SignallingThreshold.Value, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (double)_pqSett.SignallingThreshold.Value / 100.0, Unit.Volts)})"));
             }
             return signallingSettingsGroup;
         }

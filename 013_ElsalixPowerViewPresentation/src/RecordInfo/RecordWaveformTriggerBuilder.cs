@@ -51,7 +51,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             }
             // These sources have no threshold or slope, so both rows are shown as not available.
             if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Pst
-                || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Timer
+                || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.INTERVAL
                 || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Vthd
                 || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ConnectionCheck
                 )
@@ -62,10 +62,10 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             else
             {
                 var value = triggerValueCalculator.Calculate(_pqProps.AdvancedProperties.TriggerSourcePV);
-                var unitInfo = new UnitInfo(Unit.Voltage);
+                var unitInfo = new UnitInfo(Unit.Volts);
                 // Current triggers use the clamp unit, which may be milliamps for small clamps;
                 // all other sources are volts.
-                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Current)
+                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.LEVELI)
                 {
                     unitInfo = triggerValueCalculator.ClampCalc.UnitInfo;
                 }

@@ -474,7 +474,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 						break;
 
 					case PQType.Instrument:
-						rval = new InstrumentProperties(typeInfo);
+						rval = new PQProperties.InstrumentProperties(typeInfo);
 						break;
 
 					case PQType.ViewSnapshot:

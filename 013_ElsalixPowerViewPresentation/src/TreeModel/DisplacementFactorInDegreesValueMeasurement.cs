@@ -33,6 +33,6 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             return result;
         }
 
-        public override UnitInfo UnitInfo => new UnitInfo(Unit.PERCDEG);
+        public override UnitInfo UnitInfo => new UnitInfo(Unit.Degrees);
     }
 }

@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         public static double[] AppendThdAsLastValue(double[] source)
         {
             var source2 = new double[source.Length + 1];
-            Array.Copy(source, source2, source.Length);
+            System.Array.Copy(source, source2, source.Length);
             source2[source.Length] = GetThd(source);
             return source2;
         }

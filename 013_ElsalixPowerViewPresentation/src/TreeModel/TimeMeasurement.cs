@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             {
                 _startTime = pqTime.ParentRecord.PQRecordProperties.ActualStartTime;
             }
-            _quantityInfo = new QuantityInfo(pqTime.QuantityType);
+            _quantityInfo = new QuantityInfo(pqTime.QuantityType, PhaseType.Undefined);
             _unitInfo = new UnitInfo(pqTime.Unit, pqTime.UnitPrefix);
         }
 
@@ -73,7 +73,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             _displayAsFractions = displayAsFractions;
             _nativeRepresentation = Representation.ActualValues;
             _numberOfSamples = timeArray.Length;
-            _quantityInfo = new QuantityInfo(QuantityType.DateTime);
+            _quantityInfo = new QuantityInfo(QuantityType.DateTime, PhaseType.Undefined);
             _startTime = startTime;
 
             if (displayAsFractions)

@@ -101,7 +101,7 @@ namespace Elsalix.PowerView.Presentation.Trimming
             // start becomes 10:00.
             _trimmedRec.PQRecordProperties.RepairActualStartTime(_trimmedRec.PQTimeAxis.ActualDateTime.First().AddSeconds(-_trimmedRec.PQRecordProperties.ActualSettingsUsed.IntervalDuration));
             _trimmedRec.PQRecordProperties.RepairActualStopTime(_trimmedRec.PQTimeAxis.ActualDateTime.Last());
-            _trimmedRec.PQRecordProperties.RepairNumberOfIntervals();
+            _trimmedRec.PQRecordProperties.RepairNumberOfIntervals(_trimmedRec.PQTimeAxis.ActualDateTime.Count());
             new UnitPrefixCalculator().Process(_trimmedRec);
         }
 

@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			Range = -1;
 			_clampData = clampData;
 
-			UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.Unit);
+			UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.None);
 		}		
 
 		/// <summary>

@@ -27,8 +27,8 @@ namespace Elsalix.PowerView.Presentation.V3
 
 			if (clamdData.ParallelFeeders == 0 && clamdData.Trafo == 1)
 			{
-				addText = String.Format(", {2}: {0} : {1}", Localization.GetValueWithUnit(clamdData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.Unit)),
-					              Localization.GetValueWithUnit(clamdData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.Unit)), curentRatio);
+				addText = String.Format(", {2}: {0} : {1}", Localization.GetValueWithUnit(clamdData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.None)),
+					              Localization.GetValueWithUnit(clamdData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.None)), curentRatio);
 			}
 			else if (clamdData.ParallelFeeders == 1 && clamdData.Trafo == 0)
 			{
@@ -43,8 +43,8 @@ namespace Elsalix.PowerView.Presentation.V3
 			{
 				addText = String.Format(", {1} {0} {2}, {5}: {3} : {4}",
 								clamdData.WiresNum, wireNum, trafoUsage,
-								Localization.GetValueWithUnit(clamdData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.Unit)),
-					              Localization.GetValueWithUnit(clamdData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.Unit)), curentRatio);
+								Localization.GetValueWithUnit(clamdData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.None)),
+					              Localization.GetValueWithUnit(clamdData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.None)), curentRatio);
 			}
 
 			// A negative range means no flag combination matched, so the description is reported
@@ -52,7 +52,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			if (calc.Range >= 0)
 			{
 				return String.Format("{0} ({1}), {5} ({2}), {6} ({3} % of {5}){4}", clamdData.Name,
-				                     Localization.GetValueWithUnit(calc.Range, Unit.AmpereRms),
+				                     Localization.GetValueWithUnit(calc.Range, Unit.Amps),
 				                     Localization.GetValueWithUnit(clamdData.Range, calc.UnitInfo),
 				                     clamdData.CurrentRange, addText, rangeName, rangePercentName);
 			}

@@ -48,12 +48,12 @@ namespace Elsalix.PowerView.Presentation.V3
                 recInfo.Add(this.CreateTransientTriggerSettings());
             }
 
-            if (_pqProps.MainType == RecordMainType.Waveform && _pqProps.SubType == RecordSubType.Waveform)
+            if (_pqProps.MainType == RecordMainType.Waveform && _pqProps.SubType == RecordSubType.Wf)
             {
                 recInfo.Add(this.CreateWaveformTriggerSettings());
                 // Event thresholds are listed for waveform records only when the trigger came from
                 // the instrument's manual key or the external input.
-                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ManualFromInstrument || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig)
+                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MANUAL || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig)
                 {
                     recInfo.Add(CreateEventSettings());
                 }
@@ -62,7 +62,7 @@ namespace Elsalix.PowerView.Presentation.V3
             if (_pqProps.MainType == RecordMainType.Inrush && _pqProps.SubType == RecordSubType.FastWaveform)
             {
                 recInfo.Add(this.CreateInrushTriggerSettings());
-                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ManualFromInstrument || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig)
+                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MANUAL || _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig)
                 {
                     recInfo.Add(CreateEventSettings());
                 }
@@ -73,7 +73,7 @@ namespace Elsalix.PowerView.Presentation.V3
             // For timeplot records, event thresholds are added after the instrument group and only
             // when event capture was on, so the same group can sit in a different position
             // depending on record type.
-            if (this._pqSett.CaptureEvents)
+            if (this._pqProps.EventsCapture)
             {
                 // Inrush records with a timeplot sub type land here, not in the inrush trigger
                 // branch above, which needs the FastWaveform sub type.
@@ -97,12 +97,12 @@ namespace Elsalix.PowerView.Presentation.V3
 
             // IntervalDuration is held in seconds and shown in milliseconds, e.g. 0.02 s gives 20
             // ms.
-            group.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.Time, UnitPrefix.Milli)), false));
+            group.Add(RecordInfo.CreateItem("RecPropSMPL", Localization.GetValueWithUnit(_pqSett.IntervalDuration * 1000, new UnitInfo(Unit.Seconds, UnitPrefix.Milli)), false));
             // Index 1 of the clamp data is the phase current clamp (labelled I123 in the
             // measurement settings), so a current trigger level is scaled with that clamp.
-            TriggerValueCalculator valCalc = new TriggerValueCalculator(_pqSett.NominalVoltage, _pqSett.PowerMasterClampData[1], _pqProps.AdvancedProperties.TriggerValue);
-            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.None ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
-            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Events)
+            TriggerValueCalculator valCalc = new TriggerValueCalculator(new TenthsValueTrimmer(), _pqSett.NominalVoltage, new Presentation.RecordInfo.PowerMasterClampDataCalculator(_pqSett.PowerMasterClampData[1]), _pqProps.AdvancedProperties.TriggerValue);
+            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.NONE ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
+            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.EVENTS)
             {
                 // With an events trigger there is no channel to search on, so the condition is
                 // shown as not available.
@@ -115,10 +115,10 @@ namespace Elsalix.PowerView.Presentation.V3
 
             // These sources carry no level or slope, so both rows are filled with not available to
             // keep the same rows in every inrush sheet.
-            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ManualFromInstrument ||
+            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MANUAL ||
                 _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MarkFromInstrument ||
                 _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig ||
-                _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Events)
+                _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.EVENTS)
             {
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.NotAvailable, false));
                 group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.NotAvailable, false));
@@ -127,12 +127,12 @@ namespace Elsalix.PowerView.Presentation.V3
             {
                 double curValue = valCalc.Calculate(_pqProps.AdvancedProperties.TriggerSourcePV);
 
-                UnitInfo un = new UnitInfo(Unit.Voltage);
+                UnitInfo un = new UnitInfo(Unit.Volts);
                 // Only a current RMS trigger takes its unit from the clamp; every other source
                 // keeps volts, so the first branch changes nothing.
-                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.VoltageRMS)
-                    un = new UnitInfo(Unit.Voltage);
-                else if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.CurrentRMS)
+                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.LEVELU)
+                    un = new UnitInfo(Unit.Volts);
+                else if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.LEVELI)
                     un = valCalc.ClampCalc.UnitInfo;
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit(curValue, un), false));
 
@@ -152,9 +152,9 @@ namespace Elsalix.PowerView.Presentation.V3
         private InfoGroup CreateWaveformTriggerSettings()
         {
             InfoGroup group = RecordInfo.CreateGroup("Triggered");
-            TriggerValueCalculator valCalc = new TriggerValueCalculator(_pqSett.NominalVoltage, _pqSett.PowerMasterClampData[1], _pqProps.AdvancedProperties.TriggerValue);
-            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.None ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
-            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Events)
+            TriggerValueCalculator valCalc = new TriggerValueCalculator(new TenthsValueTrimmer(), _pqSett.NominalVoltage, new Presentation.RecordInfo.PowerMasterClampDataCalculator(_pqSett.PowerMasterClampData[1]), _pqProps.AdvancedProperties.TriggerValue);
+            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.NONE ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
+            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.EVENTS)
             {
                 group.Add(RecordInfo.CreateItem("WfTriggerCondition", Localization.NotAvailable, false)); // nedefiniramo parameter iskanja
             }
@@ -163,10 +163,10 @@ namespace Elsalix.PowerView.Presentation.V3
                 group.Add(RecordInfo.CreateItem("WfTriggerCondition", (_pqProps.AdvancedProperties.TriggerChannel == TrigChannel.None ? Localization.NotAvailable : _pqProps.AdvancedProperties.TriggerChannel.ToString()), false));
             }
 
-            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ManualFromInstrument ||
+            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MANUAL ||
                 _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MarkFromInstrument ||
                 _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.ExternalTrig ||
-                _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.Events)
+                _pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.EVENTS)
             {
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.NotAvailable, false));
                 group.Add(RecordInfo.CreateItem("WfTriggerSlope", Localization.NotAvailable, false));
@@ -175,10 +175,10 @@ namespace Elsalix.PowerView.Presentation.V3
             {
                 double curValue = valCalc.Calculate(_pqProps.AdvancedProperties.TriggerSourcePV);
 
-                UnitInfo un = new UnitInfo(Unit.Voltage);
-                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.VoltageRMS)
-                    un = new UnitInfo(Unit.Voltage);
-                else if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.CurrentRMS)
+                UnitInfo un = new UnitInfo(Unit.Volts);
+                if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.LEVELU)
+                    un = new UnitInfo(Unit.Volts);
+                else if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.LEVELI)
                     un = valCalc.ClampCalc.UnitInfo;
                 group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit(curValue, un), false));
 
@@ -194,11 +194,11 @@ namespace Elsalix.PowerView.Presentation.V3
         {
             InfoGroup group = RecordInfo.CreateGroup("Transient");
 
-            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.None ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
+            group.Add(RecordInfo.CreateItem("WfTriggerSource", (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.NONE ? Localization.NotAvailable : Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV)), false));
             group.Add(RecordInfo.CreateItem("WfTriggerCondition", (_pqProps.AdvancedProperties.TriggerChannel == TrigChannel.None ? Localization.NotAvailable : _pqProps.AdvancedProperties.TriggerChannel.ToString()), false));
             // Transient trigger values are shown as stored, in volts, with no clamp or nominal
             // scaling applied.
-            group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit((double)_pqProps.AdvancedProperties.TriggerValue, Unit.Voltage), false));
+            group.Add(RecordInfo.CreateItem("WfTriggerValue", Localization.GetValueWithUnit((double)_pqProps.AdvancedProperties.TriggerValue, Unit.Volts), false));
 
             return group;
         }
@@ -242,10 +242,10 @@ namespace Elsalix.PowerView.Presentation.V3
 
             // This row uses the measurement-settings key prefix, so it shares its label with the
             // nominal voltage row in that group.
-            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(this._pqSett.NominalVoltage, Unit.Voltage)));
-            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("DipLNThreshold"), Localization.GetValueWithUnit(this._pqSett.DipTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.DipTreshold, Unit.Voltage) + ")"));
-            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("SwellLNThreshold"), Localization.GetValueWithUnit(this._pqSett.SwellTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.SwellTreshold, Unit.Voltage) + ")"));
-            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("InterruptionThreshold"), Localization.GetValueWithUnit(this._pqSett.InterruptTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.InterruptTreshold, Unit.Voltage) + ")"));
+            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(this._pqSett.NominalVoltage, Unit.Volts)));
+            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("DipLNThreshold"), Localization.GetValueWithUnit(this._pqSett.DipTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.DipTreshold, Unit.Volts) + ")"));
+            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("SwellLNThreshold"), Localization.GetValueWithUnit(this._pqSett.SwellTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.SwellTreshold, Unit.Volts) + ")"));
+            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatEventSettingsGroupName("InterruptionThreshold"), Localization.GetValueWithUnit(this._pqSett.InterruptTreshold * 100, Unit.Percent) + " (" + Localization.GetValueWithUnit(this._pqSett.NominalVoltage * this._pqSett.InterruptTreshold, Unit.Volts) + ")"));
 
             return group;
         }
@@ -257,7 +257,7 @@ namespace Elsalix.PowerView.Presentation.V3
             InfoGroup group = RecordInfo.CreateGroup("RecProp");
 
             PowerMasterProfileDescriptionProvider profDescProvider = new PowerMasterProfileDescriptionProvider();
-            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Profile"), profDescProvider.GetDescription(this._pqSett.Profile)));
+            group.Add(RecordInfo.CreateItem(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Profile"), profDescProvider.GetDescription(this._pqSett.Profile.ToString())));
 
             group.Add(RecordInfo.CreateItem("RecPropStartTime", Localization.GetLongDateTimeWithMs(pqProps.ActualStartTime)));
             group.Add(RecordInfo.CreateItem("RecPropStopTime", Localization.GetLongDateTimeWithMs(pqProps.ActualStopTime)));
@@ -270,7 +270,7 @@ namespace Elsalix.PowerView.Presentation.V3
             }
             else if (pqProps.NumberOfIntervals > 0)
             {
-                group.Add(RecordInfo.CreateItem("RecPropDuration", Localization.GetDurationLogging(TimeSpan.FromSeconds(pqProps.NumberOfIntervals * pqProps.ActualSettingsUsed.IntervalDuration), pqProps.NumberOfIntervals, TimeSpan.FromSeconds(pqProps.ActualSettingsUsed.IntervalDuration))));
+                group.Add(RecordInfo.CreateItem("RecPropDuration", Localization.GetDurationLogging(TimeSpan.FromSeconds(pqProps.NumberOfIntervals * pqProps.ActualSettingsUsed.IntervalDuration), (ulong)pqProps.NumberOfIntervals, TimeSpan.FromSeconds(pqProps.ActualSettingsUsed.IntervalDuration))));
             }
 
             group.Add(RecordInfo.CreateItem("RecPropStopCause", Localization.GetRecordStopCause(pqProps.StopCause)));
@@ -308,8 +308,8 @@ namespace Elsalix.PowerView.Presentation.V3
         {
             InfoGroup group = RecordInfo.CreateGroup(MeasurementGroupName);
 
-            string uRange = Localization.GetURangeWithLL(this._pqSett);
-            group.Add(RecordInfo.CreateItem(FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(this._pqSett.NominalVoltage, Unit.Voltage) + " " + uRange));
+            string uRange = Localization.GetURangeWithLL(this._pqSett.PhaseWiring);
+            group.Add(RecordInfo.CreateItem(FormatMeasurementGroupName("NominalVoltage"), Localization.GetValueWithUnit(this._pqSett.NominalVoltage, Unit.Volts) + " " + uRange));
 
             // A ratio of 1 means no voltage transformer, so the row is shown only for other
             // ratios.
@@ -362,13 +362,13 @@ namespace Elsalix.PowerView.Presentation.V3
             // with that value.
             switch (harmCapture)
             {
-                case RecHarmonicsIncluded.NOHARMONICS_HARMONICS_STOP:
+                case RecHarmonicsIncluded.Limited:
                     captureDesc = Localization.GetString("InfoItemHarmLimited");
                     break;
-                case RecHarmonicsIncluded.NOHARMONICS_HARMONICS:
+                case RecHarmonicsIncluded.HarmonicsAll:
                     captureDesc = Localization.GetString("InfoItemHarmAll");
                     break;
-                case RecHarmonicsIncluded.NOHARMONICS_HARMONICS_ALL:
+                case RecHarmonicsIncluded.HarmonicsInterharmonicsAll:
                     captureDesc = Localization.GetString("InfoItemHarmIharmAll");
                     break;
             }

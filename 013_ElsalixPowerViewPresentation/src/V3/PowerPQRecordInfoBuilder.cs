@@ -4,6 +4,7 @@ using Elsalix.PowerView.PQ;
 namespace Elsalix.PowerView.Presentation.V3
 {
     using RecordInfo = Elsalix.PowerView.Presentation.RecordInfo.RecordInfo;
+    using Elsalix.PowerView.Presentation.RecordInfo;
     /// <summary>
     /// Builds the information sheet for a record from any family routed here by the factory; groups
     /// are added in the order they appear on the sheet.
@@ -120,7 +121,7 @@ namespace Elsalix.PowerView.Presentation.V3
             if (_rec.PQRecordProperties.SubType == RecordSubType.Inrush)
             {
                 // Find inrush sources.
-                var voltageExists = ss.InrushTriggerSources.Find(q => q.QuantityType == QuantityType.VoltageRms) != null;
+                var voltageExists = ss.InrushTriggerSources.Find(q => q.QuantityType == QuantityType.Voltage) != null;
                 // Phase number above 0 marks a phase current source and 0 marks the neutral
                 // current source.
                 var currentExists = ss.InrushTriggerSources.Find(q => q.PhaseNumber > 0) != null;
@@ -134,7 +135,7 @@ namespace Elsalix.PowerView.Presentation.V3
                 if (voltageExists)
                 {
                     grp.Add(RecordInfo.CreateItem("InrushTriggerLevel",
-                        Localization.GetTriggerLevel(ss.InrushTriggerLevel, QuantityType.VoltageRms)));
+                        Localization.GetTriggerLevel(ss.InrushTriggerLevel, QuantityType.Voltage)));
                     // The full scale here is ratio times range of voltage ratio index 1, for
                     // example 100 x 230 gives 23000 V.
                     grp.Add(RecordInfo.CreateInrushLevelInfo("InrushTriggerLevelU",
@@ -143,7 +144,7 @@ namespace Elsalix.PowerView.Presentation.V3
                 else
                 {
                     grp.Add(RecordInfo.CreateItem("InrushTriggerLevel",
-                        Localization.GetTriggerLevel(ss.InrushTriggerLevel, QuantityType.CurrentRmsA)));
+                        Localization.GetTriggerLevel(ss.InrushTriggerLevel, QuantityType.Current)));
                     if (currentExists)
                     {
                         // Uses the phase clamp found above; this runs only when a phase current
@@ -182,7 +183,7 @@ namespace Elsalix.PowerView.Presentation.V3
                     var unknown = customProps.TriggerQuantity.QuantityType != QuantityType.Unknown;
                     var unit = unknown ? PQConversion.GetDefaultUnit(customProps.TriggerQuantity.QuantityType) : Unit.Unknown;
 
-                    grp.Add(RecordInfo.CreateItem("WfTriggerSource", customProps.TriggerSource != TriggerSource.Unknown
+                    grp.Add(RecordInfo.CreateItem("WfTriggerSource", customProps.TriggerSource != TriggerSource.None
                         ? Localization.GetTriggerSource(customProps.TriggerSource) : Localization.NotAvailable));
                     // The threshold row appears only for spectrum triggers.
                     if (customProps.TriggerSource == TriggerSource.Spectrum)
@@ -192,7 +193,7 @@ namespace Elsalix.PowerView.Presentation.V3
                                     : Localization.NotAvailable));
                     }
                     grp.Add(RecordInfo.CreateItem("WfTriggerCondition", unknown
-                        ? Localization.GetSymbolPhase(customProps.TriggerQuantity, DisplayFormatting.PlainText)
+                        ? Localization.GetSymbolPhase(customProps.TriggerQuantity, DisplayFormatting.PlainText, null)
                                 : Localization.NotAvailable));
                     var trigLevelLabel = Localization.GetString("InfoItemWfTriggerValue");
                     // For spectrum triggers the value label gets the source name in brackets so it

@@ -117,7 +117,7 @@ namespace Elsalix.PowerView.Presentation.ViewHelpers
                 (singleValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.RapidVoltageChanges ||
                  singleValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.TimeOverThresholdTHD ||
                  singleValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.NrOfTimesOverThresholdTHD ||
-                 singleValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.FlickerPst))
+                 singleValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.FlickerPST))
             {
                 return false;
             }

@@ -27,9 +27,9 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			switch (direction)
 			{
 				case Direction.Consumed:
-					return GetTangensChannel(TotalActivePowerConsumed, TotalReactivePowerInductiveConsumed);
+					return GetTangensChannel(ActivePowerPositive, ReactivePowerInductivePositive);
 				case Direction.Generated:
-					return GetTangensChannel(TotalActivePowerGenerated, TotalReactivePowerInductiveGenerated);
+					return GetTangensChannel(ActivePowerNegative, ReactivePowerInductiveNegative);
 			}
 
 			throw new ArgumentOutOfRangeException();
@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		/// </summary>
 		private PQChannel GetTangensChannel(QuantityType first, QuantityType second)
 		{
-			var bestTanChannel = new PQChannel(new QuantityInfo(TangentPhi));
+			var bestTanChannel = new PQChannel(new QuantityInfo(Tangens, PhaseType.Totals));
 			var firstChannel = GetFirstPhaseChannel(first);
 			var secondChannel = GetFirstPhaseChannel(second);
 			
@@ -56,11 +56,11 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			for (int i = 0; i < firstChannel.Length; i++)
 			{
-				// Non-finite samples count as 0, so a gap in one series leaves the other's value
-				// alone in that slot, e.g. 12.5 and NaN give 12.5.
-				var firstVal = firstChannel.AsArray[i].IsFinite() ? firstChannel.AsArray[i] : 0;
-				var secondVal = secondChannel.AsArray[i].IsFinite() ? secondChannel.AsArray[i] : 0;
-				tans[i] = firstVal + secondVal;
+				// tan phi is the reactive power over the active power; a gap in either series, or
+				// no active power, leaves no value in that slot.
+				var firstVal = firstChannel.AsArray[i];
+				var secondVal = secondChannel.AsArray[i];
+				tans[i] = firstVal.IsFinite() && secondVal.IsFinite() && firstVal != 0 ? secondVal / firstVal : float.NaN;
 			}
 
 			// The measurement carries the unit of the active power channel, not a dimensionless

@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
         public Bitmap Icon
         {
-            get { return Resources.IconRecordIpLarge; }
+            get { return Properties.Resources.IconRecordIpLarge; }
         }
     }
 }

@@ -7,6 +7,7 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
 using Elsalix.PowerView.V3.Common.Commands.Batch;
 using Elsalix.PowerView.V3.Common.Converters;
 using Elsalix.PowerView.V3.Common.Native;
@@ -240,7 +241,7 @@ namespace Elsalix.PowerView.V3.Common.Base
                 {
                     // Files whose names match SelRecordFileNameSpecification get only their size,
                     // with no native record info read.
-                    if (new InstrumentFileEntryParser.SelRecordFileNameSpecification().IsSatisfiedBy(path))
+                    if (new Specification.InstrumentFileEntryParser.SelRecordFileNameSpecification().IsSatisfiedBy(path))
                     {
                         info = "'" + path + "' " + new FileInfo(path).Length;
                     }

@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.V3.Common.Base
 
             InitSuccess = false;
 
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
             ShouldStop = 0;
         }
 
@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.V3.Common.Base
 
             _myModelDetection.StartInstrumentDetection();
 
-            State = ProviderState.Connecting;
+            State = ProviderState.InstrumentDetectionInProgress;
         }
 
         private void AttachModelDetectionHandlers()
@@ -189,7 +189,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             if (WaitForParser())
             {
                 _myParser.StartRecordListSingleEntryDownload(recEntryInfo);
-                State = ProviderState.DownloadingRecordList;
+                State = ProviderState.RecordListDownloadInProgress;
             }
             else
             {
@@ -210,7 +210,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             if (WaitForParser())
             {
                 _myParser.StartDeleteRecords(recordsToDelete);
-                State = ProviderState.Ready;
+                State = ProviderState.Idle;
             }
             else
             {
@@ -223,7 +223,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             if (WaitForParser())
             {
                 _myParser.StartRecordListDownload();
-                State = ProviderState.DownloadingRecordList;
+                State = ProviderState.RecordListDownloadInProgress;
             }
             else
             {
@@ -303,7 +303,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             {
                 _myParser.StartFlashDownload();
 
-                State = ProviderState.RecordInProgress;
+                State = ProviderState.RecordsDownloadInProgress;
             }
             else
             {
@@ -327,7 +327,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             {
                 _myParserPP.StartTestSequenceDownload();
 
-                State = ProviderState.RecordInProgress;
+                State = ProviderState.RecordsDownloadInProgress;
             }
             else
             {
@@ -342,7 +342,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         /// </summary>
         private void RequestParserStartAsync()
         {
-            State = ProviderState.Downloading;
+            State = ProviderState.RecordsDownloadInProgress;
             Action action = RequestParserStart;
             action.BeginInvoke(null, null);
             OnProgressChanged(new ProgressUpdatedEventArgs(0f, 0, 0));
@@ -356,7 +356,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             {
                 // RecordInProgress is set before the download starts so that OnParserError can
                 // attach the current record number.
-                State = ProviderState.RecordInProgress;
+                State = ProviderState.RecordsDownloadInProgress;
                 _myParser.StartRecordDownload(_recordsToDownload.ElementAt(_recordIndexBeingDownloaded));
             }
             else
@@ -482,7 +482,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         /// </summary>
         private void OnInstrumentDetected(object sender, InstrumentDetectedEventArgs e)
         {
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
             _instrumentProperties = e.InstrumentModel;
             _myParser = _instrumentProperties.GetParser(PortWrapper);
             AttachParserHandlers();
@@ -522,7 +522,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         public event EventHandler<ParsingErrorEventArgs> InstrumentModelError;
         private void OnInstrumentModelError(object sender, ParsingErrorEventArgs e)
         {
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
 
             if (InstrumentModelError != null)
             {
@@ -541,7 +541,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             (PortWrapper as AsyncProcessor)?.Standby();
             _myParser.Standby();
 
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
 
             RecordListDownloaded?.Invoke(this, e);
         }
@@ -566,7 +566,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         private async void OnSingleRecordDownloaded(object sender, PQDataEventArgs e)
         {
             OnSingleRecordDownloaded();
-            State = ProviderState.RecordCompleted;
+            State = ProviderState.OperationFinished;
             Log.DebugWriteLine(this, "OnSingleRecordDownload begin");
 
             // Flash data bypasses post-processing and merging and is passed through directly.
@@ -581,11 +581,11 @@ namespace Elsalix.PowerView.V3.Common.Base
             // RecordCompleted.
             if (e.PQData == null)
             {
-                if (e.Obj == null)
+                if (e.Tag == null)
                 {
                     OnParserError(sender, new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.NoData));
                 }
-                else if (EnumHelper<TransferErrorType>.ParseOrReturnDefault(e.Obj.ToString()) == TransferErrorType.SD_CARD_RESET)
+                else if (EnumHelper<TransferErrorType>.ParseOrReturnDefault(e.Tag.ToString()) == TransferErrorType.SD_CARD_RESET)
                 {
                     OnParserError(sender, new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.SDCard));
                 }
@@ -606,7 +606,7 @@ namespace Elsalix.PowerView.V3.Common.Base
             // The post-process is chosen from the first record setting's profile, so
             // PQRecordSettings must hold at least one entry. Processing runs off the calling
             // thread.
-            var post = dataPostProcessFactory.GetPostProcess(e.PQData.PQRecordSettings[0].ProfileEnum);
+            var post = dataPostProcessFactory.GetPostProcess(e.PQData.PQRecordSettings[0].Profile);
             await Task.Run(() => post.Process(e.PQData));
             // Definitions are merged before the records are added to the accumulated data.
             _myPqData.MergeIdenticalDefinitions(e.PQData);
@@ -646,7 +646,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         private void OnRecordErasedError(object sender, EventArgs e)
         {
             (PortWrapper as AsyncProcessor)?.Standby();
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
             RecordErasedError?.Invoke(this, e);
         }
 
@@ -715,7 +715,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         private void OnRecordsDownloaded(PQDataEventArgs e)
         {
             (PortWrapper as AsyncProcessor)?.Standby();
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
 
             RecordsDownloaded?.Invoke(this, e);
         }
@@ -725,12 +725,12 @@ namespace Elsalix.PowerView.V3.Common.Base
         {
             // A record number is attached only while a record download is running and the index is
             // still inside the list.
-            if(State == ProviderState.RecordInProgress && _recordsToDownload != null && _recordIndexBeingDownloaded < _recordsToDownload.Count)
+            if(State == ProviderState.RecordsDownloadInProgress && _recordsToDownload != null && _recordIndexBeingDownloaded < _recordsToDownload.Count)
             {
                 e.RecordEntryNumber = _recordsToDownload.ElementAt(_recordIndexBeingDownloaded).RecordEntryNumber;
             }
 
-            State = ProviderState.Ready;
+            State = ProviderState.Idle;
 
             if (ParserError != null)
             {

@@ -95,8 +95,8 @@ namespace Elsalix.PowerView.V3.Common.Base
         {
             public void Process(PQData pqData)
             {
-                new HarmonicsCalculator(QuantityType.VoltageHarmonicSubgroup).PostProcess(pqData);
-                new HarmonicsCalculator(QuantityType.CurrentHarmonicSubgroup).PostProcess(pqData);
+                new HarmonicsCalculator(QuantityType.VoltageHarmonic).PostProcess(pqData);
+                new HarmonicsCalculator(QuantityType.CurrentHarmonic).PostProcess(pqData);
             }
 
             public void Process(PQDataSingleRecord rec)

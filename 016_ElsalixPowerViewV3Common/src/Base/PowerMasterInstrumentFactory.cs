@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.V3.Common.Base
                 FirmwareVersionExtended = instrumentProperties[2],
                 Company = company,
                 SerialNumber = instrumentProperties[1],
-                Family = Family.PowerView,
+                Family = Family.PowerPV,
                 FileVersion = fileVersion,
                 ProtocolVersion = protocolVersion,
                 Dealer = dealerDetection.GetDealer(dealer)
@@ -97,7 +97,7 @@ namespace Elsalix.PowerView.V3.Common.Base
                 FirmwareVersionExtended = instrumentData.ee_FirmwareVersion,
                 Company = instrumentData.ee_FirmData,
                 SerialNumber = instrumentData.ee_SerialNumber,
-                Family = Family.PowerView,
+                Family = Family.PowerPV,
                 CalibrationDate = instrumentData.ee_CalDate.ConvertTimeStructure(),
                 FileVersion = fileVersion
             };
@@ -113,7 +113,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         /// </summary>
         private Dealer DealerRepair( Dealer dealer, FileVersion fileVersion )
         {
-            if ( ( dealer == Dealer.None )
+            if ( ( dealer == Dealer.Unknown )
                     && ( fileVersion.FirmwareId == 10 )
                     && ( fileVersion.InstrumentId == 3 ) )
             {

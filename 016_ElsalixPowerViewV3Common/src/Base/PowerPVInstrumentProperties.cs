@@ -1,3 +1,4 @@
+using System;
 using Elsalix.PowerView.PQ;
 using System.Collections.Generic;
 using Elsalix.PowerView.Connections;
@@ -42,5 +43,20 @@ namespace Elsalix.PowerView.V3.Common.Base
         }
 
         public override bool SupportsOnlineSnapshot => true;
+
+        // The instrument speaks the ~CMD text protocol (Commandor); the members below describe the
+        // binary download protocol of the older instruments and answer for the text protocol.
+        public override uint BlockSize => (uint)DownloadFileBatch.BlockSizeBytes;
+        public override bool CanContainMultipleRecords => false;
+        public override bool ReturnsCommandEcho => false;
+        public override bool SupportsPartialBlockDownload => true;
+        public override bool SupportsRemoteConfiguration => true;
+        public override bool SupportsStopRequest => true;
+        public override bool IsRecordSystemValid(IntermediateData recordEntry) => true;
+        public override TypeCode RecordBlockDataLengthType => throw new NotSupportedException("The text protocol sends no binary length fields.");
+        public override TypeCode RecordDataLengthType => throw new NotSupportedException("The text protocol sends no binary length fields.");
+        public override TypeCode RecordListDataLengthType => throw new NotSupportedException("The text protocol sends no binary length fields.");
+        public override TypeCode GetLengthType(InstrumentCommand instrumentCommand) => throw new NotSupportedException("The text protocol sends no binary length fields.");
+        public override ushort GetCommandCode(InstrumentCommand instrumentCommand) => throw new NotSupportedException("The text protocol has no binary command codes.");
     }
 }

@@ -8,6 +8,7 @@ using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Binary2Xml;
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Commands;
 using Elsalix.PowerView.V3.Common.Commands.Base;

@@ -60,7 +60,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
         {
             // Returns the whole raw reply, including the OK; prefix and line end, not just the
             // name.
-            return Encoding.ASCII.GetString(InternalData.ToArray());
+            return System.Text.Encoding.ASCII.GetString(InternalData.ToArray());
         }
     }
 }

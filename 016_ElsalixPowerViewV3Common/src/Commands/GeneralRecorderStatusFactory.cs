@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
     {
         public IGeneralRecorderStatus GetRecorderStatus(PVInstrument instrument)
         {
-            if (instrument == PVInstrument.POWER_QUALITY_ANALYSER_XT) return new GeneralRecorderStatusXt();
+            if (instrument == PVInstrument.PowerMasterXt) return new GeneralRecorderStatusXt();
             return new GeneralRecorderStatus();
         }
 

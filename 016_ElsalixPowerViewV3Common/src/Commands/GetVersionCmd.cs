@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
         /// </summary>
         protected override bool IsFinishedSuccessful()
         {
-            if (_instrumentInformation.PVInstrument == PVInstrument.POWER_QUALITY_ANALYSER_XT)
+            if (_instrumentInformation.PVInstrument == PVInstrument.PowerMasterXt)
             {
                 return MatchInternalDataToRegex("PV3XXT;\\d\\.\\d\\.\\d\\.\\d\\n\\r").Success;
             }
@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
                 return MatchInternalDataToRegex("EX_\\d\\.\\d\\.\\d\\.\\d\\n\\r").Success;
             }
 
-            if (_instrumentInformation.PVInstrument == PVInstrument.PM)
+            if (_instrumentInformation.PVInstrument == PVInstrument.PowerMaster)
             {
                 return MatchInternalDataToRegex("PM\\d_\\d\\.\\d\\.\\d\\.\\d\\n\\r").Success;
             }
@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
 
         public override Version GetSuccessArgument()
         {
-            if (_instrumentInformation.PVInstrument == PVInstrument.POWER_QUALITY_ANALYSER_XT)
+            if (_instrumentInformation.PVInstrument == PVInstrument.PowerMasterXt)
             {
                 var received = MatchInternalDataToRegex("(?<=PV3XXT;)(\\d\\.\\d\\.\\d\\.\\d)(?=\\n\\r)").ToString();
                 var result = ExtractFwVersion(received);
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
                 return GetVersionFromRegexString(result);
             }
 
-            if (_instrumentInformation.PVInstrument == PVInstrument.PM)
+            if (_instrumentInformation.PVInstrument == PVInstrument.PowerMaster)
             {
                 var received = MatchInternalDataToRegex("(?<=PM\\d_)(\\d\\.\\d\\.\\d\\.\\d)(?=\\n\\r)").ToString();
                 var result = ExtractFwVersion(received);

@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
     {
         public IWaveformRecorderStatus GetRecorderStatus(PVInstrument instrument)
         {
-            if (instrument == PVInstrument.POWER_QUALITY_ANALYSER_XT) return new WaveformRecorderStatusXt();
+            if (instrument == PVInstrument.PowerMasterXt) return new WaveformRecorderStatusXt();
             return new WaveformRecorderStatus();
         }
 

@@ -508,7 +508,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageScalar;
+                return QuantityType.Voltage;
             }
         }
 
@@ -528,7 +528,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentScalar;
+                return QuantityType.Current;
             }
         }
 
@@ -548,7 +548,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageHarmonicScalar;
+                return QuantityType.VoltageHarmonic;
             }
         }
 
@@ -568,7 +568,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentHarmonicScalar;
+                return QuantityType.CurrentHarmonic;
             }
         }
 
@@ -627,7 +627,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageAsymmetryUm;
+                return QuantityType.VoltageUnsymmetryNegative;
             }
         }
 
@@ -647,7 +647,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageAsymmetryU0;
+                return QuantityType.VoltageUnsymmetryZero;
             }
         }
         /// <summary>
@@ -666,7 +666,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentAsymmetryIm;
+                return QuantityType.CurrentUnsymmetryNegative;
             }
         }
         /// <summary>
@@ -685,7 +685,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentAsymmetryI0;
+                return QuantityType.CurrentUnsymmetryZero;
             }
         }
         /// <summary>
@@ -704,7 +704,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FlickerPst;
+                return QuantityType.FlickerPST;
             }
         }
         /// <summary>
@@ -723,7 +723,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FlickerPlt;
+                return QuantityType.FlickerPLT;
             }
         }
         /// <summary>
@@ -742,7 +742,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FlickerPst1Min;
+                return QuantityType.FlickerPST1min;
             }
         }
         /// <summary>
@@ -808,7 +808,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageThd;
+                return QuantityType.VoltageTHD;
             }
         }
 
@@ -828,7 +828,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentThd;
+                return QuantityType.CurrentTHD;
             }
         }
         /// <summary>
@@ -851,7 +851,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ActivePowerScalarPositive;
+                return QuantityType.ActivePowerPositive;
             }
         }
 
@@ -874,7 +874,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ActivePowerScalarNegative;
+                return QuantityType.ActivePowerNegative;
             }
         }
         /// <summary>
@@ -893,7 +893,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalActivePowerScalarPositive;
+                return QuantityType.FundamentalActivePowerPositive;
             }
         }
         /// <summary>
@@ -912,7 +912,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalActivePowerScalarNegative;
+                return QuantityType.FundamentalActivePowerNegative;
             }
         }
         /// <summary>
@@ -931,7 +931,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicActivePowerScalarPositive;
+                return QuantityType.HarmonicActivePowerPositive;
             }
         }
         /// <summary>
@@ -950,7 +950,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicActivePowerScalarNegative;
+                return QuantityType.HarmonicActivePowerNegative;
             }
         }
 
@@ -970,7 +970,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerCapacitiveScalarPositive;
+                return QuantityType.ReactivePowerCapacitivePositive;
             }
         }
 
@@ -990,7 +990,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerCapacitiveScalarNegative;
+                return QuantityType.ReactivePowerCapacitiveNegative;
             }
         }
         /// <summary>
@@ -1009,7 +1009,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerInductiveScalarPositive;
+                return QuantityType.ReactivePowerInductivePositive;
             }
         }
 
@@ -1029,7 +1029,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerInductiveScalarNegative;
+                return QuantityType.ReactivePowerInductiveNegative;
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalReactivePowerCapacitiveScalarNegative;
+                return QuantityType.FundamentalReactivePowerCapacitiveNegative;
             }
         }
         /// <summary>
@@ -1071,7 +1071,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalReactivePowerCapacitiveScalarPositive;
+                return QuantityType.FundamentalReactivePowerCapacitivePositive;
             }
         }
         /// <summary>
@@ -1090,7 +1090,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalReactivePowerInductiveScalarNegative;
+                return QuantityType.FundamentalReactivePowerInductiveNegative;
             }
         }
 
@@ -1110,7 +1110,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalReactivePowerInductiveScalarPositive;
+                return QuantityType.FundamentalReactivePowerInductivePositive;
             }
         }
 
@@ -1130,7 +1130,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentDistortionReactivePowerScalarNegative;
+                return QuantityType.CurrentDistortionReactivePowerNegative;
             }
         }
         /// <summary>
@@ -1149,7 +1149,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.CurrentDistortionReactivePowerScalarPositive;
+                return QuantityType.CurrentDistortionReactivePowerPositive;
             }
         }
         /// <summary>
@@ -1168,7 +1168,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicDistortionReactivePowerScalarNegative;
+                return QuantityType.HarmonicDistortionReactivePowerNegative;
             }
         }
         /// <summary>
@@ -1187,7 +1187,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicDistortionReactivePowerScalarPositive;
+                return QuantityType.HarmonicDistortionReactivePowerPositive;
             }
         }
         /// <summary>
@@ -1206,7 +1206,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageDistortionReactivePowerScalarNegative;
+                return QuantityType.VoltageDistortionReactivePowerNegative;
             }
         }
         /// <summary>
@@ -1225,7 +1225,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.VoltageDistortionReactivePowerScalarPositive;
+                return QuantityType.VoltageDistortionReactivePowerPositive;
             }
         }
         /// <summary>
@@ -1248,7 +1248,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerEffectiveScalarPositive;
+                return QuantityType.ApparentPowerEffectivePositive;
             }
         }
         /// <summary>
@@ -1267,7 +1267,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerEffectiveScalarNegative;
+                return QuantityType.ApparentPowerEffectiveNegative;
             }
         }
         /// <summary>
@@ -1289,7 +1289,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerScalarNegative;
+                return QuantityType.ApparentPowerNegative;
             }
         }
         /// <summary>
@@ -1308,7 +1308,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerScalarPositive;
+                return QuantityType.ApparentPowerPositive;
             }
         }
         /// <summary>
@@ -1327,7 +1327,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.UnbalancedFundamentalApparentPowerScalarNegative;
+                return QuantityType.UnbalancedFundamentalApparentPowerNegative;
             }
         }
         /// <summary>
@@ -1346,7 +1346,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerScalarEffectiveNegative;
+                return QuantityType.FundamentalApparentPowerEffectiveNegative;
             }
         }
 
@@ -1366,7 +1366,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerScalarEffectivePositive;
+                return QuantityType.FundamentalApparentPowerEffectivePositive;
             }
         }
 
@@ -1386,7 +1386,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerScalarNegative;
+                return QuantityType.FundamentalApparentPowerNegative;
             }
         }
         /// <summary>
@@ -1405,7 +1405,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerScalarPositive;
+                return QuantityType.FundamentalApparentPowerPositive;
             }
         }
         /// <summary>
@@ -1424,7 +1424,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.UnbalancedFundamentalApparentPowerScalarPositive;
+                return QuantityType.UnbalancedFundamentalApparentPowerPositive;
             }
         }
         /// <summary>
@@ -1443,7 +1443,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicApparentPowerScalarNegative;
+                return QuantityType.ApparentHarmonicPowerNegative;
             }
         }
         /// <summary>
@@ -1462,7 +1462,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.HarmonicApparentPowerScalarPositive;
+                return QuantityType.ApparentHarmonicPowerPositive;
             }
         }
 
@@ -1482,7 +1482,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactiveApparentPowerScalarNegative;
+                return QuantityType.ApparentReactivePowerNegative;
             }
         }
         /// <summary>
@@ -1501,7 +1501,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactiveApparentPowerScalarPositive;
+                return QuantityType.ApparentReactivePowerPositive;
             }
         }
 
@@ -1521,7 +1521,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveScalarPositive;
+                return QuantityType.PowerFactorInductivePositive;
             }
         }
         /// <summary>
@@ -1540,7 +1540,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveScalarNegative;
+                return QuantityType.PowerFactorCapacitiveNegative;
             }
         }
         /// <summary>
@@ -1559,7 +1559,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveScalarPositive;
+                return QuantityType.PowerFactorCapacitivePositive;
             }
         }
         /// <summary>
@@ -1578,7 +1578,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveScalarNegative;
+                return QuantityType.PowerFactorInductiveNegative;
             }
         }
         /// <summary>
@@ -1597,7 +1597,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.DisplacementPowerFactorCapacitiveScalarNegative;
+                return QuantityType.DisplacementFactorCapacitiveNegative;
             }
         }
         /// <summary>
@@ -1616,7 +1616,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.DisplacementPowerFactorCapacitiveScalarPositive;
+                return QuantityType.DisplacementFactorCapacitivePositive;
             }
         }
         /// <summary>
@@ -1635,7 +1635,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.DisplacementPowerFactorInductiveScalarNegative;
+                return QuantityType.DisplacementFactorInductiveNegative;
             }
         }
         /// <summary>
@@ -1654,7 +1654,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.DisplacementPowerFactorInductiveScalarPositive;
+                return QuantityType.DisplacementFactorInductivePositive;
             }
         }
         /// <summary>
@@ -1793,7 +1793,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.UnderVoltage;
+                return QuantityType.VoltageNegativeDeviationPerc;
             }
         }
         /// <summary>
@@ -1812,7 +1812,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.OverVoltage;
+                return QuantityType.VoltagePositiveDeviationPerc;
             }
         }
         /// <summary>
@@ -1963,7 +1963,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         private sealed class Signalling1Enum : GeneralRecordXmlElementType
         {
             /// <summary>
-            /// Codes 74 and 75 both map to QuantityType.Signalling. Only the code or element name
+            /// Codes 74 and 75 both map to QuantityType.Signaling. Only the code or element name
             /// separates the two channels.
             /// </summary>
             public Signalling1Enum() : base(74, "SIGNAL1")
@@ -1976,7 +1976,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.Signalling;
+                return QuantityType.Signaling;
             }
         }
         /// <summary>
@@ -1995,7 +1995,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.Signalling;
+                return QuantityType.Signaling;
             }
         }
 
@@ -2035,7 +2035,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ZeroCrossings;
+                return QuantityType.ZeroCrossing;
             }
         }
 
@@ -2057,7 +2057,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// </summary>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.MainsSignalling3s;
+                return QuantityType.Signalling3s;
             }
         }
 
@@ -2076,7 +2076,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
 
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.MainsSignalling3s;
+                return QuantityType.Signalling3s;
             }
         }
 
@@ -2112,7 +2112,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerEffectiveVectorNegative;
+                return QuantityType.VectorApparentPowerEffectiveNegative;
             }
         }
 
@@ -2131,7 +2131,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerEffectiveVectorPositive;
+                return QuantityType.VectorApparentPowerEffectivePositive;
             }
         }
 
@@ -2150,7 +2150,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveVectorPositive;
+                return QuantityType.VectorPowerFactorInductivePositive;
             }
         }
 
@@ -2169,7 +2169,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveVectorNegative;
+                return QuantityType.VectorPowerFactorCapacitiveNegative;
             }
         }
 
@@ -2188,7 +2188,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveVectorPositive;
+                return QuantityType.VectorPowerFactorCapacitivePositive;
             }
         }
 
@@ -2210,7 +2210,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveVectorNegative;
+                return QuantityType.VectorPowerFactorInductiveNegative;
             }
         }
 
@@ -2229,7 +2229,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerScalarNegativeArithmetic;
+                return QuantityType.ReactivePowerNegativeArithmetic;
             }
         }
 
@@ -2248,7 +2248,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerScalarArithmeticNegative;
+                return QuantityType.ApparentPowerNegativeArithmetic;
             }
         }
 
@@ -2268,7 +2268,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveScalarPositiveArithmetic;
+                return QuantityType.PowerFactorInductivePositiveArithmetic;
             }
         }
 
@@ -2287,7 +2287,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorInductiveScalarNegativeArithmetic;
+                return QuantityType.PowerFactorInductiveNegativeArithmetic;
             }
         }
 
@@ -2306,7 +2306,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveScalarPositiveArithmetic;
+                return QuantityType.PowerFactorCapacitivePositiveArithmetic;
             }
         }
 
@@ -2325,7 +2325,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PowerFactorCapacitiveScalarNegativeArithmetic;
+                return QuantityType.PowerFactorCapacitiveNegativeArithmetic;
             }
         }
 
@@ -2381,7 +2381,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerInductiveVectorPositive;
+                return QuantityType.ReactivePowerInductivePositiveVector;
             }
         }
 
@@ -2400,7 +2400,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerCapacitiveVectorPositive;
+                return QuantityType.ReactivePowerCapacitivePositiveVector;
             }
         }
 
@@ -2419,7 +2419,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerInductiveVectorNegative;
+                return QuantityType.ReactivePowerInductiveNegativeVector;
             }
         }
 
@@ -2438,7 +2438,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerCapacitiveVectorNegative;
+                return QuantityType.ReactivePowerCapacitiveNegativeVector;
             }
         }
 
@@ -2496,7 +2496,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerVectorScalarPositive;
+                return QuantityType.FundamentalApparentPowerPositiveVector;
             }
         }
 
@@ -2515,7 +2515,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerVectorScalarNegative;
+                return QuantityType.FundamentalApparentPowerNegativeVector;
             }
         }
 
@@ -2535,7 +2535,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerArithmeticScalarPositive;
+                return QuantityType.FundamentalApparentPowerPositiveArithmetic;
             }
         }
 
@@ -2554,7 +2554,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorVectorInductivePositive;
+                return QuantityType.FundamentalPowerFactorInductivePositiveVector;
             }
         }
 
@@ -2573,7 +2573,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorVectorInductiveNegative;
+                return QuantityType.FundamentalPowerFactorInductiveNegativeVector;
             }
         }
 
@@ -2630,7 +2630,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorScalarInductivePositiveArithmetic;
+                return QuantityType.FundamentalPowerFactorInductivePositiveArithmetic;
             }
         }
 
@@ -2649,7 +2649,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorScalarInductiveNegativeArithmetic;
+                return QuantityType.FundamentalPowerFactorInductiveNegativeArithmetic;
             }
         }
 
@@ -2668,7 +2668,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorScalarCapacitivePositiveArithmetic;
+                return QuantityType.FundamentalPowerFactorCapacitivePositiveArithmetic;
             }
         }
 
@@ -2687,7 +2687,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalPowerFactorScalarCapacitiveNegativeArithmetic;
+                return QuantityType.FundamentalPowerFactorCapacitiveNegativeArithmetic;
             }
         }
 
@@ -2706,7 +2706,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalTangenstInductivePositive;
+                return QuantityType.TangensInductivePositive;
             }
         }
 
@@ -2725,7 +2725,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalTangenstInductiveNegative;
+                return QuantityType.TangensInductiveNegative;
             }
         }
 
@@ -2744,7 +2744,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalTangenstCapacitivePositive;
+                return QuantityType.TangensCapacitivePositive;
             }
         }
 
@@ -2763,7 +2763,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalTangenstCapacitiveNegative;
+                return QuantityType.TangensCapacitiveNegative;
             }
         }
 
@@ -2782,7 +2782,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ReactivePowerScalarPositiveArithmetic;
+                return QuantityType.ReactivePowerPositiveArithmetic;
             }
         }
 
@@ -2801,7 +2801,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.ApparentPowerScalarArithmeticPositive;
+                return QuantityType.ApparentPowerPositiveArithmetic;
             }
         }
 
@@ -2821,7 +2821,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.FundamentalApparentPowerArithmeticScalarNegative;
+                return QuantityType.FundamentalApparentPowerNegativeArithmetic;
             }
         }
 
@@ -2840,7 +2840,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.NegativeLoadUnbalance;
+                return QuantityType.FundamentalTotalLoadUnbalanceNegative;
             }
         }
 
@@ -2859,7 +2859,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PositiveLoadUnbalance;
+                return QuantityType.FundamentalTotalLoadUnbalancePositive;
             }
         }
 
@@ -2878,7 +2878,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.NegativeHarmonicPollution;
+                return QuantityType.HarmonicPollutionNegative;
             }
         }
 
@@ -2897,7 +2897,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.PositiveHarmonicPollution;
+                return QuantityType.HarmonicPollutionPositive;
             }
         }
 
@@ -3228,7 +3228,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.InverterEfficency;
+                return QuantityType.InverterEfficiency;
             }
         }
 
@@ -3248,7 +3248,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.InverterActiveEnergyPositive;
+                return QuantityType.InverterActiveEnergyDcPositive;
             }
         }
 
@@ -3267,7 +3267,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
             /// <returns>Quantity type.</returns>
             public override QuantityType GetQuantityType()
             {
-                return QuantityType.InverterActiveEnergyNegative;
+                return QuantityType.InverterActiveEnergyDcNegative;
             }
         }
 

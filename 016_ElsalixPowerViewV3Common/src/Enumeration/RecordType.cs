@@ -27,13 +27,13 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         public static readonly RecordType Emeter = new EmeterType();
 
         /// <summary>
-        /// Timed main type covers General, Inrush and InrushXt; Event covers Transients, WaveForm
+        /// Trending main type covers General, Inrush and InrushXt; Event covers Transients, WaveForm
         /// and Snapshot; Emeter maps to itself.
         /// </summary>
         private class GeneralType : RecordType
         {
             public GeneralType() : base(1, "General") { }
-            public override RecordMainType GetMainType() => RecordMainType.Timed;
+            public override RecordMainType GetMainType() => RecordMainType.Trending;
             public override RecordSubType GetSubType() => RecordSubType.General;
         }
 
@@ -41,14 +41,14 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         {
             public TransientsType() : base(5, "Transients") { }
             public override RecordMainType GetMainType() => RecordMainType.Event;
-            public override RecordSubType GetSubType() => RecordSubType.Transients;
+            public override RecordSubType GetSubType() => RecordSubType.Transient;
         }
 
         private class WaveFormType : RecordType
         {
             public WaveFormType() : base(2, "WaveForm") { }
             public override RecordMainType GetMainType() => RecordMainType.Event;
-            public override RecordSubType GetSubType() => RecordSubType.Waveform;
+            public override RecordSubType GetSubType() => RecordSubType.Triggered;
         }
 
         private class SnapshotType : RecordType
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         private class InrushType : RecordType
         {
             public InrushType() : base(3, "Inrush") { }
-            public override RecordMainType GetMainType() => RecordMainType.Timed;
+            public override RecordMainType GetMainType() => RecordMainType.Trending;
             public override RecordSubType GetSubType() => RecordSubType.Inrush;
         }
 
@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         private class InrushXtType : RecordType
         {
             public InrushXtType() : base(7, "InrushXt") { }
-            public override RecordMainType GetMainType() => RecordMainType.Timed;
+            public override RecordMainType GetMainType() => RecordMainType.Trending;
             public override RecordSubType GetSubType() => RecordSubType.InrushXt;
         }
 

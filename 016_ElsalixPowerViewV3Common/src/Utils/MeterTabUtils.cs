@@ -18,7 +18,7 @@ namespace Elsalix.PowerView.V3.Common.Utils
                 case QuantityType.EnergyApparent:
                 case QuantityType.EnergyNonActive:
                 case QuantityType.VoltageHarmonicImbalance:
-                case QuantityType.VoltageThd:
+                case QuantityType.VoltageTHD:
                 case QuantityType.CurrentTdd:
                 case QuantityType.CurrentHarmonicImbalance:
                 case QuantityType.CurrentThdOfNeutral:

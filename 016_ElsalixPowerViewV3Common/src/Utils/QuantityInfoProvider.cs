@@ -47,11 +47,11 @@ namespace Elsalix.PowerView.V3.Common.Utils
             // the harmonics type.
             if (name.ToLower().StartsWith("u"))
             {
-                info = info.SetQuantityType(QuantityType.VoltageRms);
+                info = info.SetQuantityType(QuantityType.Voltage);
             }
             if (name.ToLower().StartsWith("i"))
             {
-                info = info.SetQuantityType(QuantityType.CurrentRms);
+                info = info.SetQuantityType(QuantityType.Current);
             }
             return info;
         }

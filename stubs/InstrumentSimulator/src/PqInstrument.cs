@@ -442,13 +442,13 @@ namespace InstrumentSimulator
         }
 
         /// <summary>
-        /// A fixed-width, zero-padded string field; the last byte stays zero as ByValTStr reads it.
+        /// A fixed-width, zero-padded string field (ByValTStr).
         /// </summary>
         private static byte[] Text(string s, int size)
         {
             var field = new byte[size];
             var bytes = Encoding.ASCII.GetBytes(s);
-            Buffer.BlockCopy(bytes, 0, field, 0, Math.Min(bytes.Length, size - 1));
+            Buffer.BlockCopy(bytes, 0, field, 0, Math.Min(bytes.Length, size));
             return field;
         }
 

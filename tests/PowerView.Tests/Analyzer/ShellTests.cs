@@ -36,6 +36,10 @@ namespace PowerView.Tests.Analyzer
         /// </summary>
         private static void WithMainWindow(Action<MDIParentForm> test)
         {
+            // Records open only when a test checks them.
+            var display = ViewOptions.Current.Display;
+            var openAutomatically = display.OpenRecordAutomaticallyIfOnlyOneInFile;
+            display.OpenRecordAutomaticallyIfOnlyOneInFile = false;
             Exception error = null;
             var thread = new Thread(() =>
             {
@@ -56,6 +60,7 @@ namespace PowerView.Tests.Analyzer
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(120000), "the main window did not close");
+            display.OpenRecordAutomaticallyIfOnlyOneInFile = openAutomatically;
             if (error != null) throw new Exception("test failed on the UI thread", error);
         }
 

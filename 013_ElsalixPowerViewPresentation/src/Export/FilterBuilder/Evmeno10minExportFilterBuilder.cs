@@ -101,23 +101,23 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // own phases.
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
                     .WithIntervalType(BasicIntervalType.Average)
                     .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
                     .WithIntervalType(BasicIntervalType.Average)
                     .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
-            fElement = new FilterElementBuilder().WithQuantity(QuantityType.Plt)
+            fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
                 .WithIntervalType(BasicIntervalType.Average)
                 .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
-            fElement = new FilterElementBuilder().WithQuantity(QuantityType.Pst)
+            fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
                 .WithIntervalType(BasicIntervalType.Average)
                 .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);

@@ -220,7 +220,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Pst and Plt follow the same layout as neutral current: six per-phase entries,
                 // then the two totals.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.FlickerPst)
+                    .WithQuantity(QuantityType.FlickerPST)
                     .WithIntervalType(BasicIntervalType.Min10)
                     .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.OnePhase)
@@ -244,7 +244,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             // All-phases Pst. It comes before the Plt total, matching the loop order.
             var filterElementFlickerPstMinA = new FilterElementBuilder()
-                .WithQuantity(QuantityType.FlickerPst)
+                .WithQuantity(QuantityType.FlickerPST)
                 .WithIntervalType(BasicIntervalType.Min10)
                 .WithUnit(Unit.Volts)
                 .WithPhase(PhaseType.AllPhases)

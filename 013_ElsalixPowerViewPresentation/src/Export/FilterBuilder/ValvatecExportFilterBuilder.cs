@@ -49,7 +49,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 0; i <= 3; i++)
             {
                 tmpFElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.I)
+                    .WithQuantity(QuantityType.Current)
                     .WithIntervalType(BasicIntervalType._2)
                     .WithUnit(Unit.Volts)
                     .WithPhase(PhaseType.PhaseS)

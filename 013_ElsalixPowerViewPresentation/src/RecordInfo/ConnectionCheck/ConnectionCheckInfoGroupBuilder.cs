@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.ConnectionCheck
             if (IsPowerInverterSupported())
             {
                 connChGrp.Add(new InfoItem(Localization.GetString("PowerInverter"),
-                    _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.PowerInverter).ToList()), false));
+                    _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.Power).ToList()), false));
             }
 
             connChGrp.Add(new InfoItem(Localization.GetString("Phase"),
@@ -53,13 +53,13 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.ConnectionCheck
             if (IsVoltageSequenceSupported())
             {
                 connChGrp.Add(new InfoItem(Localization.GetString("QTypeVoltage") + " " + Localization.GetString("SequenceNoCaps"),
-            _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.VoltageSeq).ToList()), false));
+            _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.VoltageSequence).ToList()), false));
             }
 
             if (IsCurrentSequenceSupported())
             {
                 connChGrp.Add(new InfoItem(Localization.GetString("QTypeCurrent") + " " + Localization.GetString("SequenceNoCaps"),
-                    _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.CurrentSeq).ToList()), false));
+                    _itemBuilder.GetText(_items.Where(x => x.QuantityType == ConnectionCheckEnum.CurrentSequence).ToList()), false));
             }
 
             connChGrp.Add(new InfoItem(Localization.GetString("Result"),

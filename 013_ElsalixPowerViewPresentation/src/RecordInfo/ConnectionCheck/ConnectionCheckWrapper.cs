@@ -30,19 +30,19 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.ConnectionCheck
                     return new ConnectionCheckFrequency();
                 case ConnectionCheckEnum.Current:
                     return new ConnectionCheckCurrent();
-                case ConnectionCheckEnum.VoltageSeq:
+                case ConnectionCheckEnum.VoltageSequence:
                     return new ConnectionCheckVoltageSequence();
-                case ConnectionCheckEnum.CurrentSeq:
+                case ConnectionCheckEnum.CurrentSequence:
                     // First() throws when no CurrentSeqColor entry exists, so a current-sequence
                     // row requires one.
                     return new ConnectionCheckCurrentSequence(
-                        _items.First(x => x.QuantityType == ConnectionCheckEnum.CurrentSeqColor));
+                        _items.First(x => x.QuantityType == ConnectionCheckEnum.CurrentColor));
                 case ConnectionCheckEnum.Result:
                     // Unlike the current-sequence case, a missing color entry is allowed here and
                     // passed as null.
                     return new ConnectionCheckResultColored(
-                        _items.FirstOrDefault(x => x.QuantityType == ConnectionCheckEnum.CurrentSeqColor));
-                case ConnectionCheckEnum.PowerInverter:
+                        _items.FirstOrDefault(x => x.QuantityType == ConnectionCheckEnum.CurrentColor));
+                case ConnectionCheckEnum.Power:
                     return new ConnectionCheckPower();
                 // CurrentSeqColor and any unlisted quantity throw, so a quantity shown as its own
                 // row needs a case here.

@@ -165,13 +165,13 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.Emeter
                 var measurementPlaceInfo = RecordInfo.CreateGroup("EmeterMeasurementSetupInfo");
                 // The unit defaults to kWh and becomes kvarh only in Reactive mode; the same unit
                 // is used for the constant and the accumulated energy.
-                var unitInfo = new UnitInfo(Unit.Wh, UnitPrefix.Kilo);
+                var unitInfo = new UnitInfo(Unit.WattHours, UnitPrefix.Kilo);
                 if (_record.PQRecordProperties.EmeterProperties.Mode == EmeterMode.Reactive)
                 {
-                    unitInfo = new UnitInfo(Unit.varh, UnitPrefix.Kilo);
+                    unitInfo = new UnitInfo(Unit.VArHours, UnitPrefix.Kilo);
                 }
                 // Example: in Reactive mode this reads as pulses per kvarh.
-                string constantUnits = Localization.GetUnit(Unit.Imp, UnitPrefix.Empty) + "/" + Localization.GetUnit(unitInfo);
+                string constantUnits = Localization.GetUnit(Unit.Impulse, UnitPrefix.None) + "/" + Localization.GetUnit(unitInfo);
 
                 measurementPlaceInfo.Add(RecordInfo.CreateItem("EmeterMeasuredValue",
                     _record.PQRecordProperties.EmeterProperties.Mode.ToString(), false));

@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.InrushInfo
             // the raw stored trigger value.
             var powerMasterClampDataCalculator = new PowerMasterClampDataCalculator(_pqSett.PowerMasterClampData[1]);
             var calculator = new TriggerValueCalculator(_valueTrimmer, _pqSett.NominalVoltage, powerMasterClampDataCalculator, _pqProps.AdvancedProperties.TriggerValue);
-            _inrTriggerSett.Add(RecordInfo.CreateItem("WfTriggerSource", _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.MAN ? Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV) : Localization.NotAvailable, false));
+            _inrTriggerSett.Add(RecordInfo.CreateItem("WfTriggerSource", _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.MANUAL ? Localization.GetPVTriggerSource(_pqProps.AdvancedProperties.TriggerSourcePV) : Localization.NotAvailable, false));
             if (_pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.DVRMS)
             {
                 var channel = _triggerInfo.Parse(_pqProps.AdvancedProperties.TriggerChannel);

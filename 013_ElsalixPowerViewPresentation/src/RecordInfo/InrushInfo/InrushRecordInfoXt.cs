@@ -42,7 +42,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.InrushInfo
             // The level is stored as a percentage of the clamp range. For example, a range of 1000
             // A at 25 % shows as 250 A (25 %).
             var strLvlRange = Localization.GetValueWithUnit(_calc.Range * _pqSett.InrushSettings.InrushLevel / 100d, _calc.UnitInfo);
-            var strLvlPercent = Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushLevel, Unit.PercentSymbol);
+            var strLvlPercent = Localization.GetValueWithUnit(_pqSett.InrushSettings.InrushLevel, Unit.Percent);
 
             _inrTriggerSett.Add(new InfoItem(Localization.GetString("PVTriggerSourceLEVEL"), strLvlRange + " (" + strLvlPercent + ")"));
             _inrTriggerSett.Add(new InfoItem(Localization.GetString("Slope"), Localization.GetSlopeString<InrushSlopeEnum>(_pqSett.InrushSettings.InrushSlope)));

@@ -52,28 +52,28 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
                 _triggerSettGroup.Add(new InfoItemSpacer());
             }
 
-            var row = GetNumberOrOff(QuantityType.U, 1, _pqProps.ActualSettingsUsed.TransientSettings.LevelU);
+            var row = GetNumberOrOff(QuantityType.Voltage, 1, _pqProps.ActualSettingsUsed.TransientSettings.LevelU);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("Level") + " " + row.property, row.value));
             // Phase number 0 gives the neutral title, so this row shows the neutral voltage level
             // next to the phase level above it.
-            row = GetNumberOrOff(QuantityType.U, 0, _pqProps.ActualSettingsUsed.TransientSettings.LevelUn);
+            row = GetNumberOrOff(QuantityType.Voltage, 0, _pqProps.ActualSettingsUsed.TransientSettings.LevelUn);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("Level") + " " + row.property, row.value));
 
-            row = GetNumberOrOff(QuantityType.I, 1, _pqProps.ActualSettingsUsed.TransientSettings.LevelI);
+            row = GetNumberOrOff(QuantityType.Current, 1, _pqProps.ActualSettingsUsed.TransientSettings.LevelI);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("Level") + " " + row.property, row.value));
-            row = GetNumberOrOff(QuantityType.I, 0, _pqProps.ActualSettingsUsed.TransientSettings.LevelIn);
+            row = GetNumberOrOff(QuantityType.Current, 0, _pqProps.ActualSettingsUsed.TransientSettings.LevelIn);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("Level") + " " + row.property, row.value));
 
             // The envelope rows cover voltage, current and neutral current only; EnvUn is not
             // listed here, although the XT trigger info does read it for a neutral voltage
             // envelope trigger.
-            row = GetNumberOrOff(QuantityType.U, 1, _pqProps.ActualSettingsUsed.TransientSettings.EnvU);
+            row = GetNumberOrOff(QuantityType.Voltage, 1, _pqProps.ActualSettingsUsed.TransientSettings.EnvU);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("PVTriggerSourceENVELOPE") + " " + row.property,
                                                row.value));
-            row = GetNumberOrOff(QuantityType.I, 1, _pqProps.ActualSettingsUsed.TransientSettings.EnvI);
+            row = GetNumberOrOff(QuantityType.Current, 1, _pqProps.ActualSettingsUsed.TransientSettings.EnvI);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("PVTriggerSourceENVELOPE") + " " + row.property,
                                                row.value));
-            row = GetNumberOrOff(QuantityType.I, 0, _pqProps.ActualSettingsUsed.TransientSettings.EnvIn);
+            row = GetNumberOrOff(QuantityType.Current, 0, _pqProps.ActualSettingsUsed.TransientSettings.EnvIn);
             _triggerSettGroup.Add(new InfoItem(Localization.GetString("PVTriggerSourceENVELOPE") + " " + row.property,
                                                row.value));
             

@@ -17,12 +17,12 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
         private readonly PVTriggerEnum _triggerSource;
         private readonly double _value;
 
-        public bool ShowTriggerChannel => _triggerSource != PVTriggerEnum.MAN && _triggerSource != PVTriggerEnum.DVRMS;
+        public bool ShowTriggerChannel => _triggerSource != PVTriggerEnum.MANUAL && _triggerSource != PVTriggerEnum.DVRMS;
 
         /// <summary>
         /// Manual and DVRMS triggers carry no channel or level, so both rows are hidden for them.
         /// </summary>
-        public bool ShowTriggerValue => _triggerSource != PVTriggerEnum.MAN && _triggerSource != PVTriggerEnum.DVRMS;
+        public bool ShowTriggerValue => _triggerSource != PVTriggerEnum.MANUAL && _triggerSource != PVTriggerEnum.DVRMS;
 
         /// <summary>
         /// Only the XT layout shows a maximum value, and it alone calls this method, so this
@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
 
         public string GetTriggerSource(bool showPhaseNo)
         {
-            if (_triggerSource == PVTriggerEnum.MAN)
+            if (_triggerSource == PVTriggerEnum.MANUAL)
             {
                 return Localization.NotAvailable;
             }
@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
                 // sources use the resource key "PVTriggerSource" followed by the enum name, so
                 // every such enum value needs a matching localized string.
                 case PVTriggerEnum.LEV:
-                case PVTriggerEnum.ENV:
+                case PVTriggerEnum.ENVELOPE:
                     return Localization.GetString("Level");
                 default:
                     return Localization.GetString("PVTriggerSource" + EnumHelper<PVTriggerEnum>.ToString(_triggerSource));

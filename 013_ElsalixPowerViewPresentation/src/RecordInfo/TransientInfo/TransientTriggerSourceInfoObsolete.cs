@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
         private readonly PQRecordProperties _pqProps;
         private readonly ITriggerParser _triggerParser;
 
-        public bool ShowTriggerChannel => _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.MAN && _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.DVRMS;
+        public bool ShowTriggerChannel => _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.MANUAL && _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.DVRMS;
 
         /// <summary>
         /// The value row is always shown here, even for manual or DVRMS triggers, unlike the newer
@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
 
         public string GetTriggerSource(bool showPhaseNo)
         {
-            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MAN)
+            if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.MANUAL)
             {
                 return Localization.NotAvailable;
             }

@@ -181,7 +181,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
 
         /// <summary>
         /// UNDEF breaks out of the switch and reaches the throw, as unknown codes do. MANUAL_TRIG
-        /// maps to QuantityType.none instead of throwing.
+        /// maps to QuantityType.None instead of throwing.
         /// </summary>
         private QuantityType GetQuantityFromChannel()
         {
@@ -197,7 +197,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
                 case TransientTriggerChannel.TRG_L2_UREF_ENV:
                 case TransientTriggerChannel.TRG_L3_UREF_ENV:
                 case TransientTriggerChannel.TRG_N_UREF_ENV:
-                    return QuantityType.U;
+                    return QuantityType.Voltage;
                 case TransientTriggerChannel.TRG_L1_IREF_DC:
                 case TransientTriggerChannel.TRG_L2_IREF_DC:
                 case TransientTriggerChannel.TRG_L3_IREF_DC:
@@ -206,9 +206,9 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
                 case TransientTriggerChannel.TRG_L2_IREF_ENV:
                 case TransientTriggerChannel.TRG_L3_IREF_ENV:
                 case TransientTriggerChannel.TRG_N_IREF_ENV:
-                    return QuantityType.I;
+                    return QuantityType.Current;
                 case TransientTriggerChannel.MANUAL_TRIG:
-                    return QuantityType.none;
+                    return QuantityType.None;
             }
 
             throw new ArgumentOutOfRangeException(nameof(_channel), _channel, null);

@@ -12,7 +12,6 @@ using Elsalix.PowerView.Reporting.CodigoDeRed.Rows;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Chart;
 using Elsalix.PowerView.Reporting.Common.Chart.Axis;
-using Elsalix.PowerView.Reporting.Common.Chart.PowerView;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using System.Linq;
 

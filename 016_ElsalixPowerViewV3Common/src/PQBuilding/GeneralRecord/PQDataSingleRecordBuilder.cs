@@ -1,4 +1,6 @@
 using System.IO;
+using Elsalix.PowerView.Common;
+using PV = Elsalix.PowerView.PQ.PV;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Logic;
 using Elsalix.PowerView.V3.Common.Structures;
@@ -207,7 +209,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             actualSettingsUsed.Signalling2Freq = signalling2Freqeuncy;
             actualSettingsUsed.IntervalDuration = intervalInMillis;
             actualSettingsUsed.Customer = _parameters.CustomerName;
-            actualSettingsUsed.Profile = _parameters.Profile;
+            actualSettingsUsed.Profile = EnumHelper<ProfileEnum>.ParseOrReturnDefault(_parameters.Profile);
             if (_parameters.RECORD_PARAMS.START_PRESSED_TIME != null)
             {
                 actualSettingsUsed.StartPressedTime = _parameters.RECORD_PARAMS.START_PRESSED_TIME.ConvertTimeStructure();
@@ -219,7 +221,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             actualSettingsUsed.PowerMeasurementMethod = (PowerMeasurementMethodEnum)pm_method;
 
             var alarmSettingsBuilder = new AlarmSettingsBuilder(_parameters.ALARMS);
-            actualSettingsUsed.AlarmSettings = alarmSettingsBuilder.Build();
+            foreach (var alarmSetting in alarmSettingsBuilder.Build())
+                actualSettingsUsed.AlarmSettings.Add(alarmSetting);
 
             var inrushSettingsBuilder = new InrushRecord.InrushSettingsBuilder(_parameters.RECORD_PARAMS.INRUSH_PARAMS);
             actualSettingsUsed.InrushSettings = inrushSettingsBuilder.Build();

@@ -6,6 +6,7 @@ using Elsalix.PowerView.V3.Common.Utils;
 using Elsalix.PowerView.V3.Common.Xml;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
 using Elsalix.PowerView.PQ;
+using PV = Elsalix.PowerView.PQ.PV;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
 {

@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 
             //Voltages
 
-            _mapperVector.SetQType(QuantityType.VoltageRms)
+            _mapperVector.SetQType(QuantityType.Voltage)
                 .Map(PhaseType.Line, 0, neutralDetails.HARM_U[1].Value, neutralDetails.PHASE_U)
                 .Map(PhaseType.Line, 1, _uifResults.L1.HARM_U[1].Value, _uifResults.L1.PHASE_U)
                 .Map(PhaseType.Line, 2, _uifResults.L2.HARM_U[1].Value, _uifResults.L2.PHASE_U)
@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.LineToLine, 3, _uifResults.L31.HARM_U[1].Value, _uifResults.L31.PHASE_U);
 
             //Currents
-            _mapperVector.SetQType(QuantityType.CurrentRms)
+            _mapperVector.SetQType(QuantityType.Current)
                 .Map(PhaseType.Line, 0, neutralDetails.HARM_I[1].Value, neutralDetails.PHASE_I)
                 .Map(PhaseType.Line, 1, _uifResults.L1.HARM_I[1].Value, _uifResults.L1.PHASE_I)
                 .Map(PhaseType.Line, 2, _uifResults.L2.HARM_I[1].Value, _uifResults.L2.PHASE_I)

@@ -66,9 +66,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecordXt
                 }
             }
 
-            MapDictionary(dicVTotal, QuantityType.VoltageRms);
+            MapDictionary(dicVTotal, QuantityType.Voltage);
             MapDictionary(dicVInv, QuantityType.MeasuredVoltageINV);
-            MapDictionary(dicITotal, QuantityType.CurrentRms);
+            MapDictionary(dicITotal, QuantityType.Current);
             MapDictionary(dicIInv, QuantityType.MeasuredCurrentINV);
         }
 

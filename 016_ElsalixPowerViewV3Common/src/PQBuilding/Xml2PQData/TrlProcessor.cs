@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using Elsalix.PowerView.PQ;
+using PV = Elsalix.PowerView.PQ.PV;
 using Elsalix.PowerView.V3.Common.Converters;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Xml;

@@ -15,7 +15,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
         {
             // Integer division, so a remainder is dropped; a zero NumberOfConsecutiveWf throws
             // DivideByZeroException.
-            uint windowsPerRecord = _rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf;
+            uint windowsPerRecord = (uint)(_rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf);
             // With per-window sample counts present, the window count is their number and source
             // is not read; otherwise source is split into chunks of windowsPerRecord samples, e.g.
             // 1000 samples with 10 per window give 100.
@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 
         public int GetWindowOffset(int windowNo)
         {
-            uint windowsPerRecord = _rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf;
+            uint windowsPerRecord = (uint)(_rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf);
 
             // Both branches of IsRecordTransient compute the same value, so the flag does not
             // change the result here.
@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 
         public int GetWindowLength(int windowNo)
         {
-            uint windowsPerRecord = _rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf;
+            uint windowsPerRecord = (uint)(_rec.PQRecordProperties.NumberOfIntervals / _rec.PQRecordProperties.NumberOfConsecutiveWf);
 
             return _rec.PQRecordProperties.IsRecordTransient ?
 

@@ -1,0 +1,130 @@
+using System.IO;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Commands;
+using Elsalix.PowerView.Presentation.Export;
+using Elsalix.PowerView.Presentation.Export.ExporterType;
+using Elsalix.PowerView.Presentation.ModelCommands.NodeCommand;
+using Elsalix.PowerView.Presentation.NodeGrouping;
+using Elsalix.PowerView.Presentation.TreeModel;
+using PowerView.Tests.PQ;
+using Xunit;
+
+namespace PowerView.Tests.Presentation
+{
+    /// <summary>
+    /// The data tree of an opened data file (sites, sub-sites, records, channels), its grouping,
+    /// edits through the command manager, and the export of a record.
+    /// </summary>
+    public class DataTreeTests
+    {
+        /// <summary>
+        /// A file with one site of two sub-sites; the record sits in the first.
+        /// </summary>
+        private static PresentationModel OpenFile(out PQDataSingleRecord record)
+        {
+            record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
+            var site = record.PQRecordProperties.ActualSiteUsed;
+            site.PQSubSites.Add(new PQSubSite { Name = "Feeder 3" });
+            record.PQRecordProperties.ActualSubSiteUsed = site.PQSubSites[0];
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            return new PresentationModel(data, false);
+        }
+
+        private static DataNode Channel(PresentationModel model, QuantityType quantityType)
+        {
+            return model.FindNode(n => n.DataNodeType == DataNodeType.LoggingData && n.QuantityType == quantityType);
+        }
+
+        private static string GroupName(DataNode node) => ((GroupNode)node).GroupName;
+
+        [Fact]
+        public void ADataFilesTreeIsGroupedByPhaseAndByQuantity()
+        {
+            var model = OpenFile(out var record);
+            var recordNode = model.FindNodeByActualData(record);
+            Assert.Equal(DataNodeType.SubSite, recordNode.Parent.DataNodeType);
+            Assert.Equal(2, recordNode.DataNodes.Count);
+
+            model.Group(GroupCriteria.Phase);
+            var voltage = Channel(model, QuantityType.Voltage);
+            Assert.Equal(Localization.GetPhase(1), GroupName(voltage.Parent.Parent));
+            Assert.Same(recordNode, voltage.Parent.Parent.Parent);
+            Assert.NotEqual(GroupName(voltage.Parent.Parent), GroupName(Channel(model, QuantityType.Frequency).Parent.Parent));
+
+            model.Group(GroupCriteria.Quantity);
+            voltage = Channel(model, QuantityType.Voltage);
+            Assert.Equal(Localization.GetQuantityType(QuantityType.Voltage), GroupName(voltage.Parent));
+            Assert.Equal(Localization.GetQuantityType(QuantityType.Frequency), GroupName(Channel(model, QuantityType.Frequency).Parent));
+            Assert.Same(voltage.Parent.Parent, Channel(model, QuantityType.Frequency).Parent.Parent);
+        }
+
+        [Fact]
+        public void CutPasteAndDeleteOfARecordAreUndoneAndRedone()
+        {
+            var model = OpenFile(out var record);
+            var manager = new CommandManager();
+            var subSites = record.PQRecordProperties.ActualSiteUsed.PQSubSites;
+            model.Group(GroupCriteria.Quantity);
+            var recordNode = model.FindNodeByActualData(record);
+
+            model.ClipboardCopy(new[] { recordNode }, CopyMode.Cut);
+            model.ClipboardPaste(manager, model.FindNodeByActualData(subSites[1]));
+            Assert.Same(subSites[1], record.PQRecordProperties.ActualSubSiteUsed);
+            Assert.Same(subSites[1], model.FindNodeByActualData(record).Parent.ActualData);
+
+            manager.Undo();
+            Assert.Same(subSites[0], record.PQRecordProperties.ActualSubSiteUsed);
+            Assert.Same(subSites[0], model.FindNodeByActualData(record).Parent.ActualData);
+            manager.Redo();
+            Assert.Same(subSites[1], model.FindNodeByActualData(record).Parent.ActualData);
+
+            manager.Execute(new NodeDeleteCommand(model.FindNodeByActualData(record)));
+            Assert.Empty(model.PQData.PQDataRecords);
+            Assert.Null(model.FindNodeByActualData(record));
+            manager.Undo();
+            Assert.Single(model.PQData.PQDataRecords);
+            Assert.NotNull(model.FindNodeByActualData(record));
+        }
+
+        [Fact]
+        public void ARecordIsExportedToCsv()
+        {
+            var model = OpenFile(out var record);
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var target = new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "week.csv"), new ExportFilter("All"));
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), target);
+
+                // One file per table: among them the record's properties and the measurements (a
+                // header and one row per interval).
+                var files = Directory.GetFiles(folder, "week.*.csv");
+                var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.ViewNameProperties.csv")));
+                Assert.Contains(lines, l => l.Contains("1 h  0 min  0 s (6 intervals"));
+                lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
+                Assert.Equal(3, lines[0].Split(',').Length);
+                Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void BuiltKeysGiveEnglishTexts()
+        {
+            Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
+            Assert.Equal("volts", Localization.GetUnit(Unit.Volts));
+            Assert.Equal("kilovolts", Localization.GetUnit(Unit.Volts, UnitPrefix.Kilo));
+            Assert.False(string.IsNullOrEmpty(Localization.GetEventType(EventType.Dip)));
+            // An event group carries the kinds of all its events.
+            Assert.Equal(Localization.GetEventType(EventType.Dip) + ", " + Localization.GetEventType(EventType.Swell),
+                Localization.GetEventTypeList(EventType.Dip | EventType.Swell));
+        }
+    }
+}
