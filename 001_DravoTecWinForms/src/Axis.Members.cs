@@ -12,6 +12,20 @@ namespace DravoTec.WinForms
 			get { return GetPane(); }
 		}
 
+		/// <summary>The colour of the axis' labels; an unset one is the chart's axis-text colour.</summary>
+		public new System.Drawing.Color TextColor
+		{
+			get
+			{
+				System.Drawing.Color color = base.TextColor;
+				IAmbientDisplay display = Ambient as IAmbientDisplay;
+				if (color.IsEmpty && display != null)
+					color = display.GetElementColor(ElementColor.AxisText);
+				return color;
+			}
+			set { base.TextColor = value; }
+		}
+
 		object IUIObject.GetValue(UIValue which)
 		{
 			return null;

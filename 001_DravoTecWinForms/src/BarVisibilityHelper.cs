@@ -49,7 +49,8 @@ namespace DravoTec.WinForms {
 			cmds.Init(rs, ImageWidth, (int)CommandId.FirstPredefined, (int)CommandId.FirstPredefined + count - 1, FirstReservedCommand, chart);
 			bool ignoreDirty = cmds.IgnoreDirty;
 			cmds.IgnoreDirty = true;
-			if (cmds.GetCommandIndexFromID(FirstGalleryCommand) == -1) {
+			bool fresh = cmds.GetCommandIndexFromID(FirstGalleryCommand) == -1;
+			if (fresh) {
 				for (int g = 1; g <= BuiltInGalleryCount; g++) {
 					Command command = new Command(FirstGalleryCommand + g - 1);
 					((ICommand)command).Text = ((Gallery)g).ToString();
@@ -58,6 +59,9 @@ namespace DravoTec.WinForms {
 				}
 			}
 			cmds.IgnoreDirty = ignoreDirty;
+			// The chart's command controller executes what the set raises; a new set is linked to it once.
+			if (fresh)
+				chart.EnsureCommandDispatcher(true);
 			if (showToolBar && chart.ShouldSerializeToolBar())
 				a(cmds, chart.ToolBar, false, false);
 			if (showMenu && chart.ShouldSerializeMenuBar())

@@ -41,7 +41,11 @@ namespace DravoTec.WinForms
 			get
 			{
 				if (seriesAttributes == null)
+				{
+					// As on a load (Chart.2.cs), a new collection holds one entry per series of the data.
 					seriesAttributes = new SeriesAttributesCollection(this);
+					seriesAttributes.SyncWithData(dataValues);
+				}
 				return seriesAttributes;
 			}
 		}

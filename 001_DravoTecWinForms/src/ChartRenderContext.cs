@@ -104,6 +104,10 @@ namespace DravoTec.WinForms
 			m_usedMargins = 0;
 			if ((m_dwTypeProp & GalleryProp.Axis) != 0)
 			{
+				// The axes get a first scale over the whole area, so that their labels exist when
+				// the room they take is measured.
+				m_rcChart = new RECT(rc.Left, rc.Top, rc.Right, rc.Bottom);
+				LayoutPanes(graphics);
 				chart.AxesX.LayoutAxes(this, graphics, RepaintFlags.Margin, ref rc);
 				foreach (Pane pane in chart.Panes)
 					pane.LayoutAxes(this, graphics, RepaintFlags.Margin, ref rc);
@@ -227,6 +231,9 @@ namespace DravoTec.WinForms
 			}
 			foreach (Axis axis in chart.AxesX)
 				axis.LayoutAxis(this, graphics, rc.Width, rc.Height, 0, 0);
+			// The pixels from one point to the next: the slot a bar or marker takes.
+			Axis axisX = chart.AxisX;
+			m_xyDist = Math.Abs(axisX.ValueToPixel(this, 1) - axisX.ValueToPixel(this, 0));
 		}
 	}
 }

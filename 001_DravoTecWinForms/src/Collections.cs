@@ -14,9 +14,10 @@ namespace DravoTec.WinForms
 		{
 		}
 
+		// The main axis is the primary one (Axis(isY, primary)): it sits on the near side.
 		protected override Axis NewMainAxis()
 		{
-			return new AxisX(false);
+			return new AxisX(true);
 		}
 
 		protected override object NewItem()
@@ -78,7 +79,7 @@ namespace DravoTec.WinForms
 
 		protected override Axis NewMainAxis()
 		{
-			return new AxisY(false);
+			return new AxisY(true);
 		}
 
 		protected override object NewItem()
@@ -98,7 +99,7 @@ namespace DravoTec.WinForms
 	}
 
 	/// <summary>The panes of the chart, stacked along the value axis; there is always at least one.</summary>
-	public sealed class PaneCollection : RequiresAmbientCollection, IPersistable
+	public sealed class PaneCollection : RequiresAmbientCollection, IPersistable, IListPersist
 	{
 		internal PaneCollection(IAmbient ambient) : base(ambient, true, RepaintFlags.Layout | RepaintFlags.Axes | RepaintFlags.Paint)
 		{
@@ -118,6 +119,35 @@ namespace DravoTec.WinForms
 		public void Add(Pane pane)
 		{
 			base.Add(pane);
+		}
+
+		// As AxisCollection: a list read back puts the pane at index 0 in the place of the main
+		// pane, which Clear keeps, and adds the others.
+		int IListPersist.GetIndexes(out string[] names)
+		{
+			names = new string[] { "index" };
+			return 1;
+		}
+
+		void IListPersist.SetItem(int[] indexes, object item)
+		{
+			if (indexes[0] == 0)
+				base[0] = item;
+			else
+				base.Add(item);
+		}
+
+		void IListPersist.EnumeratedItemToIndex(object item, out int[] indexes, out object key)
+		{
+			indexes = new int[] { item == null ? 0 : IndexOf(item) };
+			key = item;
+		}
+
+		object IListPersist.ItemFromIndex(int[] indexes)
+		{
+			while (indexes[0] >= Count)
+				base.Add(NewItem());
+			return base[indexes[0]];
 		}
 
 		public override void Clear()

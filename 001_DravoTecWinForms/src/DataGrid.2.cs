@@ -64,13 +64,87 @@ namespace DravoTec.WinForms
 			Serialize(saving, persist);
 		}
 
+		/// <summary>
+		/// Draws the chart's values as a table: a header row with the point numbers, then one row
+		/// per series with its name and its values in the value axis' format.
+		/// </summary>
 		protected override bool PaintClient(PaintBar paint, ref PaintInfo paintInfo)
 		{
-			return false;
+			Chart chart = m_ambient as Chart;
+			if (chart == null || (paint & PaintBar.Client) == 0)
+				return false;
+			IGraphicsEx gx = paintInfo.gx;
+			Rectangle client = paintInfo.rClient;
+			DataValues data = chart.Data;
+			Font cellFont = Font;
+			int rowHeight = RowHeight(cellFont);
+			int headerWidth = HeaderWidth(gx, chart, cellFont);
+			int points = data.Points;
+			int cellWidth = points == 0 ? 0 : Math.Max((client.Width - headerWidth) / points, 1);
+			ValueFormat format = chart.AxisY.LabelsFormat;
+			Color textColor = ((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.Text);
+			StringFormat right = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
+			StringFormat left = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
+			using (Brush brush = new SolidBrush(textColor))
+			using (Pen pen = new Pen(((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.GridColor)))
+			{
+				for (int row = 0; row <= data.Series; row++)
+				{
+					int y = client.Top + row * rowHeight;
+					if (y >= client.Bottom)
+						break;
+					Rectangle header = new Rectangle(client.Left, y, headerWidth, rowHeight);
+					if (row > 0)
+						gx.DrawString(chart.Series[row - 1].ToString(), cellFont, brush, header, left);
+					for (int point = 0; point < points; point++)
+					{
+						Rectangle cell = new Rectangle(client.Left + headerWidth + point * cellWidth, y, cellWidth, rowHeight);
+						string text = row == 0 ? (point + 1).ToString(chart.Culture) : CellText(data, row - 1, point, format);
+						gx.DrawString(text, cellFont, brush, new RectangleF(cell.X, cell.Y, cell.Width - 2, cell.Height), right);
+						gx.DrawLine(pen, cell.Left, y, cell.Left, y + rowHeight);
+					}
+					gx.DrawLine(pen, client.Left, y + rowHeight - 1, client.Right, y + rowHeight - 1);
+				}
+			}
+			right.Dispose();
+			left.Dispose();
+			return true;
 		}
 
+		/// <summary>A value as the value axis writes it; a hidden value is an empty cell.</summary>
+		private static string CellText(DataValues data, int series, int point, ValueFormat format)
+		{
+			double value = data[series, point];
+			return DataValues.IsHiddenValue(value) ? string.Empty : format.FormatNumber(value);
+		}
+
+		private static int RowHeight(Font font)
+		{
+			return font.Height + ScaleInfoBase.LogicalToScreen(4);
+		}
+
+		private static int HeaderWidth(IGraphicsEx gx, Chart chart, Font font)
+		{
+			int width = 0;
+			for (int series = 0; series < chart.Data.Series; series++)
+				width = Math.Max(width, (int)Math.Ceiling(gx.Graphics.MeasureString(chart.Series[series].ToString(), font).Width));
+			return width + ScaleInfoBase.LogicalToScreen(8);
+		}
+
+		/// <summary>The grid asks for a header row and a row per series, across the width it is given.</summary>
 		protected override int OnBarEvent(BarEvent barEvent, object param)
 		{
+			switch (barEvent)
+			{
+				case BarEvent.BestSize:
+				{
+					Chart chart = m_ambient as Chart;
+					BarBestSize size = (BarBestSize)param;
+					int rows = chart == null ? 1 : chart.Data.Series + 1;
+					size.size = new Size(size.sizeAvail.Width, rows * RowHeight(Font) + 1);
+					break;
+				}
+			}
 			return 0;
 		}
 

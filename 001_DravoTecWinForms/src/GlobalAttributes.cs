@@ -136,7 +136,9 @@ namespace DravoTec.WinForms
 				attributes.stacked = (Stacked)persistBase.Serialize("Stacked", (Enum)attributes.stacked, Stacked.No);
 				persistBase.Serialize("MarkerStep", ref attributes.markerStep, 1);
 				Gallery gallery;
-				gallery = (Gallery)persistBase.Serialize("Gallery", (Enum)attributes.gallery, Gallery.Lines);
+				// A text format leaves out a gallery equal to its default (Lines), so a load starts
+				// from that default rather than from the None that Initialize leaves.
+				gallery = (Gallery)persistBase.Serialize("Gallery", (Enum)(getObjectData ? attributes.gallery : Gallery.Lines), Gallery.Lines);
 				pointLabelOrganizer = (PointLabelOrganizer)persistBase.Serialize("PointLabelOrganizer", pointLabelOrganizer, "PointLabelOrganizer", default(ObjFlags));
 				IGalleryType galleryType;
 				galleryType = null;

@@ -10,7 +10,7 @@ namespace DravoTec.WinForms.Internal
 	/// position (IRequiresIndex, when the collection supports positions); every change repaints the
 	/// parts of the chart named by the collection's repaint flags.
 	/// </summary>
-	public abstract class RequiresAmbientCollection : IList, IDisposable, IConditionalCollection
+	public abstract class RequiresAmbientCollection : IList, IDisposable, IConditionalCollection, IRequiresAmbient
 	{
 		private readonly ArrayList items = new ArrayList();
 		private IAmbient ambient;
@@ -44,6 +44,12 @@ namespace DravoTec.WinForms.Internal
 				if (requiresAmbient != null)
 					requiresAmbient.SetAmbient(ambient);
 			}
+		}
+
+		// Owners hand their ambient on with AmbientUtils.SetAmbient (a pane to its axes, the chart to its titles).
+		void IRequiresAmbient.SetAmbient(IAmbient ambient)
+		{
+			SetAmbient(ambient);
 		}
 
 		/// <summary>Creates the item added by a collection editor.</summary>

@@ -9,7 +9,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Analyzer;
 
 using Elsalix.PowerView.Reporting;
-using Elsalix.PowerView.Presentation.Export;
+using ExporterType = Elsalix.PowerView.Presentation.Export.ExporterType;
 
 namespace Elsalix.PowerView
 {

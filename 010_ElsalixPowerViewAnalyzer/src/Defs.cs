@@ -146,21 +146,6 @@ namespace Elsalix.PowerView.Analyzer
         IAxisProperties Properties { get; }
     }
 
-    public enum MenuGroupType
-    {
-        None,
-        Edit,
-        Action,
-        Chart
-    }
-
-    /// <summary>
-    /// The toolbar a document builds for each of its menu groups.
-    /// </summary>
-    public class MenuGroupList : Dictionary<MenuGroupType, ToolStrip>
-    {
-    }
-
     public interface IGuiController
     {
         void OpenFile(string fileName);
@@ -171,37 +156,9 @@ namespace Elsalix.PowerView.Analyzer
         DocumentParent GetActiveDocument();
     }
 
-    public interface ISupportDataChanged
-    {
-        event EventHandler<DataChangedEventArgs> DataChanged;
-    }
-
     public interface ICheckedNodesExportProvider
     {
         Presentation.Export.ExportFilter GetCurrentlyVisibleMeasurementsFilter();
-    }
-
-    /// <summary>
-    /// Flags may be combined, so each new member needs a distinct power of two.
-    /// </summary>
-    [Flags]
-    public enum ChangedDataImpact
-    {
-        None = 0,
-        MustRefreshDataExplorer = 1,
-        MustRefreshDynamicViews = 2,
-        MustRefreshStaticViews = 4,
-        MustRefreshDataCache = 8,
-
-        MustUpdateChartProperties = 16,
-        MustRefreshChart = 32,
-        MustToggleChartState = 64,
-        MustInvalidateActiveView = 128,
-
-        MustReopenRecord = 256,
-        MustHideEmptyViews = 512,
-        MustRecalculateEN50160 = 1024,
-        MustRefreshEnvironment = 2048
     }
 
     public enum WindowTypeEnum
@@ -293,22 +250,7 @@ namespace Elsalix.PowerView.Analyzer
         List<PowerView.Presentation.TreeModel.MultipleIntervals> SortByHarmonicNumber(IReadOnlyCollection<PowerView.Presentation.TreeModel.MultipleIntervals> phaseIntervals);
     }
 
-    public interface IUpdateProcessor
-    {
-        void StartUpdateProcess();
-    }
-
     #region Update presenter interfaces
-
-    interface IRssDataLoader
-    {
-        System.Xml.Linq.XDocument GetData();
-    }
-
-    interface IRssParser
-    {
-        Common.Rss.RssChannel GetRss();
-    }
 
     #endregion
 

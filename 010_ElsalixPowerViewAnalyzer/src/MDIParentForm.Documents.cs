@@ -21,8 +21,6 @@ namespace Elsalix.PowerView.Analyzer
     {
         private const int MaxRecentFiles = 10;
 
-        private DataWelcome _startPage;
-
         /// <summary>
         /// The command manager of the active document, so undo and redo act on the data shown.
         /// </summary>
@@ -30,15 +28,11 @@ namespace Elsalix.PowerView.Analyzer
 
         partial void AddDocumentMenus()
         {
-            FileMenu.DropDownItems.Add("&Open...", null, (s, e) => OpenFileWithDialog());
             FileMenu.DropDownItems.Add("&Save", null, (s, e) => GetActiveDocument()?.SaveToCurrentFileIfDefined());
             FileMenu.DropDownItems.Add("Save &As...", null, (s, e) => GetActiveDocument()?.SaveToFileWithDialog());
             FileMenu.DropDownItems.Add("&Export...", Properties.Resources.TableExportHS, (s, e) => ExportWithDialog());
             FileMenu.DropDownItems.Add("Create &report", null, (s, e) => GetActiveDocument()?.CreateReport());
             FileMenu.DropDownItems.Add("&Close", null, (s, e) => GetActiveDocument()?.Close());
-            FileMenu.DropDownItems.Add(new ToolStripSeparator());
-            FileMenu.DropDownItems.Add("Start &Page", null, (s, e) => ShowStartPage());
-            DataWelcome.CommandClicked += DataWelcome_CommandClicked;
 
             // The active document's tool windows (data explorer, annotations, ...), shown or hidden.
             var viewMenu = new ToolStripMenuItem("&View");
@@ -59,16 +53,6 @@ namespace Elsalix.PowerView.Analyzer
             _menuStrip.Items.Insert(1, viewMenu);
         }
 
-        partial void OnShellShown()
-        {
-            ShowStartPage();
-            foreach (var file in FilesToOpen.ToList())
-            {
-                OpenFile(file);
-            }
-            FilesToOpen.Clear();
-        }
-
         partial void OnShellClosing(FormClosingEventArgs e)
         {
             foreach (var document in _dockPanel.Documents.OfType<DocumentParent>().ToList())
@@ -80,67 +64,11 @@ namespace Elsalix.PowerView.Analyzer
                 }
                 document.CloseUnconditionally();
             }
-            DataWelcome.CommandClicked -= DataWelcome_CommandClicked;
         }
 
-        private void ShowStartPage()
+        partial void OpenFileJob(string fileName)
         {
-            if (_startPage == null || _startPage.IsDisposed)
-            {
-                var recent = new FileListProvider(SettingsHelper<ViewOptions>.Current.Environment.RecentFiles);
-                _startPage = new DataWelcome(recent, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, new UpdateProcessor());
-            }
-            _startPage.Show(_dockPanel, DockState.Document);
-        }
-
-        /// <summary>
-        /// The start page's commands: "Open", "Download", "Import", or the path of a file to open.
-        /// </summary>
-        private void DataWelcome_CommandClicked(string commandType)
-        {
-            switch (commandType)
-            {
-                case "Open":
-                    OpenFileWithDialog();
-                    break;
-                case "Download":
-                    StartDownload();
-                    break;
-                case "Import":
-                    StartImport();
-                    break;
-                default:
-                    if (!string.IsNullOrEmpty(commandType) && File.Exists(commandType))
-                    {
-                        OpenFile(commandType);
-                    }
-                    break;
-            }
-        }
-
-        partial void StartDownloadJob();
-        partial void StartImportJob();
-
-        private void StartDownload() => StartDownloadJob();
-
-        private void StartImport() => StartImportJob();
-
-        private void OpenFileWithDialog()
-        {
-            using (var dialog = new OpenFileDialog())
-            {
-                dialog.Filter = Localization.PowerViewFilesExtensionFilters + Localization.AndAlsoAllFilesExtensionFilters;
-                var lastPath = SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath;
-                if (!string.IsNullOrEmpty(lastPath) && Directory.Exists(lastPath))
-                {
-                    dialog.InitialDirectory = lastPath;
-                }
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    SettingsHelper<ViewOptions>.Current.Environment.LastOpenDialogPath = Path.GetDirectoryName(dialog.FileName);
-                    OpenFile(dialog.FileName);
-                }
-            }
+            OpenFile(fileName);
         }
 
         /// <summary>

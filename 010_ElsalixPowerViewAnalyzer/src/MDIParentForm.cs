@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Analyzer.Views;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Elsalix.PowerView.Analyzer
@@ -62,6 +63,7 @@ namespace Elsalix.PowerView.Analyzer
             Controls.Add(_menuStrip);
             Controls.Add(_statusStrip);
 
+            AddStartPageMenus();
             AddDocumentMenus();
             FileMenu.DropDownItems.Add(new ToolStripSeparator());
             FileMenu.DropDownItems.Add("E&xit", null, (s, e) => Close());
@@ -73,6 +75,7 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         // Each job of the main window adds its menu items from its own partial file.
+        partial void AddStartPageMenus();
         partial void AddDocumentMenus();
         partial void AddInstrumentMenus();
         partial void AddToolsMenus();

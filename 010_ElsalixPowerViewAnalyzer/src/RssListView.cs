@@ -48,18 +48,18 @@ namespace Elsalix.PowerView.Analyzer
         protected override IEnumerable<IListItem> GetItems()
         {
             int height = Font.Height + 2;
-            foreach (var item in _feed.Items)
+            foreach (var item in _feed.RssItems)
                 yield return new RssLinkItem(item, height, Font, ForeColor);
         }
 
         protected override string GetLink(int index)
         {
-            return _feed.Items[index].Link;
+            return _feed.RssItems[index].Link;
         }
 
         protected override bool IsClickable(int hoveredItem)
         {
-            return hoveredItem >= 0 && hoveredItem < _feed.Items.Count && !string.IsNullOrEmpty(_feed.Items[hoveredItem].Link);
+            return hoveredItem >= 0 && hoveredItem < _feed.RssItems.Count && !string.IsNullOrEmpty(_feed.RssItems[hoveredItem].Link);
         }
     }
 }

@@ -1934,6 +1934,16 @@ namespace Elsalix.PowerView.PQ {
         SchedulerAbort = 1 << 15,
         /// <remarks/>
         WasErased = 1 << 16,
+        /// <summary>V3 instruments: transient record saved automatically.</summary>
+        AutoSave = 1 << 17,
+        /// <summary>V3 instruments: snapshot data available (a snapshot does not stop).</summary>
+        DataAvailable = 1 << 18,
+        /// <summary>V3 instruments: the recorder is not running.</summary>
+        NotInProgress = 1 << 19,
+        /// <summary>V3 instruments: recording stopped because the instrument was detached.</summary>
+        InstDeattached = 1 << 20,
+        /// <summary>V3 instruments: the record is listed while the instrument has not stopped it.</summary>
+        RECORD_STOP_CAUSE_INSTR_NOT_STOPPED = 1 << 21,
     }
     
     /// <summary>

@@ -100,11 +100,18 @@ namespace Elsalix.PowerView.PQ
         THREE_SECONDS = 1L << 49,
         Tariff = 1L << 50,
         TariffCounter = 1L << 51,
+        /// <summary>Raw samples of a captured waveform (inrush, transient), not an aggregation.</summary>
+        Snapshot = 1L << 52,
+        /// <summary>Aggregations over 1 minute, 10 minutes, 2 hours and 10 hours (V3 records).</summary>
+        Interval1Min = 1L << 53,
+        Interval10Min = 1L << 54,
+        Interval2Hours = 1L << 55,
+        Interval10Hours = 1L << 56,
 
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1L << 52) - 1,
+        All = (1L << 57) - 1,
     }
 
     [Serializable]
@@ -203,6 +210,10 @@ namespace Elsalix.PowerView.PQ
         CodigoDeRed,
         IEEE519,
         Custom,
+        ENERGY,
+        ENERGYDEMAND,
+        LANRIMEX,
+        RALRAREL,
     }
 
     [Serializable]

@@ -65,8 +65,14 @@ namespace Elsalix.PowerView.PQ
             set => _actualDateTime = value?.ToArray() as DateTime[] ?? new DateTime[0];
         }
 
+        /// <summary>
+        /// The number of time stamps; an axis without time stamps (a snapshot's equally spaced
+        /// samples) may be given its sample count.
+        /// </summary>
         [XmlIgnore]
-        public int NumberOfSamples => _actualDateTime.Length;
+        public int NumberOfSamples { get => _numberOfSamples ?? _actualDateTime.Length; set => _numberOfSamples = value; }
+
+        private int? _numberOfSamples;
 
         /// <summary>
         /// Puts a time stamp at an interval index, growing the axis when the index lies past its end.

@@ -80,9 +80,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			_flags = copy._flags;
 			ParentPqMeasurement = copy.ParentPqMeasurement;
 
-			// The new PQMeasurement has no parent channel, so RecordName and SiteName on this
-			// copy's info would fail when read.
+			// The new PQMeasurement sits in a channel of its own, which gives it the quantity; it
+			// has no record, so RecordName and SiteName on this copy's info would fail when read.
 			PQMeasurement data = new PQMeasurement(copy.IntervalType, copy.UnitInfo.Unit);
+			new PQChannel(copy.QuantityInfo, data);
 			_info = new PQMeasurementInfo(data);
 			// Copy name without unit prefix.
 			string name = copy.Name;

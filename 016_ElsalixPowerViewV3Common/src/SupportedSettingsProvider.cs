@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.V3.Common
         {
             // Only delta wiring depends on instrument and firmware; every other wiring is always
             // supported.
-            if (wiring != PhaseWiring.ThreePhaseDelta)
+            if (wiring != PhaseWiring.ThreeWire)
                 return true;
 
             switch (fileVersion.InstrumentId)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Elsalix.PowerView.Common;
 using ICSharpCode.SharpZipLib.Zip;
@@ -8,14 +9,16 @@ namespace Elsalix.Updater
 {
     /// <summary>
     /// Runs the update steps of an IUpdateManager on a pool thread, one step at a time: check for
-    /// a newer version, download it, unzip it. Events are raised on that thread; Done follows Stop
-    /// once the running step has ended.
+    /// a newer version, download it, unzip it. Events are raised in the synchronization context of
+    /// the creator (the UI thread of the form that creates it), or on the pool thread when it has
+    /// none. Done follows Stop once the running step has ended.
     /// </summary>
     public class BackgroundUpdate : IBackgroundUpdate
     {
         private readonly IUpdateManager _updateManager;
         private readonly IVersionInfo _installedVersion;
         private readonly object _lock = new object();
+        private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private Task _running = Task.FromResult(0);
         private string _downloadedFile;
 
@@ -33,8 +36,8 @@ namespace Elsalix.Updater
             _updateManager = updateManager;
             _installedVersion = installedVersion;
 
-            _updateManager.ProgressChanged += (sender, e) => ProgressChanged?.Invoke(this, e);
-            _updateManager.StatusChanged += (sender, e) => StatusChanged?.Invoke(this, e);
+            _updateManager.ProgressChanged += (sender, e) => Raise(ProgressChanged, e);
+            _updateManager.StatusChanged += (sender, e) => Raise(StatusChanged, e);
             _updateManager.ExceptionThrown += (sender, e) => OnExceptionThrown(e.Exception);
         }
 
@@ -55,11 +58,11 @@ namespace Elsalix.Updater
                 var args = new AppVersionEventArgs(version, _installedVersion);
                 if (version.IsNewerThan(_installedVersion))
                 {
-                    NewVersionAvailable?.Invoke(this, args);
+                    Raise(NewVersionAvailable, args);
                 }
                 else
                 {
-                    LatestVersionAlreadyInstalled?.Invoke(this, args);
+                    Raise(LatestVersionAlreadyInstalled, args);
                 }
             });
         }
@@ -80,7 +83,7 @@ namespace Elsalix.Updater
                 }
 
                 _downloadedFile = result.Type == DownloadResultType.Success ? result.Info as string : null;
-                DataDownloaded?.Invoke(this, new DownloadEventArgs(_downloadedFile));
+                Raise(DataDownloaded, new DownloadEventArgs(_downloadedFile));
             });
         }
 
@@ -96,7 +99,7 @@ namespace Elsalix.Updater
                 LogU.WriteLine(this, "Extracting ", _downloadedFile, " to ", target);
                 Directory.CreateDirectory(target);
                 new FastZip().ExtractZip(_downloadedFile, target, null);
-                ZipExtracted?.Invoke(this, new DownloadEventArgs(target));
+                Raise(ZipExtracted, new DownloadEventArgs(target));
             });
         }
 
@@ -112,7 +115,7 @@ namespace Elsalix.Updater
                 running = _running;
             }
 
-            running.ContinueWith(t => Done?.Invoke(this, EventArgs.Empty));
+            running.ContinueWith(t => Raise<EventArgs>((sender, e) => Done?.Invoke(sender, e), EventArgs.Empty));
         }
 
         /// <summary>
@@ -127,7 +130,24 @@ namespace Elsalix.Updater
 
         private void OnExceptionThrown(Exception exception)
         {
-            ExceptionThrown?.Invoke(this, new StatusEventArgs(exception.Message));
+            Raise(ExceptionThrown, new StatusEventArgs(exception.Message));
+        }
+
+        private void Raise<T>(EventHandler<T> handler, T e)
+        {
+            if (handler == null)
+            {
+                return;
+            }
+
+            if (_context == null)
+            {
+                handler(this, e);
+            }
+            else
+            {
+                _context.Post(state => handler(this, e), null);
+            }
         }
 
         private void Run(Action step)

@@ -208,18 +208,19 @@ namespace DravoTec.WinForms.Internal
 
 	public enum ElementColor
 	{
-		AmbientText = 0,
+		// Chart.cs names 0 (back colour), 2 (plot area) and 11 (fore colour).
+		Background = 0,
 		Axis = 1,
-		AxisText = 2,
-		Background = 3,
+		Pane = 2,
+		AmbientText = 3,
 		BarBackground = 4,
 		Base = 5,
 		Border = 6,
 		DataGridColor = 7,
 		ErrorText = 8,
 		FillColor = 9,
-		Foreground = 10,
-		GridColor = 11,
+		GridColor = 10,
+		Foreground = 11,
 		GridLineColor = 12,
 		HorzInterlaced = 13,
 		Large = 14,
@@ -227,7 +228,7 @@ namespace DravoTec.WinForms.Internal
 		LegendBoxText = 16,
 		LegendEntryInterlaced = 17,
 		MarkerLine = 18,
-		Pane = 19,
+		AxisText = 19,
 		PointLabels = 20,
 		Text = 21,
 		TextColor = 22,
@@ -415,7 +416,7 @@ namespace DravoTec.WinForms.Internal
 		OmitAssemblyInfo = 0x4,
 		PerSess = 0x100000000,
 		Reference = 0x200000000,
-		ReuseIfPossible = 0x400000000,
+		ReuseIfPossible = Existing,
 		Serializable = 0x800000000,
 		SerializeProperties = 0x1000000000,
 		SkipTypeName = 0x2000000000,
@@ -443,7 +444,6 @@ namespace DravoTec.WinForms.Internal
 		None = 0,
 		Axes = 0x1,
 		Background = 0x2,
-		BackgroundText = 0x4,
 		Border = 0x8,
 		Client = 0x10,
 		ClientComp = 0x20,
@@ -470,7 +470,9 @@ namespace DravoTec.WinForms.Internal
 		SingleBarImage = 0x4000000,
 		SkipBars = 0x8000000,
 		Smooth = 0x10000000,
-		All = ~0
+		All = ~0,
+		// A bar's own control paints all of it: background, border and client (DockBarControl.OnPaint).
+		BackgroundText = Background | Border | Client | PaintAdornment | PaintBorder | PaintClient
 	}
 
 	[Flags]

@@ -53,7 +53,13 @@ namespace DravoTec.WinForms.Internal.UI
 	/// <summary>The resource set of the dialogs' layouts, read from the manifest stream the resource manager opens.</summary>
 	internal sealed class ResourceSetOptimized : ResourceSet
 	{
-		public ResourceSetOptimized(System.IO.Stream stream) : base(stream)
+		// The layouts hold points and sizes, which the build stores for System.Resources.Extensions' reader.
+		public ResourceSetOptimized(System.IO.Stream stream) : base(new System.Resources.Extensions.DeserializingResourceReader(stream))
+		{
+		}
+
+		// The resource manager hands over the reader the file names when it is not the default one.
+		public ResourceSetOptimized(IResourceReader reader) : base(reader)
 		{
 		}
 	}

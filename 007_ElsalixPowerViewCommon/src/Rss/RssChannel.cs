@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.Common.Rss
             Title = title;
             Link = link;
             Description = description;
-            Items = new List<RssItem>(items);
+            RssItems = new List<RssItem>(items);
         }
 
         public string Title { get; set; }
@@ -46,6 +46,6 @@ namespace Elsalix.PowerView.Common.Rss
         public string Description { get; set; }
 
         [XmlArrayItem("Item")]
-        public List<RssItem> Items { get; set; } = new List<RssItem>();
+        public List<RssItem> RssItems { get; set; } = new List<RssItem>();
     }
 }

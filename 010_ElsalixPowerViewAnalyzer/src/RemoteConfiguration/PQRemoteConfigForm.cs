@@ -3,8 +3,8 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.RemoteConfiguration.Data;
-using Elsalix.PowerView.RemoteConfiguration.Forms;
 using Elsalix.PowerView.RemoteConfiguration.Rules;
+using ResultType = Elsalix.PowerView.RemoteConfiguration.Rules.ResultType;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -371,8 +371,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                    BindingHelper.Bind(CurrentData.Recorders)
                          .To(cmbRecorder).Using(new ComboBindingInfo<RecorderType>("CurrentRecorder", IndexFromRecorderType, RecorderTypeFromIndex))
                          .To(lblRecStatus).Using(new TextBoxBindingInfo<RecorderStatus>("RecorderStatus", t => Localization.GetString("RecorderStatus" + t.ToString())))
-                         .To(lblRecStatus).Using(new BindingInfo<RecorderStatus, Color>("RecorderStatus", "BackColor", BindingMap<RecorderStatus, Color>.From(RecorderStatus.Started, RecorderStatus.Stopped).To(Color.LightGreen, Color.LightGray)))
-                         .To(btnStartRec).Using(new BindingInfo<RecorderStatus, string>("RecorderStatus", "Text", BindingMap<RecorderStatus, string>.From(RecorderStatus.Started, RecorderStatus.Stopped)
+                         .To(lblRecStatus).Using(new BindingInfo<RecorderStatus, Color>("RecorderStatus", "BackColor", BindingMap<RecorderStatus, Color>.From(RecorderStatus.Running, RecorderStatus.Stopped).To(Color.LightGreen, Color.LightGray)))
+                         .To(btnStartRec).Using(new BindingInfo<RecorderStatus, string>("RecorderStatus", "Text", BindingMap<RecorderStatus, string>.From(RecorderStatus.Running, RecorderStatus.Stopped)
                                                                          .To(Localization.GetString("RemConfStopRecorder"), Localization.GetString("RemConfStartRecorder")))),
                    BindingHelper.Bind(CurrentData.Settings.InstrumentInfo)
                          .To(lblRunningTime).Using(new TextBoxBindingInfo<DateTime>("CurrentPredictedInstTime", Localization.GetLongDateTimeWithoutMs))
@@ -754,14 +754,14 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             string txt = sp.PeekString();
             var result = protocol.GetParserResult(txt);
-            return result.Type == ResultType.InstrumentIsBusy;
+            return result.Type == ResultType.InstrumentBusy;
         }
 
         private bool ReceivedOrError(SimplePort sp, IRemoteProtocol protocol)
         {
             string received = sp.PeekString();
             var cxRes = protocol.GetParserResult(received);
-            return cxRes.Type != ResultType.Incomplete;
+            return cxRes.Type != ResultType.NotEnoughData;
         }
 
         private void ClearMemory()
@@ -924,7 +924,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 return;
             }
 
-            if (CurrentData.Recorders.RecorderStatus == RecorderStatus.Started)
+            if (CurrentData.Recorders.RecorderStatus == RecorderStatus.Running)
             {
                 Task.Factory.StartNew(() => Sequence(StopRecorder, SequenceFinished));
             }
@@ -1023,7 +1023,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // While a recorder is running, the settings editors are locked so they cannot be
             // changed mid-recording.
             bool enable = !isWindowBusy && InstrumentDetected;
-            var transientRecorder = CurrentData.Recorders.RecorderStatus != RecorderStatus.Started;
+            var transientRecorder = CurrentData.Recorders.RecorderStatus != RecorderStatus.Running;
 
             this.progressBar.Visible = isWindowBusy;
             if (isWindowBusy)

@@ -11,7 +11,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		/// Nodes are yielded lazily in display order, so a caller that enumerates twice gets fresh
 		/// TreeNode instances each time.
 		/// </summary>
-		public IEnumerable<TreeNode> Build(PVInstrument instrument, Dealer dealer = Dealer.None)
+		public IEnumerable<TreeNode> Build(PVInstrument instrument, Dealer dealer = Dealer.Unknown)
 		{
 
 			var measSetupNode = new TreeNode

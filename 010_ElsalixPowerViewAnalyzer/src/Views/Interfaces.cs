@@ -32,13 +32,6 @@ namespace Elsalix.PowerView.Analyzer.Views
         void AppendToolbarItems( ToolStripItemCollection toolbar );
     }
 
-    public interface IToolbarManager
-    {
-        void Update( MenuGroupList menuGroups );
-
-        void PrepareMainMenuItems( MenuGroupType menuGroupType, ToolStripItemCollection items );
-    }
-
     internal interface ISupportGridControl
     {
         DevExpress.XtraGrid.GridControl GridControl { get; }

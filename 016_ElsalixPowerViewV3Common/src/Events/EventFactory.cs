@@ -39,8 +39,8 @@ namespace Elsalix.PowerView.V3.Common.Events
 
             // The phase comes from Start when it is present, otherwise from End.
             pq.PhaseNo = (byte)pair.GetPhaseNumber();
-            pq.Unit = PQConversion.GetDefaultUnit(QuantityType.QUANTITY_TYPE_VOLTAGE_MAGNITUDE);
-            pq.QuantityType = QuantityType.QUANTITY_TYPE_VOLTAGE_MAGNITUDE;
+            pq.Unit = PQConversion.GetDefaultUnit(QuantityType.Voltage);
+            pq.QuantityType = QuantityType.Voltage;
             pq.PhaseType = VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(phaseWiring);
             pq.Type = _toPqEventTypeConverter.Convert(pair.GetEventTypeId());
             pq.RecordedValue = pair.GetValue();

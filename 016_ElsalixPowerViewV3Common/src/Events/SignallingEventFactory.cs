@@ -26,7 +26,6 @@ namespace Elsalix.PowerView.V3.Common.Events
             // Cast to byte keeps only the low eight bits of the phase number.
             signallingEvent.PhaseNo = (byte) pair.GetPhaseNumber();
             signallingEvent.Unit = PQConversion.GetDefaultUnit(QuantityType.Voltage);
-            signallingEvent.QuantityType = QuantityType.Voltage;
             // Phase type follows the wiring, for example LineLine for Delta or Aron and All for
             // unlisted wiring.
             signallingEvent.PhaseType = VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(phaseWiring);

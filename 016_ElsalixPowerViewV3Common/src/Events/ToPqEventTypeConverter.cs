@@ -14,15 +14,15 @@ namespace Elsalix.PowerView.V3.Common.Events
             switch (eventTypeId)
             {
                 case EventTypeId.EVENT_TYPE_NONE:
-                    return EventType.EVENT_TYPE_NONE;
+                    return EventType.Unknown;
                 case EventTypeId.EVENT_TYPE_DIP:
-                    return EventType.EVENT_TYPE_DIP;
+                    return EventType.Dip;
                 case EventTypeId.EVENT_TYPE_SWELL:
-                    return EventType.EVENT_TYPE_SWELL;
+                    return EventType.Swell;
                 case EventTypeId.EVENT_TYPE_INTERRUPT:
-                    return EventType.EVENT_TYPE_INTERRUPT;
+                    return EventType.Interruption;
             }
-            return EventType.EVENT_TYPE_UNKNOWN;
+            return EventType.Unknown;
         }
     }
 }

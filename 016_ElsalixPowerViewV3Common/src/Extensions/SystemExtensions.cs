@@ -90,5 +90,22 @@ namespace Elsalix.PowerView.V3.Common.Extensions
             var attribute = (XmlElementAttribute)Attribute.GetCustomAttribute(info, typeof(XmlElementAttribute));
             return attribute != null && !string.IsNullOrEmpty(attribute.ElementName) ? attribute.ElementName : info.Name;
         }
+
+        /// <summary>
+        /// The raw bytes of the values as base64, in pieces of three values (12 bytes, 16
+        /// characters, no padding except in the last piece), so the pieces joined are one base64
+        /// text, as the data file's BinaryData holds it.
+        /// </summary>
+        public static IEnumerable<string> ConvertToBase64Array(this float[] values)
+        {
+            const int valuesPerPiece = 3;
+            var bytes = new byte[valuesPerPiece * sizeof(float)];
+            for (int start = 0; start < values.Length; start += valuesPerPiece)
+            {
+                int count = Math.Min(valuesPerPiece, values.Length - start);
+                Buffer.BlockCopy(values, start * sizeof(float), bytes, 0, count * sizeof(float));
+                yield return Convert.ToBase64String(bytes, 0, count * sizeof(float));
+            }
+        }
     }
 }

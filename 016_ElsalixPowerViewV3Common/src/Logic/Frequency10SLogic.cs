@@ -24,14 +24,14 @@ namespace Elsalix.PowerView.V3.Common.Logic
         {
             switch (_phaseWiring)
             {
-                case PhaseWiring.M1N:
-                case PhaseWiring.M2N:
-                case PhaseWiring.M3N:
-                case PhaseWiring.M4N:
+                case PhaseWiring.OneWire:
+                case PhaseWiring.TwoWire:
+                case PhaseWiring.FourWire:
+                case PhaseWiring.Wye:
                     return _results.L1.f_10s;
-                case PhaseWiring.M12:
-                case PhaseWiring.M22:
-                case PhaseWiring.M23:
+                case PhaseWiring.P2_2w_DELTA_UL12:
+                case PhaseWiring.Delta:
+                case PhaseWiring.Aron:
                     if (_synchronization == "1")
                     {
                         return _results.L12.f_10s;
@@ -56,17 +56,17 @@ namespace Elsalix.PowerView.V3.Common.Logic
         {
             switch (_phaseWiring)
             {
-                case PhaseWiring.M1N:
-                case PhaseWiring.M2N:
-                case PhaseWiring.M3N:
-                case PhaseWiring.M4N:
+                case PhaseWiring.OneWire:
+                case PhaseWiring.TwoWire:
+                case PhaseWiring.FourWire:
+                case PhaseWiring.Wye:
                     return    new QuantityInfo(QuantityType.Frequency10s, PhaseType.L1, 1);
-                case PhaseWiring.M12:
-                case PhaseWiring.M22:
-                case PhaseWiring.M23:
+                case PhaseWiring.P2_2w_DELTA_UL12:
+                case PhaseWiring.Delta:
+                case PhaseWiring.Aron:
                     if (_synchronization == "1")
                     {
-                        return new QuantityInfo(QuantityType.Frequency10s, PhaseType.L12, 1);
+                        return new QuantityInfo(QuantityType.Frequency10s, PhaseType.Line, 1);
                     }
 
                     if (_synchronization == "2")

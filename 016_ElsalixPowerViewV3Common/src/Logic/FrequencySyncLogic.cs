@@ -26,14 +26,14 @@ namespace Elsalix.PowerView.V3.Common.Logic
             var sync = synchLogic.GetSynchronization(_synchronization);
             var phType = VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(phWiring);
            
-            if (sync == QuantityType.PhaseAngle)
+            if (sync == QuantityType.Voltage)
             {
                 return new QuantityInfo(sync, phType, 1);
             }
             
-            if (sync == QuantityType.PhaseSequence)
+            if (sync == QuantityType.Current)
             {
-                return new QuantityInfo(QuantityType.PhaseSequence, PhaseType.L1, 1);
+                return new QuantityInfo(QuantityType.Current, PhaseType.L1, 1);
             }
 
             return new QuantityInfo(QuantityType.Unknown, 0);

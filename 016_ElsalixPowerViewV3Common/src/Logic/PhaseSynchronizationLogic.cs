@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
         public QuantityType GetSynchronization(string syncString)
         {
             // Only "2" maps to PhaseSequence. Any other string, including null, gives PhaseAngle.
-            return syncString != "2" ? QuantityType.PhaseAngle : QuantityType.PhaseSequence;
+            return syncString != "2" ? QuantityType.Voltage : QuantityType.Current;
         }
     }
 }

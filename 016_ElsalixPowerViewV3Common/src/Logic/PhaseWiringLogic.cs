@@ -13,13 +13,13 @@ namespace Elsalix.PowerView.V3.Common.Logic
         private readonly Dictionary<string, PhaseWiring> _wirings = new Dictionary<string, PhaseWiring>
         {
             { "0", PhaseWiring.Unknown },
-            { "1", PhaseWiring.M1N },
-            { "2", PhaseWiring.M12 },
-            { "3", PhaseWiring.M2N },
-            { "4", PhaseWiring.M22 },
-            { "5", PhaseWiring.M3N },
-            { "6", PhaseWiring.M4N },
-            { "7", PhaseWiring.M23 }
+            { "1", PhaseWiring.OneWire },
+            { "2", PhaseWiring.P2_2w_DELTA_UL12 },
+            { "3", PhaseWiring.TwoWire },
+            { "4", PhaseWiring.Delta },
+            { "5", PhaseWiring.FourWire },
+            { "6", PhaseWiring.Wye },
+            { "7", PhaseWiring.Aron }
         };
 
         public PhaseWiring GetPhaseWiring(string connection)

@@ -8,8 +8,8 @@ namespace Elsalix.PowerView.V3.Common.Logic
     {
         private readonly Dictionary<string, QuantityType> _synchronization = new Dictionary<string, QuantityType>
         {
-            { "1", QuantityType.PhaseAngle },
-            { "2", QuantityType.PhaseSequence }
+            { "1", QuantityType.Voltage },
+            { "2", QuantityType.Current }
         };
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
                 return quantityType;
             }
 
-            return QuantityType.PhaseAngle;
+            return QuantityType.Voltage;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.V3.Common.NominalVoltageLogic
                 _rangeDefinitionInfos);
             var valueToSet = _nominalVoltageNormalizer.GetNormalisedValue(value, UnitPrefix.None,
                 rangeDef);
-            return new ScalarValue(new QuantityInfo(QuantityType.Voltage, PhaseType.Agregate), rangeDef.Prefix,
+            return new ScalarValue(new QuantityInfo(QuantityType.Voltage, PhaseType.Totals), rangeDef.Prefix,
                 valueToSet);
         }
 
@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.V3.Common.NominalVoltageLogic
             // a float, so this mainly matches double precision.
             normalizedValue = Math.Round(normalizedValue, rangeDefinition.DecimalPlaces);
 
-            return new ScalarValue(new QuantityInfo(QuantityType.Voltage, PhaseType.Agregate), 
+            return new ScalarValue(new QuantityInfo(QuantityType.Voltage, PhaseType.Totals), 
                 rangeDefinition.Prefix,
                 normalizedValue);
         }

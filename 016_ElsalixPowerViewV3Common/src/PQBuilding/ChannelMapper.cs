@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding
             // The new channel becomes current, so later measurements are added to it and not to
             // earlier channels.
             _currentChannel =
-                new PQChannel(new QuantityInfo(_currentType, phaseType, phaseNumber, IntervalType.None,
+                new PQChannel(new QuantityInfo(_currentType, phaseType, phaseNumber, IntervalType.Undefined,
                     harmonicNumber,
                     isHarmonicListSnapshot));
             _list.Add(_currentChannel);
@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding
         /// Values that do not parse become NaN, which keeps each value in its position. For
         /// example, "1", "x", "2" gives 1, NaN, 2.
         /// </summary>
-        public ChannelMapper MapMeasurement(IEnumerable<string> values, IntervalType intervalType = IntervalType.None)
+        public ChannelMapper MapMeasurement(IEnumerable<string> values, IntervalType intervalType = IntervalType.Undefined)
         {
             var floats = new List<float>();
             foreach (var s in values)

@@ -49,7 +49,7 @@ namespace Elsalix.PowerView.V3.Common.Utils
 
             // Direction falls back to DirectionBased when the element is missing or not an
             // integer.
-            var direction = ClampDirection.DirectionBased;
+            var direction = ClampDirection.Default;
             int dir;
             if (clamp.DIRECTION != null && clamp.DIRECTION.TryParseInt(out dir))
             {

@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.V3.Common.Xml
         {
             // Names containing "Pr" get a percentage-ratio unit and all others the quantity's
             // default unit; a null phase throws.
-            _unit = phase.Contains("Pr") ? Unit.PercentageRatio : PQConversion.GetDefaultUnit(_qType);
+            _unit = phase.Contains("Pr") ? Unit.Percent : PQConversion.GetDefaultUnit(_qType);
             return this;
         }
 
@@ -59,9 +59,9 @@ namespace Elsalix.PowerView.V3.Common.Xml
             // Aggregated_10ms and Aggregated_1440min to All; other values pass through.
             if (channelXpath.Contains("Pr"))
             {
-                if (value == IntervalType.Aggregated_1S) value = IntervalType.Aggregated_10ms;
-                if (value == IntervalType.Aggregated_200ms) value = IntervalType.Aggregated_3S;
-                if (value == IntervalType.Aggregated_1440min) value = IntervalType.All;
+                if (value == IntervalType.HarmMax) value = IntervalType.HarmMaxPerc;
+                if (value == IntervalType.HarmAvg) value = IntervalType.HarmAvgPerc;
+                if (value == IntervalType.Cumulative) value = IntervalType.All;
             }
 
             _intervalType = value;

@@ -92,6 +92,7 @@ namespace PowerView.Tests.Presentation
         [Fact]
         public void ARecordIsExportedToCsv()
         {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             var model = OpenFile(out var record);
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
@@ -106,12 +107,37 @@ namespace PowerView.Tests.Presentation
                 var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.ViewNameProperties.csv")));
                 Assert.Contains(lines, l => l.Contains("1 h  0 min  0 s (6 intervals"));
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
-                Assert.Equal(3, lines[0].Split(',').Length);
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [volts] (Rms Avg)", "F  [hertz] (Rms Avg)" }, lines[0].Split(','));
                 Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);
             }
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ARecordIsExportedToAnExcelWorkbook()
+        {
+            GemboxReportsLicense.RegisterReportsLicense(); // as the program's start does
+            var model = OpenFile(out var record);
+            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            try
+            {
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), new ExportTarget(new ExcelExport(), file, new ExportFilter("All")));
+
+                using (var workbook = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    // One sheet per table; the measurement sheet holds a header and one row per interval.
+                    var sheet = workbook.Worksheets.Single(s => s.Cell(1, 2).GetString() == "U 1 [volts] (Rms Avg)");
+                    Assert.Equal(235.0, sheet.Cell(7, 2).GetDouble(), 3);
+                    Assert.Equal(50.0, sheet.Cell(7, 3).GetDouble(), 3);
+                    Assert.True(sheet.Cell(8, 2).IsEmpty());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

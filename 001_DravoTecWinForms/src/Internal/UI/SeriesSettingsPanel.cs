@@ -532,6 +532,8 @@ namespace DravoTec.WinForms.Internal.UI
         private void comboBorderEffect_DrawItem(object sender, DrawItemEventArgs e)
         {
             DrawItemBackground(sender, e);
+            if (e.Index < 0)
+                return;
             StringFormat format = new StringFormat();
             format.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(this.ambient.GetStringFromTable(this.comboBorderEffect.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, format);

@@ -14,9 +14,9 @@ namespace Elsalix.PowerView.V3.Common.NominalVoltageLogic.Helpers
         {
             yield return new RangeDefinitionInfo(50, 0, UnitPrefix.None, 99);
             yield return new RangeDefinitionInfo(100, 0, UnitPrefix.None, 999);
-            yield return new RangeDefinitionInfo(1, 2, UnitPrefix.k, 9.9F);
-            yield return new RangeDefinitionInfo(10, 1, UnitPrefix.k, 99);
-            yield return new RangeDefinitionInfo(100, 0, UnitPrefix.k, 990);
+            yield return new RangeDefinitionInfo(1, 2, UnitPrefix.Kilo, 9.9F);
+            yield return new RangeDefinitionInfo(10, 1, UnitPrefix.Kilo, 99);
+            yield return new RangeDefinitionInfo(100, 0, UnitPrefix.Kilo, 990);
         }
     }
 }

@@ -33,61 +33,61 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.EmeterRecord
             {
                 var scalarTypes = new List<ScalarValue>();
 
-                var allscalars = Map(_results[i], f => f.U1, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 1);
+                var allscalars = Map(_results[i], f => f.U1, PhaseType.Phase, QuantityType.Voltage, 1);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.U2, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 2);
+                allscalars = Map(_results[i], f => f.U2, PhaseType.Phase, QuantityType.Voltage, 2);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.U3, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 3);
+                allscalars = Map(_results[i], f => f.U3, PhaseType.Phase, QuantityType.Voltage, 3);
                 scalarTypes.Add(allscalars);
                 // Phase number 0 is used for the neutral (Un, In) and for totals. The PhaseType
                 // tells the two cases apart.
-                allscalars = Map(_results[i], f => f.Un, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 0);
+                allscalars = Map(_results[i], f => f.Un, PhaseType.Phase, QuantityType.Voltage, 0);
                 scalarTypes.Add(allscalars);
                 // Line-to-line voltages reuse numbers 1 to 3 (U12, U23, U31) with PhaseToPhase, so
                 // they stay distinct from the phase voltages.
-                allscalars = Map(_results[i], f => f.U12, PhaseType.PhaseToPhase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 1);
+                allscalars = Map(_results[i], f => f.U12, PhaseType.Line, QuantityType.Voltage, 1);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.U23, PhaseType.PhaseToPhase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS,2);
+                allscalars = Map(_results[i], f => f.U23, PhaseType.Line, QuantityType.Voltage,2);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.U31, PhaseType.PhaseToPhase, QuantityType.ELECTRICAL_RMS_VOLTAGE_RMS, 3);
+                allscalars = Map(_results[i], f => f.U31, PhaseType.Line, QuantityType.Voltage, 3);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.I1, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_CURRENT_RMS, 1);
+                allscalars = Map(_results[i], f => f.I1, PhaseType.Phase, QuantityType.Current, 1);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.I2, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_CURRENT_RMS, 2);
+                allscalars = Map(_results[i], f => f.I2, PhaseType.Phase, QuantityType.Current, 2);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.I3, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_CURRENT_RMS, 3);
+                allscalars = Map(_results[i], f => f.I3, PhaseType.Phase, QuantityType.Current, 3);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.In, PhaseType.Phase, QuantityType.ELECTRICAL_RMS_CURRENT_RMS, 0); 
+                allscalars = Map(_results[i], f => f.In, PhaseType.Phase, QuantityType.Current, 0); 
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.P1p, PhaseType.Phase, QuantityType.ELECTRICAL_ACTIVE_POWER, 1); 
+                allscalars = Map(_results[i], f => f.P1p, PhaseType.Phase, QuantityType.ActivePower, 1); 
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.P2p, PhaseType.Phase, QuantityType.ELECTRICAL_ACTIVE_POWER, 2);
+                allscalars = Map(_results[i], f => f.P2p, PhaseType.Phase, QuantityType.ActivePower, 2);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.P3p, PhaseType.Phase, QuantityType.ELECTRICAL_ACTIVE_POWER, 3);
+                allscalars = Map(_results[i], f => f.P3p, PhaseType.Phase, QuantityType.ActivePower, 3);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.PTp, PhaseType.Total, QuantityType.ELECTRICAL_ACTIVE_POWER, 0);
+                allscalars = Map(_results[i], f => f.PTp, PhaseType.Totals, QuantityType.ActivePower, 0);
                 scalarTypes.Add(allscalars);
                 // The "m" fields map to reactive power and the "p" fields map to active power.
                 // Keep these pairs matched when adding quantities.
-                allscalars = Map(_results[i], f => f.P1m, PhaseType.Phase, QuantityType.ELECTRICAL_REACTIVE_POWER, 1); 
+                allscalars = Map(_results[i], f => f.P1m, PhaseType.Phase, QuantityType.ReactivePower, 1); 
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.P2m, PhaseType.Phase, QuantityType.ELECTRICAL_REACTIVE_POWER, 2); 
+                allscalars = Map(_results[i], f => f.P2m, PhaseType.Phase, QuantityType.ReactivePower, 2); 
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.P3m, PhaseType.Phase, QuantityType.ELECTRICAL_REACTIVE_POWER, 3); 
+                allscalars = Map(_results[i], f => f.P3m, PhaseType.Phase, QuantityType.ReactivePower, 3); 
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.PTm, PhaseType.Total, QuantityType.ELECTRICAL_REACTIVE_POWER, 0);
+                allscalars = Map(_results[i], f => f.PTm, PhaseType.Totals, QuantityType.ReactivePower, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.PFm, PhaseType.Total, QuantityType.ELECTRICAL_POWER_FACTOR_COSPHI, 0);
+                allscalars = Map(_results[i], f => f.PFm, PhaseType.Totals, QuantityType.CosPhi, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.PFp, PhaseType.Total, QuantityType.ELECTRICAL_DISPLACEMENT_POWER_FACTOR, 0);
+                allscalars = Map(_results[i], f => f.PFp, PhaseType.Totals, QuantityType.DisplacementFactor, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.MEAS_Ep, PhaseType.Total, QuantityType.ELECTRICAL_ACTIVE_ENERGY_P, 0);
+                allscalars = Map(_results[i], f => f.MEAS_Ep, PhaseType.Totals, QuantityType.ActiveEnergy, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.MEAS_Eq, PhaseType.Total, QuantityType.ELECTRICAL_REACTIVE_ENERGY_Q, 0);
+                allscalars = Map(_results[i], f => f.MEAS_Eq, PhaseType.Totals, QuantityType.ReactiveEnergy, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.error, PhaseType.Total, QuantityType.ERROR, 0);
+                allscalars = Map(_results[i], f => f.error, PhaseType.Totals, QuantityType.Error, 0);
                 scalarTypes.Add(allscalars);
-                allscalars = Map(_results[i], f => f.E_METER_ENERGY, PhaseType.Total, QuantityType.E_METER_ENERGY, 0);
+                allscalars = Map(_results[i], f => f.E_METER_ENERGY, PhaseType.Totals, QuantityType.MeterEnergy, 0);
                 scalarTypes.Add(allscalars);
 
                 // Each result yields 25 values. The window is the result's index in the array, so

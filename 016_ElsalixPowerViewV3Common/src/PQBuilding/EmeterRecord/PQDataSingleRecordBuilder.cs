@@ -100,7 +100,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.EmeterRecord
             actualSettingsUsed.PhaseWiring = _phaseWiringLogic.GetPhaseWiring(_parameters.CONNECTION);
             // Only three-phase wiring gets the JimboTree configuration. Every other wiring gets
             // Default.
-            actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.ThreePhase ? WiringConfiguration.JimboTree : WiringConfiguration.Default;
+            actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.FourWire ? WiringConfiguration.Star3N : WiringConfiguration.Unknown;
 
             actualSettingsUsed.PowerMasterClampData.AddRange(_clampDataBuilder.BuildAll());
             actualSettingsUsed.FrequencySyncQuantity = _frequencySyncLogic.GetQuantityInfo();

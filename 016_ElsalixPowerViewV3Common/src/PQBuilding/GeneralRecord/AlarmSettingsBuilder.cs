@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
                 // default alarm unit for its type.
                 if (alarmQuantityValue == 63)
                 {
-                    pqAlarmSetting.UnitInfo = new UnitInfo(Unit.Percentage);
+                    pqAlarmSetting.UnitInfo = new UnitInfo(Unit.Percent);
                 }
                 else
                 {

@@ -23,10 +23,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             return new PQTimeAxis
             {
                 ActualDateTime = _data.ToArray(),
-                NumberOfSamples = (ulong)_data.Count(),
-                QuantityType = QuantityType.TimeAxis,
-                Unit = Unit.dd_mm_yyyy,
-                Representation = Representation.BinValue,
+                NumberOfSamples = (int)_data.Count(),
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.UTCDateTime,
+                Representation = Representation.ActualValues,
             };
         }
     }

@@ -186,7 +186,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
 
             actualSettingsUsed.PhaseWiring = _phaseWiringLogic.GetPhaseWiring(_parameters.CONNECTION);
             // Two-phase wiring maps to TwoLineToLine. Every other wiring maps to Delta.
-            actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.TwoPhase ? WiringConfiguration.TwoLineToLine : WiringConfiguration.Delta;
+            actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.TwoWire ? WiringConfiguration.Phase2Wire : WiringConfiguration.ThreeWire;
             actualSettingsUsed.FrequencySyncQuantity = _frequencySyncLogic.GetQuantityInfo();
             actualSettingsUsed.NominalVoltage = nominalVoltage;
             actualSettingsUsed.NominalFrequency = systemFrequency;

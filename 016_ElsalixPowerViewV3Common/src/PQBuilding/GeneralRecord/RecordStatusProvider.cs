@@ -15,16 +15,16 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
                 case "0":
                     return RecordStopCause.NotInProgress;
                 case "1":
-                    return RecordStopCause.StopPressed;
+                    return RecordStopCause.ManualStop;
                 case "2":
                     return RecordStopCause.MemoryFull;
                 case "3":
-                    return RecordStopCause.BatteryEmpty;
+                    return RecordStopCause.BatteryLow;
                 // There is no case for "4", so it maps to Unknown.
                 case "5":
                     return RecordStopCause.InstDeattached;
                 default:
-                    return RecordStopCause.Unknown;
+                    return RecordStopCause.Undefined;
             }
         }
 
@@ -33,13 +33,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             switch (str)
             {
                 case "0":
-                    return RecordStartCause.START;
+                    return RecordStartCause.Pressed;
                 case "1":
-                    return RecordStartCause.SCHEDULED_START;
+                    return RecordStartCause.Time;
                 case "2":
-                    return RecordStartCause.RE_START;
+                    return RecordStartCause.Auto;
                 default:
-                    return RecordStartCause.None;
+                    return RecordStartCause.Unknown;
             }
         }
     }

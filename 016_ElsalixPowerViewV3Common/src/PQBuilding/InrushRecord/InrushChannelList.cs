@@ -77,32 +77,32 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
             var currentN = Fill(Get(), recordResults.Where(x => x.type == "4"), results => results.I);
 
             var phaseType = VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(_phaseWiring);
-            _mapperChannel.SetType(QuantityType.Uac50ms)
-                .SetChannel(phaseType).MapMeasurement(voltageA, IntervalType.Snapshot)
+            _mapperChannel.SetType(QuantityType.Voltage)
+                .SetChannel(phaseType, 1).MapMeasurement(voltageA, IntervalType.Snapshot)
                 .SetChannel(phaseType, 2).MapMeasurement(voltageB, IntervalType.Snapshot)
                 .SetChannel(phaseType, 3).MapMeasurement(voltageC, IntervalType.Snapshot);
 
-            // The A, B and C currents are mapped under UacNeutral50ms on phase N.
-            _mapperChannel.SetType(QuantityType.UacNeutral50ms)
-                .SetChannel(PhaseType.N).MapMeasurement(currentA, IntervalType.Snapshot)
-                .SetChannel(PhaseType.N, 2).MapMeasurement(currentB, IntervalType.Snapshot)
-                .SetChannel(PhaseType.N, 3).MapMeasurement(currentC, IntervalType.Snapshot);
+            // The A, B and C currents are mapped as currents on the neutral phase type.
+            _mapperChannel.SetType(QuantityType.Current)
+                .SetChannel(PhaseType.Neutral, 1).MapMeasurement(currentA, IntervalType.Snapshot)
+                .SetChannel(PhaseType.Neutral, 2).MapMeasurement(currentB, IntervalType.Snapshot)
+                .SetChannel(PhaseType.Neutral, 3).MapMeasurement(currentC, IntervalType.Snapshot);
 
             // For single and split wiring the fourth channel is mapped as current types; otherwise
             // it stays a voltage type like the other three.
-            if (_phaseWiring == PhaseWiring.Single || _phaseWiring == PhaseWiring.Split)
+            if (_phaseWiring == PhaseWiring.OneWire || _phaseWiring == PhaseWiring.TwoWire)
             {
-                _mapperChannel.SetType(QuantityType.I50ms)
+                _mapperChannel.SetType(QuantityType.Voltage)
                     .SetChannel(phaseType, 0).MapMeasurement(voltageN, IntervalType.Snapshot);
-                _mapperChannel.SetType(QuantityType.IacNeutral50ms)
-                    .SetChannel(PhaseType.N, 0).MapMeasurement(currentN, IntervalType.Snapshot);
+                _mapperChannel.SetType(QuantityType.Current)
+                    .SetChannel(PhaseType.Neutral, 0).MapMeasurement(currentN, IntervalType.Snapshot);
             }
             else
             {
-                _mapperChannel.SetType(QuantityType.Uac50ms)
+                _mapperChannel.SetType(QuantityType.Voltage)
                     .SetChannel(phaseType, 0).MapMeasurement(voltageN, IntervalType.Snapshot);
-                _mapperChannel.SetType(QuantityType.UacNeutral50ms)
-                    .SetChannel(PhaseType.N, 0).MapMeasurement(currentN, IntervalType.Snapshot);
+                _mapperChannel.SetType(QuantityType.Current)
+                    .SetChannel(PhaseType.Neutral, 0).MapMeasurement(currentN, IntervalType.Snapshot);
             }
         }
 

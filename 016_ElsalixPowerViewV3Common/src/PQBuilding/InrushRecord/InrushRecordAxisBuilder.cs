@@ -34,11 +34,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
 
             return new PQTimeAxis
             {
-                QuantityType = QuantityType.TpulseStart,
-                Unit = Unit.Sec,
-                Representation = Representation.Scalar,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.Seconds,
+                Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = 0,
-                NumberOfSamples = (ulong)uniqueSortedData.Count,
+                NumberOfSamples = (int)uniqueSortedData.Count,
                 ActualDateTime = uniqueSortedData.ToArray()
             };
         }

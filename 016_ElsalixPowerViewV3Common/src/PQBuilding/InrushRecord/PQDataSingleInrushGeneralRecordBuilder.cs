@@ -53,11 +53,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                     ActualStartTime = _parameters.RECORD_PARAMS.INRUSH_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.RECORD_PARAMS.INRUSH_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (uint) _numberOfTimeStamps,
+                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
                     SDFileName = Path.GetFileName(_fileEntryName),
                     OriginalInrushNumberOfSamples = _originalInrushNumberOfSamples,
-                    StopCause = RecordStopCause.Completed,
-                    NumberOfIntervals = _numberOfIntervals
+                    StopCause = RecordStopCause.FinishedSuccessfully,
+                    NumberOfIntervals = (int)_numberOfIntervals
                 }
             };
 
@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
             {
                 parsedTriggerChannel = 1;
             }
-            record.PQRecordProperties.AdvancedProperties.TriggerChannel = parsedTriggerChannel;
+            record.PQRecordProperties.AdvancedProperties.TriggerChannel = (Elsalix.PowerView.PQ.PV.TrigChannel)parsedTriggerChannel;
 
             _parameters.RECORD_PARAMS.INRUSH_PARAMS.LEVEL.TryParseFloat(out var parsedTriggerValue);
             record.PQRecordProperties.AdvancedProperties.TriggerValue = parsedTriggerValue;

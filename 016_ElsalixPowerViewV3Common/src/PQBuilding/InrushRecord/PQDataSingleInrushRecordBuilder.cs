@@ -49,11 +49,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                     ActualStartTime = _parameters.WAVE_RECORD_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.WAVE_RECORD_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (uint) _numberOfTimeStamps,
+                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
                     SDFileName = Path.GetFileName(_fileEntryName),
                     OriginalInrushNumberOfSamples = _originalInrushNumberOfSamples,
-                    StopCause = RecordStopCause.RecordStoppedInrushTimeMemoryFull,
-                    NumberOfIntervals = _numberOfIntervals
+                    StopCause = RecordStopCause.MemoryFull,
+                    NumberOfIntervals = (int)_numberOfIntervals
                 }
             };
 
@@ -75,7 +75,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
             {
                 triggerChannel = 1;
             }
-            result.PQRecordProperties.AdvancedProperties.TriggerChannel = triggerChannel;
+            result.PQRecordProperties.AdvancedProperties.TriggerChannel = (Elsalix.PowerView.PQ.PV.TrigChannel)triggerChannel;
             _parameters.WAVE_RECORD_PARAMS.LEVEL.TryParseFloat(out var triggerValue);
             result.PQRecordProperties.AdvancedProperties.TriggerValue = triggerValue;
             // As with the trigger source, a failed parse gives slope 0 before the enum cast.

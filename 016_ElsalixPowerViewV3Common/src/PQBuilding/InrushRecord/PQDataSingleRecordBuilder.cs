@@ -48,13 +48,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                     ActualStartTime = _parameters.WAVE_RECORD_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.WAVE_RECORD_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    DownloadedAsEntryNoSpecified = true,
-                    NumberOfConsecutiveWfSpecified = true,
-                    NumberOfConsecutiveWf = (uint) _numberOfTimeStamps,
+                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
                     SDFileName = System.IO.Path.GetFileName(_fileEntryName),
                     OriginalInrushNumberOfSamples = _originalInrushNumberOfSamples,
                     StopCause = RecordStopCause.MemoryFull,
-                    NumberOfIntervals = _numberOfIntervals,
+                    NumberOfIntervals = (int)_numberOfIntervals,
                     AlarmCapture = _parameters.CAPTURE_ALARMS == "1"
                 }
             };

@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
         {
             switch (phaseWiring)
             {
-                case PhaseWiring.Single:
+                case PhaseWiring.OneWire:
                 case PhaseWiring.ThreePhase4W:
                 case PhaseWiring.SinglePhase2W:
                     return PhaseType.LineNeutral;

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             string phase
             )
         {
-            return Map(quantityType, PhaseType.Total, 0, absSize, phase);
+            return Map(quantityType, PhaseType.Totals, 0, absSize, phase);
         }
 
         public MapperVector Map(

@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 		/// </summary>
 		public ScalarMapper MapTotals( Func<ProjectUIF_RESULTS, string> value )
 		{
-			return Map( PhaseType.Total, 0, value );
+			return Map( PhaseType.Totals, 0, value );
 		}
 
 		public ScalarMapper Map( PhaseType phaseType, int phaseNumber, Func<ProjectUIF_RESULTS, string> value )

@@ -27,12 +27,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 
             return new PQTimeAxis
             {
-                NumberOfSamples = count,
+                NumberOfSamples = (int)count,
                 SnapshotLengthMs = count * sampleInterval * 1000,
-                QuantityType = QuantityType.TimeAxis,
-                Unit = Unit.s,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.Seconds,
                 UnitPrefix = UnitPrefix.None,
-                Representation = Representation.ActualValue
+                Representation = Representation.ActualValues
             };
         }
     }

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             var neutralDetails = _uifResults.N;
             // With the INV wirings, channel 0 is read from the INV block instead of the neutral
             // block. The rest of the mapping does not change.
-            if (_wiring == PhaseWiring.OvcInv || _wiring == PhaseWiring.OvcInr)
+            if (_wiring == PhaseWiring.Inverter1W || _wiring == PhaseWiring.Inverter3W)
             {
                 neutralDetails = _uifResults.INV;
             }
@@ -52,9 +52,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Line, 1, _uifResults.L1.HARM_U[1].Value, _uifResults.L1.PHASE_U)
                 .Map(PhaseType.Line, 2, _uifResults.L2.HARM_U[1].Value, _uifResults.L2.PHASE_U)
                 .Map(PhaseType.Line, 3, _uifResults.L3.HARM_U[1].Value, _uifResults.L3.PHASE_U)
-                .Map(PhaseType.LineToLine, 1, _uifResults.L12.HARM_U[1].Value, _uifResults.L12.PHASE_U)
-                .Map(PhaseType.LineToLine, 2, _uifResults.L23.HARM_U[1].Value, _uifResults.L23.PHASE_U)
-                .Map(PhaseType.LineToLine, 3, _uifResults.L31.HARM_U[1].Value, _uifResults.L31.PHASE_U);
+                .Map(PhaseType.Line, 1, _uifResults.L12.HARM_U[1].Value, _uifResults.L12.PHASE_U)
+                .Map(PhaseType.Line, 2, _uifResults.L23.HARM_U[1].Value, _uifResults.L23.PHASE_U)
+                .Map(PhaseType.Line, 3, _uifResults.L31.HARM_U[1].Value, _uifResults.L31.PHASE_U);
 
             //Currents
             _mapperVector.SetQType(QuantityType.Current)
@@ -62,9 +62,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Line, 1, _uifResults.L1.HARM_I[1].Value, _uifResults.L1.PHASE_I)
                 .Map(PhaseType.Line, 2, _uifResults.L2.HARM_I[1].Value, _uifResults.L2.PHASE_I)
                 .Map(PhaseType.Line, 3, _uifResults.L3.HARM_I[1].Value, _uifResults.L3.PHASE_I)
-                .Map(PhaseType.LineToLine, 1, _uifResults.L12.HARM_I[1].Value, _uifResults.L12.PHASE_I)
-                .Map(PhaseType.LineToLine, 2, _uifResults.L23.HARM_I[1].Value, _uifResults.L23.PHASE_I)
-                .Map(PhaseType.LineToLine, 3, _uifResults.L31.HARM_I[1].Value, _uifResults.L31.PHASE_I);
+                .Map(PhaseType.Line, 1, _uifResults.L12.HARM_I[1].Value, _uifResults.L12.PHASE_I)
+                .Map(PhaseType.Line, 2, _uifResults.L23.HARM_I[1].Value, _uifResults.L23.PHASE_I)
+                .Map(PhaseType.Line, 3, _uifResults.L31.HARM_I[1].Value, _uifResults.L31.PHASE_I);
         }
 
         /// <summary>

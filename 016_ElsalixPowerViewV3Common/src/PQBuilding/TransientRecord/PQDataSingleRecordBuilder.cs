@@ -47,8 +47,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntry),
                     SDFileName = Path.GetFileName(_fileEntry),
                     StopCause = RecordStopCause.AutoSave,
-                    NumberOfIntervals = _intervalCount,
-                    NumberOfConsecutiveWf = (uint)_timeStampsCount,
+                    NumberOfIntervals = (int)_intervalCount,
+                    NumberOfConsecutiveWf = (int)_timeStampsCount,
                     SamplesPerWfRecord = _samples
                 }
             };
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
             {
                 channel = 1;
             }
-            record.PQRecordProperties.AdvancedProperties.TriggerChannel = channel;
+            record.PQRecordProperties.AdvancedProperties.TriggerChannel = (Elsalix.PowerView.PQ.PV.TrigChannel)channel;
             
             SystemExtensions.TryParseFloat(_parameters.TRANSIENTS_RECORD_PARAMS.LEVEL, out float level);
             record.PQRecordProperties.AdvancedProperties.TriggerValue = level;

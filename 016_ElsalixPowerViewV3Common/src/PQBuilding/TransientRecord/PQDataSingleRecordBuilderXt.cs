@@ -51,8 +51,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                         DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
                         SDFileName = Path.GetFileName(_fileEntryName),
                         StopCause = RecordStopCause.AutoSave,
-                        NumberOfIntervals = _numberOfIntervals,
-                        NumberOfConsecutiveWf = (uint) _numberOfTimeStamps
+                        NumberOfIntervals = (int)_numberOfIntervals,
+                        NumberOfConsecutiveWf = (int)_numberOfTimeStamps
                     }
             };
 
@@ -72,7 +72,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
             // Unparsable text leaves 0 here as well, and the same holds for MAX_VAL and LEVEL
             // below.
             SystemExtensions.TryParseInt(_parameters.TRANSIENTS_RECORD_PARAMS.ALL_TRANSIENTS, out int allTransients);
-            record.PQRecordProperties.AdvancedProperties.AllTransientChannels = allTransients;
+            record.PQRecordProperties.AdvancedProperties.AllTransientChannels = (Elsalix.PowerView.PQ.PV.TransientTriggerChannelAll)allTransients;
 
             SystemExtensions.TryParseDouble(_parameters.TRANSIENTS_RECORD_PARAMS.MAX_VAL, out double maxVal);
             record.PQRecordProperties.AdvancedProperties.TriggeredChannelMaxValue = maxVal;

@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                 Unit = Unit.NotApplicable,
                 Representation = Representation.Single,
                 SnapshotLengthMs = timeAxis.Last().Subtract(timeAxis.First()).TotalMilliseconds,
-                NumberOfSamples = (ulong) timeAxis.Count,
+                NumberOfSamples = (int)timeAxis.Count,
                 ActualDateTime = timeAxis.ToArray()
             };
         }

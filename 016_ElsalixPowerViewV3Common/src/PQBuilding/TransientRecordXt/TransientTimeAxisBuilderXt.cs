@@ -40,11 +40,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecordXt
 
             return new PQTimeAxis()
             {
-                QuantityType = QuantityType.PEAK_TRAN_TIME,
-                Unit = Unit.Sec,
-                Representation = Representation.Waveform,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.Seconds,
+                Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = dateTimes.Last().Subtract(dateTimes.First()).TotalMilliseconds,
-                NumberOfSamples = (ulong)numOfSamples,
+                NumberOfSamples = (int)numOfSamples,
                 ActualDateTime = dateTimes.ToArray()
             };
             

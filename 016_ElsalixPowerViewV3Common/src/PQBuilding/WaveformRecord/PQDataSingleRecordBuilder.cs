@@ -57,10 +57,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                     ActualStartTime = _parameters.WAVE_RECORD_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.WAVE_RECORD_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (uint) _numberOfTimeStamps,
+                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
                     SDFileName = Path.GetFileName(_fileEntryName),
-                    StopCause = RecordStopCause.FinishedByUser,
-                    NumberOfIntervals = _numberOfIntervals,
+                    StopCause = RecordStopCause.ManualStop,
+                    NumberOfIntervals = (int)_numberOfIntervals,
                     SamplesPerWfRecord = _samples,
 					ActualSamplesPerWfRecord = _numUsedSamples
                 }
@@ -86,7 +86,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                 intVal = 1;
             }
 
-            record.PQRecordProperties.AdvancedProperties.TriggerChannel = intVal;
+            record.PQRecordProperties.AdvancedProperties.TriggerChannel = (Elsalix.PowerView.PQ.PV.TrigChannel)intVal;
 
             float floatVal;
             _parameters.WAVE_RECORD_PARAMS.LEVEL.TryParseFloat(out floatVal);

@@ -113,7 +113,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
             }
 
             MapChannel(uDic, QuantityType.V);
-            MapChannel(iDic, QuantityType.I);
+            MapChannel(iDic, QuantityType.Current);
             MapChannel(uDicInv, QuantityType.VInv);
             MapChannel(iDicInv, QuantityType.IInv);
             

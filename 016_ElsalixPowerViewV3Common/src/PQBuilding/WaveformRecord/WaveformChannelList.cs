@@ -83,7 +83,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
             foreach (var element in iDic)
             {
                 _mapperChannel
-                    .SetType(QuantityType.I)
+                    .SetType(QuantityType.Current)
                     .SetChannel(_quantityInfoProvider.GetPhaseTypeOrNumberFromName(element.Key).PhaseType,
                         _quantityInfoProvider.GetPhaseTypeOrNumberFromName(element.Key).PhaseNumber,
                         false,

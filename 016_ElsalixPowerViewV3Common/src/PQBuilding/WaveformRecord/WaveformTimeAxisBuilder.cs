@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                 Unit = Unit.TimeAxis,
                 Representation = Representation.CHRONO,
                 SnapshotLengthMs = dates.Last().Subtract(dates.First()).TotalMilliseconds,
-                NumberOfSamples = (ulong)dates.Count,
+                NumberOfSamples = (int)dates.Count,
                 ActualDateTime = dates.ToArray()
             };
         }

@@ -51,11 +51,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
 
             var timeAxis = new PQTimeAxis
                                {
-                                   QuantityType = QuantityType.Time,
-                                   Unit = Unit.s,
+                                   QuantityType = QuantityType.DateTime,
+                                   Unit = Unit.Seconds,
                                    Representation = Representation.Actual,
                                    SnapshotLengthMs = timeList.Last().Subtract(timeList.First()).TotalMilliseconds,
-                                   NumberOfSamples = (ulong) timeList.Count(),
+                                   NumberOfSamples = (int)timeList.Count(),
                                    ActualDateTime =  timeList.ToArray()
                                };
             return timeAxis;

@@ -66,11 +66,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel
                 j++;
             }
 
-            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.Interval2Hour))
+            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.Interval2Hours))
             {
                 var pqMeasurement = PQMeasurementBuilder
                                     .StartBuilding()
-                                    .WithAttributeBasedInterval(IntervalType.Interval2Hour, info.Xpath)
+                                    .WithAttributeBasedInterval(IntervalType.Interval2Hours, info.Xpath)
                                     .WithQuantityType(GetElementType().GetQuantityType())
                                     .WithDefaultUnitOrPercent(info.Xpath)
                                     .Build();

@@ -134,7 +134,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel
                 // harmonic content setting and the decoder offset for POWERFACTOR_FUND_IND, so
                 // changing that quantity type changes which positions the mask selects for both of
                 // them.
-                IHarmonicOffset harmonicDecoderOffset = new HarmonicDecoderOffset().Get(QuantityType.POWERFACTOR_FUND_IND);
+                IHarmonicOffset harmonicDecoderOffset = new HarmonicDecoderOffset().Get(QuantityType.ActivePower);
                 HarmonicQuantityMask harmonicQuantityMask = new HarmonicQuantityMask(harmonicContenType, harmonicDecoderOffset);
                 base64HarmChannelContainer.AddRange(GetConfigs(b64HarmChannel, new PowerHarmonicsNegativeMapConfigs(harmonicQuantityMask)));
                 base64HarmChannelContainer.AddRange(GetConfigs(b64HarmChannel, new PowerHarmonicsPositiveMapConfigs(harmonicQuantityMask)));
@@ -349,7 +349,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel
 
             // Inverter channels are added only for the two single-phase two-wire wirings. Any
             // other wiring gets none of these channels, even if the data contains them.
-            if (phaseWiring == PhaseWiring._2W_1ph || phaseWiring == PhaseWiring._2W_1phICDc)
+            if (phaseWiring == PhaseWiring.Inverter1W || phaseWiring == PhaseWiring.Inverter3W)
             {
                 // The inverter config takes only the wiring. Its measurement configs still read
                 // from the shared navigator and pass the same validity check as every other

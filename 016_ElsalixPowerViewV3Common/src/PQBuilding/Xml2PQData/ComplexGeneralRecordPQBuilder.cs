@@ -154,7 +154,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // otherwise Frequency10sIntervals is left as built.
                 if (freqs.AsArray.Any())
                 {
-                    var newFreq = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.NotAssigned), freqs);
+                    var newFreq = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined), freqs);
 
                     data.PQDataRecords[0].PQRecord.PQVoltageQualityData.Frequency10sIntervals = newFreq;
                     data.PQDataRecords[0].PQRecord.AddChannel(newFreq);

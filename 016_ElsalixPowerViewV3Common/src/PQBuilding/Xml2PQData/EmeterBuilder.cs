@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                             .WithTimeAxis(new DummyTimeAxisBuilder())
                             .WithRecord(new PQRecordBuilder(channelList))
                            .Build(),
-                RecordMainType.EMETER, RecordSubType.HarmRms);
+                RecordMainType.Emeter, RecordSubType.Emeter);
 
             
             

@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                     // The group start comes from the earliest pair as ordered by
                     // CompareByStartDate.
                     TransitionPair first = tmpEventContainer.OrderBy(x => x, new CompareByStartDate()).First();
-                    var group = new PQEvent(EventType.Voltage | EventType.UtProcessed)
+                    var group = new PQEvent(EventType.EventGroup)
                     {
                         StartTime = GetStartOrEndOrMax(first)
                     };

@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             }
 
             return new PQMeasurement(
-                IntervalType.Period10s,
+                IntervalType.RmsAvg,
                 PQConversion.GetDefaultUnit(QuantityType.Frequency),
                 frequencies.ToArray(),
                 flags.ToArray(),

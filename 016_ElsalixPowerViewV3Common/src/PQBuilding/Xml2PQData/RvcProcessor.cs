@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // Failed parses leave phase, DuMax, DuSs and duration at 0, and the record is
                 // still added.
                 int.TryParse(item.PHASE, out var phase);
-                pqRecord.Phase = phase;
+                pqRecord.PhaseNo = (byte)phase;
                 double.TryParse(item.DU_MAX, NumberStyles.Float, CultureInfo.InvariantCulture, out var du_max);
                 pqRecord.DuMax = du_max;
                 double.TryParse(item.DU_SS, NumberStyles.Float, CultureInfo.InvariantCulture, out var du_ss);
@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 double.TryParse(item.DURATION, NumberStyles.Float, CultureInfo.InvariantCulture, out var duration);
                 // DURATION is read in seconds, so 0.5 becomes a 500 ms TimeSpan.
                 TimeSpan t = TimeSpan.FromSeconds(duration);
-                pqRecord.Duration = t;
+                pqRecord.EndTime = pqRecord.StartTime + t;
                 // DuMax and DuSs are tagged as percent values.
                 pqRecord.UnitInfo = new UnitInfo(Unit.Percent);
                 pqData.PQDataRecords[0].PQRecord.PQRvcGroups.Add(pqRecord);

@@ -190,7 +190,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 foreach (var i in _results.RECORD_RESULTS.Select(x => x.L12))
                 {
                     _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.Frequency,
-                        PhaseType.LineToLine, 1), i.f_200ms, counter++));
+                        PhaseType.Line, 1), i.f_200ms, counter++));
                 }
             }
 
@@ -245,7 +245,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                 // L2 is read for every wiring except Single and Lneg4. L3 additionally requires
                 // that the wiring is not Two.
-                if (wiring != PhaseWiring.Single && wiring != PhaseWiring.Lneg4)
+                if (wiring != PhaseWiring.OneWire && wiring != PhaseWiring.Lneg4)
                 {
                     p = x => x.L2.HARM_U;
                     GetHarmonics(p, QuantityType.HarmonicU, 2);
@@ -357,11 +357,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             counter = 0;
 
-            // Totals are stored with PhaseType.Total and phase number 0, sharing the window
+            // Totals are stored with PhaseType.Totals and phase number 0, sharing the window
             // counter scheme of the per-phase values.
             foreach (var result in _results.RECORD_RESULTS.Select(x => x.RESULTS))
             {
-                SingleTotalMeasurements(counter++, result, PhaseType.Total, 0);
+                SingleTotalMeasurements(counter++, result, PhaseType.Totals, 0);
             }
 
             return _data;
@@ -395,7 +395,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                 // Open-delta and three-wire connections get no phase-0 channel. Phases 1 to 3 are
                 // always built.
-                if (wiring != PhaseWiring.OpenDelta && wiring != PhaseWiring.ThreeWire)
+                if (wiring != PhaseWiring.Delta && wiring != PhaseWiring.ThreeWire)
                 {
                     channel = BuildSingleChannel(phaseType, wiring, 0, i, qType, IntervalType.NotApplicable, unit);
                     _data.PQDataRecords[0].PQRecord.PQChannels.Add(channel);

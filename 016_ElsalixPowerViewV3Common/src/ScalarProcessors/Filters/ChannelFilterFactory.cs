@@ -27,17 +27,17 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
       {
         case PhaseWiring.OneWire:
           return new OneWireFilter(specifications);
-        case PhaseWiring.NoEarth:
+        case PhaseWiring.Wye:
           return new TwoWireFilter(specifications, hardwareBasedDependencies);
-        case PhaseWiring.OpenDelta:
-        case PhaseWiring.ThreeWireAron:
+        case PhaseWiring.Delta:
+        case PhaseWiring.Aron:
           // Open-delta and Aron wiring share one filter.
           return new ThreeWireAronFilter(specifications);
         case PhaseWiring.FourWire:
           return new FourWireFilter(specifications, hardwareBasedDependencies);
-        case PhaseWiring.SingleInverter:
+        case PhaseWiring.Inverter1W:
           return new OneWireInverterFilter(specifications);
-        case PhaseWiring.ThreeWireInverter:
+        case PhaseWiring.Inverter3W:
           return new ThreeWireInverterFilter(specifications);
       }
 

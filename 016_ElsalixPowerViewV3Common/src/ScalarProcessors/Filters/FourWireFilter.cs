@@ -54,8 +54,8 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
       }
     }
 
-    private static bool IsPhasesMapped(QuantityInfo qInfo) => qInfo.PhaseType == PhaseType.Total || qInfo.PhaseNumber == 0;
+    private static bool IsPhasesMapped(QuantityInfo qInfo) => qInfo.PhaseType == PhaseType.Totals || qInfo.PhaseNumber == 0;
 
-    private static bool IsTotalMapped(QuantityInfo qInfo) => qInfo.PhaseType == PhaseType.Total;
+    private static bool IsTotalMapped(QuantityInfo qInfo) => qInfo.PhaseType == PhaseType.Totals;
   }
 }

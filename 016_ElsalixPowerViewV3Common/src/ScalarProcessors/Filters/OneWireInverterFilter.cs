@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         case QuantityType.Watt:
         case QuantityType.VAR:
         case QuantityType.VA:
-          return qInfo.PhaseType == PhaseType.Total || qInfo.PhaseNumber == 0;
+          return qInfo.PhaseType == PhaseType.Totals || qInfo.PhaseNumber == 0;
         case QuantityType.SymetricalComponents:
         case QuantityType.Harmonics:
         case QuantityType.THD:
@@ -48,9 +48,9 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
       // System and power quantities hide L1L2; all others hide the total.
       if (qInfo.QuantityType.GetQuantityCategory() == QuantityCategory.SystemQuantity ||
           qInfo.QuantityType.GetQuantityCategory() == QuantityCategory.PowerQuantity)
-        return qInfo.PhaseType == PhaseType.L1L2;
+        return qInfo.PhaseType == PhaseType.Line;
 
-      return qInfo.PhaseType == PhaseType.Total;
+      return qInfo.PhaseType == PhaseType.Totals;
     }
   }
 }

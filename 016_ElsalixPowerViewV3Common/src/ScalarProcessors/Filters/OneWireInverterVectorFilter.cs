@@ -14,7 +14,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
       var qType = type.QuantityInfo.QuantityType;
 
       return (qType != QuantityType.Angle && qType != QuantityType.VoltCurrentAngle)
-             || type.QuantityInfo.PhaseType == PhaseType.Total
+             || type.QuantityInfo.PhaseType == PhaseType.Totals
              || type.QuantityInfo.PhaseNumber != 1;
     }
   }

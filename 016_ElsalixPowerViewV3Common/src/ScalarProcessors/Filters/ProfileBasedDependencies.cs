@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
           if (qInfo.PhaseNumber == 0)
             return true;
 
-          if (qInfo.PhaseType == PhaseType.Total && intervalType == IntervalType.interval200MSec)
+          if (qInfo.PhaseType == PhaseType.Totals && intervalType == IntervalType.interval200MSec)
             return false;
 
           // Neutral values with a nonzero phase number are kept at 200 ms, 3 s and 1 min.
@@ -75,7 +75,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
           break;
         case QuantityType.DPF:
         case QuantityType.PF:
-          if (qInfo.PhaseType == PhaseType.L1L2)
+          if (qInfo.PhaseType == PhaseType.Line)
             return false;
           break;
         case QuantityType.THD:
@@ -125,7 +125,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
           if (qInfo.PhaseType == PhaseType.Neutral && qInfo.PhaseNumber == 1)
             return true;
         }
-        else if (qInfo.PhaseType == PhaseType.L1L2)
+        else if (qInfo.PhaseType == PhaseType.Line)
           return true;
 
         return false;

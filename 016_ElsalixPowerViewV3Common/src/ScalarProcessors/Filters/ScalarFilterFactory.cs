@@ -32,13 +32,13 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                     return new TwoWireScalarFilter(_instrumentDependencies);
                 case PhaseWiring.ThreeWire:
                 // Plain three-wire and Aron wiring share the same filter.
-                case PhaseWiring.ThreeWireAron:
+                case PhaseWiring.Aron:
                     return new ThreeWireAronScalarFilter(_instrumentDependencies);
                 case PhaseWiring.FourWire:
                     return new FourWireScalarFilter(_instrumentDependencies);
-                case PhaseWiring.OneWireInv:
+                case PhaseWiring.Inverter1W:
                     return new OneWireInverterScalarFilter(_instrumentDependencies);
-                case PhaseWiring.ThreeWireInv:
+                case PhaseWiring.Inverter3W:
                     return new ThreeWireInverterScalarFilter(_instrumentDependencies);
                 default:
                     // A wiring value with no case here throws, so any new PhaseWiring member needs

@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         case QuantityType.Angle:
           return type.QuantityInfo.PhaseType == PhaseType.Neutral;
         case QuantityType.VoltCurrentAngle:
-          return type.QuantityInfo.PhaseType == PhaseType.Total || type.QuantityInfo.PhaseNumber == 0;
+          return type.QuantityInfo.PhaseType == PhaseType.Totals || type.QuantityInfo.PhaseNumber == 0;
         case QuantityType.SymetricalComponents:
           // Symmetrical components are always hidden.
           return true;

@@ -25,13 +25,13 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case PhaseWiring.TwoWire:
                     return new TwoWireVectorFilter();
                 case PhaseWiring.ThreeWire:
-                case PhaseWiring.ThreeWireAron:
+                case PhaseWiring.Aron:
                     return new ThreeWireAronVectorFilter();
                 case PhaseWiring.FourWire:
                     return new FourWireVectorFilter();
-                case PhaseWiring.ThreeWireInv:
+                case PhaseWiring.Inverter3W:
                     return new ThreeWireInverterVectorFilIter();
-                case PhaseWiring.OneWireInv:
+                case PhaseWiring.Inverter1W:
                     return new OneWireInverterVectorFilter();
                 default:
                     // An unhandled wiring value throws, so any new PhaseWiring member needs a case

@@ -344,5 +344,13 @@ namespace Elsalix.PowerView.V3.Common.Xml.SnapshotRecord
                 this.fLICKERField = value;
             }
         }
+
+        /// <summary>Frequency of the phase over 200 ms, read as the record's frequency by FrequencyLogic.</summary>
+        [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string f_200ms { get; set; }
+
+        /// <summary>Frequency of the phase over 10 s, read by Frequency10SLogic.</summary>
+        [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string f_10s { get; set; }
     }
 }

@@ -149,15 +149,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
         }
 
         /// <summary>
-        /// Current and voltage are mapped to their EXT_ variants so they can be compared with the
-        /// quantity type parsed from THD phase names. All other types pass through unchanged.
+        /// The element's quantity type (Voltage, Current) is the one parsed from THD phase names,
+        /// so the two can be compared as they are.
         /// </summary>
         private static PQ.QuantityType GetQuantityType(IMeasurementMapConfigs configs)
         {
-            var qtype = configs.GetElementType().GetQuantityType();
-            if (qtype == PQ.QuantityType.CURRENT) qtype = PQ.QuantityType.EXT_CURRENT;
-            if (qtype == PQ.QuantityType.VOLTAGE) qtype = PQ.QuantityType.EXT_VOLTAGE;
-            return qtype;
+            return configs.GetElementType().GetQuantityType();
         }
     }
 }

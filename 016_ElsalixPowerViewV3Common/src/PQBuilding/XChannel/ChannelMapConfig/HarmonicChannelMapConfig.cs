@@ -44,13 +44,6 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                 var number = _quantityInfoProvider.GetPhaseTypeOrNumberFromName(phaseElement.GetPhaseAttribute()).PhaseNumber;
                 var type = _quantityInfoProvider.GetPhaseTypeOrNumberFromName(phaseElement.GetPhaseAttribute()).PhaseType;
                 var qtype = configs.GetElementType().GetQuantityType();
-                // The THD lookup compares against the THD element's quantity type, so the two
-                // remaps keep it matching: reactive power maps to ReactivePowerMinusOne and
-                // voltage unbalance to VoltageUnbalanceAndNU.
-                if (qtype == QuantityType.ReactivePower)
-                    qtype = QuantityType.ReactivePowerMinusOne;
-                if (qtype == QuantityType.VoltageUnbalance)
-                    qtype = QuantityType.VoltageUnbalanceAndNU;
                 // The THD element is chosen once per phase by phase number, phase type and
                 // quantity type; if none matches, the channels get no THD measurements.
                 var thdMax = _recordResultsWrapper.GetChannelElements("HARMONICS_THD")

@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
             var channel = new PQChannelBuilder(_wiring)
                 .StartBuilding()
                 .WithQuantityType(configs.GetElementType().GetQuantityType())
-                .WithPhaseType(PhaseType.EXTENDED)
+                .WithPhaseType(PhaseType.DC)
                 .WithPhaseNumber(0)
                 .Build();
 

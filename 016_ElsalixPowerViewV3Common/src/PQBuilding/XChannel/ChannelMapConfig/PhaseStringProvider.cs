@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
             // All three conditions must hold. Instruments 2 and 3 qualify only from firmware 11
             // on, while instruments 4 and 5 qualify with any firmware.
             if (dealer == Dealer.ZALVIRIO &&
-                (wiring == PhaseWiring.THREE_PHASE_DELTA || wiring == PhaseWiring.SINGLE_PHASE_SPLIT) &&
+                (wiring == PhaseWiring.ThreeWire || wiring == PhaseWiring.TwoWire) &&
                 ((fileVersion.InstrumentId == 2 && fileVersion.FirmwareId >= 11) ||
                  (fileVersion.InstrumentId == 3 && fileVersion.FirmwareId >= 11) ||
                  fileVersion.InstrumentId == 4 ||

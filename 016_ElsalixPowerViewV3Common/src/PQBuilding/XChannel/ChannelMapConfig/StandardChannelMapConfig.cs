@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
         {
             PQChannel pqChannel = new PQChannelBuilder(_wiring).StartBuilding()
                 .WithQuantityType(configs.GetElementType().GetQuantityType())
-                .WithPhaseType(PhaseType.None)
+                .WithPhaseType(PhaseType.Undefined)
                 .WithPhaseNumber(0)
                 .Build();
 

@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
         {
             PQChannel pqChannel = new PQChannelBuilder(_wiring).StartBuilding()
                 .WithQuantityType(configs.GetElementType().GetQuantityType())
-                .WithPhaseType(PhaseType.Sigma)
+                .WithPhaseType(PhaseType.Totals)
                 .WithPhaseNumber(0)
                 .Build();
 

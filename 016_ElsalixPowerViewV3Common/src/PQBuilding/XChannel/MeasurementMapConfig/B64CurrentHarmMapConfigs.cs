@@ -33,8 +33,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             if (info.Xpath.Contains("HARMONICS_THD"))
             {
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.IntAverage3sThd)
-                    .WithQuantityType(QuantityType.BIHarmonic)
+                    .WithIntervalType(IntervalType.Avg3s)
+                    .WithQuantityType(QuantityType.CurrentHarmonic)
                     .WithDefaultUnit()
                     .Build();
 
@@ -47,20 +47,20 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             }
 
             var rms10sMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntMax10S, info.Xpath)
-                .WithQuantityType(QuantityType.BIHarmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rmsMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg10Min, info.Xpath)
-                .WithQuantityType(QuantityType.BIHarmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rms12Measurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg3S, info.Xpath)
-                .WithQuantityType(QuantityType.BIHarmonic)
+                .WithAttributeBasedInterval(IntervalType.Avg3s, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 

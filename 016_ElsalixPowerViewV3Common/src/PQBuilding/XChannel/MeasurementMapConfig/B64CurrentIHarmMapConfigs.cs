@@ -26,20 +26,20 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var harmNum = info.Index;
 
             var rms10s = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntMax10S, info.Xpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rms = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg10Min, info.Xpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rms12 = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg3S, info.Xpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.Avg3s, info.Xpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 

@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             if (info.Xpath.Contains("HARMONICS_THD"))
             {
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.IntAverage3sThd)
+                    .WithIntervalType(IntervalType.Avg3s)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnit()
                     .Build();
@@ -46,10 +46,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             List = new List<IMeasurementMapContainer>();
 
-            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.IntMax10S))
+            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.HarmMax))
             {
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.IntMax10S, info.Xpath)
+                    .WithAttributeBasedInterval(IntervalType.HarmMax, info.Xpath)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnitOrPercent(info.Xpath)
                     .Build();
@@ -65,10 +65,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 shift++;
             }
 
-            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.IntAvg10Min))
+            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.HarmAvg))
             {
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.IntAvg10Min, info.Xpath)
+                    .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnitOrPercent(info.Xpath)
                     .Build();

@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             if (info.Xpath.Contains("HARMONICS_THD"))
             {
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.IntAverage3sThd)
+                    .WithIntervalType(IntervalType.Avg3s)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnit()
                     .Build();
@@ -44,13 +44,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
 
             var rms10sMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntMax10S, info.Xpath)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, info.Xpath)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rmsMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg10Min, info.Xpath)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();

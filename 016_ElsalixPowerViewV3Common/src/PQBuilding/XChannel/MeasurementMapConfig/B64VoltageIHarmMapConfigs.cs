@@ -26,14 +26,14 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var harmonicnumber = info.Index;
 
             var rms10sMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntMax10S, info.Xpath)
-                .WithQuantityType(QuantityType.UINharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, info.Xpath)
+                .WithQuantityType(QuantityType.VoltageInterHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 
             var rmsMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg10Min, info.Xpath)
-                .WithQuantityType(QuantityType.UINharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
+                .WithQuantityType(QuantityType.VoltageInterHarmonic)
                 .WithDefaultUnitOrPercent(info.Xpath)
                 .Build();
 

@@ -31,9 +31,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Pairs m1 with min, m15 with max and measurement with avg.
             var intervalTypes = new Dictionary<IntervalType, string>
                                     {
-                                        { IntervalType.m1, "min" },
-                                        { IntervalType.m15, "max" },
-                                        { IntervalType.measurement, "avg" },
+                                        { IntervalType.RmsMin, "min" },
+                                        { IntervalType.RmsMax, "max" },
+                                        { IntervalType.RmsAvg, "avg" },
                                     };
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, inverterXpath, quantityType);
             List = builder.BuildChannels();

@@ -31,9 +31,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The measurement interval reads rms, where the temperature map reads avg.
             var intervalTypes = new Dictionary<IntervalType, string>
                                     {
-                                        { IntervalType.m1, "min" },
-                                        { IntervalType.m15, "max" },
-                                        { IntervalType.measurement, "rms" },
+                                        { IntervalType.RmsMin, "min" },
+                                        { IntervalType.RmsMax, "max" },
+                                        { IntervalType.RmsAvg, "rms" },
                                     };
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, inverterXpath, quantityType);
             List = builder.BuildChannels();

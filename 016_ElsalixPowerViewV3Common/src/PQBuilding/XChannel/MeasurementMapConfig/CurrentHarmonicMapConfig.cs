@@ -32,8 +32,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 var xPathExpression = _navigator.Compile(channelXpath);
 
                 var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.IntAverage3sThd)
-                    .WithQuantityType(QuantityType.BIHarmonic)
+                    .WithIntervalType(IntervalType.Avg3s)
+                    .WithQuantityType(QuantityType.CurrentHarmonic)
                     .WithDefaultUnit()
                     .Build();
 
@@ -53,20 +53,20 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 // The interval and the unit or percent both follow attributes found at the channel
                 // path.
                 var pqMeasurement1 = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.IntMax10S, channelXpath)
-                    .WithQuantityType(QuantityType.BIHarmonic)
+                    .WithAttributeBasedInterval(IntervalType.HarmMax, channelXpath)
+                    .WithQuantityType(QuantityType.CurrentHarmonic)
                     .WithDefaultUnitOrPercent(channelXpath)
                     .Build();
 
                 var pqMeasurement2 = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.IntAvg10Min, channelXpath)
-                    .WithQuantityType(QuantityType.BIHarmonic)
+                    .WithAttributeBasedInterval(IntervalType.HarmAvg, channelXpath)
+                    .WithQuantityType(QuantityType.CurrentHarmonic)
                     .WithDefaultUnitOrPercent(channelXpath)
                     .Build();
 
                 var pqMeasurement3 = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.IntAvg3S, channelXpath)
-                    .WithQuantityType(QuantityType.BIHarmonic)
+                    .WithAttributeBasedInterval(IntervalType.Avg3s, channelXpath)
+                    .WithQuantityType(QuantityType.CurrentHarmonic)
                     .WithDefaultUnitOrPercent(channelXpath)
                     .Build();
 

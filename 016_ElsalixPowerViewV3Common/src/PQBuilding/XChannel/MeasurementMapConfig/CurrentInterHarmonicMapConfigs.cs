@@ -33,20 +33,20 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var xPathExpression3 = _navigator.Compile(channelXpath + "/rmsA");
 
             var pqMeasurement1 = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntMax10S, channelXpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, channelXpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
 
             var pqMeasurement2 = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg10Min, channelXpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, channelXpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
 
             var pqMeasurement3 = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.IntAvg3S, channelXpath)
-                .WithQuantityType(QuantityType.INharmonic)
+                .WithAttributeBasedInterval(IntervalType.Avg3s, channelXpath)
+                .WithQuantityType(QuantityType.CurrentInterHarmonic)
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
 

@@ -31,10 +31,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Within the rms element, rms backs IntAvg and rmsA backs IntAvg12.
             var dictionary = new Dictionary<IntervalType, string>()
             {
-                {IntervalType.IntMin, "min"},
-                {IntervalType.IntMax, "max"},
-                {IntervalType.IntAvg, "rms"},
-                {IntervalType.IntAvg12, "rmsA"}
+                {IntervalType.RmsMin, "min"},
+                {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvg, "rms"},
+                {IntervalType.RmsAvgAgg, "rmsA"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, dictionary, concretePathPart,

@@ -40,19 +40,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var aggregatedDcmpPrXpathQuery = _navigator.Compile(channelXpath + "/" + GetElementType().DisplayName + "Pr/rmsA");
 
             var aggregated95Measurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.THD_AGGREGATED_95)
+                .WithIntervalType(IntervalType.THDabsMax)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var aggregatedMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.THD_AGGREGATED)
+                .WithIntervalType(IntervalType.THDabsAvg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var aggregatedDcmpMeasurement = PQMeasurementBuilder.StartBuilding()
-              .WithIntervalType(IntervalType.THD_AGGREGATED_FAST)
+              .WithIntervalType(IntervalType.THDabsV3Avg)
               .WithQuantityType(GetElementType().GetQuantityType())
               .WithDefaultUnit()
               .Build();
@@ -60,19 +60,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The primary measurements set Percent explicitly instead of taking the default unit,
             // so their unit does not follow any change to the default for this quantity.
             var aggregated95PrMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.THD_AGGREGATED_95_PRIMARY)
+                .WithIntervalType(IntervalType.THDpercMax)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithUnit(Unit.Percent)
                 .Build();
 
             var aggregatedPrMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.THD_AGGREGATED_PRIMARY)
+                .WithIntervalType(IntervalType.THDpercAvg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithUnit(Unit.Percent)
                 .Build();
 
             var aggregatedDcmpPrMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.THD_AGGREGATED_FAST_PRIMARY)
+                .WithIntervalType(IntervalType.THDpercV3Avg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithUnit(Unit.Percent)
                 .Build();

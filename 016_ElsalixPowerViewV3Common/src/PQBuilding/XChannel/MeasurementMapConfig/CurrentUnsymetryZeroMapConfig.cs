@@ -35,25 +35,25 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var aggregatedDcmpXpathQuery = _navigator.Compile(channelXpath + "/sym/i0/rmsA");
 
             var aggregated95MinMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AGGREGATED_95_MIN)
+                .WithIntervalType(IntervalType.RmsMin)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var aggregated95MaxMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AGGREGATED_95_MAX)
+                .WithIntervalType(IntervalType.RmsMax)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var aggregatedMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AGGREGATED)
+                .WithIntervalType(IntervalType.RmsAvg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var aggregatedDcmpMeasurement = PQMeasurementBuilder.StartBuilding()
-              .WithIntervalType(IntervalType.AGREGATED_FAST)
+              .WithIntervalType(IntervalType.RmsAvgAgg)
               .WithQuantityType(GetElementType().GetQuantityType())
               .WithDefaultUnit()
               .Build();

@@ -40,9 +40,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // stay unique because they are dictionary keys.
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -82,9 +82,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/pt/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -123,9 +123,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/pt/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -162,9 +162,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -202,9 +202,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/pt/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -241,9 +241,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -281,9 +281,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/pt/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -320,9 +320,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/FUNDAMENTAL/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "avg"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "avg"},
                 { IntervalType.AvgA, "avgA" },
             };
 
@@ -500,9 +500,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Avg and AvgA both read the same "rms" node, so they carry identical values.
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "rms"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "rms"},
                 { IntervalType.AvgA, "rms" },
             };
 
@@ -554,9 +554,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "rms"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "rms"},
                 { IntervalType.AvgA, "rms" },
             };
 
@@ -603,9 +603,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             string xpath = channelXpath + string.Format("/{0}/", GetElementType().DisplayName);
             Dictionary<IntervalType, string> keyNodePair = new Dictionary<IntervalType, string>()
             {
-                { IntervalType.Min, "min"},
-                { IntervalType.Max, "max"},
-                { IntervalType.Avg, "rms"},
+                { IntervalType.RmsMin, "min"},
+                { IntervalType.RmsMax, "max"},
+                { IntervalType.RmsAvg, "rms"},
                 { IntervalType.AvgA, "rms" },
             };
 

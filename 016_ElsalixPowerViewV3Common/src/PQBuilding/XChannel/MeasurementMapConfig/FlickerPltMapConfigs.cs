@@ -32,10 +32,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // same node. Dictionary keys must stay unique, or construction throws.
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "rms" },
-                              { IntervalType.TREND, "rms" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "rms" },
+                              { IntervalType.RmsAvgAgg, "rms" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);
@@ -46,11 +46,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             configs = new Dictionary<IntervalType, string>
                       {
-                          { IntervalType.EVENT, "flag" },
+                          { IntervalType.RmsAvg, "flag" },
                       };
-            // The flag is built with QuantityType.Consolidated instead of the flicker quantity, so
+            // The flag is built with QuantityType.FlickerFlags instead of the flicker quantity, so
             // it lands in a different quantity than the values it accompanies.
-            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.Consolidated);
+            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.FlickerFlags);
             List.AddRange(flagBuilder.BuildChannels());
         }
     }

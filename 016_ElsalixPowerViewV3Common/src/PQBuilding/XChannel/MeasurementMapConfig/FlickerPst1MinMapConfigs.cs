@@ -32,10 +32,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // dictionary.
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "rms" },
-                              { IntervalType.TREND, "rms" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "rms" },
+                              { IntervalType.RmsAvgAgg, "rms" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);
@@ -45,11 +45,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             configs = new Dictionary<IntervalType, string>
                       {
-                          { IntervalType.EVENT, "flag" },
+                          { IntervalType.RmsAvg, "flag" },
                       };
-            // The flag uses QuantityType.Consolidated, not the flicker quantity, and reads from
+            // The flag uses QuantityType.FlickerFlags, not the flicker quantity, and reads from
             // the same element path.
-            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.Consolidated);
+            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.FlickerFlags);
             List.AddRange(flagBuilder.BuildChannels());
         }
     }

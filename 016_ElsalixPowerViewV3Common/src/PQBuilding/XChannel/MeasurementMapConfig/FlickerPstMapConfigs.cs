@@ -31,10 +31,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // types.
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "rms" },
-                              { IntervalType.TREND, "rms" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "rms" },
+                              { IntervalType.RmsAvgAgg, "rms" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);
@@ -45,11 +45,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             configs = new Dictionary<IntervalType, string>
                       {
-                          { IntervalType.EVENT, "flag" },
+                          { IntervalType.RmsAvg, "flag" },
                       };
-            // The flag channel is reported as QuantityType.Consolidated and sits beside the
+            // The flag channel is reported as QuantityType.FlickerFlags and sits beside the
             // flicker values under the same element.
-            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.Consolidated);
+            var flagBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, QuantityType.FlickerFlags);
             List.AddRange(flagBuilder.BuildChannels());
         }
     }

@@ -27,9 +27,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var dictionary = new Dictionary<IntervalType, string>()
             {
-                {IntervalType.IntMin, "min"},
-                {IntervalType.IntMax, "max"},
-                {IntervalType.IntAvg12, "avgA"}
+                {IntervalType.RmsMin, "min"},
+                {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvgAgg, "avgA"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, dictionary, concretePathPart,

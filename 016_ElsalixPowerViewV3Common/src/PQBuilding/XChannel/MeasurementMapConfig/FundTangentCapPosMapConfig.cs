@@ -36,13 +36,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Adta maps to "avgA". Each key produces one channel.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min , "min" },
-                { IntervalType.Max , "max" },
-                { IntervalType.Avg , "avg" },
-                { IntervalType.Adta, "avgA" }
+                { IntervalType.RmsMin , "min" },
+                { IntervalType.RmsMax , "max" },
+                { IntervalType.RmsAvg , "avg" },
+                { IntervalType.RmsAvgAgg, "avgA" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // List is overwritten on each Init.
             List = measBuilder.BuildChannels();

@@ -22,11 +22,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
         {
             switch (qType)
             {
-                case IntervalType.IntMax10S:
+                case IntervalType.HarmMax:
                     return _qSupported == 2 || _qSupported == 3;
-                case IntervalType.IntAvg10Min:
+                case IntervalType.HarmAvg:
                     return _qSupported == 1 || _qSupported == 2 || _qSupported == 3;
-                case IntervalType.IntAvg3S:
+                case IntervalType.Avg3s:
                     return _qSupported == 3 || _qSupported == 4;
                 default: return false;
             }

@@ -35,13 +35,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // "avgA", not "avg".
             var intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min, "min" },
-                { IntervalType.Max, "max" },
-                { IntervalType.Avg, "avg" },
-                { IntervalType.Adta, "avgA" }
+                { IntervalType.RmsMin, "min" },
+                { IntervalType.RmsMax, "max" },
+                { IntervalType.RmsAvg, "avg" },
+                { IntervalType.RmsAvgAgg, "avgA" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // Replaces List on each Init, so earlier channels are discarded.
             List = measBuilder.BuildChannels();

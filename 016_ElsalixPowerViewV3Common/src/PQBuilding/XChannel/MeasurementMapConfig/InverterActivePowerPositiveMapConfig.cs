@@ -34,13 +34,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Each entry yields one channel. Adta reads from "avgA".
             var intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min, "min" },
-                { IntervalType.Max, "max" },
-                { IntervalType.Avg, "avg" },
-                { IntervalType.Adta, "avgA" }
+                { IntervalType.RmsMin, "min" },
+                { IntervalType.RmsMax, "max" },
+                { IntervalType.RmsAvg, "avg" },
+                { IntervalType.RmsAvgAgg, "avgA" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // List is replaced on each Init, not merged.
             List = measBuilder.BuildChannels();

@@ -34,13 +34,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Adta is read from the "avgA" child. The other types use their own lower-case names.
             var intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min, "min" },
-                { IntervalType.Max, "max" },
-                { IntervalType.Avg, "avg" },
-                { IntervalType.Adta, "avgA" }
+                { IntervalType.RmsMin, "min" },
+                { IntervalType.RmsMax, "max" },
+                { IntervalType.RmsAvg, "avg" },
+                { IntervalType.RmsAvgAgg, "avgA" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // List is replaced, not appended to, on each Init call.
             List = measBuilder.BuildChannels();

@@ -34,12 +34,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Three intervals are listed. No "avgA" channel is produced for this quantity.
             var intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min, "min" },
-                { IntervalType.Max, "max" },
-                { IntervalType.Avg, "avg" }
+                { IntervalType.RmsMin, "min" },
+                { IntervalType.RmsMax, "max" },
+                { IntervalType.RmsAvg, "avg" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // List is replaced, not appended to, on each Init.
             List = measBuilder.BuildChannels();

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
         {
             var quantityType = GetElementType().GetQuantityType();
             var inverterXpath = channelXpath + string.Format("/inverter/ENERGY/{0}", GetElementType().DisplayName);
-            var intervalTypes = new Dictionary<IntervalType, string> { { IntervalType.measurement, "" } };
+            var intervalTypes = new Dictionary<IntervalType, string> { { IntervalType.RmsAvg, "" } };
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, inverterXpath, quantityType);
             List = builder.BuildChannels();
         }

@@ -33,10 +33,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // avg and hc with avgA.
             var intervalTypes = new Dictionary<IntervalType, string>
                                     {
-                                        { IntervalType.m1, "min" },
-                                        { IntervalType.m15, "max" },
-                                        { IntervalType.measurement, "avg" },
-                                        { IntervalType.hc, "avgA" }
+                                        { IntervalType.RmsMin, "min" },
+                                        { IntervalType.RmsMax, "max" },
+                                        { IntervalType.RmsAvg, "avg" },
+                                        { IntervalType.RmsAvgAgg, "avgA" }
                                     };
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, inverterXpath, quantityType);
             List = builder.BuildChannels();

@@ -34,12 +34,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // With no Adta entry, only three channels can result.
             var intervals = new Dictionary<IntervalType, string>
             {
-                { IntervalType.Min, "min" },
-                { IntervalType.Max, "max" },
-                { IntervalType.Avg, "avg" }
+                { IntervalType.RmsMin, "min" },
+                { IntervalType.RmsMax, "max" },
+                { IntervalType.RmsAvg, "avg" }
             };
 
-            IPQMeasurementBuilder measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
+            IBuildMeasurements measBuilder = new PQConcreteMeasurementsBuilder(_navigator, intervals, xpath, qType);
 
             // Each Init overwrites List with the new channels.
             List = measBuilder.BuildChannels();

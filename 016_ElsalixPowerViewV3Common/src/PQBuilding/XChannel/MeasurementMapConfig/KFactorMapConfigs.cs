@@ -30,14 +30,14 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var subintervalTagDictionary = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, "min" },
-                {IntervalType.MAX, "max" },
-                {IntervalType.AVG, "rms" }
+                {IntervalType.RmsMin, "min" },
+                {IntervalType.RmsMax, "max" },
+                {IntervalType.RmsAvg, "rms" }
             };
 
             // The alternative average always reads rmsA, with no presence check or version check.
             // Records lacking that node leave this entry without a value.
-            subintervalTagDictionary.Add(IntervalType.AVG_ALTERNATIVE, "rmsA");
+            subintervalTagDictionary.Add(IntervalType.RmsAvgAgg, "rmsA");
 
             var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);
             List = pqConcreteMeasurementsBuilder.BuildChannels();

@@ -32,17 +32,17 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "rms" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "rms" }
                           };
 
             // Instrument 1 with firmware 2 or lower has the fast value read from "rms", so it
             // duplicates the aggregated value. Later files read "rmsA".
             if(_fileVersion.InstrumentId == 1 && _fileVersion.FirmwareId <= 2)
-                configs.Add(IntervalType.AGREGATED_FAST, "rms");
+                configs.Add(IntervalType.RmsAvgAgg, "rms");
             else
-                configs.Add(IntervalType.AGREGATED_FAST, "rmsA");
+                configs.Add(IntervalType.RmsAvgAgg, "rmsA");
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);
 

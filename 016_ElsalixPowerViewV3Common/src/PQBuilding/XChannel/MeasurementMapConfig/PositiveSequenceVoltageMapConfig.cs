@@ -30,10 +30,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The fast interval reads "rms", the same node as AGGREGATED, for every file version.
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "rms" },
-                              { IntervalType.AGREGATED_FAST, "rms" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "rms" },
+                              { IntervalType.RmsAvgAgg, "rms" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);

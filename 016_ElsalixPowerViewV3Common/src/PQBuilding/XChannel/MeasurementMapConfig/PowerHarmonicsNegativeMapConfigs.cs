@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Presentation.Helpers;
 using Elsalix.PowerView.V3.Common.Enumeration;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Xml;
@@ -42,10 +41,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             // Without this check, no channel is added for an interval the instrument does not
             // record.
-            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.Aggregate))
+            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.HarmAvg))
             {
                 var mp1 = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.Aggregate, info.Xpath)
+                    .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnitOrPercent(info.Xpath)
                     .Build();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.XPath;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Presentation.Helpers;
 using Elsalix.PowerView.V3.Common.Enumeration;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Xml;
@@ -43,10 +42,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             // When Aggregate is unsupported, no container is added and the record gives no
             // channel.
-            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.Aggregate))
+            if (_harmonicQuantityMask.IsIntervalSupported(IntervalType.HarmAvg))
             {
                 var mp1 = PQMeasurementBuilder.StartBuilding()
-                    .WithAttributeBasedInterval(IntervalType.Aggregate, info.Xpath)
+                    .WithAttributeBasedInterval(IntervalType.HarmAvg, info.Xpath)
                     .WithQuantityType(GetElementType().GetQuantityType())
                     .WithDefaultUnitOrPercent(info.Xpath)
                     .Build();

@@ -31,10 +31,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // identical values.
             var dictionary = new Dictionary<IntervalType, string>()
             {
-                {IntervalType.IntMin, "min"},
-                {IntervalType.IntMax, "max"},
-                {IntervalType.IntAvg, "avg"},
-                {IntervalType.IntAvg12, "avg"}
+                {IntervalType.RmsMin, "min"},
+                {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvg, "avg"},
+                {IntervalType.RmsAvgAgg, "avg"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, dictionary, concretePathPart,

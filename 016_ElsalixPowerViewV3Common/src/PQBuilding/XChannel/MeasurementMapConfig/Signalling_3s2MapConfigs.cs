@@ -32,8 +32,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // in the output.
             var dictionary = new Dictionary<IntervalType, string>()
             {
-                {IntervalType.IntAvgIn3S, "IN"},
-                {IntervalType.IntAvgOut3S, "OUT"}
+                {IntervalType.Avg3s, "IN"},
+                {IntervalType.CountPerDur90ONE3S, "OUT"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, dictionary, concretePathPart,

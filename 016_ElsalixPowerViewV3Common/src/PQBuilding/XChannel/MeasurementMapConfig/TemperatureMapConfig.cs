@@ -31,9 +31,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The aggregated value reads "avg" rather than "rms".
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "avg" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "avg" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 return;
 
             var aggregated = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AGGREGATED)
+                .WithIntervalType(IntervalType.RmsAvg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();

@@ -37,19 +37,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 _navigator.Compile(channelXpath + "/sym/u0/rms");
 
             var minMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.MIN)
+                .WithIntervalType(IntervalType.RmsMin)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var maxMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.MAX)
+                .WithIntervalType(IntervalType.RmsMax)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
 
             var standardMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AVG)
+                .WithIntervalType(IntervalType.RmsAvg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();
@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // No dedicated alternative node exists, so the alternative average reads the same rms
             // node as the standard average.
             var alternativeMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.AVG_ALTERNATIVE)
+                .WithIntervalType(IntervalType.RmsAvgAgg)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();

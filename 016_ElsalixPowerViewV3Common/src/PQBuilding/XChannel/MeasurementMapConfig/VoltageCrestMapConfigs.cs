@@ -32,10 +32,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // values.
             var configs = new Dictionary<IntervalType, string>
                           {
-                              { IntervalType.AGGREGATED_95_MIN, "min" },
-                              { IntervalType.AGGREGATED_95_MAX, "max" },
-                              { IntervalType.AGGREGATED, "avg" },
-                              { IntervalType.TREND, "avg" }
+                              { IntervalType.RmsMin, "min" },
+                              { IntervalType.RmsMax, "max" },
+                              { IntervalType.RmsAvg, "avg" },
+                              { IntervalType.RmsAvgAgg, "avg" }
                           };
 
             var aggregatedBuilder = new PQConcreteMeasurementsBuilder(_navigator, configs, mainXpath, quantityType);

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
                 // appended.
                 var compiled =_navigator.Compile(channelXpath);
                 var aggregated = PQMeasurementBuilder.StartBuilding()
-                                                        .WithIntervalType(IntervalType.AGGREGATED_PRIMARY)
+                                                        .WithIntervalType(IntervalType.HarmAvg)
                                                         .WithQuantityType(GetElementType().GetQuantityType())
                                                         .WithDefaultUnit()
                                                         .Build();
@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The interval and the unit are both derived from channelXpath, so the same class
             // yields different measurements for different harmonic paths.
             var aggregated95Measurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.AGGREGATED_95, channelXpath)
+                .WithAttributeBasedInterval(IntervalType.HarmMax, channelXpath)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
@@ -62,7 +62,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The rms node is paired with the harmonics fast interval, not with a plain aggregated
             // interval.
             var aggregatedDcmpMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.HARMONICS_AGGREGATED_FAST, channelXpath)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, channelXpath)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();

@@ -36,14 +36,14 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The interval is resolved from attributes on the channel node itself, not from a
             // child tag. The unit falls back to a default or percent based on that same node.
             var reportInterval = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.REPORT, channelXpath)
-                .WithQuantityType(QuantityType.VOLTAGE_INTERHARMONICS_RAW_PC)
+                .WithAttributeBasedInterval(IntervalType.HarmAvg, channelXpath)
+                .WithQuantityType(QuantityType.VoltageInterHarmonic)
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
 
             var triggeredReportInterval = PQMeasurementBuilder.StartBuilding()
-                .WithAttributeBasedInterval(IntervalType.TRIGGERED_REPORT, channelXpath)
-                .WithQuantityType(QuantityType.VOLTAGE_INTERHARMONICS_RAW_PC)
+                .WithAttributeBasedInterval(IntervalType.HarmAvgOn, channelXpath)
+                .WithQuantityType(QuantityType.VoltageInterHarmonic)
                 .WithDefaultUnitOrPercent(channelXpath)
                 .Build();
 

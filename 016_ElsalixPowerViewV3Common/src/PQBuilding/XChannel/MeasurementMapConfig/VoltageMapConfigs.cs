@@ -31,9 +31,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var subintervalTagDictionary = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, "min" },
-                {IntervalType.MAX, "max" },
-                {IntervalType.AVG, "rms" }
+                {IntervalType.RmsMin, "min" },
+                {IntervalType.RmsMax, "max" },
+                {IntervalType.RmsAvg, "rms" }
             };
 
             // This probe runs against the navigator's whole document. Records without an rmsA node
@@ -42,11 +42,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var rmsBackwardsCompatible = _navigator.Compile($"{baseXpath}rmsA");
             if (_navigator.SelectSingleNode(rmsBackwardsCompatible) != null)
             {
-                subintervalTagDictionary.Add(IntervalType.AVG_ALTERNATIVE, "rmsA");
+                subintervalTagDictionary.Add(IntervalType.RmsAvgAgg, "rmsA");
             }
             else
             {
-                subintervalTagDictionary.Add(IntervalType.AVG_ALTERNATIVE, "rms");
+                subintervalTagDictionary.Add(IntervalType.RmsAvgAgg, "rms");
             }
 
             var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);

@@ -31,8 +31,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var thdSubintervals = new Dictionary<IntervalType, string>
             {
-                {IntervalType.THD_SrsMAX, "max" },
-                {IntervalType.THD_SrsRMS, "rms" },
+                {IntervalType.THDabsMax, "max" },
+                {IntervalType.THDabsAvg, "rms" },
             };
 
             // List is assigned here first. The Pr block below must append with AddRange rather
@@ -45,8 +45,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var thdPrSubintervals = new Dictionary<IntervalType, string>
             {
-                {IntervalType.THD_PrcMAX, "max" },
-                {IntervalType.THD_PrcRMS, "rms" },
+                {IntervalType.THDpercMax, "max" },
+                {IntervalType.THDpercAvg, "rms" },
             };
 
             pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, thdPrSubintervals, thdPrXmlPath, quantityType);

@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
         }
         protected override GeneralRecordXmlElementType GetElementType()
         {
-            return GeneralRecordXmlElementType.VoltageUnsymetryNegative;
+            return GeneralRecordXmlElementType.VoltageAsymmetryNegative;
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var xmlAvgPath = _navigator.Compile(channelXpath + "/sym/um/rms");
 
             var pqMeasure1Sec = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.IntervalOne)
+                .WithIntervalType(IntervalType.Interval)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit().Build();
 

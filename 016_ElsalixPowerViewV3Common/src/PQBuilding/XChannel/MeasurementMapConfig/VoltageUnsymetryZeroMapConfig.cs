@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
         }
         protected override GeneralRecordXmlElementType GetElementType()
         {
-            return GeneralRecordXmlElementType.VoltageUnsymetryZero;
+            return GeneralRecordXmlElementType.VoltageAsymmetryZero;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var xmlAvgPath = _navigator.Compile(channelXpath + "/sym/u0/rms");
 
             var pqMeasure1Sec = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.IntervalOne)
+                .WithIntervalType(IntervalType.Interval)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit().Build();
 

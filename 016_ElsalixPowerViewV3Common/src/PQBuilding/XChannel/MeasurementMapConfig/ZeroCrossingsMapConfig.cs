@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var xPathExpression = _navigator.Compile(channelXpath + "/zero_crossings/ZCnum");
 
             var pqMeasurement = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.IntAvg3S)
+                .WithIntervalType(IntervalType.Avg3s)
                 .WithQuantityType(GetElementType().GetQuantityType())
                 .WithDefaultUnit()
                 .Build();

@@ -39,9 +39,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             var subintervalTagDictionary = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, "min" },
-                {IntervalType.MAX, "max" },
-                {IntervalType.AVG, "rms" }
+                {IntervalType.RmsMin, "min" },
+                {IntervalType.RmsMax, "max" },
+                {IntervalType.RmsAvg, "rms" }
             };
 
             // This is correction for backwards compatibility needed when supporting older firmware versions for A8
@@ -51,11 +51,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             {
                 // Only instrument id 1 with firmware id 2 or lower takes this branch. Every other
                 // combination, including other instruments, reads rmsA.
-                subintervalTagDictionary.Add(IntervalType.AVG_ALTERNATIVE, "rms");
+                subintervalTagDictionary.Add(IntervalType.RmsAvgAgg, "rms");
             }
             else
             {
-                subintervalTagDictionary.Add(IntervalType.AVG_ALTERNATIVE, "rmsA");
+                subintervalTagDictionary.Add(IntervalType.RmsAvgAgg, "rmsA");
             }
 
             var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);

@@ -33,10 +33,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // node. No version check applies, unlike the zero sequence current config.
             var subintervalTagDictionary = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, "min" },
-                {IntervalType.MAX, "max" },
-                {IntervalType.AVG, "rms" },
-                {IntervalType.AVG_ALTERNATIVE, "rms" }
+                {IntervalType.RmsMin, "min" },
+                {IntervalType.RmsMax, "max" },
+                {IntervalType.RmsAvg, "rms" },
+                {IntervalType.RmsAvgAgg, "rms" }
             };
 
             var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);

@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Reporting.Common
                         ActualInstrumentUsed = rec.PQRecordProperties.ActualInstrumentUsed,
                         ActualStartTime = time.First().Time.AddSeconds(-rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration),
                         ActualStopTime = time.Last().Time,
-                        NumberOfIntervals = (ulong) times.Length
+                        NumberOfIntervals = (int)times.Length
                     },
                     PQTimeAxis = new PQTimeAxis(times),
                     PQRecord = { PQVoltageQualityData = rec.PQRecord.PQVoltageQualityData.GetUniqueDeepCopy() }
@@ -183,7 +183,7 @@ namespace Elsalix.PowerView.Reporting.Common
             {
                 return newRecord;
             }
-            var timeAxis = new PQTimeAxis { ActualDateTime = times, NumberOfSamples = (ulong)times.Length, QuantityType = QuantityType.Time, Unit = Unit.s, Representation = Representation.RMS };
+            var timeAxis = new PQTimeAxis { ActualDateTime = times, NumberOfSamples = (int)times.Length, QuantityType = QuantityType.DateTime, Unit = Unit.Seconds, Representation = Representation.ActualValues };
             newRecord.PQTimeAxis = timeAxis;
 
             // As when splitting, the start lies one new interval before the first aggregated
@@ -191,7 +191,7 @@ namespace Elsalix.PowerView.Reporting.Common
             newRecord.PQRecordProperties.RepairActualStartTime((times.First() - aggregationSpan));
             newRecord.PQRecordProperties.ActualStopTime = times.Last();
             newRecord.PQRecord.Flags = ria.GetFlags(record.PQRecord.Flags);
-            newRecord.PQRecordProperties.NumberOfIntervals = (ulong)times.Length;
+            newRecord.PQRecordProperties.NumberOfIntervals = (int)times.Length;
             
             var channels = _applicableChannels.GetApplicableChannels(record);
             var finalChannels = new ConcurrentQueue<PQChannel>();

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             // One Average entry with an empty name, since the path already names the energy node.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Average, ""}
+                {IntervalType.RmsAvg, ""}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             // EPp node.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Average, ""}
+                {IntervalType.RmsAvg, ""}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             // has no trailing slash.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Average, ""}
+                {IntervalType.RmsAvg, ""}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             // Only Average is mapped, with an empty name.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Average, ""}
+                {IntervalType.RmsAvg, ""}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

@@ -31,8 +31,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
 
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Minimum, "min"}, {IntervalType.Maximum, "max"},
-                {IntervalType.Average, "avg"}, {IntervalType.AverageAggregated, "avgA"}
+                {IntervalType.RmsMin, "min"}, {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvg, "avg"}, {IntervalType.RmsAvgAgg, "avgA"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

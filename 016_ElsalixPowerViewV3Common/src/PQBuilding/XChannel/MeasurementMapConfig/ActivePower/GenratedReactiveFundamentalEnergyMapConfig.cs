@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             var measurementsXpath = channelXpath + "/ENERGY/EQm";
             var daIntervalMap = new Dictionary<IntervalType, string>
             {
-                {IntervalType.AVG, string.Empty},
+                {IntervalType.RmsAvg, string.Empty},
             };
 
             var measurements = new PQConcreteMeasurementsBuilder(_navigator, daIntervalMap, measurementsXpath, qType);

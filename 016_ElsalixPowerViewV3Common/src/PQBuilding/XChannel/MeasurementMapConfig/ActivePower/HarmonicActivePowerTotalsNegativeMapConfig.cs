@@ -31,8 +31,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             // is built for this quantity.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
-                {IntervalType.Minimum, "min"}, {IntervalType.Maximum, "max"},
-                {IntervalType.Average, "avg"}
+                {IntervalType.RmsMin, "min"}, {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvg, "avg"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);

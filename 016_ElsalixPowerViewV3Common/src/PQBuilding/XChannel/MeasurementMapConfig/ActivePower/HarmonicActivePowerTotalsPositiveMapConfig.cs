@@ -32,10 +32,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             var measurementsXpath = channelXpath + "/pt/HARMONIC/" + GetElementType().DisplayName + "/";
             var daIntervalMap = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, @"min"},
-                {IntervalType.MAX, @"max"},
-                {IntervalType.AVG, @"avg"},
-                {IntervalType.AVG_ARITHMETIC, @"avgA"},
+                {IntervalType.RmsMin, @"min"},
+                {IntervalType.RmsMax, @"max"},
+                {IntervalType.RmsAvg, @"avg"},
+                {IntervalType.RmsAvgAgg, @"avgA"},
             };
 
             var measurements = new PQConcreteMeasurementsBuilder(_navigator, daIntervalMap, measurementsXpath, qType);

@@ -31,10 +31,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.H
 
             var subintervalTagDictionary = new Dictionary<IntervalType, string>
             {
-                {IntervalType.MIN, "min" },
-                {IntervalType.MAX, "max" },
-                {IntervalType.AVG, "avg" },
-                {IntervalType.AVG_ALTERNATIVE, "avgA" }
+                {IntervalType.RmsMin, "min" },
+                {IntervalType.RmsMax, "max" },
+                {IntervalType.RmsAvg, "avg" },
+                {IntervalType.RmsAvgAgg, "avgA" }
             };
 
             var pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, subintervalTagDictionary, baseXpath, quantityType);

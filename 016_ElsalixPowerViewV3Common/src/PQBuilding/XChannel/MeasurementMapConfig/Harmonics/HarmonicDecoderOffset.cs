@@ -12,11 +12,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.H
         {
             switch (qType)
             {
-                case QuantityType.VOLTAGE:
+                case QuantityType.Voltage:
                     return new VoltageHarmonicOffset();
-                case QuantityType.CURRENT:
+                case QuantityType.Current:
                     return new CurrentHarmonicOffset();
-                case QuantityType.POWER_W:
+                case QuantityType.ActivePower:
                     return new PowerHarmonicOffset();
                 default:
                     // Any other quantity type throws, so a new harmonic quantity must be given a

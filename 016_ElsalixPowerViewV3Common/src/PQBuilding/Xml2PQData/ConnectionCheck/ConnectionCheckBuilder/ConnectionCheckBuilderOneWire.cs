@@ -15,12 +15,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
         {
                 // Index 1 marks the single phase. The other phase fields are not read, so they may
                 // be absent.
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_UV, 1, Int32.Parse(check.Ua));
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_I, 1, Int32.Parse(check.Ia));
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_ANGLE, 1, Int32.Parse(check.PhA));
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_FREQUENCY, Int32.Parse(check.freq));
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.POWER_I_SEQ_COLOR, Int32.Parse(check.IseqColor));
-                yield return new ConnectionCheckValue(ConnectionCheckEnum.MEASURE_RESULTS, Int32.Parse(check.results));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 1, Int32.Parse(check.Ua));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 1, Int32.Parse(check.Ia));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 1, Int32.Parse(check.PhA));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.CurrentColor, Int32.Parse(check.IseqColor));
+                yield return new ConnectionCheckValue(ConnectionCheckEnum.Result, Int32.Parse(check.results));
         }
     }
 }

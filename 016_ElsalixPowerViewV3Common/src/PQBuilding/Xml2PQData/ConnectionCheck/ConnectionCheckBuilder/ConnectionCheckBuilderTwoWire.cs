@@ -12,15 +12,15 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
         /// </summary>
         public IEnumerable<ConnectionCheckValue> Build(ProjectUIF_RESULTSCONNECTION_CHECK check)
         {
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_UV, 1, Int32.Parse(check.Ua));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_UV, 2, Int32.Parse(check.Ub));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_I, 1, Int32.Parse(check.Ia));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_I, 2, Int32.Parse(check.Ib));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_ANGLE, 1, Int32.Parse(check.PhA));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_ANGLE, 2, Int32.Parse(check.Phb));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEAS_FREQUENCY, Int32.Parse(check.freq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.POWER_I_SEQ_COLOR, Int32.Parse(check.IseqColor));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.MEASURE_RESULTS, Int32.Parse(check.results));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 1, Int32.Parse(check.Ua));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Voltage, 2, Int32.Parse(check.Ub));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 1, Int32.Parse(check.Ia));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 2, Int32.Parse(check.Ib));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 1, Int32.Parse(check.PhA));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 2, Int32.Parse(check.Phb));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.CurrentColor, Int32.Parse(check.IseqColor));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Result, Int32.Parse(check.results));
         }
     }
 }

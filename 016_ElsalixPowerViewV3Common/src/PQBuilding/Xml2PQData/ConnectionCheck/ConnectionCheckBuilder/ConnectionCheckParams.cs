@@ -43,13 +43,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
                     case PhaseWiring.ThreeWire:
                     // DCSingle shares the three-wire builder, so it needs all three phases present
                     // in the data.
-                    case PhaseWiring.DCSingle:
+                    case PhaseWiring.DC:
                         builder = new ConnectionCheckBuilderThreeWire();
                         break;
-                    case PhaseWiring.OneWireInverter:
+                    case PhaseWiring.Inverter1W:
                         builder = new ConnectionCheckBuilderOneWireInverter();
                         break;
-                    case PhaseWiring.ThreeWireInverter:
+                    case PhaseWiring.Inverter3W:
                         builder = new ConnectionCheckBuilderThreeWireInverter();
                         break;
                     default:

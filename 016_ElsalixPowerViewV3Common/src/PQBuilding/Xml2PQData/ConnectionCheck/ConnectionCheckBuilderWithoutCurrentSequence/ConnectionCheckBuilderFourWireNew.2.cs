@@ -30,8 +30,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
 
             // Frequency, rotation and result carry no phase number.
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.Rotation, Int32.Parse(check.Useq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.Results, Int32.Parse(check.results));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.VoltageSequence, Int32.Parse(check.Useq));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Result, Int32.Parse(check.results));
         }
     }
 

@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Current, 3, Int32.Parse(check.Ic));
 
             // The inverter value uses 10 as its index rather than a phase number 1 to 3.
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.CurrentInverter, 10, Int32.Parse(check.Pinv));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Power, 10, Int32.Parse(check.Pinv));
 
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 1, Int32.Parse(check.PhA));
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 2, Int32.Parse(check.Phb));
@@ -32,8 +32,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
 
             // Frequency, rotation and result have no phase index.
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.Rotation, Int32.Parse(check.Useq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.Results, Int32.Parse(check.results));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.VoltageSequence, Int32.Parse(check.Useq));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Result, Int32.Parse(check.results));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Phase, 2, Int32.Parse(check.Phb));
 
             yield return new ConnectionCheckValue(ConnectionCheckEnum.Frequency, Int32.Parse(check.freq));
-            yield return new ConnectionCheckValue(ConnectionCheckEnum.Results, Int32.Parse(check.results));
+            yield return new ConnectionCheckValue(ConnectionCheckEnum.Result, Int32.Parse(check.results));
         }
     }
 

@@ -37,25 +37,25 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
             IConnectionCheckBuilder builder;
             switch (_wiring)
             {
-                case PhaseWiring.OneWiring:
+                case PhaseWiring.OneWire:
                     builder = new ConnectionCheckBuilderOneWireNew();
                     break;
-                case PhaseWiring.TwoWiring:
+                case PhaseWiring.TwoWire:
                     builder = new ConnectionCheckBuilderTwoWireNew();
                     break;
-                case PhaseWiring.FourWiring:
+                case PhaseWiring.FourWire:
                     builder = new ConnectionCheckBuilderFourWireNew();
                     break;
-                case PhaseWiring.ThreeWiring:
+                case PhaseWiring.ThreeWire:
                 // Both three-wire variants share one builder, so they produce the same set of
                 // values.
-                case PhaseWiring.ThreeBWiring:
+                case PhaseWiring.Aron:
                     builder = new ConnectionCheckBuilderThreeWireNew();
                     break;
-                case PhaseWiring.OneInverterWiring:
+                case PhaseWiring.Inverter1W:
                     builder = new ConnectionCheckBuilderOneWireInverterNew();
                     break;
-                case PhaseWiring.ThreeInverterWiring:
+                case PhaseWiring.Inverter3W:
                     builder = new ConnectionCheckBuilderThreeWireInverterNew();
                     break;
                 default:

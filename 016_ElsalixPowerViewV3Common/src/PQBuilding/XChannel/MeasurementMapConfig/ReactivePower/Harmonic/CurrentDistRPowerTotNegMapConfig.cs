@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Enumeration;
+
+namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.ReactivePower.Harmonic
+{
+    /// <summary>
+    /// Maps the totals current distortion reactive power, negative direction: min, max, average and aggregated average.
+    /// </summary>
+    public class CurrentDistRPowerTotNegMapConfig : BaseMapConfigs
+    {
+        private readonly XPathNavigator _navigator;
+
+        public CurrentDistRPowerTotNegMapConfig(XPathNavigator navigator)
+        {
+            _navigator = navigator;
+        }
+
+        protected override GeneralRecordXmlElementType GetElementType() => GeneralRecordXmlElementType.CurrentDistortionReactivePowerNegative;
+
+        protected override void Init(string channelXpath)
+        {
+            var measXpath = channelXpath + "/pt/HARMONIC/DeI/";
+            var intervalTypes = new Dictionary<IntervalType, string>
+            {
+                {IntervalType.RmsMin, "min"}, {IntervalType.RmsMax, "max"},
+                {IntervalType.RmsAvg, "avg"}, {IntervalType.RmsAvgAgg, "avgA"}
+            };
+
+            var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, GetElementType().GetQuantityType());
+            List = builder.BuildChannels();
+        }
+    }
+}

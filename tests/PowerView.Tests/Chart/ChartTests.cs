@@ -1,0 +1,258 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using DravoTec.WinForms;
+using DravoTec.WinForms.Internal;
+using Xunit;
+
+namespace PowerView.Tests.ChartLibrary
+{
+    /// <summary>
+    /// The chart library (part 001): charts built from data, laid out and painted, its file
+    /// formats and its commands. Every test starts behind the licence check: a licence string is
+    /// set before the first chart is created.
+    /// </summary>
+    public class ChartTests
+    {
+        static ChartTests()
+        {
+            DravoTec.WinForms.Chart.SetLicenseString("test");
+        }
+
+        static DravoTec.WinForms.Chart NewChart(Gallery gallery)
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 2;
+            chart.Data.Points = 5;
+            for (int s = 0; s < 2; s++)
+                for (int p = 0; p < 5; p++)
+                    chart.Data[s, p] = (s + 1) * p * 1.5;
+            chart.Gallery = gallery;
+            return chart;
+        }
+
+        /// <summary>Hosts the chart in a shown form, so the frame lays out its bars and the plot.</summary>
+        static Form Show(DravoTec.WinForms.Chart chart)
+        {
+            var form = new Form { ClientSize = new Size(500, 350) };
+            chart.Dock = DockStyle.Fill;
+            form.Controls.Add(chart);
+            form.Show();
+            Application.DoEvents();
+            chart.Refresh();
+            return form;
+        }
+
+        static Rectangle PlotArea(DravoTec.WinForms.Chart chart)
+        {
+            return chart.renderContext.m_rcChart;
+        }
+
+        [Theory]
+        [InlineData(Gallery.Lines)]
+        [InlineData(Gallery.Bar)]
+        public void ChartFromDataScalesItsAxesAndLaysOutPlotAndLegend(Gallery gallery)
+        {
+            var chart = NewChart(gallery);
+            using (Show(chart))
+            {
+                Assert.Equal(0, chart.AxisY.Min);
+                Assert.True(chart.AxisY.Max >= 12);
+                Rectangle plot = PlotArea(chart);
+                Assert.False(plot.IsEmpty);
+                // Values grow upwards inside the plot area.
+                Assert.Equal(plot.Bottom, chart.AxisY.ValueToPixel(chart.AxisY.Min));
+                Assert.True(chart.AxisY.ValueToPixel(12) < chart.AxisY.ValueToPixel(6));
+                Assert.True(chart.AxisY.ValueToPixel(12) >= plot.Top);
+                Assert.Equal(plot, chart.Panes[0].GetInnerRectangle(chart.renderContext));
+
+                // The legend is docked below the drawing surface and takes its room from it.
+                Control legend = (Control)((IDockableBar)chart.LegendBox).Control;
+                Control surface = chart.DrawWindow;
+                Assert.True(legend.Visible);
+                Assert.True(legend.Top >= surface.Bottom);
+                Assert.True(surface.Height < chart.ClientSize.Height);
+            }
+        }
+
+        [Fact]
+        public void PanesShareThePlotAreaByProportion()
+        {
+            var chart = NewChart(Gallery.Lines);
+            var lower = new Pane();
+            chart.Panes.Add(lower);
+            chart.Series[1].AxisY = lower.Axes[0];
+            using (Show(chart))
+            {
+                Rectangle top = chart.Panes[0].GetInnerRectangle(chart.renderContext);
+                Rectangle bottom = lower.GetInnerRectangle(chart.renderContext);
+                Assert.True(top.Bottom <= bottom.Top);
+                Assert.InRange(top.Height - bottom.Height, -2, 2);
+                // Each pane's axis maps its own range onto its own rectangle.
+                Assert.Equal(top.Bottom, chart.AxisY.ValueToPixel(chart.AxisY.Min));
+                Assert.Equal(bottom.Bottom, lower.Axes[0].ValueToPixel(lower.Axes[0].Min));
+                Assert.Equal(12, lower.Axes[0].Max, 0);
+            }
+        }
+
+        [Fact]
+        public void WithoutAValidLicenceThePlotShowsTheLicenceMessage()
+        {
+            var chart = NewChart(Gallery.Lines);
+            Assert.True(chart.HasLicenseError);
+            string code;
+            Assert.Equal("LicError", chart.CheckLicenseStatus(out code));
+
+            chart.Size = new Size(300, 200);
+            using (var png = new MemoryStream())
+            {
+                chart.Export(FileFormat.Bitmap, png);
+                png.Position = 0;
+                using (var bitmap = new Bitmap(png))
+                    Assert.Equal(new Size(300, 200), bitmap.Size);
+            }
+        }
+
+        [Fact]
+        public void BehindAValidLicenceStateBarsArePaintedUpToTheirValues()
+        {
+            var chart = NewChart(Gallery.Bar);
+            chart.Size = new Size(400, 300);
+            LicenseFlags requested = chart.License.RequestedFlags;
+            chart.License.RequestedFlags = 0;
+            try
+            {
+                using (var bitmap = chart.CreateBitmap(null))
+                {
+                    Color second = chart.GetPaletteColor(1);
+                    int top = int.MaxValue;
+                    for (int y = 0; y < bitmap.Height; y++)
+                        for (int x = 0; x < bitmap.Width; x++)
+                            if (bitmap.GetPixel(x, y).ToArgb() == second.ToArgb())
+                                top = Math.Min(top, y);
+                    // The second series' highest bar (12) reaches the pixel its axis gives 12.
+                    Assert.InRange(top, chart.AxisY.ValueToPixel(12) - 1, chart.AxisY.ValueToPixel(12) + 2);
+                }
+            }
+            finally
+            {
+                chart.License.RequestedFlags = requested;
+            }
+        }
+
+        [Theory]
+        [InlineData(FileFormat.Xml, Gallery.Lines)]
+        [InlineData(FileFormat.Xml, Gallery.Bar)]
+        [InlineData(FileFormat.Binary, Gallery.Bar)]
+        public void ExportAndImportGiveBackTheSameChart(FileFormat format, Gallery gallery)
+        {
+            var chart = NewChart(gallery);
+            chart.Data[1, 3] = -2.25;
+            chart.Panes.Add(new Pane());
+            var stream = new MemoryStream();
+            chart.Export(format, stream);
+
+            var copy = new DravoTec.WinForms.Chart();
+            stream.Position = 0;
+            copy.Import(format, stream);
+            Assert.Equal(gallery, copy.Gallery);
+            Assert.Equal(2, copy.Panes.Count);
+            Assert.Same(copy.Panes[0], copy.AxisY.Pane);
+            Assert.Equal(2, copy.Data.Series);
+            Assert.Equal(5, copy.Data.Points);
+            for (int s = 0; s < 2; s++)
+                for (int p = 0; p < 5; p++)
+                    Assert.Equal(chart.Data[s, p], copy.Data[s, p]);
+        }
+
+        [Fact]
+        public void TextExportWritesATabSeparatedLinePerPoint()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.AxisY.LabelsFormat.Decimals = 1;
+            var stream = new MemoryStream();
+            chart.Export(FileFormat.Text, stream);
+            string[] lines = Encoding.Unicode.GetString(stream.ToArray()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            // A header line with the series titles, then one line per point in the axis' format.
+            Assert.Equal(6, lines.Length);
+            Assert.Equal(2, lines[0].Split('\t').Length);
+            Assert.Equal(new[] { "4.5", "9.0" }, Array.ConvertAll(lines[4].Split('\t'), v => v.Trim()));
+        }
+
+        [Fact]
+        public void DataGridTakesAHeaderRowAndARowPerSeriesAndDrawsTheValues()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.DataGrid.Visible = true;
+            using (Show(chart))
+            {
+                Control grid = (Control)((IDockableBar)chart.DataGrid).Control;
+                Control surface = chart.DrawWindow;
+                int rowHeight = chart.DataGrid.Font.Height + ScaleInfoBase.LogicalToScreen(4);
+                Assert.InRange(grid.Height, 3 * rowHeight, 3 * rowHeight + 12);
+                Assert.True(grid.Top >= surface.Bottom);
+                using (var bitmap = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                    int dark = 0;
+                    for (int y = 0; y < bitmap.Height; y++)
+                        for (int x = 0; x < bitmap.Width; x++)
+                            if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
+                                dark++;
+                    Assert.True(dark > 50);
+                }
+            }
+        }
+
+        [Fact]
+        public void PropertiesDialogLaysOutItsThreePagesFromTheLayoutResources()
+        {
+            var chart = NewChart(Gallery.Bar);
+            using (Show(chart))
+            using (var dialog = new DravoTec.WinForms.Internal.UI.SettingsDialog(chart, null, chart.DrawWindow,
+                chart.LoadResourceSet("UI.PropertyFrame", typeof(DravoTec.WinForms.Internal.UI.ResourceSetOptimized)), 0))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                TabControl tabs = (TabControl)dialog.Controls["tabPages"];
+                Assert.Equal(3, tabs.TabPages.Count);
+                Assert.Equal("OK", dialog.Controls["btnOk"].Text);
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    foreach (Control group in page.Controls)
+                    {
+                        if (!(group is GroupBox))
+                            continue;
+                        Assert.False(string.IsNullOrEmpty(group.Text), page.Text + "." + group.Name);
+                        Assert.True(group.Bottom <= page.ClientSize.Height && group.Right <= page.ClientSize.Width, page.Text + "." + group.Name);
+                    }
+                }
+                dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void ToolbarCommandsToggleTheLegendAndTheDataGrid()
+        {
+            var chart = NewChart(Gallery.Lines);
+            DravoTec.WinForms.ToolBar toolBar = chart.ToolBar;
+            Assert.True(toolBar.FindCommand(CommandId.Gallery) >= 0);
+            Assert.True(toolBar.FindCommand(CommandId.LegendBox) >= 0);
+
+            ICommandCollection commands = chart.Commands;
+            Assert.True(chart.LegendBox.Visible);
+            commands.OnCommandEvent(new CommandsEventArgs((int)CommandId.LegendBox, 0));
+            Assert.False(chart.LegendBox.Visible);
+
+            Assert.False(chart.DataGrid.Visible);
+            commands.OnCommandEvent(new CommandsEventArgs((int)CommandId.DataGrid, 0));
+            Assert.True(chart.DataGrid.Visible);
+
+            // The gallery selector's items are the gallery commands.
+            commands.OnCommandEvent(new CommandsEventArgs((int)CommandId.Gallery, 29481 + (int)Gallery.Bar - 1) { nNotify = CommandEventNotify.DefaultResponse });
+            Assert.Equal(Gallery.Bar, chart.Gallery);
+        }
+    }
+}
