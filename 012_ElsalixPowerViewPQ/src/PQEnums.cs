@@ -107,11 +107,12 @@ namespace Elsalix.PowerView.PQ
         Interval10Min = 1L << 54,
         Interval2Hours = 1L << 55,
         Interval10Hours = 1L << 56,
+        Interval1Sec = 1L << 57,
 
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1L << 57) - 1,
+        All = (1L << 58) - 1,
     }
 
     [Serializable]
@@ -251,6 +252,18 @@ namespace Elsalix.PowerView.PQ
         PowerSimulator,
         PowerSimulatorCalibrator,
         POWER_QUALITY_ANALYSER_EX,
+        C_80_MINA,
+        Console,
+        Hand,
+        Tablet,
+        ManufacturingTest,
+        ElectricalMeter,
+        Transient,
+        MI2291X24,
+        MI2392X2,
+        MI2392X4,
+        MI3292X2,
+        MI3292X4,
     }
 
     /// <summary>
@@ -468,5 +481,6 @@ namespace Elsalix.PowerView.PQ
         Valvatec3Phase,
         Eco,
         Null,
+        USA,
     }
 }

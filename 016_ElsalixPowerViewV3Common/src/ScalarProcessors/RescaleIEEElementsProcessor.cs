@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors
 
       // The filtered sequence is lazy, so this search and the loop below both run the filters
       // again.
-      ScalarValue voltScalar = scalarValues.FirstOrDefault(s => s.QuantityInfo.QuantityType == QuantityType.Volt);
+      ScalarValue voltScalar = scalarValues.FirstOrDefault(s => s.QuantityInfo.QuantityType == QuantityType.Voltage);
 
       // Without a voltage scalar there is no target prefix, so nothing is changed.
       if (voltScalar == null)
@@ -35,13 +35,13 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors
 
     public static IEnumerable<ScalarValue> GetSuitableScalars(IEnumerable<ScalarValue> scalarValues)
     {
-      scalarValues = scalarValues.Where(s => s.QuantityInfo.QuantityType.IsTypeInIEEETable());
+      scalarValues = scalarValues.Where(s => MeterTabUtils.IsTypeInIEEETable(s.QuantityInfo.QuantityType));
 
       // Unitless values and durations are left out because they are not rescaled.
       scalarValues = scalarValues
-        .Where(s => s.UnitInfo.Unit != Unit.NONE)
-        .Where(s => s.UnitInfo.Unit != Unit.DURATIONINSEC)
-        .Where(s => s.UnitInfo.Unit != Unit.DURATIONINMINUTES);
+        .Where(s => s.UnitInfo.Unit != Unit.None)
+        .Where(s => s.UnitInfo.Unit != Unit.Seconds)
+        .Where(s => s.UnitInfo.Unit != Unit.Minutes);
 
       return scalarValues;
     }

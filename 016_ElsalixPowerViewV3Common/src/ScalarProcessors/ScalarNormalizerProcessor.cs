@@ -35,9 +35,9 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors
     private static IEnumerable<IGrouping<QuantityType, ScalarValue>> GetMixedPrefixScalarsGroups(IEnumerable<ScalarValue> scalarValues)
     {
       return scalarValues
-        .Where(s => s.UnitInfo.Unit != Unit.NONE)
-        .Where(s => s.UnitInfo.Unit != Unit.DURATIONINSEC)
-        .Where(s => s.UnitInfo.Unit != Unit.DURATIONINMINUTES)
+        .Where(s => s.UnitInfo.Unit != Unit.None)
+        .Where(s => s.UnitInfo.Unit != Unit.Seconds)
+        .Where(s => s.UnitInfo.Unit != Unit.Minutes)
         .GroupBy(p => p.QuantityInfo.QuantityType)
         .Where(dictionary => !dictionary.All(scalar => scalar.UnitInfo.UnitPrefix == dictionary.First().UnitInfo.UnitPrefix));
     }

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.V3.Common.Utils
                 case QuantityType.EnergyNonActive:
                 case QuantityType.VoltageHarmonicImbalance:
                 case QuantityType.VoltageTHD:
-                case QuantityType.CurrentTdd:
+                case QuantityType.CurrentTDD:
                 case QuantityType.CurrentHarmonicImbalance:
                 case QuantityType.CurrentThdOfNeutral:
                 case QuantityType.VoltageHiThd:

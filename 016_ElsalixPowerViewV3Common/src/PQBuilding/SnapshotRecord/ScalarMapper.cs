@@ -41,12 +41,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 		{
 			// The unit is the default for the quantity type active at the time of the call, not at
 			// construction.
-			return Map( phaseType, phaseNumber, new UnitInfo( _currentType.GetDefaultUnit() ), value );
+			return Map( phaseType, phaseNumber, new UnitInfo( PQConversion.GetDefaultUnit(_currentType) ), value );
 		}
 
 		public ScalarMapper Map( PhaseType phaseType, int phaseNumber, string value )
 		{
-			return Map( phaseType, phaseNumber, new UnitInfo( _currentType.GetDefaultUnit() ), value );
+			return Map( phaseType, phaseNumber, new UnitInfo( PQConversion.GetDefaultUnit(_currentType) ), value );
 		}
 
 		public ScalarMapper Map( PhaseType phaseType, int phaseNumber, UnitInfo unitInfo, Func<ProjectUIF_RESULTS, string> value )

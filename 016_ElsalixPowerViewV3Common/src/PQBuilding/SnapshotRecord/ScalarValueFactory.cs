@@ -79,59 +79,59 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             }
 
             _mapperScalar
-                .Set(QuantityType.EffectiveApparentPowerSe)
+                .Set(QuantityType.ApparentPowerEffective)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.S)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.S)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.S)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Se)
-                .Set(QuantityType.ApparentPowerfundS)
+                .Set(QuantityType.FundamentalApparentPower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Sfund)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Sfund)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Sfund)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SpFund)
-                .Set(QuantityType.ApparentPowerBalanceSunf)
+                .Set(QuantityType.UnbalancedFundamentalApparentPower)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SfundU)
-                .Set(QuantityType.ReactivePowerfundQ)
+                .Set(QuantityType.FundamentalReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Qfund)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Qfund)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Qfund)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.QpFund)
-                .Set(QuantityType.NonFundamentalApparentPowerN)
+                .Set(QuantityType.ApparentReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Sn)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Sn)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Sn)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SeN)
-                .Set(QuantityType.DisplacementPowerDI)
+                .Set(QuantityType.CurrentDistortionReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Di)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Di)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Di)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.DeI)
-                .Set(QuantityType.DeformationPowerDV)
+                .Set(QuantityType.VoltageDistortionReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Dv)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Dv)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Dv)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.DeV)
-                .Set(QuantityType.SignedPowerSH)
+                .Set(QuantityType.ApparentHarmonicPower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Sh)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Sh)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Sh)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SeH)
-                .Set(QuantityType.SignedHarmonicPowerPH)
+                .Set(QuantityType.HarmonicActivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Ph)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Ph)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Ph)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Ph)
-                .Set(QuantityType.SignedHarmonicPowerDH)
+                .Set(QuantityType.HarmonicDistortionReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Dh)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Dh)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Dh)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.DeH)
-                .Set(QuantityType.PowerFactorPF)
+                .Set(QuantityType.PowerFactor)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.PF.value)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.PF.value)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.PF.value)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFe.value)
-                .Set(QuantityType.DisplacementPowerFactorDPF)
+                .Set(QuantityType.DisplacementFactor)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.DPF.value)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.DPF.value)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.DPF.value)
@@ -146,7 +146,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                  _wiring == PhaseWiring.DC))
             {
                 _mapperScalar
-                    .Set(QuantityType.Pfundamental)
+                    .Set(QuantityType.FundamentalActivePower)
                     .Map(PhaseType.Phase, 1, s => s.L12.POWER_ENERGY.Pfund)
                     .Map(PhaseType.Phase, 2, s => s.L23.POWER_ENERGY.Pfund)
                     .Map(PhaseType.Phase, 3, s => s.L31.POWER_ENERGY.Pfund)
@@ -155,7 +155,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             else
             {
                 _mapperScalar
-                    .Set(QuantityType.Pfundamental)
+                    .Set(QuantityType.FundamentalActivePower)
                     .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Pfund)
                     .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Pfund)
                     .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Pfund)
@@ -163,39 +163,39 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             }
 
             _mapperScalar
-                .Set(QuantityType.PowerLevelLevel)
+                .Set(QuantityType.HarmonicPollution)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.HP)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.HP)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.HP)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.HP)
-                .Set(QuantityType.LevelUfund)
+                .Set(QuantityType.LoadUnbalance)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.LUfund)
-                .Set(QuantityType.PositiveEnergyP)
+                .Set(QuantityType.ActiveEnergyPositive)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Ep_p)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Ep_p)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Ep_p)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Ep_p)
-                .Set(QuantityType.NegativeEnergyP)
+                .Set(QuantityType.ActiveEnergyNegative)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Ep_m)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Ep_m)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Ep_m)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Ep_m)
-                .Set(QuantityType.PositiveEnergyQ)
+                .Set(QuantityType.FundamentalReactiveEnergyPositive)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Eq_p)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Eq_p)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Eq_p)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Eq_p)
-                .Set(QuantityType.NegativeEnergyQ)
+                .Set(QuantityType.FundamentalReactiveEnergyNegative)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Eq_m)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Eq_m)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Eq_m)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Eq_m)
-                .Set(QuantityType.NetEnergyPF)
+                .Set(QuantityType.PowerFactorVector)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.PF.value)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.PF.value)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.PF.value)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFv.value)
-                .Set(QuantityType.NetEnergyQ)
+                .Set(QuantityType.DisplacementFactorEffective)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.DPF.value)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.DPF.value)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.DPF.value)
@@ -215,7 +215,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, new UnitInfo(Unit.Percent), s => s.L12.THD_U_PR)
                 .Map(PhaseType.Phase, 2, new UnitInfo(Unit.Percent), s => s.L23.THD_U_PR)
                 .Map(PhaseType.Phase, 3, new UnitInfo(Unit.Percent), s => s.L31.THD_U_PR)
-                .Set(QuantityType.VoltageRmsU)
+                .Set(QuantityType.Voltage)
                 .Map(PhaseType.Phase, 1, s => s.L1.UL)
                 .Map(PhaseType.Phase, 2, s => s.L2.UL)
                 .Map(PhaseType.Phase, 3, s => s.L3.UL)
@@ -231,7 +231,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.CF_U)
                 .Map(PhaseType.Phase, 2, s => s.L23.CF_U)
                 .Map(PhaseType.Phase, 3, s => s.L31.CF_U)
-                .Set(QuantityType.VoltagePeak)
+                .Set(QuantityType.VoltageMaxPeak)
                 .Map(PhaseType.Phase, 1, s => s.L1.PEAK_U)
                 .Map(PhaseType.Phase, 2, s => s.L2.PEAK_U)
                 .Map(PhaseType.Phase, 3, s => s.L3.PEAK_U)
@@ -239,7 +239,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.PEAK_U)
                 .Map(PhaseType.Phase, 2, s => s.L23.PEAK_U)
                 .Map(PhaseType.Phase, 3, s => s.L31.PEAK_U)
-                .Set(QuantityType.VoltageMax)
+                .Set(QuantityType.VoltageMaxRmsSincePeakReset)
                 .Map(PhaseType.Phase, 1, s => s.L1.MAX12_U)
                 .Map(PhaseType.Phase, 2, s => s.L2.MAX12_U)
                 .Map(PhaseType.Phase, 3, s => s.L3.MAX12_U)
@@ -247,7 +247,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.MAX12_U)
                 .Map(PhaseType.Phase, 2, s => s.L23.MAX12_U)
                 .Map(PhaseType.Phase, 3, s => s.L31.MAX12_U)
-                .Set(QuantityType.VoltageMin)
+                .Set(QuantityType.VoltageMinRmsSincePeakReset)
                 .Map(PhaseType.Phase, 1, s => s.L1.MIN12_U)
                 .Map(PhaseType.Phase, 2, s => s.L2.MIN12_U)
                 .Map(PhaseType.Phase, 3, s => s.L3.MIN12_U)
@@ -265,7 +265,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 2, new UnitInfo(Unit.Percent), s => s.L2.THD_I_PR)
                 .Map(PhaseType.Phase, 3, new UnitInfo(Unit.Percent), s => s.L3.THD_I_PR)
                 .Map(PhaseType.Phase, 0, new UnitInfo(Unit.Percent), s => neutral(s).THD_I_PR)
-                .Set(QuantityType.CurrentRmsI)
+                .Set(QuantityType.Current)
                 .Map(PhaseType.Phase, 1, s => s.L1.IL)
                 .Map(PhaseType.Phase, 2, s => s.L2.IL)
                 .Map(PhaseType.Phase, 3, s => s.L3.IL)
@@ -275,22 +275,22 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 2, s => s.L2.CF_I)
                 .Map(PhaseType.Phase, 3, s => s.L3.CF_I)
                 .Map(PhaseType.Phase, 0, s => neutral(s).CF_I)
-                .Set(QuantityType.CurrentPeak)
+                .Set(QuantityType.CurrentMaxPeak)
                 .Map(PhaseType.Phase, 1, s => s.L1.PEAK_I)
                 .Map(PhaseType.Phase, 2, s => s.L2.PEAK_I)
                 .Map(PhaseType.Phase, 3, s => s.L3.PEAK_I)
                 .Map(PhaseType.Phase, 0, s => neutral(s).PEAK_I)
-                .Set(QuantityType.CurrentMax)
+                .Set(QuantityType.CurrentMaxRmsSincePeakReset)
                 .Map(PhaseType.Phase, 1, s => s.L1.MAX12_I)
                 .Map(PhaseType.Phase, 2, s => s.L2.MAX12_I)
                 .Map(PhaseType.Phase, 3, s => s.L3.MAX12_I)
                 .Map(PhaseType.Phase, 0, s => neutral(s).MAX12_I)
-                .Set(QuantityType.CurrentMin)
+                .Set(QuantityType.CurrentMinRmsSincePeakReset)
                 .Map(PhaseType.Phase, 1, s => s.L1.MIN12_I)
                 .Map(PhaseType.Phase, 2, s => s.L2.MIN12_I)
                 .Map(PhaseType.Phase, 3, s => s.L3.MIN12_I)
                 .Map(PhaseType.Phase, 0, s => neutral(s).MIN12_I)
-                .Set(QuantityType.FlickerValue)
+                .Set(QuantityType.FlickerPST)
                 .Map(PhaseType.Phase, 1, s => s.L1.FLICKER?.P_ST)
                 .Map(PhaseType.Phase, 2, s => s.L2.FLICKER?.P_ST)
                 .Map(PhaseType.Phase, 3, s => s.L3.FLICKER?.P_ST)
@@ -298,7 +298,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.FLICKER?.P_ST)
                 .Map(PhaseType.Phase, 2, s => s.L23.FLICKER?.P_ST)
                 .Map(PhaseType.Phase, 3, s => s.L31.FLICKER?.P_ST)
-                .Set(QuantityType.FlickerLongTermValue)
+                .Set(QuantityType.FlickerPLT)
                 .Map(PhaseType.Phase, 1, s => s.L1.FLICKER?.P_LT)
                 .Map(PhaseType.Phase, 2, s => s.L2.FLICKER?.P_LT)
                 .Map(PhaseType.Phase, 3, s => s.L3.FLICKER?.P_LT)
@@ -306,7 +306,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.FLICKER?.P_LT)
                 .Map(PhaseType.Phase, 2, s => s.L23.FLICKER?.P_LT)
                 .Map(PhaseType.Phase, 3, s => s.L31.FLICKER?.P_LT)
-                .Set(QuantityType.FlickerValue1min)
+                .Set(QuantityType.FlickerPST1min)
                 .Map(PhaseType.Phase, 1, s => s.L1.FLICKER?.P_ST_1MIN)
                 .Map(PhaseType.Phase, 2, s => s.L2.FLICKER?.P_ST_1MIN)
                 .Map(PhaseType.Phase, 3, s => s.L3.FLICKER?.P_ST_1MIN)
@@ -314,53 +314,53 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .Map(PhaseType.Phase, 1, s => s.L12.FLICKER?.P_ST_1MIN)
                 .Map(PhaseType.Phase, 2, s => s.L23.FLICKER?.P_ST_1MIN)
                 .Map(PhaseType.Phase, 3, s => s.L31.FLICKER?.P_ST_1MIN)
-                .Set(QuantityType.ActivePowerP)
+                .Set(QuantityType.ActivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.P)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.P)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.P)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.P)
-                .Set(QuantityType.ReactivePowerQ)
+                .Set(QuantityType.ReactivePower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.Q)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.Q)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.Q)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Q)
-                .Set(QuantityType.ApparentPowerS)
+                .Set(QuantityType.ApparentPower)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.S)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.S)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.S)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Sv)
-                .Set(QuantityType.NetApparentPowerBalanceS)
+                .Set(QuantityType.ApparentPowerArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Sa)
-                .Set(QuantityType.NetReactivePowerQ)
+                .Set(QuantityType.ReactivePowerArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Qa)
-                .Set(QuantityType.NetPowerFactor)
+                .Set(QuantityType.PowerFactorArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFa?.value)
-                .Set(QuantityType.Pfundamental)
+                .Set(QuantityType.FundamentalActivePower)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.Pfund)
-                .Set(QuantityType.NetReactivePowerfundQ)
+                .Set(QuantityType.FundamentalReactivePowerVector)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.QvFund)
-                .Set(QuantityType.NetApparentPowerfundS)
+                .Set(QuantityType.FundamentalApparentPowerVector)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SvFund)
-                .Set(QuantityType.NetFundamentalpowerfactor)
+                .Set(QuantityType.FundamentalPowerFactorVector)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFvFund?.value)
-                .Set(QuantityType.NetReactivePowerfundBalanceQ)
+                .Set(QuantityType.FundamentalReactivePowerArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.QaFund)
-                .Set(QuantityType.NetApparentPowerfundBalanceSaF)
+                .Set(QuantityType.FundamentalApparentPowerArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.SaFund)
-                .Set(QuantityType.NetFundamentalpowerfactorBalancePF)
+                .Set(QuantityType.FundamentalPowerFactorArithmetic)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFaFund?.value)
-                .Set(QuantityType.NetPhaseAnglePhiU)
+                .Set(QuantityType.Tangens)
                 .Map(PhaseType.Phase, 1, s => s.L1.POWER_ENERGY.tgF?.value)
                 .Map(PhaseType.Phase, 2, s => s.L2.POWER_ENERGY.tgF?.value)
                 .Map(PhaseType.Phase, 3, s => s.L3.POWER_ENERGY.tgF?.value)
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.tgF?.value)
-                .Set(QuantityType.SymVoltMagnitude)
+                .Set(QuantityType.VoltageUnsymmetryNegative)
                 .MapTotals(s => s.SYM.SYM_Um)
-                .Set(QuantityType.SymVoltAngle)
+                .Set(QuantityType.VoltageUnsymmetryZero)
                 .MapTotals(s => s.SYM.SYM_Uo)
-                .Set(QuantityType.SymCurMagnitude)
+                .Set(QuantityType.CurrentUnsymmetryNegative)
                 .MapTotals(s => s.SYM.SYM_Im)
-                .Set(QuantityType.SymCurAngle)
+                .Set(QuantityType.CurrentUnsymmetryZero)
                 .MapTotals(s => s.SYM.SYM_Io);
 
 
@@ -370,29 +370,29 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             if (SupportedSettingsProvider.SymScalarsSupported(_wiring, _fileVersion))
             {
                 _mapperScalar
-                .Set(QuantityType.SymNegVoltMag)
+                .Set(QuantityType.NegativeSequenceVoltage)
                     .MapTotals(s => s.SYM.Um.A)
-                .Set(QuantityType.SymPosVoltMag)
+                .Set(QuantityType.PositiveSequenceVoltage)
                     .MapTotals(s => s.SYM.Up.A)
-                .Set(QuantityType.SymZeroVoltPhase)
+                .Set(QuantityType.VoltageUnbalanceZeroPhase)
                     .MapTotals(s => s.SYM.Uo.phase)
-                .Set(QuantityType.SymPosVoltPhase)
+                .Set(QuantityType.VoltageUnbalancePositivePhase)
                     .MapTotals(s => s.SYM.Up.phase)
-                .Set(QuantityType.SymNegVoltPhase)
+                .Set(QuantityType.VoltageUnbalanceNegativePhase)
                     .MapTotals(s => s.SYM.Um.phase)
-                .Set(QuantityType.SymPosCurrPhase)
+                .Set(QuantityType.CurrentUnbalancePositivePhase)
                     .MapTotals(s => s.SYM.Ip.phase)
-                .Set(QuantityType.SymNegCurrPhase)
+                .Set(QuantityType.CurrentUnbalanceNegativePhase)
                     .MapTotals(s => s.SYM.Im.phase)
-                .Set(QuantityType.SymZeroCurrPhase)
+                .Set(QuantityType.CurrentUnbalanceZeroPhase)
                     .MapTotals(s => s.SYM.Io.phase)
-                .Set(QuantityType.SymZeroVoltMag)
+                .Set(QuantityType.ZeroSequenceVoltage)
                     .MapTotals(s => s.SYM.Uo.A)
-                .Set(QuantityType.SymNegCurrMAg)
+                .Set(QuantityType.NegativeSequenceCurrent)
                     .MapTotals(s => s.SYM.Im.A)
-                .Set(QuantityType.SymPosCurrMag)
+                .Set(QuantityType.PositiveSequenceCurrent)
                     .MapTotals(s => s.SYM.Ip.A)
-                .Set(QuantityType.SymZeroCurrMag)
+                .Set(QuantityType.ZeroSequenceCurrent)
                     .MapTotals(s => s.SYM.Io.A);
             }
             
@@ -403,17 +403,17 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             var frequencyInfo = _frequencyLogic.GetQuantityInfo();
             var frequency10SInfo = _frequency10SLogic.GetQuantityInfo();
 
-            _mapperScalar.Set(QuantityType.FREQUENCY)
+            _mapperScalar.Set(QuantityType.Frequency)
                 .Map(frequencyInfo.PhaseType, frequencyInfo.PhaseNumber,
                     _frequencyLogic.GetFrequency());
 
-            _mapperScalar.Set(QuantityType.FREQUENCY10S)
+            _mapperScalar.Set(QuantityType.Frequency10s)
                 .Map(frequency10SInfo.PhaseType, frequency10SInfo.PhaseNumber,
                     _frequency10SLogic.GetFrequency());
 
             // Temperature is a single value reported as Phase 1.
             _mapperScalar
-                .Set(QuantityType.TEMP)
+                .Set(QuantityType.Temperature)
                 .Map(PhaseType.Phase, 1, s => s.TEMP);
 
             // Inverter quantities are mapped only for the same two wirings that switch the neutral
@@ -421,48 +421,48 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
             if (_wiring == PhaseWiring.Inverter1W || _wiring == PhaseWiring.Inverter3W)
             {
                 _mapperScalar
-                    .Set(QuantityType.Urms)
+                    .Set(QuantityType.Voltage)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Urms);
 
                 _mapperScalar
-                    .Set(QuantityType.Uac)
+                    .Set(QuantityType.InverterVoltageAc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Uac);
 
                 _mapperScalar
-                    .Set(QuantityType.Udc)
+                    .Set(QuantityType.InverterVoltageDc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Udc);
 
                 _mapperScalar
-                    .Set(QuantityType.Irms)
+                    .Set(QuantityType.Current)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Irms);
 
                 _mapperScalar
-                    .Set(QuantityType.Iac)
+                    .Set(QuantityType.InverterCurrentAc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Iac);
 
                 _mapperScalar
-                    .Set(QuantityType.Idc)
+                    .Set(QuantityType.InverterCurrentDc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Idc);
 
                 _mapperScalar
-                    .Set(QuantityType.Sac)
+                    .Set(QuantityType.InverterApparentPowerAc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Sac);
 
                 _mapperScalar
-                    .Set(QuantityType.P)
+                    .Set(QuantityType.ActivePower)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.P);
 
                 _mapperScalar
-                    .Set(QuantityType.Pdc)
+                    .Set(QuantityType.InverterActivePowerDc)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.Pdc);
 
                 _mapperScalar
-                    .Set(QuantityType.eff)
+                    .Set(QuantityType.InverterEfficiency)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.eff);
 
                 // The quantity named r is filled from the rf field.
                 _mapperScalar
-                    .Set(QuantityType.r)
+                    .Set(QuantityType.InverterRippleFactor)
                     .Map(PhaseType.Phase, 1, s => s.INVERTER.rf);
 
             }

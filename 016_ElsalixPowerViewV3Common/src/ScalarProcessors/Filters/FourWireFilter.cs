@@ -27,21 +27,21 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
 
       switch (qInfo.QuantityType)
       {
-        case QuantityType.Watt:
-        case QuantityType.VAR:
-        case QuantityType.VA:
-        case QuantityType.PF:
-        case QuantityType.DPF:
-        case QuantityType.TanFi:
-        case QuantityType.CosFi:
+        case QuantityType.ActivePower:
+        case QuantityType.ReactivePower:
+        case QuantityType.ApparentPower:
+        case QuantityType.PowerFactor:
+        case QuantityType.DisplacementFactor:
+        case QuantityType.Tangens:
+        case QuantityType.CosPhi:
           // Power and power factor quantities hide only their total.
           return IsTotalMapped(qInfo);
-        case QuantityType.Energy:
-        case QuantityType.EnergyPlus:
-        case QuantityType.EnergyMinus:
+        case QuantityType.ActiveEnergy:
+        case QuantityType.ActiveEnergyPositive:
+        case QuantityType.ActiveEnergyNegative:
           // Energy hides the total and phase number 0.
           return IsPhasesMapped(qInfo);
-        case QuantityType.THD:
+        case QuantityType.VoltageTHD:
         case QuantityType.Harmonics:
           // Harmonic quantities hide the total only when the hardware rule applies.
           return _dependenciesFilter.ExcludeHarmonics() && IsTotalMapped(qInfo);

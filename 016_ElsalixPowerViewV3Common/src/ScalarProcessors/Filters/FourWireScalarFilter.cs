@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.Us:
                 case QuantityType.Um:
                 case QuantityType.Un:
-                    return type.QuantityInfo.PhaseType == PhaseType.C;
+                    return type.QuantityInfo.PhaseType == PhaseType.Line;
                 default:
                     return false;
             }

@@ -12,10 +12,10 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         {
             switch (type.QuantityInfo.QuantityType)
             {
-                case QuantityType.UUnbalance:
-                case QuantityType.IUnbalance:
+                case QuantityType.VoltageUnsymmetry:
+                case QuantityType.CurrentUnsymmetry:
                     // Phase number 0 is dropped together with phase type C.
-                    return (type.QuantityInfo.PhaseType == PhaseType.C || type.QuantityInfo.PhaseNumber == 0);
+                    return (type.QuantityInfo.PhaseType == PhaseType.Line || type.QuantityInfo.PhaseNumber == 0);
                 default:
                     return false;
             }

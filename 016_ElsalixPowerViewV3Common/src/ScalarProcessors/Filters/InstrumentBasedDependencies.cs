@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
             if (qInfo.QuantityType == QuantityType.EventCounters_OtherEvents ||
                 qInfo.QuantityType == QuantityType.Na)
             {
-                if (qInfo.PhaseType == PhaseType.B && qInfo.PhaseNumber == 0)
+                if (qInfo.PhaseType == PhaseType.Phase && qInfo.PhaseNumber == 0)
                 {
                     return true;
                 }
@@ -34,9 +34,9 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
             {
                 // For these models, harmonic-category channels on phase type B with phase number 0
                 // are also removed.
-                if (qInfo.PhaseType == PhaseType.B
+                if (qInfo.PhaseType == PhaseType.Phase
                     && qInfo.PhaseNumber == 0 &&
-                    qInfo.QuantityCategory == QuantityCategory.Harmonic)
+                    PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Harmonics)
                 {
                     return true;
                 }
@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 if (qInfo.QuantityType == QuantityType.EventCounters_OtherEvents ||
                     qInfo.QuantityType == QuantityType.Na)
                 {
-                    if (qInfo.PhaseType == PhaseType.B && qInfo.PhaseNumber == 0)
+                    if (qInfo.PhaseType == PhaseType.Phase && qInfo.PhaseNumber == 0)
                     {
                         return true;
                     }

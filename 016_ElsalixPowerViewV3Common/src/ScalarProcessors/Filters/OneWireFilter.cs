@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
 
         public bool ShouldBeExcluded(QuantityInfo qInfo)
         {
-            if (qInfo.PhaseType == PhaseType.B)
+            if (qInfo.PhaseType == PhaseType.Phase)
             {
                 if (qInfo.PhaseNumber == 2 || qInfo.PhaseNumber == 3)
                 {
@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.Um:
                 case QuantityType.Un:
                     // Phase number 0 is dropped together with phase type C.
-                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                    return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0;
 
                 case QuantityType.MarkCounters_ToNormal:
                 case QuantityType.Asy:
@@ -59,15 +59,15 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                     // are kept.
                     if (PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Energy)
                     {
-                        return qInfo.PhaseType == PhaseType.A;
+                        return qInfo.PhaseType == PhaseType.Totals;
                     }
 
                     if (PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.PowerFactor)
                     {
-                        return qInfo.PhaseType == PhaseType.A;
+                        return qInfo.PhaseType == PhaseType.Totals;
                     }
 
-                    return qInfo.PhaseType == PhaseType.C;
+                    return qInfo.PhaseType == PhaseType.Line;
             }
         }
     }

@@ -18,7 +18,7 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
     {
       // Neutral phases 0, 2 and 3 are hidden unless the quantity is an inverter measurement, and
       // this runs before the instrument rule.
-      if (qInfo.PhaseType == PhaseType.Neutral && !qInfo.QuantityType.IsInverterMeasurement() &&
+      if (qInfo.PhaseType == PhaseType.Neutral && !PQConversion.IsInverterMeasurement(qInfo.QuantityType) &&
           (qInfo.PhaseNumber == 2 || qInfo.PhaseNumber == 3 || qInfo.PhaseNumber == 0))
         return true;
 
@@ -27,27 +27,27 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
 
       switch (qInfo.QuantityType)
       {
-        case QuantityType.Watt:
-        case QuantityType.VAR:
-        case QuantityType.VA:
+        case QuantityType.ActivePower:
+        case QuantityType.ReactivePower:
+        case QuantityType.ApparentPower:
           return qInfo.PhaseType == PhaseType.Totals || qInfo.PhaseNumber == 0;
         case QuantityType.SymetricalComponents:
         case QuantityType.Harmonics:
-        case QuantityType.THD:
-        case QuantityType.PF:
-        case QuantityType.DPF:
-        case QuantityType.TanFi:
-        case QuantityType.CosFi:
+        case QuantityType.VoltageTHD:
+        case QuantityType.PowerFactor:
+        case QuantityType.DisplacementFactor:
+        case QuantityType.Tangens:
+        case QuantityType.CosPhi:
         case QuantityType.AH:
-        case QuantityType.WattHours:
-        case QuantityType.VARHours:
+        case QuantityType.ActiveEnergy:
+        case QuantityType.ReactiveEnergy:
           // These types never apply to single-inverter wiring.
           return true;
       }
 
       // System and power quantities hide L1L2; all others hide the total.
-      if (qInfo.QuantityType.GetQuantityCategory() == QuantityCategory.SystemQuantity ||
-          qInfo.QuantityType.GetQuantityCategory() == QuantityCategory.PowerQuantity)
+      if (PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.SystemQuantity ||
+          PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Power)
         return qInfo.PhaseType == PhaseType.Line;
 
       return qInfo.PhaseType == PhaseType.Totals;

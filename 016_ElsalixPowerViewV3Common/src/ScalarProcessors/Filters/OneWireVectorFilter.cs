@@ -11,10 +11,10 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         {
             switch (type.QuantityInfo.QuantityType)
             {
-                case QuantityType.UUnbalance:
-                case QuantityType.IUnbalance:
+                case QuantityType.VoltageUnsymmetry:
+                case QuantityType.CurrentUnsymmetry:
                     // Unbalance is kept only for phase number 1, and never on phase type C.
-                    return (type.QuantityInfo.PhaseType == PhaseType.C ||
+                    return (type.QuantityInfo.PhaseType == PhaseType.Line ||
                             type.QuantityInfo.PhaseNumber != 1);
                 default:
                     return true;

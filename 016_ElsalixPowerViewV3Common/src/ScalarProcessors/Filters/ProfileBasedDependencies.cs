@@ -34,14 +34,14 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
           if (qInfo.PhaseNumber == 0)
             return true;
 
-          if (qInfo.PhaseType == PhaseType.Totals && intervalType == IntervalType.interval200MSec)
+          if (qInfo.PhaseType == PhaseType.Totals && intervalType == IntervalType.Avg200Ms)
             return false;
 
           // Neutral values with a nonzero phase number are kept at 200 ms, 3 s and 1 min.
           if (qInfo.PhaseType == PhaseType.Neutral)
           {
-            if (intervalType == IntervalType.interval200MSec || intervalType == IntervalType.interval3Sec ||
-                intervalType == IntervalType.interval1min)
+            if (intervalType == IntervalType.Avg200Ms || intervalType == IntervalType.Avg3s ||
+                intervalType == IntervalType.Interval1Min)
             {
               if (qInfo.PhaseNumber != 0)
                 return false;
@@ -50,35 +50,35 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
 
           break;
         case QuantityType.ACCurrent1s200MS:
-          if (intervalType == IntervalType.interval200MSec)
+          if (intervalType == IntervalType.Avg200Ms)
             return false;
           break;
         case QuantityType.Watt1s200Ms:
         case QuantityType.VA1s200ms:
-          if (intervalType == IntervalType.interval200MSec && IsTotalMapped())
+          if (intervalType == IntervalType.Avg200Ms && IsTotalMapped())
             return false;
           break;
         case QuantityType.DPF200ms:
         case QuantityType.DPF3s:
         case QuantityType.PF200ms:
         case QuantityType.PF3s:
-          if (intervalType == IntervalType.interval200MSec && IsTotalMapped())
+          if (intervalType == IntervalType.Avg200Ms && IsTotalMapped())
             return false;
           break;
-        case QuantityType.Watt:
-          if (intervalType == IntervalType.interval200MSec && IsTotalMapped())
+        case QuantityType.ActivePower:
+          if (intervalType == IntervalType.Avg200Ms && IsTotalMapped())
             return false;
           break;
-        case QuantityType.Energy:
-          if (intervalType == IntervalType.interval200MSec && qInfo.PhaseWiring == PhaseWiring.OneWire)
+        case QuantityType.ActiveEnergy:
+          if (intervalType == IntervalType.Avg200Ms && qInfo.PhaseWiring == PhaseWiring.OneWire)
             return false;
           break;
-        case QuantityType.DPF:
-        case QuantityType.PF:
+        case QuantityType.DisplacementFactor:
+        case QuantityType.PowerFactor:
           if (qInfo.PhaseType == PhaseType.Line)
             return false;
           break;
-        case QuantityType.THD:
+        case QuantityType.VoltageTHD:
           if ((int) intervalType == ThdQualityNoteInterval && qInfo.PhaseNumber != 0)
             return false;
           break;
@@ -93,20 +93,20 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
               qInfo.HarmonicNumber <= 25 && qInfo.HarmonicNumber > 0)
             return false;
           break;
-        case QuantityType.Volt:
+        case QuantityType.Voltage:
           // Voltage keeps the same harmonic range but also needs a nonzero phase number.
           if ((int) intervalType == HarmonicThresholdQualityNoteInterval &&
               qInfo.HarmonicNumber <= 25 && qInfo.HarmonicNumber > 0 && qInfo.PhaseNumber != 0)
             return false;
           break;
-        case QuantityType.CosFi:
-          if (intervalType == IntervalType.interval1Sec)
+        case QuantityType.CosPhi:
+          if (intervalType == IntervalType.Interval1Sec)
             return false;
           break;
-        case QuantityType.VAR:
-        case QuantityType.EnergyMinus:
-        case QuantityType.EnergyPlus:
-          if (intervalType == IntervalType.interval200MSec)
+        case QuantityType.ReactivePower:
+        case QuantityType.ActiveEnergyNegative:
+        case QuantityType.ActiveEnergyPositive:
+          if (intervalType == IntervalType.Avg200Ms)
             return false;
           break;
         default:

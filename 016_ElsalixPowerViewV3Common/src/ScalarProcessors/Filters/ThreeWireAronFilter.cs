@@ -35,13 +35,13 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.InrushAPeak:
                     return true;
 
-                case QuantityType.Uh:
-                case QuantityType.Uih:
-                case QuantityType.UUnbalance:
+                case QuantityType.VoltageHarmonic:
+                case QuantityType.VoltageInterHarmonic:
+                case QuantityType.VoltageUnsymmetry:
                 case QuantityType.Na:
                 case QuantityType.PhiU:
                 case QuantityType.AphiU:
-                case QuantityType.THDu:
+                case QuantityType.VoltageTHD:
                 case QuantityType.Us:
                 case QuantityType.Um:
                 case QuantityType.Un:
@@ -49,33 +49,33 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.Flicker_tau50:
                 case QuantityType.Flicker_tau20:
                     // Voltage-side quantities drop phase type B and phase number 0.
-                    return qInfo.PhaseType == PhaseType.B || qInfo.PhaseNumber == 0;
-                case QuantityType.Ih:
-                case QuantityType.Iih:
-                case QuantityType.IUnbalance:
+                    return qInfo.PhaseType == PhaseType.Phase || qInfo.PhaseNumber == 0;
+                case QuantityType.CurrentHarmonic:
+                case QuantityType.CurrentInterHarmonic:
+                case QuantityType.CurrentUnsymmetry:
                 case QuantityType.WaveShape_distortion_I:
                 case QuantityType.PhiI:
                 case QuantityType.AphiI:
-                case QuantityType.THDi:
+                case QuantityType.CurrentTHD:
                     // Current-side quantities drop phase type C and phase number 0.
-                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                    return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0;
                 default:
                     {
                         // For energy, demand and power, only phase type B is hidden.
                         if (PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Energy ||
                             PQConversion.GetQuantityCategory(qInfo.QuantityType) ==
-                            QuantityCategory.Demand ||
+                            QuantityCategory.Power ||
                             PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Power)
                         {
-                            return qInfo.PhaseType == PhaseType.B;
+                            return qInfo.PhaseType == PhaseType.Phase;
                         }
 
                         // Qualifier and sign are stripped first, so every VMag and C variant on
                         // phase type B is hidden.
                         if ((PQConversion.GetQuantityTypeWithoutQualifierAndSign(qInfo.QuantityType) ==
                              QuantityType.VMag ||
-                             PQConversion.GetQuantityTypeWithoutQualifierAndSign(qInfo.QuantityType) == QuantityType.C) &&
-                            qInfo.PhaseType == PhaseType.B)
+                             PQConversion.GetQuantityTypeWithoutQualifierAndSign(qInfo.QuantityType) == QuantityType.Capacitance) &&
+                            qInfo.PhaseType == PhaseType.Phase)
                         {
                             return true;
                         }

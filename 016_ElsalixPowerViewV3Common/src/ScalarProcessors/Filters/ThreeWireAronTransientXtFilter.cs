@@ -16,10 +16,10 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         {
             switch (qInfo.QuantityType)
             {
-                case QuantityType.UUnbalance:
+                case QuantityType.VoltageUnsymmetry:
                     return qInfo.PhaseNumber == 0;
-                case QuantityType.IUnbalance:
-                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                case QuantityType.CurrentUnsymmetry:
+                    return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0;
                 default:
                     return false;
             }

@@ -11,11 +11,11 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         {
             switch (type.QuantityInfo.QuantityType)
             {
-                case QuantityType.UUnbalance:
+                case QuantityType.VoltageUnsymmetry:
                     // Voltage unbalance hides only phase type B, and keeps phase number 0.
-                    return type.QuantityInfo.PhaseType == PhaseType.B;
-                case QuantityType.IUnbalance:
-                    return type.QuantityInfo.PhaseType == PhaseType.C ||
+                    return type.QuantityInfo.PhaseType == PhaseType.Phase;
+                case QuantityType.CurrentUnsymmetry:
+                    return type.QuantityInfo.PhaseType == PhaseType.Line ||
                            type.QuantityInfo.PhaseNumber == 0;
                 case QuantityType.ITransient_Component:
                     return true;

@@ -31,13 +31,13 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.Asy:
                 case QuantityType.MarkCounters_InterruptionDuration:
                     return true;
-                case QuantityType.Uh:
-                case QuantityType.Uih:
-                case QuantityType.UUnbalance:
+                case QuantityType.VoltageHarmonic:
+                case QuantityType.VoltageInterHarmonic:
+                case QuantityType.VoltageUnsymmetry:
                 case QuantityType.Na:
                 case QuantityType.PhiU:
                 case QuantityType.AphiU:
-                case QuantityType.THDu:
+                case QuantityType.VoltageTHD:
                 case QuantityType.Us:
                 case QuantityType.Um:
                 case QuantityType.Un:
@@ -46,26 +46,26 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 case QuantityType.Flicker_tau20:
                     // Voltage-side quantities keep only the A and C phase types, and phase number
                     // 0 is dropped for every one of them.
-                    return qInfo.PhaseType == PhaseType.B || qInfo.PhaseNumber == 0;
-                case QuantityType.Ih:
-                case QuantityType.Iih:
-                case QuantityType.IUnbalance:
+                    return qInfo.PhaseType == PhaseType.Phase || qInfo.PhaseNumber == 0;
+                case QuantityType.CurrentHarmonic:
+                case QuantityType.CurrentInterHarmonic:
+                case QuantityType.CurrentUnsymmetry:
                 case QuantityType.WaveShape_distortion_I:
                 case QuantityType.PhiI:
                 case QuantityType.AphiI:
-                case QuantityType.THDi:
+                case QuantityType.CurrentTHD:
                     // Current-side quantities drop phase type C instead of B, as well as phase
                     // number 0.
-                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                    return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0;
                 default:
                     {
                         // For energy, demand and power, only phase type B is hidden, and the phase
                         // number is ignored.
                         if (PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Energy ||
-                            PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Demand ||
+                            PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Power ||
                             PQConversion.GetQuantityCategory(qInfo.QuantityType) == QuantityCategory.Power)
                         {
-                            return qInfo.PhaseType == PhaseType.B;
+                            return qInfo.PhaseType == PhaseType.Phase;
                         }
 
                         // Qualifier and sign are stripped first, so every signed or qualified VMag
@@ -73,8 +73,8 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                         if ((PQConversion.GetQuantityTypeWithoutQualifierAndSign(qInfo.QuantityType) ==
                              QuantityType.VMag ||
                              PQConversion.GetQuantityTypeWithoutQualifierAndSign(qInfo.QuantityType) ==
-                             QuantityType.C) &&
-                            qInfo.PhaseType == PhaseType.B)
+                             QuantityType.Capacitance) &&
+                            qInfo.PhaseType == PhaseType.Phase)
                         {
                             return true;
                         }

@@ -25,14 +25,14 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
             }
 
             // Phase rules run before the quantity switch. Phase type B drops only phase number 3.
-            if (qInfo.PhaseType == PhaseType.B)
+            if (qInfo.PhaseType == PhaseType.Phase)
             {
                 if (qInfo.PhaseNumber == 3)
                 {
                     return true;
                 }
             }
-            else if (qInfo.PhaseType == PhaseType.C)
+            else if (qInfo.PhaseType == PhaseType.Line)
             {
                 // Phase type C keeps phase number 1 only, and loses the current harmonics and THDi
                 // even there.
@@ -42,9 +42,9 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                 }
 
                 if (qInfo.PhaseNumber == 1 &&
-                    (qInfo.QuantityType == QuantityType.Ih ||
-                     qInfo.QuantityType == QuantityType.Iih ||
-                     qInfo.QuantityType == QuantityType.THDi))
+                    (qInfo.QuantityType == QuantityType.CurrentHarmonic ||
+                     qInfo.QuantityType == QuantityType.CurrentInterHarmonic ||
+                     qInfo.QuantityType == QuantityType.CurrentTHD))
                 {
                     return true;
                 }
@@ -61,25 +61,25 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
 
             switch (qInfo.QuantityType)
             {
-                case QuantityType.Ih:
-                case QuantityType.Iih:
-                    return qInfo.PhaseType == PhaseType.C;
+                case QuantityType.CurrentHarmonic:
+                case QuantityType.CurrentInterHarmonic:
+                    return qInfo.PhaseType == PhaseType.Line;
 
-                case QuantityType.Uh:
-                case QuantityType.Uih:
+                case QuantityType.VoltageHarmonic:
+                case QuantityType.VoltageInterHarmonic:
                     // Voltage harmonics on phase type C are hidden only when the hardware excludes
                     // harmonics; otherwise they are kept.
                     if (_dependencyFilter.ExcludeHarmonics())
                     {
-                        return qInfo.PhaseType == PhaseType.C;
+                        return qInfo.PhaseType == PhaseType.Line;
                     }
 
                     break;
 
-                case QuantityType.THDu:
+                case QuantityType.VoltageTHD:
                     if (_dependencyFilter.ExcludeThd())
                     {
-                        return qInfo.PhaseType == PhaseType.C;
+                        return qInfo.PhaseType == PhaseType.Line;
                     }
 
                     break;
@@ -89,14 +89,14 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
                     {
                         // When signalling is excluded, phase type C, phase number 0 and phase
                         // number 3 are all hidden.
-                        return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0 || qInfo.PhaseNumber == 3;
+                        return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0 || qInfo.PhaseNumber == 3;
                     }
 
                     break;
                 case QuantityType.Us:
                 case QuantityType.Um:
                 case QuantityType.Un:
-                    return qInfo.PhaseType == PhaseType.C || qInfo.PhaseNumber == 0;
+                    return qInfo.PhaseType == PhaseType.Line || qInfo.PhaseNumber == 0;
             }
 
             // Cases that break out of the switch, and unmatched quantities, are kept.

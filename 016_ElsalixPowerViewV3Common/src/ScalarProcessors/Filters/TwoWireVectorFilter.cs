@@ -11,10 +11,10 @@ namespace Elsalix.PowerView.V3.Common.ScalarProcessors.Filters
         {
             switch (type.QuantityInfo.QuantityType)
             {
-                case QuantityType.UUnbalance:
-                case QuantityType.IUnbalance:
+                case QuantityType.VoltageUnsymmetry:
+                case QuantityType.CurrentUnsymmetry:
                     // Unbalance keeps only phase numbers 1 and 2, and never on phase type C.
-                    return (type.QuantityInfo.PhaseType == PhaseType.C ||
+                    return (type.QuantityInfo.PhaseType == PhaseType.Line ||
                             type.QuantityInfo.PhaseNumber == 0 || type.QuantityInfo.PhaseNumber == 3);
 
                 default:
