@@ -12,6 +12,8 @@ namespace DravoTec.WinForms {
 	internal static class BarVisibilityHelper {
 		/// <summary>Gallery commands 29481..29500 stand for Gallery 1..20 (Chart.ApplyGalleryIndex).</summary>
 		internal const int FirstGalleryCommand = 29481;
+		/// <summary>The parent of the bars' show/hide commands; an extension adds its tool bar's entry under it.</summary>
+		internal const int ToolbarsCommand = 29478;
 		const int BuiltInGalleryCount = 20;
 		/// <summary>Ids handed to extensions (their galleries and merged commands) follow the gallery commands.</summary>
 		internal const int FirstReservedCommand = FirstGalleryCommand + BuiltInGalleryCount;
@@ -57,6 +59,10 @@ namespace DravoTec.WinForms {
 					((ICommand)command).ImageIndex = -1;
 					commands.Add(command);
 				}
+				Command toolbars = new Command(ToolbarsCommand);
+				((ICommand)toolbars).Text = "Toolbars";
+				((ICommand)toolbars).ImageIndex = -1;
+				commands.Add(toolbars);
 			}
 			cmds.IgnoreDirty = ignoreDirty;
 			// The chart's command controller executes what the set raises; a new set is linked to it once.

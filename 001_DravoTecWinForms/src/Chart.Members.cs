@@ -822,5 +822,68 @@ namespace DravoTec.WinForms
 			if (repaint)
 				InvalidateComponents(RepaintFlags.All);
 		}
+
+		// The services an extension (such as the annotations) asks of the chart that hosts it.
+		Rectangle IContainerX.PlotArea
+		{
+			get { return renderContext.m_rcChart; }
+		}
+
+		Color[] IContainerX.GetPaletteColors()
+		{
+			return palette.Colors;
+		}
+
+		IPersistBase IContainerX.CreateBinaryWriter(Stream stream)
+		{
+			return new BinarySerializer(stream);
+		}
+
+		IPersistBase IContainerX.CreateBinaryReader(Stream stream)
+		{
+			return new BinaryPersistReader(stream);
+		}
+
+		/// <summary>
+		/// FromLogical turns the pixel x, y into values of the main X and Y axes; FromRelative
+		/// turns those values back into pixels. Fails while the plot area is not laid out.
+		/// </summary>
+		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double valueX, ref double valueY)
+		{
+			if (renderContext.m_rcChart.IsEmpty())
+				return false;
+			if (operation == AttachOperation.FromLogical)
+			{
+				valueX = AxisX.PixelToValue(x);
+				valueY = AxisY.PixelToValue(y);
+			}
+			else
+			{
+				x = AxisX.ValueToPixel(valueX);
+				y = AxisY.ValueToPixel(valueY);
+			}
+			return true;
+		}
+
+		Font IContainerX.DefaultFont()
+		{
+			return Font;
+		}
+
+		void IContainerX.AddBar(IDockableBar bar, bool designMode)
+		{
+			frame.Add(bar, designMode);
+			frame.PostAdd(bar);
+		}
+
+		void IContainerX.RemoveBar(IDockableBar bar)
+		{
+			((DockableFrameCore)frame).RemoveBar(bar);
+		}
+
+		CommandCollection IContainerX.Commands
+		{
+			get { return Commands; }
+		}
 }
 }

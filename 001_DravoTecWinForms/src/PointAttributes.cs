@@ -73,7 +73,9 @@ namespace DravoTec.WinForms
 		{
 			IContainerX container = ambient as IContainerX;
 			AttributesBase resolved = null;
-			if (container != null && !(requester is GlobalAttributes))
+			if (requester is GlobalAttributes)
+				resolved = ((GlobalAttributes)requester).Attributes;
+			else if (container != null)
 				resolved = container.GetAttributesBase(series, point, null);
 			if (resolved == null)
 				resolved = new AttributesBase();

@@ -10,7 +10,7 @@ namespace DravoTec.WinForms
 	/// Per-point attributes. An entry for series -1 applies to the point in every series; an
 	/// entry for a series applies to that series only and wins over the shared one.
 	/// </summary>
-	public sealed class PointAttributesCollection : IPersistable, IDisposable
+	public sealed class PointAttributesCollection : IPersistable, IDisposable, System.Collections.ICollection
 	{
 		private readonly Dictionary<long, PointAttributes> items = new Dictionary<long, PointAttributes>();
 		private IAmbient ambient;
@@ -117,6 +117,26 @@ namespace DravoTec.WinForms
 		void IDisposable.Dispose()
 		{
 			items.Clear();
+		}
+
+		void System.Collections.ICollection.CopyTo(Array array, int index)
+		{
+			((System.Collections.ICollection)new List<PointAttributes>(items.Values)).CopyTo(array, index);
+		}
+
+		bool System.Collections.ICollection.IsSynchronized
+		{
+			get { return false; }
+		}
+
+		object System.Collections.ICollection.SyncRoot
+		{
+			get { return items; }
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return items.Values.GetEnumerator();
 		}
 
 		public void Clear()

@@ -47,19 +47,18 @@ namespace DravoTec.WinForms.DataProviders
 			case FieldUsage.Label:
 				return obj.lastKey;
 			case FieldUsage.Value:
-				// Value and FromValue read each other's backing fields, and each is null while its
-				// pending flag is set.
+				// Each is null while its pending flag is set.
 				if (obj.newSeriesPending)
 				{
 					return null;
 				}
-				return obj.fromValue;
+				return obj.valueAmount;
 			case FieldUsage.FromValue:
 				if (obj.newPointPending)
 				{
 					return null;
 				}
-				return obj.valueAmount;
+				return obj.fromValue;
 			case FieldUsage.ColumnHeading:
 				return obj.seriesIndex;
 			case FieldUsage.RowHeading:

@@ -12,7 +12,7 @@ namespace SysaVo.DravoTec.Wrapper
     /// constructor code.
     /// </summary>
     [ToolboxItem(false)]
-    [TypeConverter(typeof(InstanceDescriptorConverter))]
+    [TypeConverter(typeof(Internal.InstanceDescriptorConverter))]
 	public class Chart : ChartWinForms
 	{
         /// <summary>

@@ -1,7 +1,6 @@
 using DravoTec.WinForms;
 using SysaVo.DravoTec.Wrapper.Internal;
 using System.Drawing.Printing;
-using DravoTec.WinForms.Docking.Forms;
 using System.Windows.Forms;
 
 namespace SysaVo.DravoTec.Wrapper
@@ -101,7 +100,7 @@ namespace SysaVo.DravoTec.Wrapper
     /// <summary>
     /// Gets or sets the page margins.
     /// </summary>
-    public Margins Margins
+    public System.Drawing.Printing.Margins Margins
     {
       get
       {

@@ -25,7 +25,7 @@ namespace DravoTec.WinForms.Annotation
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
 			double num=90d;
-			if (AnnotationHelper.a(r))
+			if (AnnotationHelper.IsEmptyRect(r))
 			{
 				return;
 			}

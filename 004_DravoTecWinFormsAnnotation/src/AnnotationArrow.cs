@@ -102,7 +102,7 @@ namespace DravoTec.WinForms.Annotation
 			Point pt=control.PointToScreen(new Point(rect.Right,rect.Bottom));
 			// The line is drawn only when the helper returns true for both screen points against
 			// the control's screen rectangle.
-			if (AnnotationHelper.a(ref pt2,ref pt,ref rectangle))
+			if (AnnotationHelper.ClipLine(ref pt2,ref pt,ref rectangle))
 			{
 				// Drawing the same reversible line a second time erases it, so the outline must be
 				// drawn twice at the same points to clear it.

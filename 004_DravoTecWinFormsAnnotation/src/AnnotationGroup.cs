@@ -393,7 +393,7 @@ namespace DravoTec.WinForms.Annotation
 
 			// The member list is persisted under the key "List", and on load the list is replaced
 			// by the stored one.
-			Members = (SelectionList) pers.Serialize("List", Members);
+			Members = (SelectionList) pers.Serialize("List", Members, null);
 		}
 		#endregion
 

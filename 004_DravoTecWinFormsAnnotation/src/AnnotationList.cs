@@ -14,6 +14,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 	internal Color		FillColor;
 	internal Color		BorderColor;
 	internal bool		HasPendingChanges;
+	bool				myPointArrayChanged;
 	internal Point		MouseDownPoint, LastMousePoint;
 	internal HitFlag	HitState;
 	internal AnnotationObject HitObject;
@@ -57,6 +58,12 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 
 		}
 	public AnnotationList() : this((Annotations)null) {
+		}
+
+	/// <summary>True once an object was added, moved, resized or recoloured since the flag was cleared.</summary>
+	internal bool IsDirty {
+		get { return myPointArrayChanged; }
+		set { myPointArrayChanged = value; }
 		}
 	// methods
 	IContainerX Container {

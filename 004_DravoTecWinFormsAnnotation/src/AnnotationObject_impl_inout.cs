@@ -31,9 +31,9 @@ namespace DravoTec.WinForms.Annotation
 				AttachValues = null;
 
 			pers.Serialize("BackColor", ref FillColor);
-			BorderLine = (Line) pers.Serialize("Border", BorderLine);
+			BorderLine = (Line) pers.Serialize("Border", BorderLine, null);
 			Options = (Direction) pers.Serialize("Enable", Options, Direction.Level1 | Direction.Level2);
-			LinkInfo = (Link) pers.Serialize("Link", LinkInfo);
+			LinkInfo = (Link) pers.Serialize("Link", LinkInfo, null);
 			pers.Serialize("Visible", ref this.IsVisible, true);
 			pers.Serialize("PaintBefore", ref this.PaintFirst, false);
 			pers.Serialize("PlotAreaOnly", ref this.PlotAreaFlag, false);

@@ -218,7 +218,7 @@ namespace DravoTec.WinForms.Annotation
 
 			AnnotationCommandEventArgs args = new AnnotationCommandEventArgs(id);
 			// User commands go out to the host and stop further handling here. Internal commands
-			// proceed unless a handler sets args.b.
+			// proceed unless a handler sets args.Handled.
 			if (e.nID < 25856)
 			{
 				this.annotations.OnUserCommand(args);
@@ -226,7 +226,7 @@ namespace DravoTec.WinForms.Annotation
 			}
 
 			this.annotations.OnInternalCommand(args);
-			return !args.b;
+			return !args.Handled;
 		}
 
 		private void OnCommand(object sender, CommandsEventArgs e)
@@ -243,7 +243,7 @@ namespace DravoTec.WinForms.Annotation
 				case AnnCommandID.FirstCommand:
 					// nID2 is the sub-index within the shape tool group and indexes objectTypes
 					// directly. A value outside 0..8 throws.
-					this.annotations.List.bh = this.objectTypes[e.nID2];
+					this.annotations.List.AnnotationType = this.objectTypes[e.nID2];
 					return;
 
 				case AnnCommandID.FillColor:
@@ -252,19 +252,19 @@ namespace DravoTec.WinForms.Annotation
 					// 1). Only notify 0 applies a value.
 					if (e.nNotify == 0)
 					{
-						this.annotations.List.a(e.nID2, e.nID == 25865);
+						this.annotations.List.ApplyPaletteColor(e.nID2, e.nID == 25865);
 					}
 					return;
 
 				case AnnCommandID.Cut:
-					this.annotations.List.j();
-					this.annotations.List.e();
+					this.annotations.List.CopyToClipboard();
+					this.annotations.List.DeleteSelected();
 					this.annotations.OnSelectionDeleted();
 					this.UpdateCommandStates();
 					return;
 
 				case AnnCommandID.Copy:
-					this.annotations.List.j();
+					this.annotations.List.CopyToClipboard();
 					this.UpdateCommandStates();
 					this.UpdatePasteState();
 					return;
@@ -274,59 +274,59 @@ namespace DravoTec.WinForms.Annotation
 					{
 						return;
 					}
-					this.annotations.List.f();
+					this.annotations.List.PasteFromClipboard();
 					this.annotations.OnSelectionChanged();
 					this.UpdateCommandStates();
 					return;
 
 				case AnnCommandID.BringToFront:
-					this.annotations.List.k();
+					this.annotations.List.SyncSelectionOrder();
 					return;
 
 				case AnnCommandID.SendToBack:
-					this.annotations.List.n();
+					this.annotations.List.ReverseSelectionOrder();
 					return;
 
 				case AnnCommandID.Group:
-					this.annotations.List.g();
+					this.annotations.List.GroupSelected();
 					this.annotations.OnSelectionChanged();
 					this.UpdateCommandStates();
 					return;
 
 				case AnnCommandID.Ungroup:
-					this.annotations.List.l();
+					this.annotations.List.UngroupSelected();
 					this.annotations.OnSelectionChanged();
 					this.UpdateCommandStates();
 					return;
 
 				case AnnCommandID.FlipVertical:
-					// Wrapping the change in a(true) and a(false) brackets the selection edit, so
-					// the change is applied as a unit.
-					this.annotations.List.a(true);
-					this.annotations.List.q.a(false, -1);
-					this.annotations.List.a(false);
+					// Repainting the selection before and after the change clears the old outline
+					// and shows the new one.
+					this.annotations.List.ClearSelection(true);
+					this.annotations.List.Selection.ApplyFlag(false, -1);
+					this.annotations.List.ClearSelection(false);
 					return;
 
 				case AnnCommandID.FlipHorizontal:
-					this.annotations.List.a(true);
-					this.annotations.List.q.a(true, -1);
-					this.annotations.List.a(false);
+					this.annotations.List.ClearSelection(true);
+					this.annotations.List.Selection.ApplyFlag(true, -1);
+					this.annotations.List.ClearSelection(false);
 					return;
 
 				case AnnCommandID.RotateRight:
-					this.annotations.List.a(true);
-					this.annotations.List.q.a(true, Point.Empty);
-					this.annotations.List.a(false);
+					this.annotations.List.ClearSelection(true);
+					this.annotations.List.Selection.ApplyFlagAt(true, Point.Empty);
+					this.annotations.List.ClearSelection(false);
 					return;
 
 				case AnnCommandID.RotateLeft:
-					this.annotations.List.a(true);
-					this.annotations.List.q.a(false, Point.Empty);
-					this.annotations.List.a(false);
+					this.annotations.List.ClearSelection(true);
+					this.annotations.List.Selection.ApplyFlagAt(false, Point.Empty);
+					this.annotations.List.ClearSelection(false);
 					return;
 
 				case AnnCommandID.Detach:
-					this.annotations.List.q.a((AttachMode)e.nID2);
+					this.annotations.List.Selection.SetAttachMode((AttachMode)e.nID2);
 					return;
 
 				case AnnCommandID.Lock:
@@ -343,13 +343,13 @@ namespace DravoTec.WinForms.Annotation
 					{
 						enable = Direction.Level1 | Direction.Level2;
 					}
-					this.annotations.List.q.a(StdAttr.Enable, 0, (object)enable);
+					this.annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, (object)enable);
 					this.UpdateCommandStates();
 					return;
 				}
 
 				case AnnCommandID.Delete:
-					this.annotations.List.e();
+					this.annotations.List.DeleteSelected();
 					this.annotations.OnSelectionDeleted();
 					this.UpdateCommandStates();
 					return;
@@ -360,8 +360,8 @@ namespace DravoTec.WinForms.Annotation
 						// The picker's sub-index is 0-based, but the width is 1-based. For
 						// example, index 2 gives a 3 px border. UpdateCommandStates subtracts 1 to
 						// map back.
-						this.annotations.List.q.a(StdAttr.BorderWidth, 0, (object)(e.nID2 + 1));
-						this.annotations.List.a(true);
+						this.annotations.List.Selection.SetAttribute(StdAttr.BorderWidth, 0, (object)(e.nID2 + 1));
+						this.annotations.List.ClearSelection(true);
 					}
 					else if (e.nNotify == (CommandEventNotify)1)
 					{
@@ -373,8 +373,8 @@ namespace DravoTec.WinForms.Annotation
 				case AnnCommandID.BorderStyle:
 					if (e.nNotify == 0)
 					{
-						this.annotations.List.q.a(StdAttr.BorderStyle, 0, (object)(DashStyle)e.nID2);
-						this.annotations.List.a(true);
+						this.annotations.List.Selection.SetAttribute(StdAttr.BorderStyle, 0, (object)(DashStyle)e.nID2);
+						this.annotations.List.ClearSelection(true);
 					}
 					else if (e.nNotify == (CommandEventNotify)1)
 					{
@@ -387,7 +387,7 @@ namespace DravoTec.WinForms.Annotation
 					{
 						// The selected item is cast to AnnotationText. The empty catch turns a
 						// wrong type or an empty selection into a silent no-op.
-						AnnotationText text = (AnnotationText)this.annotations.List.q[0];
+						AnnotationText text = (AnnotationText)this.annotations.List.Selection[0];
 						FontDialog fontDialog = new FontDialog();
 						fontDialog.ShowColor = true;
 						fontDialog.Color = text.TextColor;
@@ -407,7 +407,7 @@ namespace DravoTec.WinForms.Annotation
 				case AnnCommandID.LoadPicture:
 					try
 					{
-						AnnotationPicture picture = (AnnotationPicture)this.annotations.List.q[0];
+						AnnotationPicture picture = (AnnotationPicture)this.annotations.List.Selection[0];
 						OpenFileDialog fileDialog = new OpenFileDialog();
 						fileDialog.Filter = this.annotations.GetResourceString("PictureFilter");
 						if (fileDialog.ShowDialog() == DialogResult.OK)
@@ -547,7 +547,7 @@ namespace DravoTec.WinForms.Annotation
 
 		internal void UpdateCommandStates()
 		{
-			int typeIndex = ((System.Collections.IList)this.objectTypes).IndexOf(this.annotations.List.bh);
+			int typeIndex = ((System.Collections.IList)this.objectTypes).IndexOf(this.annotations.List.AnnotationType);
 			if (typeIndex >= 0)
 			{
 				this.commands[25856 + typeIndex].Checked = true;
@@ -556,10 +556,10 @@ namespace DravoTec.WinForms.Annotation
 			// enable starts with all levels set and is ANDed across the selection, so it only
 			// keeps levels that every selected item has.
 			Direction enable = Direction.Level1 | Direction.Level2;
-			bool hasSelection = this.annotations.List.i();
+			bool hasSelection = this.annotations.List.HasSelection();
 			if (hasSelection)
 			{
-				foreach (AnnotationObject current in this.annotations.List.q)
+				foreach (AnnotationObject current in this.annotations.List.Selection)
 				{
 					Direction objectEnable = (Direction)current.GetAttribute(StdAttr.Enable, 0);
 					enable &= objectEnable;
@@ -588,7 +588,7 @@ namespace DravoTec.WinForms.Annotation
 			bool canColor = (enable & Direction.Level2) != 0;
 			this.commands[25865].Enabled = canColor;
 			this.commands[25866].Enabled = canColor;
-			bool multiple = this.annotations.List.m();
+			bool multiple = this.annotations.List.HasMultiSelection();
 
 			// Swatches show the defaults when nothing is selected, and the first item's colours
 			// for a single selection. For a multiple selection they keep their last index.
@@ -598,12 +598,12 @@ namespace DravoTec.WinForms.Annotation
 				Color borderColor;
 				if (!hasSelection)
 				{
-					fillColor = this.annotations.List.bi;
-					borderColor = this.annotations.List.bj;
+					fillColor = this.annotations.List.FillColor;
+					borderColor = this.annotations.List.BorderColor;
 				}
 				else
 				{
-					AnnotationObject first = this.annotations.List.q[0];
+					AnnotationObject first = this.annotations.List.Selection[0];
 					fillColor = first.Color;
 					borderColor = first.Border.Color;
 				}
@@ -632,7 +632,7 @@ namespace DravoTec.WinForms.Annotation
 				return;
 			}
 
-			bool isGroup = this.annotations.List.d();
+			bool isGroup = this.annotations.List.CanEditSelected();
 			this.commands[25872].Enabled = multiple;
 			this.commands[25873].Enabled = isGroup;
 			this.commands[25872].Checked = isGroup;
@@ -640,7 +640,7 @@ namespace DravoTec.WinForms.Annotation
 
 			if (!multiple)
 			{
-				AnnotationObject annotationObject = this.annotations.List.q[0];
+				AnnotationObject annotationObject = this.annotations.List.Selection[0];
 				int pos = (int)annotationObject.AttachedPosition;
 				// Attach commands start at 25879, so AttachedPosition picks its offset.
 				this.commands[25879 + pos].Checked = true;

@@ -136,7 +136,7 @@ namespace DravoTec.WinForms.Annotation
             int build = 0x0;
             int v = archive.FileVersion;
 
-            if ((archive.Flags & PersistFlags.IsVersioned) == 0)
+            if ((archive.Flags & PersFlags.Versioned) == 0)
             {
                 // Version
                 archive.Serialize("_Build", ref build, build);
@@ -153,7 +153,7 @@ namespace DravoTec.WinForms.Annotation
             {
                 // On load this may return a new list or a default one, so _list is reassigned; the
                 // fields below must use the new instance.
-                _list = (AnnotationList)archive.Serialize("List", _list, null, ObjFlags.DefaultOnNull |
+                _list = (AnnotationList)archive.Serialize("List", _list, null, ObjFlags.List | ObjFlags.ItemTypes | ObjFlags.DefaultOnNull |
                     ObjFlags.NoWarning |
                     ObjFlags.CanHaveNull);
             }

@@ -2,6 +2,7 @@ namespace DravoTec.WinForms.Annotation
 {
     using DravoTec.WinForms;
 
+    [System.Flags]
     public enum HitFlag
     {
         /// <summary>
@@ -23,6 +24,22 @@ namespace DravoTec.WinForms.Annotation
         Activate = 0x2000,
         Modify = 0x4000,
         Capture = 0x8000,
-        Cursor = 15
+        Cursor = 15,
+        /// <summary>The names the objects' hit tests use for the same handles.</summary>
+        Start = SizeUp | SizeLeft,
+        End = SizeDown | SizeRight,
+        Annotation = SizeDown | SizeRight,
+        VertexHit = SizeUp | SizeDown | SizeLeft | SizeRight,
+        ObjectHit = Select,
+        DragMove = Move | 1,
+        Is = SizeDown,
+        Fill = SizeRight,
+        /// <summary>Marks without a handle of their own.</summary>
+        Locked = 0x10000,
+        LastModify = 0x20000,
+        KeyNoHit = 0x40000,
+        Resizable = 0x80000,
+        Border = 0x100000,
+        Text = 0x200000
     }
 }

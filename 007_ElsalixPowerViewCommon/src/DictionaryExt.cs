@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Elsalix.PowerView.Common
@@ -11,6 +12,17 @@ namespace Elsalix.PowerView.Common
         {
             TValue value;
             return dictionary.TryGetValue(key, out value) ? value : default(TValue);
+        }
+
+        /// <summary>
+        /// The value stored under key; when there is none, the created value, stored under key first.
+        /// </summary>
+        public static TValue GetOrCreate<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, Func<TValue> create)
+        {
+            TValue value;
+            if (!dictionary.TryGetValue(key, out value))
+                dictionary[key] = value = create();
+            return value;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.Common
             Sort(list, Comparer<T>.Default);
         }
 
-        public static void Sort<T, TKey>(IList<T> list, Func<T, TKey> projection)
+        public static void Sort<T, TKey>(this IList<T> list, Func<T, TKey> projection)
         {
             Sort(list, ExtendedComparer<T>.CompareBy(projection));
         }

@@ -4,6 +4,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ModelCommands.SitesCommand;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

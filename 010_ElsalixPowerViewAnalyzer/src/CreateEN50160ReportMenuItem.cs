@@ -3,6 +3,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Contacts;
 using Elsalix.PowerView.Reporting.EN50160;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

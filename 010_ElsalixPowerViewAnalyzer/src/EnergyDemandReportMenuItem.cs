@@ -6,6 +6,7 @@ using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting;
 using Elsalix.PowerView.Reporting.EnergyDemand;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

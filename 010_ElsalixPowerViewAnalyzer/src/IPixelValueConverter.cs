@@ -1,8 +1,6 @@
 using DravoTec.WinForms;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Presentation.Renderers.Config;
-using Elsalix.PowerView.Presentation.Config;
 
 namespace Elsalix.PowerView.Analyzer
 {

@@ -135,8 +135,12 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         internal DocumentParent OpenData(PQData data, string fileName)
         {
+            // The model reads the file name from its data.
+            if (fileName != null)
+            {
+                data.FileName = fileName;
+            }
             var model = new PresentationModel(data, SettingsHelper<ViewOptions>.Current.Display.ShowSystemChannels);
-            model.FileName = fileName;
             var document = new DocumentParent(model, this);
             document.Show(_dockPanel, DockState.Document);
             if (fileName != null)

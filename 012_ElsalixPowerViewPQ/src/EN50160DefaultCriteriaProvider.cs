@@ -18,7 +18,8 @@ namespace Elsalix.PowerView.PQ
         {
             VoltageLow=0,
             VoltageMedium=1,
-            VoltageHigh=2
+            VoltageHigh=2,
+            One=3
         }
 
         /// <summary>

@@ -111,6 +111,8 @@ namespace Elsalix.PowerView.PQ {
         PerU,
         /// <remarks/>
         TimeString,
+        /// <remarks/>
+        Pieces,
     }
     
     /// <summary>
@@ -1669,6 +1671,13 @@ namespace Elsalix.PowerView.PQ {
         U0U1Unbalance,
         I1I2Unbalance,
         I0I1Unbalance,
+        FrequencyNeutral,
+        DphiPtot,
+        Inet,
+        MarkedVoltages,
+        VoltageMark,
+        MovingITHD,
+        INTHD,
     }
     
     /// <summary>

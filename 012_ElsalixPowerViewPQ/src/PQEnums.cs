@@ -108,11 +108,14 @@ namespace Elsalix.PowerView.PQ
         Interval2Hours = 1L << 55,
         Interval10Hours = 1L << 56,
         Interval1Sec = 1L << 57,
+        OneDayAggregate = 1L << 58,
+        SignalLimitHalfAgg = 1L << 59,
+        Interval30Min = 1L << 60,
 
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1L << 58) - 1,
+        All = (1L << 61) - 1,
     }
 
     [Serializable]
@@ -239,6 +242,9 @@ namespace Elsalix.PowerView.PQ
         HarmonicAnalysers9100,
         M2192,
         Power1,
+        A3,
+        E6000,
+        Pv,
     }
 
     public enum PVInstrument
@@ -264,6 +270,7 @@ namespace Elsalix.PowerView.PQ
         MI2392X4,
         MI3292X2,
         MI3292X4,
+        E6000,
     }
 
     /// <summary>

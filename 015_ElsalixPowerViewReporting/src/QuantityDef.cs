@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Reporting
             var qt = info.QuantityType;
             // Signal voltage is treated as Voltage so both kinds match. SignalingNumber keeps them
             // apart within Voltage.
-            if (qt == QuantityType.SignalVoltage)
+            if (qt == QuantityType.SignalingVoltage)
                 qt = QuantityType.Voltage;
             // The cast truncates, e.g. 99.9 percent intervals become 99.
             return new QuantityDef()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
 
 namespace Elsalix.PowerView.Reporting

@@ -475,6 +475,13 @@ namespace DravoTec.WinForms.Internal
 		BackgroundText = Background | Border | Client | PaintAdornment | PaintBorder | PaintClient
 	}
 
+	/// <summary>The direction of IContainerX.SolveAttach: pixels to axis values, or back.</summary>
+	public enum AttachOperation
+	{
+		FromLogical,
+		FromRelative
+	}
+
 	[Flags]
 	public enum PersFlags
 	{

@@ -428,6 +428,16 @@ namespace DravoTec.WinForms.Internal
 			graphics.TranslateTransform(dx, dy);
 		}
 
+		public void TranslateTransform(float dx, float dy, MatrixOrder order)
+		{
+			graphics.TranslateTransform(dx, dy, order);
+		}
+
+		public void ScaleTransform(float sx, float sy, MatrixOrder order)
+		{
+			graphics.ScaleTransform(sx, sy, order);
+		}
+
 		public void RotateTransform(float angle)
 		{
 			graphics.RotateTransform(angle);

@@ -93,6 +93,8 @@ namespace DravoTec.WinForms.Internal
 		void ResetClip();
 		void IntersectClip(Rectangle rect);
 		void TranslateTransform(float dx, float dy);
+		void TranslateTransform(float dx, float dy, MatrixOrder order);
+		void ScaleTransform(float sx, float sy, MatrixOrder order);
 		void RotateTransform(float angle);
 		void ResetTransform();
 		GraphicsState Save();

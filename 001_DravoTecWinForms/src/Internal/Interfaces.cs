@@ -137,6 +137,15 @@ namespace DravoTec.WinForms.Internal
 		void SetDirty();
 		bool ValidateSeriesGallery { get; set; }
 		void NavigateToHyperlink(ILink link, bool cached);
+		Rectangle PlotArea { get; }
+		Color[] GetPaletteColors();
+		IPersistBase CreateBinaryWriter(System.IO.Stream stream);
+		IPersistBase CreateBinaryReader(System.IO.Stream stream);
+		bool SolveAttach(AttachOperation operation, ref int x, ref int y, ref double valueX, ref double valueY);
+		Font DefaultFont();
+		void AddBar(IDockableBar bar, bool designMode);
+		void RemoveBar(IDockableBar bar);
+		CommandCollection Commands { get; }
 	}
 
 	public interface IData

@@ -3,8 +3,6 @@ using SysaVo.DravoTec.Wrapper.Internal;
 using DravoTec.WinForms;
 using System.Drawing;
 using WinToolBar = DravoTec.WinForms.ToolBar;
-using DravoTec.WinForms.Docking;
-using DravoTec.WinForms.Internal.GraphObjects;
 
 namespace SysaVo.DravoTec.Wrapper.Base
 {

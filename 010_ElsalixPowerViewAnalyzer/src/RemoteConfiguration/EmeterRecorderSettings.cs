@@ -10,11 +10,11 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
     {
         public IList<ComboboxItem> GetMeasuredValueItems()
         {
-            // EmeterModeUnknown is left out so it can never be chosen. Each label comes from the
+            // Undefined (the unknown mode) is left out so it can never be chosen. Each label comes from the
             // "EmeterMode" resource key prefix, and each value is the enum's int.
             return Enum.GetValues(typeof(EmeterMode))
                 .Cast<EmeterMode>()
-                .Where(value => value != EmeterMode.EmeterModeUnknown)
+                .Where(value => value != EmeterMode.Undefined)
                 .Select(value => new ComboboxItem(Localization.GetString("EmeterMode" + value), (int)value))
                 .ToList();
         }

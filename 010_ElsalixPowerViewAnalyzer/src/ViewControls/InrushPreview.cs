@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer.ViewControls
 {

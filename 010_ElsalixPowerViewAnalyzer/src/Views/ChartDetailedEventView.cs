@@ -40,6 +40,17 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override int FocusPriority { get; }
 
+        /// <summary>
+        /// Accepts every node; the owning event viewer fills the chart through its own records.
+        /// </summary>
+        public override bool IsDataSupported(DataNodeType dataNodeType) => true;
+
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) => true;
+
+        public override void Update(IDataNodeView dataNode)
+        {
+        }
+
         public override Control GetDefaultGuiControl()
         {
             _eventChart = new DetailEventChart();

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Analyzer.TaskDialogs;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views {
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

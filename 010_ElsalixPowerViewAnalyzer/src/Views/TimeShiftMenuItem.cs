@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

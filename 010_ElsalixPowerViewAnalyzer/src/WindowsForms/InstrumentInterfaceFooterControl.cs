@@ -35,7 +35,6 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             Controls.Add(gbRecPerPage);
             Controls.Add(gbFilters);
             Height = 50;
-            Dock = DockStyle.Bottom;
         }
 
         public int RecordsPerPage => (int)_recordsPerPage.Value;

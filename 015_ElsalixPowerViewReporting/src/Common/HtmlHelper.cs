@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.Common
         /// Same colouring rule, with caller text; null still returns an empty string and the text
         /// is dropped.
         /// </summary>
-        public static string ColoredStatusString(string text, bool? state)
+        public static string ColoredStatusString(this string text, bool? state)
         {
             if (!state.HasValue)
             {

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Presentation.UI;
 
 namespace Elsalix.PowerView.Reporting.Curves
 {

@@ -1,7 +1,6 @@
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Presentation.Resources;
 using Stimulsoft.Report.Dictionary;
 using System;
 using System.Collections.Generic;

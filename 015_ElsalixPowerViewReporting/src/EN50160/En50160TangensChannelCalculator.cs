@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Common.LanguageExtension;
 using Elsalix.PowerView.PQ;
 using static Elsalix.PowerView.PQ.En50160ReportParameters;
 using static Elsalix.PowerView.PQ.QuantityType;
@@ -65,7 +64,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			// The measurement carries the unit of the active power channel, not a dimensionless
 			// unit.
-			var measurement = new PQMeasurement(IntervalType._30_Minutes, firstChannel.UnitInfo,
+			var measurement = new PQMeasurement(IntervalType.Interval30Min, firstChannel.UnitInfo,
 				tans);
 			bestTanChannel.AddMeasurement(measurement);
 
@@ -75,7 +74,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 		private PQMeasurement GetFirstPhaseChannel(QuantityType qType)
 		{
 			return _record.PQRecord.GetMeasurements
-				(x => x.QuantityType == qType, type => type == IntervalType._30_Minutes).FilterByPhase(PhaseType.Anph).FirstOrDefault();
+				(x => x.QuantityType == qType, type => type == IntervalType.Interval30Min).FilterByPhase(1).FirstOrDefault();
 		}
 	}
 }

@@ -7,7 +7,6 @@ using Elsalix.PowerView.Reporting.Resources;
 using Stimulsoft.Report.Dictionary;
 using static Elsalix.PowerView.PQ.En50160ReportParameters;
 using static Elsalix.PowerView.PQ.EN50160DefaultCriteriaProvider;
-using static Elsalix.PowerView.PQ.PowerViewPQConstants;
 
 namespace Elsalix.PowerView.Reporting.EN50160
 {

@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using Itenso.TimePeriod;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.PQ.Options;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.EN50160.Intro;
@@ -19,7 +18,7 @@ using Stimulsoft.Base.Drawing;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 namespace Elsalix.PowerView.Reporting.GOST {
-	public class GostReportGenerator : IReportGenerator {
+	public partial class GostReportGenerator : IReportGenerator {
 
 		public PQStandard Standard { get; } = PQStandard.GOST_P_54149_2010;
 
@@ -628,11 +627,6 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			}
 
 			return DoubleToString(projection(item));
-		}
-
-		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "System.Double.ToString")]
-		public static string DoubleToString(double value) {
-			return value.ToString("#,##0.00");
 		}
 
 		private IPQAnalysisResults GetAnalysisResults(IIntervalsProvider gostIntervalsProvider, IPQCriteriaProvider criteriaProvider) {

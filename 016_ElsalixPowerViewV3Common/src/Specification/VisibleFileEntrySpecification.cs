@@ -5,6 +5,9 @@ namespace Elsalix.PowerView.V3.Common.Specification
 {
     public class VisibleFileEntrySpecification : ISpecification<string>
     {
+        // The same parser the usable-entry specification gives its entry specifications.
+        private readonly ISpecificationParser _parser = new SpecificationParser();
+
         /// <summary>
         /// An entry is visible when it matches a general, waveform, transient or snapshot record
         /// pattern; any other entry is hidden.
@@ -12,10 +15,10 @@ namespace Elsalix.PowerView.V3.Common.Specification
         public bool IsSatisfiedBy(string entry)
         {
             return
-                new GeneralRecordEntrySpecification()
-                    .Or(new WaveFormRecordEntrySpecification())
-                    .Or(new TransientRecordEntrySpecification())
-                    .Or(new SnapshotRecordEntrySpecification())
+                new GeneralRecordEntrySpecification(_parser)
+                    .Or(new WaveFormRecordEntrySpecification(_parser))
+                    .Or(new TransientRecordEntrySpecification(_parser))
+                    .Or(new SnapshotRecordEntrySpecification(_parser))
                     .IsSatisfiedBy(entry);
         }
     }

@@ -15,6 +15,7 @@ using System.Threading;
 using Elsalix.PowerView.Reporting.Evmeno;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
     /// <summary>

@@ -278,10 +278,10 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
             ReportSettingsIgnoreFlaggedEvents = true;
             ReportSettingsIgnoreInterrupts = true;
 
-            ReportSettingsConnection = EN50160ReportSettings.ConnType.Synchronous;
-            ReportSettingsNormal = EN50160ReportSettings.Conditions.Normal;
+            ReportSettingsConnection = En50160ReportParameters.ConnType.Synchronous;
+            ReportSettingsNormal = En50160ReportParameters.Conditions.Normal;
 
-            ReportSettingsIncludeGraphType = EN50160ReportSettings.EventGraphType.None;
+            ReportSettingsIncludeGraphType = En50160ReportParameters.EventGraphType.None;
         }
 
         /// <summary>
@@ -306,9 +306,9 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
             ReportSettingsIgnoreFlaggedEvents = true;
             ReportSettingsIgnoreInterrupts = true;
 
-            ReportSettingsConnection = EN50160ReportSettings.ConnType.Synchronous;
+            ReportSettingsConnection = En50160ReportParameters.ConnType.Synchronous;
             ReportSettingsIgnoreFlaggedEvents = true;
-            ReportSettingsIncludeGraphType = EN50160ReportSettings.EventGraphType.None;
+            ReportSettingsIncludeGraphType = En50160ReportParameters.EventGraphType.None;
 
         }
     }

@@ -1,4 +1,3 @@
-using Elsalix.PowerView.Common.Settings.PowerQuality;
 using Elsalix.PowerView.PQ;
 using Stimulsoft.Report;
 

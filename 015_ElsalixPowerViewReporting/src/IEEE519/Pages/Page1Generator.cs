@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elsalix.PowerView.Common.Settings.PowerQuality;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common;
 using Stimulsoft.Report;

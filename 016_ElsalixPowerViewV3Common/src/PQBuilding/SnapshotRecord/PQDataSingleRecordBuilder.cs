@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 			}
 			else
 			{
-				singleRecord.PQRecordProperties.NumberOfIntervals = numUsedSample;
+				singleRecord.PQRecordProperties.NumberOfIntervals = (int)numUsedSample;
 			}
 
 			singleRecord.PQRecordProperties.ActualStartTime = _uifResults.TIME_START.ConvertTimeStructure();

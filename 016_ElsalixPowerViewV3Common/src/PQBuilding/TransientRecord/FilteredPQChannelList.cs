@@ -78,10 +78,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
             }
 
             MapDictionary(voltageQuantities, QuantityType.Voltage);
-            MapDictionary(invVoltageQuantities, QuantityType.InverseVoltage);
+            MapDictionary(invVoltageQuantities, QuantityType.InverterVoltage);
 
             MapDictionary(currentQuantities, QuantityType.Current);
-            MapDictionary(invCurrentQuantities, QuantityType.InverseCurrent);
+            MapDictionary(invCurrentQuantities, QuantityType.InverterCurrent);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                 .WithDataProperties(new PQDataPropertiesBuilder())
                 .WithSiteProperties(new PQSiteBuilder())
                 .WithDataSingleRecord(
-                    new PQDataSingleRecordBuilder(intervalCount, parameters, _xmlPath,
+                    new PQDataSingleRecordBuilder((ulong)intervalCount, parameters, _xmlPath,
                         results.RECORD_RESULTS.Length, samples, clampDataBuilder))
                 .WithInstrument(instrument)
                 .WithTimeAxis(timeAxisBuilder)

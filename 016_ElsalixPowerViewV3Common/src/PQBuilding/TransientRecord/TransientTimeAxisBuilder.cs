@@ -41,9 +41,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
 
             return new PQTimeAxis
             {
-                QuantityType = QuantityType.ActualTime,
-                Unit = Unit.NotApplicable,
-                Representation = Representation.Single,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.None,
+                Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = timeAxis.Last().Subtract(timeAxis.First()).TotalMilliseconds,
                 NumberOfSamples = (int)timeAxis.Count,
                 ActualDateTime = timeAxis.ToArray()

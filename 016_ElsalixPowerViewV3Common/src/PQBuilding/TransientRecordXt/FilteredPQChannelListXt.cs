@@ -67,9 +67,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecordXt
             }
 
             MapDictionary(dicVTotal, QuantityType.Voltage);
-            MapDictionary(dicVInv, QuantityType.MeasuredVoltageINV);
+            MapDictionary(dicVInv, QuantityType.InverterVoltage);
             MapDictionary(dicITotal, QuantityType.Current);
-            MapDictionary(dicIInv, QuantityType.MeasuredCurrentINV);
+            MapDictionary(dicIInv, QuantityType.InverterCurrent);
         }
 
         private void MapDictionary(Dictionary<string, List<string>> dict, QuantityType qType)

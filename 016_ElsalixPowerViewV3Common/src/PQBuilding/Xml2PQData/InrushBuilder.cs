@@ -52,7 +52,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             // The cached axis builder is created once here for the sample count and shared with
             // the channels and the factory parameters.
-            ulong sampleNumber = pqTimeAxisBuilder.Create().NumberOfSamples;
+            ulong sampleNumber = (ulong)pqTimeAxisBuilder.Create().NumberOfSamples;
 
             var channels = new InrushChannelList(records, wiring, pqTimeAxisBuilder, instrument);
 

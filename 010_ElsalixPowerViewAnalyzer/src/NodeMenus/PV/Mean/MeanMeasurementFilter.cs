@@ -1,5 +1,6 @@
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
 {

@@ -1,0 +1,64 @@
+using System.Drawing;
+using System.IO;
+using System.Xml;
+using System.Windows.Forms;
+using DravoTec.WinForms;
+using DravoTec.WinForms.Annotation;
+using Xunit;
+
+namespace PowerView.Tests.ChartExtensions
+{
+    /// <summary>
+    /// The annotations extension (part 004) on a chart, behind the licence check (a licence
+    /// string is set before the first chart).
+    /// </summary>
+    public class AnnotationTests
+    {
+        static AnnotationTests()
+        {
+            Chart.SetLicenseString("test");
+        }
+
+        static Chart ShownChart()
+        {
+            var chart = new Chart { Dock = DockStyle.Fill };
+            var form = new Form { ClientSize = new Size(400, 300) };
+            form.Controls.Add(chart);
+            form.Show();
+            Application.DoEvents();
+            chart.Refresh();
+            return chart;
+        }
+
+        [Fact]
+        public void AnnotationAddedToAChartMovesAndIsSavedWithIt()
+        {
+            var chart = ShownChart();
+            var annotations = new Annotations();
+            chart.Extensions.Add(annotations);
+            Assert.Same(chart, annotations.Chart);
+
+            var text = new AnnotationText { Text = "Dip" };
+            annotations.List.Add(text);
+            text.Left = 40;
+            text.Top = 30;
+            text.Width = 80;
+            text.Height = 20;
+            text.Left += 25;
+            text.Top += 10;
+            Assert.Equal(new Rectangle(65, 40, 80, 20), new Rectangle(text.Left, text.Top, text.Width, text.Height));
+            chart.Refresh();
+
+            var saved = new MemoryStream();
+            chart.ExportToStream(FileFormat.Xml, saved);
+            var file = new XmlDocument();
+            file.Load(new MemoryStream(saved.ToArray()));
+            var item = (XmlElement)file.SelectSingleNode("//EXTENSIONS/ITEM0/LIST/ITEM");
+            Assert.NotNull(item);
+            Assert.Equal(typeof(AnnotationText).FullName, item.GetAttribute("type"));
+            Assert.Equal("Dip", item["TEXT"].InnerText);
+            Assert.Equal("65", item["X"].InnerText);
+            Assert.Equal("40", item["Y"].InnerText);
+        }
+    }
+}

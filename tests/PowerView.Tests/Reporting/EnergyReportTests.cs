@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Elsalix.PowerView.PQ;
+using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
+using Elsalix.PowerView.Reporting.Energy;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The energy report of a made-up day: 0.5 kWh of consumed active energy every 10 minutes.
+    /// </summary>
+    public class EnergyReportTests
+    {
+        [Fact]
+        public void DailyTotalIsTheSumOfTheIntervalEnergiesAndIsExported()
+        {
+            var rec = PQTestRecords.Create(144, i => 230f, i => 50f);
+            var energy = new PQChannel(new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Totals, 0));
+            energy.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.WattHours, Enumerable.Repeat(500f, 144).ToArray()));
+            rec.PQRecord.AddChannel(energy);
+
+            // The report window builds the report through this method.
+            var build = typeof(EnergyReportMain).GetMethod("BuildReport", BindingFlags.Static | BindingFlags.NonPublic);
+            var report = (StiReport)build.Invoke(null, new object[] { new[] { new EnergyRecordInfo(rec) }, new[] { EnergyReportMain.Interval.Day }, EnergyDirection.Consumed });
+            report.Render();
+
+            string path = Path.Combine(Path.GetTempPath(), "energy-test-" + Guid.NewGuid() + ".html");
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                string html = File.ReadAllText(path);
+                File.WriteAllText("/tmp/energy.html", html);
+                Assert.Contains("| 72 |", html);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
