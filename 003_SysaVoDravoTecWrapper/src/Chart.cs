@@ -46,8 +46,7 @@ namespace SysaVo.DravoTec.Wrapper
 
         /// <summary>
         /// Hooks each inner chart event to a handler that re-raises it with this wrapper as sender
-        /// and wrapped args. A handler added here but never hooked never fires; Highlighted has no
-        /// hook in this method.
+        /// and wrapped args.
         /// </summary>
         private void RegisterForEvents()
         {
@@ -69,6 +68,7 @@ namespace SysaVo.DravoTec.Wrapper
             m_chart.PrePaint += new global::DravoTec.WinForms.CustomPaintEventHandler(OnPrePaint);
             m_chart.PrePaintMarker += new global::DravoTec.WinForms.PaintMarkerEventHandler(OnPrePaintMarker);
             m_chart.ConditionalAttributesCallback += new global::DravoTec.WinForms.ConditionalAttributesEventHandler(OnConditionalAttributes);
+            ((global::DravoTec.WinForms.Internal.Highlight.IHighlightManager)m_chart.Highlight).Highlighted += new global::DravoTec.WinForms.Internal.Highlight.HighlightEventHandler(OnHighlighted);
         }
 
         #region Events

@@ -7,6 +7,7 @@ using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common;
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
 
 namespace Elsalix.PowerView.Analyzer
 {
@@ -77,7 +78,9 @@ namespace Elsalix.PowerView.Analyzer
             Form window;
             if (detection.InstrumentProperties.PQInstrumentDefinition.Family == Family.DL450)
             {
-                window = new DownloadDialog(detection, GetSiteNodes(), new RunningRecordChecker());
+                // The check for a record still being written depends on the model and firmware.
+                var runningRecordChecker = new RunningRecordCheckerProvider().Get(detection.InstrumentProperties.PQInstrumentDefinition.FileVersionNormalized);
+                window = new DownloadDialog(detection, GetSiteNodes(), runningRecordChecker);
             }
             else
             {

@@ -12,7 +12,7 @@ using Xunit;
 namespace PowerView.Tests.Reporting
 {
     /// <summary>
-    /// The energy report of a made-up day: 0.5 kWh of consumed active energy every 10 minutes.
+    /// The energy report of a made-up day: 500 Wh of consumed active energy every 10 minutes.
     /// </summary>
     public class EnergyReportTests
     {
@@ -36,8 +36,9 @@ namespace PowerView.Tests.Reporting
                     .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
                     .Invoke(null, new object[] { report, path });
                 string html = File.ReadAllText(path);
-                File.WriteAllText("/tmp/energy.html", html);
-                Assert.Contains("| 72 |", html);
+                // 144 x 0.5 kWh, and its cost under the built-in test tariff of 0.1 per kWh.
+                Assert.Contains("1 Day | 72 |", html);
+                Assert.Contains("1 Day | 7.20 |", html);
             }
             finally
             {
