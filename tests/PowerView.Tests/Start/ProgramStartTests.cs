@@ -60,6 +60,7 @@ namespace PowerView.Tests.Start
             finally
             {
                 if (backup != null) File.WriteAllText(settingsFile, backup);
+                else File.Delete(settingsFile);
                 Localization.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
             }
         }
