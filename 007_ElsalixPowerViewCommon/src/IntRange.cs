@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -9,8 +8,6 @@ namespace Elsalix.PowerView.Common
     /// </summary>
     public class IntRange : Range<int>, IEnumerable<int>
     {
-        private static readonly Random RandomSource = new Random();
-
         public IntRange(int from, int to) : base(from, to)
         {
         }
@@ -25,10 +22,7 @@ namespace Elsalix.PowerView.Common
         /// </summary>
         public int PickRandom()
         {
-            lock (RandomSource)
-            {
-                return RandomSource.Next(From, To + 1);
-            }
+            return From + StaticRandom.Next(To - From + 1);
         }
 
         public IEnumerator<int> GetEnumerator()

@@ -8,15 +8,12 @@ namespace Elsalix.PowerView.Common
     /// </summary>
     public static class RandomHelper
     {
-        private static readonly Random Random = new Random();
-
         /// <summary>
         /// An opaque colour with random red, green and blue parts.
         /// </summary>
         public static Color RandomColor()
         {
-            lock (Random)
-                return Color.FromArgb(Random.Next(256), Random.Next(256), Random.Next(256));
+            return Color.FromArgb(StaticRandom.Next(256), StaticRandom.Next(256), StaticRandom.Next(256));
         }
     }
 }
