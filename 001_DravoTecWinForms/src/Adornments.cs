@@ -39,6 +39,16 @@ namespace DravoTec.WinForms.Adornments
 	}
 
 	/// <summary>The framed border styles; each draws a frame of its own width.</summary>
+	/// <summary>How an image background fills its area.</summary>
+	public enum ImageMode
+	{
+		Stretch = 0,
+		Clipped = 1,
+		Tile = 2,
+		Center = 3,
+		Watermark = 4
+	}
+
 	public enum ImageBorderType
 	{
 		None = 0,
@@ -131,9 +141,21 @@ namespace DravoTec.WinForms.Adornments
 	public class SimpleBorder : AdornmentBase, IBorderAdornment
 	{
 		private SimpleBorderType type;
+		private bool internalOpposite;
 
 		public SimpleBorder() : this(SimpleBorderType.Color, SystemColors.ControlDark)
 		{
+		}
+
+		public SimpleBorder(SimpleBorderType type) : this(type, SystemColors.ControlDark)
+		{
+		}
+
+		/// <summary>A raised or sunken edge gets a second edge of the opposite kind inside it.</summary>
+		public bool InternalOpposite
+		{
+			get { return internalOpposite; }
+			set { internalOpposite = value; Changed(); }
 		}
 
 		public SimpleBorder(SimpleBorderType type, Color color) : base(color)
@@ -164,7 +186,7 @@ namespace DravoTec.WinForms.Adornments
 				return;
 			}
 			BorderCoreType coreType = type == SimpleBorderType.Raised ? BorderCoreType.Raised : type == SimpleBorderType.Sunken ? BorderCoreType.Sunken : BorderCoreType.Outline;
-			SimpleBorderCore.DrawEdge(gx, ref edge, coreType, BorderCoreFlag.Left | BorderCoreFlag.Top | BorderCoreFlag.Right | BorderCoreFlag.Bottom, color);
+			SimpleBorderCore.DrawEdge(gx, ref edge, coreType, BorderCoreFlag.Left | BorderCoreFlag.Top | BorderCoreFlag.Right | BorderCoreFlag.Bottom, color, internalOpposite);
 		}
 	}
 
@@ -192,6 +214,10 @@ namespace DravoTec.WinForms.Adornments
 		private GradientType type;
 		private Color colorFrom = Color.Empty;
 		private Color colorTo = Color.Empty;
+		private float angle;
+		private readonly ColorCollection colors = new ColorCollection();
+		private readonly FloatCollection factor = new FloatCollection();
+		private readonly FloatCollection position = new FloatCollection();
 
 		public GradientBackground() : this(GradientType.Vertical)
 		{
@@ -220,6 +246,30 @@ namespace DravoTec.WinForms.Adornments
 			set { colorTo = value; Changed(); }
 		}
 
+		/// <summary>The direction of the blend in degrees; 0 takes the direction of Type.</summary>
+		public float Angle
+		{
+			get { return angle; }
+			set { angle = value; Changed(); }
+		}
+
+		/// <summary>With two colours or more, the blend runs through them (at Position, or evenly).</summary>
+		public ColorCollection Colors
+		{
+			get { return colors; }
+		}
+
+		/// <summary>With Position, the share of ColorTo at each position of a two-colour blend.</summary>
+		public FloatCollection Factor
+		{
+			get { return factor; }
+		}
+
+		public FloatCollection Position
+		{
+			get { return position; }
+		}
+
 		public bool ShouldSerializeColorFrom() { return !colorFrom.IsEmpty; }
 		public bool ShouldSerializeColorTo() { return !colorTo.IsEmpty; }
 
@@ -242,8 +292,19 @@ namespace DravoTec.WinForms.Adornments
 			LinearGradientMode mode = type == GradientType.Horizontal ? LinearGradientMode.Horizontal
 				: type == GradientType.Vertical ? LinearGradientMode.Vertical
 				: type == GradientType.ForwardDiagonal ? LinearGradientMode.ForwardDiagonal : LinearGradientMode.BackwardDiagonal;
-			using (LinearGradientBrush brush = new LinearGradientBrush(r, from, to, mode))
+			using (LinearGradientBrush brush = angle != 0 ? new LinearGradientBrush(r, from, to, angle) : new LinearGradientBrush(r, from, to, mode))
+			{
+				if (colors.Count >= 2)
+				{
+					float[] stops = new float[colors.Count];
+					for (int i = 0; i < stops.Length; i++)
+						stops[i] = position.Count == stops.Length ? position[i] : (float)i / (stops.Length - 1);
+					brush.InterpolationColors = new ColorBlend { Colors = colors.ToArray(), Positions = stops };
+				}
+				else if (factor.Count >= 2 && factor.Count == position.Count)
+					brush.Blend = new Blend { Factors = factor.ToArray(), Positions = position.ToArray() };
 				gx.FillRectangle(brush, r);
+			}
 		}
 	}
 
@@ -251,6 +312,8 @@ namespace DravoTec.WinForms.Adornments
 	public class ImageBackground : AdornmentBase, IBackgroundAdornment
 	{
 		private Image image;
+		private Color backColor = Color.Empty;
+		private ImageMode mode;
 
 		public ImageBackground() : base(Color.Empty)
 		{
@@ -271,15 +334,51 @@ namespace DravoTec.WinForms.Adornments
 			set { image = value; Changed(); }
 		}
 
+		/// <summary>The colour under the image; empty takes the area's own background colour.</summary>
+		public Color BackColor
+		{
+			get { return backColor; }
+			set { backColor = value; Changed(); }
+		}
+
+		public ImageMode Mode
+		{
+			get { return mode; }
+			set { mode = value; Changed(); }
+		}
+
 		protected override void Paint(IGraphicsEx gx, Rectangle r, Color color)
 		{
+			if (!backColor.IsEmpty)
+				color = backColor;
 			if (!color.IsEmpty)
 			{
 				using (SolidBrush brush = new SolidBrush(color))
 					gx.FillRectangle(brush, r);
 			}
-			if (image != null)
-				gx.DrawImage(image, r);
+			if (image == null)
+				return;
+			switch (mode)
+			{
+				case ImageMode.Stretch:
+					gx.DrawImage(image, r);
+					break;
+				case ImageMode.Tile:
+					using (TextureBrush brush = new TextureBrush(image))
+					{
+						brush.TranslateTransform(r.Left, r.Top);
+						gx.FillRectangle(brush, r);
+					}
+					break;
+				case ImageMode.Clipped:
+					Size clip = new Size(Math.Min(r.Width, image.Width), Math.Min(r.Height, image.Height));
+					gx.DrawImage(image, new Rectangle(r.Location, clip), new Rectangle(Point.Empty, clip), GraphicsUnit.Pixel);
+					break;
+				default:
+					// Center, and Watermark: the image in its own size in the middle of the area.
+					gx.DrawImage(image, r.Left + (r.Width - image.Width) / 2, r.Top + (r.Height - image.Height) / 2, image.Width, image.Height);
+					break;
+			}
 		}
 	}
 

@@ -20,6 +20,7 @@ namespace DravoTec.WinForms
 		private int angleY = 45;
 		private int perspective;
 		private int depth = 100;
+		private int boxThickness;
 		private Shadow shadow = Shadow.Fixed;
 
 		public Attributes3D()
@@ -40,8 +41,8 @@ namespace DravoTec.WinForms
 		[DefaultValue(false)]
 		public bool Enabled
 		{
-			get { return enabled; }
-			set { enabled = value; Repaint(); }
+			get { return ambient != null ? ambient.GlobalAttributes.IsFlag(AttributesFlags.Show3D) : enabled; }
+			set { enabled = value; if (ambient != null) ambient.GlobalAttributes.SetFlag(AttributesFlags.Show3D, value); Repaint(); }
 		}
 
 		[DefaultValue(false)]
@@ -54,8 +55,8 @@ namespace DravoTec.WinForms
 		[DefaultValue(false)]
 		public bool Cluster
 		{
-			get { return cluster; }
-			set { cluster = value; Repaint(); }
+			get { return ambient != null ? ambient.GlobalAttributes.IsFlag(AttributesFlags.Cluster) : cluster; }
+			set { cluster = value; if (ambient != null) ambient.GlobalAttributes.SetFlag(AttributesFlags.Cluster, value); Repaint(); }
 		}
 
 		[DefaultValue(30)]
@@ -84,6 +85,14 @@ namespace DravoTec.WinForms
 		{
 			get { return depth; }
 			set { depth = Math.Max(0, value); Repaint(); }
+		}
+
+		/// <summary>The thickness of the walls and floor of a 3D chart, in logical pixels.</summary>
+		[DefaultValue(0)]
+		public int BoxThickness
+		{
+			get { return boxThickness; }
+			set { boxThickness = Math.Max(0, value); Repaint(); }
 		}
 
 		[DefaultValue(Shadow.Fixed)]
@@ -120,6 +129,9 @@ namespace DravoTec.WinForms
 
 		void IPersistable.Serialize(bool saving, IPersistBase persist)
 		{
+			// On and clustered are the chart's attribute flags (written again with its series attributes).
+			enabled = Enabled;
+			cluster = Cluster;
 			persist.Serialize("Enabled", ref enabled, false);
 			persist.Serialize("Rotated", ref rotated, false);
 			persist.Serialize("Cluster", ref cluster, false);
@@ -127,6 +139,7 @@ namespace DravoTec.WinForms
 			persist.Serialize("AngleY", ref angleY, 45);
 			persist.Serialize("Perspective", ref perspective, 0);
 			persist.Serialize("Depth", ref depth, 100);
+			persist.Serialize("BoxThickness", ref boxThickness, 0);
 			shadow = (Shadow)persist.Serialize("Shadow", shadow, Shadow.Fixed);
 		}
 	}

@@ -22,6 +22,13 @@ namespace DravoTec.WinForms
 		private bool visible = true;
 		private Grids grids;
 		private int repaintDisable;
+		private Link link;
+
+		/// <summary>The link the section's text leads to.</summary>
+		public Link Link
+		{
+			get { return link ?? (link = new Link()); }
+		}
 
 		internal IAmbient Ambient
 		{

@@ -96,6 +96,13 @@ namespace DravoTec.WinForms
 			get { return panes; }
 		}
 
+		/// <summary>The first pane, which the main axes belong to.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Pane MainPane
+		{
+			get { return panes[0]; }
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AxisXCollection AxesX
 		{
@@ -297,6 +304,7 @@ namespace DravoTec.WinForms
 		public IAdornment PlotAreaBackground
 		{
 			get { return panes[0].Background; }
+			set { panes[0].Background = value; }
 		}
 
 		public Color PlotAreaColor
@@ -372,10 +380,72 @@ namespace DravoTec.WinForms
 			set { toolTipFormat = value; }
 		}
 
-		internal bool Dirty
+		/// <summary>True once the chart's data changed since it was last cleared.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool Dirty
 		{
 			get { return dirty; }
 			set { dirty = value; }
+		}
+
+		/// <summary>What the user may change, drag included.</summary>
+		[DefaultValue(AllowChanges.Default)]
+		public AllowChanges AllowChanges
+		{
+			get { return allowChanges; }
+			set { allowChanges = value; }
+		}
+
+		/// <summary>Whether the user may drag the chart's items (a bit of AllowChanges).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool AllowDrag
+		{
+			get { return (allowChanges & AllowChanges.AllowDrag) != 0; }
+			set { allowChanges = value ? allowChanges | AllowChanges.AllowDrag : allowChanges & ~AllowChanges.AllowDrag; }
+		}
+
+		/// <summary>What Export and Import write and read.</summary>
+		public FileContents FileContents
+		{
+			get { return fileContentsValue; }
+			set { fileContentsValue = value; }
+		}
+
+		/// <summary>What a template (FileFormat.BinaryTemplate) holds.</summary>
+		public FileContents TemplateContents
+		{
+			get { return templateFileContents; }
+			set { templateFileContents = value; }
+		}
+
+		/// <summary>Whether the user may scroll the plot (ChartStyles.AllowScroll).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool Scrollable
+		{
+			get { return (ExtraStyle & ChartStyles.AllowScroll) != 0; }
+			set { ExtraStyle = value ? ExtraStyle | ChartStyles.AllowScroll : ExtraStyle & ~ChartStyles.AllowScroll; }
+		}
+
+		/// <summary>The mask's macros (%s, %l, %v, ...) filled in for a point, or for the gap before it.</summary>
+		public string ExpandMacros(string mask, int series, int point, bool inPoint)
+		{
+			return GetInfoString(mask, inPoint ? HitType.Point : HitType.Between, series, point, GetInfoStringFlag.None);
+		}
+
+		/// <summary>The pixel of a point's marker in the last layout: its X (or index) and value on the series' axes.</summary>
+		public Point MarkerToPixel(int series, int point)
+		{
+			SeriesAttributes attributes = series >= 0 && series < Series.Count ? Series[series] : null;
+			Axis axisX = attributes != null && attributes.AxisX != null ? (Axis)attributes.AxisX : AxisX;
+			Axis axisY = attributes != null && attributes.AxisY != null ? (Axis)attributes.AxisY : AxisY;
+			double x = dataValues.X.HasData ? dataValues.X[series, point] : point;
+			return new Point(axisX.ValueToPixel(x), axisY.ValueToPixel(dataValues[series, point]));
+		}
+
+		/// <summary>Draws the chart into r of g, for the printer when styles has Print.</summary>
+		public new void Paint(Graphics g, Rectangle r, PaintStyles styles)
+		{
+			PaintTo(g, r, (styles & PaintStyles.Print) != 0);
 		}
 
 		internal ScaleInfoBase ScaleInfo
@@ -464,7 +534,7 @@ namespace DravoTec.WinForms
 			dataValues.RequestRepaint(RepaintFlags.Recalculate);
 		}
 
-		internal void SetMessageText(string key, string value)
+		public void SetMessageText(string key, string value)
 		{
 			if (propertyTable == null)
 				propertyTable = new System.Collections.Hashtable();
@@ -532,6 +602,32 @@ namespace DravoTec.WinForms
 			}
 			// Serialize ends the read: it disposes the reader and runs OnDeserialization.
 			((IPersistable)this).Serialize(false, persist);
+		}
+
+		/// <summary>Reads the chart from a file.</summary>
+		public void Import(FileFormat format, string fileName)
+		{
+			using (FileStream stream = File.OpenRead(fileName))
+				Import(format, stream);
+		}
+
+		/// <summary>Reads the chart from a stream in its own (binary) format.</summary>
+		public void Import(Stream stream)
+		{
+			Import(FileFormat.Binary, stream);
+		}
+
+		/// <summary>Writes the chart to a file.</summary>
+		public void Export(FileFormat format, string fileName)
+		{
+			using (FileStream stream = File.Create(fileName))
+				ExportToStream(format, stream);
+		}
+
+		/// <summary>Writes the chart to a stream in its own (binary) format.</summary>
+		public void Export(Stream stream)
+		{
+			ExportToStream(FileFormat.Binary, stream);
 		}
 
 		/// <summary>Writes the chart's values as tab-separated text, one line per point.</summary>

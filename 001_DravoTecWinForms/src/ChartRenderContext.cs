@@ -98,8 +98,9 @@ namespace DravoTec.WinForms
 				bounds.Top + (plotMargins.Top < 0 ? auto : plotMargins.Top),
 				bounds.Right - (plotMargins.Right < 0 ? auto : plotMargins.Right),
 				bounds.Bottom - (plotMargins.Bottom < 0 ? auto : plotMargins.Bottom));
-			chart.Titles.CalcItemHeights(graphics, RepaintFlags.Margin, ref rc);
+			// The margins run from here, so the titles are painted in the room they take.
 			outer = rc;
+			chart.Titles.CalcItemHeights(graphics, RepaintFlags.Margin, ref rc);
 
 			m_usedMargins = 0;
 			if ((m_dwTypeProp & GalleryProp.Axis) != 0)
@@ -116,10 +117,37 @@ namespace DravoTec.WinForms
 				rc.Width = 0;
 			if (rc.Height < 0)
 				rc.Height = 0;
+			Layout3D(ref rc);
 			m_rcChart = new RECT(rc.Left, rc.Top, rc.Right, rc.Bottom);
 			margins = PersistenceHelper.GetTitleRectangles(ref outer, ref rc, 0);
 			LayoutPanes(graphics);
 			m_pendingUpdates &= ~(RepaintFlags.Layout | RepaintFlags.Recalc);
+		}
+
+		/// <summary>
+		/// The depth of a 3D axis chart: View3D.Depth percent of the room one point takes, for each
+		/// row of clustered series. The unrotated view shifts the back of the box up and to the
+		/// right by a share of the depth (as the painter does for a tiled chart), so the front of
+		/// the plot gives up that room; a rotated view is fitted by the 3D engine. The walls stand
+		/// on the floor at the near-left edge, the back wall at the far end of the depth.
+		/// </summary>
+		private void Layout3D(ref Rectangle rc)
+		{
+			Attributes3D view3D = chart.View3D;
+			m_zMax = m_zDesp = m_xWall = m_zWall = 0;
+			m_wallWidth = view3D.BoxThickness;
+			m_flags &= ~ScaleFlags.Floor;
+			if ((m_attributesFlags & AttributesFlags.Show3D) == 0 || (m_dwTypeProp & GalleryProp.No3D) != 0)
+				return;
+			m_flags |= ScaleFlags.Floor;
+			m_zMax = PersistenceHelper.Normalize(PersistenceHelper.MulDiv(rc.Width / Math.Max(m_pointCount, 1), view3D.Depth, 100) * m_nDepth);
+			if (!view3D.Rotated)
+			{
+				m_zMax = (int)(m_zMax / 1.35355);
+				m_zDesp = (int)(m_zMax * 0.35355);
+				rc = Rectangle.FromLTRB(rc.Left, rc.Top + m_zDesp, Math.Max(rc.Left, rc.Right - m_zDesp), Math.Max(rc.Top + m_zDesp, rc.Bottom));
+			}
+			m_xWall = m_x3DSig > 0 ? rc.Left : rc.Right;
 		}
 
 		internal void Update(IGraphicsEx graphics, bool printing, Rectangle bounds)

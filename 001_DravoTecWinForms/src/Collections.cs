@@ -150,11 +150,22 @@ namespace DravoTec.WinForms
 			return base[indexes[0]];
 		}
 
+		/// <summary>The visible pane whose area holds the point x, y, or null.</summary>
+		public Pane HitTest(int x, int y)
+		{
+			if (Ambient == null)
+				return null;
+			foreach (Pane pane in this)
+				if (pane.Visible && pane.GetInnerRectangle(Ambient.ScaleInfo).Contains(x, y))
+					return pane;
+			return null;
+		}
+
 		public override void Clear()
 		{
-			Pane main = this[0];
-			base.Clear();
-			base.Add(main);
+			// The main pane stays throughout, so a repaint asked for meanwhile still finds it.
+			while (Count > 1)
+				base.RemoveAt(Count - 1);
 		}
 
 		public override void RemoveAt(int index)
@@ -345,6 +356,10 @@ namespace DravoTec.WinForms
 		{
 			int count = Count;
 			persist.Serialize("Count", ref count, 0);
+			// The chart saves the titles as a list too; read back, they come from here, as the
+			// docked titles they were (the list's items would be plain titles, and doubled).
+			if (!saving)
+				Clear();
 			for (int i = 0; i < count; i++)
 			{
 				Title title = !saving ? new TitleDockable() : this[i];
@@ -373,6 +388,14 @@ namespace DravoTec.WinForms
 		{
 			get { return base.Dock; }
 			set { base.Dock = value; }
+		}
+
+		/// <summary>The title spans the plot area only, not the room of the value axis beside it.</summary>
+		[DefaultValue(true)]
+		public bool PlotAreaOnly
+		{
+			get { return (Flags & AdornmentFlags2.IgnoreYAxis) != 0; }
+			set { Flags = value ? Flags | AdornmentFlags2.IgnoreYAxis : Flags & ~AdornmentFlags2.IgnoreYAxis; Repaint(); }
 		}
 	}
 }

@@ -20,42 +20,63 @@ namespace DravoTec.WinForms
 	}
 
 	/// <summary>A line across the plot area at Value of its axis, with an optional text at one end.</summary>
-	public class CustomGridLine : LabelItem, IPersistable, IUIObject
+	public class CustomGridLine : Line, IPersistable, IUIObject
 	{
 		private double value;
-		private Color color = Color.Empty;
 		private string text = string.Empty;
 		private StringAlignment alignment = StringAlignment.Near;
-		private int width = 1;
-		private DashStyle style = DashStyle.Solid;
+		private StringAlignment lineAlignment = StringAlignment.Far;
 		private bool showText = true;
+		private bool showLine = true;
+		private bool outsideText;
+		private Color textColor = Color.Empty;
+		private Link link;
 		private readonly CustomGridLineHighlight highlight = new CustomGridLineHighlight();
-		internal Axis Axis;
+		private Axis axis;
+
+		public CustomGridLine() : base(ElementColor.AxisText)
+		{
+		}
+
+		/// <summary>The axis the line belongs to; the line repaints through its chart.</summary>
+		internal Axis Axis
+		{
+			get { return axis; }
+			set { axis = value; SetAmbient(value == null ? null : value.Ambient); }
+		}
 
 		public double Value { get { return value; } set { this.value = value; Changed(); } }
-		public Color Color { get { return color; } set { color = value; Changed(); } }
+		/// <summary>Where the text sits along the line.</summary>
 		[DefaultValue(StringAlignment.Near)]
 		public StringAlignment Alignment { get { return alignment; } set { alignment = value; Changed(); } }
-		[DefaultValue(1)]
-		public int Width { get { return width; } set { width = value; Changed(); } }
-		[DefaultValue(DashStyle.Solid)]
-		public DashStyle Style { get { return style; } set { style = value; Changed(); } }
+		/// <summary>On which side of the line the text sits (Far: above a horizontal line, right of a vertical one).</summary>
+		[DefaultValue(StringAlignment.Far)]
+		public StringAlignment LineAlignment { get { return lineAlignment; } set { lineAlignment = value; Changed(); } }
 		[DefaultValue(true)]
 		public bool ShowText { get { return showText; } set { showText = value; Changed(); } }
+		/// <summary>Whether the line itself is drawn (its text may be shown alone).</summary>
+		[DefaultValue(true)]
+		public bool ShowLine { get { return showLine; } set { showLine = value; Changed(); } }
+		/// <summary>The text is written in the margin beside the plot area, at the end of the line.</summary>
+		[DefaultValue(false)]
+		public bool OutsideText { get { return outsideText; } set { outsideText = value; Changed(); } }
+		/// <summary>The colour of the text; empty takes the line's colour.</summary>
+		public Color TextColor { get { return textColor; } set { textColor = value; Changed(); } }
+		public Link Link { get { return link ?? (link = new Link()); } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public CustomGridLineHighlight Highlight { get { return highlight; } }
 
-		public override string Text
+		public string Text
 		{
 			get { return text; }
-			set { NotifyTextChanged(value ?? string.Empty); text = value ?? string.Empty; Changed(); }
+			set { text = value ?? string.Empty; Changed(); }
 		}
 
 		private void Changed()
 		{
-			if (Axis != null && Axis.Ambient != null)
-				Axis.Ambient.InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Paint);
+			if (Ambient != null)
+				Ambient.InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Paint);
 		}
 
 		/// <summary>Draws the line, and its text when shown, across the plot rectangle.</summary>
@@ -67,26 +88,43 @@ namespace DravoTec.WinForms
 			bool horizontalAxis = axis.IsHorizontal(scaleInfo);
 			Point from = horizontalAxis ? new Point(pixel, plot.Top) : new Point(plot.Left, pixel);
 			Point to = horizontalAxis ? new Point(pixel, plot.Bottom) : new Point(plot.Right, pixel);
-			Color lineColor = color.IsEmpty ? axis.TextColor : color;
+			Color lineColor = Color;
+			if (lineColor.IsEmpty)
+				lineColor = axis.TextColor;
 			if (lineColor.IsEmpty)
 				lineColor = Color.Black;
 			painter.m_gx.CurrentObject = this;
-			using (Pen pen = new Pen(lineColor, Math.Max(1, width)))
+			if (showLine)
 			{
-				pen.DashStyle = style;
-				painter.m_gx.DrawLine(pen, from, to);
+				using (Pen pen = CreatePen(lineColor))
+					painter.m_gx.DrawLine(pen, from, to);
 			}
 			if (showText && text.Length != 0)
 			{
 				Font font = ((IAmbientDisplay)painter.m_chart).AmbientFont;
-				using (SolidBrush brush = new SolidBrush(lineColor))
+				using (SolidBrush brush = new SolidBrush(textColor.IsEmpty ? lineColor : textColor))
 				using (StringFormat format = new StringFormat())
 				{
 					format.Alignment = alignment;
-					format.LineAlignment = StringAlignment.Far;
-					Rectangle band = horizontalAxis
-						? new Rectangle(pixel + 2, plot.Top, plot.Width, plot.Height)
-						: new Rectangle(plot.Left, pixel - font.Height - 1, plot.Width, font.Height);
+					Rectangle band;
+					if (outsideText)
+					{
+						// In the margin at the far end of the line.
+						format.LineAlignment = StringAlignment.Center;
+						band = horizontalAxis
+							? new Rectangle(pixel - plot.Width / 2, plot.Top - font.Height - 1, plot.Width, font.Height)
+							: new Rectangle(plot.Right + 2, pixel - font.Height / 2, painter.m_scaleInfo.m_rcControl.right - plot.Right, font.Height);
+						if (horizontalAxis)
+							format.Alignment = StringAlignment.Center;
+					}
+					else
+					{
+						format.LineAlignment = StringAlignment.Far;
+						bool before = lineAlignment == StringAlignment.Far;
+						band = horizontalAxis
+							? new Rectangle(before ? pixel + 2 : plot.Left, plot.Top, before ? plot.Right - pixel - 2 : pixel - plot.Left - 2, plot.Height)
+							: new Rectangle(plot.Left, before ? pixel - font.Height - 1 : pixel + 1, plot.Width, font.Height);
+					}
 					painter.m_gx.DrawString(text, font, brush, band, format);
 				}
 			}
@@ -98,20 +136,22 @@ namespace DravoTec.WinForms
 		{
 			int pixel = axis.ValueToPixel(painter.m_scaleInfo, value);
 			int pos = axis.IsHorizontal(painter.m_scaleInfo) ? x : y;
-			return painter.m_rcChart.Contains(x, y) && Math.Abs(pos - pixel) <= Math.Max(2, width);
+			return painter.m_rcChart.Contains(x, y) && Math.Abs(pos - pixel) <= Math.Max(2, Width);
 		}
 
 		void IPersistable.Serialize(bool saving, IPersistBase persist)
 		{
 			persist.Serialize("Value", ref value, 0.0);
-			persist.Serialize("Color", ref color);
+			Serialize(persist);
 			persist.Serialize("Text", ref text);
 			if (text == null)
 				text = string.Empty;
 			alignment = (StringAlignment)persist.Serialize("Alignment", alignment, StringAlignment.Near);
-			persist.Serialize("Width", ref width, 1);
-			style = (DashStyle)persist.Serialize("Style", style, DashStyle.Solid);
+			lineAlignment = (StringAlignment)persist.Serialize("LineAlignment", lineAlignment, StringAlignment.Far);
 			persist.Serialize("ShowText", ref showText, true);
+			persist.Serialize("ShowLine", ref showLine, true);
+			persist.Serialize("OutsideText", ref outsideText, false);
+			persist.Serialize("TextColor", ref textColor);
 		}
 
 		HitType IHitTestElement.HitType { get { return HitType.Axis; } }
@@ -119,7 +159,7 @@ namespace DravoTec.WinForms
 		int IUIObject.GetCommandMenu() { return 0; }
 		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled) { }
 		string IUIObject.GetString(UIString which) { return which == UIString.Text || which == UIString.ToolTip ? text : null; }
-		object IUIObject.GetValue(UIValue which) { return which == UIValue.Value ? (object)value : null; }
+		object IUIObject.GetValue(UIValue which) { return which == UIValue.Value ? (object)value : which == UIValue.Link ? link : null; }
 		bool IUIObject.MouseTrack(int x, int y) { return false; }
 	}
 

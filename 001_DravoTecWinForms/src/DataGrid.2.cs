@@ -13,6 +13,14 @@ namespace DravoTec.WinForms
 		private IAmbient m_ambient;
 		private Font font;
 		internal HighlightDataGridAttributes highlightAttributes;
+		private bool readOnly = true, showHeader = true, showHiddenSeries, showMarkers, hideXValues, xValuesAsHeaders, useRawData;
+		private Color textColorHeader = Color.Empty, textColorData = Color.Empty, textColorDataAlternate = Color.Empty;
+		private Color backColorHeader = Color.Empty, backColorDataAlternate = Color.Empty;
+		private Color horizontalGridColor = Color.Empty, verticalGridColor = Color.Empty;
+		private Interlaced interlaced;
+		private ContentLayout contentLayout = ContentLayout.Spread;
+		private short maxSizePercentage = 50;
+		private int scrollPosition, scrollSize;
 
 		public DataGrid() : this(null)
 		{
@@ -31,6 +39,73 @@ namespace DravoTec.WinForms
 		{
 			get { return font ?? (m_ambient != null ? ((IAmbientDisplay)m_ambient).AmbientFont : Control.DefaultFont); }
 			set { font = value; Repaint(); }
+		}
+
+		/// <summary>The grid only shows the values; the user may not edit them when set.</summary>
+		[DefaultValue(true)]
+		public bool ReadOnly { get { return readOnly; } set { readOnly = value; } }
+		/// <summary>The first row, with the point numbers (or X values), is shown.</summary>
+		[DefaultValue(true)]
+		public bool ShowHeader { get { return showHeader; } set { showHeader = value; Relayout(); } }
+		/// <summary>Series that are not visible in the chart get a row too.</summary>
+		[DefaultValue(false)]
+		public bool ShowHiddenSeries { get { return showHiddenSeries; } set { showHiddenSeries = value; Relayout(); } }
+		/// <summary>A series' row begins with a mark of its colour.</summary>
+		[DefaultValue(false)]
+		public bool ShowMarkers { get { return showMarkers; } set { showMarkers = value; Repaint(); } }
+		/// <summary>With X values, the grid shows no row of them.</summary>
+		[DefaultValue(false)]
+		public bool HideXValues { get { return hideXValues; } set { hideXValues = value; Relayout(); } }
+		/// <summary>With X values, the header row shows them in place of the point numbers.</summary>
+		[DefaultValue(false)]
+		public bool XValuesAsHeaders { get { return xValuesAsHeaders; } set { xValuesAsHeaders = value; Relayout(); } }
+		/// <summary>The values as they were given, before the chart compacted them.</summary>
+		[DefaultValue(false)]
+		public bool UseRawData { get { return useRawData; } set { useRawData = value; Repaint(); } }
+		public Color TextColorHeader { get { return textColorHeader; } set { textColorHeader = value; Repaint(); } }
+		public Color TextColorData { get { return textColorData; } set { textColorData = value; Repaint(); } }
+		public Color TextColorDataAlternate { get { return textColorDataAlternate; } set { textColorDataAlternate = value; Repaint(); } }
+		public Color BackColorHeader { get { return backColorHeader; } set { backColorHeader = value; Repaint(); } }
+		public Color BackColorDataAlternate { get { return backColorDataAlternate; } set { backColorDataAlternate = value; Repaint(); } }
+		public Color HorizontalGridColor { get { return horizontalGridColor; } set { horizontalGridColor = value; Repaint(); } }
+		public Color VerticalGridColor { get { return verticalGridColor; } set { verticalGridColor = value; Repaint(); } }
+		/// <summary>Every other row (Horizontal) or column (Vertical) takes the alternate colours.</summary>
+		[DefaultValue(Interlaced.None)]
+		public Interlaced Interlaced { get { return interlaced; } set { interlaced = value; Repaint(); } }
+		/// <summary>Where the cells sit across the bar; Spread shares the whole width among them.</summary>
+		[DefaultValue(ContentLayout.Spread)]
+		public ContentLayout ContentLayout { get { return contentLayout; } set { contentLayout = value; Repaint(); } }
+		/// <summary>The most of the chart's height, in percent, the grid takes.</summary>
+		[DefaultValue(50)]
+		public short MaxSizePercentage { get { return maxSizePercentage; } set { maxSizePercentage = Math.Max((short)1, Math.Min((short)100, value)); Relayout(); } }
+		/// <summary>The first point shown.</summary>
+		[DefaultValue(0)]
+		public int ScrollPosition { get { return scrollPosition; } set { scrollPosition = Math.Max(0, Math.Min(value, scrollSize)); Repaint(); } }
+		/// <summary>How many points lie beyond the last painted column (the range of ScrollPosition).</summary>
+		[Browsable(false)]
+		public int ScrollSize { get { return scrollSize; } }
+		public HighlightDataGridAttributes Highlight { get { return highlightAttributes; } }
+
+		private void Relayout()
+		{
+			if (m_ambient != null)
+				m_ambient.InvalidateComponents(RepaintFlags.Layout | RepaintFlags.Paint);
+		}
+
+		/// <summary>The series that get a row.</summary>
+		private System.Collections.Generic.List<int> RowSeries(Chart chart)
+		{
+			var rows = new System.Collections.Generic.List<int>();
+			for (int series = 0; series < chart.Data.Series; series++)
+				if (showHiddenSeries || series >= chart.Series.Count || chart.Series[series].Visible)
+					rows.Add(series);
+			return rows;
+		}
+
+		/// <summary>The grid has a row of X values when the data has them and neither option hides it.</summary>
+		private bool XRow(Chart chart)
+		{
+			return chart.Data.X.HasData && !hideXValues && !xValuesAsHeaders;
 		}
 
 		/// <summary>Fills a highlighted cell and gives the bold font and highlight text colour.</summary>
@@ -80,41 +155,91 @@ namespace DravoTec.WinForms
 			int rowHeight = RowHeight(cellFont);
 			int headerWidth = HeaderWidth(gx, chart, cellFont);
 			int points = data.Points;
+			System.Collections.Generic.List<int> rows = RowSeries(chart);
+			// Row -1 is the header, -2 the X values, then the series.
+			var lines = new System.Collections.Generic.List<int>();
+			if (showHeader)
+				lines.Add(-1);
+			if (XRow(chart))
+				lines.Add(-2);
+			lines.AddRange(rows);
+			int first = Math.Min(scrollPosition, Math.Max(points - 1, 0));
+			int minCell = ScaleInfoBase.LogicalToScreen(40);
 			int cellWidth = points == 0 ? 0 : Math.Max((client.Width - headerWidth) / points, 1);
+			if (contentLayout != ContentLayout.Spread || cellWidth < minCell)
+				cellWidth = Math.Max(cellWidth, Math.Min(minCell, Math.Max(client.Width - headerWidth, 1)));
+			int shown = cellWidth == 0 ? 0 : Math.Max(Math.Min(points - first, (client.Width - headerWidth) / cellWidth), points == 0 ? 0 : 1);
+			scrollSize = Math.Max(points - shown, 0);
+			int tableWidth = headerWidth + shown * cellWidth;
+			int left = contentLayout == ContentLayout.Center ? client.Left + Math.Max((client.Width - tableWidth) / 2, 0)
+				: contentLayout == ContentLayout.Far ? client.Left + Math.Max(client.Width - tableWidth, 0) : client.Left;
 			ValueFormat format = chart.AxisY.LabelsFormat;
-			Color textColor = ((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.Text);
+			ValueFormat formatX = chart.AxisX.LabelsFormat;
+			IAmbientDisplay display = (IAmbientDisplay)m_ambient;
+			Color textColor = display.GetElementColor(ElementColor.Text);
+			Color gridColor = display.GetElementColor(ElementColor.GridColor);
 			StringFormat right = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
-			StringFormat left = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
-			using (Brush brush = new SolidBrush(textColor))
-			using (Pen pen = new Pen(((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.GridColor)))
+			StringFormat leftFormat = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
+			using (Pen hPen = new Pen(horizontalGridColor.IsEmpty ? gridColor : horizontalGridColor))
+			using (Pen vPen = new Pen(verticalGridColor.IsEmpty ? gridColor : verticalGridColor))
 			{
-				for (int row = 0; row <= data.Series; row++)
+				for (int line = 0; line < lines.Count; line++)
 				{
-					int y = client.Top + row * rowHeight;
+					int y = client.Top + line * rowHeight;
 					if (y >= client.Bottom)
 						break;
-					Rectangle header = new Rectangle(client.Left, y, headerWidth, rowHeight);
-					if (row > 0)
-						gx.DrawString(chart.Series[row - 1].ToString(), cellFont, brush, header, left);
-					for (int point = 0; point < points; point++)
+					int row = lines[line];
+					bool header = row == -1;
+					int dataLine = line - (showHeader ? 1 : 0);
+					Rectangle rowRect = new Rectangle(left, y, tableWidth, rowHeight);
+					if (header && !backColorHeader.IsEmpty)
+						using (SolidBrush back = new SolidBrush(backColorHeader))
+							gx.FillRectangle(back, rowRect);
+					else if (!header && interlaced == Interlaced.Horizontal && dataLine % 2 == 1 && !backColorDataAlternate.IsEmpty)
+						using (SolidBrush back = new SolidBrush(backColorDataAlternate))
+							gx.FillRectangle(back, rowRect);
+					Rectangle headerCell = new Rectangle(left, y, headerWidth, rowHeight);
+					Color rowText = header ? (textColorHeader.IsEmpty ? textColor : textColorHeader)
+						: interlaced == Interlaced.Horizontal && dataLine % 2 == 1 && !textColorDataAlternate.IsEmpty ? textColorDataAlternate
+						: textColorData.IsEmpty ? textColor : textColorData;
+					using (Brush brush = new SolidBrush(rowText))
 					{
-						Rectangle cell = new Rectangle(client.Left + headerWidth + point * cellWidth, y, cellWidth, rowHeight);
-						string text = row == 0 ? (point + 1).ToString(chart.Culture) : CellText(data, row - 1, point, format);
-						gx.DrawString(text, cellFont, brush, new RectangleF(cell.X, cell.Y, cell.Width - 2, cell.Height), right);
-						gx.DrawLine(pen, cell.Left, y, cell.Left, y + rowHeight);
+						if (row >= 0)
+						{
+							Rectangle name = headerCell;
+							if (showMarkers)
+							{
+								int size = Math.Max(rowHeight / 2, 2);
+								using (SolidBrush mark = new SolidBrush(chart.GetPaletteColor(row)))
+									gx.FillRectangle(mark, new Rectangle(headerCell.Left + 2, y + (rowHeight - size) / 2, size, size));
+								name = new Rectangle(headerCell.Left + size + 4, y, headerCell.Width - size - 4, rowHeight);
+							}
+							gx.DrawString(chart.Series[row].ToString(), cellFont, brush, name, leftFormat);
+						}
+						for (int column = 0; column < shown; column++)
+						{
+							int point = first + column;
+							Rectangle cell = new Rectangle(left + headerWidth + column * cellWidth, y, cellWidth, rowHeight);
+							if (!header && interlaced == Interlaced.Vertical && column % 2 == 1 && !backColorDataAlternate.IsEmpty)
+								using (SolidBrush back = new SolidBrush(backColorDataAlternate))
+									gx.FillRectangle(back, cell);
+							string text = header ? (xValuesAsHeaders && data.X.HasData ? CellText(data.X[0, point], formatX) : (point + 1).ToString(chart.Culture))
+								: row == -2 ? CellText(data.X[0, point], formatX) : CellText(data[row, point], format);
+							gx.DrawString(text, cellFont, brush, new RectangleF(cell.X, cell.Y, cell.Width - 2, cell.Height), right);
+							gx.DrawLine(vPen, cell.Left, y, cell.Left, y + rowHeight);
+						}
 					}
-					gx.DrawLine(pen, client.Left, y + rowHeight - 1, client.Right, y + rowHeight - 1);
+					gx.DrawLine(hPen, left, y + rowHeight - 1, left + tableWidth, y + rowHeight - 1);
 				}
 			}
 			right.Dispose();
-			left.Dispose();
+			leftFormat.Dispose();
 			return true;
 		}
 
-		/// <summary>A value as the value axis writes it; a hidden value is an empty cell.</summary>
-		private static string CellText(DataValues data, int series, int point, ValueFormat format)
+		/// <summary>A value as its axis writes it; a hidden value is an empty cell.</summary>
+		private static string CellText(double value, ValueFormat format)
 		{
-			double value = data[series, point];
 			return DataValues.IsHiddenValue(value) ? string.Empty : format.FormatNumber(value);
 		}
 
@@ -140,8 +265,11 @@ namespace DravoTec.WinForms
 				{
 					Chart chart = m_ambient as Chart;
 					BarBestSize size = (BarBestSize)param;
-					int rows = chart == null ? 1 : chart.Data.Series + 1;
-					size.size = new Size(size.sizeAvail.Width, rows * RowHeight(Font) + 1);
+					int rows = chart == null ? 1 : RowSeries(chart).Count + (showHeader ? 1 : 0) + (XRow(chart) ? 1 : 0);
+					int height = rows * RowHeight(Font) + 1;
+					if (chart != null && chart.Height > 0)
+						height = Math.Min(height, chart.Height * maxSizePercentage / 100);
+					size.size = new Size(size.sizeAvail.Width, height);
 					break;
 				}
 			}

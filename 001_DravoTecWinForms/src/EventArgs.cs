@@ -79,6 +79,17 @@ namespace DravoTec.WinForms
 		public ProcessUrlEventArgs(object item) { this.item = item; }
 		public object Object { get { return item; } }
 		public bool Handled { get; set; }
+
+		private Link Link { get { IUIObject ui = item as IUIObject; return ui == null ? null : ui.GetValue(UIValue.Link) as Link; } }
+		private int Index(UIValue which) { IUIObject ui = item as IUIObject; object value = ui == null ? null : ui.GetValue(which); return value is int ? (int)value : -1; }
+
+		/// <summary>The address of the link of the object clicked.</summary>
+		public string Url { get { Link link = Link; IUIObject ui = item as IUIObject; return link != null ? link.Url : ui == null ? null : ui.GetString(UIString.URL); } }
+		/// <summary>The frame or window the address opens in.</summary>
+		public string Target { get { Link link = Link; return link == null ? null : link.Target; } }
+		public int Series { get { return Index(UIValue.SeriesIndex); } }
+		public int Point { get { return Index(UIValue.PointIndex); } }
+		public HitType HitType { get { IHitTestElement element = item as IHitTestElement; return element == null ? HitType.None : element.HitType; } }
 	}
 
 	/// <summary>Data of the conditional-attributes check for one point.</summary>
@@ -102,6 +113,8 @@ namespace DravoTec.WinForms
 		}
 		public Graphics Graphics { get { return graphics; } }
 		public Rectangle Bounds { get { return bounds; } }
+		public int Width { get { return bounds.Width; } }
+		public int Height { get { return bounds.Height; } }
 		public bool Handled { get; set; }
 	}
 
@@ -117,6 +130,8 @@ namespace DravoTec.WinForms
 		public int Point { get; private set; }
 		public Point Location { get; private set; }
 		public bool Handled { get; set; }
+		/// <summary>Where the marker is painted (Location).</summary>
+		public Point Position { get { return Location; } }
 	}
 
 	/// <summary>Data of the UserZooming event: the rectangle the user dragged.</summary>
@@ -170,6 +185,16 @@ namespace DravoTec.WinForms
 		public int Series { get; set; }
 		public int Point { get; set; }
 		public bool Handled { get; set; }
+		/// <summary>The value of the object hit (a point's or a grid line's), NaN when it has none.</summary>
+		public double Value
+		{
+			get
+			{
+				IUIObject ui = element as IUIObject;
+				object value = ui == null ? null : ui.GetValue(UIValue.Value);
+				return value is double ? (double)value : double.NaN;
+			}
+		}
 	}
 
 	/// <summary>Data of the GetTip event: the tip text shown for an object.</summary>

@@ -55,7 +55,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 			persist.Serialize("Count", ref count, 0);
 			i = 0;
 			foreach (object extension in MainList) {
-				persist.Serialize("Item" + i.ToString(culture), extension, null, ObjFlags.CreateObject);
+				persist.Serialize("Item" + i.ToString(culture), extension, null, ObjFlags.CreateObject | ObjFlags.FullType);
 				i++;
 			}
 			return;

@@ -75,6 +75,7 @@ namespace DravoTec.WinForms
 		bool Shared { get; set; }
 		double this[int series, int point] { get; set; }
 		double this[int point] { get; set; }
+		void Clear();
 	}
 
 	public interface IGalleryTypeHitTest

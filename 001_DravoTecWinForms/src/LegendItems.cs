@@ -21,6 +21,11 @@ namespace DravoTec.WinForms
 		public PointAttributes Attributes
 		{
 			get { return this; }
+			set
+			{
+				foreach (AttributeCode code in new System.Collections.Generic.List<AttributeCode>(value.SetAttributes()))
+					SetAttribute(code, value.GetValue(code));
+			}
 		}
 
 		[DefaultValue(false)]

@@ -55,6 +55,12 @@ namespace DravoTec.WinForms
 					brush = this.CreateGradientBrush(color, alternateColor, bounds, gradientOption);
 				}
 				break;
+			case FillMode.None:
+				if (this.m_lastFillMode != FillMode.None)
+				{
+					brush = new SolidBrush(Color.Transparent);
+				}
+				break;
 			}
 			if (brush != null)
 			{

@@ -489,8 +489,8 @@ namespace DravoTec.WinForms
 
             Type itemType = null;
             if ((nFlags & ObjFlags.SkipTypeName) == 0) {
-                // used for item types
-                PropertyInfo pi = t.GetProperty("Item");
+                // used for item types; a collection's own typed indexer hides its base's untyped one
+                PropertyInfo pi = t.GetProperty("Item", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) ?? t.GetProperty("Item");
                 if (pi == null) {
                     return obj;
                 }

@@ -21,6 +21,10 @@ namespace DravoTec.WinForms
 		private int series = -1;
 		private int point = -1;
 
+		/// <summary>Any object the program keeps with the attributes; the chart does not use or save it.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object Tag { get; set; }
+
 		public PointAttributes()
 		{
 		}

@@ -1712,11 +1712,11 @@ namespace SysaVo.DravoTec.Wrapper
 		{
 			get
 			{
-				return m_chart.View3D.Shadow;
+				return EnumConverter<Shadow, V7.Shadow>.ConvertToWrapper(m_chart.View3D.Shadow);
 			}
 			set
 			{
-				m_chart.View3D.Shadow = value;
+				m_chart.View3D.Shadow = EnumConverter<Shadow, V7.Shadow>.ConvertFromWrapper(value);
 			}
 		}
 

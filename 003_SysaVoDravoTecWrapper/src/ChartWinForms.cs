@@ -22,7 +22,7 @@ namespace SysaVo.DravoTec.Wrapper
             series = args.Series;
             point = args.Point;
             objOut = args.Object;
-            return args.HitType;
+            return SysaVo.DravoTec.Wrapper.Internal.EnumConverter<HitType, global::DravoTec.WinForms.HitType>.ConvertToWrapper(args.HitType);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace SysaVo.DravoTec.Wrapper
 			// wrapped item.
 			fieldMap.Usage = (global::DravoTec.WinForms.FieldUsage)0;
 			m_object.Add(fieldMap);
-			return fieldMap.Usage;
+			return EnumConverter<DataType, global::DravoTec.WinForms.FieldUsage>.ConvertToWrapper(fieldMap.Usage);
 		}
 
 		internal override DataType CreateItem(global::DravoTec.WinForms.FieldMap fieldMap)
@@ -48,7 +48,7 @@ namespace SysaVo.DravoTec.Wrapper
 				SizeToFit(index);
 				// The slot gets a new field map named from the one-based index, so index 0 becomes
 				// "Field1".
-				m_object[index] = new global::DravoTec.WinForms.FieldMap("Field"+(index+1), value);
+				m_object[index] = new global::DravoTec.WinForms.FieldMap("Field"+(index+1), EnumConverter<DataType, global::DravoTec.WinForms.FieldUsage>.ConvertFromWrapper(value));
 			}
 		}
 		

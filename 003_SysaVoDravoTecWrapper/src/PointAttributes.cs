@@ -84,8 +84,8 @@ namespace SysaVo. DravoTec. Wrapper
 		/// <summary></summary>
 		public BorderEffect BorderEffect
 		{
-			get { return m_object.Border.Effect;	}
-			set { m_object.Border.Effect = value; }
+			get { return EnumConverter<BorderEffect, global::DravoTec.WinForms.BorderEffect>.ConvertToWrapper(m_object.Border.Effect); }
+			set { m_object.Border.Effect = EnumConverter<BorderEffect, global::DravoTec.WinForms.BorderEffect>.ConvertFromWrapper(value); }
 		}
 		/// <summary></summary>
 		public System.Drawing.Color Color

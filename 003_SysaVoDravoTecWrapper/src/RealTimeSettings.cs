@@ -52,7 +52,7 @@ namespace SysaVo.DravoTec.Wrapper
       {
         // Any mode other than Default reads back as LoopPos, so extra modes are folded into
         // LoopPos.
-        if (m_realTimeSettings.Mode == RealTimeMode.Default)
+        if (m_realTimeSettings.Mode == RealTimeMode.Scroll)
           return RealTimeStyle.Default;
         else
           return RealTimeStyle.LoopPos;
@@ -62,7 +62,7 @@ namespace SysaVo.DravoTec.Wrapper
         // Only the LoopPos bit matters: any value that includes it selects LoopMarker, and every
         // other value selects Default.
         m_realTimeSettings.Mode = ((value & RealTimeStyle.LoopPos) != 0) ?
-          RealTimeMode.LoopMarker : RealTimeMode.Default;
+          RealTimeMode.Loop : RealTimeMode.Scroll;
       }
     }
   }

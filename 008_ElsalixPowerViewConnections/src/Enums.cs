@@ -8,7 +8,7 @@ namespace Elsalix.PowerView.Connections
     {
         None, Unknown, Serial, SerialPort, UsbToSerial, UsbSerial, MeasuringInstrument, Usb, USB, COM, Rs,
         LcdSimulator, SimulatedLcd, Simulator, SimulatedSerial, BinaryLog, TcpIp, Tcp, TcpManager, SSHGateway,
-        laptopPlink, Plink, Intranet, IntranetTcp, Modem, Socket, SocketDevice, IOio, COM_BLUETOOTH, COM_WIFI
+        laptopPlink, Plink, Intranet, IntranetTcp, Modem, Socket, SocketDevice, IOio, COM_BLUETOOTH, COM_WIFI, Rs232Remote, Rs232RemoteNew
     }
 
     /// <summary>

@@ -124,8 +124,10 @@ namespace Elsalix.PowerView.Connections
                     _tcpClient.NoDelay = true;
 
                     _stream = _tcpClient.GetStream();
-                    // Blocking stream calls give up after 5 seconds.
-                    _stream.ReadTimeout = 5000;
+                    // Data comes through the receive callback; the only blocking read is IsOpen's peek,
+                    // which waits in vain when the pending receive has just taken the data, so it gives
+                    // up after 100 ms. Writes give up after 5 seconds.
+                    _stream.ReadTimeout = 100;
                     _stream.WriteTimeout = 5000;
                 }
                 

@@ -102,10 +102,8 @@ namespace Elsalix.PowerView.Analyzer
             if (dataNode.HasRecordChildren)
             {
                 var allRecords = dataNode.GetDataNodes(
-                    DataNodeType.RecordIp | DataNodeType.RecordIpInrush | DataNodeType.RecordIpEmeter |
-                    DataNodeType.RecordIpAvgTrendPq | DataNodeType.RecordIpTransient | DataNodeType.RecordIpPhasorAnalysis |
-                    DataNodeType.RecordIpUserDefined | DataNodeType.RecordWf | DataNodeType.RecordLongWf |
-                    DataNodeType.RecordIpAvgTrend | DataNodeType.RecordIpAvgTrendUserDefined);
+                    DataNodeType.RecordIp | DataNodeType.RecordInrush | DataNodeType.RecordEmeter |
+                    DataNodeType.RecordTransient | DataNodeType.RecordWaveform | DataNodeType.RecordLongWaveform);
 
                 foreach (var node in allRecords)
                 {

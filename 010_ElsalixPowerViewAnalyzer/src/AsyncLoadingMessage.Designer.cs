@@ -74,7 +74,7 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         private DevExpress.XtraWaitForm.ProgressPanel progressPanel1;
-        private System.Windows.Forms.Button button1;
+        internal System.Windows.Forms.Button button1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
     }
 }

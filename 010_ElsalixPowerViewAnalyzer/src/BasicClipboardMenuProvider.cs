@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Elsalix.PowerView.Analyzer.Properties;
+using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Presentation;
 
 namespace Elsalix.PowerView.Analyzer

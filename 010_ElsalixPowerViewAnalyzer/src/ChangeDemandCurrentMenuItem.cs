@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Common;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PQ.Calculator;
 
@@ -20,12 +21,12 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// A Quantity node is resolved through its first child; with no children the result is
+        /// A group node is resolved through its first child; with no children the result is
         /// null.
         /// </summary>
         private PQ.PQChannel GetTDDChannelForThisNode(DataNode dataNode)
         {
-            if (dataNode.DataNodeType == DataNode.NodeType.Quantity)
+            if (dataNode.DataNodeType == DataNodeType.Group)
             {
                 dataNode = dataNode.GetAllChildren().FirstOrDefault();
             }

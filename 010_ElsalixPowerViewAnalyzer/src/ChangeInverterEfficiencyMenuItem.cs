@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         private PQChannel GetInverterChannelForThisNode(DataNode dataNode)
         {
-            if (dataNode.DataNodeType == DataNodeType.Channels)
+            if (dataNode.DataNodeType == DataNodeType.Group)
             {
                 dataNode = dataNode.GetAllChildren().FirstOrDefault();
             }

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Analyzer
             
             // show menu
             if (chartMenu.Items.Count > 0)
-                chartMenu.Show(Chart, ((MouseEventArgs)e).Location);
+                chartMenu.Show(Chart, e.Location);
         }
 
         private void OnRemoveMarkers(object sender, MarkerEventArgs marker)

@@ -571,7 +571,7 @@ namespace Elsalix.PowerView.Analyzer
             }
 
 
-            this.Chart.AllSeries.FillMode = FillMode.None;
+            this.Chart.AllSeries.FillMode = DravoTec.WinForms.FillMode.None;
             this.Chart.DataSourceSettings.Fields.Clear();
 
             // The series count is set before styling, so Chart.Series[i] exists for each

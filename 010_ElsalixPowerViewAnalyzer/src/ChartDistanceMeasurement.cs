@@ -75,16 +75,16 @@ namespace Elsalix.PowerView.Analyzer
                 return Localization.GetMarkerText(marker);
             }
 
-            return Localization.GetMarkerDateText(marker.FromOADatePrecise());
+            return Localization.GetMarkerDateText(DateTimeExtension.FromOADatePrecise(marker));
         }
 
         private void OnMarkerChanged()
         {
             // Full-unit axes hold OLE dates, so the difference is taken between the converted
             // DateTimes.
-            if (_secondsPrefix == UnitPrefix.Full)
+            if (_secondsPrefix == UnitPrefix.None)
             {
-                var difference = _marker1Absolute.FromOADatePrecise() - _marker2Absolute.FromOADatePrecise();
+                var difference = DateTimeExtension.FromOADatePrecise(_marker1Absolute) - DateTimeExtension.FromOADatePrecise(_marker2Absolute);
                 TimeDifference = difference.Duration();
                 return;
             }

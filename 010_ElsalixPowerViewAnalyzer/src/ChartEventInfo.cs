@@ -25,22 +25,20 @@ namespace Elsalix.PowerView.Analyzer
 
         /// <summary>
         /// Checks run in order, so an event carrying several flags takes the first match: -1 for
-        /// InSag or InDip, -2 for OutSag, OutSwell or OutInterruption, 1 for OutInrush or
-        /// InInterruption, otherwise 0.
+        /// a dip start, -2 for a dip or swell end, 1 for an interruption start, otherwise 0.
         /// </summary>
         public int SignalLevel
         {
             get
             {
-                EventType undershootEvents = EventType.InSag | EventType.InDip;
-                EventType overshootEvents = EventType.OutInrush | EventType.InInterruption;
+                EventType undershootEvents = EventType.DipStart;
+                EventType overshootEvents = EventType.InterruptionStart;
 
                 if ((_event.ActualEvent.Type & undershootEvents) > 0)
                     return -1;
 
-                if ((_event.ActualEvent.Type & EventType.OutSag) > 0
-                || (_event.ActualEvent.Type & EventType.OutSwell) > 0
-                || (_event.ActualEvent.Type & EventType.OutInterruption) > 0)
+                if ((_event.ActualEvent.Type & EventType.DipEnd) > 0
+                || (_event.ActualEvent.Type & EventType.SwellEnd) > 0)
                     return -2;
 
                 if ((_event.ActualEvent.Type & overshootEvents) > 0)

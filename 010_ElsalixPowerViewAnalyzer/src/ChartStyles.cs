@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Analyzer
       Log.DebugWriteLine(this, "SetSeriesStyle start");
       // create standard series
       SeriesConfiguration series = new SeriesConfiguration(
-        Localization.GetSymbolPhaseUnitInterval(interval, DisplayFormatting.Standard),
+        Localization.GetSymbolPhaseUnitInterval(interval, DisplayFormatting.PlainText),
         _chart.Gallery, channelAxis.Color);
 
       series.LineWidth = GetWidth(interval);
@@ -83,13 +83,13 @@ namespace Elsalix.PowerView.Analyzer
           channelAxis.Intervals.QuantityInfo.QuantityCategory == QuantityCategory.WaveformRel)
           series.Gallery = DravoTec.WinForms.Gallery.Step;
       }
-      // Average intervals are dotted, ValueMax and Max are dashed, and all others keep the default
+      // Average intervals are dotted, Max is dashed, and all others keep the default
       // style.
       if (IntervalTypeFilters.IsAvgOn(interval.IntervalType))
       {
         series.LineStyle = DashStyle.Dot;
       }
-      else if ((interval.IntervalType == IntervalType.ValueMax) || (interval.IntervalType == IntervalType.Max))
+      else if (interval.IntervalType == IntervalType.RmsMax)
       {
         series.LineStyle = DashStyle.Dash;
       }
@@ -117,7 +117,7 @@ namespace Elsalix.PowerView.Analyzer
       {
         bandSeries.LineWidth = GetWidth(interval);
         bandSeries.AxisID = channelAxis.Properties.ActualAxisID;
-        if (interval.IntervalType == IntervalType.Min)
+        if (interval.IntervalType == IntervalType.RmsMin)
         {
           bandSeries.LineStyle = DashStyle.Dot;
         }
@@ -154,9 +154,8 @@ namespace Elsalix.PowerView.Analyzer
 
     private static short GetWidth(IPQMeasurementInfo pqCommonQuantityData)
     {
-      // TrueMax and Average are drawn 1 wide; every other interval type is drawn 2 wide.
-      if (pqCommonQuantityData.IntervalType == IntervalType.TrueMax || 
-        pqCommonQuantityData.IntervalType == IntervalType.Average)
+      // Average is drawn 1 wide; every other interval type is drawn 2 wide.
+      if (pqCommonQuantityData.IntervalType == IntervalType.RmsAvg)
         return 1;
       return 2;
     }

@@ -136,7 +136,7 @@ namespace Elsalix.PowerView.Analyzer
         private class TooltipChartData : ChartData
         {
             public TooltipChartData(IViewSnapshotSource viewName, Chart chart)
-                : base(viewName, chart, true)
+                : base(viewName, chart, new ChartProperties(chart), true)
             {
             }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Properties;
+using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Controls.CommonCommands;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Commands;

@@ -11,7 +11,7 @@ namespace Elsalix.PowerView.Analyzer
     {
         protected override PQStandard ReportStandard
         {
-            get { return PQStandard.GOST30554; }
+            get { return PQStandard.GOST_P_54149_2010; }
         }
 
         public override Image MenuItemImage

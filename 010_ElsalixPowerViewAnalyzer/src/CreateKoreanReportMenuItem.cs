@@ -18,7 +18,7 @@ namespace Elsalix.PowerView.Analyzer
 
         protected override PQStandard ReportStandard
         {
-            get { return PQStandard.Korean; }
+            get { return PQStandard.KOREAN; }
         }
 
         public override Image MenuItemImage

@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Analyzer
         public static Cursor Get(string id, Func<string, Cursor> iconProvider)
         {
             // The provider is called only for ids that are not cached yet.
-            return _dict.GetOrCreate(id, iconProvider);
+            return _dict.GetOrCreate(id, () => iconProvider(id));
         }
 
         public static Cursor Get(string id)

@@ -1,5 +1,6 @@
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

@@ -47,6 +47,32 @@ namespace Elsalix.PowerView.Analyzer
         MustRefreshEnvironment = 2048
     }
 
+    interface INewVersionAvailableNotifier
+    {
+        void Notify(Elsalix.Updater.IVersionInfo versionInfo);
+    }
+
+    public enum WindowTypeEnum
+    {
+        Warning,
+        Info
+    }
+
+    public interface ISystemIconProvider
+    {
+        System.Drawing.Image GetIcon();
+    }
+
+    public interface IInstrumentInterfaceForm
+    {
+        event EventHandler<PQ.PQDataEventArgs> RecordsDownloaded;
+    }
+
+    internal interface IKnownInstrumentBuilder
+    {
+        RemoteConnection.KnownInstrument From(PQ.PQInstrument pqInstrument);
+    }
+
     public interface IUpdateProcessor
     {
         void StartUpdateProcess();

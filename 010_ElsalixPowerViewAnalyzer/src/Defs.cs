@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using System.Xml.Serialization;
-using Elsalix.PowerView.Presentation.Renderers.PQ.Base;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
@@ -26,11 +25,6 @@ namespace Elsalix.PowerView.Analyzer
     interface ICanRequestMeasurementUpdate
     {
         event EventHandler<TooltipContextArgs> MarkersSet;
-    }
-
-    interface INewVersionAvailableNotifier
-    {
-        void Notify(Elsalix.Updater.IVersionInfo versionInfo);
     }
 
     /// <summary>
@@ -161,17 +155,6 @@ namespace Elsalix.PowerView.Analyzer
         Presentation.Export.ExportFilter GetCurrentlyVisibleMeasurementsFilter();
     }
 
-    public enum WindowTypeEnum
-    {
-        Warning,
-        Info
-    }
-
-    public interface ISystemIconProvider
-    {
-        Image GetIcon();
-    }
-
     internal delegate void PathChangedEventHandler(object sender, PathChangedEventArgs args);
 
     /// <summary>
@@ -254,15 +237,6 @@ namespace Elsalix.PowerView.Analyzer
 
     #endregion
 
-    public interface IInstrumentInterfaceForm
-    {
-        event EventHandler<PQ.PQDataEventArgs> RecordsDownloaded;
-    }
-
-    internal interface IKnownInstrumentBuilder
-    {
-        RemoteConnection.KnownInstrument From(PQ.PQInstrument pqInstrument);
-    }
 
 }
 

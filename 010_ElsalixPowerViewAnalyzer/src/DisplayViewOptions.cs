@@ -806,6 +806,15 @@ namespace Elsalix.PowerView.Analyzer
             }
 
         /// <summary>
+        /// Raises DataChanged once for the named property without changing a setting (a menu
+        /// command that asks the views to act, e.g. to redraw).
+        /// </summary>
+        public void NotifyViewsOneShot(ChangedDataImpact impact, string propertyName)
+        {
+            OnDataChanged(new DataChangedEventArgs(impact, propertyName));
+        }
+
+        /// <summary>
         /// This flag guards NotifyViews against re-entry. A handler that calls NotifyViews again
         /// during a notification returns at once instead of recursing.
         /// </summary>

@@ -2,7 +2,6 @@ using DravoTec.WinForms;
 using DravoTec.WinForms.Annotation;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.Presentation.ViewModel;
 
 namespace Elsalix.PowerView.Analyzer {
 /// <summary>

@@ -38,8 +38,7 @@ namespace Elsalix.PowerView.Analyzer
             // checked here.
             PQDataSingleRecord recordInfo = TreeView.SelectedNode.DataNode.ActualData as PQDataSingleRecord;
             EnergyDemandSettings setting = new EnergyDemandSettings(new TimeRange(recordInfo.PQRecordProperties.ActualStartTime, recordInfo.PQRecordProperties.ActualStopTime));
-            // The report is always built against IEC 61000-4-30 Ed. 3.1.
-            ReportFormBuilder builder = new ReportFormBuilder(new SimpleReportRecordProvider(recordInfo), setting, PQStandard.Iec61000_4_30_Ed3_1);
+            ReportFormBuilder builder = new ReportFormBuilder(new SimpleReportRecordProvider(recordInfo), setting, PQStandard.ENERGYDEMAND);
             builder.GetForm().Show();
         }
 

@@ -4,7 +4,6 @@ using Elsalix.PowerView.Presentation.Contacts;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Energy;
-using Elsalix.PowerView.V3.Common.Models;
 using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer

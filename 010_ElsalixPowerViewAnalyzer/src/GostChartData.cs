@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer
         }
         protected override IChartContextMenu CreateChartContextMenu()
         {
-            return new Views.BaseChartContextMenu(this);
+            return new HarmonicAnalysisContextMenu(this);
         }
     }
 }

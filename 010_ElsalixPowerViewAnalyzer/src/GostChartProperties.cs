@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Analyzer
             _chart.DataGrid.Visible = false;
 
             // Markers follow the display option; the legend stays visible for this chart type.
-            _chart.AllSeries.MarkerShape = viewOptions.Display.ChartShowMarkers ? MarkerShape.Rectangle : MarkerShape.None;
+            _chart.AllSeries.MarkerShape = viewOptions.Display.ChartShowMarkers ? MarkerShape.Rect : MarkerShape.None;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

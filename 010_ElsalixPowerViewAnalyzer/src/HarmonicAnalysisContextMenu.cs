@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DravoTec.WinForms;
 using Elsalix.PowerView.Analyzer.Views;
-using Elsalix.PowerView.Instrument.FileFormat;
 
 namespace Elsalix.PowerView.Analyzer
 {

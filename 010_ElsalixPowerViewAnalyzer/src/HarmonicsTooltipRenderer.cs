@@ -58,7 +58,7 @@ namespace Elsalix.PowerView.Analyzer
             PhaseType origPType = ((MultipleIntervals)hoveredChannel.Intervals).QuantityInfo.PhaseType;
             
             // Sum-phase channels get a popup only for THD.
-            if (origPType == PhaseType.Sum && origQType != QuantityType.THD)
+            if (origPType == PhaseType.Totals && origQType != QuantityType.Thd)
             {
                 return false;
             }
@@ -168,7 +168,7 @@ namespace Elsalix.PowerView.Analyzer
             _toolTip.ChartData.Chart.MainPane.Title.Text =
                 string.Format(
                     Resources.HarmonicAnalysisAt, 
-                    ((TimeMeasurement)ctx.HoveredChartData.GetXAxisData()).AsSafeArray[tipInfo.Point].GetLongDateTimeWithMs());
+                    Localization.GetLongDateTimeWithMs(((TimeMeasurement)ctx.HoveredChartData.GetXAxisData()).AsSafeArray[tipInfo.Point]));
             return true;
         }
 

@@ -18,7 +18,7 @@ namespace Elsalix.PowerView.Analyzer
     /// </summary>
     public partial class MDIParentForm
     {
-        partial void AddInstrumentMenus()
+        partial void AddDetectionJobMenus()
         {
             InstrumentMenu.DropDownItems.Add("&Download...", Properties.Resources.WDownload, (s, e) => StartDownload());
             InstrumentMenu.DropDownItems.Add("&Import...", Properties.Resources.WImport, (s, e) => StartImport());
@@ -29,8 +29,6 @@ namespace Elsalix.PowerView.Analyzer
                 using (var updater = new FirmwareUpdater()) updater.ShowDialog(this);
             });
             InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
-            InstrumentMenu.DropDownItems.Add("Remote &configuration...", Properties.Resources.Config,
-                (s, e) => new PQRemoteConfigForm(ViewOptions.Current.Debug.AllowRemoteConfigDebugTerminal).Show(this));
             InstrumentMenu.DropDownItems.Add("Remote configuration &V3...", Properties.Resources.Config, (s, e) => StartRemoteConfigurationV3());
         }
 

@@ -107,10 +107,34 @@ namespace Elsalix.PowerView.Analyzer
                     continue;
                 }
                 var value = property.GetValue(from, null);
-                if (!Equals(property.GetValue(to, null), value))
+                if (!SameValue(property.GetValue(to, null), value))
                 {
                     property.SetValue(to, value, null);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Objects without value equality (colour schemes, lists) are the same when they store
+        /// the same XML.
+        /// </summary>
+        private static bool SameValue(object a, object b)
+        {
+            if (Equals(a, b))
+            {
+                return true;
+            }
+            if (a == null || b == null || a.GetType() != b.GetType() || a.GetType().IsValueType || a is string)
+            {
+                return false;
+            }
+            var serializer = new XmlSerializer(a.GetType());
+            using (var writerA = new StringWriter())
+            using (var writerB = new StringWriter())
+            {
+                serializer.Serialize(writerA, a);
+                serializer.Serialize(writerB, b);
+                return writerA.ToString() == writerB.ToString();
             }
         }
     }

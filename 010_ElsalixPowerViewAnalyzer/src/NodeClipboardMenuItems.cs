@@ -7,6 +7,7 @@ using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ModelCommands;
+using Elsalix.PowerView.Presentation.ModelCommands.NodeCommand;
 using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer

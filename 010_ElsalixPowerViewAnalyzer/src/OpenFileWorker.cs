@@ -15,6 +15,14 @@ namespace Elsalix.PowerView.Analyzer {
 		
 	}
 	/// <summary>
+	/// A piece of work that can be started and cancelled.
+	/// </summary>
+	public interface IWorker {
+		void DoWork();
+		void CancelWork();
+	}
+
+	/// <summary>
 	/// Worker meant to open a PQ data file and report the result through FileOpened or FileInvalid.
 	/// </summary>
 	public class OpenFileWorker : IWorker{

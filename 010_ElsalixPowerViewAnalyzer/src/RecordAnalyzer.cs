@@ -286,11 +286,28 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// A view that cannot close now (an unsaved report) keeps the window open.
+        /// True while a view cannot close now (an unsaved report).
+        /// </summary>
+        public bool PreventsFromClosing => TabbedViews != null && TabbedViews.PreventsFromClosing;
+
+        private bool _forceClose;
+
+        /// <summary>
+        /// Closes the window even if a view would keep it open.
+        /// </summary>
+        public void ForceClose()
+        {
+            _forceClose = true;
+            Close();
+        }
+
+        /// <summary>
+        /// A view that cannot close now (an unsaved report) keeps the window open, unless it is
+        /// force-closed.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (TabbedViews != null && TabbedViews.PreventsFromClosing)
+            if (!_forceClose && PreventsFromClosing)
             {
                 e.Cancel = true;
             }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.Analyzer.ViewControls;
-using Elsalix.PowerView.EventHelpers;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Contacts;
 using Elsalix.PowerView.Reporting.Common.Interfaces;

@@ -52,38 +52,38 @@ namespace Elsalix.PowerView.Analyzer
                     generator = new CodigoDeRedReportGenerator();
                     // Each case builds a new generator, so forms never share generator state.
                     return new CodigoDeRedReportForm(_recordProvider, _settings, generator);
-                case PQStandard.Gost:
+                case PQStandard.GOST_P_54149_2010:
                     // GOST and EN50160 are the only generators given a criteria provider.
                     generator = new GostReportGenerator(new IgnorableCriteriaProvider());
                     return new GostReportForm(_recordProvider, _settings, generator);
-                case PQStandard.En50160:
+                case PQStandard.EN50160:
                     generator = new En50160ReportGenerator(new IgnorableCriteriaProvider());
                     return new En50160Form(_recordProvider, _settings, generator);
-                case PQStandard.Korean:
+                case PQStandard.KOREAN:
                     generator = new KoreanReportGenerator();
                     return new KoreanForm(_recordProvider, _settings, generator);
-                case PQStandard.Evmeno:
+                case PQStandard.EVMENO:
                     // Evmeno gets neither settings nor a generator.
                     return new EvmenoForm(_recordProvider);
-                case PQStandard.KoreanV2:
+                case PQStandard.KOREAN_V2:
                     generator = new KoreanV2ReportGenerator();
                     return new KoreanV2Form(_recordProvider, _settings, generator);
-                case PQStandard.Ieee519:
+                case PQStandard.IEEE519:
                     // The IEEE 519 page is chosen from the main record and the settings before the
                     // generator exists, because the generator needs that page.
                     var page = ActualIeee519PageFactory.Get(_recordProvider.GetMainRecord(), _settings);
                     generator = new IEEE519ReportGenerator(page);
                     return new IEEE519Form(_recordProvider, _settings, generator);
-                case PQStandard.EnergyDemand:
+                case PQStandard.ENERGYDEMAND:
                     generator = new EnergyDemandReportGenerator();
                     return new EnergyDemandReportForm(_recordProvider, _settings, generator);
-                case PQStandard.Lanrimex:
+                case PQStandard.LANRIMEX:
                     generator = new LanrimexReportGenerator();
                     return new LanrimexReportForm(_recordProvider, _settings, generator);
                 case PQStandard.Custom:
                     generator = new CustomReportGenerator();
                     return new CustomReportForm(_recordProvider, _settings, generator);
-                case PQStandard.Ralrarel:
+                case PQStandard.RALRAREL:
                     generator = new RalrarelReportGenerator();
                     return new RalrarelReportForm(_recordProvider, _settings, generator);
                 default:

@@ -5,6 +5,7 @@ using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.Presentation;
 using EditableControlCommand=Elsalix.PowerView.Controls.CommonCommands.EditableControlCommand;
+using Elsalix.PowerView.Presentation.Commands;
 
 namespace Elsalix.PowerView.Analyzer
 {

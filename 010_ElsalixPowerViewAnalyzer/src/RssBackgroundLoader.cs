@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Analyzer
         private static bool SameItems(RssChannel a, RssChannel b)
         {
             if (a == null || b == null) return a == b;
-            return a.Items.Select(i => i.Link + "\n" + i.Title).SequenceEqual(b.Items.Select(i => i.Link + "\n" + i.Title));
+            return a.RssItems.Select(i => i.Link + "\n" + i.Title).SequenceEqual(b.RssItems.Select(i => i.Link + "\n" + i.Title));
         }
 
         /// <summary>

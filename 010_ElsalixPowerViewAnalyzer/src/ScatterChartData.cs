@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.Analyzer
 
         protected override IChartContextMenu CreateChartContextMenu()
         {
-            return new Views.BaseChartContextMenu(this);
+            return new HarmonicAnalysisContextMenu(this);
         }
 
         public override object GetXAxisData()

@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.Analyzer
             // Unlike GostChartProperties, the legend is hidden here.
             _chart.LegendBox.Visible = false;
             _chart.DataGrid.Visible = false;
-            _chart.AllSeries.MarkerShape = viewOptions.Display.ChartShowMarkers ? MarkerShape.Rectangle : MarkerShape.None;
+            _chart.AllSeries.MarkerShape = viewOptions.Display.ChartShowMarkers ? MarkerShape.Rect : MarkerShape.None;
             Log.DebugWriteLine(this, "end update props");
         }
     }

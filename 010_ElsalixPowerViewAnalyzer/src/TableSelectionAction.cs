@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
 {

@@ -15,15 +15,9 @@ namespace Elsalix.PowerView.Analyzer
             {
                 // The updater executable is looked up in the same folder as this assembly, not the
                 // current working directory.
-                var executingPath = Assembly.GetExecutingAssembly().Location;
-                executingPath = Path.GetDirectoryName(executingPath);
+                var executingPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-                // GetDirectoryName drops the trailing separator except at a drive root such as
-                // "C:\", so one is added only when missing to avoid a doubled backslash.
-                if (!executingPath.EndsWith(@"\"))
-                    executingPath += @"\";
-
-                Process.Start(executingPath + "Elsalix.Updater.exe");
+                Process.Start(Path.Combine(executingPath, "Elsalix.Updater.exe"));
             }
             catch (Exception ex)
             {

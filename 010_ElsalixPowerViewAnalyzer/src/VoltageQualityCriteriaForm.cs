@@ -19,7 +19,6 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ClassLocalization;
 using Elsalix.PowerView.Presentation.Commands;
-using Elsalix.PowerView.Presentation.Converters;
 using AnalyzerResources = Elsalix.PowerView.Analyzer.Properties.Resources;
 
 namespace Elsalix.PowerView.Analyzer
@@ -129,8 +128,8 @@ namespace Elsalix.PowerView.Analyzer
                 cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.ReportSavedCriteria + " - " + Localization.GetPQStandard(_rec.PQRecord.PQVoltageQualityData.PQStandard), PQStandard.ReportSaved));
             }
             cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.LoadDefaultsForEN50160, PQStandard.EN50160));
-            cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.LoadDefaultsForGOST3214432145, PQStandard.Gost));
-            cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.LoadDefaultsForCHINESE, PQStandard.Chinese));
+            cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.LoadDefaultsForGOST3214432145, PQStandard.GOST_P_54149_2010));
+            cbItems.Properties.Items.Add(new ComboboxItem(AnalyzerResources.LoadDefaultsForCHINESE, PQStandard.CHINESE));
 
             // The views must exist and be initialised before LoadCriteriaList, which pushes the
             // lists into them.
@@ -704,10 +703,10 @@ namespace Elsalix.PowerView.Analyzer
                     case PQStandard.EN50160:
                         LoadEn5160Defaults();
                         break;
-                    case PQStandard.Gost:
+                    case PQStandard.GOST_P_54149_2010:
                         LoadGostDefaults();
                         break;
-                    case PQStandard.Chinese:
+                    case PQStandard.CHINESE:
                         LoadChineseDefaults();
                         break;
                     default:

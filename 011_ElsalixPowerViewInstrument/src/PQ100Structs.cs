@@ -145,7 +145,7 @@ namespace Elsalix.PowerView.Instrument
 			protected override void GetPQIntermediateData(IntermediateData pqIntermediateData, int recordNo)
 			{
 				base.GetPQIntermediateData(pqIntermediateData, recordNo);
-				if (pqIntermediateData.Properties.MainType == RecordMainType.Events)
+				if (pqIntermediateData.Properties.MainType == RecordMainType.Energy)
 				{
 					// The event count is the total record size divided by the size of one
 					// REC_VEVENT. Integer division drops any trailing partial record.
@@ -338,9 +338,9 @@ namespace Elsalix.PowerView.Instrument
 
 				switch (pqIntermediateData.Properties.MainType)
 				{
-					case RecordMainType.AllQuantities:
-					case RecordMainType.Inrush:
-					case RecordMainType.PowerQuality:
+					case RecordMainType.Event:
+					case RecordMainType.PowerAndAggregated:
+					case RecordMainType.Voltage:
 						// Subtype 128 is read from the inRec part of the spec, and every other
 						// subtype from ipRec. The same split appears in GetNumberOfIntervals.
 						if ((long)pqIntermediateData.Properties.SubType == 128)
@@ -445,7 +445,7 @@ namespace Elsalix.PowerView.Instrument
 							CheckChannelDefinitionsIntegrity(pqIntermediateData, chanDefs, REC_SPEC_PP.ipRec, REC_SPEC_PP.inRec, totFlags, phFlags);
 						}
 						return chanDefs;
-					case RecordMainType.Events:
+					case RecordMainType.Energy:
 						// For event tables, the ipnumber field holds the pointer to the first
 						// event, not an interval count.
 						pqIntermediateData.Properties.EventTablePointerToFirstEvent = REC_SPEC_PP.ipRec.ipnumber;
@@ -741,7 +741,7 @@ namespace Elsalix.PowerView.Instrument
 				string log;
 				switch (mainType)
 				{
-					case RecordMainType.Waveform:
+					case RecordMainType.Transient:
 						// A waveform length is expected to be wavnumber * 1024 samples, for
 						// example 3 waves give 3072. Any other len is replaced by that product,
 						// and the replacement is logged.
@@ -781,9 +781,9 @@ namespace Elsalix.PowerView.Instrument
 							}
 						}
 						break;
-				    case RecordMainType.Inrush:
-                    case RecordMainType.PowerQuality:
-                    case RecordMainType.AllQuantities:
+				    case RecordMainType.PowerAndAggregated:
+                    case RecordMainType.Voltage:
+                    case RecordMainType.Event:
                         if ((long)pqIntermediateData.Properties.SubType == 128)
                         {
                             pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.inRec.ipnumber;
@@ -793,7 +793,7 @@ namespace Elsalix.PowerView.Instrument
                             pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.ipRec.ipnumber;
                         }
                         break;
-				    case RecordMainType.Events:
+				    case RecordMainType.Energy:
 				        // Event tables have no channels.
 				        pqIntermediateData.Properties.NumberOfChannels = 0;
                         break;

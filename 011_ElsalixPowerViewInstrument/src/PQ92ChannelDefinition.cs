@@ -56,10 +56,10 @@ namespace Elsalix.PowerView.Instrument
         {
             ipIntervalsRms = new IntervalType[]
             {
-                IntervalType.Step10Ms,
-                IntervalType.Avg200Ms,
-                IntervalType.Avg3s,
-                IntervalType.Max10Ms
+                IntervalType.RmsAvg,
+                IntervalType.RmsMin,
+                IntervalType.RmsMax,
+                IntervalType.RmsAvgOn
             };
 
             ipIntervalsHarm = new IntervalType[]
@@ -115,7 +115,7 @@ namespace Elsalix.PowerView.Instrument
         {
             // Only these three record types override the default unit, and only for the two THD
             // power quantities.
-            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.Logging || recordMainType == RecordMainType.Std)
+            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.PowerAndAggregated || recordMainType == RecordMainType.Event)
             {
                 switch (this.QuantityInfo.QuantityType)
                 {
@@ -146,15 +146,15 @@ namespace Elsalix.PowerView.Instrument
         override public IntervalType GetIntervalType(IntermediateData intermediateData, int measurementNumber)
         {
             RecordMainType recordMainType = intermediateData.Properties.MainType;
-            if (recordMainType == RecordMainType.Std)
+            if (recordMainType == RecordMainType.Event)
             {
                 return this.GetIpIntervalType(measurementNumber);
             }
-            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.Logging)
+            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.PowerAndAggregated)
             {
                 return this.GetEnIntervalType(measurementNumber);
             }
-            // Record types other than Std, Voltage and Logging have no interval mapping.
+            // Record types other than Event, Voltage and PowerAndAggregated have no interval mapping.
             return IntervalType.Undefined;
         }
 
@@ -169,20 +169,20 @@ namespace Elsalix.PowerView.Instrument
         {
             int measurementsPerChannel = 1;
             // Other record main types always get one measurement per channel.
-            if (pqIntermediateData.Properties.MainType == RecordMainType.Std || pqIntermediateData.Properties.MainType == RecordMainType.Logging || pqIntermediateData.Properties.MainType == RecordMainType.Voltage)
+            if (pqIntermediateData.Properties.MainType == RecordMainType.Event || pqIntermediateData.Properties.MainType == RecordMainType.PowerAndAggregated || pqIntermediateData.Properties.MainType == RecordMainType.Voltage)
             {
                 switch (pqIntermediateData.Properties.RecordComplexity)
                 {
-                    case RecordComplexity.Simple:
+                    case RecordComplexity.Normal:
                     {
                         break;
                     }
-                    case RecordComplexity.Extended:
+                    case RecordComplexity.Quick:
                     {
                         measurementsPerChannel = 3;
                         break;
                     }
-                    case RecordComplexity.Dummy:
+                    case RecordComplexity.Extended:
                     {
                         // Four matches the length of the interval arrays, so every slot index
                         // stays within range.

@@ -432,7 +432,7 @@ namespace Elsalix.PowerView.Instrument
         {
             // Voltage-event and voltage-alarm records skip REC_START entirely and go straight to
             // their structure loop with an empty PQRecord.
-            if (PqIntermediateData.Properties.MainType == RecordMainType.VoltageEvents)
+            if (PqIntermediateData.Properties.MainType == RecordMainType.Energy)
             {
                 PqDataSingleRecord.PQRecord = new PQRecord();
 
@@ -440,7 +440,7 @@ namespace Elsalix.PowerView.Instrument
                 return;
             }
 
-            if (PqIntermediateData.Properties.MainType == RecordMainType.VoltageAlarms)
+            if (PqIntermediateData.Properties.MainType == RecordMainType.Log)
             {
                 PqDataSingleRecord.PQRecord = new PQRecord();
 
@@ -454,16 +454,16 @@ namespace Elsalix.PowerView.Instrument
             {
                 switch (PqIntermediateData.Properties.MainType)
                 {
-                    case RecordMainType.IP:
+                    case RecordMainType.Event:
                         switch(PqIntermediateData.Properties.RecordComplexity)
                         {
-                            case RecordComplexity.StreamingMode:
+                            case RecordComplexity.Normal:
                                 State = ParserState.RecordIPsmpStarted;
                                 break;
-                            case RecordComplexity.Standard:
+                            case RecordComplexity.Quick:
                                 State = ParserState.RecordIPstdStarted;
                                 break;
-                            case RecordComplexity.AdvancedMode:
+                            case RecordComplexity.Extended:
                                 State = ParserState.RecordIPextStarted;
                                 break;
                             default:
@@ -475,7 +475,7 @@ namespace Elsalix.PowerView.Instrument
                         }
 
                         break;
-                    case RecordMainType.Waveform:
+                    case RecordMainType.Transient:
                         if (PqIntermediateData.Properties.IsRecordTriggered)
                         {
                             State = ParserState.RecordTriggeredWaveformStarted;
@@ -485,11 +485,11 @@ namespace Elsalix.PowerView.Instrument
                             State = ParserState.RecordWaveformStarted;
                         }
                         break;
-                    case RecordMainType.IPEn50160Standard:
-                    case RecordMainType.IPStandardPLT:
+                    case RecordMainType.Voltage:
+                    case RecordMainType.PowerAndAggregated:
                         State = ParserState.RecordIPEN50160Started;
                         break;
-                    case RecordMainType.Events:
+                    case RecordMainType.EnergyAndLog:
                         State = ParserState.RecordVoltageEventsStarted;
                         break;
                     default:

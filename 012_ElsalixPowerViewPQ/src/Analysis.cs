@@ -24,6 +24,11 @@ namespace Elsalix.PowerView.PQ
 			MaxThreshold = maxTreshHold;
 		}
 
+		/// <summary>A delta with no threshold and no error (as the other callers pass 0, 0).</summary>
+		public DeltaInfo(int originalIndex, float value) : this(originalIndex, value, 0, 0)
+		{
+		}
+
 		#endregion Constructors
 	}
 

@@ -26,6 +26,8 @@ namespace Elsalix.PowerView.PQ
                 case UnitPrefix.Nano: return -9;
                 case UnitPrefix.Micro: return -6;
                 case UnitPrefix.Milli: return -3;
+                case UnitPrefix.Centi: return -2;
+                case UnitPrefix.Deci: return -1;
                 case UnitPrefix.Kilo: return 3;
                 case UnitPrefix.Mega: return 6;
                 case UnitPrefix.Giga: return 9;

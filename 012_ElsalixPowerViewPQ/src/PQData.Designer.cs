@@ -263,6 +263,11 @@ namespace Elsalix.PowerView.PQ
 
         private void pQRecordPropertiesField_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            // A new start time (the time shift) moves the time axis and the events with it.
+            if (e.PropertyName == nameof(PQRecordProperties.ActualStartTime))
+            {
+                this.ShiftToNewStartTime(this.PQRecordProperties.ActualStartTime);
+            }
             this.OnRecordPropertiesChanged(new PQDataChangedEventArgs(this, e.PropertyName));
         }
 
@@ -272,6 +277,7 @@ namespace Elsalix.PowerView.PQ
 
             this.PQRecordProperties = new PQRecordProperties();
             this.PQRecord = new PQRecord();
+            this.PQTimeAxis = new PQTimeAxis();
             this.viewSnapshots = new ViewSnapshotCollection(this);
 
         }

@@ -98,6 +98,8 @@ namespace Elsalix.PowerView.PQ {
         TimeAdjustmentEx = 1 << 17,
         WfStop = 1 << 18,
         Normal = 1 << 19,
+        /// <summary>Every kind (a filter that shows all alarms).</summary>
+        All = (1 << 20) - 1,
     }
     
     [System.Flags()]
@@ -204,6 +206,11 @@ namespace Elsalix.PowerView.PQ {
         Quarovio = 19,
         BeneQ = 20,
         ZALVIRIO = 21,
+        PQBoxGridClass = 22,
+        JALLADEX = 23,
+        SmartPowerAnalyzer = 24,
+        SmartPowerAnalyzer3000 = 25,
+        Aron = 26,
     }
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]

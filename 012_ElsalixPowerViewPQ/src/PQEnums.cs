@@ -35,6 +35,15 @@ namespace Elsalix.PowerView.PQ
         Magnitude,
         Avg,
         AvailableOnDGA,
+        /// <summary>No phase of the network: a computed or axis quantity such as time.</summary>
+        Virtual,
+        Both,
+        Category2,
+        L13,
+        PE,
+        RMS,
+        ThreePhase4W,
+        Unbalance,
     }
 
     /// <summary>
@@ -111,11 +120,13 @@ namespace Elsalix.PowerView.PQ
         OneDayAggregate = 1L << 58,
         SignalLimitHalfAgg = 1L << 59,
         Interval30Min = 1L << 60,
+        /// <summary>1.5 s averages of the 50 s current-direction measurement (010 CurrentDirectionMenuItem).</summary>
+        _50sAvgP1_5s = 1L << 61,
 
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1L << 61) - 1,
+        All = (1L << 62) - 1,
     }
 
     [Serializable]
@@ -141,6 +152,19 @@ namespace Elsalix.PowerView.PQ
         DC,
         P2_2w_DELTA_UL12,
         P3_4w_DELTA_IT_UL12_UL31,
+        FourWireDelta,
+        FourWireWyeWithDelta,
+        IT,
+        ThreePhase,
+        ThreePhaseLime,
+        ThreeWireDelta,
+        Delta2El,
+        ThreeWireAronCrest,
+        ThreeWireOpenDelta,
+        o1p,
+        o2w,
+        o3w,
+        all,
     }
 
     /// <summary>
@@ -218,6 +242,15 @@ namespace Elsalix.PowerView.PQ
         ENERGYDEMAND,
         LANRIMEX,
         RALRAREL,
+        Standard519_1992,
+        Standard519_2014,
+        Standard519_1992_r_2019,
+        StandardCdR2023,
+        STANDARD_GB_T,
+        STANDARD_GB_T_PQ,
+        DIN_40110_3P4W,
+        /// <summary>The criteria saved with the record's report.</summary>
+        ReportSaved,
     }
 
     [Serializable]
@@ -245,6 +278,16 @@ namespace Elsalix.PowerView.PQ
         A3,
         E6000,
         Pv,
+        MI2399,
+        GOST,
+        PowerQ4Plus,
+        DL450,
+        INST3,
+        MI3155,
+        MI___2883,
+        MPI___3L,
+        PowerQualityPlus,
+        Telbetor_RMNPQ,
     }
 
     public enum PVInstrument
@@ -271,6 +314,24 @@ namespace Elsalix.PowerView.PQ
         MI3292X2,
         MI3292X4,
         E6000,
+        SmartPowerAnalyzer,
+        SmartPowerAnalyzer3000,
+        G2,
+        PowerQamp,
+        PowerQualityAnalyzer,
+        PowerQualityAnalyzerXT,
+        IS3003,
+        C10001,
+        C10002,
+        C10005,
+        C10006,
+        RPVCT,
+        CorderCpa,
+        Mavo500Lite,
+        C,
+        A,
+        CMD,
+        Master,
     }
 
     /// <summary>
@@ -324,6 +385,7 @@ namespace Elsalix.PowerView.PQ
         VoltageQualityData,
         ClampData,
         Load,
+        LogMgr,
     }
 
     /// <summary>
@@ -379,6 +441,8 @@ namespace Elsalix.PowerView.PQ
         User,
         PowerW,
         HarmonicSymmetricalComponents,
+        WaveformAbs,
+        WaveformRel,
     }
 
     public enum QuantitySign
@@ -489,5 +553,13 @@ namespace Elsalix.PowerView.PQ
         Eco,
         Null,
         USA,
+        PROFILE1,
+        PROFILE2,
+        PROFILE3,
+        PROFILE4,
+        PROFILE5,
+        PROFILE6,
+        Eco31Phase,
+        Eco33Phase,
     }
 }

@@ -154,7 +154,8 @@ namespace Elsalix.PowerView.PQ
         public SmartPQMList GetMeasurements(QuantityType quantityType, PhaseType phaseType, int phaseNumber) => GetMeasurements((QuantityInfo q) => q.QuantityType == quantityType && q.PhaseType == phaseType && q.PhaseNumber == phaseNumber);
 
         /// <summary>
-        /// Creates one empty channel for each channel definition of the parsed data.
+        /// Creates one channel for each channel definition of the parsed data, with the (empty)
+        /// measurements its definition holds, in slot order, as the parsers fill them by slot.
         /// </summary>
         public void AllocateChannels(IntermediateData pqIntermediateData)
         {
@@ -165,7 +166,13 @@ namespace Elsalix.PowerView.PQ
 
             foreach (var definition in pqIntermediateData.ChannelDefinitions)
             {
-                AddChannel(new PQChannel(definition.QuantityInfo));
+                var channel = new PQChannel(definition.QuantityInfo);
+                for (int i = 0; i < definition.GetMeasurementsPerChannel(pqIntermediateData); i++)
+                {
+                    var intervalType = definition.GetIntervalType(pqIntermediateData, i);
+                    channel.PQMeasurements.Add(new PQMeasurement(intervalType, new UnitInfo(definition.GetUnit(pqIntermediateData.Properties.MainType, intervalType))));
+                }
+                AddChannel(channel);
             }
         }
 

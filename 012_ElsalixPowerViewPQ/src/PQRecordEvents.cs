@@ -112,7 +112,12 @@ namespace Elsalix.PowerView.PQ
         [XmlAttribute] public Unit Unit { get; set; } = Unit.Volts;
         [XmlAttribute] public UnitPrefix UnitPrefix { get; set; }
         [XmlAttribute] public double SigFreq { get; set; }
-        [XmlAttribute] public int Flags { get; set; }
+        /// <summary>The record's flag, on the event and its sub-events.</summary>
+        [XmlAttribute] public int Flag { get; set; }
+        /// <summary>The trigger mask of the record: the <see cref="Trigger"/> channels that triggered.</summary>
+        [XmlAttribute] public int TriggeredPhase { get; set; }
+        /// <summary>Whether this sub-event's channel is one that triggered the event.</summary>
+        [XmlAttribute] public bool IsTriggering { get; set; }
         public string Description { get; set; }
 
         /// <summary>
@@ -123,29 +128,62 @@ namespace Elsalix.PowerView.PQ
 
         public PQTimeAxis TimeAxis { get; set; }
 
+        /// <summary>One flag per packet of the event (0 when the packet is valid).</summary>
+        public List<int> Flags { get; set; } = new List<int>();
+
+        /// <summary>
+        /// The channels of a signalling record: signal 1 on phases (lines) 1..3, signal 2 on 1..3.
+        /// </summary>
+        [Flags]
+        public enum Trigger
+        {
+            Phase0 = 1,
+            Phase1 = 2,
+            Phase2 = 4,
+            Sig2Phase1 = 8,
+            Sig2Phase2 = 16,
+            Sig2Phase3 = 32,
+        }
+
         [XmlIgnore]
         public QuantityType QuantityType => QuantityType.Signaling;
 
         /// <summary>
-        /// The phases that triggered the event: its own and those of its sub-events, each once.
+        /// The phases that triggered the event: those of its triggering sub-events, each once; an
+        /// event without sub-events gives its own phase.
         /// </summary>
         public IEnumerable<Tuple<PhaseType, int>> GetTriggeredPhase()
         {
-            return new[] { this }.Concat(SubEvents).Select(e => Tuple.Create(e.PhaseType, (int)e.PhaseNo)).Distinct();
+            var events = SubEvents.Count == 0 ? new[] { this } : SubEvents.Where(e => e.IsTriggering);
+            return events.Select(e => Tuple.Create(e.PhaseType, (int)e.PhaseNo)).Distinct();
         }
 
         [XmlArrayItem(IsNullable = false)]
         public Collection<PQSignallingEvent> SubEvents => _subEvents;
 
-        public void AddSubEvent(PQSignallingEvent subEvent) => SubEvents.Add(subEvent);
+        public void AddSubEvent(PQSignallingEvent subEvent)
+        {
+            subEvent.IsTriggering = true;
+            SubEvents.Add(subEvent);
+        }
+
+        /// <summary>
+        /// Adds the sub-event of one channel; it triggers when the record's trigger mask holds the channel.
+        /// </summary>
+        public void AddSubEvent(PQSignallingEvent subEvent, int trigger, Trigger channel)
+        {
+            subEvent.IsTriggering = (trigger & (int)channel) != 0;
+            SubEvents.Add(subEvent);
+        }
 
         protected override IEnumerable<object> GetValues() =>
-            base.GetValues().Concat(new object[] { Type, TypeCode, PhaseType, PhaseNo, RecordedValue, Unit, UnitPrefix, SigFreq, Flags, Description, SubEvents.Count })
+            base.GetValues().Concat(new object[] { Type, TypeCode, PhaseType, PhaseNo, RecordedValue, Unit, UnitPrefix, SigFreq, Flag, TriggeredPhase, IsTriggering, string.Join(",", Flags), Description, SubEvents.Count })
                 .Concat(SubEvents.SelectMany(s => s.GetValues()));
 
         public PQSignallingEvent GetUniqueDeepCopy()
         {
             var copy = CopyWithNewId<PQSignallingEvent>();
+            copy.Flags = new List<int>(Flags);
             copy._subEvents = new Collection<PQSignallingEvent>(SubEvents.Select(s => s.GetUniqueDeepCopy()).ToList());
             return copy;
         }

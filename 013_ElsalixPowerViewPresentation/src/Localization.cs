@@ -1035,6 +1035,11 @@ namespace Elsalix.PowerView.Presentation
         /// <summary>
         /// A unitless quantity gets no empty brackets.
         /// </summary>
+        public static string GetQuantityTypeUnit(QuantityType quantityType, Unit unit)
+        {
+            return GetQuantityTypeUnit(quantityType, unit, UnitPrefix.None);
+        }
+
         public static string GetQuantityTypeUnit(QuantityType quantityType, Unit unit, UnitPrefix unitPrefix)
         {
             if (unit == Unit.None)
@@ -1180,7 +1185,7 @@ namespace Elsalix.PowerView.Presentation
             return GetSymbolPhaseNonHarmonic(quantityInfo.QuantityType, quantityInfo.PhaseType, quantityInfo.PhaseNumber, format, null);
         }
 
-        public static string GetSymbolPhaseNonHarmonic(QuantityType quantityType, PhaseType phaseType, int phaseNo, DisplayFormatting format = DisplayFormatting.PlainText, PQChannel channel = null)
+        public static string GetSymbolPhaseNonHarmonic(QuantityType quantityType, PhaseType phaseType, int phaseNo = 0, DisplayFormatting format = DisplayFormatting.PlainText, PQChannel channel = null)
         {
             switch (quantityType)
             {
@@ -1491,7 +1496,7 @@ namespace Elsalix.PowerView.Presentation
             return  Format(_templateSymbolUnitInterval, GetSymbolPhase((iSupportQuantityUnit.QuantityInfo)), GetUnit(iSupportQuantityUnit.UnitInfo),"");
         }
 
-        public static string GetSymbolUnit(ISupportQuantityUnit iSupportQuantityUnit)
+        public static string GetSymbolUnit(this ISupportQuantityUnit iSupportQuantityUnit)
         {
             if (iSupportQuantityUnit.QuantityInfo.QuantityType == QuantityType.MultipleHarmonicsAnalysis)
             {
@@ -3511,6 +3516,11 @@ namespace Elsalix.PowerView.Presentation
         public static string GetServerResponse(string resultType)
         {
             return GetString("ServerStatus" + resultType);
+        }
+
+        public static string NotImplemented
+        {
+            get { return GetString("NotImplemented"); }
         }
 
         public static string MyDocs

@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Presentation
             {
                 foreach (var thdChannel in thdChannels)
                 {
-                    PQMeasurement emptyTddChannelMeas = new PQMeasurement(IntervalType.ACTIVE_AVERAGE, Unit.Percent, new float[thdChannel.PQMeasurements[0].AsArray.Length]);
+                    PQMeasurement emptyTddChannelMeas = new PQMeasurement(IntervalType.RmsAvg, Unit.Percent, new float[thdChannel.PQMeasurements[0].AsArray.Length]);
                     PQChannel newTddChannel = new PQChannel(thdChannel.QuantityInfo.SetQuantityType(QuantityType.TDD_IT_PCT).SetPhaseType(PhaseType.Phase), emptyTddChannelMeas);
                     exTddChannels.Add(newTddChannel);
                     newTddChannels.Add(newTddChannel);

@@ -18,34 +18,33 @@ namespace Elsalix.PowerView.Presentation
         }
 
         /// <summary>
-        /// Channels ending in N are voltage channels in Volts; the others, including N itself, are
-        /// current channels in Amperes.
+        /// Voltage trigger channels are in Volts, current trigger channels in Amperes.
         /// </summary>
         public string GetUnit()
         {
             switch(_channel)
             {
-                case TransientTriggerChannel.L1N:
-                case TransientTriggerChannel.L2N:
-                case TransientTriggerChannel.L3N:
-                case TransientTriggerChannel.L4N:
-                case TransientTriggerChannel.UL1N:
-                case TransientTriggerChannel.UL2N:
-                case TransientTriggerChannel.UL3N:
-                case TransientTriggerChannel.UL4N:
+                case TransientTriggerChannel.TrigLevU1:
+                case TransientTriggerChannel.TrigLevU2:
+                case TransientTriggerChannel.TrigLevU3:
+                case TransientTriggerChannel.TrigLevUn:
+                case TransientTriggerChannel.TrigEnvU1:
+                case TransientTriggerChannel.TrigEnvU2:
+                case TransientTriggerChannel.TrigEnvU3:
+                case TransientTriggerChannel.TrigEnvUn:
                     return Localization.GetUnit(Unit.Volts);
 
-                case TransientTriggerChannel.L1:
-                case TransientTriggerChannel.N:
-                case TransientTriggerChannel.L2:
-                case TransientTriggerChannel.L3:
-                case TransientTriggerChannel.UL1:
-                case TransientTriggerChannel.UL2:
-                case TransientTriggerChannel.UL3:
-                case TransientTriggerChannel.UN:
+                case TransientTriggerChannel.TrigLevI1:
+                case TransientTriggerChannel.TrigLevIn:
+                case TransientTriggerChannel.TrigLevI2:
+                case TransientTriggerChannel.TrigLevI3:
+                case TransientTriggerChannel.TrigEnvI1:
+                case TransientTriggerChannel.TrigEnvI2:
+                case TransientTriggerChannel.TrigEnvI3:
+                case TransientTriggerChannel.TrigEnvIn:
                     return Localization.GetUnit(Unit.Amps);
 
-                case TransientTriggerChannel.Disabled:
+                case TransientTriggerChannel.TrigManual:
                     return Localization.GetString("EmptyRmsTableEntry");
                 default:
                     // Channel values not listed here throw, unlike GetTriggerType which returns
@@ -58,27 +57,27 @@ namespace Elsalix.PowerView.Presentation
         {
             switch (_channel)
             {
-                case TransientTriggerChannel.L1N:
-                case TransientTriggerChannel.L2N:
-                case TransientTriggerChannel.L3N:
-                case TransientTriggerChannel.L4N:
-                case TransientTriggerChannel.L1:
-                case TransientTriggerChannel.N:
-                case TransientTriggerChannel.L2:
-                case TransientTriggerChannel.L3:
+                case TransientTriggerChannel.TrigLevU1:
+                case TransientTriggerChannel.TrigLevU2:
+                case TransientTriggerChannel.TrigLevU3:
+                case TransientTriggerChannel.TrigLevUn:
+                case TransientTriggerChannel.TrigLevI1:
+                case TransientTriggerChannel.TrigLevIn:
+                case TransientTriggerChannel.TrigLevI2:
+                case TransientTriggerChannel.TrigLevI3:
                     return Localization.GetString("Level");
 
-                case TransientTriggerChannel.UL1N:
-                case TransientTriggerChannel.UL2N:
-                case TransientTriggerChannel.UL3N:
-                case TransientTriggerChannel.UL4N:
-                case TransientTriggerChannel.UL1:
-                case TransientTriggerChannel.UL2:
-                case TransientTriggerChannel.UL3:
-                case TransientTriggerChannel.UN:
+                case TransientTriggerChannel.TrigEnvU1:
+                case TransientTriggerChannel.TrigEnvU2:
+                case TransientTriggerChannel.TrigEnvU3:
+                case TransientTriggerChannel.TrigEnvUn:
+                case TransientTriggerChannel.TrigEnvI1:
+                case TransientTriggerChannel.TrigEnvI2:
+                case TransientTriggerChannel.TrigEnvI3:
+                case TransientTriggerChannel.TrigEnvIn:
                     return Localization.GetString("PVTriggerSourceENVELOPE");
 
-                case TransientTriggerChannel.Disabled:
+                case TransientTriggerChannel.TrigManual:
                     return Localization.GetString("PVTriggerSourceMANUAL");
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -89,27 +88,27 @@ namespace Elsalix.PowerView.Presentation
         {
             switch (_channel)
             {
-                case TransientTriggerChannel.L1N:
-                case TransientTriggerChannel.L2N:
-                case TransientTriggerChannel.L3N:
-                case TransientTriggerChannel.L4N:
-                case TransientTriggerChannel.UL1N:
-                case TransientTriggerChannel.UL2N:
-                case TransientTriggerChannel.UL3N:
-                case TransientTriggerChannel.UL4N:
+                case TransientTriggerChannel.TrigLevU1:
+                case TransientTriggerChannel.TrigLevU2:
+                case TransientTriggerChannel.TrigLevU3:
+                case TransientTriggerChannel.TrigLevUn:
+                case TransientTriggerChannel.TrigEnvU1:
+                case TransientTriggerChannel.TrigEnvU2:
+                case TransientTriggerChannel.TrigEnvU3:
+                case TransientTriggerChannel.TrigEnvUn:
                     return QuantityType.Voltage;
 
-                case TransientTriggerChannel.L1:
-                case TransientTriggerChannel.N:
-                case TransientTriggerChannel.L2:
-                case TransientTriggerChannel.L3:
-                case TransientTriggerChannel.UL1:
-                case TransientTriggerChannel.UL2:
-                case TransientTriggerChannel.UL3:
-                case TransientTriggerChannel.UN:
+                case TransientTriggerChannel.TrigLevI1:
+                case TransientTriggerChannel.TrigLevIn:
+                case TransientTriggerChannel.TrigLevI2:
+                case TransientTriggerChannel.TrigLevI3:
+                case TransientTriggerChannel.TrigEnvI1:
+                case TransientTriggerChannel.TrigEnvI2:
+                case TransientTriggerChannel.TrigEnvI3:
+                case TransientTriggerChannel.TrigEnvIn:
                     return QuantityType.Current;
 
-                case TransientTriggerChannel.Disabled:
+                case TransientTriggerChannel.TrigManual:
                     return QuantityType.None;
 
                 // Unknown channels map to Empty instead of throwing.

@@ -389,7 +389,9 @@ namespace DravoTec.WinForms.Internal
 		Contents = 0x10,
 		Create = 0x20,
 		CreateObject = 0x40,
-		DataSourcedFont = 0x80,
+		// The axis' labels, sections and custom grid lines (Axis.3.cs): lists whose items the
+		// persister writes (the label-aware collections keep no items of their own in a file).
+		DataSourcedFont = List,
 		DefaultOnNull = 0x40000000000,
 		DesignTime = 0x200,
 		Existing = 0x100,
@@ -418,7 +420,8 @@ namespace DravoTec.WinForms.Internal
 		Reference = 0x200000000,
 		ReuseIfPossible = Existing,
 		Serializable = 0x800000000,
-		SerializeProperties = 0x1000000000,
+		// The pane's axes (Pane.cs) are an axis collection, saved as the chart's X axes are (4).
+		SerializeProperties = List,
 		SkipTypeName = 0x2000000000,
 		Static = 0x4000000000,
 		StopApplyStyle = 0x8000000000,

@@ -198,7 +198,6 @@ namespace DravoTec.WinForms.Internal
 		void SetSize(int series, int points, bool initializeHidden);
 		void ReorderSeries(int[] order);
 		void ShiftData(int count);
-		void Clear();
 		void RemoveSeries(int series);
 	}
 

@@ -220,11 +220,15 @@ namespace DravoTec.WinForms.Internal
 		/// <summary>The four margins between the outer rectangle r and the inner rInner, left, top, right, bottom.</summary>
 		public static Rectangle[] GetTitleRectangles(ref Rectangle r, ref Rectangle rInner, int gap)
 		{
-			Rectangle[] rects = new Rectangle[4];
+			// The four margins span the inner area's side only (a title that ignores the room of the
+			// axes beside it stays over the plot); the fifth is the whole area, which the other titles
+			// align with.
+			Rectangle[] rects = new Rectangle[5];
 			rects[0] = Rectangle.FromLTRB(r.Left, rInner.Top, rInner.Left - gap, rInner.Bottom);
-			rects[1] = Rectangle.FromLTRB(r.Left, r.Top, r.Right, rInner.Top - gap);
+			rects[1] = Rectangle.FromLTRB(rInner.Left, r.Top, rInner.Right, rInner.Top - gap);
 			rects[2] = Rectangle.FromLTRB(rInner.Right + gap, rInner.Top, r.Right, rInner.Bottom);
-			rects[3] = Rectangle.FromLTRB(r.Left, rInner.Bottom + gap, r.Right, r.Bottom);
+			rects[3] = Rectangle.FromLTRB(rInner.Left, rInner.Bottom + gap, rInner.Right, r.Bottom);
+			rects[4] = r;
 			return rects;
 		}
 

@@ -40,7 +40,7 @@ namespace SysaVo.DravoTec.Wrapper.Base
 		/// arguments.
 		/// </summary>
 		public HighlightEventArgs(HighlightModes mode, int point, int series):
-			this(new FX.HighlightEventArgs(EnumConverter<HighlightModes, FX.HighlightModes>.ConvertFromWrapper(mode)))
+			this(new FX.HighlightEventArgs(EnumConverter<HighlightModes, global::DravoTec.WinForms.HighlightModes>.ConvertFromWrapper(mode)))
 		{}
 		#endregion
 
@@ -67,11 +67,11 @@ namespace SysaVo.DravoTec.Wrapper.Base
 		{
 			get
 			{
-				return EnumConverter<HighlightModes,FX.HighlightModes>.ConvertToWrapper(m_args.Mode);
+				return EnumConverter<HighlightModes, global::DravoTec.WinForms.HighlightModes>.ConvertToWrapper(m_args.Mode);
 			}
 			set
 			{
-				m_args.Mode = EnumConverter<HighlightModes,FX.HighlightModes>.ConvertFromWrapper(value);
+				m_args.Mode = EnumConverter<HighlightModes, global::DravoTec.WinForms.HighlightModes>.ConvertFromWrapper(value);
 			}
 		}
 		

@@ -31,11 +31,11 @@ namespace SysaVo.DravoTec.Wrapper.Internal
                 case ChartTypeEx.Plain2DAxis:
                     if (isSet)
                         if (isFlagOn)
-                            chart.DravoTec7Object.AxesStyle = chart.DravoTec7Object.AxesStyle | AxesStyle.Style2DNoBox;
+                            chart.DravoTec7Object.AxesStyle = chart.DravoTec7Object.AxesStyle | global::DravoTec.WinForms.AxesStyle.Style2DNoBox;
                         else
-                            chart.DravoTec7Object.AxesStyle = chart.DravoTec7Object.AxesStyle & ~AxesStyle.Style2DNoBox;
+                            chart.DravoTec7Object.AxesStyle = chart.DravoTec7Object.AxesStyle & ~global::DravoTec.WinForms.AxesStyle.Style2DNoBox;
                     else
-                        isFlagOn = ((chart.DravoTec7Object.AxesStyle & AxesStyle.Style2DNoBox) == AxesStyle.Style2DNoBox);
+                        isFlagOn = ((chart.DravoTec7Object.AxesStyle & global::DravoTec.WinForms.AxesStyle.Style2DNoBox) == global::DravoTec.WinForms.AxesStyle.Style2DNoBox);
                     return;
                 #endregion
             }

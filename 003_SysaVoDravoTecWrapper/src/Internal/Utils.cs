@@ -90,7 +90,7 @@ namespace SysaVo.DravoTec.Wrapper.Internal
 		public static FX.BarShape ConvertCylSides(short sides)
 		{
 			if (sides==0)
-				return FX.BarShape.Bars;
+				return FX.BarShape.Rectangle;
 			else if (sides>0)
 				return FX.BarShape.Cylinder;
 			else

@@ -57,7 +57,81 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static string SettingsTitle => ResourceManager.GetString("SettingsTitle", resourceCulture);
 
+        internal static string DeleteCriteriaText => ResourceManager.GetString("DeleteCriteriaText", resourceCulture);
+
+        internal static string LoadDefaultsForCHINESE => ResourceManager.GetString("LoadDefaultsForCHINESE", resourceCulture);
+
+        internal static string LoadDefaultsForEN50160 => ResourceManager.GetString("LoadDefaultsForEN50160", resourceCulture);
+
+        internal static string LoadDefaultsForGOST3214432145 => ResourceManager.GetString("LoadDefaultsForGOST3214432145", resourceCulture);
+
+        internal static string ReportSavedCriteria => ResourceManager.GetString("ReportSavedCriteria", resourceCulture);
+
+        internal static string DemandCurrentTitle => ResourceManager.GetString("DemandCurrentTitle", resourceCulture);
+
+        internal static string DemandCurrentUseCustom => ResourceManager.GetString("DemandCurrentUseCustom", resourceCulture);
+
+        internal static string DemandCurrentValue => ResourceManager.GetString("DemandCurrentValue", resourceCulture);
+
+        internal static string InverterEfficiencyTitle => ResourceManager.GetString("InverterEfficiencyTitle", resourceCulture);
+
+        internal static string InverterEfficiencyType => ResourceManager.GetString("InverterEfficiencyType", resourceCulture);
+
+        internal static string TransformerDeratingTitle => ResourceManager.GetString("TransformerDeratingTitle", resourceCulture);
+
+        internal static string TransformerDeratingType => ResourceManager.GetString("TransformerDeratingType", resourceCulture);
+
+        internal static string PwhdTitle => ResourceManager.GetString("PwhdTitle", resourceCulture);
+
+        internal static string PwhdHarmonics => ResourceManager.GetString("PwhdHarmonics", resourceCulture);
+
+        internal static string SaveCriteriaTitle => ResourceManager.GetString("SaveCriteriaTitle", resourceCulture);
+
+        internal static string SaveCriteriaName => ResourceManager.GetString("SaveCriteriaName", resourceCulture);
+
+        internal static string SaveCriteriaNameTaken => ResourceManager.GetString("SaveCriteriaNameTaken", resourceCulture);
+
+        internal static string FilterEditorTitle => ResourceManager.GetString("FilterEditorTitle", resourceCulture);
+
+        internal static string FilterEditorInterval => ResourceManager.GetString("FilterEditorInterval", resourceCulture);
+
+        internal static string FilterEditorPhase => ResourceManager.GetString("FilterEditorPhase", resourceCulture);
+
+        internal static string FilterEditorPhaseNo => ResourceManager.GetString("FilterEditorPhaseNo", resourceCulture);
+
+        internal static string FilterEditorHarmonic => ResourceManager.GetString("FilterEditorHarmonic", resourceCulture);
+
+        internal static string FilterEditorUnit => ResourceManager.GetString("FilterEditorUnit", resourceCulture);
+
+        internal static string FilterEditorName => ResourceManager.GetString("FilterEditorName", resourceCulture);
+
+        internal static string FilterEditorDateTimeSplit => ResourceManager.GetString("FilterEditorDateTimeSplit", resourceCulture);
+
+        internal static string FilterEditorInvalid => ResourceManager.GetString("FilterEditorInvalid", resourceCulture);
+
+        internal static string SaveFilterTitle => ResourceManager.GetString("SaveFilterTitle", resourceCulture);
+
+        internal static string ContactsTitle => ResourceManager.GetString("ContactsTitle", resourceCulture);
+
+        internal static string ContactsAdd => ResourceManager.GetString("ContactsAdd", resourceCulture);
+
+        internal static string ContactsDelete => ResourceManager.GetString("ContactsDelete", resourceCulture);
+
+        internal static string ContactsNew => ResourceManager.GetString("ContactsNew", resourceCulture);
+
+        internal static string TimeShiftTitle => ResourceManager.GetString("TimeShiftTitle", resourceCulture);
+
+        internal static string TimeShiftStart => ResourceManager.GetString("TimeShiftStart", resourceCulture);
+
+        internal static string AddCriteriaTitle => ResourceManager.GetString("AddCriteriaTitle", resourceCulture);
+
+        internal static string AddCriteriaQuantity => ResourceManager.GetString("AddCriteriaQuantity", resourceCulture);
+
+        internal static string AddCriteriaStart => ResourceManager.GetString("AddCriteriaStart", resourceCulture);
+
         internal static string DataExplorerText => ResourceManager.GetString("DataExplorerText", resourceCulture);
+
+        internal static string MarkedMeasurementText => ResourceManager.GetString("MarkedMeasurementText", resourceCulture);
 
         internal static string CreateANewSite => ResourceManager.GetString("CreateANewSite", resourceCulture);
 
@@ -115,13 +189,13 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static Bitmap ElsalixLogo => (Bitmap)ResourceManager.GetObject("ElsalixLogo", resourceCulture);
 
-        internal static Bitmap EmeterRecorder => (Bitmap)ResourceManager.GetObject("EmeterRecorder", resourceCulture);
+        internal static string EmeterRecorder => ResourceManager.GetString("EmeterRecorder", resourceCulture);
 
         internal static Bitmap FlagGreen => (Bitmap)ResourceManager.GetObject("FlagGreen", resourceCulture);
 
         internal static Bitmap FlagRed => (Bitmap)ResourceManager.GetObject("FlagRed", resourceCulture);
 
-        internal static Bitmap GenRecorder => (Bitmap)ResourceManager.GetObject("GenRecorder", resourceCulture);
+        internal static string GenRecorder => ResourceManager.GetString("GenRecorder", resourceCulture);
 
         internal static Bitmap Help => (Bitmap)ResourceManager.GetObject("Help", resourceCulture);
 
@@ -131,7 +205,7 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static Bitmap IpMin => (Bitmap)ResourceManager.GetObject("IpMin", resourceCulture);
 
-        internal static Bitmap MeasSetup => (Bitmap)ResourceManager.GetObject("MeasSetup", resourceCulture);
+        internal static string MeasSetup => ResourceManager.GetString("MeasSetup", resourceCulture);
 
         internal static Bitmap NewDocumentHS => (Bitmap)ResourceManager.GetObject("NewDocumentHS", resourceCulture);
 
@@ -159,7 +233,7 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static Bitmap TextboxHS => (Bitmap)ResourceManager.GetObject("TextboxHS", resourceCulture);
 
-        internal static Bitmap TransRecorder => (Bitmap)ResourceManager.GetObject("TransRecorder", resourceCulture);
+        internal static string TransRecorder => ResourceManager.GetString("TransRecorder", resourceCulture);
 
         internal static Bitmap ViewSnapshot => (Bitmap)ResourceManager.GetObject("ViewSnapshot", resourceCulture);
 
@@ -171,7 +245,7 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static Bitmap WelcomeDownload => (Bitmap)ResourceManager.GetObject("WelcomeDownload", resourceCulture);
 
-        internal static Bitmap WfRecorder => (Bitmap)ResourceManager.GetObject("WfRecorder", resourceCulture);
+        internal static string WfRecorder => ResourceManager.GetString("WfRecorder", resourceCulture);
 
         internal static Bitmap ZoomIcon => (Bitmap)ResourceManager.GetObject("ZoomIcon", resourceCulture);
 

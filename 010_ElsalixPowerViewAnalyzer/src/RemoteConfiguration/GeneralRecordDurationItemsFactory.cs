@@ -43,14 +43,14 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 // days otherwise. For example, 7200 gives 2 hours.
                 if (intervalDuration < 60 * 60)
                 {   
-                    return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToMinutes(intervalDuration)} {Localization.GetUnit(Unit.Minute)}", intervalDuration);
+                    return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToMinutes(intervalDuration)} {Localization.GetUnit(Unit.Minutes)}", intervalDuration);
                 }
                 if (intervalDuration < 60 * 60 * 24)
                 {
-                    return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToHours(intervalDuration)} {Localization.GetUnit(Unit.Hour)}", intervalDuration);
+                    return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToHours(intervalDuration)} {Localization.GetUnit(Unit.Hours)}", intervalDuration);
                 }
 
-                return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToDays(intervalDuration)} {Localization.GetUnit(Unit.Day)}", intervalDuration);
+                return new ComboboxItem($"{TimeSpanUtil.ConvertSecondsToDays(intervalDuration)} {Localization.GetUnit(Unit.Days)}", intervalDuration);
             }
         }
 
@@ -93,49 +93,49 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 IList<object> result = new List<object>();
                 // The default maximum is 12 hours; each threshold below raises both the list and
                 // this label.
-                var max = $"{12} {Localization.GetUnit(Unit.Hour)}";
+                var max = $"{12} {Localization.GetUnit(Unit.Hours)}";
 
-                result.Add(new ComboboxItem($"{1} {Localization.GetUnit(Unit.Hour)}", TimeSpanUtil.ConvertHoursToSeconds(1)));
-                result.Add(new ComboboxItem($"{6} {Localization.GetUnit(Unit.Hour)}", TimeSpanUtil.ConvertHoursToSeconds(6)));
-                result.Add(new ComboboxItem($"{12} {Localization.GetUnit(Unit.Hour)}", TimeSpanUtil.ConvertHoursToSeconds(12)));
+                result.Add(new ComboboxItem($"{1} {Localization.GetUnit(Unit.Hours)}", TimeSpanUtil.ConvertHoursToSeconds(1)));
+                result.Add(new ComboboxItem($"{6} {Localization.GetUnit(Unit.Hours)}", TimeSpanUtil.ConvertHoursToSeconds(6)));
+                result.Add(new ComboboxItem($"{12} {Localization.GetUnit(Unit.Hours)}", TimeSpanUtil.ConvertHoursToSeconds(12)));
 
                 if (value >= 3)
                 {
-                    result.Add(new ComboboxItem($"{1} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(1)));
-                    result.Add(new ComboboxItem($"{2} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(2)));
+                    result.Add(new ComboboxItem($"{1} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(1)));
+                    result.Add(new ComboboxItem($"{2} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(2)));
 
-                    max = $"{2} {Localization.GetUnit(Unit.Day)}";
+                    max = $"{2} {Localization.GetUnit(Unit.Days)}";
                 }
                 if (value >= 5)
                 {
-                    result.Add(new ComboboxItem($"{3} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(3)));
+                    result.Add(new ComboboxItem($"{3} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(3)));
 
-                    max = $"{3} {Localization.GetUnit(Unit.Day)}";
+                    max = $"{3} {Localization.GetUnit(Unit.Days)}";
                 }
                 if (value >= 10)
                 {
-                    result.Add(new ComboboxItem($"{7} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(7)));
+                    result.Add(new ComboboxItem($"{7} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(7)));
 
-                    max = $"{7} {Localization.GetUnit(Unit.Day)}";
+                    max = $"{7} {Localization.GetUnit(Unit.Days)}";
                 }
                 if (value >= 60)
                 {
-                    result.Add(new ComboboxItem($"{15} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(15)));
-                    result.Add(new ComboboxItem($"{30} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(30)));
+                    result.Add(new ComboboxItem($"{15} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(15)));
+                    result.Add(new ComboboxItem($"{30} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(30)));
 
-                    max = $"{30} {Localization.GetUnit(Unit.Day)}";
+                    max = $"{30} {Localization.GetUnit(Unit.Days)}";
                 }
                 if (value >= 120)
                 {
-                    result.Add(new ComboboxItem($"{60} {Localization.GetUnit(Unit.Day)}", TimeSpanUtil.ConvertDaysToSeconds(60)));
+                    result.Add(new ComboboxItem($"{60} {Localization.GetUnit(Unit.Days)}", TimeSpanUtil.ConvertDaysToSeconds(60)));
 
-                    max = $"{60} {Localization.GetUnit(Unit.Day)}";
+                    max = $"{60} {Localization.GetUnit(Unit.Days)}";
                 }
                 // At 300 and above, no further entries are added; only the label changes to say
                 // more than 60 days.
                 if (value >= 300)
                 {
-                    max = $">{60} {Localization.GetUnit(Unit.Day)}";
+                    max = $">{60} {Localization.GetUnit(Unit.Days)}";
                 }
 
                 // Value 0 marks the manual choice, matching the V2 list.

@@ -14,8 +14,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
     {
         private readonly BindingSource _settings = new BindingSource();
 
-        protected GeneralRecorderOptionsBase()
+        /// <summary>
+        /// Builds the check boxes; the factory calls it once, with the connected instrument's
+        /// firmware, before the general recorder page shows the options.
+        /// </summary>
+        public void Init(PQ.FileVersion fileVersion)
         {
+            Controls.Clear();
             var options = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true };
             foreach (var option in Options)
             {

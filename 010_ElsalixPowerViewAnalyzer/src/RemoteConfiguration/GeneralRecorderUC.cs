@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Analyzer.Controllers;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common;
 using Elsalix.PowerView.V3.Common.Commands;

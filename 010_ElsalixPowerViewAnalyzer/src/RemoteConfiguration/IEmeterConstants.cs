@@ -1,7 +1,6 @@
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.RemoteConnection;
 using Elsalix.PowerView.V3.Common.Commands;
-using Elsalix.PowerView.V3.Common.Timer;
 using System;
 
 namespace Elsalix.PowerView.Analyzer.RemoteConfiguration

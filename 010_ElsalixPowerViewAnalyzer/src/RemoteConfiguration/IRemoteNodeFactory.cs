@@ -3,11 +3,7 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.Commands;
-using Elsalix.PowerView.Presentation.CommandHandlers.RemoteDevice;
-using Elsalix.PowerView.Presentation.NodeMenuBuilder;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.Presentation.Utils;
-using Elsalix.PowerView.PQ.UpdateProcess;
 using Elsalix.Updater;
 
 namespace Elsalix.PowerView.Analyzer.RemoteConfiguration

@@ -1,5 +1,3 @@
-using Elsalix.PowerView.Presentation.Config;
-using Elsalix.PowerView.Presentation.Renderers.Config;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.RemoteConfiguration

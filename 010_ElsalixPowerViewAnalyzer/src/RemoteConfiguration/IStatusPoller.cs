@@ -1,14 +1,10 @@
-using Elsalix.PowerView.PQ.UpdateProcess;
 using Elsalix.PowerView.RemoteConnection;
 using Elsalix.PowerView.V3.Common.Commands;
 using Elsalix.PowerView.V3.Common.Commands.Batch;
-using Elsalix.PowerView.V3.Common.Heartbeat;
 using System;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using Elsalix.PowerView.V3.Common.Timer;
 using System.Reactive.Concurrency;
-using InstrumentTimestamp = Elsalix.PowerView.V3.Common.Timer.InstrumentTimestamp;
 using Elsalix.PowerView.PQ;
 
 namespace Elsalix.PowerView.Analyzer.RemoteConfiguration

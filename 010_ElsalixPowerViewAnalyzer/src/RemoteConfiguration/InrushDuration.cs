@@ -12,13 +12,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // leaves 0, 1 and 2 seconds. A maxValue of zero or less returns an empty list.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Second), "0"),
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), "1"),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), "2"),
-                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Second), "5"),
-                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Second), "10"),
-                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Second), "20"),
-                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Second), "30"),
+                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Seconds), "0"),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), "1"),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), "2"),
+                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Seconds), "5"),
+                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Seconds), "10"),
+                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Seconds), "20"),
+                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Seconds), "30"),
             }.Where(x => int.Parse(x.Value.ToString()) < maxValue).ToList();
         }
         public IList<ComboboxItem> GetDurationItems()
@@ -27,13 +27,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // in minutes.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), "1"),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), "2"),
-                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Second), "5"),
-                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Second), "10"),
-                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Second), "20"),
-                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Second), "30"),
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Minute), "60"),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), "1"),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), "2"),
+                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Seconds), "5"),
+                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Seconds), "10"),
+                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Seconds), "20"),
+                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Seconds), "30"),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Minutes), "60"),
             };
         }
     }

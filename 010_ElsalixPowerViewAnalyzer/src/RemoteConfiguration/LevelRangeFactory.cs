@@ -12,10 +12,10 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
             switch (triggerSource)
             {
-                case PVTriggerEnum.Voltage:
-                case PVTriggerEnum.Current:
+                case PVTriggerEnum.LEVELU:
+                case PVTriggerEnum.LEVELI:
                     return new LevelRange(rounding, areClampsSmart, trikot, ratio);
-                case PVTriggerEnum.Envelope:
+                case PVTriggerEnum.ENVELOPE:
                     return new EnvelopeRange(rounding, areClampsSmart, ratio);
                 // Trigger sources other than Voltage, Current and Envelope have no range and
                 // throw.

@@ -10,10 +10,10 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // The XT variants return unrounded ranges. Unknown trigger sources throw.
             switch (triggerSource)
             {
-                case PVTriggerEnum.Voltage:
-                case PVTriggerEnum.Current:
+                case PVTriggerEnum.LEVELU:
+                case PVTriggerEnum.LEVELI:
                     return new LevelRangeXt(areClampsSmart, trikot, ratio);
-                case PVTriggerEnum.Envelope:
+                case PVTriggerEnum.ENVELOPE:
                     return new EnvelopeRangeXt(areClampsSmart, ratio);
                 default:
                     throw new NotImplementedException();

@@ -388,10 +388,10 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			// The instrument setup group is editable only while the checked recorders are all
 			// Stopped.
-			if (recorderStatusInfo.GeneralStatus == RecorderStatusEnum.Stopped
-			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.Stopped
-			    && recorderStatusInfo.WaveformStatus == RecorderStatusEnum.Stopped
-			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.Stopped)
+			if (recorderStatusInfo.GeneralStatus == RecorderStatusEnum.STOPPED
+			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.STOPPED
+			    && recorderStatusInfo.WaveformStatus == RecorderStatusEnum.STOPPED
+			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.STOPPED)
 				gbInstSetup.Enabled = true;
 			else
 				gbInstSetup.Enabled = false;

@@ -27,7 +27,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             set
             {
                 _remoteData = value;
-                _recorder.SelectedObject = value == null ? null : GetRecorder(value.Recorders);
+                var recorder = value == null ? null : GetRecorder(value.Recorders);
+                if (recorder != null) RemoteSetupView.ExpandNestedSettings(recorder);
+                _recorder.SelectedObject = recorder;
             }
         }
 

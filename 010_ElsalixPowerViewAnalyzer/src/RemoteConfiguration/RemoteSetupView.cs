@@ -31,7 +31,27 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             set
             {
                 _remoteData = value;
+                if (value != null) ExpandNestedSettings(value.Settings);
                 _settings.SelectedObject = value?.Settings;
+            }
+        }
+
+        /// <summary>
+        /// The settings are groups of values (general, clamps, voltage...); the sheet opens each
+        /// group instead of showing its type name.
+        /// </summary>
+        internal static void ExpandNestedSettings(object settings)
+        {
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(settings))
+            {
+                var type = property.PropertyType;
+                if (type.IsClass && type != typeof(string) && !typeof(System.Collections.IEnumerable).IsAssignableFrom(type)
+                    && !(TypeDescriptor.GetConverter(type) is ExpandableObjectConverter))
+                {
+                    TypeDescriptor.AddAttributes(type, new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+                    var value = property.GetValue(settings);
+                    if (value != null) ExpandNestedSettings(value);
+                }
             }
         }
     }

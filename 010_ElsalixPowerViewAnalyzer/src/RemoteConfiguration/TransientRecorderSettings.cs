@@ -14,12 +14,12 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // storage.
             if (fileVersion.InstrumentId == 5)
             {
-                var items = new List<StoreModeEnum>() { StoreModeEnum.DbRecording, StoreModeEnum.Continuous };
+                var items = new List<StoreModeEnum>() { StoreModeEnum.DbRecording, StoreModeEnum.CONTINUOUS };
                 storeModeItems = items;
             }
             else
             {
-                var items = new[] { StoreModeEnum.TriggeredNotNormalized, StoreModeEnum.Continuous };
+                var items = new[] { StoreModeEnum.TriggeredNotNormalized, StoreModeEnum.CONTINUOUS };
                 storeModeItems = items;
             }
             var result = new List<ComboboxItem>();
@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             {
                 // For instrument id 5, Continuous uses the generic "Continuous" string instead of
                 // the store-mode text.
-                if (mode == StoreModeEnum.Continuous && fileVersion.InstrumentId == 5)
+                if (mode == StoreModeEnum.CONTINUOUS && fileVersion.InstrumentId == 5)
                 {
                     result.Add(new ComboboxItem(Localization.GetString("Continuous"), ((int)mode).ToString()));
                 }
@@ -51,7 +51,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                            ((int)PVTypeEnum.Voltage).ToString()),
 
                        new ComboboxItem(
-                           Localization.GetSymbolPhase(new QuantityInfo(QuantityType.VoltageRms, PhaseType.AN)),
+                           Localization.GetSymbolPhase(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase)),
                            ((int)PVTypeEnum.Voltage + 1).ToString()),
 
                        new ComboboxItem(
@@ -59,7 +59,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                            ((int)PVTypeEnum.Current).ToString()),
 
                        new ComboboxItem(
-                           Localization.GetSymbolPhase(new QuantityInfo(QuantityType.CurrentRms, PhaseType.AN)), 
+                           Localization.GetSymbolPhase(new QuantityInfo(QuantityType.Current, PhaseType.Phase)), 
                            ((int)PVTypeEnum.Current + 1).ToString())
                    };
         }
@@ -71,13 +71,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             {
                 // Only triggers not listed here reach the list, and they are added in enum order.
                 // The value right after Envelope is also left out.
-                if (pvTrigger == (int)PVTriggerEnum.None ||
-                    pvTrigger == (int)PVTriggerEnum.NoTrigger ||
+                if (pvTrigger == (int)PVTriggerEnum.NONE ||
+                    pvTrigger == (int)PVTriggerEnum.NONE ||
                     pvTrigger == (int)PVTriggerEnum.SipDip ||
-                    pvTrigger == (int)PVTriggerEnum.Current ||
+                    pvTrigger == (int)PVTriggerEnum.LEVELI ||
                     pvTrigger == (int)PVTriggerEnum.IInrush ||
                     pvTrigger == (int)PVTriggerEnum.IRampUp ||
-                    pvTrigger == (int)PVTriggerEnum.Envelope + 1)
+                    pvTrigger == (int)PVTriggerEnum.ENVELOPE + 1)
                 {
                     continue;
                 }
@@ -86,7 +86,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
                 // When trigger type selection is on, the Voltage entry is labelled "Level",
                 // because the type combo then picks voltage or current.
-                if (triggerTypeEnabled && pvTrigger == (int)PVTriggerEnum.Voltage)
+                if (triggerTypeEnabled && pvTrigger == (int)PVTriggerEnum.LEVELU)
                 {
                     pvTriggerItem = Localization.GetString("Level");
                 }

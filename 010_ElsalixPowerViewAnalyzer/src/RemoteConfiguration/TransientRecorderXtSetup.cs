@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.PV;
+using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Xml;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
@@ -148,17 +149,17 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             var nomVoltage = GetReferenceVoltage();
             var voltageRange = _levelRange.GetRange(PVTriggerEnum.UC, _trikot, _uRatio, _areClampsSmartPh).GetVoltageRange(nomVoltage);
-            lvlVoltage.Init(voltageRange, Unit.V);
+            lvlVoltage.Init(voltageRange, Unit.Volts);
 
             voltageRange = _levelRange.GetRange(PVTriggerEnum.ICE, _trikot, _uRatio, _areClampsSmartPh).GetVoltageRange(nomVoltage);
-            envVoltage.Init(voltageRange, Unit.V);
+            envVoltage.Init(voltageRange, Unit.Volts);
 
             // Current ranges pass 0 as the star factor; only the voltage ranges use _trikot.
             var curentRange = _levelRange.GetRange(PVTriggerEnum.ICE, 0, _iRatioPh, _areClampsSmartPh).GetCurrentRange(_currentPh);
-            envCurrent.Init(curentRange, Unit.A);
+            envCurrent.Init(curentRange, Unit.Amps);
 
             curentRange = _levelRange.GetRange(PVTriggerEnum.IC, 0, _iRatioPh, _areClampsSmartPh).GetCurrentRange(_currentPh);
-            lvlCurrent.Init(curentRange, Unit.A);
+            lvlCurrent.Init(curentRange, Unit.Amps);
         }
 
         private void UpdateBindingsN()
@@ -169,13 +170,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             var voltageRange = range.GetVoltageRange(nomVoltage);
             
             // The upper limit comes from the voltage range, but the lower limit is fixed at 1 V.
-            lvlVoltageN.Init(new Range<double>(1, voltageRange.To), Unit.V);
+            lvlVoltageN.Init(new Range<double>(1, voltageRange.To), Unit.Volts);
 
             var curentRange = _levelRange.GetRange(PVTriggerEnum.ICE, 0, _iRatioN, _areClampsSmartN).GetCurrentRange(_currentN);
-            envCurrentN.Init(curentRange, Unit.A);
+            envCurrentN.Init(curentRange, Unit.Amps);
 
             curentRange = _levelRange.GetRange(PVTriggerEnum.IC, 0, _iRatioN, _areClampsSmartN).GetCurrentRange(_currentN);
-            lvlCurrentN.Init(curentRange, Unit.A);
+            lvlCurrentN.Init(curentRange, Unit.Amps);
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
-using Elsalix.PowerView.Analyzer.UI.Custom;
-using Elsalix.PowerView.Analyzer.UI.Custom.TextBoxConverter;
 using Elsalix.PowerView.V3.Common;
 using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Logic;
@@ -34,7 +32,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             InitializeComponent();
 
             gbPotentialTransformer.Text = Localization.GetString("InfoItemMeasSettingsPTransformer");
-            lblUnitV.Text = Localization.GetUnit(Unit.Volt, UnitPrefix.Base);
+            lblUnitV.Text = Localization.GetUnit(Unit.Volts, UnitPrefix.None);
 
             _nominalVoltage = new DefaultNominalVoltageFacade();
 
@@ -87,8 +85,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             float temp;
             e.Value.ToString().TryParseFloat(out temp);
-            var rangeValues = _nominalVoltage.GetRangeDefinitionForValue(temp, UnitPrefix.Base);
-            var normalizedValue = _nominalVoltage.GetNormalizedValue(temp, UnitPrefix.Base);
+            var rangeValues = _nominalVoltage.GetRangeDefinitionForValue(temp, UnitPrefix.None);
+            var normalizedValue = _nominalVoltage.GetNormalizedValue(temp, UnitPrefix.None);
             if (rangeValues.Prefix == UnitPrefix.Kilo)
                 normalizedValue.Rescale(1000);
             e.Value = normalizedValue.Value.ToString();
@@ -197,7 +195,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         private float GetDeltaStar()
         {
             int value;
-            int.TryParse((cbDeltaStar.SelectedItem as ComboboxItem).Value, out value);
+            int.TryParse((cbDeltaStar.SelectedItem as ComboboxItem).Value.ToString(), out value);
             return (float)new DeltaStar().GetValueById(value);
         }
 
@@ -227,7 +225,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             var boundary = _nominalVoltage.GetNormalizedBoundary((int)_voltageRatioControl.GetRatio(), GetDeltaStar());
 
             return string.Format("{3} {0} {2} - {1} {2}", boundary.Start, boundary.End,
-                Localization.GetUnit(Unit.Volt, UnitPrefix.Base), Localization.GetString("ValidValueIsBetween"));
+                Localization.GetUnit(Unit.Volts, UnitPrefix.None), Localization.GetString("ValidValueIsBetween"));
         }
 
         /// <summary>

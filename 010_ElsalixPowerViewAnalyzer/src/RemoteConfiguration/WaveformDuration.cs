@@ -12,13 +12,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // strictly below maxValue stay, and with maxValue 10 the list ends at 5 seconds.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Second), 0.ToString()),
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), 1.ToString()),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), 2.ToString()),
-                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Second), 5.ToString()),
-                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Second), 10.ToString()),
-                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Second), 20.ToString()),
-                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Second), 30.ToString()),
+                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Seconds), 0.ToString()),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), 1.ToString()),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), 2.ToString()),
+                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Seconds), 5.ToString()),
+                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Seconds), 10.ToString()),
+                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Seconds), 20.ToString()),
+                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Seconds), 30.ToString()),
             }.Where(x => int.Parse(x.Value.ToString()) < maxValue).ToList();
         }
         public IList<ComboboxItem> GetDurationItems()
@@ -27,13 +27,13 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // 60. Its labels and values match InrushDuration.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), 1.ToString()),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), 2.ToString()),
-                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Second), 5.ToString()),
-                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Second), 10.ToString()),
-                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Second), 20.ToString()),
-                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Second), 30.ToString()),
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Minute), 60.ToString()),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), 1.ToString()),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), 2.ToString()),
+                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Seconds), 5.ToString()),
+                new ComboboxItem("10 " + Localization.GetUnit(PQ.Unit.Seconds), 10.ToString()),
+                new ComboboxItem("20 " + Localization.GetUnit(PQ.Unit.Seconds), 20.ToString()),
+                new ComboboxItem("30 " + Localization.GetUnit(PQ.Unit.Seconds), 30.ToString()),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Minutes), 60.ToString()),
             };
         }
     }

@@ -12,9 +12,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // before parsing. Only entries strictly below maxValue remain.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Second), 0),
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), 1),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), 2),
+                new ComboboxItem("0 " + Localization.GetUnit(PQ.Unit.Seconds), 0),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), 1),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), 2),
             }.Where(x => int.Parse(x.Value.ToString()) < maxValue).ToList();
         }
         public IList<ComboboxItem> GetDurationItems()
@@ -22,9 +22,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // This list is shorter than WaveformDuration's and tops out at 5 seconds.
             return new List<ComboboxItem>
             {
-                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Second), 1),
-                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Second), 2),
-                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Second), 5),
+                new ComboboxItem("1 " + Localization.GetUnit(PQ.Unit.Seconds), 1),
+                new ComboboxItem("2 " + Localization.GetUnit(PQ.Unit.Seconds), 2),
+                new ComboboxItem("5 " + Localization.GetUnit(PQ.Unit.Seconds), 5),
             };
         }
     }

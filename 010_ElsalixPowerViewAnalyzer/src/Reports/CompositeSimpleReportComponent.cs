@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Presentation;
 using ReportPrinting;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Reports
 {

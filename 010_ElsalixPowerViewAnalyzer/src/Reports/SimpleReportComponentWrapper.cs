@@ -22,6 +22,16 @@ namespace Elsalix.PowerView.Analyzer.Reports
             _component = component;
         }
 
+        public SimpleReportComponentWrapper(ISimpleReportComponent component, string name)
+            : this(component, name, component.ComponentPrintOrder)
+        {
+        }
+
+        public SimpleReportComponentWrapper(ISimpleReportComponent component, int printOrder)
+            : this(component, component.Name, printOrder)
+        {
+        }
+
         /// <summary>
         /// Support checks and default inclusion still come from the wrapped component.
         /// </summary>

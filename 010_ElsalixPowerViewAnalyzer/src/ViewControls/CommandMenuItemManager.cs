@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 
-using Elsalix.PowerView.Forms.Properties;
 
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Common;

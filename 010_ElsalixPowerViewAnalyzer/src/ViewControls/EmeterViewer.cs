@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
                     // Called once per row, but AddColumn keeps only the first column per field
                     // name. Column order follows the call order in the row initializer: U1–U3,
                     // I1–I3, Pt, then Pf.
-                    CreateColumnNumeric(nameof(EmeterViewerRow.Pf), Localization.GetSymbolPhaseNonHarmonic(QuantityType.PowerFactor, PhaseType.Total) + " [" + Localization.GetUnit(Unit.NONE) + "]", NumberFormat);
+                    CreateColumnNumeric(nameof(EmeterViewerRow.Pf), Localization.GetSymbolPhaseNonHarmonic(QuantityType.PowerFactor, PhaseType.Totals, 0) + " [" + Localization.GetUnit(Unit.None) + "]", NumberFormat);
                     var activePowerFactorScalar = singleData.Single(x => x.QuantityInfo.QuantityType == QuantityType.PowerFactorTotal);
                     double value = activePowerFactorScalar.Value;
                     // A power factor of exactly zero is replaced by the apparent power factor.
@@ -95,10 +95,10 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
                     // read for all three.
                     if (phaseNumber <= _phaseCount)
                     {
-                        CreateColumnNumeric($"I{phaseNumber}", Localization.GetSymbolPhaseNonHarmonic(QuantityType.CurrentRMS, PhaseType.NonHarmonic, phaseNumber) + " [" + Localization.GetUnit(Unit.Amp) + "]", NumberFormat);
+                        CreateColumnNumeric($"I{phaseNumber}", Localization.GetSymbolPhaseNonHarmonic(QuantityType.Current, PhaseType.Phase, phaseNumber) + " [" + Localization.GetUnit(Unit.Amps) + "]", NumberFormat);
                     }
 
-                    return singleData.Single(x => x.QuantityInfo.QuantityType == QuantityType.CurrentRMS && x.QuantityInfo.PhaseNumber == phaseNumber).Value;
+                    return singleData.Single(x => x.QuantityInfo.QuantityType == QuantityType.Current && x.QuantityInfo.PhaseNumber == phaseNumber).Value;
                 }
 
                 double GetPowerTotal()
@@ -121,14 +121,14 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
                         pwrScalar = singleData.Single(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPowerTotal && x.QuantityInfo.PhaseNumber == phaseNumber);
                     }
 
-                    CreateColumnNumeric(nameof(EmeterViewerRow.Pt), Localization.GetSymbolPhaseNonHarmonic(QuantityType.Power, PhaseType.Total) + " [" + Localization.GetUnit(pwrScalar.UnitInfo) + "]", NumberFormat);
+                    CreateColumnNumeric(nameof(EmeterViewerRow.Pt), Localization.GetSymbolPhaseNonHarmonic(QuantityType.ActivePower, PhaseType.Totals) + " [" + Localization.GetUnit(pwrScalar.UnitInfo) + "]", NumberFormat);
                     return pwrScalar.Value;
                 }
 
                 double GetVoltage(int phaseNumber)
                 {
-                    var voltage = singleData.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.VoltageRMS &&
-                                                                  x.QuantityInfo.PhaseNumber == phaseNumber && x.QuantityInfo.PhaseType == PhaseType.NonHarmonic);
+                    var voltage = singleData.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Voltage &&
+                                                                  x.QuantityInfo.PhaseNumber == phaseNumber && x.QuantityInfo.PhaseType == PhaseType.Phase);
 
                     // A missing voltage gives NaN and adds no column.
                     if (voltage is null)
@@ -138,7 +138,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 
                     if (phaseNumber <= _phaseCount)
                     {
-                        CreateColumnNumeric($"U{phaseNumber}", Localization.GetSymbolPhaseNonHarmonic(QuantityType.VoltageRMS, VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(pqRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualSettingsUsed.PhaseWiring), phaseNumber) + " [" + Localization.GetUnit(Unit.Volt) + "]", NumberFormat);
+                        CreateColumnNumeric($"U{phaseNumber}", Localization.GetSymbolPhaseNonHarmonic(QuantityType.Voltage, VoltagePhaseTypeLogic.GetPhaseTypeForVoltage(pqRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualSettingsUsed.PhaseWiring), phaseNumber) + " [" + Localization.GetUnit(Unit.Volts) + "]", NumberFormat);
                     }
 
                     return voltage.Value;

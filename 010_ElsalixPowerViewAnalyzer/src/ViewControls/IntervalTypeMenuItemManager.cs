@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Elsalix.PowerView.Forms.Properties;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Common;
 

@@ -47,10 +47,10 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
             foreach (var item in ToolStripItems)
             {
                 //Special case for 'Chart Show Same Quantity In Multiple Panes'
-                if (PropertyName == nameof(ScopeOptions.ChartShowSameQuantityInMultiplePanes))
+                if (PropertyName == nameof(DisplayViewOptions.ChartShowSameQuantityInMultiplePanes))
                 {
-                    var visible = (bool)PropertyAccessorCache.GetValue(OptionsInstance, nameof(ScopeOptions.ChartOptionsVisible));
-                    var showDataInMultiplePanes = (bool)PropertyAccessorCache.GetValue(OptionsInstance, nameof(ScopeOptions.ChartShowDataInMultiplePanes));
+                    var visible = (bool)PropertyAccessorCache.GetValue(OptionsInstance, nameof(DisplayViewOptions.ChartOptionsVisible));
+                    var showDataInMultiplePanes = (bool)PropertyAccessorCache.GetValue(OptionsInstance, nameof(DisplayViewOptions.ChartShowDataInMultiplePanes));
                     // For this option the enabled-name property is read but not used. The items
                     // are enabled only while both chart flags are true.
                     item.Enabled = visible && showDataInMultiplePanes;

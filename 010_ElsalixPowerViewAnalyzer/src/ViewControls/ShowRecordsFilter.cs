@@ -34,10 +34,10 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 				{RecordSubType.General, chbShowGeneral},
 				{RecordSubType.Snapshot, chbShowSnapshot},
 				{RecordSubType.Transient, chbShowTransient},
-				{RecordSubType.Waveform, chbShowWaweform},
+				{RecordSubType.Wf, chbShowWaweform},
 				{RecordSubType.Inrush, cbInrush},
 				{RecordSubType.InrushV2, cbInrush},
-				{RecordSubType.EnergyMeasurement, cbEmeter}
+				{RecordSubType.Emeter, cbEmeter}
 			};
 
 			// Each type must be a key of the dictionary, or the lookup throws.
@@ -82,7 +82,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 			}
 			if (!chbShowWaweform.Checked)
 			{
-				if (intermediateData.Properties.SubType == RecordSubType.Waveform)
+				if (intermediateData.Properties.SubType == RecordSubType.Wf)
 				{
 					shouldRemain = false;
 				}
@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 			}
 			if (!cbEmeter.Checked)
 			{
-				if (intermediateData.Properties.SubType == RecordSubType.EnergyMeasurement)
+				if (intermediateData.Properties.SubType == RecordSubType.Emeter)
 				{
 					shouldRemain = false;
 				}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
 using System.Xml.Serialization;
+using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.ViewSnapshots
 {

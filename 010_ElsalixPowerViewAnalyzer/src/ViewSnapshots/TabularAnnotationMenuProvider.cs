@@ -90,7 +90,7 @@ namespace Elsalix.PowerView.Analyzer.ViewSnapshots
             {
                 var annColor = Color.Salmon;
                 var item = new ToolStripMenuItem(Localization.GetString("ContextMenuAddTableAnnotation"),
-                                                 Resources.TableRowSelectedHS, null);
+                                                 Resources.TableRowSelectedHS, (EventHandler)null);
                 var colorPicker = new ColorPickerMenuItem(annColor);
                 colorPicker.ColorSelected += TableAddAnnotationMenu_Click;
                 item.DropDownItems.Add(colorPicker);

@@ -7,8 +7,6 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.Reporting;
-using Elsalix.PowerView.Presentation.Reporting.Wrappers;
 using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
@@ -51,7 +49,7 @@ namespace Elsalix.PowerView.Analyzer.Views
       // The alarm filter is set on the node before reading the list, so the setting decides which
       // alarm types appear.
       if (SettingsHelper<ViewOptions>.Current.Display.ShowNativeEventsInRecordAnalyzer)
-        dataNode.SetAlarmFilter(AlarmType.None);
+        dataNode.SetAlarmFilter(AlarmType.Unknown);
       else
         dataNode.SetAlarmFilter((AlarmType) 65534);
       return dataNode.GetAlarmList();
@@ -89,14 +87,14 @@ namespace Elsalix.PowerView.Analyzer.Views
     }
 
     /// <summary>
-    /// Transient records are never offered; for others the filter is reset to AlarmType.None and
+    /// Transient records are never offered; for others the filter is reset to AlarmType.Unknown and
     /// the view is offered only if that leaves at least one alarm.
     /// </summary>
     public override bool IsRecordSupported(IDataNodeView recordDataNode)
     {
-      if (recordDataNode.DataNodeType == DataNodeType.Transient)
+      if (recordDataNode.DataNodeType == DataNodeType.RecordTransient)
         return false;
-      recordDataNode.SetAlarmFilter(AlarmType.None);
+      recordDataNode.SetAlarmFilter(AlarmType.Unknown);
       return recordDataNode.GetAlarmList().Count > 0;
     }
 

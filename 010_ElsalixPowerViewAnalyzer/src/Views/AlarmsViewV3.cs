@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.SingleRecord || dataNodeType == DataNodeType.CycleRecord;
+            return dataNodeType == DataNodeType.AlarmsGroup || dataNodeType == DataNodeType.Alarm;
         }
 
         public override void UpdateImmediately(IDataNodeView recordDataNode)
@@ -140,21 +140,21 @@ namespace Elsalix.PowerView.Analyzer.Views
                     LocalizedPQAlarm localizedPQAlarm = _listOfRows[i];
                     pqAlarmGridAdapters.Add(new PQAlarmGridAdapter(localizedPQAlarm.AlarmType, localizedPQAlarm.AlarmQuantityType, localizedPQAlarm.StartTime, localizedPQAlarm.EndTime, localizedPQAlarm.Duration, localizedPQAlarm.AlarmThresholdValue, localizedPQAlarm.AlarmTriggerDelay, localizedPQAlarm.AlarmRecordedValue, localizedPQAlarm.Unit, localizedPQAlarm.Phase, localizedPQAlarm.PhaseList));
                 }
-                _alarmViewerV3.GridControl.DataSource = pqAlarmGridAdapters.ConvertToDataTable();
+                _alarmViewerV3.GridControl.DataSource = DataTableHelper.ConvertToDataTable(pqAlarmGridAdapters);
             }
         }
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
             // Inrush records never show this view, whatever alarms they hold.
-            if (recordDataNode.DataNodeType == DataNodeType.Inrush)
+            if (recordDataNode.DataNodeType == DataNodeType.RecordInrush)
             {
                 return false;
             }
 
             // The view is offered only when the record has at least one alarm under the None
             // filter.
-            recordDataNode.SetAlarmFilter(AlarmType.None);
+            recordDataNode.SetAlarmFilter(AlarmType.Unknown);
             return recordDataNode.GetAlarmList().Count > 0;
         }
 

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using WeifenLuo.WinFormsUI.Docking;
+using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -49,7 +50,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
     public override bool IsRecordSupported(IDataNodeView recordDataNode)
     {
-      if (recordDataNode.DataNodeType != DataNodeType.Waveform)
+      if (recordDataNode.DataNodeType != DataNodeType.RecordWaveform)
         return false;
       // Offered only for waveform nodes whose record has at least one harmonic channel.
       return recordDataNode.ParentRecord.PQRecord.PQChannels.FirstOrDefault<PQChannel>((Func<PQChannel, bool>) (x => x.QuantityInfo.IsHarmonic)) != null;
@@ -99,7 +100,7 @@ namespace Elsalix.PowerView.Analyzer.Views
       QuantityInfo qInfo = dataNode.MultipleIntervalsCache.QuantityInfo;
       Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo analysisInfo = ChartHarmonicsViewWaveform.GetAnalysisInfo(qInfo, (IEnumerable<PQChannel>) list);
       valueMeasurementList.Add(new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement(harmonicArray, (int[]) null, (Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.IMeasurementDetailedInfo) analysisInfo));
-      MultipleIntervals multipleIntervals = new MultipleIntervals(qInfo, (IEnumerable<Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement>) valueMeasurementList, IntervalType.AggLong);
+      MultipleIntervals multipleIntervals = new MultipleIntervals(qInfo, (IEnumerable<Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement>) valueMeasurementList, IntervalType.All);
       // Values are converted to percent only after the single-window measurement is assembled.
       if (SettingsHelper<ViewOptions>.Current.Display.ShowHarmonicIntervalTypesInPercent)
         multipleIntervals = ChartHarmonicsView.GetHarmonicsInPerc(dataNode, multipleIntervals);

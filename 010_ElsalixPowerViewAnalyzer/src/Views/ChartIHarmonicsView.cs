@@ -8,12 +8,12 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
             // Only RMS record nodes qualify; three phase RMS nodes are not accepted here.
-            return recordDataNode.DataNodeType == DataNodeType.Rms;
+            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
         }
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.InterHarmonicVoltage;
+            return dataNodeType == DataNodeType.InterHarmonicsData;
         }
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Elsalix.PowerView.Analyzer.Views.ScatterAnalyzer;
 using DravoTec.WinForms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;

@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.Inrush;
+            return dataNodeType == DataNodeType.InrushData;
         }
 
         public override Control GetDefaultGuiControl()

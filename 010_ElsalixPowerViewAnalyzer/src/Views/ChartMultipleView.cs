@@ -5,7 +5,6 @@ using System.Reactive.Linq;
 using System.Windows.Forms;
 using DravoTec.WinForms;
 using Elsalix.PowerView;
-using Elsalix.PowerView.Analyzer.Bindings;
 using Elsalix.PowerView.Analyzer.Reports;
 using Elsalix.PowerView.Analyzer.ViewControls;
 using Elsalix.PowerView.Analyzer.ViewSnapshots;
@@ -21,7 +20,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     /// Base for views plotting data from several nodes on one chart; subclasses prepare the chart
     /// for the first node and append each node.
     /// </summary>
-    abstract class ChartMultipleView : DelayedUpdateView, ICanZoom, ISupportChartData, IViewSnapshotSource
+    abstract class ChartMultipleView : DelayedUpdateView, ICanZoom, ISupportChartData, IViewSnapshotSource, ICanRequestMeasurementUpdate
     {
         protected ChartPanel _chart;
         protected IChartData _chartData;

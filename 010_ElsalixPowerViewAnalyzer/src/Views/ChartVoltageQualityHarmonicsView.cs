@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             {
                 // The percentage is cast to int for the title, so 99.5 is shown as 99.
                 return Localization.GetAndFormat(_harmonicType ==
-                                                 QuantityType.Interharmonics
+                                                 QuantityType.InterHarmonic
                                                      ? "ViewNameChartVoltageQualityInterHarmonicsPercent"
                                                      : "ViewNameChartVoltageQualityHarmonicsPercent",
                                                  (int)_percentIntervalsToDisplay);
@@ -58,9 +58,9 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             get
             {
-                int order = (int)ViewPageOrder.ChartVoltageQualityHarmonics;
+                int order = (int)ViewOrder.ChartVoltageQualityHarmonics;
 
-                if (HarmonicType == QuantityType.Interharmonics)
+                if (HarmonicType == QuantityType.InterHarmonic)
                 {
                     order += 10;
                 }
@@ -197,7 +197,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 // phase 1. FindByPhase is looked up by phase rather than by position, so a
                 // harmonic lacking a result for some phase does not shift the others.
                 string tip = Localization.GetEn50160Tooltip(Results[point].FindByPhase(series + 1),
-                                                            Localization.EN50160ToolTipHarmonicInfo.NCV);
+                                                            Localization.EN50160ToolTipHarmonicInfo.None);
 
                 return tip;
             }

@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 _chartData.Events.TipPoint -= ChartEvents_TipPoint;
         }
 
-        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.WaveformRecord;
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.RecordWaveform;
 
         public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.WaveformData;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using Elsalix.PowerView.Analyzer.ViewControllers;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
@@ -20,7 +19,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
 
-        protected override PQStandard ReportStandard => PQStandard.COD;
+        protected override PQStandard ReportStandard => PQStandard.CodigoDeRed;
 
         public override Image MenuItemImage => Localization.GetSmallNodeIcon("IconCodigoDeRedReport");
 
@@ -34,7 +33,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
             // The short-circuit current is always computed automatically over all three phases
             // (L123), whatever the record's phase type.
-            return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.L123), nominalVoltage)
+            return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.Abc), nominalVoltage)
             {
                 ShortCurrentType = ShortCurrentType.AutomaticallyCalculated,
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,

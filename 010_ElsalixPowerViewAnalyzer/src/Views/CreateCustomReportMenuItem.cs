@@ -1,5 +1,4 @@
 using System.Drawing;
-using Elsalix.PowerView.Analyzer.ViewControllers;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
@@ -24,7 +23,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
         }
 
-        protected override PQStandard ReportStandard => PQStandard.CUSTOM;
+        protected override PQStandard ReportStandard => PQStandard.Custom;
 
         public override string MenuItemText => Localization.GetString("MenuItemCreateCustomReport");
 

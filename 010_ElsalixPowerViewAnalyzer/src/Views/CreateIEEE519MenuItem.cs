@@ -1,5 +1,4 @@
 using System.Drawing;
-using Elsalix.PowerView.Analyzer.ViewControllers;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;

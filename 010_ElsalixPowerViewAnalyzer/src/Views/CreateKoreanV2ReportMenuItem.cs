@@ -1,16 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Elsalix.PowerView.Analyzer.DataNodes;
-using Elsalix.PowerView.Analyzer.Views.Docking;
-using Elsalix.PowerView.Analyzer.Views.Nodes;
-using Elsalix.PowerView.Analyzer.Views.Tabs;
-using Elsalix.PowerView.Flash;
 using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Korean.KoreanV2;
-using Elsalix.PowerView.Tree;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -20,7 +14,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 		{
 		}
 
-		protected override PQStandard ReportStandard => PQStandard.Korean;
+		protected override PQStandard ReportStandard => PQStandard.KOREAN;
 		public override Image MenuItemImage => Localization.GetSmallNodeIcon("IconKoreanReport");
 		public override string MenuItemText => Localization.GetString("MenuItemCreateKoreanV2Report");
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Elsalix.PowerView.Analyzer.ViewControllers;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.PQ;
@@ -22,7 +21,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
         }
 
-        protected override PQStandard ReportStandard => PQStandard.LANRIMEX2;
+        protected override PQStandard ReportStandard => PQStandard.LANRIMEX;
 
         public override Image MenuItemImage => Localization.GetSmallNodeIcon("IconLanrimexReport");
 

@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </returns>
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.CustomTabularData;
+            return dataNodeType == DataNodeType.TabularData;
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             // Bitwise test: the node type must share a bit with MIN, and the waveform main record
             // is excluded even if it does.
-            return ((recordDataNode.DataNodeType & DataNodeType.MIN)) > 0 && recordDataNode.DataNodeType != DataNodeType.WaveformsMainRecord;
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
 

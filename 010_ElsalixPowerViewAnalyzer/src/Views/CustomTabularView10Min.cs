@@ -7,6 +7,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
 using System.Data;
 using Elsalix.PowerView.Common;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -55,7 +56,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RecordPq10Min;
+            return dataNodeType == DataNodeType.LoggingData;
         }
 
         public override bool ContainsData
@@ -162,7 +163,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                         }
                         else
                         {
-                            startphase = pqc.PQMeasurements.Select(x => ((x.IntervalType == IntervalType.RefreshBaseline) || x.IntervalType == IntervalType.Interval || (x.IntervalType == IntervalType.Occurance) || (x.IntervalType == IntervalType.Average))).IndexOf(true);
+                            startphase = pqc.PQMeasurements.Select(x => ((x.IntervalType == IntervalType.RefreshBaseline) || x.IntervalType == IntervalType.Interval || (x.IntervalType == IntervalType.Occurance) || (x.IntervalType == IntervalType.RmsAvg))).IndexOf(true);
                         }
                         string cname = pqc.PQMeasurements[startphase].Name;
                         _dataTable.Columns.Add(pqc.PQMeasurements[startphase].Name);
@@ -202,7 +203,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                                         p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Baseline).IndexOf(true);
                                     }
                                     else 
-                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RefreshBaseline || x.IntervalType == IntervalType.Interval || x.IntervalType == IntervalType.Occurance || x.IntervalType == IntervalType.Average).IndexOf(true);
+                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RefreshBaseline || x.IntervalType == IntervalType.Interval || x.IntervalType == IntervalType.Occurance || x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                                     // The timestamp is written inside the channel loop, so a row
                                     // with no channels keeps only its time.
                                     dInfo.Time = demand.TimeAxis.ActualDateTime[i + 1];
@@ -305,8 +306,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            // Any record node type is accepted except event records.
-            return ((recordDataNode.DataNodeType & (DataNodeType.Record)) > 0 && (recordDataNode.DataNodeType != DataNodeType.RecordEvent));
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
         #endregion

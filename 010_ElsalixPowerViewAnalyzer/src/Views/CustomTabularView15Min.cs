@@ -5,9 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Presentation.Core.Charting;
 using Elsalix.PowerView.PQ;
 using System.Data;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -58,7 +58,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.Aggregation15Min;
+            return dataNodeType == DataNodeType.LoggingData;
         }
 
         /// <summary>
@@ -108,10 +108,10 @@ namespace Elsalix.PowerView.Analyzer.Views
                 PQDataSingleRecord rec = checkedNodes.ElementAt(0).ParentRecord;
                 var selectedChannels = rec.PQRecord.GetChannels(delegate(PQChannel x)
                 {
-                    return x.QuantityInfo.QuantityType == QuantityType.Vrms ||
-                        x.QuantityInfo.QuantityType == QuantityType.Irms ||
+                    return x.QuantityInfo.QuantityType == QuantityType.Voltage ||
+                        x.QuantityInfo.QuantityType == QuantityType.Current ||
                         x.QuantityInfo.QuantityType == QuantityType.Powerq ||
-                        x.QuantityInfo.QuantityType == QuantityType.PF ||
+                        x.QuantityInfo.QuantityType == QuantityType.PowerFactor ||
                         x.QuantityInfo.QuantityType == (QuantityType)84 ||
                         x.QuantityInfo.QuantityType == (QuantityType)72 ||
                         x.QuantityInfo.QuantityType == (QuantityType)52 ||
@@ -183,7 +183,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 // other channels are assumed to share that axis and its sample positions.
                 PQChannel vChannel = rec.PQRecord.FindChannel(delegate(PQChannel x)
                 {
-                    return x.QuantityInfo.QuantityType == QuantityType.Vrms;
+                    return x.QuantityInfo.QuantityType == QuantityType.Voltage;
                 });
 
                 // Rows start and end on samples stamped at minute 5 or 35. Either helper returns
@@ -246,7 +246,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                     if(ch.QuantityInfo.QuantityType == QuantityType.Powerq)
                         index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.SppMin).IndexOf(true);
                     else
-                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
+                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
                     // Channels whose measurement names repeat would make Columns.Add throw
                     // DuplicateNameException.
                     string s = (ch.PQMeasurements[index]).Name;
@@ -269,7 +269,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
                         foreach (PQChannel ch in selectedChannels)
                         {
-                            int index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
+                            int index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
 
                             // The row is stamped with the last of its three samples.
                             data.Time = vChannel.TimeAxis.ActualDateTime[i + 2];
@@ -287,9 +287,9 @@ namespace Elsalix.PowerView.Analyzer.Views
                                 double valForChannel;
                                 // Vrms and Irms combine as root-mean-square: sqrt((a²+b²+c²)/3).
                                 // Example: 230, 230 and 232 give about 230.67.
-                                if (ch.QuantityInfo.QuantityType == QuantityType.Vrms || ch.QuantityInfo.QuantityType == QuantityType.Irms)
+                                if (ch.QuantityInfo.QuantityType == QuantityType.Voltage || ch.QuantityInfo.QuantityType == QuantityType.Current)
                                     valForChannel = Math.Sqrt(((Math.Pow((float)ch.PQMeasurements[index].AsArray[i], 2)) + Math.Pow((float)ch.PQMeasurements[index].AsArray[i + 1], 2) + Math.Pow((float)ch.PQMeasurements[index].AsArray[i + 2], 2)) / 3);
-                                else if (ch.QuantityInfo.QuantityType == QuantityType.PF)
+                                else if (ch.QuantityInfo.QuantityType == QuantityType.PowerFactor)
                                     valForChannel = ((float)ch.PQMeasurements[index].AsArray[i] + (float)ch.PQMeasurements[index].AsArray[i + 1] + (float)ch.PQMeasurements[index].AsArray[i + 2]) / 3;
                                 else if (ch.QuantityInfo.QuantityType == (QuantityType)83 || ch.QuantityInfo.QuantityType == (QuantityType)62 || ch.QuantityInfo.QuantityType == (QuantityType)61 || ch.QuantityInfo.QuantityType == (QuantityType)82 || ch.QuantityInfo.QuantityType == (QuantityType)68 || ch.QuantityInfo.QuantityType == (QuantityType)67 || ch.QuantityInfo.QuantityType == (QuantityType)81 || ch.QuantityInfo.QuantityType == (QuantityType)66 || ch.QuantityInfo.QuantityType == (QuantityType)65 || ch.QuantityInfo.QuantityType == (QuantityType)64 || ch.QuantityInfo.QuantityType == (QuantityType)63)
                                     valForChannel = (float)ch.PQMeasurements[index].AsArray[i] + (float)ch.PQMeasurements[index].AsArray[i + 1] + (float)ch.PQMeasurements[index].AsArray[i + 2];
@@ -399,8 +399,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// <param name="recordDataNode">The IDataNodeView to check.</param>
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            // Bit test on the flag value, with the transient record type excluded explicitly.
-            return (recordDataNode.DataNodeType & DataNodeType.RecordIpInsulation) > 0 && recordDataNode.DataNodeType != DataNodeType.RecordIpTransient;
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
     }

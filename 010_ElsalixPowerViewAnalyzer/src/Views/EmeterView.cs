@@ -5,6 +5,7 @@ using Elsalix.PowerView.Analyzer.Reports;
 using Elsalix.PowerView.Analyzer.ViewControls;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -58,6 +59,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         public override bool ContainsData { get { return true; } }
+        public override bool IsDataSupported(DataNodeType dataNodeType) { return dataNodeType.IsNodeTypeEmeter(); }
         public override string Text { get { return Localization.GetString("EmeterViewTitle"); } }
         public override int SortOrder { get { return 500; } }
         public override int FocusPriority { get { return 600; } }

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Presentation.Controls;
-using Elsalix.PowerView.Presentation.Services;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common;
+using LongWaveformNodeView = Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -118,8 +117,8 @@ namespace Elsalix.PowerView.Analyzer.Views
                     ManualWindowOffset = timeIndex,
                 };
 
-                dataNodeViews = longWaveformDataNodePreview.GetAllChildViews().Where(x => (x.MultipleIntervalsCache.QuantityInfo.QuantityType == QuantityType.U ||
-                            x.MultipleIntervalsCache.QuantityInfo.QuantityType == QuantityType.I)
+                dataNodeViews = longWaveformDataNodePreview.GetAllChildViews().Where(x => (x.MultipleIntervalsCache.QuantityInfo.QuantityType == QuantityType.Voltage ||
+                            x.MultipleIntervalsCache.QuantityInfo.QuantityType == QuantityType.Current)
                             && _list.Contains(x.MultipleIntervalsCache.QuantityInfo.PhaseNumber)).ToList();
             }
 
@@ -150,7 +149,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 dataNodeViews = inrush
                     .GetAllChildren(x =>
                         (x.IsLeaf)
-                            ? (x.QuantityType == QuantityType.U || x.QuantityType == QuantityType.I) &&
+                            ? (x.QuantityType == QuantityType.Voltage || x.QuantityType == QuantityType.Current) &&
                               _list.Contains(x.PhaseNo)
                             : false).Select(x => x.DataNodeView).ToList();
             }

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             // Events captured in extended mode get only the simple preview; otherwise the complex
             // preview needs the sibling nodes of the parent for inrush lookup.
-            if ((_parentDataNode.ActualData as PQ.PQDataSingleRecord).PQRecordProperties.EventsCaptureExtended == IncludeEnum.OFF_OR_OUT)
+            if ((_parentDataNode.ActualData as PQ.PQDataSingleRecord).PQRecordProperties.EventsCaptureExtended == IncludeEnum.Off)
             {
                 var applicableInrush = new ApplicableInrushProvider(_parentDataNode.Parent.DataNodes);
                 var applicableLongWaveform = new ApplicableLongWaveformProvider(_parentDataNode);

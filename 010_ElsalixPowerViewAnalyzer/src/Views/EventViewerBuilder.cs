@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
             // The same capture mode test as the preview builder decides between the complex and
             // the simple preview control.
-            if ((_parentDataNode.ActualData as PQ.PQDataSingleRecord).PQRecordProperties.EventsCaptureExtended == IncludeEnum.OFF_OR_OUT)
+            if ((_parentDataNode.ActualData as PQ.PQDataSingleRecord).PQRecordProperties.EventsCaptureExtended == IncludeEnum.Off)
             {
                 // The caller supplies the preview, so this viewer does not subscribe to its data
                 // node requests.

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using Elsalix.PowerView.Analyzer.Views.Details;
-using Elsalix.PowerView.Analyzer.Views.ViewHelper;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.PQ;

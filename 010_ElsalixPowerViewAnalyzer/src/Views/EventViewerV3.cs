@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using Elsalix.PowerView.Analyzer.Views.ViewHelper;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.PQ;

@@ -42,7 +42,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.IVESReadynessResult || dataNodeType == DataNodeType.ICESReadynessResult;
+            return dataNodeType == DataNodeType.VoltageEventsGroup || dataNodeType == DataNodeType.VoltageEventsGroupNative;
         }
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)

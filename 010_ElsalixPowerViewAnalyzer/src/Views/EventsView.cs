@@ -184,7 +184,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             return info.WithoutColumns
             (	
                 nameof(LocalizedPQEvent.EventActualCode),
-                nameof(LocalizedPQEvent.EventNumber)
+                nameof(LocalizedPQEvent.Number)
             );
         }
         /// <summary>
@@ -224,7 +224,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.PQInstantaneousData || dataNodeType == DataNodeType.PQAggregatedData;
+            return dataNodeType == DataNodeType.VoltageEventsGroup || dataNodeType == DataNodeType.VoltageEventsGroupNative;
         }
 
         public override string Text

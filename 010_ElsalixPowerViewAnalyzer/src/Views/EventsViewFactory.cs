@@ -1,5 +1,4 @@
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.TableToChartLink;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

@@ -9,13 +9,10 @@ using Elsalix.PowerView.Analyzer.Reports;
 using Elsalix.PowerView.Analyzer.ViewSnapshots;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;
-using Elsalix.PowerView.Controls.EventMarker;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.ObjectBinding;
 using Elsalix.PowerView.Presentation.PQProperties;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.TableToChartLink;
 using DateConverter = Elsalix.PowerView.Presentation.PQProperties.DateConverter;
 
 namespace Elsalix.PowerView.Analyzer.Views
@@ -136,7 +133,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             => recordDataNode.ParentRecord.PQRecord.PQEventGroups?.Count > 0;
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
-            => dataNodeType == DataNodeType.EventData || dataNodeType == DataNodeType.ContinuousEventData;
+            => dataNodeType == DataNodeType.VoltageEventsGroup || dataNodeType == DataNodeType.VoltageEventsGroupNative;
 
         public override string Text => Localization.GetString("ViewNameEvents");
 

@@ -6,6 +6,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Analyzer.TaskDialogs;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Presentation.Export;
 
 namespace Elsalix.PowerView.Analyzer.Views {
     /// <summary>
@@ -13,7 +14,7 @@ namespace Elsalix.PowerView.Analyzer.Views {
     /// </summary>
     class ExportMenuItem : NodeMenuItem {
 		public override bool SupportsNode(DataNode dataNode) {
-			return NodeType.IsNodeTypeRecord(dataNode.DataNodeType);
+			return NodeTypeExtensions.IsNodeTypeRecord(dataNode.DataNodeType);
 		}
 
 		public override bool SupportsNullNode() {

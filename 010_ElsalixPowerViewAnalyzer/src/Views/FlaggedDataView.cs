@@ -4,7 +4,6 @@ using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Flagging;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.Presentation.TreeModel.Recording;
 using System.Data;
 using System.Threading.Tasks;
 using Elsalix.PowerView.PQ;
@@ -23,7 +22,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RECORD_FLAGGED_INTERVALS;
+            return dataNodeType == DataNodeType.TabularData;
         }
 
         public override bool ContainsData => SettingsHelper<ViewOptions>.Current.Display.ShowFlagsView;
@@ -66,15 +65,15 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             IFlagIntervalChecker checker = new FlagIntervalChecker(new DefaultApplicableFlagCodes());
             IFlagDescription desc = new FlagDescription(new SingleFlagDescription(), new DescriptionApplicableFlagCodes(), new FlagDescriptionLineFormatter());
-            int[] pstData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_8s, PhaseType.PHASE_TN));
-            int[] pltData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PLT, PhaseType.PHASE_TN));
-            int[] pstData10s = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_10s, PhaseType.PHASE_TN));
-            int[] pst1minData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_1m, PhaseType.PHASE_TN));
+            int[] pstData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_8s, PhaseType.Totals));
+            int[] pltData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.FlickerPLT, PhaseType.Totals));
+            int[] pstData10s = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_10s, PhaseType.Totals));
+            int[] pst1minData = dataNode.ParentRecord.FlagsProvider.GetFlags(new QuantityInfo(QuantityType.PST_1m, PhaseType.Totals));
             System.DateTime[] date = dataNode.ParentRecord.PQTimeAxis.ActualDateTime;
             System.Data.DataTable dt = new System.Data.DataTable();
             dt.Columns.Add(new DataColumn("date", typeof(string)) { Caption = "" });
             dt.Columns.Add(new DataColumn("measurement", typeof(string)) { Caption = Localization.GetString("ExportTableMeasurements") });
-            dt.Columns.Add(new DataColumn("plt", typeof(string)) { Caption = Localization.GetSymbolOnly(QuantityType.PLT) });
+            dt.Columns.Add(new DataColumn("plt", typeof(string)) { Caption = Localization.GetSymbolOnly(QuantityType.FlickerPLT) });
             dt.Columns.Add(new DataColumn("pst", typeof(string)) { Caption = Localization.GetSymbolOnly(QuantityType.PST_10s) });
             dt.Columns.Add(new DataColumn("pst1min", typeof(string)) { Caption = Localization.GetSymbolOnly(QuantityType.PST_1m) });
 
@@ -124,7 +123,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             DataNodeType type = recordDataNode.DataNodeType;
             // The record type is a bit set: any overlap with the fault/voltage-change folder mask
             // qualifies, except plain event records.
-            return (type & DataNodeType.FOLDER_RECORD_FAULT_VOLTAGE_CHANGE) > 0 && type != DataNodeType.RECORD_EVENT;
+            return type.IsNodeTypeRecordIp();
         }
     }
 }

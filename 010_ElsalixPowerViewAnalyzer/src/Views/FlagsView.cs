@@ -58,15 +58,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            // Accepts any node carrying the DatedRecord bit, except a node whose type is exactly
-            // MultiChannelDatedRecord.
-            return ((recordDataNode.DataNodeType & DataNodeType.DatedRecord) > DataNodeType.Unknown) &&
-                !(recordDataNode.DataNodeType == DataNodeType.MultiChannelDatedRecord);
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType ==DataNodeType.MultiChannelDatedRecordPQChannel;
+            return dataNodeType ==DataNodeType.LoggingData;
         }
 
         public override bool ContainsData
@@ -122,11 +119,11 @@ namespace Elsalix.PowerView.Analyzer.Views
                 fli.Flag = Regex.Replace(flag, ".{4}", "$0 ");
                 // Currents use the 3S interval series and frequency uses the _3NC series; a
                 // missing channel or series leaves the cell null instead of failing.
-                fli.I1 = i1?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType._3S)?.AsArray?[i];
-                fli.I2 = i2?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType._3S)?.AsArray?[i];
-                fli.I3 = i3?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType._3S)?.AsArray?[i];
-                fli.IN = i4?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType._3S)?.AsArray?[i];
-                fli.Freq = freq?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType._3NC)?.AsArray?[i];
+                fli.I1 = i1?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType.Avg3s)?.AsArray?[i];
+                fli.I2 = i2?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType.Avg3s)?.AsArray?[i];
+                fli.I3 = i3?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType.Avg3s)?.AsArray?[i];
+                fli.IN = i4?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType.Avg3s)?.AsArray?[i];
+                fli.Freq = freq?.PQMeasurements.FirstOrDefault(x => x.IntervalType == Elsalix.PowerView.PQ.IntervalType.Avg3s)?.AsArray?[i];
 
                 _data.Add(fli);
             }

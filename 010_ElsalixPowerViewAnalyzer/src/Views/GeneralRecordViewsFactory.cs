@@ -96,11 +96,11 @@ namespace Elsalix.PowerView.Analyzer.Views
             if (_recordDataNode.DataNodeView.RecordProperties.MainType != RecordMainType.Transient)
             {
                 views.Add(new ChartVoltageQualityView());
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.U, 95d));
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.U, 100d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 95d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 100d));
             }
 
-            if(_recordDataNode.DataNodeView.RecordProperties.MainType == RecordMainType.GOST)
+            if(_recordDataNode.DataNodeView.RecordProperties.MainType == RecordMainType.PowerQualityGOST)
             {
                 views.Add(new GostVoltageDeviationView());
             }
@@ -108,9 +108,8 @@ namespace Elsalix.PowerView.Analyzer.Views
             views.AddRange(tableViews.Cast<View>());
             views.AddRange(chartViews.Cast<View>());
 
-            // Either RMS close-value flag is enough to add the RMS grid views.
-            if ((_recordDataNode.DataNodeType & DataNodeType.RmsUniCloseValues) != 0 ||
-                (_recordDataNode.DataNodeType & DataNodeType.RmsTriCloseValues) != 0)
+            // The RMS grid views come only with RMS values in the record.
+            if (_recordDataNode.DataNodeView.RmsList != null && _recordDataNode.DataNodeView.RmsList.Count > 0)
             {
 
                 views.AddRange(

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.Presentation.TreeModel.Recording;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -16,7 +15,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RECORD_VOLTAGE_DEVIATIONS;
+            return dataNodeType == DataNodeType.LoggingData;
         }
 
         public override Control GetDefaultGuiControl()
@@ -64,11 +63,11 @@ namespace Elsalix.PowerView.Analyzer.Views
 
                 foreach (var phase in deviationMeasurementList.Select(x => x.QuantityInfo.PhaseNumber).Distinct())
                 {
-                    var currentMeasurements = deviationMeasurementList.Where(x => x.QuantityInfo.PhaseNumber == phase && x.IntervalType == IntervalType.IVAL_10MIN);
+                    var currentMeasurements = deviationMeasurementList.Where(x => x.QuantityInfo.PhaseNumber == phase && x.IntervalType == IntervalType.Interval10Min);
                     // First throws if a phase lacks either the positive or the negative 10-minute
                     // series.
-                    var posValues = currentMeasurements.First(x => x.QuantityInfo.QuantityType.GetQuantitySign() == QuantitySign.POSITIVE);
-                    var negValues = currentMeasurements.First(x => x.QuantityInfo.QuantityType.GetQuantitySign() == QuantitySign.NEGATIVE);
+                    var posValues = currentMeasurements.First(x => x.QuantityInfo.QuantityType.GetQuantitySign() == QuantitySign.Positive);
+                    var negValues = currentMeasurements.First(x => x.QuantityInfo.QuantityType.GetQuantitySign() == QuantitySign.Negative);
                     // The length comes from the positive series; a shorter negative series would
                     // throw on indexing.
                     var combinedValues = new float[posValues.AsArray.Length];
@@ -80,7 +79,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                     }
 
                     var gostChannel = new PQChannel(currentMeasurements.First().QuantityInfo.SetQuantityType(QuantityType.GOST_VOLTAGE_DEVIATION_DIAGRAM)) { ParentRecord = dataNode.ParentRecord.PQRecord };
-                    var gostMeasurement = new PQMeasurement(IntervalType.IVAL_10MIN, currentMeasurements.First().UnitInfo, combinedValues);
+                    var gostMeasurement = new PQMeasurement(IntervalType.Interval10Min, currentMeasurements.First().UnitInfo, combinedValues);
                     gostChannel.AddMeasurement(gostMeasurement);
                     var valueMeasurement = new Presentation.TreeModel.ValueMeasurement.ValueMeasurement(gostMeasurement);
 
@@ -113,7 +112,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 // Criteria with both start and end at zero are skipped as unset, and the rest are
                 // applied in start-time order.
                 var applicableLimits = limits.Where(x => !(x.StartTime == TimeSpan.Zero && x.EndTime == TimeSpan.Zero) && x.QuantityInfo.QuantityType == qType).OrderBy(x => x.StartTime);
-                int qSign = qType.GetQuantitySign() == QuantitySign.NEGATIVE ? -1 : 1;
+                int qSign = qType.GetQuantitySign() == QuantitySign.Negative ? -1 : 1;
                 var qType2 = QuantityType.GOST_VOLTAGE_DEVIATION_DIAGRAM_LIMITS_POS;
                 if (qSign == -1)
                 {
@@ -135,9 +134,9 @@ namespace Elsalix.PowerView.Analyzer.Views
                         }
                     }
                 }
-                var gostLimitsChannel = new PQChannel(new QuantityInfo(qType2, PhaseType.PHASE_NEVER)) { ParentRecord = dataNode.ParentRecord.PQRecord };
+                var gostLimitsChannel = new PQChannel(new QuantityInfo(qType2, PhaseType.Undefined)) { ParentRecord = dataNode.ParentRecord.PQRecord };
                 // First throws when no criteria of this type apply.
-                PQMeasurement tmpGostMeasurement = new PQMeasurement(IntervalType.IVAL_NEVER, applicableLimits.First().UnitInfo, criteriaGost);
+                PQMeasurement tmpGostMeasurement = new PQMeasurement(IntervalType.Undefined, applicableLimits.First().UnitInfo, criteriaGost);
                 gostLimitsChannel.AddMeasurement(tmpGostMeasurement);
                 var valueMeasurement = new Presentation.TreeModel.ValueMeasurement.ValueMeasurement(tmpGostMeasurement);
 

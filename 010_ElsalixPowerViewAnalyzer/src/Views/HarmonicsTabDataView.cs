@@ -1,4 +1,5 @@
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -13,7 +14,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return NodeType.IsNodeTypeRecordIp(recordDataNode.DataNodeType);
+            return NodeTypeExtensions.IsNodeTypeRecordIp(recordDataNode.DataNodeType);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Export;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

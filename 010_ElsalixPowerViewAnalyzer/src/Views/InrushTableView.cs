@@ -87,7 +87,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RecordIp || dataNodeType == DataNodeType.RecordIpV3;
+            return dataNodeType == DataNodeType.RecordIp || dataNodeType == DataNodeType.RecordGeneral;
         }
 
         public override void UpdateImmediately(IDataNodeView recordDataNode)
@@ -128,7 +128,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 }
                 // The grid is bound to a DataTable copy, so later changes to the row list do not
                 // reach the grid.
-                _inrushViewer.GridControl.DataSource = gridModelAdapter.ConvertToDataTable();
+                _inrushViewer.GridControl.DataSource = DataTableHelper.ConvertToDataTable(gridModelAdapter);
                 // Column headings take the units of the first row, so every row is assumed to
                 // share those units.
                 _inrushViewer.SetColumnText(gridModelAdapter.FirstOrDefault().UnitInfo);

@@ -29,9 +29,9 @@ namespace Elsalix.PowerView.Analyzer.Views {
         public override Image MenuItemImage {
             get {
                 switch(_intervalType) {
-                    case IntervalType.Min:
+                    case IntervalType.RmsMin:
                         return Resources.IpMin;
-                    case IntervalType.Max:
+                    case IntervalType.RmsMax:
                         return Resources.IpMax;
                     // Any interval type other than Min or Max uses the Avg icon.
                     default:

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Analyzer.Views.PowerPV;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Common.CommandLineArgs;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
@@ -110,17 +109,16 @@ namespace Elsalix.PowerView.Analyzer.Views
             if (_recordDataNode.DataNodeView.RecordProperties.MainType != RecordMainType.Transient)
             {
                 views.Add(new ChartVoltageQualityView());
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.U, 95d));
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.U, 100d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 95d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 100d));
             }
 
             // Tables come before charts, and both follow the fixed and quality tabs.
             views.AddRange(tableViews.Cast<View>());
             views.AddRange(chartViews.Cast<View>());
 
-            // The RMS grids are added only if either close-value flag is set on the node type.
-            if ((_recordDataNode.DataNodeType & DataNodeType.RmsUniCloseValues) != 0 ||
-                (_recordDataNode.DataNodeType & DataNodeType.RmsTriCloseValues) != 0)
+            // The RMS grids are added only when the record has RMS values.
+            if (_recordDataNode.DataNodeView.RmsList != null && _recordDataNode.DataNodeView.RmsList.Count > 0)
             {
 
                 views.AddRange(

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Presentation.ObjectBinding;
 using Elsalix.PowerView.Presentation.PQProperties;
 using DateConverter = Elsalix.PowerView.Presentation.PQProperties.DateConverter;
 

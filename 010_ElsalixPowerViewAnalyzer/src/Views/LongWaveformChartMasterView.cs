@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.PQLongWaveformData;
+            return dataNodeType == DataNodeType.LongWaveformData;
         }
 
         #endregion

@@ -12,12 +12,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return base.IsDataSupported(dataNodeType) || (dataNodeType == DataNodeType.PQLongWaveformData);
+            return base.IsDataSupported(dataNodeType) || (dataNodeType == DataNodeType.LongWaveformData);
         }
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return base.IsRecordSupported(recordDataNode) || (recordDataNode.DataNodeType == DataNodeType.ManuallyAdded);
+            return base.IsRecordSupported(recordDataNode) || (recordDataNode.DataNodeType == DataNodeType.RecordLongWaveform);
         }
 
         public override bool IsStatic

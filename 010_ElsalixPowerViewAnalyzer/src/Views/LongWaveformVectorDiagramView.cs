@@ -12,12 +12,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.PQLongWaveformData;
+            return dataNodeType == DataNodeType.LongWaveformData;
         }
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType == DataNodeType.ManuallyAdded;
+            return recordDataNode.DataNodeType == DataNodeType.RecordLongWaveform;
         }
 
         public override bool IsStatic

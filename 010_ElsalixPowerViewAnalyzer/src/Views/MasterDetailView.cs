@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.ViewControls;
-using Elsalix.PowerView.Analyzer.ViewExtensions;
 using Elsalix.PowerView.Analyzer.ViewSnapshots;
 using Elsalix.PowerView.Analyzer.Views.PowerPV;
 using Elsalix.PowerView.Common;
@@ -11,7 +10,6 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.ClassLocalization;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView;
-using Elsalix.PowerView.Presentation.ViewModel;
 using Elsalix.PowerView.V3.Common.Extensions;
 
 namespace Elsalix.PowerView.Analyzer.Views
@@ -47,12 +45,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
 		public override bool IsRecordSupported(IDataNodeView recordDataNode)
 		{
-			return recordDataNode.DataNodeType == DataNodeType.WfRecord;
+			return recordDataNode.DataNodeType == DataNodeType.RecordLongWaveform;
 		}
 
 		public override bool IsDataSupported(DataNodeType dataNodeType)
 		{
-			return dataNodeType == DataNodeType.LongWfSamples;
+			return dataNodeType == DataNodeType.LongWaveformData;
 		}
 
 		#endregion

@@ -5,7 +5,7 @@ using DravoTec.WinForms;
 namespace Elsalix.PowerView.Analyzer.Views
 {
     /// <summary>
-    /// Master chart data that always uses the plain BaseChartContextMenu instead of the base
+    /// Master chart data that always uses the plain chart menu (HarmonicAnalysisContextMenu: the base chart actions only) instead of the base
     /// class's own.
     /// </summary>
     class MasterViewChartDataNoContextMenu : MasterViewChartData
@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         protected override IChartContextMenu CreateChartContextMenu()
         {
-            return new BaseChartContextMenu(this);
+            return new HarmonicAnalysisContextMenu(this);
         }
     }
 }

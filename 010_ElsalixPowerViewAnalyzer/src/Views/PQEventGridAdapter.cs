@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.ObjectBinding;
 using Elsalix.PowerView.Presentation.PQProperties;
 using DateConverter = Elsalix.PowerView.Presentation.PQProperties.DateConverter;
 

@@ -33,22 +33,22 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         private IEnumerable<int> GetListOfPhaseNumbers(TrigInlChannel localizedTriggerChannel)
         {
-            if (localizedTriggerChannel.HasFlag(TrigInlChannel.PHASE_12))
+            if (localizedTriggerChannel.HasFlag(TrigInlChannel.L1))
             {
                 yield return 1;
             }
 
-            if (localizedTriggerChannel.HasFlag(TrigInlChannel.PHASE_23))
+            if (localizedTriggerChannel.HasFlag(TrigInlChannel.L2))
             {
                 yield return 2;
             }
 
-            if (localizedTriggerChannel.HasFlag(TrigInlChannel.PHASE_31))
+            if (localizedTriggerChannel.HasFlag(TrigInlChannel.L3))
             {
                 yield return 3;
             }
 
-            if (localizedTriggerChannel.HasFlag(TrigInlChannel.PHASE_N))
+            if (localizedTriggerChannel.HasFlag(TrigInlChannel.LN))
             {
                 yield return 0;
             }
@@ -57,22 +57,22 @@ namespace Elsalix.PowerView.Analyzer.Views
         private string GetChannelString(TrigInlChannel triggerChannel)
         {
             string triggerChannelString = "";
-            if (triggerChannel.HasFlag(TrigInlChannel.PHASE_12))
+            if (triggerChannel.HasFlag(TrigInlChannel.L1))
             {
                 triggerChannelString += Localization.GetPhase(1) + ", ";
             }
 
-            if (triggerChannel.HasFlag(TrigInlChannel.PHASE_23))
+            if (triggerChannel.HasFlag(TrigInlChannel.L2))
             {
                 triggerChannelString += Localization.GetPhase(2) + ", ";
             }
 
-            if (triggerChannel.HasFlag(TrigInlChannel.PHASE_31))
+            if (triggerChannel.HasFlag(TrigInlChannel.L3))
             {
                 triggerChannelString += Localization.GetPhase(3) + ", ";
             }
 
-            if (triggerChannel.HasFlag(TrigInlChannel.PHASE_N))
+            if (triggerChannel.HasFlag(TrigInlChannel.LN))
             {
                 // Neutral is appended without a trailing separator, which is why its text starts
                 // with a space; the trim below removes the ", " left when neutral is absent. An

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elsalix.PowerView.Common;
-using Elsalix.PowerView.Presentation.ObjectBinding;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

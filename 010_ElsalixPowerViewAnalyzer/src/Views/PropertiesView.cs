@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Elsalix.PowerView.Presentation;
 using Log = Elsalix.PowerView.Common.Log;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

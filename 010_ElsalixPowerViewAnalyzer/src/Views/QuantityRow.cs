@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Elsalix.PowerView.Controls.VectorDiagram;
+using static Elsalix.PowerView.Controls.VectorDiagram;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType == DataNodeType.Record;
+            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
         }
         
         protected override BindingList<LocalizedRmsSingleRow> GetLocalizedRowList(IDataNodeView dataNode)
@@ -219,7 +219,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.Record;
+            return dataNodeType == DataNodeType.LoggingData;
         }
 
         /// <summary>

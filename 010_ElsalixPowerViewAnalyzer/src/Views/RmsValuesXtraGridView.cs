@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.Rms;
+            return dataNodeType == DataNodeType.LoggingData;
         }
 
         public override IEnumerable<ISimpleReportComponent> SimpleReportComponents => new[] {new SortedFilteredXtraGridViewRmsTableReportComponent<LocalizedRmsSingleRow>(this,_ctl.Filter)}.AsEnumerable();
@@ -90,7 +90,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return (recordDataNode.DataNodeType == DataNodeType.Rms) || (recordDataNode.DataNodeType == DataNodeType.ThreePhaseRms);
+            return (recordDataNode.DataNodeType == DataNodeType.RecordIp) || (recordDataNode.DataNodeType == DataNodeType.RecordGeneral);
         }
 
     }

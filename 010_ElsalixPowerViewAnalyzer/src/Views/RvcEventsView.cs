@@ -84,7 +84,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 // Copying into a BindingList first lets ConvertToDataTable build the table; a null
                 // list from the node throws here.
                 _listOfRows.ForEach(x => listRvc.Add(x));
-                _eventViewer.GridControl.DataSource = listRvc.ConvertToDataTable();
+                _eventViewer.GridControl.DataSource = DataTableHelper.ConvertToDataTable(listRvc);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
             // Only voltage event log nodes are shown in this view.
-            return dataNodeType == DataNodeType.VoltageEventLog;
+            return dataNodeType == DataNodeType.RvcEventsGroup;
         }
 
 

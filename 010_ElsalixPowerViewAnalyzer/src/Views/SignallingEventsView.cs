@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 // The point index is used directly on both the time axis and the values, so both
                 // must have the same length.
                 e.Text = Localization.GetString("XAxisTrend") + ": " + Localization.GetLongDateTimeWithMs(_currentLocalizedList.TimeAxis.ActualDateTime[e.Point]) + "\n"
-                    + Localization.GetString("QTypeVoltage") + " = " + _currentLocalizedList.ActualEvent.Values[e.Point].ToString() + Localization.GetUnit(Unit.V, UnitPrefix.NONE);
+                    + Localization.GetString("QTypeVoltage") + " = " + _currentLocalizedList.ActualEvent.Values[e.Point].ToString() + Localization.GetUnit(Unit.Volts, UnitPrefix.None);
             }
         }
         /// <summary>
@@ -161,7 +161,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             // Titles and gallery are set after the gathered data is displayed.
             _signallingEventViewer.ChartData.DisplayGatheredData();
             _signallingEventViewer.ChartData.XAxisTitle = Localization.GetString("XAxisTrend");
-            _signallingEventViewer.ChartData.Chart.AxisY.Title.Text = Localization.GetString("QTypeSymbolVoltage") + " [" + Localization.GetUnit(Unit.V, UnitPrefix.NONE) + "]";
+            _signallingEventViewer.ChartData.Chart.AxisY.Title.Text = Localization.GetString("QTypeSymbolVoltage") + " [" + Localization.GetUnit(Unit.Volts, UnitPrefix.None) + "]";
             _signallingEventViewer.EventChart.AxChart.Gallery = DravoTec.WinForms.Gallery.Lines;
             // This changes the shared display setting, not only this view.
             SettingsHelper<ViewOptions>.Current.Display.ChartOptionsVisible = true;
@@ -243,9 +243,9 @@ namespace Elsalix.PowerView.Analyzer.Views
             // The event filter set here has to match the native-events columns chosen in
             // GetDataGridInfo.
             if (SettingsHelper<ViewOptions>.Current.Display.ShowNativeEventsInRecordAnalyzer)
-                dataNode.SetEventFilter(EventType.NONE);
+                dataNode.SetEventFilter(EventType.Unknown);
             else
-                dataNode.SetEventFilter(EventType.EVENT_AMPLITUDE | EventType.EVENT_DURATION | EventType.EVENT_TYPE);
+                dataNode.SetEventFilter(NativeServiceEvents.EnergyAnalyzerAreas);
 
             return dataNode.GetSignallingEventList();
         }
@@ -289,7 +289,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </returns>
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.SignallingEvents;
+            return dataNodeType == DataNodeType.SignallingEventsGroup;
         }
 
         /// <summary>

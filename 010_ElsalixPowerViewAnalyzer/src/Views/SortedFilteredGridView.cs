@@ -9,13 +9,13 @@ using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.ClassLocalization.Analyzer;
 using System.Drawing;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.Presentation.Export;
 using System.IO;
 using ReportPrinting;
 using Elsalix.PowerView.Analyzer.Reports;
+using Elsalix.PowerView.Analyzer.ViewControls;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

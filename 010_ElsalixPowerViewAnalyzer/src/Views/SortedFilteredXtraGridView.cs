@@ -17,7 +17,6 @@ using Elsalix.PowerView.Presentation.Export;
 
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Analyzer.Properties;
-using Elsalix.PowerView.Presentation.ClassLocalization.Analyzer;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

@@ -14,8 +14,8 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override bool SupportsNode(DataNode dataNode)
         {
             // Hidden when several nodes are selected, even if all are record nodes.
-            return NodeType.IsNodeTypeRecordIp(dataNode.DataNodeType) &&
-                    treeView.SelectedNodes.Count == 1;
+            return NodeTypeExtensions.IsNodeTypeRecordIp(dataNode.DataNodeType) &&
+                    TreeView.SelectedNodes.Count == 1;
         }
 
         public override bool SupportsNullNode()

@@ -7,6 +7,7 @@ using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Presentation.ClassLocalization;
 using ReportPrinting;
+using System.ComponentModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -119,5 +120,18 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         protected override bool AllowFiltering { get { return false; } }
+
+        /// <summary>
+        /// The view only lends the panel's system-information grid to the report; it follows no
+        /// node of its own.
+        /// </summary>
+        public override bool IsDataSupported(DataNodeType dataNodeType) { return false; }
+
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) { return true; }
+
+        protected override BindingList<InstrumentSystemAlarmInfo> GetLocalizedRowList(IDataNodeView dataNode)
+        {
+            return new BindingList<InstrumentSystemAlarmInfo>();
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Analyzer.ViewSnapshots;
-using Elsalix.PowerView.Graphs;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

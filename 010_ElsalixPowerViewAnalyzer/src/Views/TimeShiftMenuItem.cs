@@ -14,7 +14,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             // Offered only when exactly one node is selected, so the click handler never has to
             // choose between several records.
-            return NodeType.IsNodeTypeRecordIp(dataNode.DataNodeType) && treeView.SelectedNodes.Count == 1;
+            return NodeTypeExtensions.IsNodeTypeRecordIp(dataNode.DataNodeType) && TreeView.SelectedNodes.Count == 1;
         }
 
         public override bool SupportsNullNode()
@@ -43,9 +43,9 @@ namespace Elsalix.PowerView.Analyzer.Views
         protected override void MenuItemClickedEventHandler(object sender, EventArgs e)
         {
             // The selection is checked again because it can change between menu build and click.
-            if (treeView.SelectedNodes.Count == 1)
+            if (TreeView.SelectedNodes.Count == 1)
             {
-                DataNode dataNode = treeView.SelectedNode.DataNode;
+                DataNode dataNode = TreeView.SelectedNode.DataNode;
                 // Only a single-record payload carries the record properties the dialog edits; any
                 // other data is ignored silently.
                 if (dataNode.ActualData is PQ.PQDataSingleRecord)

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// <summary>
         /// Narrows the supported record type to transients while keeping the base chart behaviour.
         /// </summary>
-        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.Transient;
-        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.Waveform;
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.RecordTransient;
+        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.TransientData;
     }
 }

@@ -16,8 +16,8 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// <summary>
         /// Narrows the supported record type to transients.
         /// </summary>
-        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.Transient;
+        public override bool IsRecordSupported(IDataNodeView recordDataNode) => recordDataNode.DataNodeType == DataNodeType.RecordTransient;
 
-        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.Waveform;
+        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.TransientData;
     }
 }

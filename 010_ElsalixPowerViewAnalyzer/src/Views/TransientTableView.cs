@@ -85,7 +85,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RecordIp || dataNodeType == DataNodeType.RecordIpV3;
+            return dataNodeType == DataNodeType.RecordIp || dataNodeType == DataNodeType.RecordGeneral;
         }
 
         public override void UpdateImmediately(IDataNodeView recordDataNode)
@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 }
                 // The grid is bound to a DataTable copy, so later changes to the row list do not
                 // reach the grid.
-                _transientViewer.GridControl.DataSource = gridModelAdapter.ConvertToDataTable();
+                _transientViewer.GridControl.DataSource = DataTableHelper.ConvertToDataTable(gridModelAdapter);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Presentation.RemoteData;
 using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
@@ -21,10 +20,10 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode) 
         {
-            return recordDataNode.DataNodeType == DataNodeType.Transient;
+            return recordDataNode.DataNodeType == DataNodeType.RecordTransient;
         }
 
-        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.Waveform;
+        public override bool IsDataSupported(DataNodeType dataNodeType) => dataNodeType == DataNodeType.TransientData;
 
         /// <summary>
         /// Marker events from the detail chart are passed on with this view's record node, keeping

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid;
-using Elsalix.PowerView.Analyzer.Views.ViewHelper;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.Views

@@ -1,10 +1,9 @@
-using Elsalix.PowerView.Analyzer.Utils.AnalyzerCore;
-using Elsalix.PowerView.Analyzer.Utils.AnalyzerCore.Factories;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using System.Collections.Generic;
 using System.Linq;
+using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

@@ -8,7 +8,6 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement;
-using Elsalix.PowerView.Presentation.Views.ChartViews;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -35,7 +34,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         protected override void InitInternal()
         {
             _textTooltipProvider = new VfdChartTextTipProvider(_chartData);
-            _chartData.XAxisTitle = Localization.GetQuantityTypeUnit(QuantityType.F, Unit.Hz, UnitPrefix.None);
+            _chartData.XAxisTitle = Localization.GetQuantityTypeUnit(QuantityType.Frequency, Unit.Hertz, UnitPrefix.None);
             base.InitInternal();
             _chart.AxChart.Gallery = DravoTec.WinForms.Gallery.Lines;
         }
@@ -48,7 +47,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             _displayedNodes = new List<IDataNodeView>();
             // Takes the first frequency channel and its first 3 s measurement; First throws if the
             // record has neither.
-            float[] asIntervals = dataNode.ParentRecord.PQRecord.GetChannels(x => x.QuantityInfo.QuantityType == QuantityType.F).First().GetMeasurements(x => x.IntervalType == IntervalType.I3s).First().AsArray;
+            float[] asIntervals = dataNode.ParentRecord.PQRecord.GetChannels(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).First().GetMeasurements(x => x.IntervalType == IntervalType.Avg3s).First().AsArray;
             _freqAsKeys = new float[asIntervals.Length];
             // The unsorted copy keeps frequency aligned index for index with each series' samples,
             // so it is what AppendMultipleData pairs against.
@@ -66,7 +65,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         protected override void AppendMultipleData(IDataNodeView dataNode)
         {
-            MultipleIntervals data = dataNode.MultipleIntervalsCache.FilterByIntervalType(IntervalType.I3s);
+            MultipleIntervals data = dataNode.MultipleIntervalsCache.FilterByIntervalType(IntervalType.Avg3s);
             // Unsupported data is skipped without being counted, so a run where every node is
             // skipped shows the info panel instead of the chart.
             if(!_filter.IsSupported(data))
@@ -104,10 +103,10 @@ namespace Elsalix.PowerView.Analyzer.Views
                 Array.Copy(unsorted , sortedData , unsorted.Length);
                 var newChannel = new PQChannel(axis.Intervals.QuantityInfo);
                 newChannel.ParentRecord = dataNode.ParentRecord.PQRecord;
-                var newMeasurement = new PQMeasurement(IntervalType.WaveForm , item.UnitInfo , sortedData);
+                var newMeasurement = new PQMeasurement(IntervalType.Undefined , item.UnitInfo , sortedData);
                 newChannel.AddMeasurement(newMeasurement);
                 var newMultipleIntervals = new ValueMeasurement(newMeasurement);
-                var newCollection = new ChannelAxis(new SameAxisMultipleIntervals(new MultipleIntervals(item.QuantityInfo, newMultipleIntervals.FromSingleItem(), IntervalType.WaveForm), EnumerableHelper.From(new[] { newMultipleIntervals }), UnitInfo.Empty), dataNode.DisplayColor);
+                var newCollection = new ChannelAxis(new SameAxisMultipleIntervals(new MultipleIntervals(item.QuantityInfo, newMultipleIntervals.FromSingleItem(), IntervalType.Undefined), EnumerableHelper.From(new[] { newMultipleIntervals }), UnitInfo.Empty), dataNode.DisplayColor);
                 _chartData.AddToYAxis(newCollection);      
             }
         }
@@ -131,7 +130,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.Analyzer;
+            return dataNodeType == DataNodeType.LoggingData;
         }
         public override Control GetDefaultGuiControl()
         {

@@ -6,6 +6,7 @@ using Elsalix.PowerView.Analyzer.Reports;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

@@ -74,7 +74,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RmsVectorsData;
+            return dataNodeType == DataNodeType.PhaseDiagram;
         }
 
         #endregion
@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType == DataNodeType.RmsMeasurement;
+            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
         }
 
         public override bool IsStatic

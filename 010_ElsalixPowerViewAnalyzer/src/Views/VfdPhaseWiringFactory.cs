@@ -15,14 +15,14 @@ namespace Elsalix.PowerView.Analyzer.Views
             {
                 case PhaseWiring.FourWire:
                     return new PowerPV.FourWireVfdFilter();
-                case PhaseWiring.ThreeWireAaron:
+                case PhaseWiring.Aron:
                 case PhaseWiring.ThreeWireOpenDelta:
                     return new PowerPV.ThreeWireAaronVfdFilter();
-                case PhaseWiring.ThreeWireInverter:
+                case PhaseWiring.Inverter3W:
                     return new PowerPV.ThreeWireInverterVfdFilter();
                 case PhaseWiring.OneWire:
                     return new PowerPV.OneWireVfdFilter();
-                case PhaseWiring.OneWireInverter:
+                case PhaseWiring.Inverter1W:
                     return new PowerPV.OneWireInverterVfdFilter();
                 case PhaseWiring.TwoWire:
                     return new PowerPV.TwoWireVfdFilter();

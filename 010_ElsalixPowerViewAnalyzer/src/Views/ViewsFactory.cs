@@ -1,4 +1,3 @@
-using Elsalix.PowerView.Analyzer.Views.Legacy;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation.TreeModel;
 

@@ -6,7 +6,6 @@ using Elsalix.PowerView.Analyzer.Views.RecordViews;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation.ClassLocalization;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.TableToChartLink;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

@@ -1,6 +1,7 @@
 using System;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.ClassLocalization;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
@@ -26,8 +27,8 @@ namespace Elsalix.PowerView.Analyzer.Views
             }
             else
             {
-                lastCriteria = new PQCriteria(new QuantityInfo(QuantityType.Vrms_inter, PhaseType.N, 0, IntervalType.Agg150Cycles200ms, 1, false),
-                new UnitInfo(Unit.V), 0, 0, 2,95);
+                lastCriteria = new PQCriteria(new QuantityInfo(QuantityType.Vrms_inter, PhaseType.Neutral, 0, IntervalType.Agg150Cycles200ms, 1, false),
+                new UnitInfo(Unit.Volts), 0, 0, 2,95);
             }
             _listOfRows.Add(new LocalizedVoltageQualityInterHarmonicCriteria(CriteriaProvider, lastCriteria));
         }

@@ -6,7 +6,6 @@ using Elsalix.PowerView.Analyzer.ViewSnapshots;
 using Elsalix.PowerView.Analyzer.Views.PowerPV;
 using Elsalix.PowerView.Analyzer.Views.RecordViews;
 using Elsalix.PowerView.Presentation.ClassLocalization;
-using Elsalix.PowerView.Presentation.ObjectBinding;
 using Elsalix.PowerView.Presentation.PQProperties;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Reporting;

@@ -1,7 +1,6 @@
 using System;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation.TreeModel;
-using Elsalix.PowerView.TableToChartLink;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {

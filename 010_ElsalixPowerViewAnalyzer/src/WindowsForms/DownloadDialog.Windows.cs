@@ -378,7 +378,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 return;
             }
             SetActiveElements(true);
-            MessageBox.Show(Resources.RecordsDeletedText, Resources.RecordsDeletedWarning, MessageBoxButtons.OK,
+            MessageBox.Show(Properties.Resources.RecordsDeletedText, Properties.Resources.RecordsDeletedWarning, MessageBoxButtons.OK,
                 MessageBoxIcon.Information);
             myInstrumentDataProvider_RecordListDownloaded(sender, new RecordListDownloadedEventArgs(_pqRecordEntries.ToArray()));
             gridControl1.Refresh();
@@ -699,7 +699,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     // site share a group id.
                     if (x.SiteNode.SiteNode != null)
                     {
-                        groupGuid = x.SiteNode.SiteNode.ActualData.ID;
+                        groupGuid = ((IPQSimpleProperties)x.SiteNode.SiteNode.ActualData).ID;
                     }
 
                     RecordEntryInfo item2 = new RecordEntryInfo(x.EntryNo, x.FullName, x.ByteSize, groupGuid, PQType.Trend, x.StartIndex, item.EndIndex);
@@ -754,7 +754,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         private void btnDelete_Click(object sender, EventArgs e)
         {
             if (
-                MessageBox.Show(Resources.DeleteRecordsText, Resources.DeleteRecordsWarning, MessageBoxButtons.OKCancel,
+                MessageBox.Show(Properties.Resources.DeleteRecordsText, Properties.Resources.DeleteRecordsWarning, MessageBoxButtons.OKCancel,
                     MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.OK)
             {
                 return;
@@ -769,7 +769,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 // Entries whose full name contains "REC.REC" are never sent for deletion.
                 if (item.Selected && !item.FullName.Contains("REC.REC"))
                 {
-                    list.Add(new RecordEntryInfo(item.EntryNo, item.FullName, item.ByteSize, 0, PQType.Trend));
+                    list.Add(new RecordEntryInfo(item.EntryNo, item.FullName, item.ByteSize, null, PQType.Trend, 0, 0));
                 }
             }
             // If nothing deletable is selected, the method returns before the controls are
@@ -1182,7 +1182,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             // btnDownload
             // 
             resources.ApplyResources(btnDownload, "btnDownload");
-            btnDownload.Image = Resources.download;
+            btnDownload.Image = Properties.Resources.download;
             btnDownload.Name = "btnDownload";
             btnDownload.UseVisualStyleBackColor = true;
             btnDownload.Click += downloadBtn_Click;

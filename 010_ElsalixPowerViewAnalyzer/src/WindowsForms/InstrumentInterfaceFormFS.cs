@@ -11,6 +11,7 @@ using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.Instrument.Instruments;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using System.Linq;
 using System.Threading;
 using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;

@@ -50,6 +50,18 @@ namespace Elsalix.PowerView.PQ.PV {
         /// Mark set on the instrument.
         /// </summary>
         MarkFromInstrument,
+        /// <summary>Voltage sag or dip.</summary>
+        SipDip,
+        /// <summary>Inrush current.</summary>
+        IInrush,
+        /// <summary>Current ramp-up.</summary>
+        IRampUp,
+        /// <summary>Voltage level of a transient channel.</summary>
+        UC,
+        /// <summary>Current envelope of a transient channel.</summary>
+        ICE,
+        /// <summary>Current level of a transient channel.</summary>
+        IC,
     }
     
     public enum StoreModeEnum {
@@ -68,7 +80,13 @@ namespace Elsalix.PowerView.PQ.PV {
 
         CONTINUOUS_DYNAMIC = 2,
 
-        NO_LIMIT = 3
+        NO_LIMIT = 3,
+        /// <summary>One capture stored upon each trigger (the value of SINGLE).</summary>
+        UPON_TRIGGER = SINGLE,
+        /// <summary>Transients stored on trigger without normalising.</summary>
+        TriggeredNotNormalized = 4,
+        /// <summary>Transients recorded into the instrument database.</summary>
+        DbRecording = 5
     }
     
     
@@ -281,6 +299,7 @@ namespace Elsalix.PowerView.PQ.PV {
         Off,
         On,
         WithWaveForms,
+        Suppressed,
     }
 
     public enum TransientNGND

@@ -5,6 +5,18 @@ using Elsalix.PowerView.V3.Common.Calculator;
 
 namespace Elsalix.PowerView.PQ.VoltageQuality
 {
+    /// <summary>
+    /// The phase numbers CalculateAvg looks up: the current of phases 1..3, and the current
+    /// unbalance, whose channel carries no phase number.
+    /// </summary>
+    public enum QualityParameters
+    {
+        Current_Unbalance = 0,
+        Current_L1 = 1,
+        Current_L2 = 2,
+        Current_L3 = 3,
+    }
+
     public class QualityCalculator
     {
         private readonly IEnumerable<IMeasurementInfo> _measurements;

@@ -16,6 +16,14 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
 		DefaultForSorting = 4,
 		Editable = 16,
 		/// <summary>
+		/// Shown only; a column is read-only whenever Editable is not set.
+		/// </summary>
+		ReadOnly = 32,
+		/// <summary>
+		/// Left out when the grid is exported.
+		/// </summary>
+		ExportIgnore = 64,
+		/// <summary>
 		/// When set, DropDownItems supplies the choices.
 		/// </summary>
 		DropDownList = 4096

@@ -123,7 +123,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
             if (EventTypesByLocalizedName.TryGetValue(value, out eventType))
               _criteria.EventType = eventType;
             else
-              _criteria.EventType = CommonPQEvent.CommonEvent.None;
+              _criteria.EventType = Elsalix.PowerView.PQ.EventType.Unknown;
           }
         }
         catch (Exception ex)

@@ -18,18 +18,18 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
         public string GetDescription(PowerMasterClampData clampData)
         {
             var trafoAndParFeedDesc = string.Empty;
-            var measur1WireName = Localization.GetString(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Measur1Wire"));
-            var parallelFeedName = Localization.GetString(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("ParallelFeed"));
-            var ctName = Localization.GetString(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("CurrentTransformerRatio"));
-            var mrName = Localization.GetString(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("MeasuringRange"));
-            var rName = Localization.GetString(PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Range"));
+            var measur1WireName = Localization.GetString(V3.PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Measur1Wire"));
+            var parallelFeedName = Localization.GetString(V3.PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("ParallelFeed"));
+            var ctName = Localization.GetString(V3.PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("CurrentTransformerRatio"));
+            var mrName = Localization.GetString(V3.PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("MeasuringRange"));
+            var rName = Localization.GetString(V3.PowerMasterRecordInfoBuilder.FormatMeasurementGroupName("Range"));
             var calc = new PowerMasterClampDataCalculator(clampData);
             calc.Calculate();
             // Each feeder/transformer combination appends a different suffix; single feed without
             // transformer adds nothing.
             if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParSingleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOn)
             {
-                trafoAndParFeedDesc = $", {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.a))}";
+                trafoAndParFeedDesc = $", {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.None))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.None))}";
             }
             else if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParMultipleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOff)
             {
@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             }
             else if (clampData.ParallelFeeders == (int)PowerView.PQ.PMParallelFeeders.ParMultipleFeed && clampData.Trafo == (int)PowerView.PQ.PMTrafo.TrafoOn)
             {
-                trafoAndParFeedDesc = $", {measur1WireName} {clampData.WiresNum} {parallelFeedName}, {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.a))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.a))}";
+                trafoAndParFeedDesc = $", {measur1WireName} {clampData.WiresNum} {parallelFeedName}, {ctName}: {Localization.GetValueWithUnit(clampData.TrafoPrimI, new UnitInfo(Unit.Amps, UnitPrefix.None))} : {Localization.GetValueWithUnit(clampData.TrafoSecI, new UnitInfo(Unit.Amps, UnitPrefix.None))}";
             }
 
             string description;
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
 
             // Auto-range clamps show the fixed range plus an auto-range label instead of the
             // measuring range and percentage.
-            if (clampData.ClampAutoRangeType == ClampAutoRangeType.AutoRange)
+            if (clampData.ClampAutoRangeType == ClampAutoRangeType.On)
             {
                 description = string.Format(Resources.ClampDescriptionFormatAutoRange1, clampName, Localization.GetValueWithUnit(calc.Range, calc.UnitInfo), Localization.GetString("AutoRange"), trafoAndParFeedDesc, mrName); 
             }

@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
                 return Localization.GetString("Vfd");
             }
             
-            return Localization.GetValueWithUnit(clampData, PowerView.PQ.Unit.Frequency);
+            return Localization.GetValueWithUnit(clampData, PowerView.PQ.Unit.Hertz);
         }
     }
 }

@@ -14,7 +14,6 @@ using Elsalix.PowerView.PQ;
 using Mpv = Elsalix.PowerView.PQ.En50160ReportParameters;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Presentation.V3;
 using Elsalix.PowerView.Presentation.RecordInfo;
 using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Chart;
@@ -75,7 +74,10 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			var calculator = new En50160TangensChannelCalculator(rec);
 			PQChannel tangChan = calculator.GetTangensChannel(settings.Direction);
-			rec.PQRecord.AddChannel(tangChan);
+			if (tangChan != null)
+			{
+				rec.PQRecord.AddChannel(tangChan);
+			}
 			
 			InterruptionIntervalChecker flagChecker = new InterruptionIntervalChecker(new RecordMultiphaseEventsProvider.RecordInterruptsProvider(rec));
 			

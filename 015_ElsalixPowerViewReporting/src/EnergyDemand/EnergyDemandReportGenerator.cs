@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand
                 new BatchIndexTrimmer(_settings.Interval, intervalDuration), 
                 _settings.GetTimeRange(),
                 new GroupingFunction(_settings.Interval), 
-                _settings.FirstWeekDay.GetStartDay() == StartDay.Monday, 
+                _settings.FirstWeekDay.GetStartDay() == StartDay.FirstWeekDay, 
                 true, 
                 true);
             #endregion

@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
                 // The same deviations, unscaled, in the quantity's default unit.
                 var absoluteMeasurement = PQMeasurementBuilder.StartBuilding()
-                                      .WithIntervalType(IntervalType._3Seconds)
+                                      .WithIntervalType(IntervalType.Avg3s)
                                       .WithQuantityType(QuantityType.DeltaVoltage)
                                       .WithDefaultUnit()
                                       .WithData(p.AllDeltas.OrderBy(x => x.OriginalIndex).Select(x => x.Value).ToArray())

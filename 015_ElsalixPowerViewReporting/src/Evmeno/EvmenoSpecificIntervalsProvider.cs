@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
         public static PQMeasurement GetFrequencyData(PQRecord record)
         {
             var freq =
-                record.PQVoltageQualityData.Frequency10sIntervals.GetMeasurements(x => x.IntervalType == IntervalType.INT_1_m);
+                record.PQVoltageQualityData.Frequency10sIntervals.GetMeasurements(x => x.IntervalType == IntervalType.Interval1Min);
             // First throws when the record holds no one-minute frequency series, so such a record
             // cannot be reported.
             return freq.First();

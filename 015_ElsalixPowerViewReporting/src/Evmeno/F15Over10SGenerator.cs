@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
             var nominalFrequency = record.ParentPQDataSingleRecord.PQRecordProperties.ActualSettingsUsed.NominalFrequency;
 
-            var hzmeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType._3Seconds).WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithDefaultUnit().WithData(values.Select(x => x - (float)nominalFrequency).ToArray()).Build();
+            var hzmeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.Avg3s).WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithDefaultUnit().WithData(values.Select(x => x - (float)nominalFrequency).ToArray()).Build();
             // Percent of nominal: 50.1 Hz against 50 Hz gives 0.2 percent; a zero nominal
             // frequency gives infinities or NaN.
             var perCentMeasurement = PQMeasurementBuilder.StartBuilding().WithIntervalType(IntervalType.Individual).WithQuantityType(QuantityType.Frequency15MinOver10sDetailed).WithUnit(Unit.Percent).WithData(values.Select(x => ((x - (float)nominalFrequency) / (float)nominalFrequency) * 100).ToArray()).Build();

@@ -16,8 +16,8 @@ namespace Elsalix.PowerView.Reporting.GOST
             bool trimEnd)
         {
             var observationInterval = (int)rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
-            // Any start day other than Monday passes false.
-            bool start = startDay == StartDay.Monday;
+            // Any start day other than the first week day passes false.
+            bool start = startDay == StartDay.FirstWeekDay;
             var grouping = new GostReferenceTime(rec.PQTimeAxis.ActualDateTime)
                 .Get();
             // Casts the interval duration to int; its unit is whatever the settings store.

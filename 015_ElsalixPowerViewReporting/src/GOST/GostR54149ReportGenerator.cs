@@ -11,6 +11,7 @@ using Itenso.TimePeriod;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.EN50160.Intro;
 using Elsalix.PowerView.Reporting.GOST.Resources;
@@ -47,7 +48,12 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
             IPQCriteriaProvider criteriaProvider = GetCriteriaProvider(rec, settings);
 
-            var intervalsProvider = new GostSpecificIntervalsProvider(rec, new FullIntervalsProvider(rec, criteriaProvider, new GostFlagIntervalChecker(rec.GetPhaseWiring())), criteriaProvider);
+            // Intervals inside interruptions of a minute or more are not treated as flagged.
+            var flagChecker = new GostFlagIntervalChecker(new GostApplicableFlagCodes(rec.GetPhaseWiring()), new RecordMultiphaseEventsProvider.RecordInterruptsProvider(rec).GetMultiphase());
+            var intervalsProvider = new GostSpecificIntervalsProvider(
+                new VoltageDeviationCalculator(rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage),
+                new FullIntervalsProvider(rec, criteriaProvider, flagChecker, new TargetPhaseType(rec), !criteriaProvider.Settings.ShouldIgnoreFlaggedIntervals),
+                criteriaProvider);
             var analysisResults = GetAnalysisResults(intervalsProvider, criteriaProvider);
 
 			EmbeddedHelper.GlobalMakeReportEditable(true);
@@ -91,7 +97,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			var voltageRowCollection = new ReportRowCollection<VoltageRow>(GetVoltages(rec, resultsDict));
 			report.RegData("VoltageRow", voltageRowCollection);
 
-			AddReportVariables(report, EnumerableHelper.Yield(GetConclusions()));
+			AddReportVariables(report, EnumerableHelper.FromSingleItem(GetConclusions()));
 			report.Dictionary.Variables["NotesVisible"].ValueObject = IntervalsShouldBeFlagged(rec);
 		}
 
@@ -110,19 +116,19 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			// All entries start as NotMeasured; only entries that get a result reach the
 			// conclusion text, and keys not listed here are ignored by UpdateConclusion.
 			_passed = new OrderedDictionary<QuantityType, ResultType> {
-				{ QuantityType.VoltageDeviation, ResultType.NotMeasured },
+				{ QuantityType.VoltageDeviationPerc, ResultType.NotMeasured },
 				{ QuantityType.BasicFrequency, ResultType.NotMeasured },
 				{ umType, ResultType.NotMeasured },
 				{ udinType, ResultType.NotMeasured },
 				{ QuantityType.LineVoltageDistortion, ResultType.NotMeasured },
-				{ QuantityType.HarmonicU, ResultType.NotMeasured },
+				{ QuantityType.VoltageHarmonic, ResultType.NotMeasured },
 				{ QuantityType.FlickerPST, ResultType.NotMeasured },
-				{ QuantityType.Plt, ResultType.NotMeasured },
+				{ QuantityType.FlickerPLT, ResultType.NotMeasured },
 			};
 		}
 
 		IEnumerable<StiVariable> GetTableNames(PQDataSingleRecord rec) {
-			var phaseType = PhaseTypeProvider.Get(rec);
+			var phaseType = rec.GetPhaseType();
 			var phaseTableName = phaseType == PhaseType.Phase ? "Phase" : "Line";
 
 			for (int i = 1; i <= 11; i++) {
@@ -246,7 +252,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			var eventTypesWithTableNames = new[] {
 				Tuple.Create(EventType.Swell, "T9SwellDur{0}{1}"),
 				Tuple.Create(EventType.Dip, "T10DipDur{0}{1}"),
-				Tuple.Create(EventType.Interrupt, "T11IntDur{0}{1}")
+				Tuple.Create(EventType.Interruption, "T11IntDur{0}{1}")
 			};
 
 
@@ -260,7 +266,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			// DefaultIfEmpty makes the maximum zero when there are no interruptions instead of
 			// throwing; the division turns milliseconds into seconds.
 			var maxTransientDuration = rec.PQRecord.GetAllSubEvents()
-				.Where(e => e.Type == EventType.Interrupt)
+				.Where(e => e.Type == EventType.Interruption)
 				.Select(e => e.DurationMs).DefaultIfEmpty().Max() / 1000;
 			yield return new StiVariable("", "T11IntDurMax", maxTransientDuration.ToString("0.0"));
 		}
@@ -284,7 +290,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 		IEnumerable<StiVariable> GetPlaceholderValues(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> results, IDictionary<QuantityDef, PQCriteria> criteria) {
 			char[] sub = new char[] { 'N', 'A', 'B', 'C' };
 
-			var phase = PhaseTypeProvider.Get(rec);
+			var phase = rec.GetPhaseType();
 			// Any phase type other than Line is treated as Phase, so the result keys below use
 			// either Phase or Line.
 			if (phase != PhaseType.Line) {
@@ -298,11 +304,11 @@ namespace Elsalix.PowerView.Reporting.GOST {
 				var phaseLetter = Localization.GetString(string.Format("{0}{1}", phase, i));
 				yield return new StiVariable("", string.Format("Phase{0}", sub[i]), phaseLetter);
 
-				var posResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.PositiveU, PhaseType = phase, PhaseNo = i, PercentIntervals = 100 });
-				var negResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.NegativeU, PhaseType = phase, PhaseNo = i, PercentIntervals = 100 });
+				var posResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltagePositiveDeviationPerc, PhaseType = phase, PhaseNo = i, PercentIntervals = 100 });
+				var negResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageNegativeDeviationPerc, PhaseType = phase, PhaseNo = i, PercentIntervals = 100 });
 				// Limits are looked up without phase, so one limit applies to all three phases.
-				var posCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.PositiveU, PercentIntervals = 100 });
-				var negCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.NegativeU, PercentIntervals = 100 });
+				var posCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltagePositiveDeviationPerc, PercentIntervals = 100 });
+				var negCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageNegativeDeviationPerc, PercentIntervals = 100 });
 
 				// Share of intervals outside either voltage limit, both divided by the positive
 				// result's interval count, e.g. 5 plus 2 of 1008 gives 0.69 percent; it stays null
@@ -317,12 +323,12 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 				yield return new StiVariable("", string.Format("T1U{0}T2Perc", i), CoalesceValue(totalT2, v => v.Value));
 
-				UpdateConclusion(QuantityType.VoltageDeviation, posResult);
-				UpdateConclusion(QuantityType.VoltageDeviation, negResult);
+				UpdateConclusion(QuantityType.VoltageDeviationPerc, posResult);
+				UpdateConclusion(QuantityType.VoltageDeviationPerc, negResult);
 
 				var pairs = new Tuple<string, QuantityType>[] {
 					Tuple.Create("T7Pst{0}", QuantityType.FlickerPST),
-					Tuple.Create("T8Plt{0}", QuantityType.Plt),
+					Tuple.Create("T8Plt{0}", QuantityType.FlickerPLT),
 				};
 
 				foreach (var p in pairs) {
@@ -339,7 +345,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 			var limits = new Tuple<string, QuantityType>[] {
 				Tuple.Create("T7PstLimit", QuantityType.FlickerPST),
-				Tuple.Create("T8PltLimit", QuantityType.Plt),
+				Tuple.Create("T8PltLimit", QuantityType.FlickerPLT),
 			};
 
 			foreach (var p in limits) {
@@ -357,7 +363,8 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			for (int pctIndex = 1; pctIndex <= 2; pctIndex++) {
 				var pct = percentsToConsider[pctIndex - 1];
 
-				var freqCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.BasicFrequency, PercentIntervals = pct });
+				// The frequency criteria are held as the frequency quantity (012's GOST criteria).
+				var freqCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.Frequency, PercentIntervals = pct });
 				PQCriteriaResult freqResult = null;
 				// Takes the first frequency result found, trying 10-second frequency first, then
 				// the other two kinds.
@@ -377,12 +384,13 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 				UpdateConclusion(QuantityType.BasicFrequency, freqResult);
 
-				var kuCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.LineVoltageDistortion, PercentIntervals = pct });
+				// Ku, the voltage THD, is held as the voltage THD quantity in criteria and results.
+				var kuCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageTHD, PercentIntervals = pct });
 				yield return new StiVariable("", string.Format("T4K{0}Limit", pct), CoalesceValue(kuCriteria, r => r.MaxThreshold));
 
 				for (int i = 1; i <= 3; i++) {
 					var phaseChar = sub[i];
-					var udinResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.LineVoltageDistortion, PhaseNo = i, PhaseType = phase, PercentIntervals = pct });
+					var udinResult = results.GetOrDefault(new QuantityDef { QuantityType = QuantityType.VoltageTHD, PhaseNo = i, PhaseType = phase, PercentIntervals = pct });
 					var udinT = CalculateT(udinResult);
 
 					yield return new StiVariable("", string.Format("T4KU{0}{1}T{2}", pct, phaseChar, pctIndex), CoalesceValue(udinT, v => v.Value));
@@ -399,19 +407,19 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 		List<VoltageRow> GetVoltages(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> results) {
 			var dates = rec.PQTimeAxis.ActualDateTime;
-			var phaseCount = PQRecord.GetPhaseCount(rec.GetPhaseWiring());
+			var phaseCount = rec.GetPhaseCount();
 			double percentage;
 			var allRows = new List<VoltageRow>();
 			for (int i = 1; i <= phaseCount; i++) {
 				// Only the first PositiveU entry for phase i is taken, whatever its interval
 				// percentage, and First throws when the phase has no PositiveU result, so a record
 				// missing one fails the whole report.
-				var orderedDeltas = results.First(x => x.Key.QuantityType == QuantityType.PositiveU && x.Key.PhaseNo == i).Value.AllDeltas.OrderBy(x => x.OriginalIndex);
+				var orderedDeltas = results.First(x => x.Key.QuantityType == QuantityType.VoltagePositiveDeviationPerc && x.Key.PhaseNo == i).Value.AllDeltas.OrderBy(x => x.OriginalIndex);
 				// Positive and negative out-of-limit deltas are both filtered by Value >
 				// MaxThreshold, so a negative deviation counts only if its stored Value is the
 				// magnitude above the threshold.
-				var filteredOrderedPositiveDeltas = results.First(x => x.Key.QuantityType == QuantityType.PositiveU && x.Key.PhaseNo == i).Value.AllOutOfLimitDeltas.Where(x => x.Value > x.MaxThreshold).OrderBy(x => x.OriginalIndex);
-				var filteredOrderedNegativeDeltas = results.First(x => x.Key.QuantityType == QuantityType.NegativeU && x.Key.PhaseNo == i).Value.AllOutOfLimitDeltas.Where(x => x.Value > x.MaxThreshold).OrderBy(x => x.OriginalIndex);
+				var filteredOrderedPositiveDeltas = results.First(x => x.Key.QuantityType == QuantityType.VoltagePositiveDeviationPerc && x.Key.PhaseNo == i).Value.AllOutOfLimitDeltas.Where(x => x.Value > x.MaxThreshold).OrderBy(x => x.OriginalIndex);
+				var filteredOrderedNegativeDeltas = results.First(x => x.Key.QuantityType == QuantityType.VoltageNegativeDeviationPerc && x.Key.PhaseNo == i).Value.AllOutOfLimitDeltas.Where(x => x.Value > x.MaxThreshold).OrderBy(x => x.OriginalIndex);
 				// Zip pairs timestamps and deltas by position, so AllDeltas ordered by
 				// OriginalIndex must line up one-to-one with the time axis; the shorter sequence
 				// cuts the other off.
@@ -479,7 +487,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 		IEnumerable<UnbalanceRow> GetUnbalance(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> results, IDictionary<QuantityDef, PQCriteria> criteria) {
 			int[] percentsToConsider = new int[] { 95, 100 };
-			var phase = PhaseTypeProvider.Get(rec);
+			var phase = rec.GetPhaseType();
 			if (phase != PhaseType.Line) {
 				phase = PhaseType.Phase; // only phase or line is expected, so make sure it's not Both as that could result in a weird report with dual labels.
 			}
@@ -494,9 +502,9 @@ namespace Elsalix.PowerView.Reporting.GOST {
 
 			// The negative-sequence factor (index 2) is always listed; the zero-sequence one
 			// (index 0) only for phase wiring, not for line.
-			IEnumerable<Tuple<int, QuantityType>> seq = EnumerableHelper.Yield(Tuple.Create(2, umType));
+			IEnumerable<Tuple<int, QuantityType>> seq = EnumerableHelper.FromSingleItem(Tuple.Create(2, umType));
 			if (phase != PhaseType.Line) {
-				seq = seq.Concat(EnumerableHelper.Yield(Tuple.Create(0, udinType)));
+				seq = seq.Concat(EnumerableHelper.FromSingleItem(Tuple.Create(0, udinType)));
 			}
 
 			foreach (Tuple<int, QuantityType> p in seq) {
@@ -558,15 +566,15 @@ namespace Elsalix.PowerView.Reporting.GOST {
 		}
 
 		IEnumerable<HarmonicRow> GetHarmonics(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> resultsDict, IDictionary<QuantityDef, PQCriteria> criteriaDict) {
-			return GetHarmonicsOrInterharmonics(rec, resultsDict, criteriaDict, QuantityType.HarmonicU, new int[] { 95, 100 });
+			return GetHarmonicsOrInterharmonics(rec, resultsDict, criteriaDict, QuantityType.VoltageHarmonic, new int[] { 95, 100 });
 		}
 
 		IEnumerable<HarmonicRow> GetInterharmonics(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> resultsDict, IDictionary<QuantityDef, PQCriteria> criteriaDict) {
-			return GetHarmonicsOrInterharmonics(rec, resultsDict, criteriaDict, QuantityType.InterharmonicU, new int[] { 100 });
+			return GetHarmonicsOrInterharmonics(rec, resultsDict, criteriaDict, QuantityType.VoltageInterHarmonic, new int[] { 100 });
 		}
 
 		IEnumerable<HarmonicRow> GetHarmonicsOrInterharmonics(PQDataSingleRecord rec, IDictionary<QuantityDef, PQCriteriaResult> resultsDict, IDictionary<QuantityDef, PQCriteria> criteriaDict, QuantityType harmType, int[] percentsToConsider) {
-			var phase = PhaseTypeProvider.Get(rec);
+			var phase = rec.GetPhaseType();
 			
 			// Collects the harmonic orders that have a per-phase result; phase 0 results are
 			// skipped so totals don't add rows.
@@ -618,26 +626,15 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			return totalT2;
 		}
 
-		/// <summary>
-		/// A null item prints the localized not-available text instead of a number.
-		/// </summary>
-		internal static string CoalesceValue<T>(T item, Func<T, double> projection) {
-			if (item == null) {
-				return Localization.GetString("ReportValueNotAvailable");
-			}
-
-			return DoubleToString(projection(item));
-		}
-
 		private IPQAnalysisResults GetAnalysisResults(IIntervalsProvider gostIntervalsProvider, IPQCriteriaProvider criteriaProvider) {
-			// Flagged intervals are kept in the calculation when the settings do not ask to ignore
-			// them.
-			return new VoltageQualityCalculator(gostIntervalsProvider, gostIntervalsProvider.CriteriaProvider).CalculateResults(!criteriaProvider.Settings.ShouldIgnoreFlaggedIntervals, true);
+			// Flagged intervals are kept by the intervals provider when the settings do not ask to
+			// ignore them.
+			return new VoltageQualityCalculator(gostIntervalsProvider, gostIntervalsProvider.CriteriaProvider, _ignorableCriteriaProvider.GetCriteria()).CalculateResults();
 		}
 
 		private static IPQCriteriaProvider GetCriteriaProvider(PQDataSingleRecord rec, ReportCriteria reportSettings) {
 			var analysisSettings = CriteriaProviderFactory.GetAnalysisSettingsForRecord(rec);
-			analysisSettings.ShouldIgnoreFlaggedIntervals = !reportSettings.IncludeFlagData;
+			analysisSettings.ShouldIgnoreFlaggedIntervals = reportSettings.ReportSettingsIgnoreFlaggedEvents;
 
             var qualityData = rec.PQRecord.PQVoltageQualityData;
             var customCriteria = qualityData.CriteriaList;
@@ -645,7 +642,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			var settings = new AnalysisSettings {
 				NominalVoltage = rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
 				NominalFrequency = rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency,
-				ShouldIgnoreFlaggedIntervals = !reportSettings.IncludeFlagData,
+				ShouldIgnoreFlaggedIntervals = reportSettings.ReportSettingsIgnoreFlaggedEvents,
                 IsFrequencyIsolated = false
 			};
 

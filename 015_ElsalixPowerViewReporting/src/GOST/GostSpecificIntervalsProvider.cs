@@ -49,8 +49,8 @@ namespace Elsalix.PowerView.Reporting.GOST
 
             // If the parent already supplies deviation data, nothing is calculated, so the series
             // are not duplicated.
-            bool flag = measurements.Any(p => p.QuantityInfo.QuantityType == QuantityType.GOST_NegativeVoltageDeviationExceedances ||
-                                              p.QuantityInfo.QuantityType == QuantityType.GOST_PositiveVoltageDeviationExceedances);
+            bool flag = measurements.Any(p => p.QuantityInfo.QuantityType == QuantityType.VoltageNegativeDeviationPerc ||
+                                              p.QuantityInfo.QuantityType == QuantityType.VoltagePositiveDeviationPerc);
             if (!flag)
             {
                 foreach (var measurement in _intervalsCalculator.GetResults(measurements))

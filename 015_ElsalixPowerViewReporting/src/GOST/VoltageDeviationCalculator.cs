@@ -19,8 +19,9 @@ namespace Elsalix.PowerView.Reporting.GOST
 
         public IEnumerable<IMeasurementInfo> GetResults(IEnumerable<IMeasurementInfo> measurements)
         {
-            // Only 10-minute phase voltages count; entries with phase number 0 are skipped.
-            IEnumerable<IMeasurementInfo> measurements1 = measurements.Where(p => p.QuantityInfo.QuantityType == QuantityType.Voltage && p.IntervalType == IntervalType._10min && p.QuantityInfo.PhaseNumber > 0);
+            // Only the interval averages of phase voltages count (the kind the deviation criteria judge);
+            // entries with phase number 0 are skipped.
+            IEnumerable<IMeasurementInfo> measurements1 = measurements.Where(p => p.QuantityInfo.QuantityType == QuantityType.Voltage && p.IntervalType == IntervalType.RmsAvg && p.QuantityInfo.PhaseNumber > 0);
 
             foreach (IMeasurementInfo msm in measurements1)
             {
@@ -59,13 +60,13 @@ namespace Elsalix.PowerView.Reporting.GOST
 
                 // Both outputs keep the source phase, times and interval type, with only the
                 // quantity type and unit changed.
-                QuantityInfo qInfo = msm.QuantityInfo.SetQuantityType(QuantityType.GOST_PositiveVoltageDeviationExceedances);
+                QuantityInfo qInfo = msm.QuantityInfo.SetQuantityType(QuantityType.VoltagePositiveDeviationPerc);
                 yield return new MeasurementInfo(pos_list, msm.Times,
                             qInfo,
                             msm.IntervalType,
                             new UnitInfo(Unit.Percent));
 
-                qInfo = msm.QuantityInfo.SetQuantityType(QuantityType.GOST_NegativeVoltageDeviationExceedances);
+                qInfo = msm.QuantityInfo.SetQuantityType(QuantityType.VoltageNegativeDeviationPerc);
                 yield return new MeasurementInfo(negDev, msm.Times,
                             qInfo,
                             msm.IntervalType,

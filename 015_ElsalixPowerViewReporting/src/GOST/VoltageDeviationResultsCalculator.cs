@@ -28,14 +28,14 @@ namespace Elsalix.PowerView.Reporting.GOST
 
                 var voltageT2 = GetVoltageTotalT2(voltagePosResult, voltageNegResult);
 
-                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaPosPerc", voltagePosResult.CoalesceValue(r => r.MaxPositiveError));
+                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaPosPerc", GostReportGenerator.CoalesceValue(voltagePosResult, r => r.MaxPositiveError));
                 // The negative result's maximum is negated so the downward deviation and its limit
                 // show with a minus sign.
-                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaNegPerc", voltageNegResult.CoalesceValue(r => -r.MaxPositiveError));
-                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaPosLimit", voltagePosLimit.CoalesceValue(r => r.MaxThreshold));
-                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaNegLimit", voltageNegLimit.CoalesceValue(r => -r.MaxThreshold));
+                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaNegPerc", GostReportGenerator.CoalesceValue(voltageNegResult, r => -r.MaxPositiveError));
+                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaPosLimit", GostReportGenerator.CoalesceValue(voltagePosLimit, r => r.MaxThreshold));
+                yield return new StiVariable(string.Empty, $"T1U{ph}DeltaNegLimit", GostReportGenerator.CoalesceValue(voltageNegLimit, r => -r.MaxThreshold));
                 // Null when either direction is missing for this phase.
-                yield return new StiVariable(string.Empty, $"T1U{ph}T2Perc", voltageT2.CoalesceValue(v => v.Value));
+                yield return new StiVariable(string.Empty, $"T1U{ph}T2Perc", GostReportGenerator.CoalesceValue(voltageT2, v => v.Value));
 
                 reportConclusion.UpdateConclusion(QuantityType.Voltage, voltagePosResult);
                 reportConclusion.UpdateConclusion(QuantityType.Voltage, voltageNegResult);

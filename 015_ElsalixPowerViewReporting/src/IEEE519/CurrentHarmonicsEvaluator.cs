@@ -88,8 +88,8 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                 // The fundamental and DC are skipped; only harmonics 2 and above are evaluated.
                 if (harmonic.QuantityInfo.HarmonicNumber >= 2) 
                 {
-                    // Each channel must have an instantaneous measurement, otherwise First throws.
-                    measurement = harmonic.PQMeasurements.First(x => x.IntervalType == IntervalType.Instantaneous);
+                    // Each channel must have a harmonic average measurement, otherwise First throws.
+                    measurement = harmonic.PQMeasurements.First(x => x.IntervalType == IntervalType.HarmAvg);
                 }
                 else
                 {
@@ -172,7 +172,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                         harmonic.QuantityInfo.PhaseNumber, 
                         harmonic.QuantityInfo.IntervalType, 
                         harmonic.QuantityInfo.HarmonicNumber),
-                    new PQMeasurement(IntervalType.PowerROS, Unit.Amps, newfloatArray)); 
+                    new PQMeasurement(IntervalType.HarmAvgPerc, Unit.Amps, newfloatArray)); 
 
                 // Channels run in parallel, so EffectivePerc ends up holding the value from
                 // whichever channel finished last.

@@ -19,8 +19,10 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 			// A start day of zero turns week splitting off.
 			bool useWeekSplit = weekSettings.GetStartDay() != 0;
 			var providerFactory = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider());
+			// The splitter takes the two flags as trimStart and trimEnd: with week splitting the
+			// incomplete first batch is dropped, the last batch is always kept.
 			return new GeneralRecordSplitter(new Ieee519ApplicableChannels(), providerFactory, weekSettings.GetStartDay(),
-	   useWeekSplit: useWeekSplit, useBatch: false);
+	   useWeekSplit, false);
 		}
 	}
 }

@@ -74,12 +74,12 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public PQChannel GetTdd(int phaseNo)
         {
-            var tddChannel = new PQChannel(new QuantityInfo(QuantityType.CurrentTDD, PhaseType.SingleOrSplit, phaseNo,
-                IntervalType.Maximal10m));
+            var tddChannel = new PQChannel(new QuantityInfo(QuantityType.CurrentTDD, PhaseType.SingleSplit, phaseNo,
+                IntervalType.RmsMax));
 
-            // Only the first THD channel supplies the interval count. All THD channels with
+            // Only the first current harmonic channel supplies the interval count. All of them with
             // harmonic 2 or above for this phase feed the root-sum-square.
-            var givenPhases = _rec.PQRecord.PQChannels.Where(y => y.QuantityInfo.QuantityType == QuantityType.Thd);
+            var givenPhases = _rec.PQRecord.PQChannels.Where(y => y.QuantityInfo.QuantityType == QuantityType.CurrentHarmonic);
 
             var thd = givenPhases.FirstOrDefault();
             if (thd == null)
@@ -99,7 +99,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                 new RecordMultiphaseEventsProvider.RecordInterruptsProvider(_rec).GetMultiphase();
 
             var applicableMeas = givenPhases.Select(meas => meas.PQMeasurements.FirstOrDefault(y =>
-                    y.IntervalType == IntervalType.Maximal10m && y.QuantityInfo.PhaseNumber == phaseNo &&
+                    y.IntervalType == IntervalType.RmsMax && y.QuantityInfo.PhaseNumber == phaseNo &&
                     y.QuantityInfo.HarmonicNumber >= 2))
                 .Where(element => element != null).ToList();
 
@@ -185,7 +185,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                 }
             }
 
-            tddChannel.AddMeasurement(new PQMeasurement(IntervalType.Maximal10m, Unit.Percent,
+            tddChannel.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Percent,
                 tddvalues));
 
             return tddChannel;

@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public double CalculateShortCircuitCurrent()
         {
-            if (_phaseType == PhaseType.SingleOrSplit)
+            if (_phaseType == PhaseType.SingleSplit)
             {
                 // The single or split phase path uses 3 instead of sqrt(3). Example: capacity
                 // 1000, voltage 480, impedance 5 gives 1,000,000 / 72 ≈ 13,889.

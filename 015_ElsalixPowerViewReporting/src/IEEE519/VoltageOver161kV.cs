@@ -79,8 +79,8 @@ namespace Elsalix.PowerView.Reporting.IEEE519
             yield return new TddLimit(50, double.MaxValue, limits, 3.75 * multiplier, _criteriaModifier);
         }
 
-        public string Section => IEEE519CurrentResources.Sect54;
+        public virtual string Section => IEEE519CurrentResources.Sect54;
 
-        public string Standard => IEEE519CurrentResources.IEEE519Stan;
+        public virtual string Standard => IEEE519CurrentResources.IEEE519Stan;
     }
 }

@@ -57,8 +57,8 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 		private HarmonicMeasurementResult GetResultsCurrent(IEnumerable<IMeasurementInfo> phase)
 		{
 			HarmonicMeasurementResult result = new HarmonicMeasurementResult();
-			result.SetString("Measurement", Localization.GetQuantityType(QuantityType.HarmCurr) + " ");
-			var max = GetMaxMeasurementValue(phase, QuantityType.HarmCurr, PhaseType.Totals);
+			result.SetString("Measurement", Localization.GetQuantityType(QuantityType.CurrentHarmonic) + " ");
+			var max = GetMaxMeasurementValue(phase, QuantityType.CurrentHarmonic, PhaseType.Totals);
 			int index = max.Item1;
 			float current = max.Item2;
 			result.SetString("Max", current.ToString("0.00 [" + Localization.GetUnit(Unit.Amps) + "]"));
@@ -81,13 +81,13 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
         private HarmonicMeasurementResult GetResultsVoltage(IEnumerable<IMeasurementInfo> phase, double nominalVoltage)
 		{
 			HarmonicMeasurementResult result = new HarmonicMeasurementResult();
-			result.SetString("Measurement", Localization.GetQuantityType(QuantityType.HarmVolt) + " (" + Localization.GetString("VoltagePhaseLL") + ")");
+			result.SetString("Measurement", Localization.GetQuantityType(QuantityType.VoltageHarmonic) + " (" + Localization.GetString("VoltagePhaseLL") + ")");
 			// Voltage peak is searched only among phase-to-phase series, which matches the
 			// line-to-line label above.
-			var max = GetMaxMeasurementValue(phase, QuantityType.HarmVolt, PhaseType.PhaseToPhase);
+			var max = GetMaxMeasurementValue(phase, QuantityType.VoltageHarmonic, PhaseType.Line);
 			int index = max.Item1;
 			float current = max.Item2;
-			result.SetString("Max", current.ToString("0.00 [" + Localization.GetUnit(Unit.RmsVolt) + "]"));
+			result.SetString("Max", current.ToString("0.00 [" + Localization.GetUnit(Unit.Volts) + "]"));
 			current = GetThd(phase, QuantityType.ThdfThdR, _phaseLogic.GetPhase(QuantityType.ThdfThdR), index);
 			result.Set("Thd", current);
 			// The limit depends on the nominal voltage band chosen by the distortion criteria.

@@ -122,7 +122,13 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             foreach (var plot in TimePlots)
             {
                 var plotted = measurements.Where(m => plot.Value.Contains(m.QuantityInfo.QuantityType))
-                                          .Select(m => new PQMeasurement(m.IntervalType, m.UnitInfo, m.Data) { QuantityInfo = m.QuantityInfo })
+                                          .Select(m =>
+                                          {
+                                              // A measurement takes its quantity from the channel it is added to.
+                                              var channel = new PQChannel(m.QuantityInfo);
+                                              channel.AddMeasurement(new PQMeasurement(m.IntervalType, m.UnitInfo, m.Data));
+                                              return channel.PQMeasurements.First();
+                                          })
                                           .ToList();
                 if (plotted.Count > 0)
                 {

@@ -176,7 +176,7 @@ public class MinMaxResultsTable
         // falls back to the not-available text.
         row.Set("ValueMax", max);
         row.Set("ValueMin", min);
-        var avgCalc = _calculator.GetCalculator(QuantityType.ApparentPowerFundamental);
+        var avgCalc = _calculator.GetCalculator(QuantityType.FundamentalApparentPower);
         row.Set("ValueAvg", avgCalc.Calculate(intervals));
         row.SetString("TimeMin", minIndex < 0 ? Localization.NotAvailable : Localization.GetLongDateTimeWithoutMs(timeline[minIndex]));
         row.SetString("TimeMax", maxIndex < 0 ? Localization.NotAvailable : Localization.GetLongDateTimeWithoutMs(timeline[maxIndex]));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PQ.Calculator;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 
 namespace Elsalix.PowerView.V3.Common.Base

@@ -6,6 +6,7 @@ using Elsalix.PowerView.V3.Common.Binary2Xml;
 using Elsalix.PowerView.V3.Common.Commands.Base;
 using Elsalix.PowerView.V3.Common.Commands.Batch;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
+using Elsalix.PowerView.V3.Common.Xml.Header;
 
 namespace Elsalix.PowerView.V3.Common.Commands
 {

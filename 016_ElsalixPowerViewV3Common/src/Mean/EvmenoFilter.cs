@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
         /// </summary>
         public bool ShouldBeExcluded(DataNode type)
         {
-            if (type.DataNodeType != DataNodeType.Channel ||
+            if (type.DataNodeType != DataNodeType.LoggingData ||
                 !(type.ActualData is PQChannel pqChannel))
             {
                 return false;

@@ -26,27 +26,21 @@ namespace Elsalix.PowerView.V3.Common.Mean
 		}
 
 		/// <summary>
-		/// Max-like and indexed types ignore the quantity type; only average types use it to choose
+		/// Minimum and maximum types ignore the quantity type; only average types use it to choose
 		/// a calculator.
 		/// </summary>
 		private ICalculator GetBy(IntervalType intervalType, QuantityType qType)
 		{
 			switch (intervalType)
 			{
-				case IntervalType.Min:
+				case IntervalType.RmsMin:
 					return new MinCalc();
 				
-				case IntervalType.Max:
-				case IntervalType.Pst:
-				case IntervalType.Plt:
-				case IntervalType.Phasor:
-				case IntervalType.PqMax:
-				case IntervalType.PowerMax:
-				case IntervalType.Stamps:
+				case IntervalType.RmsMax:
+				case IntervalType.Interval10Min:
+				case IntervalType.Interval2Hours:
 					return new MaxCalc();
 				
-				case IntervalType.Spectrum:
-				case IntervalType.InrushCurrent:
 					return new IndexedItemCalc();
 				
 				default:

@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
 		/// </summary>
 		private void LoadRecursively(DataNode traversedNode)
 		{
-			if (traversedNode.DataNodeType == NodeType.PqChannel && 
+			if (traversedNode.DataNodeType == DataNodeType.LoggingData && 
 				traversedNode.ActualData is PQChannel &&
 				!_filter.ShouldBeExcluded(traversedNode))
 			{

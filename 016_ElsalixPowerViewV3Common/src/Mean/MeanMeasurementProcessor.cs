@@ -76,11 +76,11 @@ namespace Elsalix.PowerView.V3.Common.Mean
             var newTimeAxis = new PQTimeAxis()
             {
                 ActualDateTime = newTimeline,
-                NumberOfSamples = (ulong) newTimeline.Length,
+                NumberOfSamples = newTimeline.Length,
 
                 QuantityType = QuantityType.Time,
-                Unit = Unit.s,
-                Representation = Representation.Real64,
+                Unit = Unit.Seconds,
+                Representation = Representation.ActualValues,
             };
 
             // Each averaged interval carries the bitwise OR of the flags of its source records.
@@ -140,7 +140,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
             stub.PQRecordProperties.ActualSettingsUsed.IntervalDuration = timeSpan.TotalSeconds;
             stub.PQRecordProperties.RepairActualStartTime(stub.PQTimeAxis.ActualDateTime.First().AddSeconds(-stub.PQRecordProperties.ActualSettingsUsed.IntervalDuration));
             stub.PQRecordProperties.RepairActualStopTime(stub.PQTimeAxis.ActualDateTime.Last());
-            stub.PQRecordProperties.RepairNumberOfIntervals();
+            stub.PQRecordProperties.RepairNumberOfIntervals(newTimeline.Length);
 
             stub.Name = Localization.AveragedRecordName(stub.Name, timeSpan);
 

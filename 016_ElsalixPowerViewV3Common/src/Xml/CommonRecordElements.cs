@@ -87,8 +87,6 @@ namespace Elsalix.PowerView.V3.Common.Xml
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public string sec { get; set; }
     }
 
-    [XmlType(AnonymousType = true)] public class START_TIME : TimeStructure { }
-
     [XmlType(AnonymousType = true)] public class END_TIME : TimeStructure { }
 
     [XmlType(AnonymousType = true)] public class TRIG_TIME : TimeStructure { }

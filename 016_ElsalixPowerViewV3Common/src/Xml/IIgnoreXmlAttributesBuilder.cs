@@ -14,6 +14,6 @@ namespace Elsalix.PowerView.V3.Common.Xml
         /// Makes the XmlSerializer ignore the named members of the given type. Those members are
         /// then neither read nor written.
         /// </summary>
-        XmlAttributeOverrides Build(Type type, IEnumerable<string> membersToIgnore);
+        XmlAttributeOverrides Build(Type type, params string[] membersToIgnore);
     }
 }

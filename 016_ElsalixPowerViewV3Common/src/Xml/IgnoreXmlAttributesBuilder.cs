@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.V3.Common.Xml
     /// </summary>
     public class IgnoreXmlAttributesBuilder : IIgnoreXmlAttributesBuilder
     {
-        public XmlAttributeOverrides Build(Type type, IEnumerable<string> membersToIgnore)
+        public XmlAttributeOverrides Build(Type type, params string[] membersToIgnore)
         {
             var overrides = new XmlAttributeOverrides();
             var ignore = new XmlAttributes { XmlIgnore = true };

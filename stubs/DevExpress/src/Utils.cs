@@ -130,3 +130,15 @@ namespace DevExpress.Utils
         public override string ToString() { return string.Join(Environment.NewLine, Items); }
     }
 }
+
+namespace DevExpress.Utils.Extensions
+{
+    /// <summary>Control helpers the project calls: AddControl puts a child control into a container.</summary>
+    public static class ControlExtensions
+    {
+        public static void AddControl(this System.Windows.Forms.Control container, System.Windows.Forms.Control control)
+        {
+            container.Controls.Add(control);
+        }
+    }
+}

@@ -76,6 +76,9 @@ namespace InstrumentSimulator
                         Junk(_link.Take(1));
                         continue;
                     }
+                    // A device answers after its turnaround time: 011's parser clears its input once the command
+                    // has gone out (Parser.TryRecordDownload), so an answer within those milliseconds would be lost.
+                    System.Threading.Thread.Sleep(50);
                     // The host sends each word high byte first (CommandByteOrder.Swapped) or low byte first.
                     HandleCommand(_link.Take(6), !UsedCodes.Contains(swappedWord) || UsedCodes.Contains(word));
                 }
@@ -356,16 +359,23 @@ namespace InstrumentSimulator
                     return false;
                 if (variable ? text.EndsWith("!") : length == template.Length)
                     break;
-                if (!_link.WaitFor(++length, 2000))
-                    return false;
+                if (!_link.WaitFor(++length, 1000))
+                {
+                    // An update leaves out the read-only fields that end some lines (014's IN, TR and WF
+                    // updates): it ends at a field boundary, and the stored line keeps those fields.
+                    if (variable || template[length - 1] != ',')
+                        return false;
+                    length--;
+                    break;
+                }
             }
             var update = Encoding.ASCII.GetString(_link.Take(length));
             Console.WriteLine("remote {0}", update);
-            stored[code] = update;
+            stored[code] = update + template.Substring(update.Length);
             File.WriteAllLines(_memory.PathOf("REMOTE.TXT"), stored.Values);
             if (code == "CL" && update.Length >= 6 && update[5] == '1')
                 ClearRecordList();
-            _link.Send(update);
+            _link.Send(stored[code]);
             return true;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DravoTec.WinForms;
@@ -151,10 +152,17 @@ namespace PowerView.Tests.ChartLibrary
             var chart = NewChart(gallery);
             chart.Data[1, 3] = -2.25;
             chart.Panes.Add(new Pane());
+            // The value axis (in its pane), a custom grid line on it and a title go with the chart.
+            chart.AxisY.Max = 20;
+            chart.AxisY.CustomGridLines.Add(new CustomGridLine { Value = 7.5, Text = "Limit" });
+            chart.Titles.Add(new TitleDockable("Sales"));
             var stream = new MemoryStream();
             chart.Export(format, stream);
 
             var copy = new DravoTec.WinForms.Chart();
+            // Its command set exists (as a shown tool bar's does), so the axis commands are
+            // updated while the panes are read back.
+            Assert.NotNull(copy.Commands);
             stream.Position = 0;
             copy.Import(format, stream);
             Assert.Equal(gallery, copy.Gallery);
@@ -165,6 +173,11 @@ namespace PowerView.Tests.ChartLibrary
             for (int s = 0; s < 2; s++)
                 for (int p = 0; p < 5; p++)
                     Assert.Equal(chart.Data[s, p], copy.Data[s, p]);
+            Assert.Equal(20, copy.AxisY.Max);
+            CustomGridLine line = Assert.Single(copy.AxisY.CustomGridLines.Cast<CustomGridLine>());
+            Assert.Equal(7.5, line.Value);
+            Assert.Equal("Limit", line.Text);
+            Assert.Equal("Sales", Assert.IsType<TitleDockable>(Assert.Single(copy.Titles.Cast<Title>())).Text);
         }
 
         [Fact]
@@ -219,8 +232,14 @@ namespace PowerView.Tests.ChartLibrary
                 TabControl tabs = (TabControl)dialog.Controls["tabPages"];
                 Assert.Equal(3, tabs.TabPages.Count);
                 Assert.Equal("OK", dialog.Controls["btnOk"].Text);
-                foreach (TabPage page in tabs.TabPages)
+                // The series page, then the axis page: each builds its controls when shown, and
+                // the axis page's owner-drawn lists draw their empty edit part too.
+                foreach (TabPage page in new[] { tabs.TabPages[1], tabs.TabPages[0], tabs.TabPages[2] })
                 {
+                    tabs.SelectedTab = page;
+                    Application.DoEvents();
+                    Assert.Equal(1, chart.Panes.Count);
+                    Assert.NotEmpty(page.Controls);
                     foreach (Control group in page.Controls)
                     {
                         if (!(group is GroupBox))
@@ -231,6 +250,27 @@ namespace PowerView.Tests.ChartLibrary
                 }
                 dialog.Close();
             }
+        }
+
+        [Fact]
+        public void A3DBarChartGetsDepthAndItsFrontGivesRoomToTheShift()
+        {
+            var chart = NewChart(Gallery.Bar);
+            chart.Size = new Size(400, 300);
+            chart.CreateBitmap(null).Dispose();
+            Rectangle flat = PlotArea(chart);
+            Assert.Equal(0, chart.renderContext.m_zMax);
+
+            // The toolbar's 3D command turns the view on.
+            ((ICommandCollection)chart.Commands).OnCommandEvent(new CommandsEventArgs((int)CommandId.Show3D, 0));
+            Assert.True(chart.View3D.Enabled);
+            chart.CreateBitmap(null).Dispose();
+            ChartRenderContext context = chart.renderContext;
+            Assert.True(context.IsFlag(AttributesFlags.Show3D));
+            Assert.True(context.m_zMax > 0 && context.m_zDesp > 0);
+            Rectangle front = PlotArea(chart);
+            Assert.Equal(flat.Top + context.m_zDesp, front.Top);
+            Assert.Equal(flat.Right - context.m_zDesp, front.Right);
         }
 
         [Fact]

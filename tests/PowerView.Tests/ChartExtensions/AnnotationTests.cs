@@ -59,6 +59,17 @@ namespace PowerView.Tests.ChartExtensions
             Assert.Equal("Dip", item["TEXT"].InnerText);
             Assert.Equal("65", item["X"].InnerText);
             Assert.Equal("40", item["Y"].InnerText);
+
+            // Read back, into a chart that holds its own (empty) annotations: the saved one
+            // takes their place, attached to the chart, at its place.
+            var copy = new Chart();
+            copy.Extensions.Add(new Annotations());
+            copy.Import(FileFormat.Xml, new MemoryStream(saved.ToArray()));
+            var back = Assert.IsType<Annotations>(copy.Extensions[0]);
+            Assert.Same(copy, back.Chart);
+            var textBack = Assert.IsType<AnnotationText>(Assert.Single(back.List));
+            Assert.Equal("Dip", textBack.Text);
+            Assert.Equal(new Rectangle(65, 40, 80, 20), new Rectangle(textBack.Left, textBack.Top, textBack.Width, textBack.Height));
         }
     }
 }

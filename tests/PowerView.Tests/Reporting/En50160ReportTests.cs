@@ -24,6 +24,18 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void RecordWithoutPowerChannelsIsReportedWithoutTanPhi()
+        {
+            var rec = PQTestRecords.Create(144, i => 230f, i => 50f);
+
+            StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
+
+            Assert.Contains("Passed", report.Dictionary.Variables["EN50160Compliance_Voltage"].ValueObject.ToString());
+            Assert.DoesNotContain(rec.PQRecord.PQChannels, c => c.QuantityInfo.QuantityType == QuantityType.Tangens);
+        }
+
+        [Fact]
         public void ReportShowsVoltagePassedAndFrequencyFailedAndExportsThem()
         {
             var rec = PQTestRecords.Create(144, i => 228f + (i % 5), i => 52.5f);

@@ -470,6 +470,8 @@ namespace DravoTec.WinForms.Internal.UI
         private void DrawFormatItem(object sender, DrawItemEventArgs e)
         {
             this.DrawItemBackground(sender, e);
+            if (e.Index < 0)
+                return;
             StringFormat stringFormat = new StringFormat();
             stringFormat.LineAlignment = StringAlignment.Center;
             AxisFormat axisFormat = (AxisFormat)this.formatCombo.Items[e.Index];
@@ -479,6 +481,8 @@ namespace DravoTec.WinForms.Internal.UI
         private void DrawLabelAngleItem(object sender, DrawItemEventArgs e)
         {
             this.DrawItemBackground(sender, e);
+            if (e.Index < 0)
+                return;
             StringFormat stringFormat = new StringFormat();
             stringFormat.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(this.labelAngleCombo.Items[e.Index].ToString(), e.Font, SystemBrushes.WindowText, e.Bounds, stringFormat);
@@ -487,6 +491,8 @@ namespace DravoTec.WinForms.Internal.UI
         private void DrawTickmarkItem(object sender, DrawItemEventArgs e)
         {
             this.DrawItemBackground(sender, e);
+            if (e.Index < 0)
+                return;
             StringFormat stringFormat = new StringFormat();
             stringFormat.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(this.ambient.GetStringFromTable(this.tickmarkCombo.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, stringFormat);

@@ -45,11 +45,11 @@ namespace Elsalix.PowerView.Controls
                 var options = dataColumnInfo.Options;
                 // Filtering takes precedence. A filterable column always gets an auto-filter text
                 // box, even if DropDownList is set, and AllowSorting does not apply to it.
-                if (AllowFiltering && (options & ColumnInfoOptions.ApplyFilter) > 0)
+                if (AllowFiltering && (options & ColumnInfoOptions.Filter) > 0)
                 {
                     // Sorting on a filter column depends only on the Sortable flag.
                     dataGridViewColumn = new DataGridViewAutoFilterTextBoxColumn();
-                    ((DataGridViewAutoFilterTextBoxColumn)dataGridViewColumn).AutomaticSortingEnabled = ((options & ColumnInfoOptions.Sortable) > 0);
+                    ((DataGridViewAutoFilterTextBoxColumn)dataGridViewColumn).AutomaticSortingEnabled = ((options & ColumnInfoOptions.Sort) > 0);
                 }
                 else
                 {
@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Controls
                     }
                     // Sorting needs both the provider's AllowSorting and the column's Sortable
                     // flag; otherwise the column header does not sort.
-                    if (AllowSorting && (options & ColumnInfoOptions.Sortable) > 0)
+                    if (AllowSorting && (options & ColumnInfoOptions.Sort) > 0)
                     {
                         dataGridViewColumn.SortMode = DataGridViewColumnSortMode.Automatic;
                     }
@@ -78,7 +78,7 @@ namespace Elsalix.PowerView.Controls
                         dataGridViewColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
                     }
                 }
-                dataGridViewColumn.ReadOnly = ((options & ColumnInfoOptions.ReadOnly) == ColumnInfoOptions.None);
+                dataGridViewColumn.ReadOnly = ((options & ColumnInfoOptions.Editable) == ColumnInfoOptions.None);
                 dataGridViewColumn.Resizable = DataGridViewTriState.True;
                 // Equal weights make fill-mode columns share the width evenly.
                 dataGridViewColumn.FillWeight = 1f;

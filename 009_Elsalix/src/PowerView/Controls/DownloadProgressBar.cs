@@ -140,11 +140,11 @@ namespace Elsalix.PowerView.Controls
             labelUserData.Text = Localization.GetString("InstrumentUserData") + ": " + (pqInstDef.UserData ?? Localization.NotAvailable);
             // The icon is chosen by family first; the firmware version check applies only to other
             // families.
-            if (pqInstDef.Family == Family.PMxx)
+            if (pqInstDef.Family == Family.PowerPV)
             {
                 pictureBox.BackgroundImage = Resources.PowerMaster48;
             }
-            else if (pqInstDef.Family == Family.VSxx)
+            else if (pqInstDef.Family == Family.VoltageScanner)
             {
                pictureBox.BackgroundImage = Resources.DownloadVoltscanner;
             }

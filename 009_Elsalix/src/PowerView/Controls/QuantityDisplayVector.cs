@@ -20,7 +20,7 @@ public class QuantityDisplayVector : IDisplayVector
         // Qualifier and sign are ignored, so every variant of voltage or RVC is shown in bold.
         QuantityType quantityType = _vectorValue.QuantityInfo.QuantityTypeWithoutQualifierAndSign;
         // Bold vectors get a 4-pixel line and the rest 1, which makes voltage stand out.
-        _displayBold = (quantityType == QuantityType.U) || (quantityType == QuantityType.RVC);
+        _displayBold = (quantityType == QuantityType.Voltage) || (quantityType == QuantityType.RVC);
     }
 
     public Color Color

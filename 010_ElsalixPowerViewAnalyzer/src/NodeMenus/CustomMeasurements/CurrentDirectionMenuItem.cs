@@ -40,8 +40,8 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.CustomMeasurements
             IntervalType type = IntervalType._50sAvgP1_5s;
             // Both queries use the same interval type and exclude the neutral phase so their
             // counts are comparable per phase.
-            var currentMeasurements = record.PQRecord.GetMeasurements(measurement => measurement.QuantityType == QuantityType.Current && measurement.PhaseType != PhaseType.N, x => x == type);
-            var currentRangeMeasurements = record.PQRecord.GetMeasurements(measurement => measurement.QuantityType == QuantityType.CurrentRange && measurement.PhaseType != PhaseType.N, x => x == type);
+            var currentMeasurements = record.PQRecord.GetMeasurements(measurement => measurement.QuantityType == QuantityType.Current && measurement.PhaseType != PhaseType.Neutral, x => x == type);
+            var currentRangeMeasurements = record.PQRecord.GetMeasurements(measurement => measurement.QuantityType == QuantityType.CurrentRange && measurement.PhaseType != PhaseType.Neutral, x => x == type);
 
             // The toggle needs one current-range measurement per current measurement; an empty set
             // or a mismatch means direction cannot be shown.

@@ -69,7 +69,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV
 
             // Criteria loaded for some other known standard trigger a warning, and Cancel is the
             // default button; Unknown passes without asking.
-            if (pqData.PQRecord.PQVoltageQualityData.PQStandard != PQStandard.DIN_40110_3P4W && pqData.PQRecord.PQVoltageQualityData.PQStandard != PQStandard.Unknown)
+            if (pqData.PQRecord.PQVoltageQualityData.PQStandard != PQStandard.DIN_40110_3P4W && pqData.PQRecord.PQVoltageQualityData.PQStandard != PQStandard.None)
             {
                 var standard = Elsalix.PowerView.Presentation.Localization.GetPQStandard(PQStandard.DIN_40110_3P4W);
                 var pqDataStandard = Elsalix.PowerView.Presentation.Localization.GetPQStandard(pqData.PQRecord.PQVoltageQualityData.PQStandard);

@@ -44,14 +44,14 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
         /// click does nothing.
         /// </summary>
         protected override void MenuItemClickedEventHandler(object sender, EventArgs e) {
-            if(this.treeView.SelectedNodes.Count != 1)
+            if(this.TreeView.SelectedNodes.Count != 1)
                 return;
-            var rec = this.treeView.ActiveDataNode.ActualData as PQDataSingleRecord;
+            var rec = this.TreeView.ActiveDataNode.ActualData as PQDataSingleRecord;
             if(rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration != 300)
                 return;
             if(rec.PQRecordProperties.Duration.TotalHours<24)
                 return;
-            var selectedDataNode = this.treeView.SelectedNode.DataNode;
+            var selectedDataNode = this.TreeView.SelectedNode.DataNode;
             var recordCopy = selectedDataNode.ActualData as PQDataSingleRecord;
             var record = selectedDataNode.ActualData as PQDataSingleRecord;
             if(recordCopy == null)
@@ -65,7 +65,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             if(firstValidIndex != 0) {
                 var cmd =
                     new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(selectedDataNode, new Elsalix.PowerView.Common.Range<int>(0, firstValidIndex - 1)));
-                this.treeView.CommandManager.Execute(cmd);
+                this.DataExplorer.CommandManager.Execute(cmd);
             }
 
             // The last valid sample itself is inside the deleted range, so the trim removes it
@@ -75,21 +75,21 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             // -1.
             if(lastValidIndex != rec.PQTimeAxis.ActualDateTime.Length - 1) {
                 var cmd =
-                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.treeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex, rec.PQTimeAxis.ActualDateTime.Length - 1)));
-                this.treeView.CommandManager.Execute(cmd);
+                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.TreeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex, rec.PQTimeAxis.ActualDateTime.Length - 1)));
+                this.DataExplorer.CommandManager.Execute(cmd);
             }
             // The record is read again from the active node because the delete commands above
             // changed it.
-            record = this.treeView.ActiveDataNode.ActualData as PQDataSingleRecord;
+            record = this.TreeView.ActiveDataNode.ActualData as PQDataSingleRecord;
             double length = record.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
             var meanLogic =
-                new MeanMeasProcFactory().Get(new EvmenoFilter(), new EvmenoNumOfRecToAvgProvider((int)length));
+                new V3.Common.Mean.MeanMeasurementProcessorFactory().Get(new EvmenoFilter(), new V3.Common.Mean.EvmenoNumOfRecToAvgProvider((int)length));
             // Shows a loading dialog without a cancel button while the mean values are calculated
             // on a worker thread.
             var f = new AsyncLoadingMessage { button1 = { Visible = false } };
             var task = Task.Factory.StartNew(() => {
                 var interval = TimeSpan.FromMinutes(1);
-                meanLogic.ProccessData(interval, this.treeView.ActiveDataNode);
+                meanLogic.ProcessData(interval, this.TreeView.ActiveDataNode);
                 Thread.Sleep(2000);
 
             });
@@ -98,8 +98,8 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             // through the dialog.
             task.ContinueWith((antecendent) => {
                 f.BeginInvoke((Action)(() => {
-                    this.dataExplorer.RefreshViews(this.treeView.ActiveDataNode);
-                    this.treeView.ActiveDataNode.DataNodeView.ResetMultipleIntervalsCache();
+                    this.dataExplorer.RefreshViews(this.TreeView.ActiveDataNode);
+                    this.TreeView.ActiveDataNode.DataNodeView.ResetMultipleIntervalsCache();
                     f.Close();
                 }));
 
@@ -132,7 +132,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
                 foreach(var c in voltageCriteria) {
                     record.PQRecord.AddChannel(c);
                 }
-                this.dataExplorer.Model.RecreateAllRecordChildNodes(this.treeView.ActiveDataNode);
+                this.dataExplorer.Model.RecreateAllRecordChildNodes(this.TreeView.ActiveDataNode);
             }
             
         }
@@ -165,7 +165,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
         void RepositoryItemButtonEdit1OnButtonClick(object sender, ButtonPressedEventArgs buttonPressedEventArgs) {
             EditAnalysisCriteriaMenuItem EditAnalysisCriteriaMenuItem =
                 new EditAnalysisCriteriaMenuItem(this.dataExplorer);
-            EditAnalysisCriteriaMenuItem.EditAnalysisCriteria(this.treeView.SelectedNode.DataNode, PQStandard.Evmeno); 
+            EditAnalysisCriteriaMenuItem.EditAnalysisCriteria(this.TreeView.SelectedNode.DataNode, PQStandard.EVMENO); 
         }
 
 
@@ -174,12 +174,12 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
         /// be selected.
         /// </summary>
         public override bool SupportsNode(DataNode dataNode) {
-            if(this.treeView.SelectedNode == null)
+            if(this.TreeView.SelectedNode == null)
                 return false;
-            var rec = this.treeView.SelectedNode.DataNode.ActualData as PQDataSingleRecord;
+            var rec = this.TreeView.SelectedNode.DataNode.ActualData as PQDataSingleRecord;
             if(rec == null)
                 return false;
-            var valid = NodeType.IsNodeTypeRecordIp(dataNode.DataNodeType) && this.treeView.SelectedNodes.Count == 1;
+            var valid = NodeTypeExtensions.IsNodeTypeRecordIp(dataNode.DataNodeType) && this.TreeView.SelectedNodes.Count == 1;
             if(valid == false)
                 return false;
             double duration = rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration;

@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// All three phases pass, but only with the Normal phase type; Delta readings are rejected.
         /// </summary>
         private static readonly int[] PhaseNumbers = { 1, 2, 3 };
-        private const PhaseType PType = PhaseType.Normal;
+        private const PhaseType PType = PhaseType.Phase;
 
         /// <summary>
         /// Default constructor.

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                 case QuantityType.ActiveIeee:
                 case QuantityType.RactiveFundFLybl:
                 case QuantityType.RactiveFundSqrDiff:
-                case QuantityType.ApparentFund:
+                case QuantityType.FundamentalApparentPower:
                 case QuantityType.PowerFactorFund:
                 case QuantityType.CosPhiFund:
                     return new CustomRmsRow(Localization.GetGroupName("Fundamental"));

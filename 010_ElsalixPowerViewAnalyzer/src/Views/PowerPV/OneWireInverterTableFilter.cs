@@ -50,7 +50,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
 
             // The table checks run in order, so a quantity that fits several tables goes to the
             // first one that matches.
-            if (qInfo.QuantityType.IsTypeInIEEETable())
+            if (MeterTabUtils.IsTypeInIEEETable(qInfo.QuantityType))
             {
                 // These three IEEE quantities are left out of the table entirely.
                 if (qInfo.QuantityType == QuantityType.ActiveIeee
@@ -64,22 +64,22 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                     tables[3].Add(customRow);
                 tables[3].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInInverterTable())
+            else if (MeterTabUtils.IsTypeInInverterTable(qInfo.QuantityType))
             {
                 tables[1].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInUnbalanceTable())
+            else if (MeterTabUtils.IsTypeInUnbalanceTable(qInfo.QuantityType))
             {
                 tables[7].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInVectorTable())
+            else if (MeterTabUtils.IsTypeInVectorTable(qInfo.QuantityType))
             {
                 // A Fundamental heading is added before every vector quantity, so two vector
                 // quantities give two headings.
                 tables[5].Add(new CustomRmsRow(Localization.GetGroupName("Fundamental")));
                 tables[5].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInArithmeticTable())
+            else if (MeterTabUtils.IsTypeInArithmeticTable(qInfo.QuantityType))
             {
                 // Combined energy quantities get a Combined heading; every other arithmetic
                 // quantity gets a Fundamental one.

@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// Readings pass only when their phase number is 1 and their phase type is Normal.
         /// </summary>
         private static readonly int[] PhaseNumbers = { 1 };
-        private const PhaseType PType = PhaseType.Normal;
+        private const PhaseType PType = PhaseType.Phase;
         public OneWireInverterVfdFilter()
             : base(PType, PhaseNumbers)
         {

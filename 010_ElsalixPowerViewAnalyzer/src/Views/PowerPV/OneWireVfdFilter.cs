@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
           /// Only phase 1 passes, and only with the Normal phase type.
           /// </summary>
           private static readonly int[] PhaseNumbers = { 1 };
-        private const PhaseType PType = PhaseType.Normal;
+        private const PhaseType PType = PhaseType.Phase;
 
         /// <summary>
         /// Default constructor.

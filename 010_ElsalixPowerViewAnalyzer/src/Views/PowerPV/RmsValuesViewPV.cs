@@ -4,12 +4,14 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Reports;
-using Elsalix.PowerView.Analyzer.Views.BaseViews;
-using Elsalix.PowerView.Analyzer.Views.PowerPV.RmsValues;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
 using ReportPrinting;
+using Elsalix.PowerView.Presentation.TreeModel;
+using System.ComponentModel;
+using Elsalix.PowerView.Presentation.ClassLocalization;
+using Elsalix.PowerView.Presentation.Export;
 
 namespace Elsalix.PowerView.Analyzer.Views.PowerPV
 {
@@ -93,7 +95,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// such as number of columns, fonts, colours etc.
         /// </summary>
         /// <param name="dataGridView">The DataGridView.</param>
-        public override void CustomizeCreatedDataGridView(DataGridView dataGridView)
+        public void CustomizeCreatedDataGridView(DataGridView dataGridView)
         {
         }
 

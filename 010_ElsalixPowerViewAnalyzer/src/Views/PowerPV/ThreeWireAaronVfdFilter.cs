@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// Delta phase type with numbers 1 to 3, so only line-to-line readings pass.
         /// </summary>
         private static readonly int[] PhaseNumbers = {1, 2, 3};
-        private const PhaseType PType = PhaseType.Delta;
+        private const PhaseType PType = PhaseType.Line;
 
         /// <summary>
         /// Default constructor.

@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                 case QuantityType.ApparentPower:
                     // Per-phase power readings are dropped in Aron wiring; only non-Normal power
                     // types continue to be sorted.
-                    if (qInfo.PhaseType == PhaseType.Normal)
+                    if (qInfo.PhaseType == PhaseType.Phase)
                     {
                         return;
                     }

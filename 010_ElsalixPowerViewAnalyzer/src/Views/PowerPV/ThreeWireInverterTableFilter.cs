@@ -51,9 +51,9 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                 case QuantityType.ReactiveCombined:
                 case QuantityType.ApparentCombined:
                 case QuantityType.CosPhiCombined:
-                case QuantityType.ActiveFund:
-                case QuantityType.ReactiveFund:
-                case QuantityType.ApparentFund:
+                case QuantityType.FundamentalActivePower:
+                case QuantityType.FundamentalReactivePower:
+                case QuantityType.FundamentalApparentPower:
                 case QuantityType.PowerFactorFund:
                 case QuantityType.CosPhiFund:
                 case QuantityType.ActiveNonFund:
@@ -78,12 +78,12 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                 case QuantityType.I1ArithmeticValue:
                 case QuantityType.P1ArithmeticValue:
                     // Phase-to-phase values of these arithmetic quantities are dropped.
-                    if (qInfo.PhaseType == PhaseType.PhaseToPhase)
+                    if (qInfo.PhaseType == PhaseType.Line)
                         return;
                     break;
             }
 
-            if (qInfo.QuantityType.IsTypeInIEEETable())
+            if (MeterTabUtils.IsTypeInIEEETable(qInfo.QuantityType))
             {
                 if (qInfo.QuantityType == QuantityType.ActiveIeee
                     || qInfo.QuantityType == QuantityType.ApparentIeee
@@ -97,22 +97,22 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                     tables[3].Add(customRow);
                 tables[3].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInInverterTable())
+            else if (MeterTabUtils.IsTypeInInverterTable(qInfo.QuantityType))
             {
                 // The inverter table is at index 2 here.
                 tables[2].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInUnbalanceTable())
+            else if (MeterTabUtils.IsTypeInUnbalanceTable(qInfo.QuantityType))
             {
                 tables[8].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInVectorTable())
+            else if (MeterTabUtils.IsTypeInVectorTable(qInfo.QuantityType))
             {
                 // A Fundamental heading is added before each vector quantity.
                 tables[6].Add(new CustomRmsRow(Localization.GetGroupName("Fundamental")));
                 tables[6].Add(singleRow);
             }
-            else if (qInfo.QuantityType.IsTypeInArithmeticTable())
+            else if (MeterTabUtils.IsTypeInArithmeticTable(qInfo.QuantityType))
             {
                 if (qInfo.QuantityType == QuantityType.ActiveCombinedEnergy
                     || qInfo.QuantityType == QuantityType.ReactiveCombinedEnergy
@@ -134,7 +134,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                 {
                     // Power and apparent power always go to the phase table, even for line phase
                     // types.
-                    case QuantityType.Power:
+                    case QuantityType.ActivePower:
                     case QuantityType.ApparentPower:
                         tables[0].Add(singleRow);
                         break;

@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// line-to-neutral ones.
         /// </summary>
         private static readonly int[] PhaseNumbers = { 1, 2, 3 };
-        private const PhaseType PType = PhaseType.Delta;
+        private const PhaseType PType = PhaseType.Line;
         public ThreeWireInverterVfdFilter()
             : base(PType, PhaseNumbers)
         {

@@ -50,7 +50,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
 
             
             // Delta readings have only one line-to-line value, so L2 is blanked as well.
-            if (qInfo.PhaseType == PhaseType.Delta)
+            if (qInfo.PhaseType == PhaseType.Line)
             {
                 singleRow.L2 = Localization.EmptyRmsTableEntry;
             }

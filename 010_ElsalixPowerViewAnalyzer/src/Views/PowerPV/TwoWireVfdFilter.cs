@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
         /// Only phases 1 and 2 pass, and only with the Normal phase type; phase 3 is rejected.
         /// </summary>
         private static readonly int[] PhaseNumbers = { 1, 2};
-        private const PhaseType PType = PhaseType.Normal;
+        private const PhaseType PType = PhaseType.Phase;
 
         /// <summary>
         /// Default constructor.

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
             {
                 case PhaseWiring.OneWire:
                     return new OneWireTableFilter(rowBuilder);
-                case PhaseWiring.ThreeWireAron:
+                case PhaseWiring.Aron:
                 // Both Aron variants share one filter; only it uses the dealer to decide how
                 // fundamental active energy is shown.
                 case PhaseWiring.ThreeWireAronCrest:
@@ -39,9 +39,9 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                     return new FourWireTableFilter(rowBuilder);
                 case PhaseWiring.TwoWire:
                     return new TwoWireTableFilter(rowBuilder);
-                case PhaseWiring.OneWireInverter:
+                case PhaseWiring.Inverter1W:
                     return new OneWireInverterTableFilter(rowBuilder);
-                case PhaseWiring.ThreeWireInverter:
+                case PhaseWiring.Inverter3W:
                     return new ThreeWireInverterTableFilter(rowBuilder);
                 // Any wiring not listed, including the inverter kinds when this switch is not
                 // updated, falls back to the four wire layout.

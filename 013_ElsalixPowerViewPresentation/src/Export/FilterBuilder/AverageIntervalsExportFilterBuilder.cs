@@ -21,7 +21,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
         {
             // A single element that selects only the interval type, with no quantity, unit or
             // phase.
-            var fe = new FilterElementBuilder().WithIntervalType(BasicIntervalType.Averaged).Build();
+            var fe = new FilterElementBuilder().WithIntervalType(BasicIntervalType.Avg).Build();
             // Each call adds another element to the same filter instance, so calling BuildFilter
             // twice gives duplicate elements.
             _exportFilter.AddFilterElement(fe);

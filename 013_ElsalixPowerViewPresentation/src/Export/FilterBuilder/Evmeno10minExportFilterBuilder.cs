@@ -46,8 +46,8 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Voltage)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
@@ -56,12 +56,12 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // separately after the loop.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
                 _eFilter.AddFilterElement(fElement);
             //I rms
             for (int i = 1; i <= 3; i++)
@@ -71,9 +71,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 for (int j = 0; j <= 50; j++)
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Amps)
-                        .WithPhase(PhaseType.Single)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
                         .Build();
@@ -86,9 +86,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Phase number 0 gets the same 0..50 range as the other phases, adding 51 more
                 // elements.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                    .WithIntervalType(BasicIntervalType.Average)
+                    .WithIntervalType(BasicIntervalType.Avg)
                     .WithUnit(Unit.Amps)
-                    .WithPhase(PhaseType.Single)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(0)
                     .WithHarmonicNo(j)
                     .Build();
@@ -102,24 +102,24 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Flicker
@@ -129,25 +129,25 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Voltage Emergency
@@ -155,14 +155,14 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             // Phase 0 is added as a Single element here, not Multi, to go with phases 1..3.
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
 
             #endregion Reactive Power

@@ -52,13 +52,13 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------tension minimum by phase (id=14)
             for (int pI = 1; pI <= 3; pI++)
             {
-                // Per-phase entries use PhaseType.OnePhase with phase numbers 1, 2 and 3. The loop
+                // Per-phase entries use PhaseType.Phase with phase numbers 1, 2 and 3. The loop
                 // bound fixes the export at three phases.
                 var filterElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.Tension)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithQuantity(QuantityType.Voltage)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 // Appended one per iteration, so phase 1, 2 and 3 entries for a quantity always
@@ -68,14 +68,14 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             //------------------------tension minimum of all phases  (id=14)
             var filterElementTensionMinAllPhases = new FilterElementBuilder()
-                .WithQuantity(QuantityType.Tension)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithQuantity(QuantityType.Voltage)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.OnePhase)
+                .WithPhase(PhaseType.Phase)
                 .WithPhaseNo(0)
                 .Build();
             // This total and the current and unbalance totals below mark "all phases" as OnePhase
-            // with phase number 0. The later totals use PhaseType.AllPhases with phase number 0.
+            // with phase number 0. The later totals use PhaseType.Totals with phase number 0.
             // Anything matching totals has to accept both forms.
             this._eFilter.AddFilterElement(filterElementTensionMinAllPhases);
 
@@ -85,10 +85,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // The phase-to-phase voltages get only the three loop entries. No all-phases
                 // element follows for them.
                 var filterElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.Tension)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithQuantity(QuantityType.Voltage)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseToPhase)
+                    .WithPhase(PhaseType.Line)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -101,9 +101,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // the quantity differs.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Current)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -112,9 +112,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------minimum current of all phases  (id=15)
             var filterElementCurrentMinAllPhases = new FilterElementBuilder()
                 .WithQuantity(QuantityType.Current)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.OnePhase)
+                .WithPhase(PhaseType.Phase)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementCurrentMinAllPhases);
@@ -126,9 +126,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // FreqDev is exported only per phase. No all-phases element is added for it.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FreqDev)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -142,9 +142,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // changed together.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TensionUnbalance)
-                    .WithIntervalType(BasicIntervalType.Min3s)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Percent)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -153,9 +153,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------TensionUnbalance minimum of all phases (id=28)
             var filterElementTensionUnbalanceMinAllPhases = new FilterElementBuilder()
                 .WithQuantity(QuantityType.TensionUnbalance)
-                .WithIntervalType(BasicIntervalType.Min3s)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Percent)
-                .WithPhase(PhaseType.OnePhase)
+                .WithPhase(PhaseType.Phase)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementTensionUnbalanceMinAllPhases);
@@ -168,9 +168,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // totals, rather than each quantity grouped with its own total.
                 var filterElementNeutralCurrentMinAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrent)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMinAllPhases);
@@ -181,9 +181,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentPeak)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -192,9 +192,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // All-phases neutral current, added after both per-phase loops.
             var filterElementNeutralCurrentMinAllPhasesA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrent)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementNeutralCurrentMinAllPhasesA);
@@ -202,9 +202,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //Neutral current peak / all phases (id=48)
             var filterElementNeutralCurrentMinB = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentPeak)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             // From here on each group follows the same layout: all per-phase loops first, then one
@@ -221,9 +221,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // then the two totals.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPST)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -233,10 +233,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int pI = 1; pI <= 3; pI++)
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.FlickerPlt)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithQuantity(QuantityType.FlickerPLT)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -245,18 +245,18 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // All-phases Pst. It comes before the Plt total, matching the loop order.
             var filterElementFlickerPstMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.FlickerPST)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementFlickerPstMinA);
 
             var filterElementFlickerPltMinA = new FilterElementBuilder()
-                .WithQuantity(QuantityType.FlickerPlt)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithQuantity(QuantityType.FlickerPLT)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementFlickerPltMinA);
@@ -269,9 +269,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // I3Harmonic, which are added near the end of the method.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentI2h)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -282,9 +282,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.NeutralCurrentI3h)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -293,9 +293,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- INTh - id=156
             var filterElementNeutralCurrentI2hMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentI2h)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             // The totals come in the same order as the loops: I2h, then I3h.
@@ -304,9 +304,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- INTh - id=157
             var filterElementNeutralCurrentI3hMinA = new FilterElementBuilder()
                 .WithQuantity(QuantityType.NeutralCurrentI3h)
-                .WithIntervalType(BasicIntervalType.Min10)
+                .WithIntervalType(BasicIntervalType.Min)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.AllPhases)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             this._eFilter.AddFilterElement(filterElementNeutralCurrentI3hMinA);
@@ -319,9 +319,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // same order.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.CounterInterharmonics)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -332,9 +332,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.PhotoFlicker)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -347,9 +347,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // number. Element order follows these calls, not the ids.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.DetectionInterharmonics)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -361,9 +361,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.MarkedSignalsVoltage)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -372,9 +372,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- ICW - id=165
             var filterElementCounterILeMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CounterInterharmonics)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // The first of the four totals for the group above.
@@ -383,9 +383,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- ip - id=166
             var filterElementPhotoFlickerMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.PhotoFlicker)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementPhotoFlickerMinA);
@@ -393,9 +393,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- ip - id=169
             var filterElementDetectionInterharmonicsMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.DetectionInterharmonics)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementDetectionInterharmonicsMinA);
@@ -403,9 +403,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------- ip - id=168
             var filterElementMarkedSignalsVoltageMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.MarkedSignalsVoltage)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementMarkedSignalsVoltageMinA);
@@ -417,9 +417,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // VPif, VBiss, VPsf. Their totals follow in the same order.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPst)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -430,9 +430,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPif)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -443,9 +443,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VBiss)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -456,9 +456,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.VPsf)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -468,9 +468,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //--------------------by all phases
             var filterElementVPstMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPst)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // Same four quantities as the loops above, each with phase number 0 under AllPhases.
@@ -478,27 +478,27 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementVPifMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPif)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementVPifMinA);
 
             var filterElementFVBissMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VBiss)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementFVBissMinA);
 
             var filterElementVPsfMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.VPsf)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementVPsfMinA);
@@ -512,9 +512,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // four totals follow in loop order.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U2Harmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -525,9 +525,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U3Harmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -538,9 +538,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U2Interharmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -551,9 +551,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.U3Interharmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -562,9 +562,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------by all phases (id = 114, 115, 120, 121)
             var filterElementU2HarmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U2Harmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // U2Harmonic total. The U3Harmonic, U2Interharmonic and U3Interharmonic totals follow
@@ -573,27 +573,27 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementU3HarmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U3Harmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementU3HarmonicMinA);
 
             var filterElementU2InterharmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U2Interharmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementU2InterharmonicMinA);
 
             var filterElementU3InterharmonicMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.U3Interharmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementU3InterharmonicMinA);
@@ -606,9 +606,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Only CurrentCrestFactor and CurrentKFactor get per-phase entries here.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.CurrentCrestFactor)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -619,9 +619,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.KFactor)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -630,9 +630,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------by all phases (id = 124, 125, 45, 46)
             var filterElementCrestFactorTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CrestFactorTotal)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // Comes before the all-phases CurrentCrestFactor and CurrentKFactor elements.
@@ -640,27 +640,27 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementKFactorTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.KFactorTotal)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementKFactorTotalMinA);
 
             var filterElementCurrentCrestFactorMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.CurrentCrestFactor)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementCurrentCrestFactorMinA);
 
             var filterElementCurrentKFactorMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.KFactor)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementCurrentKFactorMinA);
@@ -673,9 +673,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Only the Max variants of Pst and Plt get per-phase entries here.
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPstMax)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -686,9 +686,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.FlickerPltMax)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElement);
@@ -697,9 +697,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------by all phases (id = 145, 146, 142, 143)
             var filterElementFlickerPstTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPstTotal)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // FlickerPstTotal and FlickerPltTotal exist only as all-phases elements. Their Max
@@ -708,9 +708,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementFlickerPltTotalMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPltTotal)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementFlickerPltTotalMinA);
@@ -718,18 +718,18 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // The all-phases element for FlickerPstMax, which also has per-phase entries above.
             var filterElementFlickerPstMaxMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPstMax)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementFlickerPstMaxMinA);
 
             var filterElementFlickerPltMaxMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.FlickerPltMax)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementFlickerPltMaxMinA);
@@ -742,10 +742,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Four TDD variants, added per phase in the order TDD, TDDOdd, TDDEven,
                 // TDDOddHarmonics. Their totals below keep that order.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.TDD)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithQuantity(QuantityType.CurrentTDD)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -756,9 +756,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDOdd)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -769,9 +769,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDEven)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -782,9 +782,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.TDDOddHarmonics)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -792,10 +792,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             //------------------------by all phases (id = TDD-159, TDDOdd-160, TDDEven-162, TDDOddHarmonics-163)
             var filterElementTDDOMinA = new FilterElementBuilder()
-            .WithQuantity(QuantityType.TDD)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithQuantity(QuantityType.CurrentTDD)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // Same four quantities as the loops above, as all-phases elements in the same order.
@@ -803,27 +803,27 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementTDDOddMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDOdd)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDDOddMinA);
 
             var filterElementTDDEvenMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDEven)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDDEvenMinA);
 
             var filterElementTDDOddHarmonicsMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.TDDOddHarmonics)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDDOddHarmonicsMinA);
@@ -837,9 +837,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // all-phases elements below keep that order, not the order of their ids.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdh)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -850,9 +850,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhEven)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -863,9 +863,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhOdd)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -876,9 +876,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicCurrentTdhOver25)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -887,9 +887,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------all phases (id=49)
             var filterElementTDHA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdh)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // The first of four all-phases harmonic-current elements, matching the loop order
@@ -899,9 +899,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------all phases (id=51)
             var filterElementTDHEvenA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhEven)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDHEvenA);
@@ -909,9 +909,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------all phases (id=50)
             var filterElementTDHOddA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhOdd)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDHOddA);
@@ -919,9 +919,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //------------------------all phases (id=52)
             var filterElementTDHOver25A = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicCurrentTdhOver25)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTDHOver25A);
@@ -934,9 +934,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Voltage THD and THDh: three per-phase entries each, then one total each.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicVoltageThd)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -947,9 +947,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.HarmonicVoltageThdh)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -958,9 +958,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //----------Thd / Thdh all phases
             var filterElementTHDMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicVoltageThd)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // The all-phases THD element comes before the THDh one, matching the loop order.
@@ -968,9 +968,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
 
             var filterElementTHDhMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.HarmonicVoltageThdh)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementTHDhMinA);
@@ -984,9 +984,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // separate quantities from the neutral-current harmonics added earlier.
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.I2Harmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -997,9 +997,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var filterElementNeutralCurrentMaxAllPhases = new FilterElementBuilder()
                     .WithQuantity(QuantityType.I3Harmonic)
-                    .WithIntervalType(BasicIntervalType.Min10)
+                    .WithIntervalType(BasicIntervalType.Min)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.OnePhase)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(pI)
                     .Build();
                 this._eFilter.AddFilterElement(filterElementNeutralCurrentMaxAllPhases);
@@ -1008,9 +1008,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //-------------------INTh (id=106)
             var filterElementI2hMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.I2Harmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             // All-phases I2Harmonic, followed by I3Harmonic. These are the last elements added.
@@ -1019,9 +1019,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             //-----------------INTh (id=107)
             var filterElementI3hMinA = new FilterElementBuilder()
             .WithQuantity(QuantityType.I3Harmonic)
-            .WithIntervalType(BasicIntervalType.Min10)
+            .WithIntervalType(BasicIntervalType.Min)
             .WithUnit(Unit.Volts)
-            .WithPhase(PhaseType.AllPhases)
+            .WithPhase(PhaseType.Totals)
             .WithPhaseNo(0)
             .Build();
             this._eFilter.AddFilterElement(filterElementI3hMinA);

@@ -49,16 +49,16 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 // Phase numbers 0 to 3 give four single-phase elements; the phase-to-phase loop
                 // that follows starts at 1, so phase 0 appears only for Single.
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.Power)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower)
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.Power)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower)
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Line).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
@@ -67,8 +67,8 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.ReactivePower)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion ReactivePower
@@ -79,28 +79,28 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Line).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.PhaseToPhase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Line).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
 
@@ -112,15 +112,15 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 // Power factor is added once with Unit.Volts and once with Unit.Amps, each for phases
                 // 0..3.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.PowerFactor)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.PowerFactor)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion PowerFactor λ
@@ -129,7 +129,7 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Current)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Current
@@ -137,8 +137,8 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Voltage)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Voltage
@@ -146,8 +146,8 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 0; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.Frequency)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             #endregion Frequency
@@ -156,115 +156,115 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // at phase number 0, which makes four elements per quantity.
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageThd)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageTHD)
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
-            fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageThd)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+            fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageTHD)
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Total Harmonic Distortion
             #region Current Total Harmonic Distortion
             for (int i = 1; i <= 3; i++)
             {
-                fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentThd)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentTHD)
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
-            fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentThd)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+            fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentTHD)
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Current Total Harmonic Distortion
             #region Voltage Unbalance
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnsymmetry)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUnsymmetry)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Unbalance
             #region Voltage Demand Total Harmonic Distortion
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDemandThd)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDemandThd)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Demand Total Harmonic Distortion
             #region Current Demand Total Harmonic Distortion
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentDemandThd)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.CurrentDemandThd)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Current Demand Total Harmonic Distortion
             #region Flicker
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPLT)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             // Plt and Pst use the same layout: three single phases plus one Multi element.
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.FlickerPST)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Flicker
             #region Voltage Deviation
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageUndershoot)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             for (int i = 1; i <= 3; i++)
             {
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
-                    .WithIntervalType(BasicIntervalType.Average)
-                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                    .WithIntervalType(BasicIntervalType.Avg)
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageOvershoot)
-                .WithIntervalType(BasicIntervalType.Average)
-                .WithUnit(Unit.Volts).WithPhase(PhaseType.Multi).WithPhaseNo(0).Build();
+                .WithIntervalType(BasicIntervalType.Avg)
+                .WithUnit(Unit.Volts).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fElement);
             #endregion Voltage Deviation
             #region Harmonics
@@ -277,9 +277,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 for (int i = 1; i <= 50; i++)
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Volts)
-                        .WithPhase(PhaseType.PhaseToPhase)
+                        .WithPhase(PhaseType.Line)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(i)
                         .Build();
@@ -291,9 +291,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 for (int i = 1; i <= 50; i++)
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Amps)
-                        .WithPhase(PhaseType.PhaseToPhase)
+                        .WithPhase(PhaseType.Line)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(i)
                         .Build();
@@ -307,9 +307,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 for (int j = 1; j <= 50; j++)
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Volts)
-                        .WithPhase(PhaseType.Single)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
                         .Build();
@@ -321,9 +321,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 for (int j = 1; j <= 50; j++)
                 {
                     fElement = new FilterElementBuilder().WithQuantity(QuantityType.Harmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Amps)
-                        .WithPhase(PhaseType.Single)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
                         .Build();
@@ -338,10 +338,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 for (int j = 1; j <= 50; j++)
                 {
-                    fElement = new FilterElementBuilder().WithQuantity(QuantityType.Interharmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                    fElement = new FilterElementBuilder().WithQuantity(QuantityType.InterHarmonic)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Volts)
-                        .WithPhase(PhaseType.Single)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
                         .Build();
@@ -352,10 +352,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 for (int j = 1; j <= 50; j++)
                 {
-                    fElement = new FilterElementBuilder().WithQuantity(QuantityType.Interharmonics)
-                        .WithIntervalType(BasicIntervalType.Average)
+                    fElement = new FilterElementBuilder().WithQuantity(QuantityType.InterHarmonic)
+                        .WithIntervalType(BasicIntervalType.Avg)
                         .WithUnit(Unit.Amps)
-                        .WithPhase(PhaseType.Single)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(i)
                         .WithHarmonicNo(j)
                         .Build();

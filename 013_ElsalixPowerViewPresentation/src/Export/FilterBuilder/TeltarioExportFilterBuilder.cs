@@ -41,11 +41,11 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             FilterElement fe;
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActiveEnergy).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActiveEnergy).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             // Combined elements use phase number 0.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActiveEnergy).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActiveEnergy).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
         }
 
@@ -56,20 +56,20 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // all three readings of a phase sit side by side.
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             // After the per-phase readings come the combined totals, in the same instantaneous,
             // averaged and max order.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.ActivePower).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
         }
 
@@ -78,11 +78,11 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             FilterElement fe;
             // Frequency has only a combined element. It uses Min where the other quantities use
             // Averaged.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Frequency).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
         }
 
@@ -92,20 +92,20 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // Phases 1 to 3, each with instantaneous, averaged and max readings, give 9 elements.
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
-            // Phase number 0 is kept as PhaseType.Single rather than Combined, unlike power and
+            // Phase number 0 is kept as PhaseType.Phase rather than Combined, unlike power and
             // energy. This adds three more current elements after the three phases.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
         }
 
@@ -117,24 +117,24 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 var fe =
                     new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(
-                        BasicIntervalType.Instantaneous)
+                        BasicIntervalType.None)
                         .WithUnit(Unit.None)
-                        .WithPhase(PhaseType.LineLine)
+                        .WithPhase(PhaseType.Line)
                         .WithPhaseNo(i)
                         .Build();
                 _eFilter.AddFilterElement(fe);
                 fe =
                     new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(
-                        BasicIntervalType.Averaged)
+                        BasicIntervalType.Avg)
                         .WithUnit(Unit.None)
-                        .WithPhase(PhaseType.LineLine)
+                        .WithPhase(PhaseType.Line)
                         .WithPhaseNo(i)
                         .Build();
                 _eFilter.AddFilterElement(fe);
                 fe =
                     new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Max)
                         .WithUnit(Unit.None)
-                        .WithPhase(PhaseType.LineLine)
+                        .WithPhase(PhaseType.Line)
                         .WithPhaseNo(i)
                         .Build();
                 _eFilter.AddFilterElement(fe);
@@ -148,19 +148,19 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // number 0 as Single.
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             // Phase number 0 is kept as Single, matching the current elements.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Instantaneous).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.None).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Max).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
         }
     }

@@ -21,14 +21,14 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
         {
             // This is the one-phase counterpart of the three-phase preset. It uses phase 1 only,
             // with no phase-0 current and no combined THD.
-            var fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(1).Build();
+            var fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(1).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(1).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(1).Build();
             _eFilter.AddFilterElement(fe);
             // As in the three-phase preset, THD uses Min while voltage and current use Averaged.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.THDVoltage).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(1).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.VoltageTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(1).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.THDCurrent).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(1).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.CurrentTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(1).Build();
             _eFilter.AddFilterElement(fe);
             // Four elements are added on each call, and repeated calls add them again to the same
             // filter.

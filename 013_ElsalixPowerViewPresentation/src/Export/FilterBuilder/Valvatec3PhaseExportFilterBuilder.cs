@@ -22,32 +22,32 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             FilterElement fe;
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Voltage).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             // The current loop starts at 0, so a phase-0 Single current is included where the
             // voltages have none, giving 4 current elements against 3 voltage elements.
             for (var i = 0; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Averaged).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.Current).WithIntervalType(BasicIntervalType.Avg).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             for (var i = 1; i <= 3; i++)
             {
                 // THD uses the Min interval type, not Averaged.
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.THDVoltage).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.VoltageTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             for (var i = 1; i <= 3; i++)
             {
-                fe = new FilterElementBuilder().WithQuantity(QuantityType.THDCurrent).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Single).WithPhaseNo(i).Build();
+                fe = new FilterElementBuilder().WithQuantity(QuantityType.CurrentTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fe);
             }
             // The two combined THD elements come last and use phase number 0. In total the filter
             // has 3 + 4 + 3 + 3 + 2 = 15 elements.
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.THDVoltage).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.VoltageTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
-            fe = new FilterElementBuilder().WithQuantity(QuantityType.THDCurrent).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Combined).WithPhaseNo(0).Build();
+            fe = new FilterElementBuilder().WithQuantity(QuantityType.CurrentTHD).WithIntervalType(BasicIntervalType.Min).WithUnit(Unit.None).WithPhase(PhaseType.Totals).WithPhaseNo(0).Build();
             _eFilter.AddFilterElement(fe);
             // The filter is a field, so calling BuildFilter again adds all 15 elements a second
             // time.

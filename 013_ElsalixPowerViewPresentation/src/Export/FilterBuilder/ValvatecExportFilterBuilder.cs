@@ -34,10 +34,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int i = 1; i <= 3; i++)
             {
                 tmpFElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.Umain)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithQuantity(QuantityType.Voltage)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(i)
                     .Build();
                 // Urms and Irms elements below all use phase kind PhaseS, with numbers 1 to 3 for
@@ -50,9 +50,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.Current)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(i)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);
@@ -60,50 +60,50 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             // Single-value quantities use PhaseN with phase number 0 instead of a per-phase loop.
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.Frequency)
-                .WithIntervalType(BasicIntervalType._2)
+                .WithIntervalType(BasicIntervalType.Max)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.ADC_Urms12_AU)
-                .WithIntervalType(BasicIntervalType._2)
+                .WithIntervalType(BasicIntervalType.Max)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.ADC_Urms43_AU)
-                .WithIntervalType(BasicIntervalType._2)
+                .WithIntervalType(BasicIntervalType.Max)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.II)
-                .WithIntervalType(BasicIntervalType._2)
+                .WithIntervalType(BasicIntervalType.Max)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
             // The loss quantities use interval type _4 where most others use _2.
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.FadLoss)
-                .WithIntervalType(BasicIntervalType._4)
+                .WithIntervalType(BasicIntervalType.Avg)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
             tmpFElement = new FilterElementBuilder()
                 .WithQuantity(QuantityType.RotLoss)
-                .WithIntervalType(BasicIntervalType._4)
+                .WithIntervalType(BasicIntervalType.Avg)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
@@ -113,9 +113,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.THDFund)
-                    .WithIntervalType(BasicIntervalType._4)
+                    .WithIntervalType(BasicIntervalType.Avg)
                     .WithUnit(Unit.Percent)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(phase)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);
@@ -125,9 +125,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     tmpFElement = new FilterElementBuilder()
                         .WithQuantity(QuantityType.UHarm2_25)
-                        .WithIntervalType(BasicIntervalType._2)
+                        .WithIntervalType(BasicIntervalType.Max)
                         .WithUnit(Unit.Volts)
-                        .WithPhase(PhaseType.PhaseS)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(h)
                         .Build();
@@ -139,9 +139,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.OtherTHD)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Percent)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(phase)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);
@@ -152,9 +152,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 {
                     tmpFElement = new FilterElementBuilder()
                         .WithQuantity(QuantityType.IHarm2_25)
-                        .WithIntervalType(BasicIntervalType._2)
+                        .WithIntervalType(BasicIntervalType.Max)
                         .WithUnit(Unit.Volts)
-                        .WithPhase(PhaseType.PhaseS)
+                        .WithPhase(PhaseType.Phase)
                         .WithPhaseNo(phase)
                         .WithHarmonicNo(h)
                         .Build();
@@ -162,10 +162,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
                 }
             }
             tmpFElement = new FilterElementBuilder()
-                .WithQuantity(QuantityType.P)
-                .WithIntervalType(BasicIntervalType._4)
+                .WithQuantity(QuantityType.ActivePower)
+                .WithIntervalType(BasicIntervalType.Avg)
                 .WithUnit(Unit.Volts)
-                .WithPhase(PhaseType.PhaseN)
+                .WithPhase(PhaseType.Totals)
                 .WithPhaseNo(0)
                 .Build();
             _eFilter.AddFilterElement(tmpFElement);
@@ -174,9 +174,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.P_Fund)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(phase)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);
@@ -185,9 +185,9 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             {
                 tmpFElement = new FilterElementBuilder()
                     .WithQuantity(QuantityType.P_Harms)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(phase)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);
@@ -195,10 +195,10 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             for (int phase = 0; phase <= 3; phase++)
             {
                 tmpFElement = new FilterElementBuilder()
-                    .WithQuantity(QuantityType.Q)
-                    .WithIntervalType(BasicIntervalType._2)
+                    .WithQuantity(QuantityType.ReactivePower)
+                    .WithIntervalType(BasicIntervalType.Max)
                     .WithUnit(Unit.Volts)
-                    .WithPhase(PhaseType.PhaseS)
+                    .WithPhase(PhaseType.Phase)
                     .WithPhaseNo(phase)
                     .Build();
                 _eFilter.AddFilterElement(tmpFElement);

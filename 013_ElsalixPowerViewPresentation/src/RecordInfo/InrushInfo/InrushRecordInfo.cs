@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.InrushInfo
             if (_pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.U1 && _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.U2 && _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.U3 && _pqProps.AdvancedProperties.TriggerSourcePV != PVTriggerEnum.DVRMS)
             {
                 var triggerValue = calculator.Calculate(_pqProps.AdvancedProperties.TriggerSourcePV);
-                var tuple = new UnitInfo(Unit.a);
+                var tuple = new UnitInfo(Unit.Amps);
                 // An IP2 trigger uses the clamp's unit and prefix; all other current triggers are
                 // shown in amperes.
                 if (_pqProps.AdvancedProperties.TriggerSourcePV == PVTriggerEnum.IP2)

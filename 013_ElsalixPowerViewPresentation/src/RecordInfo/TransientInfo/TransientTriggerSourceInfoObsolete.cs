@@ -58,7 +58,7 @@ namespace Elsalix.PowerView.Presentation.RecordInfo.TransientInfo
         {
             // Older files store the trigger value without a unit, so it is always shown in
             // amperes.
-            return Localization.GetValueWithUnit(_pqProps.AdvancedProperties.TriggerValue, Unit.a);
+            return Localization.GetValueWithUnit(_pqProps.AdvancedProperties.TriggerValue, Unit.Amps);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 new CodigoDeRed10MinApplicableChannels(),
                 new GroupedBatchIndexProviderFactory(
                     new GroupingFunctionProvider()),
-                StartDay.Monday,
+                StartDay.FirstWeekDay,
                 false,
                 false).GetRecord(
                 main,

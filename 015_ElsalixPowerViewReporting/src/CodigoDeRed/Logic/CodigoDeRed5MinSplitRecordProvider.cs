@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 new CodigoDeRed5MinApplicableChannels(),
                 new GroupedBatchIndexProviderFactory(
                     new GroupingFunctionProvider()),
-                StartDay.Monday,
+                StartDay.FirstWeekDay,
                 false,
                 false).GetRecord(
                 main,

@@ -42,7 +42,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             if (!IsApplicable) return;
 
             var factory = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider());
-            var splitter = new GeneralRecordSplitter(new Ieee519ApplicableChannels(), factory, StartDay.Monday, true, true);
+            var splitter = new GeneralRecordSplitter(new Ieee519ApplicableChannels(), factory, StartDay.FirstWeekDay, true, true);
 
             // The record is split into 10-minute intervals, and the harmonics subreport is built
             // from these splits.

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			// the chart series come out in phase order.
 			var currents = _intervalsProvider
 				.GetPlottableMeasurements()
-				.Where(x => x.QuantityInfo.QuantityType == QuantityType.Current && x.IntervalType == IntervalType.AggrP95)
+				.Where(x => x.QuantityInfo.QuantityType == QuantityType.Current && x.IntervalType == IntervalType.Pct95)
 				.OrderBy(x => x.QuantityInfo.PhaseNumber);
 
 			PlotChart(currents);
@@ -105,7 +105,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 				yield return new MaxCurrentRow
 				{
 					Id = (i + 1).ToString(),
-					Time = _intervalsProvider.GetTimestamps()[data.OriginalIndex].GetLongDateTimeWithoutMs(),
+					Time = Localization.GetLongDateTimeWithoutMs(_intervalsProvider.GetTimestamps()[data.OriginalIndex]),
 					Value = Localization.GetValueWithUnit(data.Value, data.UnitInfo),
 					Phase = Localization.GetPhase(PhaseType.ThreePhase, data.QuantityInfo.PhaseNumber)
 				};

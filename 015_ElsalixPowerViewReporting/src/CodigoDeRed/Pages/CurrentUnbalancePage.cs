@@ -87,7 +87,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             // Only 3 s intervals are plotted; other interval lengths of the same quantity are left
             // out of the chart.
             var measurements = _intervals.GetPlottableMeasurements()
-                .Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentDemandUnbalance && x.IntervalType == IntervalType._3s);
+                .Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentDemandUnbalance && x.IntervalType == IntervalType.Avg3s);
             var measurementsList = new List<PQMeasurement>();
             foreach (IMeasurementInfo info in measurements)
             {

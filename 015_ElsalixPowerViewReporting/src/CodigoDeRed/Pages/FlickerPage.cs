@@ -52,10 +52,10 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			var imageCriteria = new ImageCriteria(_report);
 
 			imageCriteria.Register(GetCriteria(QuantityType.FlickerPST));
-			imageCriteria.Register(GetCriteria(QuantityType.Plt));
+			imageCriteria.Register(GetCriteria(QuantityType.FlickerPLT));
 
 			PlotChart(QuantityType.FlickerPST);
-			PlotChart(QuantityType.Plt);
+			PlotChart(QuantityType.FlickerPLT);
 
 			RegisterResults();
 		}
@@ -63,13 +63,13 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 		private void RegisterResults()
 		{
 			SmartQUList<PQCriteriaResult> pstResults = _results.Results.FilterByQuantity(QuantityType.FlickerPST);
-			SmartQUList<PQCriteriaResult> pltResults = _results.Results.FilterByQuantity(QuantityType.Plt);
+			SmartQUList<PQCriteriaResult> pltResults = _results.Results.FilterByQuantity(QuantityType.FlickerPLT);
 
 			var factory = new RequirementRowFactory();
 			// Both rows use the "Normal" requirement variant with index 0, each checked against
 			// the results for its own quantity.
 			var pstRow = factory.GetRequirementRow(QuantityType.FlickerPST, "Normal", 0).GetRow(pstResults);
-			var pltRow = factory.GetRequirementRow(QuantityType.Plt, "Normal", 0).GetRow(pltResults);
+			var pltRow = factory.GetRequirementRow(QuantityType.FlickerPLT, "Normal", 0).GetRow(pltResults);
 
 			var rowList = new List<MeasurementRequirementRow> { pstRow, pltRow };
 
@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 		private void PlotChart(QuantityType qType)
 		{
 			var measurements = _intervals.GetPlottableMeasurements()
-			  .Where(x => x.QuantityInfo.QuantityType == qType && x.IntervalType == IntervalType.AggrP95)
+			  .Where(x => x.QuantityInfo.QuantityType == qType && x.IntervalType == IntervalType.Pct95)
 			  .OrderBy(x => x.QuantityInfo.PhaseNumber);
 
 			var pqMeas = new List<PQMeasurement>();

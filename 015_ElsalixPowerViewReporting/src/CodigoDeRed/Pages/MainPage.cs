@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_StopTime", _rec.PQRecordProperties.ActualStopTime));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Duration", Localization.GetDuration(_rec.PQRecordProperties.Duration)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Interval", GetInterval()));
-			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Connection", _rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring.DescribePhaseWiring()));
+			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Connection", Localization.DescribePhaseWiring(_rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_NominalFrequency", new PowerMasterFrequencyDescriptionProvider().GetDescription(_rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Impedance", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoImpedance, Unit.Percent)));
 			_report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Measurement_Capacity", Localization.GetValueWithUnit(_reportSettings.ReportSettingsTrafoCapac, new UnitInfo(Unit.VoltAmps, UnitPrefix.Kilo))));

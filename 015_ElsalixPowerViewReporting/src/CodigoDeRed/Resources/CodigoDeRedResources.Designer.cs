@@ -22,5 +22,9 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Resources
         internal static string ReportDuration => ResourceManager.GetString("ReportDuration", Culture);
 
         internal static string TddSectionNA => ResourceManager.GetString("TddSectionNA", Culture);
+
+        internal static string VoltageUnbalanceCriteria => ResourceManager.GetString("VoltageUnbalanceCriteria", Culture);
+
+        internal static string MaximumDemand => ResourceManager.GetString("MaximumDemand", Culture);
     }
 }

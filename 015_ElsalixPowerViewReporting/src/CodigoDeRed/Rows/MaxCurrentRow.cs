@@ -3,7 +3,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Rows
     /// <summary>
     /// One of the highest currents of the current page: rank, time, value and phase.
     /// </summary>
-    public class MaxCurrentRow
+    public class MaxCurrentRow : ReportRow
     {
         public string Id { get; set; }
 

@@ -27,12 +27,12 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
             // from the Min1 placeholder measurement.
             var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.Current);
             float maxy = 0;
-            var yy = new PQMeasurement(IntervalType.Min1);
+            var yy = new PQMeasurement(IntervalType.Interval1Min);
             foreach (var c in q)
             {
                 // The 150/180-cycle aggregate comes first and the single-cycle series is the
                 // fallback; with neither, yy is null and the Max read throws.
-                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType._150_180Cycle);
+                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle);
                 if (yy == null) yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
                 if (yy.Max > maxy) maxy = yy.Max;
             }
@@ -48,10 +48,10 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
         {
             var q = _rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower);
             float maxy = 0;
-            var yy = new PQMeasurement(IntervalType.Min1);
+            var yy = new PQMeasurement(IntervalType.Interval1Min);
             foreach (var c in q)
             {
-                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType._150_180Cycle);
+                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle);
                 if (yy == null) yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
                 if (yy.Max > maxy) maxy = yy.Max;
             }

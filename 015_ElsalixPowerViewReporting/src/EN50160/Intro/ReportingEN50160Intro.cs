@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
@@ -158,9 +159,10 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
                 // Flips the ReadOnly flag of the interrupt property through reflection on its
                 // private field, so the grid greys it out while this setting is false. The
                 // attribute instance comes from TypeDescriptor, so the change applies to every
-                // ReportCriteria, not only this one.
+                // ReportCriteria, not only this one. The field is found by its type, as its name
+                // differs between runtimes (Mono's is not "isReadOnly").
                 var ro = (ReadOnlyAttribute)TypeDescriptor.GetProperties(GetType())["ReportSettingsIgnoreInterrupts"].Attributes[typeof(ReadOnlyAttribute)];
-                ro.GetType().GetField("isReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ro, !value);
+                ro.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).First(f => f.FieldType == typeof(bool)).SetValue(ro, !value);
             }
         }
 

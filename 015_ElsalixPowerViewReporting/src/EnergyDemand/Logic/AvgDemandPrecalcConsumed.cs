@@ -110,7 +110,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                   QuantityType.HarmonicPollution,
                   PhaseType.Totals),
                new PQMeasurement(
-                  IntervalType.Aggregate,
+                  IntervalType.RmsAvgAgg,
                   Unit.Percent,
                   floats));
             return chanel.PQMeasurements.First();
@@ -142,7 +142,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                     QuantityType.S_Unbalanced_Propotion,
                     PhaseType.Totals),
                 new PQMeasurement(
-                    IntervalType.Aggregate,
+                    IntervalType.RmsAvgAgg,
                     Unit.Percent,
                     floats));
             return chanel.PQMeasurements.First();

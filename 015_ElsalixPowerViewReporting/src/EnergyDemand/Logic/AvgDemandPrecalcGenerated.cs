@@ -108,7 +108,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             // and phase.
             var pqChannel = new PQChannel(new QuantityInfo(
                 QuantityType.HarmonicPollutionEnergyGenerated, PhaseType.Phase),
-                new PQMeasurement(IntervalType.OneMinute, Unit.Percent, pollution));
+                new PQMeasurement(IntervalType.Interval1Min, Unit.Percent, pollution));
 
             return pqChannel.PQMeasurements.First();
         }
@@ -131,7 +131,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
             var pqChannel = new PQChannel(new QuantityInfo(
                 QuantityType.LoadUnbalanceGenerated, PhaseType.Phase),
-                new PQMeasurement(IntervalType.OneMinute, Unit.Percent, fperGenerated));
+                new PQMeasurement(IntervalType.Interval1Min, Unit.Percent, fperGenerated));
 
             return pqChannel.PQMeasurements.First();
         }

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         /// </summary>
         private PQMeasurement GetMeasurement(PQDataSingleRecord rec, PQChannel channel)
         {
-            var meas = channel.PQMeasurements.SingleOrDefault(x => x.IntervalType == IntervalType.Aggregate);
+            var meas = channel.PQMeasurements.SingleOrDefault(x => x.IntervalType == IntervalType.RmsAvgAgg);
             if (meas != null)
             {
                 return meas;
@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             var ints = (Int32)channel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.NumberOfIntervals;
             var empty = Enumerable.Repeat(float.NaN, ints).ToArray();
             
-            meas = new PQMeasurement(IntervalType.Aggregate) { ParentChannel = channel };
+            meas = new PQMeasurement(IntervalType.RmsAvgAgg) { ParentChannel = channel };
             meas.SetData(empty);
             // Attaches the channel to the record, so the placeholder resolves its parent the same
             // way a real one does.

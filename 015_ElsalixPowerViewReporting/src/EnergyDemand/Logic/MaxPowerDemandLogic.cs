@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             }
 
             // Throws if the channel has no hourly measurement or more than one.
-            PQMeasurement PtotalRange = PTotalChannel.PQMeasurements.Single(x => x.IntervalType == IntervalType.I1h);
+            PQMeasurement PtotalRange = PTotalChannel.PQMeasurements.Single(x => x.IntervalType == IntervalType.RmsAvg);
 
             var indexes = _batchIndexProvider.GetAllBatchIndexes();
             if (indexes.Length == 0)

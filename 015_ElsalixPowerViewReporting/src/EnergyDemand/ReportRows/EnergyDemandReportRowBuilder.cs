@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.ReportRows
                 return row;
             }
 
-            var rangeOne = qChannel.PQMeasurements.Single(x => x.IntervalType == IntervalType.I1h);
+            var rangeOne = qChannel.PQMeasurements.Single(x => x.IntervalType == IntervalType.RmsAvg);
             // Hourly values are summed into batches by the aggregator; the total and average below
             // work on these batch sums, not on the raw hourly array.
             var batch10minAverage = _intervalAggregator.GetInterval(rangeOne.AsArray, new SumCalc());

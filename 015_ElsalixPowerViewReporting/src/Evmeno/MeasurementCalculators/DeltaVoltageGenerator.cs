@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.V3.Common.Logic.EvaluationCalc;
 using Elsalix.PowerView.V3.Common.Xml;
 
 namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
@@ -49,7 +48,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
                 // Deltas are sorted by OriginalIndex so the series follows recording order. A
                 // delta of 11.5 with a reference of 230 gives 5%.
                 var dvPercMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.I1Second)
+                    .WithIntervalType(IntervalType.Interval1Sec)
                     .WithQuantityType(QuantityType.Deltau)
                     .WithUnit(Unit.Percent)
                     .WithData(

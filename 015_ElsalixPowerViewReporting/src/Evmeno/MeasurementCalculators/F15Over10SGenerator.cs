@@ -82,7 +82,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
             // Relative deviation in percent. For example, 50.05 Hz against 50 gives 0.1%. A
             // nominal of 0 gives infinity or NaN.
             var f15OverPercent = PQMeasurementBuilder.StartBuilding()
-                .WithIntervalType(IntervalType.I1Second)
+                .WithIntervalType(IntervalType.Interval1Sec)
                 .WithQuantityType(QuantityType.Frequency15MinOver10sDetailed)
                 .WithUnit(Unit.Percent)
                 .WithData(f15OverValues

@@ -4,7 +4,6 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.PQ.Calculator;
 using Elsalix.PowerView.Reporting.Evmeno.Page5;
 using Elsalix.PowerView.V3.Common.Logic;
-using Elsalix.PowerView.V3.Common.Logic.EvaluationCalc;
 using Elsalix.PowerView.V3.Common.Xml;
 
 namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators

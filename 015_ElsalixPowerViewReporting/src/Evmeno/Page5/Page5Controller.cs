@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Reporting.Common.Data;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Common.Rows;
 using Elsalix.PowerView.Reporting.Evmeno.Intro;

@@ -185,12 +185,12 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
             // Neutral channel. Only 200 ms measurements are returned.
             if (wiring == PhaseWiring.OneWire || wiring == PhaseWiring.TwoWire)
             {
-                phasetype = PhaseType.Average;
+                phasetype = PhaseType.Avg;
             }
 
             return singleRec.PQRecord.GetChannels(
                     x => x.QuantityInfo.QuantityType == QuantityType.FlickerPST && x.QuantityInfo.PhaseType == phasetype).
-                SelectMany(x => x.PQMeasurements).Where(x => x.IntervalType == IntervalType.Interval200ms);
+                SelectMany(x => x.PQMeasurements).Where(x => x.IntervalType == IntervalType.Avg200Ms);
         }
 
 

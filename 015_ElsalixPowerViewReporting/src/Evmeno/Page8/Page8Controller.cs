@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
             float[] harmonicsMeasurement = results.Record.PQRecord.GetChannels(x =>
                 x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseType == phasetype && x.QuantityInfo.PhaseNumber == phaseNumber)
-                .First().PQMeasurements.Where(x => x.IntervalType == IntervalType._10Min).First().AsArray;
+                .First().PQMeasurements.Where(x => x.IntervalType == IntervalType.Interval10Min).First().AsArray;
 
             // Thins the series to roughly 1200 points or fewer: 4320 values give a step of 3 and
             // 1440 points, while fewer than 1200 values give 0, which is raised to 1 to keep every

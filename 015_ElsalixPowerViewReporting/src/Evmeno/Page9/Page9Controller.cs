@@ -206,9 +206,9 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page9
 
         public IEnumerable<StiVariable> GetVariables(Page9Model model, ReportCriteria myReportCriteria)
         {
-            var progOperatingCondition = new EnumTypeConverter(typeof(OperatingCondition));
+            var progOperatingCondition = new Evmeno.EnumTypeConverter(typeof(OperatingCondition));
             string opCondition = progOperatingCondition.GetDisplayName(model.OperatingCondition);
-            var progCriteria = new EnumTypeConverter(typeof(CriteriaInterrupts));
+            var progCriteria = new Evmeno.EnumTypeConverter(typeof(CriteriaInterrupts));
             string criteria = progCriteria.GetDisplayName(model.Criteria);
             return new List<StiVariable>
                        {

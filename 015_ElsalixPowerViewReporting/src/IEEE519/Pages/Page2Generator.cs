@@ -111,7 +111,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             {
                 var flagsProvider = _rec.FlagsProvider;
 
-                var intervalMeasurements = harmonic.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Interval150cy);
+                var intervalMeasurements = harmonic.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle);
                 if (intervalMeasurements is null)
                 {
                     return;
@@ -215,7 +215,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                 // on the page depends on that order.
                 UpdateEffectivePerc(newArray);
 
-                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, voltagePhaseType, harmonic.QuantityInfo.PhaseNumber, harmonic.QuantityInfo.IntervalType, harmonic.QuantityInfo.HarmonicNumber), new PQMeasurement(IntervalType.Value, Unit.Percent, newArray));
+                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, voltagePhaseType, harmonic.QuantityInfo.PhaseNumber, harmonic.QuantityInfo.IntervalType, harmonic.QuantityInfo.HarmonicNumber), new PQMeasurement(IntervalType.HarmAvgPerc, Unit.Percent, newArray));
 
                 // A ConcurrentQueue is used because the parallel iterations enqueue at the same
                 // time. The output order of harmonics and phases is not guaranteed.
@@ -235,12 +235,12 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             {
                 var flagsProvider = _rec.PQRecord.FlagsProvider;
 
-                // Total distortion is read from the Total interval series. Harmonics use the
+                // Total distortion is read from the absolute THD interval series. Harmonics use the
                 // 150-cycle series instead.
-                var intervalMeasurements = voltThd.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Total);
+                var intervalMeasurements = voltThd.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.THDabsAvg);
                 if (intervalMeasurements is null)
                 {
-                    // break, not continue: the first THD channel without a Total series stops all
+                    // break, not continue: the first THD channel without that series stops all
                     // remaining phases.
                     break;
                 }
@@ -316,7 +316,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                     }
                 }
 
-                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, voltagePhaseType, voltThd.QuantityInfo.PhaseNumber), new PQMeasurement(IntervalType.Value, Unit.Percent, newArray));
+                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, voltagePhaseType, voltThd.QuantityInfo.PhaseNumber), new PQMeasurement(IntervalType.THDpercAvg, Unit.Percent, newArray));
 
                 yield return updatedChannel.PQMeasurements.First();
             }

@@ -88,8 +88,8 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          // The TDD limits come from tddCriteria, which is requested for the 95th percentile of a
          // weekly report at the record's nominal voltage. The short-circuit ratio comes from the
          // transformer settings.
-         _tddCalculator = new Ieee519TddCalculator(tddCriteria, shortCircuit, _settings.TransformerLoadCurr, _rec, isInwAverage: true, isInwMin: true);
-         _harmonicsCalculator = new CurrentHarmonicsEvaluator(_rec, _tddCalculator.GetTddLimits(), _settings.TransformerLoadCurr, isIhAverage: true, isIhMin: true);
+         _tddCalculator = new Ieee519TddCalculator(tddCriteria, shortCircuit, _settings.TransformerLoadCurr, _rec, isFlagIncluded: true, isInterruptIncluded: true);
+         _harmonicsCalculator = new CurrentHarmonicsEvaluator(_rec, _tddCalculator.GetTddLimits(), _settings.TransformerLoadCurr, flagIncluded: true, interruptIncluded: true);
 
          // The harmonics are evaluated at the same 95th percentile that is used for GetMaxTdd
          // below.
@@ -122,13 +122,13 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          bool passedCurrUnbalance = GetStatusCurrUnbalance(currUnbalance);
          PrintStatusCurrUnbalance(currUnbalance, passedCurrUnbalance);
 
-         double thdAvg = _calc.CalculateAvg(1, QuantityType.HarmonicCurrentTHD, IntervalType.Second3, PhaseType.LN);
+         double thdAvg = _calc.CalculateAvg(1, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
          mainRow.Set("ThdI1", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(2, QuantityType.HarmonicCurrentTHD, IntervalType.Second3, PhaseType.LN);
+         thdAvg = _calc.CalculateAvg(2, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
          mainRow.Set("ThdI2", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(3, QuantityType.HarmonicCurrentTHD, IntervalType.Second3, PhaseType.LN);
+         thdAvg = _calc.CalculateAvg(3, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
          mainRow.Set("ThdI3", thdAvg);
 
 
@@ -139,22 +139,22 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          mainRow.Set("ThdU2", _koreanThdCalculator.Values.FirstOrDefault(x => x.Key == 2).Value);
          mainRow.Set("ThdU3", _koreanThdCalculator.Values.FirstOrDefault(x => x.Key == 3).Value);
 
-         double avg = _calc.CalculateAvg(1, QuantityType.RMSCurrent, IntervalType.Aggregated5, PhaseType.LN);
+         double avg = _calc.CalculateAvg(1, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
          mainRow.Set("I1", avg);
 
-         avg = _calc.CalculateAvg(2, QuantityType.RMSCurrent, IntervalType.Aggregated5, PhaseType.LN);
+         avg = _calc.CalculateAvg(2, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
          mainRow.Set("I2", avg);
 
-         avg = _calc.CalculateAvg(3, QuantityType.RMSCurrent, IntervalType.Aggregated5, PhaseType.LN);
+         avg = _calc.CalculateAvg(3, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
          mainRow.Set("I3", avg);
 
-         avg = _calc.CalculateAvg(1, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(1, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U1", avg);
 
-         avg = _calc.CalculateAvg(2, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(2, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U2", avg);
 
-         avg = _calc.CalculateAvg(3, QuantityType.RMSVoltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(3, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
          mainRow.Set("U3", avg);
 
          // This scales the fractional power factor to percent so it can be compared with the PF
@@ -257,7 +257,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          bool passed;
          // An unbalance above MaxThreshold fails, while a value equal to the threshold passes. If
          // the value is NaN, the check fails.
-         if (double.IsNaN(currUnbalance) || currUnbalance > _criteria.List.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalance).MaxThreshold)
+         if (double.IsNaN(currUnbalance) || currUnbalance > _criteria.List.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceCurrentRatio).MaxThreshold)
          {
             passed = false;
          }
@@ -361,12 +361,12 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "Under_Unbalance",
-            string.Format(KoreanResources.UnderPerc, criteria.List.First(x => x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalance).MaxThreshold)
+            string.Format(KoreanResources.UnderPerc, criteria.List.First(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceCurrentRatio).MaxThreshold)
          ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,
             "Over_Unbalance",
-            string.Format(KoreanResources.OverPerc, criteria.List.First(x => x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalance).MaxThreshold)
+            string.Format(KoreanResources.OverPerc, criteria.List.First(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceCurrentRatio).MaxThreshold)
          ));
          report.Dictionary.Variables.Add(new StiVariable(
             string.Empty,

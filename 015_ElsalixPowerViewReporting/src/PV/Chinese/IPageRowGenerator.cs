@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Elsalix.PowerView.Common.Extensions;
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese
 {

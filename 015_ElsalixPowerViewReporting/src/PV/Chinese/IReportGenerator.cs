@@ -1,5 +1,3 @@
-using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
-
 namespace Elsalix.PowerView.Reporting.PV.Chinese
 {
     /// <summary>

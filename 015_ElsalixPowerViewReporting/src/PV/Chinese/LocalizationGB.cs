@@ -1,6 +1,7 @@
 using System.Text;
 using Stimulsoft.Report;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Reporting.Chinese.Resources;
 
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese

@@ -7,6 +7,7 @@ using Stimulsoft.Report;
 using Stimulsoft.Report.Chart;
 using Stimulsoft.Report.Dictionary;
 using System.Collections;
+using Elsalix.PowerView.Reporting.Chinese.Resources;
 
 
 

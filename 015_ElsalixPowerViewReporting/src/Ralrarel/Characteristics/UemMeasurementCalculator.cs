@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Characteristics
                 .Where(x =>
                     PQConversion.GetQuantityTypeWithoutQualifierAndSign(x.QuantityInfo.QuantityType) == QuantityType.Voltage &&
                     x.QuantityInfo.PhaseType == phaseType)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Value_3s))
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Avg3s))
                 .ToArray();
 
             // Needs at least one matching channel, and every series must hold at least as many
@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Characteristics
 
             // Quantity and unit info come from the first phase.
             var channel = new PQChannel(measurements.First().QuantityInfo);
-            var measurement = new PQMeasurement(IntervalType.Value_3s, measurements.First().UnitInfo, array);
+            var measurement = new PQMeasurement(IntervalType.Avg3s, measurements.First().UnitInfo, array);
 
             channel.AddMeasurement(measurement);
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.Ralrarel.Characteristics;
 
 namespace Elsalix.PowerView.Reporting.Ralrarel.Pages

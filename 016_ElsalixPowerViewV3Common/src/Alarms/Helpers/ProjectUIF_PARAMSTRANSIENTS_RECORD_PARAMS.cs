@@ -1,6 +1,8 @@
+using START_TIME = Elsalix.PowerView.V3.Common.Xml.Settings.START_TIME;
 using System;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;
+using Elsalix.PowerView.V3.Common.Xml;
 
 namespace Elsalix.PowerView.V3.Common.Alarms.Helpers
 {

@@ -4,6 +4,7 @@ using System.IO;
 using Elsalix.PowerView.V3.Common.Commands.Base;
 using Elsalix.PowerView.V3.Common.Utils;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
+using Elsalix.PowerView.V3.Common.Xml.Header;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.V3.Common.Commands.Batch

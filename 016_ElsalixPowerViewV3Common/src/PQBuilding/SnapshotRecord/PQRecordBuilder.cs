@@ -57,6 +57,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 			_powerTableRescaler.Process(scalars);
 			_scalarNormalizer.Process(scalars);
 			pqRecord.PQAllScalars.AddRange(scalars);
+			// A snapshot has one window, so its scalars are also the shown ones (SnapshotRecordBuilder.Repair reads them there).
+			pqRecord.PQScalars.AddRange(scalars);
 
 			_vectorValueFactory.Map();
 			pqRecord.PQVectors.AddRange(_vectorValueFactory.GetFilteredValues());

@@ -6,8 +6,8 @@ using Elsalix.PowerView.V3.Common.Logic;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 using Elsalix.PowerView.V3.Common.Utils;
 using Elsalix.PowerView.V3.Common.Xml.Settings;
+using Elsalix.PowerView.V3.Common.Xml;
 using Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18;
-using BasicQuantity = Elsalix.PowerView.V3.Common.Utils.BasicQuantity;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
 {
@@ -67,27 +67,27 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                 }
                 
                 // For C1 only L1 and the inverter channels are read; the continue skips L2 and L3.
-                if (_phaseType == PhaseType.Single)
+                if (_phaseType == PhaseType.Phase)
                 {
                     Add(uDic, results.L1.SCOPE_U, "u1");
                     Add(iDic, results.L1.SCOPE_I, "i1");
-                    if (_wiring != PhaseWiring.C1)
+                    if (_wiring != PhaseWiring.Inverter1W)
                     {
                         Add(uDic, results.N.SCOPE_U, "uN");
                         Add(iDic, results.N.SCOPE_I, "iN");
                     }
-                    else if (_wiring == PhaseWiring.C1)
+                    else if (_wiring == PhaseWiring.Inverter1W)
                     {
                         Add(uDicInv, results.INV.SCOPE_U, "uInv");
                         Add(iDicInv, results.INV.SCOPE_I, "iInv");
                         continue;
                     }
                     // C3 reads L1 and N only; C2 adds L2; other wirings add L2 and L3.
-                    if (_wiring != PhaseWiring.C3)
+                    if (_wiring != PhaseWiring.OneWire)
                     {
                         Add(uDic, results.L2.SCOPE_U, "u2");
                         Add(iDic, results.L2.SCOPE_I, "i2");
-                        if (_wiring != PhaseWiring.C2)
+                        if (_wiring != PhaseWiring.TwoWire)
                         {
                             Add(uDic, results.L3.SCOPE_U, "u3");
                             Add(iDic, results.L3.SCOPE_I, "i3");
@@ -104,7 +104,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                     Add(uDic, results.L31.SCOPE_U, "u31");
                     Add(iDic, results.L31.SCOPE_I, "i3");
                     // Inverter channels in line-to-line mode are read only for V31 wiring.
-                    if (_wiring == PhaseWiring.V31)
+                    if (_wiring == PhaseWiring.Inverter3W)
                     {
                         Add(uDicInv, results.INV.SCOPE_U, "uInv");
                         Add(iDicInv, results.INV.SCOPE_I, "iInv");
@@ -114,18 +114,18 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
 
             MapChannel(uDic, QuantityType.V);
             MapChannel(iDic, QuantityType.Current);
-            MapChannel(uDicInv, QuantityType.VInv);
-            MapChannel(iDicInv, QuantityType.IInv);
+            MapChannel(uDicInv, QuantityType.InverterVoltage);
+            MapChannel(iDicInv, QuantityType.InverterCurrent);
             
             // Frequency is always mapped as phase number 1, with the phase type from the
             // synchronization setting.
-            _mapperChannel.SetType(QuantityType.F)
+            _mapperChannel.SetType(QuantityType.Frequency)
                 .SetChannel(
                     _frequencySyncLogic.GetQuantityInfo().PhaseType, 1,
                     false, 0)
                 .MapMeasurement(
                     fDic.ToArray(),
-                    IntervalType.NA);
+                    IntervalType.Undefined);
         }
 
         private void MapChannel(Dictionary<string, Tuple<List<string>, int>> dic, QuantityType qType)
@@ -141,7 +141,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                         0)
                     .MapMeasurement(
                         element.Value.Item1.ToArray(),
-                        IntervalType.NA);
+                        IntervalType.Undefined);
             }
         }
 
@@ -177,14 +177,14 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
         {
             switch (_wiring)
             {
-                case PhaseWiring.C1:
-                case PhaseWiring.C2:
-                case PhaseWiring.C3:
-                case PhaseWiring.V32:
+                case PhaseWiring.Inverter1W:
+                case PhaseWiring.TwoWire:
+                case PhaseWiring.OneWire:
+                case PhaseWiring.FourWire:
                     return results.L1.f_200ms;
-                case PhaseWiring.V12:
-                case PhaseWiring.V23:
-                case PhaseWiring.V31:
+                case PhaseWiring.ThreeWire:
+                case PhaseWiring.Aron:
+                case PhaseWiring.Inverter3W:
                     return _uifParams.SYNCHRONIZATION switch
                     {
                         "1" => results.L12.f_200ms,

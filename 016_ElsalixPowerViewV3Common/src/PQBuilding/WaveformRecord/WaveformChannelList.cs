@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                         0)
                     .MapMeasurement(
                         element.Value.Item1.ToArray(),
-                        IntervalType.NA);
+                        IntervalType.Undefined);
             }
 
             foreach (var element in iDic)
@@ -90,7 +90,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                         0)
                     .MapMeasurement(
                         element.Value.Item1.ToArray(),
-                        IntervalType.NA);
+                        IntervalType.Undefined);
             }
         }
 

@@ -49,9 +49,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
             // An empty timestamp list makes First and Last throw here.
             return new PQTimeAxis
             {
-                QuantityType = QuantityType.Waveform,
-                Unit = Unit.TimeAxis,
-                Representation = Representation.CHRONO,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.Seconds,
+                Representation = Representation.ActualValues,
                 SnapshotLengthMs = dates.Last().Subtract(dates.First()).TotalMilliseconds,
                 NumberOfSamples = (int)dates.Count,
                 ActualDateTime = dates.ToArray()

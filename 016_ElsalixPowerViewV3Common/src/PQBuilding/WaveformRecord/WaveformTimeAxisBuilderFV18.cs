@@ -44,9 +44,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
             // If no record gives any sample, First and Last throw on the empty list.
             return new PQTimeAxis
             {
-                QuantityType = QuantityType.Waveform,
-                Unit = Unit.TimeAxis,
-                Representation = Representation.CHRONO,
+                QuantityType = QuantityType.DateTime,
+                Unit = Unit.Seconds,
+                Representation = Representation.ActualValues,
                 SnapshotLengthMs = dates.Last().Subtract(dates.First()).TotalMilliseconds,
                 NumberOfSamples = (int)dates.Count,
                 ActualDateTime = dates.ToArray()

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.PQBuilding;
 using Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord;
-using Elsalix.PowerView.V3.Common.Xml.Vrms;
 using Elsalix.PowerView.V3.Common.Extensions;
 using System.Collections.Generic;
 using Elsalix.PowerView.V3.Common.Events;

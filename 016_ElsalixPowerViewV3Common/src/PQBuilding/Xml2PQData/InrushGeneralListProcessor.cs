@@ -8,6 +8,7 @@ using System.IO;
 using Elsalix.PowerView.V3.Common.Base;
 using Elsalix.PowerView.V3.Common.Xml.Inl;
 using Project = Elsalix.PowerView.V3.Common.Xml.Inl.Project;
+using PV = Elsalix.PowerView.PQ.PV;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 {
@@ -38,7 +39,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                     StartTime = inrush.START_TIME.ConvertTimeStructure(),
                     TrigChannel = (PV.TrigInlChannel) channel,
                     ScalarValue = new ScalarValue(
-                        new QuantityInfo(QuantityType.INRUSH_RMS_MATRIX, PhaseType.Phase_12), maxI)
+                        new QuantityInfo(QuantityType.InrushArms, PhaseType.Line), maxI)
                 };
                 // Entries are added to the first record in XML order, with no sorting.
                 pqData.PQDataRecords[0].PQRecord.PQInrushList.Add(inrushEntry);

@@ -100,11 +100,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 pqSignallingEvent.Flags = flagStructures.Select(s => int.Parse(s.Value)).ToList();
 
                 pqSignallingEvent.TimeAxis.ActualDateTime = pqSignallingEventDateTimes.ToArray();
-                pqSignallingEvent.TimeAxis.Representation = Representation.Actual;
+                pqSignallingEvent.TimeAxis.Representation = Representation.ActualValues;
 
                 // Delta and open-delta wiring use line-to-line channels; every other wiring uses
                 // the per-phase star channels.
-                if (phaseWiring == PhaseWiring.DELTA || phaseWiring == PhaseWiring.OD)
+                if (phaseWiring == PhaseWiring.Delta || phaseWiring == PhaseWiring.Aron)
                 {
                     var u12_sig1 = signallingRecord.SIGNALLING_DATA.U12_SIG1;
                     var u12_sig2 = signallingRecord.SIGNALLING_DATA.U12_SIG2;
@@ -156,27 +156,27 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                     pqSignallingEvent.AddSubEvent(
                             MapSubEvent(u1_sig1, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 1,
-                                PhaseType.Star, f1, pqSignallingEvent),
+                                PhaseType.Phase, f1, pqSignallingEvent),
                             trigger, PQSignallingEvent.Trigger.Phase0);
                     pqSignallingEvent.AddSubEvent(
                         MapSubEvent(u1_sig2, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 1,
-                            PhaseType.Star, f2, pqSignallingEvent),
+                            PhaseType.Phase, f2, pqSignallingEvent),
                         trigger, PQSignallingEvent.Trigger.Sig2Phase1);
                     pqSignallingEvent.AddSubEvent(
                         MapSubEvent(u2_sig1, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 2,
-                            PhaseType.Star, f1, pqSignallingEvent),
+                            PhaseType.Phase, f1, pqSignallingEvent),
                         trigger, PQSignallingEvent.Trigger.Phase1);
                     pqSignallingEvent.AddSubEvent(
                         MapSubEvent(u3_sig1, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 3,
-                            PhaseType.Star, f1, pqSignallingEvent),
+                            PhaseType.Phase, f1, pqSignallingEvent),
                         trigger, PQSignallingEvent.Trigger.Phase2);
                     pqSignallingEvent.AddSubEvent(
                         MapSubEvent(u2_sig2, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 2,
-                            PhaseType.Star, f2, pqSignallingEvent),
+                            PhaseType.Phase, f2, pqSignallingEvent),
                         trigger, PQSignallingEvent.Trigger.Sig2Phase2);
                     pqSignallingEvent.AddSubEvent(
                         MapSubEvent(u3_sig2, signallingRecord.SIGNALLING_PARAMS, signallingRecord.SIGNALLING_DATA, 3,
-                            PhaseType.Star, f2, pqSignallingEvent),
+                            PhaseType.Phase, f2, pqSignallingEvent),
                         trigger, PQSignallingEvent.Trigger.Sig2Phase3);
                 }
 
@@ -196,7 +196,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             {
                 StartTime = par.TIME_FIRST_PACKET.ConvertTimeStructure(),
                 EndTime = data.END_TIMES.Last().ConvertTimeStructure(),
-                Unit = Unit.VoltAndAmp,
+                Unit = Unit.Volts,
                 PhaseNo = phaseNo,
                 PhaseType = phaseType,
                 Values = MapChannel(rec).ToArray(),

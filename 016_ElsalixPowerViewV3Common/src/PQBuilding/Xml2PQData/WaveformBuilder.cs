@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 .WithDataProperties(new PQDataPropertiesBuilder())
                 .WithSiteProperties(new PQSiteBuilder())
                 .WithDataSingleRecord(new PQDataSingleRecordBuilder(
-                    numberOfsamples,
+                    (ulong)numberOfsamples,
                     uif,
                     _xmlPath,
                     records.RECORD_RESULTS.Length,

@@ -11,6 +11,7 @@ using Elsalix.PowerView.V3.Common.Logic;
 using Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord;
 using Elsalix.PowerView.V3.Common.Xml;
 using Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18;
+using ProjectUIF_PARAMS = Elsalix.PowerView.V3.Common.Xml.ProjectUIF_PARAMS;
 
 namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 {
@@ -72,7 +73,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             var bb = PQFactoryParams.StartBuilding()
                 .WithDataProperties(new PQDataPropertiesBuilder())
                 .WithSiteProperties(new PQSiteBuilder())
-                .WithDataSingleRecord(new PQDataSingleRecordBuilder(samples, pf, _xmlPath,
+                .WithDataSingleRecord(new PQDataSingleRecordBuilder((ulong)samples, pf, _xmlPath,
                     _results.RECORD_RESULTS.Length, usableSampleCount.ToArray(), numUsedSamples.ToArray(), pc))
                 .WithInstrument(instr)
                 .WithTimeAxis(ttaxis)
@@ -85,10 +86,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             // Harmonic channels must exist before PqData runs, because GetHarmonics looks them up
             // by quantity type and phase number and only fills the channels it finds.
-            BuildChannels(phaseType, _wiring, QuantityType.HarmonicU, Unit.PERCENT);
-            BuildChannels(phaseType, _wiring, QuantityType.HarmonicI, Unit.PERCENT_U);
-            BuildChannels(phaseType, _wiring, QuantityType.InterHarmonicU, Unit.PERCENT);
-            BuildChannels(phaseType, _wiring, QuantityType.InterHarmonicI, Unit.PERCENT_U);
+            BuildChannels(phaseType, _wiring, QuantityType.VoltageHarmonic, Unit.Percent);
+            BuildChannels(phaseType, _wiring, QuantityType.CurrentHarmonic, Unit.Percent);
+            BuildChannels(phaseType, _wiring, QuantityType.VoltageInterHarmonic, Unit.Percent);
+            BuildChannels(phaseType, _wiring, QuantityType.CurrentInterHarmonic, Unit.Percent);
 
             var data = PqData(phaseType, _wiring);
 
@@ -112,12 +113,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             // the frequency sync quantity chosen in the record's actual settings.
             var angle = new ReferenceAngleFromSync<ScalarValue>();
 
-            var scalars = dataPqDataRecord.PQRecord.PQAllScalars.Where(x => x.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU1_ne_Sync ||
-                                                                        x.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU2_ne_Sync ||
-                                                                        x.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU3_ne_Sync ||
-                                                                        x.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI1_ne_Sync ||
-                                                                        x.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI2_ne_Sync ||
-                                                                        x.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI3_ne_Sync)
+            var scalars = dataPqDataRecord.PQRecord.PQAllScalars.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltageUnbalancePositivePhase ||
+                                                                        x.QuantityInfo.QuantityType == QuantityType.VoltageUnbalanceNegativePhase ||
+                                                                        x.QuantityInfo.QuantityType == QuantityType.VoltageUnbalanceZeroPhase ||
+                                                                        x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalancePositivePhase ||
+                                                                        x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalanceNegativePhase ||
+                                                                        x.QuantityInfo.QuantityType == QuantityType.CurrentUnbalanceZeroPhase)
                 .GroupBy(x => x.Window);
 
             // There are no sync-angle scalars when SymScalarsSupported returned false for this
@@ -139,12 +140,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                 foreach (var measurement in currentWindow)
                 {
-                    if (measurement.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU1_ne_Sync ||
-                        measurement.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU2_ne_Sync ||
-                        measurement.QuantityInfo.QuantityType == QuantityType.EN50160_VoltagePhaseU3_ne_Sync ||
-                        measurement.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI1_ne_Sync ||
-                        measurement.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI2_ne_Sync ||
-                        measurement.QuantityInfo.QuantityType == QuantityType.EN50160_CurrentPhaseI3_ne_Sync)
+                    if (measurement.QuantityInfo.QuantityType == QuantityType.VoltageUnbalancePositivePhase ||
+                        measurement.QuantityInfo.QuantityType == QuantityType.VoltageUnbalanceNegativePhase ||
+                        measurement.QuantityInfo.QuantityType == QuantityType.VoltageUnbalanceZeroPhase ||
+                        measurement.QuantityInfo.QuantityType == QuantityType.CurrentUnbalancePositivePhase ||
+                        measurement.QuantityInfo.QuantityType == QuantityType.CurrentUnbalanceNegativePhase ||
+                        measurement.QuantityInfo.QuantityType == QuantityType.CurrentUnbalanceZeroPhase)
                     {
                         var phaseDiff = measurement.Value;
                         // Removes the sync reference angle so each phase is measured relative to
@@ -168,21 +169,21 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             Func<ProjectRECORDSRECORD_RESULTS, ProjectRECORDSRECORD_RESULTSL> neutral = x => x.N;
             // With Narod4 or Lneg4 wiring, the "neutral" slot (phase 0) is read from the INV
             // element instead of N.
-            if (_wiring == PhaseWiring.Narod4 || _wiring == PhaseWiring.Lneg4)
+            if (_wiring == PhaseWiring.Inverter3W || _wiring == PhaseWiring.Inverter1W)
             {
                 neutral = s => s.INV;
             }
 
             var counter = 0;
 
-            if (phaseType == PhaseType.Single)
+            if (phaseType == PhaseType.Phase)
             {
                 // Frequency is stored once per window, indexed by a running counter, so the window
                 // index matches the position in RECORD_RESULTS.
                 foreach (var i in _results.RECORD_RESULTS.Select(x => x.L1))
                 {
                     _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.Frequency,
-                        PhaseType.Single, 1), i.f_200ms, counter++));
+                        PhaseType.Phase, 1), i.f_200ms, counter++));
                 }
             }
             else
@@ -198,19 +199,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
              THD Harmonics
              *************************************************************************/
 
-            if (phaseType == PhaseType.Single)
+            if (phaseType == PhaseType.Phase)
             {
                 Func<ProjectRECORDSRECORD_RESULTS, v[]> p = x => x.L1.HARM_U;
-                GetHarmonics(p, QuantityType.HarmonicU, 1);
+                GetHarmonics(p, QuantityType.VoltageHarmonic, 1);
 
                 p = x => x.L1.INTER_HARM_U;
-                GetHarmonics(p, QuantityType.InterHarmonicU, 1);
+                GetHarmonics(p, QuantityType.VoltageInterHarmonic, 1);
 
                 p = x => x.L1.HARM_I;
-                GetHarmonics(p, QuantityType.HarmonicI, 1);
+                GetHarmonics(p, QuantityType.CurrentHarmonic, 1);
 
                 p = x => x.L1.INTER_HARM_I;
-                GetHarmonics(p, QuantityType.InterHarmonicI, 1);
+                GetHarmonics(p, QuantityType.CurrentInterHarmonic, 1);
 
                 counter = 0;
 
@@ -221,19 +222,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                 // Neutral harmonics are skipped for Narod4 and Lneg4. Their INV element still
                 // feeds the per-window scalars just below.
-                if (_wiring != PhaseWiring.Narod4 && _wiring != PhaseWiring.Lneg4)
+                if (_wiring != PhaseWiring.Inverter3W && _wiring != PhaseWiring.Inverter1W)
                 {
                     p = x => neutral(x).HARM_U;
-                    GetHarmonics(p, QuantityType.HarmonicU, 0);
+                    GetHarmonics(p, QuantityType.VoltageHarmonic, 0);
 
                     p = x => neutral(x).INTER_HARM_U;
-                    GetHarmonics(p, QuantityType.InterHarmonicU, 0);
+                    GetHarmonics(p, QuantityType.VoltageInterHarmonic, 0);
 
                     p = x => neutral(x).HARM_I;
-                    GetHarmonics(p, QuantityType.HarmonicI, 0);
+                    GetHarmonics(p, QuantityType.CurrentHarmonic, 0);
 
                     p = x => neutral(x).INTER_HARM_I;
-                    GetHarmonics(p, QuantityType.InterHarmonicI, 0);
+                    GetHarmonics(p, QuantityType.CurrentInterHarmonic, 0);
                 }
 
                 counter = 0;
@@ -245,19 +246,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
                 // L2 is read for every wiring except Single and Lneg4. L3 additionally requires
                 // that the wiring is not Two.
-                if (wiring != PhaseWiring.OneWire && wiring != PhaseWiring.Lneg4)
+                if (wiring != PhaseWiring.OneWire && wiring != PhaseWiring.Inverter1W)
                 {
                     p = x => x.L2.HARM_U;
-                    GetHarmonics(p, QuantityType.HarmonicU, 2);
+                    GetHarmonics(p, QuantityType.VoltageHarmonic, 2);
 
                     p = x => x.L2.INTER_HARM_U;
-                    GetHarmonics(p, QuantityType.InterHarmonicU, 2);
+                    GetHarmonics(p, QuantityType.VoltageInterHarmonic, 2);
 
                     p = x => x.L2.HARM_I;
-                    GetHarmonics(p, QuantityType.HarmonicI, 2);
+                    GetHarmonics(p, QuantityType.CurrentHarmonic, 2);
 
                     p = x => x.L2.INTER_HARM_I;
-                    GetHarmonics(p, QuantityType.InterHarmonicI, 2);
+                    GetHarmonics(p, QuantityType.CurrentInterHarmonic, 2);
 
                     counter = 0;
 
@@ -266,19 +267,19 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                         SingleMeasurements(counter++, i, phaseType, 2);
                     }
 
-                    if (wiring != PhaseWiring.Two)
+                    if (wiring != PhaseWiring.TwoWire)
                     {
                         p = x => x.L3.HARM_U;
-                        GetHarmonics(p, QuantityType.HarmonicU, 3);
+                        GetHarmonics(p, QuantityType.VoltageHarmonic, 3);
 
                         p = x => x.L3.INTER_HARM_U;
-                        GetHarmonics(p, QuantityType.InterHarmonicU, 3);
+                        GetHarmonics(p, QuantityType.VoltageInterHarmonic, 3);
 
                         p = x => x.L3.HARM_I;
-                        GetHarmonics(p, QuantityType.HarmonicI, 3);
+                        GetHarmonics(p, QuantityType.CurrentHarmonic, 3);
 
                         p = x => x.L3.INTER_HARM_I;
-                        GetHarmonics(p, QuantityType.InterHarmonicI, 3);
+                        GetHarmonics(p, QuantityType.CurrentInterHarmonic, 3);
 
                         counter = 0;
 
@@ -294,16 +295,16 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // Non-single phase types read line-to-line elements L12, L23 and L31 as phases 1,
                 // 2 and 3. No neutral (phase 0) data is filled here.
                 Func<ProjectRECORDSRECORD_RESULTS, v[]> p = x => x.L12.HARM_U;
-                GetHarmonics(p, QuantityType.HarmonicU, 1);
+                GetHarmonics(p, QuantityType.VoltageHarmonic, 1);
 
                 p = x => x.L12.HARM_I;
-                GetHarmonics(p, QuantityType.HarmonicI, 1);
+                GetHarmonics(p, QuantityType.CurrentHarmonic, 1);
 
                 p = x => x.L12.INTER_HARM_U;
-                GetHarmonics(p, QuantityType.InterHarmonicU, 1);
+                GetHarmonics(p, QuantityType.VoltageInterHarmonic, 1);
 
                 p = x => x.L12.INTER_HARM_I;
-                GetHarmonics(p, QuantityType.InterHarmonicI, 1);
+                GetHarmonics(p, QuantityType.CurrentInterHarmonic, 1);
 
                 counter = 0;
 
@@ -313,16 +314,16 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 }
 
                 p = x => x.L23.HARM_U;
-                GetHarmonics(p, QuantityType.HarmonicU, 2);
+                GetHarmonics(p, QuantityType.VoltageHarmonic, 2);
 
                 p = x => x.L23.HARM_I;
-                GetHarmonics(p, QuantityType.HarmonicI, 2);
+                GetHarmonics(p, QuantityType.CurrentHarmonic, 2);
 
                 p = x => x.L23.INTER_HARM_U;
-                GetHarmonics(p, QuantityType.InterHarmonicU, 2);
+                GetHarmonics(p, QuantityType.VoltageInterHarmonic, 2);
 
                 p = x => x.L23.INTER_HARM_I;
-                GetHarmonics(p, QuantityType.InterHarmonicI, 2);
+                GetHarmonics(p, QuantityType.CurrentInterHarmonic, 2);
 
                 counter = 0;
 
@@ -332,16 +333,16 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 }
 
                 p = x => x.L31.HARM_U;
-                GetHarmonics(p, QuantityType.HarmonicU, 3);
+                GetHarmonics(p, QuantityType.VoltageHarmonic, 3);
 
                 p = x => x.L31.HARM_I;
-                GetHarmonics(p, QuantityType.HarmonicI, 3);
+                GetHarmonics(p, QuantityType.CurrentHarmonic, 3);
 
                 p = x => x.L31.INTER_HARM_U;
-                GetHarmonics(p, QuantityType.InterHarmonicU, 3);
+                GetHarmonics(p, QuantityType.VoltageInterHarmonic, 3);
 
                 p = x => x.L31.INTER_HARM_I;
-                GetHarmonics(p, QuantityType.InterHarmonicI, 3);
+                GetHarmonics(p, QuantityType.CurrentInterHarmonic, 3);
 
                 counter = 0;
 
@@ -397,17 +398,17 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // always built.
                 if (wiring != PhaseWiring.Delta && wiring != PhaseWiring.ThreeWire)
                 {
-                    channel = BuildSingleChannel(phaseType, wiring, 0, i, qType, IntervalType.NotApplicable, unit);
+                    channel = BuildSingleChannel(phaseType, wiring, 0, i, qType, IntervalType.Undefined, unit);
                     _data.PQDataRecords[0].PQRecord.PQChannels.Add(channel);
                 }
 
-                channel = BuildSingleChannel(phaseType, wiring, 1, i, qType, IntervalType.NotApplicable, unit);
+                channel = BuildSingleChannel(phaseType, wiring, 1, i, qType, IntervalType.Undefined, unit);
                 _data.PQDataRecords[0].PQRecord.PQChannels.Add(channel);
 
-                channel = BuildSingleChannel(phaseType, wiring, 2, i, qType, IntervalType.NotApplicable, unit);
+                channel = BuildSingleChannel(phaseType, wiring, 2, i, qType, IntervalType.Undefined, unit);
                 _data.PQDataRecords[0].PQRecord.PQChannels.Add(channel);
 
-                channel = BuildSingleChannel(phaseType, wiring, 3, i, qType, IntervalType.NotApplicable, unit);
+                channel = BuildSingleChannel(phaseType, wiring, 3, i, qType, IntervalType.Undefined, unit);
                 _data.PQDataRecords[0].PQRecord.PQChannels.Add(channel);
             }
         }
@@ -481,13 +482,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
         {
             var symValues = results.SYM;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.PositiveVoltageSequence, phase, phaseNum), symValues.SYM_Um, window));
+                new QuantityInfo(QuantityType.PositiveSequenceVoltage, phase, phaseNum), symValues.SYM_Um, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.PositiveCurrentSequence, phase, phaseNum), symValues.SYM_Im, window));
+                new QuantityInfo(QuantityType.PositiveSequenceCurrent, phase, phaseNum), symValues.SYM_Im, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ZeroVoltageSequence, phase, phaseNum), symValues.SYM_Uo, window));
+                new QuantityInfo(QuantityType.ZeroSequenceVoltage, phase, phaseNum), symValues.SYM_Uo, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ZeroCurrentSequence, phase, phaseNum), symValues.SYM_Io, window));
+                new QuantityInfo(QuantityType.ZeroSequenceCurrent, phase, phaseNum), symValues.SYM_Io, window));
 
             // Symmetry phase angles, amplitudes and vectors exist only where the wiring and file
             // version support them. Otherwise Repair finds nothing to rewrite.
@@ -497,67 +498,67 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // U2 and U3 sync slots respectively, in degrees. The same applies to currents and
                 // I1..I3.
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_VoltagePhaseU1_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageUnbalancePositivePhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Up.phase), window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_VoltagePhaseU2_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageUnbalanceNegativePhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Um.phase), window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_VoltagePhaseU3_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageUnbalanceZeroPhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Uo.phase), window));
 
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_CurrentPhaseI1_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentUnbalancePositivePhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Ip.phase), window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_CurrentPhaseI2_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentUnbalanceNegativePhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Im.phase), window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.EN50160_CurrentPhaseI3_ne_Sync, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentUnbalanceZeroPhase, phase, phaseNum)
                     ,
                     GetPhaseDegrees(symValues.Io.phase), window));
 
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue1, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageSymmetryPositive, phase, phaseNum)
                     ,
                     symValues.Up.A, window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue2, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageSymmetryNegative, phase, phaseNum)
                     ,
                     symValues.Um.A, window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue3, phase, phaseNum)
+                    new QuantityInfo(QuantityType.VoltageSymmetryZero, phase, phaseNum)
                     ,
                     symValues.Uo.A, window));
 
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue4, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentSymmetryPositive, phase, phaseNum)
                     ,
                     symValues.Ip.A, window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue5, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentSymmetryNegative, phase, phaseNum)
                     ,
                     symValues.Im.A, window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.GeraetValue6, phase, phaseNum)
+                    new QuantityInfo(QuantityType.CurrentSymmetryZero, phase, phaseNum)
                     ,
                     symValues.Io.A, window));
 
                 // Vectors store the raw phase value read from the file as their angle, not the
                 // degree conversion, and are rescaled to amplitude A.
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Uo, QuantityType.EN50160_VoltagePhaseU3_ne, QuantityType.Voltage);
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Io, QuantityType.EN50160_CurrentPhaseI3_ne, QuantityType.Current);
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Uo, QuantityType.VoltageSymmetryZero, QuantityType.Voltage);
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Io, QuantityType.CurrentSymmetryZero, QuantityType.Current);
 
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Up, QuantityType.EN50160_VoltagePhaseU1_ne, QuantityType.Voltage);
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Ip, QuantityType.EN50160_CurrentPhaseI1_ne, QuantityType.Current);
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Up, QuantityType.VoltageSymmetryPositive, QuantityType.Voltage);
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Ip, QuantityType.CurrentSymmetryPositive, QuantityType.Current);
 
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Um, QuantityType.EN50160_VoltagePhaseU2_ne, QuantityType.Voltage);
-                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Im, QuantityType.EN50160_CurrentPhaseI2_ne, QuantityType.Current);               
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Um, QuantityType.VoltageSymmetryNegative, QuantityType.Voltage);
+                ManipulateSysmmetryValues(window, phase, phaseNum, symValues.Im, QuantityType.CurrentSymmetryNegative, QuantityType.Current);               
             }
 
             /*************************************************************************
@@ -571,53 +572,53 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 phase, phaseNum), powValues.Q, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.ApparentPower, phase, phaseNum), powValues.Sv, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.TotalPower,
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.ApparentPowerEffective,
                 phase, phaseNum), powValues.Se, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.FundamentalApparentPower, phase, phaseNum), powValues.SpFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.FundamentalActivePowerU, phase, phaseNum), powValues.SfundU, window));
+                new QuantityInfo(QuantityType.UnbalancedFundamentalApparentPower, phase, phaseNum), powValues.SfundU, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.FundamentalActivePower, phase, phaseNum), powValues.PpFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
                 new ScalarValue(new QuantityInfo(QuantityType.FundamentalReactivePower, phase, phaseNum),
                     powValues.QpFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.NonFundamentalApparentPower, phase, phaseNum), powValues.SeN, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.DistortionPowerI,
+                new QuantityInfo(QuantityType.ApparentReactivePower, phase, phaseNum), powValues.SeN, window));
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.CurrentDistortionReactivePower,
                 phase, phaseNum), powValues.DeI, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.DistortionPowerU,
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.VoltageDistortionReactivePower,
                 phase, phaseNum), powValues.DeV, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.HarmonicApparentPower, phase, phaseNum), powValues.SeH, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.HarmonicPower,
+                new QuantityInfo(QuantityType.ApparentHarmonicPower, phase, phaseNum), powValues.SeH, window));
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.HarmonicActivePower,
                 phase, phaseNum), powValues.Ph, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.HarmonicQPowerI,
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.HarmonicDistortionReactivePower,
                 phase, phaseNum), powValues.DeH, window));
-            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.EffectivePowerFactor, phase,
+            _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.PowerFactorEffective, phase,
                 phaseNum), powValues.PFe.value, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.FundamentalPowerFactor, phase, phaseNum), powValues.PFpFund.value, window));
+                new QuantityInfo(QuantityType.DisplacementFactor, phase, phaseNum), powValues.PFpFund.value, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.fundamentalRareaPower, phase, phaseNum), powValues.HP, window));
+                new QuantityInfo(QuantityType.HarmonicPollution, phase, phaseNum), powValues.HP, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.FundamentalQPowerU, phase, phaseNum), powValues.LUfund, window));
+                new QuantityInfo(QuantityType.LoadUnbalance, phase, phaseNum), powValues.LUfund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ActiveEnergyImported, phase, phaseNum), powValues.Ep_p, window));
+                new QuantityInfo(QuantityType.ActiveEnergyPositive, phase, phaseNum), powValues.Ep_p, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ActiveEnergyExported, phase, phaseNum), powValues.Ep_m, window));
+                new QuantityInfo(QuantityType.ActiveEnergyNegative, phase, phaseNum), powValues.Ep_m, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ReactiveEnergyImported, phase, phaseNum), powValues.Eq_p, window));
+                new QuantityInfo(QuantityType.FundamentalReactiveEnergyPositive, phase, phaseNum), powValues.Eq_p, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ReactiveEnergyExported, phase, phaseNum), powValues.Eq_m, window));
+                new QuantityInfo(QuantityType.FundamentalReactiveEnergyNegative, phase, phaseNum), powValues.Eq_m, window));
 
 
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.PowerFactor, phase, phaseNum), powValues.PFv.value, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerApparent, phase, phaseNum), powValues.Sa, window));
+                new QuantityInfo(QuantityType.ApparentPowerArithmetic, phase, phaseNum), powValues.Sa, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerReactive, phase, phaseNum), powValues.Qa, window));
+                new QuantityInfo(QuantityType.ReactivePowerArithmetic, phase, phaseNum), powValues.Qa, window));
 
 
             // The following block requires PFa. Files without it stop after the unbalanced-power
@@ -626,32 +627,32 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             /***********OBJEKTBEZOGENE KENNGRÖßEN *****************************/
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.DisplacementTg, phase, phaseNum), powValues.tgF.value,
+                new ScalarValue(new QuantityInfo(QuantityType.Tangens, phase, phaseNum), powValues.tgF.value,
                     window));
             // These repeat the unbalanced apparent and reactive scalars already added above, so
             // this window holds them twice.
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerApparent, phase, phaseNum), powValues.Sa, window));
+                new QuantityInfo(QuantityType.ApparentPowerArithmetic, phase, phaseNum), powValues.Sa, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerReactive, phase, phaseNum), powValues.Qa, window));
+                new QuantityInfo(QuantityType.ReactivePowerArithmetic, phase, phaseNum), powValues.Qa, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerFactor, phase, phaseNum), powValues.PFa.value, window));
+                new QuantityInfo(QuantityType.PowerFactorArithmetic, phase, phaseNum), powValues.PFa.value, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.FundamentalActivePower, phase, phaseNum), powValues.Pfund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ReactivePower1, phase, phaseNum), powValues.QvFund, window));
+                new QuantityInfo(QuantityType.FundamentalReactivePowerVector, phase, phaseNum), powValues.QvFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.ApparentPower1, phase, phaseNum), powValues.SvFund, window));
+                new QuantityInfo(QuantityType.FundamentalApparentPowerVector, phase, phaseNum), powValues.SvFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.PowerFactor1, phase, phaseNum), powValues.PFvFund.value, window));
+                new QuantityInfo(QuantityType.FundamentalPowerFactorVector, phase, phaseNum), powValues.PFvFund.value, window));
             // QaFund is stored under UnbalancedPowerApparent1 and SaFund under
             // UnbalancedPowerReactive1, as the names stand.
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerApparent1, phase, phaseNum), powValues.QaFund, window));
+                new QuantityInfo(QuantityType.FundamentalApparentPowerArithmetic, phase, phaseNum), powValues.QaFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerReactive1, phase, phaseNum), powValues.SaFund, window));
+                new QuantityInfo(QuantityType.FundamentalReactivePowerArithmetic, phase, phaseNum), powValues.SaFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.UnbalancedPowerFactor1, phase, phaseNum), powValues.PFaFund.value, window));
+                new QuantityInfo(QuantityType.FundamentalPowerFactorArithmetic, phase, phaseNum), powValues.PFaFund.value, window));
         }
 
         /// <summary>
@@ -689,7 +690,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
         /// <summary>
         /// Per-phase voltage and current values for one window. Voltage uses the given phase type,
-        /// while current-related values are always tagged PhaseType.Single.
+        /// while current-related values are always tagged PhaseType.Phase.
         /// </summary>
         private void SingleMeasurements(int window, IProjectRECORDSRECORD_RESULTS results,
             PhaseType phase, int phaseNum)
@@ -724,7 +725,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             {
                 var vectorI = new VectorValue(dValueI)
                 {
-                    QuantityInfo = new QuantityInfo(QuantityType.Current, PhaseType.Single, phaseNum),
+                    QuantityInfo = new QuantityInfo(QuantityType.Current, PhaseType.Phase, phaseNum),
                     UnitInfo = new UnitInfo(QuantityType.Current),
                     Window = window
                 };
@@ -745,28 +746,28 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             value = results.IL;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.Current, PhaseType.Single, phaseNum)
+                new ScalarValue(new QuantityInfo(QuantityType.Current, PhaseType.Phase, phaseNum)
                     , value, window));
 
             value = results.THD_I;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.THD_I, PhaseType.Single, phaseNum),
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentTHD, PhaseType.Phase, phaseNum),
                     value, window));
 
             value = results.THD_U;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.THD_U, phase, phaseNum),
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageTHD, phase, phaseNum),
                     value, window));
 
             value = results.THD_I_PR;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.THD_I, PhaseType.Single, phaseNum),
-                    value, window, Unit.PERCENT_RMS));
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentTHD, PhaseType.Phase, phaseNum),
+                    value, window, Unit.Percent));
 
             value = results.THD_U_PR;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.THD_U, phase, phaseNum),
-                    value, window, Unit.PERCENT_RMS));
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageTHD, phase, phaseNum),
+                    value, window, Unit.Percent));
 
             /*************************************************************************
              Flicker
@@ -778,7 +779,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                     new QuantityInfo(QuantityType.FlickerPST, phase, phaseNum), flk.P_ST, window));
                 _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                    new QuantityInfo(QuantityType.FlickerPST_1min, phase, phaseNum), flk.P_ST_1MIN, window));
+                    new QuantityInfo(QuantityType.FlickerPST1min, phase, phaseNum), flk.P_ST_1MIN, window));
             }
 
             /*************************************************************************
@@ -786,35 +787,35 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
              *************************************************************************/
             value = results.MAX12_U;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.MaximumU, phase, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageMaxRmsSincePeakReset, phase, phaseNum), value, window));
 
             value = results.MAX12_I;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.MaximumI, PhaseType.Single, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentMaxRmsSincePeakReset, PhaseType.Phase, phaseNum), value, window));
 
             value = results.MIN12_U;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.MinimumU, phase, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageMinRmsSincePeakReset, phase, phaseNum), value, window));
 
             value = results.MIN12_I;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.MinimumI, PhaseType.Single, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentMinRmsSincePeakReset, PhaseType.Phase, phaseNum), value, window));
 
             value = results.PEAK_U;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.PeakU, phase, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageMaxPeak, phase, phaseNum), value, window));
 
             value = results.PEAK_I;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.PeakI, PhaseType.Single, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentMaxPeak, PhaseType.Phase, phaseNum), value, window));
 
             value = results.CF_U;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.CrestFactorU, phase, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.VoltageCrestFactor, phase, phaseNum), value, window));
 
             value = results.CF_I;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(
-                new ScalarValue(new QuantityInfo(QuantityType.CrestFactorI, PhaseType.Single, phaseNum), value, window));
+                new ScalarValue(new QuantityInfo(QuantityType.CurrentCrestFactor, PhaseType.Phase, phaseNum), value, window));
 
 
             // The neutral or INV phase (0) has no per-phase power block, so it stops after the
@@ -837,7 +838,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             value = ig.DPF.ToList()[0].value;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.DisplacementPowerFactor, phase, phaseNum), value, window));
+                new QuantityInfo(QuantityType.DisplacementFactor, phase, phaseNum), value, window));
 
             value = ig.S;
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(

@@ -1,3 +1,4 @@
+using START_TIME = Elsalix.PowerView.V3.Common.Xml.Settings.START_TIME;
 namespace Elsalix.PowerView.V3.Common.Xml.EnergyDemandRecord {
     using System.Xml.Serialization;
     

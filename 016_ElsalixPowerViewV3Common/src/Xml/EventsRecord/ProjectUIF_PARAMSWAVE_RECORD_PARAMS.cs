@@ -1,3 +1,4 @@
+using START_TIME = Elsalix.PowerView.V3.Common.Xml.Settings.START_TIME;
 using System;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;

@@ -4,14 +4,16 @@ using System.Xml.Serialization;
 namespace Elsalix.PowerView.V3.Common.Xml.Header
 {
     /// <summary>
-    /// A record file read for its header only: the root Project with FILE_HEADER first; the other
-    /// sections are skipped.
+    /// A record file read for its header (and record settings): the root Project with FILE_HEADER
+    /// first and UIF_PARAMS second; the other sections are skipped. The settings file that the
+    /// remote configuration reads from and writes to the instrument (SETTINGS.XML) is such a file.
     /// </summary>
     [XmlType(AnonymousType = true)]
     [XmlRoot(Namespace = "", IsNullable = false)]
     public class Project
     {
         [XmlElement("FILE_HEADER", typeof(ProjectFILE_HEADER), Form = XmlSchemaForm.Unqualified)]
+        [XmlElement("UIF_PARAMS", typeof(Xml.ProjectUIF_PARAMS), Form = XmlSchemaForm.Unqualified)]
         public object[] Items { get; set; }
     }
 

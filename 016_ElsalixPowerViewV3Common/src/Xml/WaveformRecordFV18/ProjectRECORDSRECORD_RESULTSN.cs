@@ -52,11 +52,11 @@ namespace Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18
         
         private v[] sCOPE_IField;
         
-        private POWER_ENERGY[] pOWER_ENERGYField;
+        private POWER_ENERGY pOWER_ENERGYField;
         
-        private POWER_ENERGY_CURRENT[] pOWER_ENERGY_CURRENTField;
+        private POWER_ENERGY_CURRENT pOWER_ENERGY_CURRENTField;
         
-        private POWER_ENERGY_LAST[] pOWER_ENERGY_LASTField;
+        private POWER_ENERGY_LAST pOWER_ENERGY_LASTField;
         
         private v[] hARM_UField;
         
@@ -366,7 +366,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18
 
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("POWER_ENERGY")]
-        public POWER_ENERGY[] POWER_ENERGY
+        public POWER_ENERGY POWER_ENERGY
         {
             get
             {
@@ -380,7 +380,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("POWER_ENERGY_CURRENT")]
-        public POWER_ENERGY_CURRENT[] POWER_ENERGY_CURRENT
+        public POWER_ENERGY_CURRENT POWER_ENERGY_CURRENT
         {
             get
             {
@@ -394,7 +394,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("POWER_ENERGY_LAST")]
-        public POWER_ENERGY_LAST[] POWER_ENERGY_LAST
+        public POWER_ENERGY_LAST POWER_ENERGY_LAST
         {
             get
             {
@@ -475,6 +475,10 @@ namespace Elsalix.PowerView.V3.Common.Xml.WaveformRecordFV18
                 this.fLICKERField = value;
             }
         }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public tgF tgF { get; set; }
 
         #region Serialization/Deserialization
         /// <summary>

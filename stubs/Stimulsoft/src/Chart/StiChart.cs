@@ -89,6 +89,8 @@ namespace Stimulsoft.Report.Chart
         {
             switch (series)
             {
+                case StiSeries styled when styled.AllowApplyStyle:
+                    return Palette[index % Palette.Length];
                 case StiLineSeries line when line.LineColor != Color.Transparent && !line.LineColor.IsEmpty:
                     return line.LineColor;
                 case StiClusteredColumnSeries column when column.Brush != null:
@@ -193,6 +195,7 @@ namespace Stimulsoft.Report.Chart
                     var isStacked = s is StiStackedColumnSeries;
                     var width = isStacked ? slot : slot / Math.Max(1, columnSeries.Count);
                     using (var brush = new SolidBrush(color))
+                    using (var border = new Pen(((StiClusteredColumnSeries)s).BorderColor))
                     {
                         for (var i = 0; i < points.Count; i++)
                         {
@@ -205,6 +208,8 @@ namespace Stimulsoft.Report.Chart
                             var top = Y(below + v.Value);
                             var bottom = Y(below);
                             g.FillRectangle(brush, left, Math.Min(top, bottom), Math.Max(1, width - 1), Math.Abs(bottom - top));
+                            if (!((StiClusteredColumnSeries)s).BorderColor.IsEmpty)
+                                g.DrawRectangle(border, left, Math.Min(top, bottom), Math.Max(1, width - 1), Math.Abs(bottom - top));
                             if (isStacked) stacked[xPos] = below + v.Value;
                         }
                     }
@@ -323,7 +328,7 @@ namespace Stimulsoft.Report.Chart
             for (var i = 0; i < values.Count; i++)
             {
                 var sweep = (float)(values[i] / total * 360);
-                using (var brush = new SolidBrush(i == 0 && ((StiPieSeries)pie).Brush != null ? ((StiPieSeries)pie).Brush.FillColor : Palette[i % Palette.Length]))
+                using (var brush = new SolidBrush(i == 0 && !((StiPieSeries)pie).AllowApplyStyle && ((StiPieSeries)pie).Brush != null ? ((StiPieSeries)pie).Brush.FillColor : Palette[i % Palette.Length]))
                     g.FillPie(brush, circle.X, circle.Y, circle.Width, circle.Height, start, sweep);
                 start += sweep;
             }

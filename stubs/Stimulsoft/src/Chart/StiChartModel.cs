@@ -31,6 +31,7 @@ namespace Stimulsoft.Report.Chart
     public interface IStiClusteredColumnSeries : IStiSeries
     {
         StiBrush Brush { get; set; }
+        Color BorderColor { get; set; }
     }
 
     public abstract class StiSeries : IStiSeries
@@ -46,6 +47,9 @@ namespace Stimulsoft.Report.Chart
         public StiSeriesLabels SeriesLabels { get; set; }
         public StiSeriesTopN TopN { get; set; }
         public StiTrendLine TrendLine { get; set; }
+
+        /// <summary>When set, the chart's style (its palette) colours the series instead of the series' own colour.</summary>
+        public bool AllowApplyStyle { get; set; }
 
         /// <summary>Legend text: the title, or the value column.</summary>
         internal string LegendText => !string.IsNullOrEmpty(TitleValue) ? TitleValue : CoreTitle ?? ValueDataColumn ?? "";

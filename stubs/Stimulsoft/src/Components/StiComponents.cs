@@ -29,6 +29,24 @@ namespace Stimulsoft.Report.Components
         /// <summary>Width in hundredths of an inch; 0 takes an equal share of the row.</summary>
         public double Width { get; set; }
 
+        /// <summary>
+        /// Place and size in the report's unit, centimetres; the size sets Width and Height (the stand-in lays
+        /// components out in order, so the place is kept only).
+        /// </summary>
+        public RectangleD ClientRectangle
+        {
+            get => new RectangleD(_left, _top, Width * 2.54 / 100, Height * 2.54 / 100);
+            set
+            {
+                _left = value.Left;
+                _top = value.Top;
+                Width = value.Width * 100 / 2.54;
+                Height = value.Height * 100 / 2.54;
+            }
+        }
+
+        private double _left, _top;
+
         public StiBorder Border { get; set; }
 
         public StiBrush Brush { get; set; }
@@ -145,6 +163,11 @@ namespace Stimulsoft.Report.Components
     public class StiDataBand : StiBand
     {
         public string DataSourceName { get; set; }
+
+        public string Guid { get; set; }
+
+        /// <summary>Sort of the rows: pairs of "ASC"/"DESC" and a column name; empty keeps the registered order.</summary>
+        public string[] Sort { get; set; } = new string[0];
     }
 
     /// <summary>A band printed once above the band that follows it.</summary>
@@ -174,6 +197,12 @@ namespace Stimulsoft.Report.Components
         public StiBrush TextBrush { get; set; }
 
         public StiTextOptions TextOptions { get; set; }
+
+        /// <summary>Whether the text may carry HTML markup (the plain renderer shows the text without it).</summary>
+        public bool AllowHtmlTags { get; set; }
+
+        /// <summary>Key of the report's globalization manager whose text replaces Text when the page is rendered.</summary>
+        public string GlobalizedName { get; set; }
 
         /// <summary>Name of a report style whose font the text takes when it has none of its own.</summary>
         internal string StyleName { get; set; }

@@ -90,7 +90,15 @@ namespace Stimulsoft.Report
             switch (component)
             {
                 case StiDataBand band:
-                    var rows = _report.Data.TryGetValue(band.DataSourceName ?? "", out var list) ? list : new List<object>();
+                    IEnumerable<object> rows = _report.Data.TryGetValue(band.DataSourceName ?? "", out var list) ? list : new List<object>();
+                    for (var i = band.Sort.Length - 2; i >= 0; i -= 2)
+                    {
+                        var column = band.Sort[i + 1];
+                        // Sorting from the last key to the first, stably, leaves the first key deciding.
+                        rows = band.Sort[i] == "DESC"
+                            ? rows.OrderByDescending(r => ValueOf(r, column) as IComparable).ToList()
+                            : rows.OrderBy(r => ValueOf(r, column) as IComparable).ToList();
+                    }
                     foreach (var item in rows)
                         LayoutRow(band, band.DataSourceName, item);
                     break;
@@ -142,7 +150,7 @@ namespace Stimulsoft.Report
                     using (var g = Graphics.FromImage(bitmap))
                     {
                         g.PageUnit = GraphicsUnit.Display;
-                        return g.MeasureString(Fill(text.Text, source, row), FontOf(text), (int)Math.Max(1, width - 4)).Height + 4;
+                        return g.MeasureString(Fill(TextOf(text), source, row), FontOf(text), (int)Math.Max(1, width - 4)).Height + 4;
                     }
                 case StiImage image when image.Image != null:
                     return Math.Min(Bottom - Top, image.Image.Height * Math.Min(1f, width / Math.Max(1, image.Image.Width)));
@@ -164,7 +172,7 @@ namespace Stimulsoft.Report
             {
                 case StiText text:
                     var editName = text.Editable ? text.Name + (row != null ? "#" + _current.Items.Count : "") : null;
-                    item.Text = editName != null && _report.EditedFields.TryGetValue(editName, out var edited) ? edited : Fill(text.Text, source, row);
+                    item.Text = editName != null && _report.EditedFields.TryGetValue(editName, out var edited) ? edited : Fill(TextOf(text), source, row);
                     item.EditableName = editName;
                     item.Font = FontOf(text);
                     item.TextColor = text.TextBrush?.FillColor ?? Color.Black;
@@ -183,6 +191,13 @@ namespace Stimulsoft.Report
                     return;
             }
             _current.Items.Add(item);
+        }
+
+        /// <summary>The text of the component, or the globalization manager's text of its GlobalizedName.</summary>
+        private string TextOf(StiText text)
+        {
+            var localized = string.IsNullOrEmpty(text.GlobalizedName) ? null : _report.GlobalizationManager?.GetString(text.GlobalizedName);
+            return string.IsNullOrEmpty(localized) ? text.Text : localized;
         }
 
         private Font FontOf(StiText text)

@@ -20,6 +20,13 @@ namespace Stimulsoft.Report
             {
                 report.Styles.Add(new StiStyle { Name = (string)style.Attribute("Name"), Font = ReadFont(style) ?? new Font("Arial", 10f) });
             }
+            // Variables the template declares, with their initial value (the code may set them).
+            foreach (var variable in root.Elements("Variable"))
+            {
+                var value = (string)variable.Attribute("Value");
+                report.Dictionary.Variables.Add(new Dictionary.StiVariable("", (string)variable.Attribute("Name"),
+                    bool.TryParse(value, out var flag) ? flag : (object)value));
+            }
             foreach (var pageElement in root.Elements("Page"))
             {
                 var page = new StiPage();

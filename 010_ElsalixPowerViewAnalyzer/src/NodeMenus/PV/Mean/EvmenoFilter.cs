@@ -1,5 +1,6 @@
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
@@ -12,17 +13,17 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
         public bool ShouldBeExcluded(DataNode type)
         {
             // Nodes that are not PQ channels are never excluded, so traversal goes on below them.
-            if (type.DataNodeType == NodeType.PQChannel && type.ActualData is PQChannel)
+            if (type.DataNodeType == DataNodeType.LoggingData && type.ActualData is PQChannel)
             {
                 var quantityType = ((PQChannel) type.ActualData).QuantityInfo.QuantityType;
 
                 switch (quantityType)
                 {
-                    case QuantityType.HarmCurr:
+                    case QuantityType.CurrentHarmonic:
                     case QuantityType.HarmPhase:
-                    case QuantityType.HarmVolt:
-                    case QuantityType.InterHarmCurr:
-                    case QuantityType.InterHarmVolt:
+                    case QuantityType.VoltageHarmonic:
+                    case QuantityType.CurrentInterHarmonic:
+                    case QuantityType.VoltageInterHarmonic:
                         return true;
                 }
             }

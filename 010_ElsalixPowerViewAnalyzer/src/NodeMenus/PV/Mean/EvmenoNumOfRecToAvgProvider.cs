@@ -1,5 +1,6 @@
 using System;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
 {

@@ -1,6 +1,4 @@
 using DravoTec.WinForms;
-using DravoTec.WinForms.DataProcessing;
-using Elsalix.PowerView.DataAccess;
 using System;
 using System.Collections.Generic;
 

@@ -6,7 +6,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
 {
     public class MaxProcessAlgorithm : IProcessAlgorithm
     {
-        public void Proccess(int numberOfRecords, float[] data)
+        public void Process(int numberOfRecords, float[] data)
         {
             // Each block of numberOfRecords values is overwritten with its maximum, so the array
             // is changed in place.

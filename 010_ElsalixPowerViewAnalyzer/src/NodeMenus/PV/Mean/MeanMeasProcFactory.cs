@@ -1,4 +1,5 @@
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean

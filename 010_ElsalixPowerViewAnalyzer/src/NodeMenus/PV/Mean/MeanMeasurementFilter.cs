@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
             // Starts with the node itself, so a record node is kept.
             do
             {
-                if (NodeType.IsNodeTypeRecordIp(temp.DataNodeType))
+                if (NodeTypeExtensions.IsNodeTypeRecordIp(temp.DataNodeType))
                 {
                     return false;
                 }

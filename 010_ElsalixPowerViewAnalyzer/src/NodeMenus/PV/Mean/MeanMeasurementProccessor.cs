@@ -2,6 +2,7 @@ using System;
 using Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.Logic;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 
@@ -43,7 +44,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
                     // Asked per measurement, so a provider may vary the count by channel.
                     var numberOfRecuds = _numberOfRecordsToAverageProvider.Get(timespan, currentChannel);
                     // Measurements whose interval type has no algorithm are left untouched.
-                    _processAlgorithmProvider.Get(currentMeasurement, currentChannel)?.Proccess(numberOfRecuds, currentMeasurement.AsArray);
+                    _processAlgorithmProvider.Get(currentMeasurement, currentChannel)?.Process(numberOfRecuds, currentMeasurement.AsArray);
                 }
             }
         }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using Elsalix.PowerView.Adapters.Reporting;
 using Elsalix.PowerView.Analyzer.Properties;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 using Elsalix.PowerView.Presentation;
@@ -128,11 +127,11 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
         private string GetDurationStringFriendly(TimeSpan timeSpan)
         {
             string duration = timeSpan.TotalSeconds.ToString(CultureInfo.InvariantCulture);
-            string durationUnit = Presentation.Localization.GetUnit(PQ.Unit.Second, 0);
+            string durationUnit = Presentation.Localization.GetUnit(PQ.Unit.Seconds, 0);
             if (timeSpan.TotalSeconds >= 60)
             {
                 duration = timeSpan.TotalMinutes.ToString(CultureInfo.InvariantCulture);
-                durationUnit = Presentation.Localization.GetUnit(PQ.Unit.Minute, 0);
+                durationUnit = Presentation.Localization.GetUnit(PQ.Unit.Minutes, 0);
             }
             return duration + " " + durationUnit;
         }
@@ -157,7 +156,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
                 var pqRecord = TreeView.SelectedNode.DataNode.ActualData as PQ.PQDataSingleRecord;
                 var indexProvider = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider());
                 var recordSplitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()),
-                    new CustomAplicableChannels(), indexProvider, StartDay.Standard, true, true);
+                    new CustomAplicableChannels(), indexProvider, StartDay.Immediately, true, true);
                 var newRecord = recordSplitter.GetRecord(pqRecord, timeSpan, new Itenso.TimePeriod.TimeRange(
                     pqRecord.PQRecordProperties.ActualStartTime, pqRecord.PQRecordProperties.ActualStopTime));
                 newRecord.Name = Presentation.Localization.AveragedRecordName(newRecord.Name, timeSpan);
@@ -201,6 +200,14 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
         /// <summary>
         /// Averaging intervals offered, from 1 s to 60 min.
         /// </summary>
+        /// <summary>
+        /// The Evmeno averaging starts only from records with a 300 second interval.
+        /// </summary>
+        internal static bool IsEvmenoPossible(double intervalDuration)
+        {
+            return intervalDuration == 300;
+        }
+
         private static class AverageTimeSpans
         {
             private static readonly TimeSpan[] PossibleSpans = new[]

@@ -5,7 +5,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
 {
     public class MinProcessAlgorithm : V3.Common.Logic.IProcessAlgorithm
     {
-        public void Proccess(int numberOfRecords, float[] data)
+        public void Process(int numberOfRecords, float[] data)
         {
             // Each block of numberOfRecords values is overwritten with its minimum, in place.
             foreach (var currentSubArray in data.GetSubArrays(numberOfRecords))

@@ -2,6 +2,7 @@ using System;
 using Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.Logic;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean

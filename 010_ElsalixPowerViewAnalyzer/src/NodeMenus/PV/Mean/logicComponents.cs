@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.ScalarProcessors.Filters;
 
 namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
@@ -26,7 +27,7 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
         private void LoadRecursively(DataNode traversedNode)
         {
             // A channel node is collected and not searched further; its children are not visited.
-            if (traversedNode.DataNodeType == NodeType.PQChannel
+            if (traversedNode.DataNodeType == DataNodeType.LoggingData
                 && traversedNode.ActualData is PQChannel 
                 && !_filter.ShouldBeExcluded(traversedNode))
             {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Elsalix.PowerView.Common.Extensions;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
-using Elsalix.PowerView.Reporting.PV.Common.Extensions;
-using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese.Interface
 {

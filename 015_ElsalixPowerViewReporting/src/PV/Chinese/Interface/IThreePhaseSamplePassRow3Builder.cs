@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
-using Elsalix.PowerView.Reporting.PV.Common.Enums;
-using Elsalix.PowerView.Reporting.PV.Common.Interfaces;
-using Elsalix.PowerView.Reporting.PV.Common.Extensions;
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese.Interface
 {

@@ -1,0 +1,85 @@
+using System.Linq;
+using System.Windows.Forms;
+using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Analyzer.Reports;
+using Elsalix.PowerView.Analyzer.ViewSnapshots;
+using Elsalix.PowerView.Analyzer.Views;
+using Elsalix.PowerView.Common;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Commands;
+using Elsalix.PowerView.Presentation.TreeModel;
+using PowerView.Tests.PQ;
+using ReportPrinting;
+using Xunit;
+
+namespace PowerView.Tests.Analyzer
+{
+    /// <summary>
+    /// The record analyzer's views on a record, set up as the analyzer sets them up (a tabbed
+    /// composite over the record node, its command manager and its snapshot): the trend chart's
+    /// series, its zoom kept in the view snapshot, and the report of the views in RTF and print.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ViewsTests
+    {
+        private readonly PQDataSingleRecord _record;
+        private readonly IDataNodeView _recordNode;
+        private readonly ViewSnapshotManager _snapshots = new ViewSnapshotManager(new ViewSnapshot("shown"));
+
+        public ViewsTests()
+        {
+            // Test harness: the views' charts open behind the chart library's licence check.
+            DravoTec.WinForms.Chart.SetLicenseString("test");
+            _record = PQTestRecords.Create(6, i => 228f + i, i => 50f);
+            var data = new PQData();
+            data.PQDataRecords.Add(_record);
+            var model = new PresentationModel(data, false);
+            _recordNode = model.FindNodeByActualData(_record).DataNodeView;
+        }
+
+        private TabbedViewComposite Open(params View[] views)
+        {
+            return new TabbedViewComposite(new TabControl(), views, _recordNode, new CommandManager(), _snapshots);
+        }
+
+        [Fact]
+        public void TrendShowsOneSeriesPerChannelOfTheRecordAndKeepsItsZoomInTheSnapshot()
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+
+            Assert.Equal(2, trend.ChartData.Chart.Data.Series);
+            Assert.True(trend.ContainsData);
+
+            var times = _recordNode.TimeData.ActualDateTime;
+            trend.SetZoom(new Range<double>(times[1].ToOADate(), times[3].ToOADate()));
+            Assert.True(_snapshots.GetViewProperty<FullZoomInfo>(trend.Name, "ZoomInfo").XAxisInfo.ZoomActive);
+        }
+
+        [Fact]
+        public void ReportOfTheViewsIsWrittenAsRtfAndPrinted()
+        {
+            var info = new RecordInfoView();
+            var trend = new ChartTrendView();
+            Open(info, trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+
+            var reports = new ReportManager();
+            ReportView report = null;
+            reports.ReportAdded += (s, e) => report = e.ReportView;
+            reports.CreateNewReport(new[] { info.RichReportComponent, trend.RichReportComponent });
+
+            Assert.NotNull(report);
+            Assert.Contains(_record.PQRecordProperties.Name, report.RichTextBox.Text);
+            Assert.Single(reports.Reports);
+
+            var document = new ReportDocument();
+            foreach (var component in trend.SimpleReportComponents)
+                component.AppendComponent(new PrintReportBuilder(document));
+            Assert.Equal(2, document.Sections.Count);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.IO;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Export;
+using Elsalix.PowerView.Presentation.Export.ExporterType;
+using Elsalix.PowerView.Presentation.TreeModel;
+using PowerView.Tests.PQ;
+using Xunit;
+
+namespace PowerView.Tests.Presentation
+{
+    /// <summary>
+    /// A predefined export filter (the export dialog's presets) picks the record's columns it names.
+    /// </summary>
+    public class ExportPresetTests
+    {
+        [Fact]
+        public void TheOnePhasePresetExportsOnlyTheAveragePhaseVoltage()
+        {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            var record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            var preset = new PredefinedExportFilters().GetFilters().Single(f => f.Name == Localization.GetString("ExportFilterValvatec1phase"));
+
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var channel = model.FindNode(n => n.DataNodeType == DataNodeType.LoggingData && n.QuantityType == QuantityType.Voltage);
+                PresentationModel.Export(channel, new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "week.csv"), preset));
+
+                var table = Directory.GetFiles(folder, "week.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [volts] (Rms Avg)" }, table[0].Split(','));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}

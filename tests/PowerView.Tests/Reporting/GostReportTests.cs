@@ -1,0 +1,42 @@
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.GOST;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The GOST R 54149 report of a made-up week: voltage deviation within its limits, frequency
+    /// 0.5 Hz above nominal in every interval.
+    /// </summary>
+    public class GostReportTests
+    {
+        [Fact]
+        public void VoltageDeviationPassesAndFrequencyDeviationExceedsItsLimits()
+        {
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50.5f);
+            // The report needs the three phase voltages of the four-wire record.
+            for (int phase = 2; phase <= 3; phase++)
+            {
+                var u = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, phase));
+                u.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(241.5f, 1008).ToArray()));
+                rec.PQRecord.AddChannel(u);
+            }
+
+            StiReport report = new GostReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new GostReportSettings()).Result;
+
+            string Value(string name) => report.Dictionary.Variables[name].ValueObject.ToString();
+            // 241.5 V is 5 % above 230 V: within the 10 % limit, no interval outside it.
+            Assert.Equal(GostReportGenerator.DoubleToString(5), Value("T1U2DeltaPosPerc"));
+            Assert.Equal(GostReportGenerator.DoubleToString(10), Value("T1U2DeltaPosLimit"));
+            Assert.Equal(GostReportGenerator.DoubleToString(0), Value("T1U2T2Perc"));
+            // 0.5 Hz against the 0.2 Hz (95 %) and 0.4 Hz (100 %) limits: every interval outside.
+            Assert.Equal(GostReportGenerator.DoubleToString(0.5), Value("T2FPos95"));
+            Assert.Equal(GostReportGenerator.DoubleToString(0.2), Value("T2FPos95Limit"));
+            Assert.Equal(GostReportGenerator.DoubleToString(100), Value("T2FT1"));
+        }
+    }
+}

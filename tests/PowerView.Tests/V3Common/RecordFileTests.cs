@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Alarms;
+using Elsalix.PowerView.V3.Common.Base;
+using Elsalix.PowerView.V3.Common.Enumeration;
+using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
+using Xunit;
+
+namespace PowerView.Tests.V3Common
+{
+    /// <summary>
+    /// Instrument record files (already converted to XML) turned into the PQ model the way the
+    /// import and the download do it: through TransferredFileProcessor, and the alarm file through
+    /// its transitions.
+    /// </summary>
+    public class RecordFileTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public RecordFileTests() => Directory.CreateDirectory(_dir);
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        internal static string Time(int min, int sec = 0) =>
+            $"<year>2024</year><month>3</month><day>5</day><hour>10</hour><min>{min}</min><sec>{sec}</sec>";
+
+        /// <summary>The record settings every record file carries (wye wiring, clamps, no alarms).</summary>
+        internal static string Settings(string recordParams) =>
+            "<FILE_HEADER><FILE_VERSION>312</FILE_VERSION></FILE_HEADER><UIF_PARAMS><CONNECTION>5</CONNECTION>" +
+            "<SYSTEM_FREQUENCY>50</SYSTEM_FREQUENCY><SYNCHRONIZATION>1</SYNCHRONIZATION>" +
+            string.Concat(new[] { "CLAMP_PH1", "CLAMP_PH2", "CLAMP_PH3", "CLAMP_N" }.Select(c => $"<{c}><NAME>A 1281</NAME><RANGE>1000</RANGE></{c}>")) +
+            "<ALARMS><NUM>0</NUM></ALARMS>" + recordParams + "<INSTRUMENT_DATA><instrument_name>PQ</instrument_name>" +
+            "<ee_FirmwareVersion>0.9</ee_FirmwareVersion><ee_CalDate>" + Time(0) + "</ee_CalDate></INSTRUMENT_DATA></UIF_PARAMS>";
+
+        /// <summary>A general record: one RECORD_RESULTS per interval (one per line, as the converter writes them).</summary>
+        internal static string GeneralRecord(params (int min, double u1, double u2)[] intervals) =>
+            "<Project>" + Settings("<RECORD_PARAMS><INTERVAL>600</INTERVAL><START_TIME>" + Time(0) + "</START_TIME></RECORD_PARAMS>" +
+                     "<SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
+            "<RECORDS>" + string.Concat(intervals.Select(x =>
+                "\n<RECORD_RESULTS><LAST_TIME>" + Time(x.min) + "</LAST_TIME><flag>0</flag><VOLTAGES>" +
+                $"<U phase=\"u1\"><rms><min>{x.u1 - 2}</min><max>{x.u1 + 2}</max><rms>{x.u1}</rms></rms></U>" +
+                $"<U phase=\"u2\"><rms><min>{x.u2 - 2}</min><max>{x.u2 + 2}</max><rms>{x.u2}</rms></rms></U></VOLTAGES></RECORD_RESULTS>")) +
+            "\n</RECORDS></Project>";
+
+        private PQDataSingleRecord Convert(RecordType type, string name, string xml)
+        {
+            var file = Path.Combine(_dir, name);
+            File.WriteAllText(file, xml);
+            var processor = new TransferredFileProcessor(new BinToPQDataProcess(type, file, new ProgressCallbacksParams(), null, _dir));
+            return processor.Get(file).PQDataRecords[0];
+        }
+
+        [Fact]
+        public void GeneralRecordBecomesMinMaxAverageMeasurementsPerPhase()
+        {
+            var record = Convert(RecordType.General, "R0001GEN.XML", GeneralRecord((10, 230, 231), (20, 232, 233), (30, 228, 229)));
+
+            Assert.Equal(new[] { 10, 20, 30 }, record.PQTimeAxis.ActualDateTime.Select(t => t.Minute));
+            var phase2 = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.Voltage && c.QuantityInfo.PhaseNumber == 2);
+            Assert.Equal(PhaseType.Phase, phase2.QuantityInfo.PhaseType);
+            float[] Values(IntervalType type) => phase2.PQMeasurements.Single(m => m.IntervalType == type).AsArray;
+            Assert.Equal(new float[] { 229, 231, 227 }, Values(IntervalType.RmsMin));
+            Assert.Equal(new float[] { 233, 235, 231 }, Values(IntervalType.RmsMax));
+            Assert.Equal(new float[] { 231, 233, 229 }, Values(IntervalType.RmsAvg));
+        }
+
+        [Fact]
+        public void WaveformRecordBecomesOneSampledChannelPerPhaseUpToTheSamplesUsed()
+        {
+            string V(params int[] x) => string.Concat(x.Select(i => $"<v>{i}</v>"));
+            var record = Convert(RecordType.WaveForm, "R0002WAV.XML", "<Project>" +
+                Settings("<WAVE_RECORD_PARAMS><START_TIME>" + Time(0) + "</START_TIME><TRIG_TIME>" + Time(0) + "</TRIG_TIME><END_TIME>" +
+                         Time(1) + "</END_TIME></WAVE_RECORD_PARAMS>") +
+                "<RECORDS><RECORD_RESULTS><timeStart>" + Time(0) + "</timeStart><timeStep>0.001</timeStep><numUsedSamples>3</numUsedSamples>" +
+                "<VOLTAGES><U phase=\"u1\">" + V(1, 2, 3, 4) + "</U></VOLTAGES><CURRENTS><I phase=\"i1\">" + V(5, 6, 7, 8) + "</I></CURRENTS>" +
+                "</RECORD_RESULTS></RECORDS></Project>");
+
+            Assert.Equal(new[] { 0, 1, 2 }, record.PQTimeAxis.ActualDateTime.Select(t => t.Millisecond));
+            var current = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.Current);
+            Assert.Equal(1, current.QuantityInfo.PhaseNumber);
+            Assert.Equal(new float[] { 5, 6, 7 }, current.PQMeasurements.Single().AsArray);
+        }
+
+        [Fact]
+        public void AlarmTransitionsPairIntoAlarmsPerSetting()
+        {
+            // Setting: voltage (quantity 1) on phase L2 (phase id 1) below 207 V for 0.5 s.
+            const string setting = "<SETTINGS><QUANTITY><ID>1</ID><PARAMETER>0</PARAMETER><PHASE_ID>1</PHASE_ID></QUANTITY>" +
+                                   "<CONDITION_ID>0</CONDITION_ID><QUANTITY_VALUE>207</QUANTITY_VALUE><TRIGGER_DURATION>0.5</TRIGGER_DURATION></SETTINGS>";
+            string Transition(int sec, int state, double value) =>
+                "<TRANSITION><TIME_STAMP>" + Time(5, sec) + "</TIME_STAMP><STATE_ID>" + state + "</STATE_ID>" + setting +
+                "<QUANTITY_VALUE>" + value + "</QUANTITY_VALUE></TRANSITION>";
+            var file = Path.Combine(_dir, "R0004ALM.XML");
+            // Out of time order on purpose; a finish with no detection before it is no alarm.
+            File.WriteAllText(file, "<Project><FILE_HEADER><FILE_VERSION>312</FILE_VERSION></FILE_HEADER><INFORMATION/><TRANSITIONS>" +
+                                    Transition(40, 3, 190.5) + Transition(10, 3, 201) + Transition(20, 2, 206) + "</TRANSITIONS></Project>");
+
+            var alarm = new AlarmsEntryPointXml().Process(file).Single();
+
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 20), alarm.StartTime);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 40), alarm.EndTime);
+            Assert.Equal(207, alarm.ThresholdValue);
+            Assert.Equal(190.5, alarm.RecordedExtremeValue);
+            Assert.Equal(500, alarm.TriggerDelayInMs);
+            Assert.Equal(QuantityType.Voltage, alarm.QuantityInfo.QuantityType);
+            Assert.Equal(2, alarm.QuantityInfo.PhaseNumber);
+        }
+    }
+}
