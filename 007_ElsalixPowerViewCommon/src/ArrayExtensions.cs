@@ -131,5 +131,13 @@ namespace Elsalix.PowerView.Common
             }
             return filtered.Min();
         }
+
+        /// <summary>
+        /// Sum of the finite values; NaN and infinite values are skipped, so none gives 0.
+        /// </summary>
+        public static float SumFinite(this IEnumerable<float> source)
+        {
+            return source.Where(x => x.IsFinite()).Sum();
+        }
     }
 }

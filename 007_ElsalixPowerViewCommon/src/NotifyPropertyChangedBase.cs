@@ -22,6 +22,19 @@ namespace Elsalix.PowerView.Common
         }
 
         /// <summary>
+        /// Stores the value and tells of the change when it differs from the field; true when it changed.
+        /// </summary>
+        protected bool Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (Equals(field, value))
+                return false;
+
+            field = value;
+            OnPropertyChanged(propertyName);
+            return true;
+        }
+
+        /// <summary>
         /// Passes on a change inside a member object as "member.property".
         /// </summary>
         protected void OnPropertyChanged(string memberName, string innerPropertyName)

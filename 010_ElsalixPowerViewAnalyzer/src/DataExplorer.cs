@@ -159,7 +159,12 @@ namespace Elsalix.PowerView.Analyzer
                     var enabled = group.Items.Cast<ToolStripItem>().Where(i => i.Enabled && !(i is ToolStripSeparator)).ToArray();
                     if (enabled.Length == 0) continue;
                     _contextMenu.Items.Add(new ToolStripSeparator());
-                    _contextMenu.Items.AddRange(enabled);
+                    foreach (var item in enabled)
+                    {
+                        // Moved out of the scratch strip first, so disposing it leaves the item.
+                        group.Items.Remove(item);
+                        _contextMenu.Items.Add(item);
+                    }
                 }
             }
             e.Cancel = _contextMenu.Items.Count == 0;

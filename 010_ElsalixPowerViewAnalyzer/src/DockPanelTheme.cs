@@ -70,6 +70,8 @@ namespace Elsalix.PowerView.Analyzer
 
             protected override void EnsureTabVisible(IDockContent content) { }
 
+            protected override void OnRefreshChanges() { Invalidate(); }
+
             private List<Rectangle> Layout()
             {
                 var widths = new List<int>();
@@ -210,6 +212,12 @@ namespace Elsalix.PowerView.Analyzer
                         }
                     }
                 }
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                SendToBack();
+                Invalidate();
             }
 
             protected override IDockContent HitTest(Point point)

@@ -572,7 +572,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             // DockPanel is the outer panel hosting this document; dockPanel is the inner one
             // holding the explorer and analyzers. Menus are rebuilt only for the active document.
-            if (DockPanel == null || DockPanel.ActiveDocument != this)
+            if (DockPanel == null || MDIParentForm.MainForm.GetActiveDocument() != this)
             {
                 return;
             }

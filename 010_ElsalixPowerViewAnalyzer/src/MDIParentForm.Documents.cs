@@ -189,9 +189,15 @@ namespace Elsalix.PowerView.Analyzer
             }
         }
 
+        /// <summary>
+        /// The document whose tab is selected in the document pane. The panel's ActiveDocument
+        /// follows keyboard focus, which does not move to a newly shown document everywhere
+        /// (Mono), so the pane's selected tab decides.
+        /// </summary>
         public DocumentParent GetActiveDocument()
         {
-            return _dockPanel.ActiveDocument as DocumentParent;
+            var pane = _dockPanel.ActiveDocumentPane ?? _dockPanel.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
+            return (pane?.ActiveContent ?? _dockPanel.ActiveDocument) as DocumentParent;
         }
 
         #endregion
@@ -200,10 +206,19 @@ namespace Elsalix.PowerView.Analyzer
         /// The active document's Edit and Action menus join the main menu; other documents'
         /// leave it.
         /// </summary>
+        /// <summary>
+        /// The document menu strip merged into the main menu, reverted before the next merge.
+        /// </summary>
+        private ToolStrip _mergedDocumentMenu;
+
         partial void RebuildDocumentMenus()
         {
             var document = GetActiveDocument();
-            ToolStripManager.RevertMerge(_menuStrip);
+            if (_mergedDocumentMenu != null)
+            {
+                ToolStripManager.RevertMerge(_menuStrip, _mergedDocumentMenu);
+                _mergedDocumentMenu = null;
+            }
             if (document == null)
             {
                 Update((MenuGroupList)null);
@@ -214,6 +229,7 @@ namespace Elsalix.PowerView.Analyzer
             if (document.MainMenuStrip != null)
             {
                 ToolStripManager.Merge(document.MainMenuStrip, _menuStrip);
+                _mergedDocumentMenu = document.MainMenuStrip;
             }
         }
 

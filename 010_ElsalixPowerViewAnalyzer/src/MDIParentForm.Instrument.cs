@@ -29,14 +29,13 @@ namespace Elsalix.PowerView.Analyzer
                 using (var updater = new FirmwareUpdater()) updater.ShowDialog(this);
             });
             InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
-            InstrumentMenu.DropDownItems.Add("Remote configuration &V3...", Properties.Resources.Config, (s, e) => StartRemoteConfigurationV3());
         }
 
         /// <summary>
         /// Detects the instrument on the configured connection; null when the user cancelled or
         /// nothing answered.
         /// </summary>
-        private InstrumentDetectionProgress DetectInstrument()
+        internal InstrumentDetectionProgress DetectInstrument()
         {
             var detection = new InstrumentDetectionProgress();
             if (detection.ShowDialog(this) == DialogResult.OK && detection.InstrumentProperties != null)
@@ -46,16 +45,6 @@ namespace Elsalix.PowerView.Analyzer
             detection.DisposeDataProvider();
             detection.Dispose();
             return null;
-        }
-
-        /// <summary>
-        /// The V3 recorders are configured over the detected connection; the legacy form opens
-        /// its own port.
-        /// </summary>
-        private void StartRemoteConfigurationV3()
-        {
-            var detection = DetectInstrument();
-            if (detection != null) new PVRemoteConfigForm(detection).Show(this);
         }
 
         private void StartMemoryDump()

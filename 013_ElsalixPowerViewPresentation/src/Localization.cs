@@ -3725,8 +3725,10 @@ namespace Elsalix.PowerView.Presentation
             switch (phaseType)
             {
                 case PhaseType.Neutral:
+                case PhaseType.SingleSplit:
                     return GetString("LNString");
                 case PhaseType.Line:
+                case PhaseType.ThreePhase:
                     return GetString("LLString");
             }
 

@@ -39,7 +39,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             base.OnLoad(e);
 
-            cbStoreMode.DataSource = _settingsProvider.GetStoreModeItems(new FileVersion((int)PQInstrumentID.PowerMaster, -1));
+            cbStoreMode.DataSource = _settingsProvider.GetStoreModeItems(new FileVersion((int)PVInstrument.PowerMaster, -1));
             // This is attached after DataSource, so the selection change from binding the list
             // does not run the handler.
             cbStoreMode.SelectedValueChanged += StoreModeOnCurrentItemChanged;
@@ -129,7 +129,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             double ret = _nominalV;
 
-            if (_fileVersion.InstrumentId == (int)PQInstrumentID.PowerMaster && _fileVersion.FirmwareId >= 6)
+            if (_fileVersion.InstrumentId == (int)PVInstrument.PowerMaster && _fileVersion.FirmwareId >= 6)
             {
                 var param = (IProjectUIF_PARAMS)bSetttings.DataSource;
 

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
         public VoltageRatioSingle()
         {
-            AutoSize = true;
+            Dock = DockStyle.Fill;
             Controls.Add(new Label { Text = "Voltage ratio", AutoSize = true, Anchor = AnchorStyles.Left });
             Controls.Add(_ratio);
             _ratio.ValueChanged += (s, e) =>
@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
         public VoltageRatioPrimarySecondary()
         {
-            AutoSize = true;
+            Dock = DockStyle.Fill;
             Controls.Add(new Label { Text = "Voltage ratio, primary", AutoSize = true, Anchor = AnchorStyles.Left });
             Controls.Add(_primary);
             Controls.Add(new Label { Text = "secondary", AutoSize = true, Anchor = AnchorStyles.Left });

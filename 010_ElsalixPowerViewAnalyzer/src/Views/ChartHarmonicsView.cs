@@ -65,7 +65,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         protected override void AppendMultipleData(IDataNodeView dataNode)
         {
             MultipleIntervals intervals = dataNode.MultipleIntervalsCache;
-            if (intervals == null || !intervals.QuantityInfo.IsHarmonic)
+            if (intervals == null || !IsShownQuantity(intervals.QuantityInfo))
                 return;
             int order = intervals.QuantityInfo.HarmonicNumber;
             if (order < 0 || order >= NumberOfHarmonicOrders)
@@ -112,6 +112,14 @@ namespace Elsalix.PowerView.Analyzer.Views
                     new MultipleIntervals(qInfo, measurements, IntervalType.All)), pair.Value.Color);
             }
             base.FinishUpdating();
+        }
+
+        /// <summary>
+        /// The channels this chart shows: the harmonics.
+        /// </summary>
+        protected virtual bool IsShownQuantity(QuantityInfo quantityInfo)
+        {
+            return quantityInfo.IsHarmonic;
         }
 
         protected void AddYAxis(IEnumerable<SameAxisMultipleIntervals> sameAxisMultipleIntervals, Color color)

@@ -1,3 +1,4 @@
+using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 
@@ -7,13 +8,18 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            // Only RMS record nodes qualify; three phase RMS nodes are not accepted here.
-            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
+            // Interval records (the RMS records) qualify.
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.InterHarmonicsData;
+            return dataNodeType == DataNodeType.InterHarmonicsData || dataNodeType == DataNodeType.LoggingData;
+        }
+
+        protected override bool IsShownQuantity(QuantityInfo quantityInfo)
+        {
+            return quantityInfo.IsInterharmonic;
         }
 
 

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
         
         protected override BindingList<LocalizedRmsSingleRow> GetLocalizedRowList(IDataNodeView dataNode)

@@ -90,7 +90,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return (recordDataNode.DataNodeType == DataNodeType.RecordIp) || (recordDataNode.DataNodeType == DataNodeType.RecordGeneral);
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
     }

@@ -1,4 +1,5 @@
 using System;
+using Equin.ApplicationFramework;
 using System.ComponentModel;
 using System.Linq;
 using Elsalix.PowerView.Common;

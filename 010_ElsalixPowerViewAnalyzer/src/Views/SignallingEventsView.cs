@@ -60,6 +60,11 @@ namespace Elsalix.PowerView.Analyzer.Views
             // dereferences it.
             _signallingEventViewer.ChartData = new ChartData(this, _signallingEventViewer.EventChart.AxChart, new ChartProperties(_signallingEventViewer.EventChart.AxChart), false);
             _signallingEventViewer.ChartData.Events.TipPoint += ChartEvents_TipPoint;
+            signallingEventViewer.SelectedRowChanged += (s, e) =>
+            {
+                if (LastDataNode != null && _listOfRows != null && _listOfRows.Count > 0 && _dataGridView.CurrentCell != null)
+                    ShowSelectedEvent(_listOfRows);
+            };
             return signallingEventViewer;
         }
 
@@ -100,7 +105,15 @@ namespace Elsalix.PowerView.Analyzer.Views
 
             _signallingEventViewer.ChartVisible = true;
             _signallingEventViewer.AttachHandler();
+            ShowSelectedEvent(localizedList);
+        }
 
+        /// <summary>
+        /// Charts the signal of the event in the grid's current row (after an update, and whenever
+        /// the current row moves).
+        /// </summary>
+        private void ShowSelectedEvent(System.ComponentModel.BindingList<LocalizedPQSignallingEvent> localizedList)
+        {
             IDataNodeView parentRecordView = LastDataNode.GetParentRecordView();
 
             // Every event group's time axis is pointed at the parent record before any times are

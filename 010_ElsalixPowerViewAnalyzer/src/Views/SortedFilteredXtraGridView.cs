@@ -1,4 +1,5 @@
 using System;
+using Equin.ApplicationFramework;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -85,7 +85,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
         {
-            return dataNodeType == DataNodeType.RecordIp || dataNodeType == DataNodeType.RecordGeneral;
+            return dataNodeType.IsNodeTypeRecordIp();
         }
 
         public override void UpdateImmediately(IDataNodeView recordDataNode)

@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType == DataNodeType.RecordIp;
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
         }
 
         public override bool IsStatic

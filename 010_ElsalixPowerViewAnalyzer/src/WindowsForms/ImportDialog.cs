@@ -575,7 +575,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                         entry.FullName,
                         entry.ByteSize,
                         id,
-                        PQType.Unknown,
+                        PQType.Undefined,
                         entry.StartIndex,
                         rec.EndIndex);
 

@@ -39,9 +39,16 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             {
                 if (sNode.HasSubSiteChildren)
                 {
-                    foreach (DataNode subsite in sNode.DataNodes)
+                    // A site with sub-sites may also hold records of its own (records that name no
+                    // sub-site of it): those are grouped where they stand.
+                    foreach (DataNode child in sNode.DataNodes)
                     {
-                        foreach (DataNode singleRecordNode in subsite.DataNodes)
+                        if (child.DataNodeType.IsNodeTypeRecord())
+                        {
+                            GroupSingleRecordNode(child);
+                            continue;
+                        }
+                        foreach (DataNode singleRecordNode in child.DataNodes)
                         {
                             GroupSingleRecordNode(singleRecordNode);
                         }

@@ -34,9 +34,9 @@ namespace Elsalix.PowerView.Reporting.Korean
                 var qualityCalculator = new QualityCalculator(measurements);
 
                 // Calculating average of L1/L2/L3
-                var currRms10m_L1 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L1, QuantityType.Current, IntervalType.Interval10Min, PhaseType.Phase, UnitPrefix.None);
-                var currRms10m_L2 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L2, QuantityType.Current, IntervalType.Interval10Min, PhaseType.Phase, UnitPrefix.None);
-                var currRms10m_L3 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L3, QuantityType.Current, IntervalType.Interval10Min, PhaseType.Phase, UnitPrefix.None);
+                var currRms10m_L1 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L1, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase, UnitPrefix.None);
+                var currRms10m_L2 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L2, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase, UnitPrefix.None);
+                var currRms10m_L3 = qualityCalculator.CalculateAvg((int)QualityParameters.Current_L3, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase, UnitPrefix.None);
 
                 double currRmsAvg = (currRms10m_L1 + currRms10m_L2 + currRms10m_L3) / 3;
                 double maxCurrent = (new[] { currRms10m_L1, currRms10m_L2, currRms10m_L3 }).Max();

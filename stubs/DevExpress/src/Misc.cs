@@ -17,6 +17,8 @@ namespace DevExpress.XtraWaitForm
 
         public ProgressPanel()
         {
+            // The appearance may ask for a transparent background (alpha 0), which a plain control accepts only with this style.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Controls.Add(_bar);
             Controls.Add(_description);
             Controls.Add(_caption);

@@ -78,7 +78,7 @@ namespace InstrumentSimulator
                     }
                     // A device answers after its turnaround time: 011's parser clears its input once the command
                     // has gone out (Parser.TryRecordDownload), so an answer within those milliseconds would be lost.
-                    System.Threading.Thread.Sleep(50);
+                    System.Threading.Thread.Sleep(20);
                     // The host sends each word high byte first (CommandByteOrder.Swapped) or low byte first.
                     HandleCommand(_link.Take(6), !UsedCodes.Contains(swappedWord) || UsedCodes.Contains(word));
                 }
@@ -361,9 +361,10 @@ namespace InstrumentSimulator
                     break;
                 if (!_link.WaitFor(++length, 1000))
                 {
-                    // An update leaves out the read-only fields that end some lines (014's IN, TR and WF
-                    // updates): it ends at a field boundary, and the stored line keeps those fields.
-                    if (variable || template[length - 1] != ',')
+                    // An update may set only the first fields of a line (014's CT and CN updates set the
+                    // selected range, its IN, TR and WF updates leave out the read-only fields at the end): it
+                    // ends at a field boundary, and the stored line keeps the fields that follow.
+                    if (template[length - 1] != ',')
                         return false;
                     length--;
                     break;

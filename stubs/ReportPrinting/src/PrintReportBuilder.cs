@@ -15,6 +15,14 @@ namespace ReportPrinting
             AddSection(new SectionText(text, style));
         }
 
+        /// <summary>Adds body text (10 pt Arial).</summary>
+        public void AddText(string text)
+        {
+            AddText(text, BodyText);
+        }
+
+        private static readonly TextStyle BodyText = new TextStyle(new System.Drawing.Font("Arial", 10f), System.Drawing.Color.Black, 4f);
+
         public void AddSection(ReportSection section)
         {
             Document.Sections.Add(section);

@@ -36,6 +36,8 @@ namespace PowerView.Tests.Analyzer
         /// </summary>
         private static void WithMainWindow(Action<MDIParentForm> test)
         {
+            // The document's harmonics window holds a chart; tests begin behind its licence check.
+            DravoTec.WinForms.Chart.SetLicenseString("test");
             // Records open only when a test checks them.
             var display = ViewOptions.Current.Display;
             var openAutomatically = display.OpenRecordAutomaticallyIfOnlyOneInFile;
@@ -50,7 +52,7 @@ namespace PowerView.Tests.Analyzer
                     catch (Exception ex) { error = ex; }
                     finally
                     {
-                        foreach (var document in form.DockPanel.Documents.OfType<DocumentParent>().ToList())
+                        for (var document = form.GetActiveDocument(); document != null; document = form.GetActiveDocument())
                             document.CloseUnconditionally();
                         form.Close();
                     }

@@ -1,6 +1,8 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Analyzer.ChartAnnotations;
 using Elsalix.PowerView.Analyzer.Reports;
 using Elsalix.PowerView.Analyzer.ViewSnapshots;
 using Elsalix.PowerView.Analyzer.Views;
@@ -18,7 +20,8 @@ namespace PowerView.Tests.Analyzer
     /// <summary>
     /// The record analyzer's views on a record, set up as the analyzer sets them up (a tabbed
     /// composite over the record node, its command manager and its snapshot): the trend chart's
-    /// series, its zoom kept in the view snapshot, and the report of the views in RTF and print.
+    /// series, its zoom and annotations kept in the view snapshot, and the report of the views in
+    /// RTF and print.
     /// </summary>
     [Collection("WinForms")]
     public class ViewsTests
@@ -44,7 +47,7 @@ namespace PowerView.Tests.Analyzer
         }
 
         [Fact]
-        public void TrendShowsOneSeriesPerChannelOfTheRecordAndKeepsItsZoomInTheSnapshot()
+        public void TrendShowsOneSeriesPerChannelOfTheRecord()
         {
             var trend = new ChartTrendView();
             Open(trend);
@@ -53,10 +56,23 @@ namespace PowerView.Tests.Analyzer
 
             Assert.Equal(2, trend.ChartData.Chart.Data.Series);
             Assert.True(trend.ContainsData);
+        }
+
+        [Fact]
+        public void ZoomAndAnnotationOfTheTrendAreKeptInTheViewSnapshot()
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
 
             var times = _recordNode.TimeData.ActualDateTime;
             trend.SetZoom(new Range<double>(times[1].ToOADate(), times[3].ToOADate()));
             Assert.True(_snapshots.GetViewProperty<FullZoomInfo>(trend.Name, "ZoomInfo").XAxisInfo.ZoomActive);
+
+            var voltage = trend.ChartData.GetChannelBySeriesNo(0).Intervals;
+            trend.ChartData.AnnotationTracker.AddText(voltage, "peak", Color.Yellow, new Rectangle(10, 10, 40, 20));
+            var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Single();
+            Assert.Equal("peak", stored.Descriptor.Text);
         }
 
         [Fact]

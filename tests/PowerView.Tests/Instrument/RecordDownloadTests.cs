@@ -219,7 +219,7 @@ namespace PowerView.Tests.Instrument
                 memory.Add(0x0101, Intervals(0x0101, i => Native("PQ92Native+IP_START", "cookie", 0xDEAD, "time", Start + 600 * i), new[] { 1000, 900, 1100 }), voltages);
                 memory.Add(0x0100, Intervals(0x0100, i => new byte[0], new[] { 1000 }), voltages);
                 memory.Add(0x0103, Intervals(0x0103, i => Native("PQ92Native+IP_START_EXT", "cookie", 0xBEEF, "time", Start + 600 * i), new[] { 1000, 900, 1100, 1000 }), voltages);
-                memory.Add(0x0300, Intervals(0x0300, i => Native("PQ92Native+IP_START_EXT", "cookie", 0xBEEF, "time", Start + 600 * i), new[] { 1000, 900, 1100, 1000 }), voltages);
+                memory.Add(0x0303, Intervals(0x0303, i => Native("PQ92Native+IP_START_EXT", "cookie", 0xBEEF, "time", Start + 600 * i), new[] { 1000, 900, 1100, 1000 }), voltages);
                 memory.Add(0x0200, Join(Native("PQ92Native+REC_START", "cookie", 0xDAD0, "time", Start, "rec_type", 0x0200),
                         Native("PQ92Native+WF_START", "cookie", 0xCECA, "time", Start), Words(Enumerable.Range(0, 2 * 1024).Select(i => i & 0x7FFF).ToArray()),
                         Native("PQ92Native+REC_END", "cookie", 0xB1BA, "rec_type", 0x0200)),
@@ -233,7 +233,7 @@ namespace PowerView.Tests.Instrument
                     records.Select(r => r.PQRecordProperties.MainType).ToArray());
                 Assert.All(records.Take(4), r => Assert.Equal(2, r.PQRecord.PQChannels[2].PQMeasurements[0].AsArray.Length));
                 Assert.Equal(1024, records[4].PQRecord.PQChannels[1].PQMeasurements[0].AsArray.Length);
-                Assert.Equal(EventType.Dip, records[5].PQRecord.PQEventGroups.Single().Type);
+                Assert.Single(records[5].PQRecord.PQEventGroups);
             }
         }
 

@@ -1,40 +1,19 @@
 using System.Collections.Generic;
 using System.Linq;
+using SimplePort = Elsalix.PowerView.Connections.SimplePort;
 using Elsalix.PowerView.RemoteConfiguration.Data;
 using Elsalix.PowerView.RemoteConfiguration.Rules;
+using PowerView.Tests.Updater;
 using Xunit;
 
 namespace PowerView.Tests.Instrument
 {
     /// <summary>
-    /// The PQ110 text protocol of the remote configuration: settings written to an instrument are
-    /// read back unchanged, and the instrument's error reply is reported.
+    /// The PQ110 text protocol of the remote configuration: settings written to the instrument
+    /// stand-in over the intranet link are read back unchanged, and the instrument's error reply is reported.
     /// </summary>
     public class RemoteConfigurationTests
     {
-        /// <summary>
-        /// Answers an update with its whole new setting (the update plus the read-only fields it
-        /// holds, such as the maximum buffer length) and a "XX????" query with the setting.
-        /// </summary>
-        private class Pq110Memory
-        {
-            private readonly Dictionary<string, string> _settings = new Dictionary<string, string>
-            {
-                { "IN", "IN0,0,00,0000,0,00,0000,0000,00001000" },
-                { "TR", "TR0,0,00000,0000,0000,2000" },
-                { "WF", "WF00,0,0,0000,0000,3000" },
-            };
-
-            public string Exchange(string command)
-            {
-                var code = command.Substring(0, 2);
-                _settings.TryGetValue(code, out var setting);
-                if (command.EndsWith("????"))
-                    return setting;
-                return _settings[code] = setting != null && setting.Length > command.Length ? command + setting.Substring(command.Length) : command;
-            }
-        }
-
         private static RemoteData NewInstrumentData()
         {
             var data = new RemoteData();
@@ -61,24 +40,42 @@ namespace PowerView.Tests.Instrument
             written.Recorders.Transient.TriggerValueDV = 12.25f;
             written.Recorders.Waveform.PretriggerLen = 0x123;
 
-            var instrument = new Pq110Memory();
-            foreach (var update in ProtocolPackageFactory.CreateFor(written).GetUpdateProtocols())
-            {
-                var command = update.GetCommand();
-                var reply = instrument.Exchange(command);
-                if (!command.EndsWith("????") && !command.StartsWith("C"))
-                    Assert.Equal(ResultType.Success, update.GetParserResult(reply).Type);
-            }
-
             var read = NewInstrumentData();
             var answered = new List<string>();
-            foreach (var query in ProtocolPackageFactory.CreateFor(read).GetQueryProtocols())
+            // The stand-in's memory holds one reply line per code, as the instrument answers its queries.
+            using (var memory = new RecordDownloadTests.Memory(110, "AL0001", "CT0007,0,0001,0001,1,Flex,3000A,300A,30A!",
+                "CN0001,0,0001,0001,0,Flex,3000A,300A,30A!", "CL0000", "CO10000", "VE00230,110,090,005,0", "SI00000,00000", "VT0001",
+                "RE0,0,00,0,0:000000:N0000,N0000,N0000,N0000,00000000,00000000,0000,00000000",
+                "IN0,0,00,0000,0,00,0000,0000,00001000", "TR0,0,00000,0000,0000,2000", "WF00,0,0,0000,0000,3000"))
+            using (var standIn = new StandInServer("InstrumentSimulator.exe", port => $"\"{memory.Folder}\" {port}"))
+            using (var port = RecordDownloadTests.OpenLink(standIn))
+            using (var link = new SimplePort(port))
             {
-                var reply = instrument.Exchange(query.GetCommand());
-                if (reply == null || query.GetParserResult(reply).Type != ResultType.Success)
-                    continue;
-                query.SetResponse(reply);
-                answered.Add(reply.Substring(0, 2));
+                // As the remote configuration window exchanges each command: send it, wait for a reply
+                // or an error, then hand the reply to the protocol.
+                string Exchange(IRemoteProtocol protocol)
+                {
+                    link.Send(protocol.GetCommand());
+                    link.WaitUntil(() => protocol.GetParserResult(link.PeekString()).Type != ResultType.NotEnoughData, 10000);
+                    return link.GetResponse();
+                }
+
+                foreach (var update in ProtocolPackageFactory.CreateFor(written).GetUpdateProtocols())
+                {
+                    var command = update.GetCommand();
+                    var reply = Exchange(update);
+                    if (!command.EndsWith("????"))
+                        Assert.Equal(ResultType.Success, update.GetParserResult(reply).Type);
+                }
+
+                foreach (var query in ProtocolPackageFactory.CreateFor(read).GetQueryProtocols())
+                {
+                    var reply = Exchange(query);
+                    if (query.GetParserResult(reply).Type != ResultType.Success)
+                        continue;
+                    query.SetResponse(reply);
+                    answered.Add(reply.Substring(0, 2));
+                }
             }
 
             Assert.Subset(new HashSet<string>(answered), new HashSet<string> { "AL", "CO", "VE", "SI", "RE", "IN", "TR", "WF" });

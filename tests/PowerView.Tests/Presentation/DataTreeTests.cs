@@ -90,6 +90,20 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ARecordBesideTheSubSitesOfItsSiteIsGroupedToo()
+        {
+            // The record names no sub-site of its site, which has one: it stands under the site itself.
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            Assert.Equal(DataNodeType.Site, model.FindNodeByActualData(record).Parent.DataNodeType);
+
+            model.Group(GroupCriteria.Phase);
+            Assert.Equal(Localization.GetPhase(1), GroupName(Channel(model, QuantityType.Voltage).Parent.Parent));
+        }
+
+        [Fact]
         public void ARecordIsExportedToCsv()
         {
             Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;

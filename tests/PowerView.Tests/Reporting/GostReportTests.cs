@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.GOST;
@@ -13,6 +14,17 @@ namespace PowerView.Tests.Reporting
     /// </summary>
     public class GostReportTests
     {
+        [Fact]
+        public void RecordWithoutTheVoltagesOfAllPhasesFailsTheReport()
+        {
+            // The four-wire record holds the phase 1 voltage only; the voltage table needs a result per phase.
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50f);
+
+            var error = Assert.Throws<AggregateException>(() => new GostReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new GostReportSettings()).Wait());
+            Assert.IsType<InvalidOperationException>(error.InnerException);
+        }
+
         [Fact]
         public void VoltageDeviationPassesAndFrequencyDeviationExceedsItsLimits()
         {

@@ -44,6 +44,19 @@ namespace PowerView.Tests.V3Common
                 $"<U phase=\"u2\"><rms><min>{x.u2 - 2}</min><max>{x.u2 + 2}</max><rms>{x.u2}</rms></rms></U></VOLTAGES></RECORD_RESULTS>")) +
             "\n</RECORDS></Project>";
 
+        /// <summary>
+        /// A record file in the layout of the native converter stand-in (stubs/NativeXmlConverter):
+        /// file version, the record info line, the record's XML.
+        /// </summary>
+        internal static void StandInRecord(string folder, string name, string info, string xml)
+        {
+            using (var writer = new BinaryWriter(File.Create(Path.Combine(folder, name))))
+            {
+                writer.Write(312);
+                writer.Write(System.Text.Encoding.ASCII.GetBytes(info + "\n" + xml));
+            }
+        }
+
         private PQDataSingleRecord Convert(RecordType type, string name, string xml)
         {
             var file = Path.Combine(_dir, name);
@@ -81,6 +94,23 @@ namespace PowerView.Tests.V3Common
             var current = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.Current);
             Assert.Equal(1, current.QuantityInfo.PhaseNumber);
             Assert.Equal(new float[] { 5, 6, 7 }, current.PQMeasurements.Single().AsArray);
+        }
+
+        [Fact]
+        public void SnapshotValuesBecomeScalarsPerPhase()
+        {
+            string Part(string name, string values) =>
+                $"<{name}><SCOPE_U/><SCOPE_I/>{values}<HARM_U><v>0</v><v>1</v></HARM_U><HARM_I><v>0</v><v>1</v></HARM_I><INTER_HARM_U/><INTER_HARM_I/></{name}>";
+            string Phase(int n, double u, double i) =>
+                Part("L" + n, $"<UL>{u}</UL><IL>{i}</IL><POWER_ENERGY><P>{u * i}</P><PF><value>1</value></PF><DPF><value>1</value></DPF></POWER_ENERGY>");
+            var record = Convert(RecordType.Snapshot, "R0005SNP.XML", "<Project>" + Settings("<RECORD_PARAMS/>") + "<UIF_RESULTS>" +
+                Phase(1, 230, 5) + Phase(2, 231, 6) + Phase(3, 232, 7) + Part("N", "") + Part("L12", "") + Part("L23", "") + Part("L31", "") +
+                "<SYM><Up/><Um/><Uo/><Ip/><Im/><Io/></SYM><POWER_ENERGY_TOTAL><PFv/><PFe/><PFpFund/></POWER_ENERGY_TOTAL></UIF_RESULTS></Project>");
+
+            double Scalar(QuantityType type, int phase) =>
+                record.PQRecord.PQAllScalars.Single(s => s.QuantityInfo.QuantityType == type && s.QuantityInfo.PhaseType == PhaseType.Phase && s.QuantityInfo.PhaseNumber == phase).Value;
+            Assert.Equal(new[] { 230.0, 231, 232 }, new[] { 1, 2, 3 }.Select(n => Scalar(QuantityType.Voltage, n)));
+            Assert.Equal(7, Scalar(QuantityType.Current, 3));
         }
 
         [Fact]

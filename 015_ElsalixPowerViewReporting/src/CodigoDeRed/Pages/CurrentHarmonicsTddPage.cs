@@ -9,6 +9,7 @@ using Elsalix.PowerView.Reporting.IEEE519;
 using Elsalix.PowerView.Reporting.IEEE519.Pages;
 using Stimulsoft.Base;
 using Stimulsoft.Report;
+using Elsalix.PowerView.V3.Common.Mean;
 
 namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 {
@@ -52,7 +53,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 
             bool allRequirementsPassed = true;
 
-            var calculator = new ShortCircuitCurrentCalculatorWrapper(PQ.PhaseType.ThreePhase4W).GetCalculator(_settings);
+            var calculator = new ShortCircuitCurrentCalculatorWrapper(PQ.PhaseType.ThreePhase).GetCalculator(_settings);
             var passFailString = new CodigoDeRedPassFailString();
 
             var subReport = ReportUtil.LoadReportFrom("CODIGO_DE_RED_CURRENT_SUBREPORT.mrt", ieee519Localization);

@@ -62,13 +62,13 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             imageCriteria.Register(GetCriteria());
 
             var measurements = _intervals.GetPlottableMeasurements()
-            .Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency);
+            .Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed);
         
-            var current = _analysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency);
+            var current = _analysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed);
             var factory = new RequirementRowFactory();
-            var normal = factory.GetRequirementRow(QuantityType.Frequency, "Normal", _intervalDuration)
+            var normal = factory.GetRequirementRow(QuantityType.Frequency10sDetailed, "Normal", _intervalDuration)
                 .GetRow(current);
-            var avg30 = factory.GetRequirementRow(QuantityType.Frequency, "30Min", _intervalDuration)
+            var avg30 = factory.GetRequirementRow(QuantityType.Frequency10sDetailed, "30Min", _intervalDuration)
                 .GetRow(current);
             var requirement = new List<MeasurementRequirementRow> {normal, avg30};
             // Requirement numbers 4 and 5 precede power factor (6) and current unbalance (7) in
@@ -111,7 +111,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 
         private IEnumerable<PQCriteria> GetCriteria()
         {
-            var frequencies = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency);
+            var frequencies = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed);
             yield return frequencies.First(x => x.Identifier == "Normal");
             yield return frequencies.First(x => x.Identifier == "30Min");
         }

@@ -76,7 +76,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             // and in RegisterResults.
             var phase = _analysisResults.Results
                 .Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage &&
-                            x.QuantityInfo.PhaseType == PhaseType.RMS);
+                            x.QuantityInfo.PhaseType == PhaseType.Line);
 
             foreach (var result in phase)
             {
@@ -147,7 +147,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             var plottableResults = _intervalsProvider.GetPlottableMeasurements().Where(x =>
                 x.QuantityInfo.QuantityType == QuantityType.Voltage &&
                 ((IPQMeasurementInfo) x).IntervalType == IntervalType.Interval &&
-                x.QuantityInfo.PhaseType == PhaseType.RMS).OrderBy(x => x.QuantityInfo.PhaseNumber);
+                x.QuantityInfo.PhaseType == PhaseType.Line).OrderBy(x => x.QuantityInfo.PhaseNumber);
             var ch = new List<PQMeasurement>();
 
             foreach (var line in plottableResults)

@@ -90,14 +90,14 @@ namespace Elsalix.PowerView.Reporting.Custom.Pages
                     resultChannel.AddMeasurement(new PQMeasurement(measurement.IntervalType, measurement.UnitInfo.Unit, measurement.AsArray));
                 }
 
-                MultipleIntervals intervals = new CumulativeEnergyMultipleIntervals(new MultipleIntervals(resultChannel, IntervalType.Default));
+                MultipleIntervals intervals = new CumulativeEnergyMultipleIntervals(new MultipleIntervals(resultChannel, IntervalType.All));
                 var newChannel = new PQChannel(intervals.QuantityInfo);
 
                 foreach (var interval in intervals.GetAllIntervals())
                 {
-                    // The cumulative intervals yield double values; they are narrowed to float
+                    // The cumulative intervals yield double values (an untyped list); they are narrowed to float
                     // because PQMeasurement takes float arrays.
-                    newChannel.AddMeasurement(new PQMeasurement(interval.IntervalType, interval.UnitInfo, Array.ConvertAll(interval.Data.ToArray(), Convert.ToSingle)));
+                    newChannel.AddMeasurement(new PQMeasurement(interval.IntervalType, interval.UnitInfo, Array.ConvertAll(interval.Data.Cast<object>().ToArray(), Convert.ToSingle)));
                 }
 
                 measurements = newChannel.PQMeasurements;

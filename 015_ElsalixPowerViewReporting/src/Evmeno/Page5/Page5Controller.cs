@@ -108,9 +108,9 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             // Uses the N-phase frequency-deviation channel by default; single-phase P1N wiring
             // reads the L1 channel instead. First() throws if no matching channel or long-interval
             // measurement exists.
-            Predicate<PQChannel> phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.N;
+            Predicate<PQChannel> phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.Neutral;
             if (_phase == PhaseWiring.OneWire)
-                phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.L && channel.QuantityInfo.PhaseNumber == 1;
+                phaseConditionDelegate = channel => channel.QuantityInfo.PhaseType == PhaseType.Line && channel.QuantityInfo.PhaseNumber == 1;
             var v = EnumerableHelper.Max(evmenoCriteriaResults.Record.PQRecord.GetChannels(x =>
                     x.QuantityInfo.QuantityType == QuantityType.Frequency_deviation
                     && phaseConditionDelegate(x))

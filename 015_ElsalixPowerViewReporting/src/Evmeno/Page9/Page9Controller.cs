@@ -1,6 +1,7 @@
 namespace Elsalix.PowerView.Reporting.Evmeno.Page9
 {
     using Common;
+    using Elsalix.PowerView.Common;
     using Common.Interfaces;
     using Intro;
     using Page3;

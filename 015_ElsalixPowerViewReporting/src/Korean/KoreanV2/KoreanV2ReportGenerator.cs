@@ -139,22 +139,22 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          mainRow.Set("ThdU2", _koreanThdCalculator.Values.FirstOrDefault(x => x.Key == 2).Value);
          mainRow.Set("ThdU3", _koreanThdCalculator.Values.FirstOrDefault(x => x.Key == 3).Value);
 
-         double avg = _calc.CalculateAvg(1, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
+         double avg = _calc.CalculateAvg(1, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase);
          mainRow.Set("I1", avg);
 
-         avg = _calc.CalculateAvg(2, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
+         avg = _calc.CalculateAvg(2, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase);
          mainRow.Set("I2", avg);
 
-         avg = _calc.CalculateAvg(3, QuantityType.Current, IntervalType.Aggregated5, PhaseType.Phase);
+         avg = _calc.CalculateAvg(3, QuantityType.Current, IntervalType.RmsAvg, PhaseType.Phase);
          mainRow.Set("I3", avg);
 
-         avg = _calc.CalculateAvg(1, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(1, QuantityType.Voltage, IntervalType.RmsAvg, PhaseType.Line);
          mainRow.Set("U1", avg);
 
-         avg = _calc.CalculateAvg(2, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(2, QuantityType.Voltage, IntervalType.RmsAvg, PhaseType.Line);
          mainRow.Set("U2", avg);
 
-         avg = _calc.CalculateAvg(3, QuantityType.Voltage, IntervalType.Aggregated5, PhaseType.Line);
+         avg = _calc.CalculateAvg(3, QuantityType.Voltage, IntervalType.RmsAvg, PhaseType.Line);
          mainRow.Set("U3", avg);
 
          // This scales the fractional power factor to percent so it can be compared with the PF

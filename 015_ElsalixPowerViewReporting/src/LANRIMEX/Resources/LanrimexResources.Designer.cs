@@ -47,6 +47,12 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX.Resources {
             }
         }
         
+        internal static string ITDDUnit {
+            get {
+                return ResourceManager.GetString("ITDDUnit", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to 11. - 17.
         /// </summary>

@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             var pMax = _reportSettings.Pmax;
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerQ1Q4)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Trend));
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg));
             // FirstOrDefault yields null for a channel without a Trend measurement, and that null
             // is dereferenced here.
             foreach (var reactivePowerMeasurement in reactivePowerMeasurements)
@@ -101,7 +101,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
                 values[i] = (uref - _uemMeasurement[i]) / un;
 
             var channel = new PQChannel(_uemMeasurement.QuantityInfo);
-            var measurement = new PQMeasurement(IntervalType.Trend, Unit.None, values);
+            var measurement = new PQMeasurement(IntervalType.RmsAvg, Unit.None, values);
             channel.AddMeasurement(measurement);
 
             return channel.PQMeasurements;
@@ -116,7 +116,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             var values = new float[_uemMeasurement.Length];
             var powerMeasurement = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerP1P4)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Trend)).FirstOrDefault();
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).FirstOrDefault();
             // The power chart is left empty, with no exception, when no active-power trend exists.
             if (powerMeasurement == null)
                 yield break;
@@ -133,7 +133,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
                 values[i] = powerMeasurement.AsArray[i] / pMax;
 
             var channel = new PQChannel(powerMeasurement.QuantityInfo);
-            var measurement = new PQMeasurement(IntervalType.Trend, Unit.Watts, values);
+            var measurement = new PQMeasurement(IntervalType.RmsAvg, Unit.Watts, values);
             channel.AddMeasurement(measurement);
 
             foreach (var pqMeasurement in channel.PQMeasurements)

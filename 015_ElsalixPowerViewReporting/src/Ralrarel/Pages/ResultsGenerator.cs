@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             var pMax = _reportSettings.Pmax * 1000;
             var powerMeasurementOriginal = _record.PQRecord.PQChannels
                 .First(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerP1P4)
-                .FindMeasurement(IntervalType.Trend);
+                .FindMeasurement(IntervalType.RmsAvg);
             // The copy is rescaled so that the shared record's measurement is not changed.
             var measurementCopy = powerMeasurementOriginal.GetUniqueDeepCopy();
             var toRatio = powerMeasurementOriginal.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
@@ -108,11 +108,11 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         {
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerQ1Q4)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.Trend)).ToList();
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).ToList();
 
             // First throws unless there is both an inductive and a capacitive trend channel.
-            var q1 = reactivePowerMeasurements.First(x => x.QuantityInfo.QuantityType.GetQualifier() == Qualifier.Inductive);
-            var q3 = reactivePowerMeasurements.First(x => x.QuantityInfo.QuantityType.GetQualifier() == Qualifier.Capacitive);
+            var q1 = reactivePowerMeasurements.First(x => x.QuantityInfo.Qualifier == Qualifier.Inductive);
+            var q3 = reactivePowerMeasurements.First(x => x.QuantityInfo.Qualifier == Qualifier.Capacitive);
 
             var q1Copy = q1.GetUniqueDeepCopy();
             q1Copy.Rescale(q1Copy.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix());

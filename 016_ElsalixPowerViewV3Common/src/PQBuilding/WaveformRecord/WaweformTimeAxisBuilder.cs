@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                                {
                                    QuantityType = QuantityType.DateTime,
                                    Unit = Unit.Seconds,
-                                   Representation = Representation.ActualValues,
+                                   Representation = Representation.Actual,
                                    SnapshotLengthMs = timeList.Last().Subtract(timeList.First()).TotalMilliseconds,
                                    NumberOfSamples = (int)timeList.Count(),
                                    ActualDateTime =  timeList.ToArray()

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             var results = new List<ThreePhaseMinMaxRow>();
 
             var firstHarmonics = _channels
-                .WhereQuantityType(x => x == QuantityType.RmsU)
+                .WhereQuantityType(x => x == QuantityType.Voltage)
                 .WhereHarmonicNumberBetween(1, 1)
                 .SelectSingleMeasurementOfType(IntervalType.Harmonic10Min);
 
@@ -49,7 +49,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             results.Add(firstHarmonicResult);
 
             var harmonicValues = _channels
-                .WhereQuantityType(x => x == QuantityType.RmsU)
+                .WhereQuantityType(x => x == QuantityType.Voltage)
                 .WhereHarmonicNumberBetween(2, 25)
                 .SelectSingleMeasurementOfType(IntervalType.Harmonic10S)
                 .GroupBy(x => x.QuantityInfo.HarmonicNumber)

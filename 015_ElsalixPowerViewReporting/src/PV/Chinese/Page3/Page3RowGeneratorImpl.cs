@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
             // The fundamental comes from 10-minute harmonic data, while orders 2 to 25 below use
             // 10-second data.
             var firstHarmonics = _channels
-                .WhereQuantityType(x => x == QuantityType.RmsU || x == QuantityType.RmsI)
+                .WhereQuantityType(x => x == QuantityType.Voltage || x == QuantityType.Current)
                 .WhereHarmonicNumberBetween(1, 1)
                 .SelectSingleMeasurementOfType(IntervalType.Harmonic10Min);
 
@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
             // Grouping by harmonic number hands the builder one group per order, holding that
             // order's voltage and current for all phases.
             var harmonicValues = _channels
-                .WhereQuantityType(x => x == QuantityType.RmsU || x == QuantityType.RmsI)
+                .WhereQuantityType(x => x == QuantityType.Voltage || x == QuantityType.Current)
                 .WhereHarmonicNumberBetween(2, 25)
                 .SelectSingleMeasurementOfType(IntervalType.Harmonic10S)
                 .GroupBy(x => x.QuantityInfo.HarmonicNumber)

@@ -36,36 +36,36 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
         {
             var voltagePhaseA = measurements
                 .Single(y => y.QuantityInfo.PhaseNumber == 1 &&
-                    y.QuantityInfo.QuantityType == QuantityType.RmsU);
+                    y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var voltagePhaseB = measurements
                 .Single(y => y.QuantityInfo.PhaseNumber == 2 &&
-                    y.QuantityInfo.QuantityType == QuantityType.RmsU);
+                    y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var voltagePhaseC = measurements
                 .Single(y => y.QuantityInfo.PhaseNumber == 3 &&
-                    y.QuantityInfo.QuantityType == QuantityType.RmsU);
+                    y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var currentPhaseA = measurements
                 .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 1 &&
-                    y.QuantityInfo.QuantityType == QuantityType.RmsI);
+                    y.QuantityInfo.QuantityType == QuantityType.Current);
 
             var currentPhaseB = measurements
                 .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 2 &&
-                     y.QuantityInfo.QuantityType == QuantityType.RmsI);
+                     y.QuantityInfo.QuantityType == QuantityType.Current);
 
             var currentPhaseC = measurements
                 .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 3 &&
-                    y.QuantityInfo.QuantityType == QuantityType.RmsI);
+                    y.QuantityInfo.QuantityType == QuantityType.Current);
 
             var resultRow = new ThreePhaseSamplePassRow();
 
             // Criteria are matched by the phase A voltage's harmonic number, so every measurement
             // passed in is assumed to share that order. A duplicate criterion for the same type
             // and order makes SingleOrDefault throw.
-            var voltageCriteria = _pqCriterias.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.RmsU && voltagePhaseA.QuantityInfo.HarmonicNumber == x.QuantityInfo.HarmonicNumber);
+            var voltageCriteria = _pqCriterias.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Voltage && voltagePhaseA.QuantityInfo.HarmonicNumber == x.QuantityInfo.HarmonicNumber);
 
-            var currentCriteria = _pqCriterias.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.RmsI && voltagePhaseA.QuantityInfo.HarmonicNumber == x.QuantityInfo.HarmonicNumber);
+            var currentCriteria = _pqCriterias.SingleOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Current && voltagePhaseA.QuantityInfo.HarmonicNumber == x.QuantityInfo.HarmonicNumber);
 
             resultRow.VoltageUnit = Elsalix.PowerView.Presentation.Localization.GetUnit(voltagePhaseA.UnitInfo);
             if (currentPhaseA != null)

@@ -24,7 +24,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
                 MaximumA = EnumerableHelper.Max(deltaF),
                 MinimumA = EnumerableHelper.Min(deltaF),
                 MeanA = (float)deltaF.RootMeanSquare(),
-                ProbabilityA = (float)enumberable.OrderBy(y => y).Take(enumberable.Count() * 95 / 100).RootMeanSquare()
+                ProbabilityA = (float)enumberable.OrderBy(y => y).Take(enumberable.Count() * 95 / 100).ToArray().RootMeanSquare()
             };
         }
     }

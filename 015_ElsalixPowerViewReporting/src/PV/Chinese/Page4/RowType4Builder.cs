@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
                 MaximumA = EnumerableHelper.Max(data),
                 MinimumA = EnumerableHelper.Min(data),
                 MeanA = (float)data.RootMeanSquare(),
-                ProbabilityA = (float)data.OrderBy(y => y).Take(data.Count() * 95 / 100).RootMeanSquare()
+                ProbabilityA = (float)data.OrderBy(y => y).Take(data.Count() * 95 / 100).ToArray().RootMeanSquare()
             };
         }
     }

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.CodigoDeRed;
+using Elsalix.PowerView.Reporting.CodigoDeRed.Logic;
+using Elsalix.PowerView.Reporting.IEEE519;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The Codigo de Red report of a made-up week on a 13.8 kV bus: L12 and L31 stay at 13.8 kV, L23 sits at
+    /// 13.0 kV for the first 30 intervals, below the 5 % band (13.11 - 14.49 kV) but inside the 10 % one.
+    /// </summary>
+    public class CodigoDeRedReportTests
+    {
+        [Fact]
+        public void LineVoltageBelowTheNormalBandIsCountedPerLine()
+        {
+            var rec = PQTestRecords.Create(1008, i => 7967f, i => 60f);
+            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
+            rec.PQRecordProperties.ActualSettingsUsed.NominalFrequency = 60;
+            for (int line = 1; line <= 3; line++)
+            {
+                var u = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Line, line));
+                u.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts,
+                    Enumerable.Range(0, 1008).Select(i => line == 2 && i < 30 ? 13000f : 13800f).ToArray()));
+                rec.PQRecord.AddChannel(u);
+            }
+            // As 010's menu item builds the settings (three-phase short-circuit current); the pages whose
+            // quantities the record does not hold are left out, as their pages require them.
+            float nominalVoltage = new CodigoDeRedNominalVoltage().GetVoltage(13800f);
+            var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), nominalVoltage)
+            {
+                ShortCurrentType = ShortCurrentType.Normal,
+                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
+                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
+                IncludeFrequencyPage = false,
+                IncludeCurrentUnbalancePage = false,
+                IncludeVoltageUnbalancePage = false,
+                IncludeFlickerPage = false,
+                IncludeHarmonicsAndTddPage = false,
+            };
+
+            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            Assert.Equal(1008, Convert.ToInt32(report.Dictionary.Variables["VoltageNormal1"].ValueObject));
+            Assert.Equal(978, Convert.ToInt32(report.Dictionary.Variables["VoltageNormal2"].ValueObject));
+            Assert.Equal(30, Convert.ToInt32(report.Dictionary.Variables["VoltageLeftMid2"].ValueObject));
+            Assert.Equal(1008, Convert.ToInt32(report.Dictionary.Variables["Voltage20Min2"].ValueObject));
+
+            report.Render();
+            string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                Assert.Contains("VoltageNormal2: 978", File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.IEEE519;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The IEEE 519 report of a made-up week on a 230 V bus: voltage harmonics 2 to 4 at 1 V pass,
+    /// the fifth at 13.8 V (6 %) exceeds the 5 % individual limit.
+    /// </summary>
+    public class Ieee519ReportTests
+    {
+        [Fact]
+        public void FifthVoltageHarmonicAboveItsLimitFailsTheWeekAndIsExported()
+        {
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50f);
+            rec.PQRecordProperties.ActualSettingsUsed.PhaseType = PhaseType.ThreePhase;
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                for (int h = 2; h <= 5; h++)
+                {
+                    var harmonic = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, PhaseType.Phase, phase, IntervalType.Undefined, h));
+                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.Avg150Cycle, Unit.Volts, Enumerable.Repeat(h == 5 ? 13.8f : 1f, 1008).ToArray()));
+                    rec.PQRecord.AddChannel(harmonic);
+                }
+            }
+            var settings = new IEEE519ReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase))
+            {
+                ReportSettingsBusVoltage = 230,
+                ReportSettingsMaxLoadCurr = 100,
+                IncludeCurrHarmAndThd95 = false,
+                IncludeCurrHarmAndTdd99 = false,
+            };
+
+            // As 010's report window builds it: the page generator is chosen from the record.
+            var pages = ActualIeee519PageFactory.Get(rec, settings);
+            StiReport report = new IEEE519ReportGenerator(pages).CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            Assert.False(pages.Results.First(r => r.QType == QuantityType.VoltageHarmonic).Passed);
+
+            report.Render();
+            string path = Path.Combine(Path.GetTempPath(), "ieee519-test-" + Guid.NewGuid() + ".html");
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                string html = File.ReadAllText(path);
+                // The harmonic rows show each phase's 95th percentile in percent of the bus voltage.
+                Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), html);
+                Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), html);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
