@@ -6,6 +6,7 @@ cd "$(dirname "$0")/.."
 missing=""
 command -v mono >/dev/null || missing="$missing mono-complete"
 command -v xvfb-run >/dev/null || missing="$missing xvfb xauth"
+command -v gcc >/dev/null || missing="$missing gcc libc6-dev"
 [ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || missing="$missing libgdiplus"
 if [ -n "$missing" ]; then
   SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
@@ -14,6 +15,7 @@ if [ -n "$missing" ]; then
 fi
 dotnet build PowerView.sln -v:q -clp:ErrorsOnly -nologo
 dotnet build tests/PowerView.Tests/PowerView.Tests.csproj -v:q -clp:ErrorsOnly -nologo
+sh stubs/NativeXmlConverter/build.sh
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 export MONO_IOMAP=all
 set +e

@@ -67,9 +67,9 @@ namespace Elsalix.PowerView.Common
             return value;
         }
 
-        public static int GetMaxEnumValue(Type enumType)
+        public static long GetMaxEnumValue(Type enumType)
         {
-            return Enum.GetValues(enumType).Cast<object>().Max(v => Convert.ToInt32(v));
+            return Enum.GetValues(enumType).Cast<object>().Max(v => Convert.ToInt64(v));
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Elsalix.PowerView.Analyzer
     /// history, runs the node commands of its context menu and the document's Edit and Action
     /// menus, and tells the document which records to show through its events.
     /// </summary>
-    public class DataExplorer : BaseToolbar, ISupportTreeViewModel
+    public partial class DataExplorer : BaseToolbar, ISupportTreeViewModel
     {
         private readonly TreeViewAdv _treeView = new TreeViewAdv { Dock = DockStyle.Fill };
         private readonly ContextMenuStrip _contextMenu = new ContextMenuStrip();
@@ -98,32 +98,34 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         private IEnumerable<NodeMenuItem> GetNodeMenuItems()
         {
-            yield return new AddSiteMenuItem(this);
-            yield return new AddSubSiteMenuItem(this);
-            yield return new AddViewSnapshotMenuItem(this);
-            yield return new SplitMenuItem(this);
-            yield return new TimeShiftMenuItem(this);
-            yield return new ChangeDemandCurrentMenuItem(this);
-            yield return new ChangeInverterEfficiencyMenuItem(this);
-            yield return new MeanMeasurementsMenuItem(this, new MeanMeasurementFilter());
-            yield return new DefaultSelectedMeasurementsNodeMenu(this, TreeNodeFilterRepositoryLogic.Instance);
-            yield return new CustomCalculationsMenuItem(this);
-            yield return new EditAnalysisCriteriaMenuItem(this);
-            yield return new CreateEN50160ReportMenuItem(this);
-            yield return new CreateGOSTReportMenuItem(this);
-            yield return new CreateKoreanReportMenuItem(this);
-            yield return new CreateKoreanV2ReportMenuItem(this);
-            yield return new CreateCodigoDeRedReportMenuItem(this);
-            yield return new CreateIEEE519MenuItem(this);
-            yield return new CreateLanrimexReportMenuItem(this);
-            yield return new CreateCustomReportMenuItem(this);
-            yield return new ChineseReportMenuItem(this);
-            yield return new EvmenoMenuItem(this);
-            yield return new EnergyReportMenuItem(this);
-            yield return new EnergyDemandReportMenuItem(this);
-            yield return new ExportMenuItem(this);
-            yield return new NodePropertiesMenuItem(this);
+            var items = new List<NodeMenuItem>
+            {
+                new AddSiteMenuItem(this),
+                new AddSubSiteMenuItem(this),
+                new AddViewSnapshotMenuItem(this),
+                new SplitMenuItem(this),
+                new TimeShiftMenuItem(this),
+                new ChangeDemandCurrentMenuItem(this),
+                new ChangeInverterEfficiencyMenuItem(this),
+                new MeanMeasurementsMenuItem(this, new MeanMeasurementFilter()),
+                new DefaultSelectedMeasurementsNodeMenu(this, TreeNodeFilterRepositoryLogic.Instance),
+                new CustomCalculationsMenuItem(this),
+                new EditAnalysisCriteriaMenuItem(this),
+            };
+            AddReportMenuItems(items);
+            items.Add(new EnergyReportMenuItem(this));
+            AddEnergyDemandReportMenuItem(items);
+            items.Add(new ExportMenuItem(this));
+            items.Add(new NodePropertiesMenuItem(this));
+            return items;
         }
+
+        /// <summary>
+        /// The report commands that wait on 015's report generators (DataExplorer.Reports.cs).
+        /// </summary>
+        partial void AddReportMenuItems(List<NodeMenuItem> items);
+
+        partial void AddEnergyDemandReportMenuItem(List<NodeMenuItem> items);
 
         /// <summary>
         /// Adds the explorer's commands of one menu group to a menu, a toolbar, or both.

@@ -31,11 +31,11 @@ namespace Elsalix.PowerView.Analyzer.Views
             // goes into the settings.
             float nominalVoltage = new CodigoDeRedNominalVoltage().GetVoltage((float)rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage);
 
-            // The short-circuit current is always computed automatically over all three phases
-            // (L123), whatever the record's phase type.
-            return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.Abc), nominalVoltage)
+            // The short-circuit current is always computed automatically over all three phases,
+            // whatever the record's phase type.
+            return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), nominalVoltage)
             {
-                ShortCurrentType = ShortCurrentType.AutomaticallyCalculated,
+                ShortCurrentType = ShortCurrentType.Normal,
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,
                 ActualStopTime = rec.PQRecordProperties.ActualStopTime
             };

@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             var settings = new IEEE519ReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec.PQRecordProperties.ActualSettingsUsed.PhaseType))
             {
                 ReportSettingsBusVoltage = rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
-                ShortCurrentType = ShortCurrentType.AutomaticallyCalculated
+                ShortCurrentType = ShortCurrentType.Normal
             };
 
             // Advanced mode needs at least one day of data at an interval duration of 3; for

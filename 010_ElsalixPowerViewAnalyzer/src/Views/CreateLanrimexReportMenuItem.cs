@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             return new LanrimexReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec.PQRecordProperties.ActualSettingsUsed.PhaseType))
             {
                 ReportSettingsBusVoltage = rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
-                ShortCurrentType = ShortCurrentType.AutomaticallyCalculated,
+                ShortCurrentType = ShortCurrentType.Normal,
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,
                 ActualStopTime = rec.PQRecordProperties.ActualStopTime
             };

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Controls;
@@ -25,9 +26,15 @@ namespace Elsalix.PowerView.Analyzer.Views
             _diagram.PrintToGraphics(g, rectangleF, withTable);
         }
 
+        /// <summary>
+        /// A record without voltage vectors (the diagram's reference) leaves the diagram as it is.
+        /// </summary>
         public override void DisplayVectors(IQUantityDisplayVectorText vectorText, IEnumerable<VectorValue> vectors, QuantityType sync)
         {
-            _diagram.DisplayVectors(vectorText, vectors, sync, QuantityType.Voltage, QuantityType.Current);
+            var list = vectors == null ? new List<VectorValue>() : vectors.ToList();
+            if (!list.Any(v => v.QuantityInfo.QuantityTypeWithoutQualifierAndSign == QuantityType.VoltageDouble))
+                return;
+            _diagram.DisplayVectors(vectorText, list, sync, QuantityType.Voltage, QuantityType.Current);
         }
     }
 }

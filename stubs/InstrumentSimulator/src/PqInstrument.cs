@@ -78,7 +78,7 @@ namespace InstrumentSimulator
                     }
                     // A device answers after its turnaround time: 011's parser clears its input once the command
                     // has gone out (Parser.TryRecordDownload), so an answer within those milliseconds would be lost.
-                    System.Threading.Thread.Sleep(20);
+                    System.Threading.Thread.Sleep(50);
                     // The host sends each word high byte first (CommandByteOrder.Swapped) or low byte first.
                     HandleCommand(_link.Take(6), !UsedCodes.Contains(swappedWord) || UsedCodes.Contains(word));
                 }

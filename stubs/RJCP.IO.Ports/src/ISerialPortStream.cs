@@ -9,6 +9,10 @@ namespace RJCP.IO.Ports
 
         bool IsDisposed { get; }
 
+        bool DtrEnable { get; set; }
+
+        bool RtsEnable { get; set; }
+
         event EventHandler<SerialDataReceivedEventArgs> DataReceived;
 
         void Open();

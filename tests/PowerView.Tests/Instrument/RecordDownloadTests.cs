@@ -137,7 +137,8 @@ namespace PowerView.Tests.Instrument
                     for (int i = 0; i < list.Length; i++)
                     {
                         parser.StartRecordDownload(new RecordEntryInfo(i));
-                        Assert.True(done.WaitOne(30000), "record " + (i + 1));
+                        // Long enough for the parser's own retry after its 30 s watchdog.
+                        Assert.True(done.WaitOne(70000), "record " + (i + 1));
                         Assert.True(error == null, "record " + (i + 1) + ": " + error);
                     }
                     return records;

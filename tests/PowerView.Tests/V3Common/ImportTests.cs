@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Elsalix.PowerView.Instrument;
+using Elsalix.PowerView.Instrument.Instruments;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.V3.Common.Base;
+using Xunit;
+using static PowerView.Tests.V3Common.RecordFileTests;
+
+namespace PowerView.Tests.V3Common
+{
+    /// <summary>
+    /// Import from a folder or memory card (job 14) as the import window drives it: the provider's
+    /// fake file system lists the records of the folder, and downloading the general record brings
+    /// the record's events and alarms files into the same PQ data set. The record files are in the
+    /// layout of the native converter stand-in (stubs/NativeXmlConverter, built into bin/).
+    /// </summary>
+    public class ImportTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public ImportTests() => Directory.CreateDirectory(_dir);
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        [Fact]
+        public void FolderWithGeneralEventsAndAlarmsFilesImportsAsOneRecord()
+        {
+            StandInRecord(_dir, "R0001GEN_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00' '10 min'",
+                GeneralRecord((10, 230, 231), (20, 232, 233), (30, 228, 229)));
+            string Transition(int sec, int from, int to, string data) =>
+                "<TRANSITION><TIME_STAMP>" + Time(21, sec) + "</TIME_STAMP><PHASE_NUMBER>1</PHASE_NUMBER><TRANSITION_FROM_EVENT_TYPE_ID>" + from +
+                "</TRANSITION_FROM_EVENT_TYPE_ID><TRANSITION_TO_EVENT_TYPE_ID>" + to + "</TRANSITION_TO_EVENT_TYPE_ID>" + data + "</TRANSITION>";
+            StandInRecord(_dir, "R0001EVT_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
+                "<Project>" + Settings("") + "<INFORMATION><NUMBER>1</NUMBER></INFORMATION><TRANSITIONS>" + Transition(7, 1, 2, "") +
+                Transition(9, 2, 1, "<DATA><DIP><MIN_VALUE>187.5</MIN_VALUE></DIP></DATA>") + "</TRANSITIONS></Project>");
+            string Alarm(int sec, int state) =>
+                "<TRANSITION><TIME_STAMP>" + Time(25, sec) + "</TIME_STAMP><STATE_ID>" + state + "</STATE_ID><SETTINGS><QUANTITY><ID>0</ID>" +
+                "<PARAMETER>0</PARAMETER><PHASE_ID>8</PHASE_ID></QUANTITY><QUANTITY_VALUE>49.5</QUANTITY_VALUE><TRIGGER_DURATION>1</TRIGGER_DURATION>" +
+                "</SETTINGS><QUANTITY_VALUE>49.2</QUANTITY_VALUE></TRANSITION>";
+            StandInRecord(_dir, "R0001ALM_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
+                "<Project><FILE_HEADER><FILE_VERSION>312</FILE_VERSION></FILE_HEADER><TRANSITIONS>" + Alarm(0, 2) + Alarm(30, 3) + "</TRANSITIONS></Project>");
+
+            var provider = new InstrumentDataProvider(null);
+            RecordListDownloadedEventArgs list = null;
+            PQData imported = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                provider.RecordListDownloaded += (s, e) => { list = e; done.Set(); };
+                provider.RecordsDownloaded += (s, e) => { imported = e.PQData; done.Set(); };
+                provider.ParserError += (s, e) => done.Set();
+                provider.InitFakeFileSystem(_dir, 1, _dir);
+                provider.StartRecordListDownload();
+                Assert.True(done.Wait(10000), "no record list");
+                // Only the general record is offered; its events and alarms files come with it.
+                var entry = list.RecordEntryList.Single();
+                Assert.Equal(new DateTime(2024, 3, 5, 10, 0, 0), entry.Properties.ActualStartTime);
+
+                done.Reset();
+                provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
+                Assert.True(done.Wait(20000), "the import did not finish");
+            }
+
+            var record = imported.PQDataRecords.Single();
+            Assert.Equal(3, record.PQTimeAxis.ActualDateTime.Length);
+            var dip = record.PQRecord.PQEventGroups.SelectMany(g => g.SubEvents).Single();
+            Assert.Equal(EventType.Dip, dip.Type);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 21, 7), dip.StartTime);
+            var alarm = record.PQRecord.PQAlarms.Single();
+            Assert.Equal(QuantityType.Frequency, alarm.QuantityInfo.QuantityType);
+            Assert.Equal(TimeSpan.FromSeconds(30), alarm.EndTime - alarm.StartTime);
+        }
+    }
+}
