@@ -115,7 +115,7 @@ namespace Elsalix.PowerView.Analyzer
             AddReportMenuItems(items);
             items.Add(new EnergyReportMenuItem(this));
             AddEnergyDemandReportMenuItem(items);
-            items.Add(new ExportMenuItem(this));
+            AddExportMenuItem(items);
             items.Add(new NodePropertiesMenuItem(this));
             return items;
         }
@@ -126,6 +126,11 @@ namespace Elsalix.PowerView.Analyzer
         partial void AddReportMenuItems(List<NodeMenuItem> items);
 
         partial void AddEnergyDemandReportMenuItem(List<NodeMenuItem> items);
+
+        /// <summary>
+        /// The export command (DataExplorer.Export.cs; waits on a using of Views/ExportMenuItem.cs).
+        /// </summary>
+        partial void AddExportMenuItem(List<NodeMenuItem> items);
 
         /// <summary>
         /// Adds the explorer's commands of one menu group to a menu, a toolbar, or both.

@@ -222,6 +222,8 @@ namespace Elsalix.PowerView.PQ
         UnderdeviationStart = 1L << 42,
         Alarm = 1L << 43,
         TransientLow = 1L << 44,
+        /// <summary>The summary row of an event table (010's 15-minute custom table).</summary>
+        Summary = 1L << 45,
     }
 
     [Serializable]

@@ -14,7 +14,7 @@ namespace PowerView.Tests.Controls
         [Fact]
         public void PanelGoesFromWaitingThroughProgressToDone()
         {
-            var bar = new DownloadProgressBar(ProgressBarType.WaitingForDownload, "1. Record", 100);
+            using var bar = new DownloadProgressBar(ProgressBarType.WaitingForDownload, "1. Record", 100);
             Assert.Equal(DownloadProgressBar.PanelMode.DownloadPending, bar.Mode);
 
             bar.ShowProgressBar(ProgressBarType.RetrievingRecord, "1. Record", 1000);
@@ -31,12 +31,12 @@ namespace PowerView.Tests.Controls
         [Fact]
         public void FailedRecordAndErrorsTurnThePanelToTheErrorColours()
         {
-            var bar = new DownloadProgressBar(ProgressBarType.RetrievingRecord, "2. Record", 100);
+            using var bar = new DownloadProgressBar(ProgressBarType.RetrievingRecord, "2. Record", 100);
             bar.UpdateProgressBarType(ProgressBarType.FailedToGetRecord);
             Assert.Equal(DownloadProgressBar.PanelMode.ErrorInfo, bar.Mode);
             Assert.Equal(Color.Salmon, bar.BackColor);
 
-            var other = new DownloadProgressBar();
+            using var other = new DownloadProgressBar();
             other.ShowError("Timeout", "No answer", "Check the cable", "");
             Assert.Equal("Timeout.", other.labelFriendlyName.Text);
             Assert.Equal(DownloadProgressBar.PanelMode.ErrorInfo, other.Mode);
