@@ -16,10 +16,14 @@ fi
 dotnet build PowerView.sln -v:q -clp:ErrorsOnly -nologo
 dotnet build tests/PowerView.Tests/PowerView.Tests.csproj -v:q -clp:ErrorsOnly -nologo
 sh stubs/NativeXmlConverter/build.sh
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+# The runner sits beside the tests and runs them in its own application domain, so the tests find the files beside
+# them and no domain unload waits on a test's leftover thread.
+runner=$(dirname $(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe))
+cp "$runner"/xunit.console.exe* "$runner"/xunit.runner.*.dll bin/
 export MONO_IOMAP=all
 set +e
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/PowerView.Tests.dll -xml bin/test-results.xml -noshadow -parallel none
+rm -f bin/test-results.xml
+xvfb-run -a -s "-screen 0 1280x1024x24" mono bin/xunit.console.exe bin/PowerView.Tests.dll -xml bin/test-results.xml -noshadow -parallel none -appdomains denied
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET, sys

@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Analyzer
         /// <summary>
         /// Changing the grouping only rebuilds the data explorer, not the chart views.
         /// </summary>
-        private GroupCriteria _groupBy = GroupCriteria.Function;
+        private GroupCriteria _groupBy = GroupCriteria.Quantity;
         /// <summary>
         /// Gets or sets the group by.
         /// </summary>

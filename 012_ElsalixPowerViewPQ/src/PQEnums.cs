@@ -525,17 +525,18 @@ namespace Elsalix.PowerView.PQ
         All = DipStart | SwellStart | InterruptionStart | DipEnd | SwellEnd | InterruptionEnd,
     }
 
+    [Flags]
     public enum GroupCriteria
     {
-        None,
-        Function,
-        Phase,
-        Quantity,
-        QuantityType,
-        QuantityTypeStrict,
-        PhaseNoStrict,
-        TopParentRecord,
-        All,
+        None = 0,
+        Function = 1,
+        Phase = 2,
+        Quantity = 4,
+        QuantityType = 8,
+        QuantityTypeStrict = 16,
+        PhaseNoStrict = 32,
+        TopParentRecord = 64,
+        All = Function | Phase | Quantity | QuantityType | QuantityTypeStrict | PhaseNoStrict | TopParentRecord,
     }
 
     [Serializable]

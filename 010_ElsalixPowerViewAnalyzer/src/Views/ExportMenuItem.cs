@@ -4,7 +4,6 @@ using Elsalix.PowerView.Analyzer.Properties;
 using System.Windows.Forms;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.PQ;
-using Elsalix.PowerView.Analyzer.TaskDialogs;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.Presentation.Export;
 
