@@ -16,8 +16,8 @@ fi
 dotnet build PowerView.sln -v:q -clp:ErrorsOnly -nologo
 dotnet build tests/PowerView.Tests/PowerView.Tests.csproj -v:q -clp:ErrorsOnly -nologo
 sh stubs/NativeXmlConverter/build.sh
-# The runner sits beside the tests and runs them in its own application domain, so the tests find the files beside
-# them and no domain unload waits on a test's leftover thread.
+# The runner sits beside the tests and runs them in its own application domain (no separate test domain), so the
+# tests find the files beside them and no domain unload waits on a test's leftover thread.
 runner=$(dirname $(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe))
 cp "$runner"/xunit.console.exe* "$runner"/xunit.runner.*.dll bin/
 export MONO_IOMAP=all

@@ -1,4 +1,4 @@
-// Stand-in for DW.RtfWriter.RtfDocument: collects styled paragraphs and writes them as a real RTF document.
+// Stand-in for DW.RtfWriter.RtfDocument: collects styled paragraphs and pictures and writes them as a real RTF document.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
