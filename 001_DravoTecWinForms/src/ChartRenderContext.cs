@@ -49,13 +49,14 @@ namespace DravoTec.WinForms
 			m_ySign = -1;
 			m_nDepth = 1;
 			m_nSideBySide = 1;
+			m_data = m_dataRaw = chart.Data;
 			m_pendingUpdates |= RepaintFlags.Recalc | RepaintFlags.Layout;
 		}
 
 		/// <summary>Takes the chart's data anew after it was replaced.</summary>
 		internal void k()
 		{
-			m_data = m_dataRaw = null;
+			m_data = m_dataRaw = chart.Data;
 			m_pendingUpdates |= RepaintFlags.Recalc | RepaintFlags.Layout;
 		}
 
@@ -152,7 +153,19 @@ namespace DravoTec.WinForms
 
 		internal void Update(IGraphicsEx graphics, bool printing, Rectangle bounds)
 		{
-			Layout(graphics, printing, ref bounds);
+			// Callers that only need the scale brought up to date (zoom, scroll, sizes) pass no
+			// graphics and no bounds: the last bounds, or else the control's, are laid out again,
+			// measured on a bitmap's graphics.
+			if (bounds.IsEmpty)
+				bounds = m_rcControl.IsEmpty() ? chart.ClientRectangle : (Rectangle)m_rcControl;
+			if (graphics != null)
+			{
+				Layout(graphics, printing, ref bounds);
+				return;
+			}
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (GraphicsEx gx = new GraphicsEx(Graphics.FromImage(bitmap)))
+				Layout(gx, printing, ref bounds);
 		}
 
 		/// <summary>The counts, ranges and gallery flags the painter reads, from the chart's data.</summary>

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.Common
             Func<TControlProp, TDataProp> controlToData,
             DataSourceUpdateMode updateMode
         )
-            : base(propertyName, dataSource, dataMember, true, updateMode)
+            : base(propertyName, dataSource, dataMember, true, dataToControl != null && controlToData == null ? DataSourceUpdateMode.Never : updateMode)
         {
             // Passing only dataToControl leaves _controlToData null, so OnParse returns early and
             // the binding never converts control values back to data. The default back conversion

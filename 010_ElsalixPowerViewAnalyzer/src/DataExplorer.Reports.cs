@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Elsalix.PowerView.Analyzer.NodeMenus.PV;
 using Elsalix.PowerView.Analyzer.Views;
 
 namespace Elsalix.PowerView.Analyzer
@@ -19,9 +18,13 @@ namespace Elsalix.PowerView.Analyzer
             items.Add(new CreateIEEE519MenuItem(this));
             items.Add(new CreateLanrimexReportMenuItem(this));
             items.Add(new CreateCustomReportMenuItem(this));
-            items.Add(new ChineseReportMenuItem(this));
-            items.Add(new EvmenoMenuItem(this));
+            AddPvReportMenuItems(items);
         }
+
+        /// <summary>
+        /// The Chinese GB and Evmeno report commands (DataExplorer.Reports.PV.cs), last in the menu.
+        /// </summary>
+        partial void AddPvReportMenuItems(List<NodeMenuItem> items);
 
         partial void AddEnergyDemandReportMenuItem(List<NodeMenuItem> items)
         {

@@ -764,7 +764,7 @@ namespace Elsalix.PowerView.Analyzer
                 return;
             }
 
-            if (e.ProviderState == ProviderState.GetRecord || e.ProviderState == ProviderState.GetRecordFailed)
+            if (e.ProviderState == ProviderState.RecordsDownloadInProgress || e.ProviderState == ProviderState.GetRecordFailed)
             {
                 // Maps the instrument's record entry number to the bar's position in
                 // _recordEntryDownloadBars. An unknown entry number, such as one with no matching
@@ -808,7 +808,7 @@ namespace Elsalix.PowerView.Analyzer
                     }
                 }
             }
-            else if (e.ProviderState != ProviderState.RetrievingRecordList)
+            else if (e.ProviderState != ProviderState.RecordListDownloadInProgress)
             {
                 if (flowLayoutPanel.Contains(_downloadProgressBar))
                 {
@@ -1098,7 +1098,7 @@ namespace Elsalix.PowerView.Analyzer
         {
             if (_myInstrumentDataProvider != null)
             {
-                if (_myInstrumentDataProvider.State == ProviderState.GetRecord &&
+                if (_myInstrumentDataProvider.State == ProviderState.RecordsDownloadInProgress &&
                     InstrumentDataProvider.ShouldStop == -1 && _cnt < 200)
                 {
                     var mre = new ManualResetEvent(false);

@@ -16,6 +16,14 @@ namespace Elsalix.PowerView.Instrument
 
         RecordsDownloadInProgress,
 
-        OperationFinished
+        OperationFinished,
+
+        GetRecordFailed,
+
+        Receiving,
+
+        AnalyzeError,
+
+        Closed
     }
 }

@@ -2244,6 +2244,9 @@ namespace Elsalix.PowerView.PQ {
         Transient_SubType_ST300MS = 1L << 43,
         InrushV2 = 1L << 44,
         Lanrimex = 1L << 45,
+        
+        /// <remarks/>
+        AdvMedium = 1L << 46,
     }
     
     /// <summary>

@@ -290,6 +290,10 @@ namespace Elsalix.PowerView.PQ
         MPI___3L,
         PowerQualityPlus,
         Telbetor_RMNPQ,
+        Pql3,
+        Pql4,
+        A1282,
+        CMIPLUS,
     }
 
     public enum PVInstrument

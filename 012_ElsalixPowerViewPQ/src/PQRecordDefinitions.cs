@@ -116,12 +116,19 @@ namespace Elsalix.PowerView.PQ
         public PQSite()
         {
             _subSites = new PQSubSiteCollection(this);
+            Name = UnknownSiteName;
         }
 
         /// <summary>
         /// A new placeholder for a record whose site is not known.
         /// </summary>
         public static PQSite Unknown => new PQSite { IsUnknown = true };
+
+        /// <summary>
+        /// The name a new site starts with (the download and import windows set it to the localized
+        /// "site unknown" text, which the parsers of the lower parts cannot read themselves).
+        /// </summary>
+        public static string UnknownSiteName { get; set; }
 
         /// <summary>
         /// A new site whose ID and name are both the given identifier (the site name stored on the instrument).
@@ -218,7 +225,17 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// A new subsite whose ID and name are both the given identifier (the site name stored on the instrument).
         /// </summary>
+        public PQSubSite()
+        {
+            Name = UnknownSubSiteName;
+        }
+
         public static PQSubSite CreateUsingID(string id) => new PQSubSite { ID = id, Name = id };
+
+        /// <summary>
+        /// The name a new subsite starts with (set by the download and import windows, as the site's).
+        /// </summary>
+        public static string UnknownSubSiteName { get; set; }
 
         public string Address { get => _address; set { _address = value; OnPropertyChanged(nameof(Address)); } }
         public string Location { get => _location; set { _location = value; OnPropertyChanged(nameof(Location)); } }

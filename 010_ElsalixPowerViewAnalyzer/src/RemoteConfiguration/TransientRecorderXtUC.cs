@@ -156,9 +156,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 groupBox1.Enabled = true;
 
                 // Start stays disabled whenever the general or waveform status is anything other
-                // than Undefined, even though the recorder is ready to start.
-                if (recorderStatus.GeneralStatus != RecorderStatusEnum.Undefined ||
-                    recorderStatus.WaveformStatus != RecorderStatusEnum.Undefined)
+                // than UNKNOWN (no status for that recorder), even though the recorder is ready to start.
+                if (recorderStatus.GeneralStatus != RecorderStatusEnum.UNKNOWN ||
+                    recorderStatus.WaveformStatus != RecorderStatusEnum.UNKNOWN)
                 {
                     btnStartRecorder.Enabled = false;
                 }

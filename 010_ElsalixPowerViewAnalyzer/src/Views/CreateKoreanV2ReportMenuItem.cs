@@ -14,7 +14,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 		{
 		}
 
-		protected override PQStandard ReportStandard => PQStandard.KOREAN;
+		protected override PQStandard ReportStandard => PQStandard.KOREAN_V2;
 		public override Image MenuItemImage => Localization.GetSmallNodeIcon("IconKoreanReport");
 		public override string MenuItemText => Localization.GetString("MenuItemCreateKoreanV2Report");
 

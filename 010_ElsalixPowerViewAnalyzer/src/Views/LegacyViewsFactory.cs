@@ -109,8 +109,8 @@ namespace Elsalix.PowerView.Analyzer.Views
             if (_recordDataNode.DataNodeView.RecordProperties.MainType != RecordMainType.Transient)
             {
                 views.Add(new ChartVoltageQualityView());
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 95d));
-                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.Voltage, 100d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.VoltageHarmonic, 95d));
+                views.Add(new ChartVoltageQualityHarmonicsView(QuantityType.VoltageHarmonic, 100d));
             }
 
             // Tables come before charts, and both follow the fixed and quality tabs.

@@ -275,12 +275,12 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             int handle = gridView1.LocateByValue("EntryNo", e.RecordEntryNo);
             RecordEntry currentRow = (RecordEntry)gridView1.GetRow(handle);
             currentRow.SetProviderState(e.ProviderState);
-            if (e.ProviderState == ProviderState.WaitingForConversion ||
-                e.ProviderState == ProviderState.WaitingForConversionFinish)
+            if (e.ProviderState == ProviderState.RecordsDownloadInProgress ||
+                e.ProviderState == ProviderState.OperationFinished)
             {
-                // At WaitingForConversionFinish the row is forced to 100% with a nominal 1 of 1
+                // At OperationFinished (the record is done) the row is forced to 100% with a nominal 1 of 1
                 // byte, marked as saving, and its timer is stopped.
-                if (e.ProviderState == ProviderState.WaitingForConversionFinish)
+                if (e.ProviderState == ProviderState.OperationFinished)
                 {
                     currentRow.UpdateProgress(new ProgressData(100, 1, 1));
                     currentRow.StepInfo = StepInfo.GetStepInfo(ConvertStepInfo.SavingConvertedRecords);
@@ -295,10 +295,10 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     }
                     else
                     {
-                        // A conversion wait without step info is shown as the ConvertingToV2 step.
-                        if (e.ProviderState == ProviderState.WaitingForConversion)
+                        // A conversion wait without step info is shown as the ConvertingToV step.
+                        if (e.ProviderState == ProviderState.RecordsDownloadInProgress)
                         {
-                            currentRow.StepInfo = StepInfo.GetStepInfo(ConvertStepInfo.ConvertingToV2);
+                            currentRow.StepInfo = StepInfo.GetStepInfo(ConvertStepInfo.ConvertingToV);
                         }
 
                         currentRow.UpdateProgress(new ProgressData(e.Progress, e.TotalBytesToDownload, e.ActualBytesDownloaded));
@@ -729,7 +729,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         {
             if (_myInstrumentDataProvider != null)
             {
-                if (_myInstrumentDataProvider.State == ProviderState.WaitingForConversion &&
+                if (_myInstrumentDataProvider.State == ProviderState.RecordsDownloadInProgress &&
                     InstrumentDataProvider.ShouldStop == -1 && _cnt < 200)
                 {
                     new ManualResetEvent(false).WaitOne(100);
@@ -738,7 +738,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     return;
                 }
                 // A stop is not requested while the record list is still being received.
-                if (_myInstrumentDataProvider.State != ProviderState.ListReceive)
+                if (_myInstrumentDataProvider.State != ProviderState.RecordListDownloadInProgress)
                 {
                     _myInstrumentDataProvider.RequestParserStop();
                 }
@@ -1055,7 +1055,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 return;
             }
             RecordEntry row = (RecordEntry)gridView1.GetRow(e.RowHandle);
-            if (row.RecordType != RecordSubType.Trend)
+            if (row.RecordType != RecordSubType.General)
             {
                 return;
             }

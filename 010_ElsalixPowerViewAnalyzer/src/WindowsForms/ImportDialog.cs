@@ -222,11 +222,11 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             var rowHandle = gridView1.LocateByValue("EntryNo", e.RecordEntryNo);
             var entry = (RecordEntry) gridView1.GetRow(rowHandle);
 
-            if (e.ProviderState == ProviderState.ConvertingData || e.ProviderState == ProviderState.Parsing)
+            if (e.ProviderState == ProviderState.RecordsDownloadInProgress || e.ProviderState == ProviderState.OperationFinished)
             {
-                if (e.ProviderState == ProviderState.Parsing)
+                if (e.ProviderState == ProviderState.OperationFinished)
                 {
-                    // Parsing means the transfer is over, so the row is forced to 100% and marked
+                    // OperationFinished means the transfer is over, so the row is forced to 100% and marked
                     // parsed whatever the event's own figures say.
                     entry.UpdateProgress(new ProgressData(100, 1, 1));
                     entry.StepInfo = StepInfo.GetStepInfo(ConvertStepInfo.Parsed);
@@ -239,7 +239,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 }
                 else
                 {
-                    if (e.ProviderState == ProviderState.ConvertingData)
+                    if (e.ProviderState == ProviderState.RecordsDownloadInProgress)
                     {
                         entry.StepInfo = StepInfo.GetStepInfo(ConvertStepInfo.Converting);
                     }
@@ -247,7 +247,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     entry.UpdateProgress(new ProgressData(e.Progress, e.TotalBytesToDownload, e.ActualBytesDownloaded));
                 }
             }
-            else if (e.ProviderState != ProviderState.Detecting)
+            else if (e.ProviderState != ProviderState.InstrumentDetectionInProgress)
             {
                 // Row not found: a throwaway entry only computes a progress value for the write
                 // below.

@@ -41,8 +41,8 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
         private void OnProviderStateChanged()
         {
-            // Speed is measured only while in the Download state. Any other state switches it off.
-            if (_providerState == ProviderState.Download)
+            // Speed is measured only while records download. Any other state switches it off.
+            if (_providerState == ProviderState.RecordsDownloadInProgress)
             {
                 _downloadProgressTracker.EnableDownloadSpeed();
             }
@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         public int EndIndex { get; set; }
         public int Interval { get; set; }
         public long ByteSize { get; set; }
-        public string FileSize { get { return Localization.GetValueWithUnitScaled(ByteSize, Unit.FileSize); } }
+        public string FileSize { get { return Localization.GetValueWithUnitScaled(ByteSize, Unit.Bytes); } }
         public string StepInfo { get; set; }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 // For waveform records the text is rebuilt from the download window on every read,
                 // and the cached _range is overwritten. A value stored through the setter is
                 // therefore not returned for waveforms.
-                if (_recordSubType == RecordSubType.Waveform)
+                if (_recordSubType == RecordSubType.Wf)
                 {
                     _range = _ranger.GetText(StartTimeDownload, EndTimeDownload);
                 }
@@ -216,7 +216,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
                 // Waveform records start with the "Default" text. The Range getter replaces it
                 // once a download window is set.
-                if (_recordSubType == RecordSubType.Waveform)
+                if (_recordSubType == RecordSubType.Wf)
                 {
                     _range = Localization.GetString("Default");
                 }

@@ -19,7 +19,8 @@ namespace Elsalix.PowerView.Reporting.Custom
 
         /// <summary>
         /// splitRecordSettings is not used; every call builds the same splitter with fixed options:
-        /// Wednesday as start day and both flags false.
+        /// no weekday start (016's StartDay holds no weekdays; the splitter only tells FirstWeekDay from
+        /// the rest, so the Wednesday named here is Immediately) and both flags false.
         /// </summary>
         public ISplitGeneralRecord Get<T>(ISplitRecordSettings<T> splitRecordSettings)
         {
@@ -27,7 +28,7 @@ namespace Elsalix.PowerView.Reporting.Custom
                 new PQEventSplitter(new DummyEventConverter()),
                 _applicableChannels,
                 new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider()),
-                StartDay.Wednesday,
+                StartDay.Immediately,
                 false,
                 false);
         }

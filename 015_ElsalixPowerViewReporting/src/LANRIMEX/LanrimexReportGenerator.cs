@@ -22,7 +22,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
     /// power. Harmonic limits follow IEEE 519-2014 (voltage distortion and TDD at the 95th
     /// percentile of a week).
     /// </summary>
-    public class LanrimexReportGenerator : IReportGenerator
+    public partial class LanrimexReportGenerator : IReportGenerator
     {
         public PQStandard Standard { get; } = PQStandard.LANRIMEX;
 
@@ -47,6 +47,12 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             return Task.Run(() => CreateReportFor(recordProvider.GetMainRecord(), (LanrimexReportSettings)settings));
         }
 
+        /// <summary>
+        /// The measurement, minimum/maximum and harmonic-limit tables (LanrimexReportGenerator.Tables.cs); their
+        /// tables read interval kinds that 012's IntervalType does not hold yet, so that part is not built yet.
+        /// </summary>
+        partial void AddMeasurementTables(StiReport report, PQDataSingleRecord rec, LanrimexReportSettings settings, IIntervalsProvider intervalsProvider);
+
         private StiReport CreateReportFor(PQDataSingleRecord rec, LanrimexReportSettings settings)
         {
             LanrimexResources.Culture = Localization.CurrentCulture;
@@ -54,13 +60,8 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
             new MainPageGenerator(report, rec, settings).Generate();
 
-            var scaler = new BasicScaler();
             var intervalsProvider = new LanrimexFullIntervalsProvider(rec);
-            var aggregator = GetAggregator(rec, settings);
-
-            report.RegData("MeasurementResultRow", new ReportMeasurementResultsTable(intervalsProvider, scaler, aggregator).GetResults(settings.ReportSettingsMaxLoadCurr).ToList());
-            report.RegData("MeasurementResultLineRow", new ReportMeasurementResultsLineTable(rec, aggregator, scaler).GetResults().ToList());
-            report.RegData("MinMaxResultRow", new MinMaxResultsTable(rec, aggregator).GetResults().ToList());
+            AddMeasurementTables(report, rec, settings, intervalsProvider);
 
             var voltageHarmonics = rec.PQRecord.GetMeasurements(QuantityType.VoltageHarmonic).ToList();
             var currentHarmonics = rec.PQRecord.GetMeasurements(QuantityType.CurrentHarmonic).ToList();
@@ -68,50 +69,10 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
                 rec.PQRecord.GetScalarsByCriteria(q => q.QuantityType == QuantityType.VoltageTHD),
                 rec.PQRecord.GetScalarsByCriteria(q => q.QuantityType == QuantityType.CurrentTHD)).ToList());
             report.RegData("HarmonicRowId", new HarmonicRowIdTable().GetResults(voltageHarmonics).ToList());
-            report.RegData("HarmonicMeasurementResult", GetHarmonicMeasurementResults(rec, settings, intervalsProvider, aggregator).ToList());
             report.RegData("PhaseValueRow", new PhaseDiagramTable().GetResults(rec.PQRecord.PQVectors, QuantityType.Voltage).ToList());
 
             AddTimePlots(report, intervalsProvider);
             return report;
-        }
-
-        /// <summary>
-        /// Batches of one logged interval over the monitoring period of the settings.
-        /// </summary>
-        private static RecordIntervalAggregator GetAggregator(PQDataSingleRecord rec, LanrimexReportSettings settings)
-        {
-            var intervalDuration = (int)rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
-            var interval = TimeSpan.FromSeconds(intervalDuration);
-            var batchIndexProvider = new GroupedBatchIndexProvider(
-                rec.PQTimeAxis,
-                new BatchIndexTrimmer(interval, intervalDuration),
-                new TimeRange(settings.ActualStartTime, settings.ActualStopTime, false),
-                new GroupingFunction(interval),
-                false, true, true);
-            return new RecordIntervalAggregator(batchIndexProvider, interval);
-        }
-
-        /// <summary>
-        /// One voltage and one current row per phase, evaluated against the IEEE 519-2014 limits
-        /// for the bus voltage of the settings.
-        /// </summary>
-        private IEnumerable<HarmonicMeasurementResult> GetHarmonicMeasurementResults(PQDataSingleRecord rec,
-            LanrimexReportSettings settings, IIntervalsProvider intervalsProvider, IRecordIntervalAggregator aggregator)
-        {
-            IGetTddCriteria tddCriteria = new TddCriteriaProvider().GetTddCriteria(PQStandard.Standard519_2014, 95.0, ReportTypeEnum.Weekly, settings.ReportSettingsBusVoltage);
-            var tddCalculator = new Ieee519TddCalculator(tddCriteria, settings.GetCalculator(), settings.ReportSettingsMaxLoadCurr, rec,
-                settings.ReportSettingsIncludeFlaggedEvents, settings.ReportSettingsIncludeInterrupts);
-            var table = new HarmonicMeasurementResultTable(new VoltageDistortionCriteria(ReportTypeEnum.Weekly), tddCalculator, aggregator,
-                (float)settings.ReportSettingsBusVoltage, new QuantityBasedPhaseLogicProvider.PhaseLogic());
-
-            var measurements = intervalsProvider.GetMeasurements().ToList();
-            foreach (var phase in measurements.GroupBy(m => m.QuantityInfo.PhaseNumber).Where(g => g.Key > 0).OrderBy(g => g.Key))
-            {
-                foreach (var result in table.GetResults(phase))
-                {
-                    yield return result;
-                }
-            }
         }
 
         private static void AddTimePlots(StiReport report, IIntervalsProvider intervalsProvider)

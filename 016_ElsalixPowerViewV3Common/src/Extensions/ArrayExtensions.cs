@@ -38,8 +38,11 @@ namespace Elsalix.PowerView.V3.Common.Extensions
             return Math.Sqrt(values.Average(v => (double)v * v));
         }
 
-        /// <summary>The items in pages of size items, in order (the last page may be shorter).</summary>
-        public static List<List<T>> Slice<T>(this IEnumerable<T> items, int size)
+        /// <summary>
+        /// The items in pages of size items, in order (the last page may be shorter); the pages are
+        /// lists, so a binding source can page through them.
+        /// </summary>
+        public static IEnumerable<IEnumerable<T>> Slice<T>(this IEnumerable<T> items, int size)
         {
             return items.Select((item, index) => new { item, index })
                 .GroupBy(x => x.index / size)

@@ -121,6 +121,26 @@ namespace Elsalix.PowerView.V3.Common.Xml
         }
 
         /// <summary>
+        /// The total active power (pt/COMBINED/Pp/avg) averaged over each quarter hour of the
+        /// record, a quarter hour holding the intervals that end in it (10:05, 10:10 and 10:15 make
+        /// 10:00-10:15). Intervals without the value are left out. Moves the shared reader.
+        /// </summary>
+        public IEnumerable<double> GetMaxPower15Min()
+        {
+            var quarterHour = TimeSpan.FromMinutes(15).Ticks;
+            return GetXRecords()
+                .Select(x => new
+                {
+                    End = x.LastTime().ConvertTimeStructure(),
+                    Power = (string)x.Element.Element("pt")?.Element("COMBINED")?.Element(GeneralRecordXmlElementType.ActivePowerPositive.DisplayName)?.Element("avg")
+                })
+                .Select(x => new { x.End, Valid = x.Power.TryParseDouble(out var power), Power = power })
+                .Where(x => x.Valid)
+                .GroupBy(x => (x.End.Ticks - 1) / quarterHour)
+                .Select(g => g.Average(x => x.Power));
+        }
+
+        /// <summary>
         /// The time of each RECORD_RESULTS (its LAST_TIME), in file order. Moves the shared
         /// reader, so enumerate only once.
         /// </summary>

@@ -46,17 +46,23 @@ namespace PowerView.Tests.Analyzer
             var thread = new Thread(() =>
             {
                 var form = new MDIParentForm();
-                form.Shown += (s, e) =>
+                // The test runs once the window has shown its start page.
+                form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
                 {
                     try { test(form); }
                     catch (Exception ex) { error = ex; }
                     finally
                     {
-                        for (var document = form.GetActiveDocument(); document != null; document = form.GetActiveDocument())
-                            document.CloseUnconditionally();
+                        // Closed as File > Close does, without the question to save.
+                        var document = form.GetActiveDocument();
+                        if (document != null)
+                        {
+                            document.Model.FileShouldBeSaved = false;
+                            document.Close();
+                        }
                         form.Close();
                     }
-                };
+                }));
                 Application.Run(form);
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -133,11 +139,13 @@ namespace PowerView.Tests.Analyzer
 
                 var fileMenu = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
                 FindMenuItem(fileMenu.DropDownItems, "&Save").PerformClick();
-                document.CloseUnconditionally();
+                Assert.False(document.Model.FileShouldBeSaved);
+                FindMenuItem(fileMenu.DropDownItems, "&Close").PerformClick();
                 WaitFor(() => form.GetActiveDocument() == null);
 
                 var reopened = OpenFile(form, _file);
                 Assert.Equal(2, reopened.Model.GetSiteNodes().Count());
+                Assert.False(reopened.Model.FileShouldBeSaved);
             });
         }
 

@@ -14,6 +14,7 @@ using Elsalix.PowerView.Presentation.TreeModel;
 using PowerView.Tests.PQ;
 using ReportPrinting;
 using Xunit;
+using View = Elsalix.PowerView.Analyzer.Views.View;
 
 namespace PowerView.Tests.Analyzer
 {
@@ -37,7 +38,8 @@ namespace PowerView.Tests.Analyzer
             _record = PQTestRecords.Create(6, i => 228f + i, i => 50f);
             var data = new PQData();
             data.PQDataRecords.Add(_record);
-            var model = new PresentationModel(data, false);
+            // The program hands the model the display settings' colours when it opens the data.
+            var model = new PresentationModel(data, false) { ColorScheme = ViewOptions.Current.Display.TextColorScheme };
             _recordNode = model.FindNodeByActualData(_record).DataNodeView;
         }
 
@@ -56,6 +58,38 @@ namespace PowerView.Tests.Analyzer
 
             Assert.Equal(2, trend.ChartData.Chart.Data.Series);
             Assert.True(trend.ContainsData);
+        }
+
+        [Fact]
+        public void EventsGridShowsOneRowPerEventGroupOfTheRecord()
+        {
+            _record.PQRecord.AddEventsAndGroupByStartTime(Enumerable.Range(1, 3).Select(p => new PQEvent(EventType.Dip)
+            {
+                StartTime = PQTestRecords.Start.AddHours(p), EndTime = PQTestRecords.Start.AddHours(p).AddMilliseconds(80),
+                PhaseNo = (byte)p, PhaseType = PhaseType.Phase, RecordedValue = 150, QuantityType = QuantityType.Voltage
+            }));
+            var events = new EventsView();
+            Open(events);
+
+            events.Update(_recordNode);
+
+            var grid = ((EventViewer)events.Control).DataGridView;
+            Assert.Equal(3, grid.Rows.Count);
+            var start = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "StartTime");
+            Assert.Equal(PQTestRecords.Start.AddHours(2), grid.Rows[1].Cells[start.Index].Value);
+        }
+
+        [Fact]
+        public void VoltageQualityChartShowsTheCriteriaOfTheRecord()
+        {
+            var quality = new ChartVoltageQualityView();
+            Open(quality);
+
+            quality.Update(_recordNode);
+
+            Assert.True(quality.ContainsData);
+            var chart = ((VoltageQualityChartWithDataGrid)quality.Control).AxChart;
+            Assert.Equal(chart.Data.Points, chart.AxisX.Labels.Count);
         }
 
         [Fact]

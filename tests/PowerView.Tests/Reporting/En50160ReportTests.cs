@@ -52,21 +52,10 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("Failed", frequency, StringComparison.OrdinalIgnoreCase);
 
             report.Render();
-            string path = Path.Combine(Path.GetTempPath(), "en50160-test-" + Guid.NewGuid() + ".html");
-            try
-            {
-                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
-                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
-                    .Invoke(null, new object[] { report, path });
-                string html = File.ReadAllText(path);
-                // The exported text shows the coloured status without its markup.
-                Assert.Contains("EN50160Compliance_Voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), html);
-                Assert.Contains("EN50160Compliance_Frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), html);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // The exported text shows the coloured status without its markup.
+            Assert.Contains("EN50160Compliance_Voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
+            Assert.Contains("EN50160Compliance_Frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
         }
     }
 }

@@ -29,21 +29,10 @@ namespace PowerView.Tests.Reporting
             var report = (StiReport)build.Invoke(null, new object[] { new[] { new EnergyRecordInfo(rec) }, new[] { EnergyReportMain.Interval.Day }, EnergyDirection.Consumed });
             report.Render();
 
-            string path = Path.Combine(Path.GetTempPath(), "energy-test-" + Guid.NewGuid() + ".html");
-            try
-            {
-                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
-                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
-                    .Invoke(null, new object[] { report, path });
-                string html = File.ReadAllText(path);
-                // 144 x 0.5 kWh, and its cost under the built-in test tariff of 0.1 per kWh.
-                Assert.Contains("1 Day | 72 |", html);
-                Assert.Contains("1 Day | 7.20 |", html);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // 144 x 0.5 kWh, and its cost under the built-in test tariff of 0.1 per kWh.
+            Assert.Contains("1 Day | 72 |", pdf);
+            Assert.Contains("1 Day | 7.20 |", pdf);
         }
     }
 }

@@ -45,21 +45,10 @@ namespace PowerView.Tests.Reporting
             Assert.False(pages.Results.First(r => r.QType == QuantityType.VoltageHarmonic).Passed);
 
             report.Render();
-            string path = Path.Combine(Path.GetTempPath(), "ieee519-test-" + Guid.NewGuid() + ".html");
-            try
-            {
-                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
-                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
-                    .Invoke(null, new object[] { report, path });
-                string html = File.ReadAllText(path);
-                // The harmonic rows show each phase's 95th percentile in percent of the bus voltage.
-                Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), html);
-                Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), html);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // The harmonic rows show each phase's 95th percentile in percent of the bus voltage.
+            Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), pdf);
+            Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), pdf);
         }
     }
 }

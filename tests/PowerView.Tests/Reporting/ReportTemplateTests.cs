@@ -55,9 +55,10 @@ namespace PowerView.Tests.Reporting
         }
 
         /// <summary>
-        /// The stand-in's exporters are what its viewer's save button calls.
+        /// The stand-in's exporters are what its viewer's save button calls; a PDF is read as its bytes, with the
+        /// brackets of its text strings unescaped.
         /// </summary>
-        private static string Export(StiReport report, string exporter, string extension)
+        internal static string Export(StiReport report, string exporter, string extension)
         {
             string path = Path.Combine(Path.GetTempPath(), "report-test-" + Guid.NewGuid() + extension);
             try
@@ -65,7 +66,9 @@ namespace PowerView.Tests.Reporting
                 typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
                     .GetMethod(exporter, BindingFlags.Static | BindingFlags.Public)
                     .Invoke(null, new object[] { report, path });
-                return File.ReadAllText(path);
+                if (extension != ".pdf")
+                    return File.ReadAllText(path);
+                return System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(path)).Replace("\\(", "(").Replace("\\)", ")");
             }
             finally
             {

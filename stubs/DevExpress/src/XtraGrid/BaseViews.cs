@@ -392,9 +392,17 @@ namespace DevExpress.XtraGrid.Views.Base
             var sorted = Columns.Where(c => c.GroupIndex < 0 && c.SortOrder != ColumnSortOrder.None)
                 .Select((c, i) => new { c, i }).OrderBy(x => x.c.SortIndex < 0 ? int.MaxValue : x.c.SortIndex).ThenBy(x => x.i)
                 .Select(x => MakeKey(x.c, x.c.SortOrder, false));
+            // Focus and selection stay on their data rows, which get new handles in the new order.
             int focusedListIndex = Data.GetListIndex(_focusedRowHandle);
+            List<int> selectedListIndexes = _selection.Where(IsDataRow).Select(Data.GetListIndex).ToList();
             Data.SetKeys(grouped.Concat(sorted), AutoExpandGroups);
             if (focusedListIndex >= 0) _focusedRowHandle = Data.GetRowHandle(focusedListIndex);
+            _selection.Clear();
+            if (selectedListIndexes.Count == 0) return;
+            var handleOf = new Dictionary<int, int>();
+            for (int handle = 0; handle < DataRowCount; handle++) handleOf[Data.GetListIndex(handle)] = handle;
+            foreach (int listIndex in selectedListIndexes)
+                if (handleOf.TryGetValue(listIndex, out int handle)) _selection.Add(handle);
         }
 
         internal virtual bool AutoExpandGroups { get { return true; } }

@@ -526,16 +526,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             finally { _syncing = false; }
         }
 
+        /// <summary>Highlights the focused row and, with multi-select, the selected rows; the table's own selection is let go.</summary>
         private void ShowSelectionInTable()
         {
-            if (!OptionsSelection.MultiSelect) return;
-            for (int i = 0; i < Data.VisibleIndexes.Count && i < _table.RowCount; i++)
-            {
-                // The focused row is drawn highlighted too, as a focused row is.
-                int handle = Data.VisibleIndexes[i];
-                bool selected = IsRowSelected(handle) || handle == FocusedRowHandle;
-                if (_table.Rows[i].Selected != selected) _table.Rows[i].Selected = selected;
-            }
+            var shown = new HashSet<int>();
+            int focused = GetVisibleIndex(FocusedRowHandle);
+            if (focused >= 0) shown.Add(focused);
+            if (OptionsSelection.MultiSelect)
+                for (int i = 0; i < Data.VisibleIndexes.Count; i++)
+                    if (IsRowSelected(Data.VisibleIndexes[i])) shown.Add(i);
+            foreach (DataGridViewRow row in _table.SelectedRows.Cast<DataGridViewRow>().ToList())
+                if (!shown.Contains(row.Index)) row.Selected = false;
+            foreach (int i in shown)
+                if (i < _table.RowCount && !_table.Rows[i].Selected) _table.Rows[i].Selected = true;
         }
 
         private AppearanceObject RowAppearance(int rowHandle, int tableRow)

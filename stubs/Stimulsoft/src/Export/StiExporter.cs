@@ -1,4 +1,5 @@
-// Stand-in's exports: writes rendered pages as PDF (one image per page), HTML (text and images) or Word-readable RTF (text).
+// Stand-in's exports: writes rendered pages as PDF (one image per page, with the page's texts as an invisible,
+// searchable text layer), HTML (text and images) or Word-readable RTF (text).
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
@@ -53,11 +54,13 @@ namespace Stimulsoft.Report.Export
                         pixelWidth = bitmap.Width;
                         pixelHeight = bitmap.Height;
                     }
-                    var content = FormattableString.Invariant($"q {width:0.##} 0 0 {height:0.##} 0 0 cm /Im0 Do Q\n");
+                    var content = Latin1.GetBytes(FormattableString.Invariant($"q {width:0.##} 0 0 {height:0.##} 0 0 cm /Im0 Do Q\n") + TextLayer(pages[i], height, toPoints));
                     BeginObject(pageObject);
-                    Write(FormattableString.Invariant($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 {width:0.##} {height:0.##}] /Resources << /XObject << /Im0 {pageObject + 2} 0 R >> >> /Contents {pageObject + 1} 0 R >>\nendobj\n"));
+                    Write(FormattableString.Invariant($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 {width:0.##} {height:0.##}] /Resources << /XObject << /Im0 {pageObject + 2} 0 R >> /Font << /F1 << /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >> >> >> /Contents {pageObject + 1} 0 R >>\nendobj\n"));
                     BeginObject(pageObject + 1);
-                    Write("<< /Length " + content.Length + " >>\nstream\n" + content + "endstream\nendobj\n");
+                    Write("<< /Length " + content.Length + " >>\nstream\n");
+                    stream.Write(content, 0, content.Length);
+                    Write("endstream\nendobj\n");
                     BeginObject(pageObject + 2);
                     Write("<< /Type /XObject /Subtype /Image /Width " + pixelWidth + " /Height " + pixelHeight +
                           " /ColorSpace /DeviceRGB /BitsPerComponent 8 /Filter /DCTDecode /Length " + jpeg.Length + " >>\nstream\n");
@@ -70,6 +73,39 @@ namespace Stimulsoft.Report.Export
                     Write(offset.ToString("0000000000") + " 00000 n \n");
                 Write("trailer\n<< /Size " + (offsets.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
             }
+        }
+
+        private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+
+        /// <summary>
+        /// The texts of the page at their places, drawn invisibly (render mode 3) over the page image, one line per row.
+        /// </summary>
+        private static string TextLayer(StiPage page, float height, float toPoints)
+        {
+            var layer = new StringBuilder();
+            foreach (var item in page.Items.Where(x => !string.IsNullOrEmpty(x.Text)))
+            {
+                var size = item.Font.SizeInPoints;
+                var x = (item.Bounds.X + 2) * toPoints;
+                var y = height - (item.Bounds.Y + 2) * toPoints - size;
+                layer.Append(FormattableString.Invariant($"BT 3 Tr /F1 {size:0.##} Tf {size * 1.2f:0.##} TL {x:0.##} {y:0.##} Td"));
+                foreach (var line in item.Text.Replace("\r", "").Split('\n'))
+                    layer.Append(" (").Append(EscapePdfString(line)).Append(") Tj T*");
+                layer.Append(" ET\n");
+            }
+            return layer.ToString();
+        }
+
+        private static string EscapePdfString(string text)
+        {
+            var escaped = new StringBuilder();
+            foreach (var c in text)
+            {
+                if (c == '\\' || c == '(' || c == ')') escaped.Append('\\').Append(c);
+                else if (c < ' ' || c > '\u00ff') escaped.Append('?');
+                else escaped.Append(c);
+            }
+            return escaped.ToString();
         }
 
         public static void ExportHtml(StiReport report, string path)
