@@ -102,6 +102,7 @@ namespace Elsalix.PowerView.Analyzer
             if (dataNode.HasRecordChildren)
             {
                 var allRecords = dataNode.GetDataNodes(
+                    DataNodeType.RecordGeneral | DataNodeType.RecordVoltageQuality |
                     DataNodeType.RecordIp | DataNodeType.RecordInrush | DataNodeType.RecordEmeter |
                     DataNodeType.RecordTransient | DataNodeType.RecordWaveform | DataNodeType.RecordLongWaveform);
 

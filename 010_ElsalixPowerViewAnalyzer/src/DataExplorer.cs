@@ -66,6 +66,7 @@ namespace Elsalix.PowerView.Analyzer
             DockAreas = DockAreas.DockLeft | DockAreas.DockRight | DockAreas.Float;
 
             Model.GroupCriteria = ViewOptions.Current.Display.GroupBy;
+            Model.ColorScheme = ViewOptions.Current.Display.TextColorScheme;
             _treeView.Model = model;
             _treeView.ContextMenuStrip = _contextMenu;
             Controls.Add(_treeView);
@@ -424,6 +425,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             else
             {
+                Model.ColorScheme = ViewOptions.Current.Display.TextColorScheme;
                 _treeView.Invalidate();
             }
         }

@@ -581,13 +581,16 @@ namespace Elsalix.PowerView.Analyzer
 
             IClipboardMenuProvider clipboardProvider = Views.View.ClipboardNotSupported.Default;
             IViewMenuProvider viewMenuProvider = Views.View.ClipboardNotSupported.Default;
+            // The panel's ActiveContent follows focus only where its window hooks work (not under
+            // Mono); the explorer holding the focus is the active content.
+            var activeContent = dataExplorer.ContainsFocus ? dataExplorer : dockPanel.ActiveContent;
 
             if (recAnalyzer != null)
             {
                 // && binds tighter than ||. The view's providers are used when its analyzer has
                 // focus, or when it is the visible document and nothing in the inner panel has
                 // focus.
-                if (recAnalyzerActive || recAnalyzerVisible && dockPanel.ActiveContent == null)
+                if (recAnalyzerActive || recAnalyzerVisible && activeContent == null)
                 {
                     clipboardProvider = recAnalyzer.CurrentViewClipboard;
                     viewMenuProvider = recAnalyzer.CurrentViewMenuProvider(MenuGroupType.Action);
@@ -595,7 +598,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             // Clipboard commands fall back to the tree node when the view has none or the explorer
             // has focus.
-            if (!clipboardProvider.SupportsClipboardMenu || dockPanel.ActiveContent == dataExplorer)
+            if (!clipboardProvider.SupportsClipboardMenu || activeContent == dataExplorer)
             {
                 clipboardProvider = dataExplorer.CurrentNodeClipboard;
             }
@@ -824,6 +827,10 @@ namespace Elsalix.PowerView.Analyzer
                 dataExplorer.RecordSubnodesSelectionChanged += dataExplorer_RecordSubnodesSelectionChanged;
                 dataExplorer.RecordSubnodesDataChanged += dataExplorer_RecordSubnodesDataChanged;
                 dataExplorer.TreeSelectionChanged += dataExplorer_TreeSelectionChanged;
+                // Where the panel's ActiveContent does not follow focus (Mono), the explorer's
+                // focus changes the menus.
+                dataExplorer.Enter += dockPanel_ActiveContentChanged;
+                dataExplorer.Leave += dockPanel_ActiveContentChanged;
                 dataExplorer.FormClosing += ToolWindow_FormClosing;
 
                 dataExplorer.GetViewSnapshotRequested += dataExplorer_ViewSnapshotRequested;
@@ -874,6 +881,8 @@ namespace Elsalix.PowerView.Analyzer
                 dataExplorer.RecordSubnodesSelectionChanged -= dataExplorer_RecordSubnodesSelectionChanged;
                 dataExplorer.RecordSubnodesDataChanged -= dataExplorer_RecordSubnodesDataChanged;
                 dataExplorer.TreeSelectionChanged -= dataExplorer_TreeSelectionChanged;
+                dataExplorer.Enter -= dockPanel_ActiveContentChanged;
+                dataExplorer.Leave -= dockPanel_ActiveContentChanged;
                 dataExplorer.FormClosing -= ToolWindow_FormClosing;
 
                 dataExplorer.GetViewSnapshotRequested -= dataExplorer_ViewSnapshotRequested;

@@ -151,7 +151,7 @@ namespace Elsalix.PowerView.Analyzer
             return document;
         }
 
-        private static void AddRecentFile(string fileName)
+        private void AddRecentFile(string fileName)
         {
             var recent = SettingsHelper<ViewOptions>.Current.Environment.RecentFiles;
             recent.RemoveAll(f => string.Equals(f, fileName, StringComparison.OrdinalIgnoreCase));
@@ -160,6 +160,7 @@ namespace Elsalix.PowerView.Analyzer
             {
                 recent.RemoveRange(MaxRecentFiles, recent.Count - MaxRecentFiles);
             }
+            _recentFiles.Changed();
         }
 
         public void OpenAsOnline(string fileName)

@@ -55,7 +55,8 @@ namespace Elsalix.PowerView.Analyzer
 
         /// <summary>
         /// Detects the instrument on the configured connection, then downloads through the
-        /// window for its protocol: the text protocol of DL450 recorders or the binary one.
+        /// window for its protocol: the text protocol of the V3 recorders (family PowerPV, as 016's
+        /// instrument factory names them) or the binary one.
         /// </summary>
         partial void StartDownloadJob()
         {
@@ -63,7 +64,7 @@ namespace Elsalix.PowerView.Analyzer
             if (detection == null) return;
 
             Form window;
-            if (detection.InstrumentProperties.PQInstrumentDefinition.Family == Family.DL450)
+            if (detection.InstrumentProperties.PQInstrumentDefinition.Family == Family.PowerPV)
             {
                 // The check for a record still being written depends on the model and firmware.
                 var runningRecordChecker = new RunningRecordCheckerProvider().Get(detection.InstrumentProperties.PQInstrumentDefinition.FileVersionNormalized);

@@ -16,6 +16,20 @@ namespace Elsalix.PowerView.Analyzer
     {
         private DataWelcome _startPage;
 
+        /// <summary>
+        /// The recent files of the settings; the start page's list follows each change.
+        /// </summary>
+        private sealed class RecentFileListProvider : FileListProvider
+        {
+            public RecentFileListProvider() : base(SettingsHelper<ViewOptions>.Current.Environment.RecentFiles)
+            {
+            }
+
+            public void Changed() => OnFileListChanged();
+        }
+
+        private readonly RecentFileListProvider _recentFiles = new RecentFileListProvider();
+
         partial void AddStartPageMenus()
         {
             FileMenu.DropDownItems.Add("&Open...", null, (s, e) => OpenFileWithDialog());
@@ -43,8 +57,7 @@ namespace Elsalix.PowerView.Analyzer
         {
             if (_startPage == null || _startPage.IsDisposed)
             {
-                var recent = new FileListProvider(SettingsHelper<ViewOptions>.Current.Environment.RecentFiles);
-                _startPage = new DataWelcome(recent, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, new UpdateProcessor());
+                _startPage = new DataWelcome(_recentFiles, SettingsHelper<ViewOptions>.Current.Config.SampleFiles, new UpdateProcessor());
             }
             _startPage.Show(_dockPanel, DockState.Document);
         }

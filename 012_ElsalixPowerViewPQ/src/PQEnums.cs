@@ -122,11 +122,13 @@ namespace Elsalix.PowerView.PQ
         Interval30Min = 1L << 60,
         /// <summary>1.5 s averages of the 50 s current-direction measurement (010 CurrentDirectionMenuItem).</summary>
         _50sAvgP1_5s = 1L << 61,
+        /// <summary>Single-cycle values (015's short-current settings fall back to them when there is no Avg150Cycle).</summary>
+        Cycle1 = 1L << 62,
 
         /// <summary>
         /// Every interval kind; a filter with it lets any measurement through.
         /// </summary>
-        All = (1L << 62) - 1,
+        All = long.MaxValue,
     }
 
     [Serializable]

@@ -248,16 +248,19 @@ namespace Elsalix.PowerView.PQ
         }
 
         /// <summary>
-        /// Puts events that start at the same time into one group each.
+        /// Regroups the record's events: the groups are replaced by one group per start time, each
+        /// holding the events that start then (013 regroups the record's own sub-events with it).
         /// </summary>
         public void AddEventsAndGroupByStartTime(IEnumerable<PQEvent> events)
         {
-            foreach (var sameStart in events.GroupBy(e => e.StartTime).OrderBy(g => g.Key))
+            var all = events.ToList();
+            PQEventGroups.Clear();
+            foreach (var sameStart in all.GroupBy(e => e.StartTime).OrderBy(g => g.Key))
             {
                 var group = new PQEvent { Type = EventType.EventGroup, StartTime = sameStart.Key, EndTime = sameStart.Max(e => e.EndTime) };
                 foreach (var singleEvent in sameStart)
                 {
-                    group.SubEvents.Add(singleEvent);
+                    group.AddSubEvent(singleEvent);
                 }
 
                 PQEventGroups.Add(group);

@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.PQ
     [Serializable]
     [DesignerCategory("code")]
     [XmlType(Namespace = "http://tempuri.org/PQData.xsd")]
-    public abstract class PQDefinitionBase : INotifyPropertyChanged
+    public abstract class PQDefinitionBase : INotifyPropertyChanged, IPQSimpleProperties
     {
         private string _id = Guid.NewGuid().ToString();
         private string _name;
@@ -201,10 +201,12 @@ namespace Elsalix.PowerView.PQ
             {
                 item.ParentSite = _parent;
                 base.InsertItem(index, item);
+                _parent.ParentPQData?.OnDataAdded(new PQDataChangedEventArgs(item, "PQSubSiteCollection"));
             }
 
             protected override void RemoveItem(int index)
             {
+                _parent.ParentPQData?.OnDataRemoved(new PQDataChangedEventArgs(this[index], "PQSubSiteCollection"));
                 this[index].ParentSite = null;
                 base.RemoveItem(index);
             }

@@ -133,7 +133,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         private string GetCellText(int column, int row)
         {
             if (column == 0)
-                return _time.ActualDateTime[row].ToString(_timeFormat);
+                return string.Format(_timeFormat, _time.ActualDateTime[row]);
             var values = _columns[column - 1].Array;
             if (values == null || row >= values.Length || float.IsNaN(values[row]))
                 return string.Empty;

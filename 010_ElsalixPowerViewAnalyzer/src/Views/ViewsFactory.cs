@@ -13,14 +13,14 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         /// <summary>
-        /// Chooses the views factory for the current record. Any instrument family other than DL450
+        /// Chooses the views factory for the current record. Any instrument family other than PowerPV (the V3 instruments)
         /// always gets the legacy views, whatever the node type.
         /// </summary>
         public IViewsFactory Get()
         {
             // Throws if the node's data is not a PQDataSingleRecord.
             var family = ((PQDataSingleRecord)_recordAnalyzer.RecordDataNode.ActualData).PQRecordProperties.ActualInstrumentUsed.Family;
-            if(family != Family.DL450)
+            if(family != Family.PowerPV)
             {
                 return new LegacyViewsFactory(_recordAnalyzer);
             }
@@ -58,7 +58,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                 return new EmeterViewsFactory(_recordAnalyzer);
             }
 
-            // DL450 records of an unmatched node type fall back to the legacy views.
+            // PowerPV records of an unmatched node type fall back to the legacy views.
             return new LegacyViewsFactory(_recordAnalyzer);
         }
     }

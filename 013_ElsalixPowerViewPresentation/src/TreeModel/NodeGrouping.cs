@@ -112,6 +112,13 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 }
             }
 
+            // The nodes to group go back under the record first, as before the first grouping, so
+            // groups that look up a node's record (the frequency of the phase groups) find it.
+            foreach (var node in groupableNodes)
+            {
+                node.Parent = singleRecordNode;
+            }
+
             foreach (var node in notGroupableNodes)
             {
                 // Detaching old groups and last-placed nodes first lets the new groups be attached

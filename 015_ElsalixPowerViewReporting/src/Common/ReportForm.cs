@@ -19,12 +19,15 @@ namespace Elsalix.PowerView.Reporting.Common
     {
         private readonly StiViewerControl _viewer = new StiViewerControl { Dock = DockStyle.Fill };
         private readonly Label _status = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+        private readonly PropertyGrid _settingsGrid = new PropertyGrid { Dock = DockStyle.Right, Width = 300, Visible = false };
         private readonly bool _editable;
 
         protected ReportForm()
         {
+            ClientSize = new System.Drawing.Size(1000, 760);
             Controls.Add(_viewer);
             Controls.Add(_status);
+            Controls.Add(_settingsGrid);
             _viewer.Visible = false;
         }
 
@@ -35,6 +38,13 @@ namespace Elsalix.PowerView.Reporting.Common
             Settings = settings;
             Generator = generator;
             _editable = editable;
+            // Report settings (the property-grid settings classes) stand beside the report; a changed value builds it again.
+            if (settings is System.ComponentModel.INotifyPropertyChanged)
+            {
+                _settingsGrid.SelectedObject = settings;
+                _settingsGrid.Visible = true;
+                _settingsGrid.PropertyValueChanged += async (s, e) => await CreateReportAsync();
+            }
         }
 
         protected IReportRecordProvider RecordProvider { get; }
@@ -74,6 +84,8 @@ namespace Elsalix.PowerView.Reporting.Common
         public async Task CreateReportAsync()
         {
             _status.Text = "...";
+            _status.Visible = true;
+            _viewer.Visible = false;
             try
             {
                 StiReport report = await GetReportFinalAsync();
@@ -89,15 +101,18 @@ namespace Elsalix.PowerView.Reporting.Common
             }
             catch (Exception ex)
             {
-                Log.WriteLine("Report creation failed: " + ex);
+                Log.WriteException(this, "Report creation failed", ex);
                 _status.Text = ReportingResources.UnableToCreateReport;
                 ShowReportDialogWarning();
             }
         }
 
-        protected override async void OnLoad(EventArgs e)
+        /// <summary>
+        /// The report is built once the window is shown, after the windows' own Load handling has completed the settings.
+        /// </summary>
+        protected override async void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
             if (Generator != null)
                 await CreateReportAsync();
         }

@@ -63,16 +63,18 @@ namespace Elsalix.PowerView.V3.Common.Extensions
         {
             if (me == null)
                 return DateTime.MinValue;
-            int Part(string name)
+            // The parts are numbers as the instrument and the settings writer put them: the seconds
+            // may carry a fraction or an exponent ("5E+000", 010 GeneralRecorderUC.GetTimeStructure).
+            double Part(string name)
             {
                 if (me is XElement element)
-                    return ((string)element.Element(name)).TryParseInt(out var value) ? value : 0;
+                    return ((string)element.Element(name)).TryParseDouble(out var value) ? value : 0;
                 var property = me.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                return property != null && Convert.ToString(property.GetValue(me, null), CultureInfo.InvariantCulture).TryParseInt(out var part) ? part : 0;
+                return property != null && Convert.ToString(property.GetValue(me, null), CultureInfo.InvariantCulture).TryParseDouble(out var part) ? part : 0;
             }
             try
             {
-                return new DateTime(Part("year"), Part("month"), Part("day"), Part("hour"), Part("min"), Part("sec"));
+                return new DateTime((int)Part("year"), (int)Part("month"), (int)Part("day"), (int)Part("hour"), (int)Part("min"), 0).AddSeconds(Part("sec"));
             }
             catch (ArgumentOutOfRangeException)
             {

@@ -83,11 +83,40 @@ namespace DevExpress.XtraRichEdit
     {
         public RichEditControl() { }
 
-        /// <summary>The document as RTF.</summary>
+        /// <summary>The document as RTF. Where Mono's RichTextBox fails to place a picture, the document is shown with
+        /// "[picture]" in each picture's place.</summary>
         public string RtfText
         {
             get { return Rtf; }
-            set { Rtf = value; }
+            set
+            {
+                try { Rtf = value; }
+                catch (NullReferenceException) when (value != null && value.Contains("{\\pict"))
+                {
+                    Rtf = WithoutPictures(value);
+                }
+            }
+        }
+
+        private static string WithoutPictures(string rtf)
+        {
+            var text = new System.Text.StringBuilder(rtf.Length);
+            int i = 0;
+            while (i < rtf.Length)
+            {
+                int start = rtf.IndexOf("{\\pict", i, StringComparison.Ordinal);
+                if (start < 0) { text.Append(rtf, i, rtf.Length - i); break; }
+                text.Append(rtf, i, start - i).Append("[picture]");
+                int depth = 0, end = start;
+                for (; end < rtf.Length; end++)
+                {
+                    if (rtf[end] == '\\') end++;
+                    else if (rtf[end] == '{') depth++;
+                    else if (rtf[end] == '}' && --depth == 0) break;
+                }
+                i = end + 1;
+            }
+            return text.ToString();
         }
 
         public string HtmlText { get; set; }

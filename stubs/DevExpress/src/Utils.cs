@@ -33,8 +33,16 @@ namespace DevExpress.Utils
                 return Convert.ToString(value, CultureInfo.CurrentCulture);
             string format = FormatString;
             // A composite pattern such as "{0:N2} V" is applied whole; a bare one such as "N2" goes to ToString.
-            if (format.Contains("{0")) return string.Format(CultureInfo.CurrentCulture, format, value);
-            return formattable.ToString(format, CultureInfo.CurrentCulture);
+            // A pattern that does not fit the value (another argument, a bad specifier) leaves its plain text.
+            try
+            {
+                if (format.Contains("{0")) return string.Format(CultureInfo.CurrentCulture, format, value);
+                return formattable.ToString(format, CultureInfo.CurrentCulture);
+            }
+            catch (FormatException)
+            {
+                return Convert.ToString(value, CultureInfo.CurrentCulture);
+            }
         }
     }
 

@@ -112,8 +112,16 @@ namespace InstrumentSimulator
                     HandleRecorder(cmd);
                     return;
                 case "PARAMS":
-                    // LOAD takes the uploaded SETTINGS.XML into use, SAVE keeps the parameters in use.
-                    Reply(cmd.Length > 1 && cmd[1] == "LOAD" && !File.Exists(_memory.PathOf("SETTINGS.XML")) ? "ERROR" : "OK");
+                    // LOAD takes the uploaded SETTINGS.XML into use; SAVE writes the parameters in use (SETTINGS.XML)
+                    // to the card as SETTINGS.PAR, which DIRSET lists.
+                    if (!File.Exists(_memory.PathOf("SETTINGS.XML")))
+                    {
+                        Reply("ERROR");
+                        return;
+                    }
+                    if (cmd.Length > 1 && cmd[1] == "SAVE")
+                        SaveParameters();
+                    Reply("OK");
                     return;
                 case "SD":
                     HandleCard(cmd);
@@ -266,7 +274,8 @@ namespace InstrumentSimulator
             {
                 case "DIR":
                 case "DIRSET":
-                    foreach (var file in CardFiles())
+                    // DIRSET lists the saved parameter set only.
+                    foreach (var file in CardFiles().Where(f => op == "DIR" || f.Name == "SETTINGS.PAR"))
                         _link.Send(DirectoryLine(file) + NewLine);
                     Reply("OK");
                     return;
@@ -319,6 +328,21 @@ namespace InstrumentSimulator
                 default:
                     Reply("ERROR");
                     return;
+            }
+        }
+
+        /// <summary>
+        /// SETTINGS.PAR in the record-file layout the native converter stand-in reads: the file version (Int32), an info
+        /// line, then the settings XML.
+        /// </summary>
+        private void SaveParameters()
+        {
+            using (var writer = new BinaryWriter(File.Create(_memory.PathOf("SETTINGS.PAR"))))
+            {
+                writer.Write(_memory.GetInt("fileVersion"));
+                var now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                writer.Write(Encoding.ASCII.GetBytes(string.Format("0 '{0}' '{0}'\n", now)));
+                writer.Write(File.ReadAllBytes(_memory.PathOf("SETTINGS.XML")));
             }
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Commands;
 using Elsalix.PowerView.Presentation.TreeModel;
 using PowerView.Tests.PQ;
 using Xunit;
@@ -136,6 +137,8 @@ namespace PowerView.Tests.Analyzer
                 Assert.Single(document.Model.GetSiteNodes());
                 form.CommandManager.Redo();
                 Assert.Equal(2, document.Model.GetSiteNodes().Count());
+                // The new site renamed as the tree's label edit does.
+                form.CommandManager.Execute(new RenameCommand(document.Model.GetSiteNodes().Last(), nameof(DataNode.Text), "Substation 5"));
 
                 var fileMenu = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
                 FindMenuItem(fileMenu.DropDownItems, "&Save").PerformClick();
@@ -144,7 +147,7 @@ namespace PowerView.Tests.Analyzer
                 WaitFor(() => form.GetActiveDocument() == null);
 
                 var reopened = OpenFile(form, _file);
-                Assert.Equal(2, reopened.Model.GetSiteNodes().Count());
+                Assert.Equal(new[] { "Substation 4", "Substation 5" }, reopened.Model.GetSiteNodes().Select(n => n.Text));
                 Assert.False(reopened.Model.FileShouldBeSaved);
             });
         }

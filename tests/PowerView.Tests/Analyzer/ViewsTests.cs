@@ -20,9 +20,9 @@ namespace PowerView.Tests.Analyzer
 {
     /// <summary>
     /// The record analyzer's views on a record, set up as the analyzer sets them up (a tabbed
-    /// composite over the record node, its command manager and its snapshot): the trend chart's
-    /// series, its zoom and annotations kept in the view snapshot, and the report of the views in
-    /// RTF and print.
+    /// composite over the record node, its command manager and its snapshot): the events grid's
+    /// rows, the vector diagram's table, the voltage-quality chart, the trend chart's series, its
+    /// zoom and annotations kept in the view snapshot, and the report of the views in RTF and print.
     /// </summary>
     [Collection("WinForms")]
     public class ViewsTests
@@ -77,6 +77,29 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(3, grid.Rows.Count);
             var start = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "StartTime");
             Assert.Equal(PQTestRecords.Start.AddHours(2), grid.Rows[1].Cells[start.Index].Value);
+        }
+
+        [Fact]
+        public void VectorDiagramTabulatesThePhaseVectorsAgainstTheReference()
+        {
+            for (int p = 1; p <= 3; p++)
+            {
+                // Recorded 1 rad ahead; the table shows the angles against the record's sync voltage.
+                double angle = 1 - (p - 1) * 2 * System.Math.PI / 3;
+                _record.PQRecord.AddVector(new VectorValue(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, p), new UnitInfo(Unit.Volts)) { Real = 230 * System.Math.Cos(angle), Imag = 230 * System.Math.Sin(angle) });
+                _record.PQRecord.AddVector(new VectorValue(new QuantityInfo(QuantityType.VoltageDouble, PhaseType.Line, p), new UnitInfo(Unit.Volts)) { Real = 400 * System.Math.Cos(angle + 0.5), Imag = 400 * System.Math.Sin(angle + 0.5) });
+                _record.PQRecord.AddVector(new VectorValue(new QuantityInfo(QuantityType.Current, PhaseType.Phase, p), new UnitInfo(Unit.Amps)) { Real = 10 * System.Math.Cos(angle - 0.5), Imag = 10 * System.Math.Sin(angle - 0.5) });
+            }
+            _record.PQRecordProperties.ActualSettingsUsed.FrequencySyncQuantity = new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, 1);
+            var vectors = new VectorDiagramView<VectorSymmetryDiagram>();
+            Open(vectors);
+
+            vectors.Update(_recordNode);
+
+            var table = ((VectorSymmetryDiagram)vectors.Control).Controls.OfType<Elsalix.PowerView.Controls.VectorDiagram>().Single().VectorTable;
+            Assert.Equal(2, table.Count);
+            Assert.Equal(new[] { "230.00 volts (0.0°)", "230.00 volts (-120.0°)", "230.00 volts (120.0°)" }, table[0].Select(c => c.Value));
+            Assert.Equal("10.00 amps (-28.6°)", table[1][0].Value);
         }
 
         [Fact]

@@ -59,6 +59,10 @@ namespace PowerView.Tests.Presentation
             Assert.Equal(Localization.GetQuantityType(QuantityType.Voltage), GroupName(voltage.Parent));
             Assert.Equal(Localization.GetQuantityType(QuantityType.Frequency), GroupName(Channel(model, QuantityType.Frequency).Parent));
             Assert.Same(voltage.Parent.Parent, Channel(model, QuantityType.Frequency).Parent.Parent);
+
+            // Regrouped from the quantity groups: the frequency's phase group finds its record.
+            model.Group(GroupCriteria.Phase);
+            Assert.Equal(Localization.GetPhase(1), GroupName(Channel(model, QuantityType.Voltage).Parent.Parent));
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     public class GridBand
     {
         private bool _visible = true;
+        private int _visibleIndex;
 
         public GridBand()
         {
@@ -66,12 +67,32 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 
         public int Width { get; set; } = 75;
 
-        public int VisibleIndex { get; set; }
+        /// <summary>Order among the visible bands; -1 hides the band.</summary>
+        public int VisibleIndex
+        {
+            get { return _visible ? _visibleIndex : -1; }
+            set
+            {
+                _visibleIndex = value;
+                _visible = value >= 0;
+                View?.OnLayoutChanged();
+            }
+        }
 
+        /// <summary>A hidden band made visible again comes after the visible bands beside it.</summary>
         public bool Visible
         {
             get { return _visible; }
-            set { _visible = value; View?.OnLayoutChanged(); }
+            set
+            {
+                if (value && !_visible && _visibleIndex < 0)
+                {
+                    IEnumerable<GridBand> siblings = (IEnumerable<GridBand>)ParentBand?.Children ?? View?.Bands ?? Enumerable.Empty<GridBand>();
+                    _visibleIndex = siblings.Where(b => b != this).Select(b => b.VisibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                }
+                _visible = value;
+                View?.OnLayoutChanged();
+            }
         }
 
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();

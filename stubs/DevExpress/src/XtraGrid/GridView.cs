@@ -19,6 +19,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private DataGridView _table;
         private bool _syncing;
+        private Action _pendingPush;
+        private bool _postingEditor;
         private List<GridColumn> _shownColumns = new List<GridColumn>();
         private readonly Dictionary<int, BaseView> _detailViews = new Dictionary<int, BaseView>();
         private readonly HashSet<int> _expandedMasterRows = new HashSet<int>();
@@ -400,6 +402,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     tableColumn.Name = column.Name;
                     tableColumn.HeaderText = ColumnHeaderText(column);
                     tableColumn.Width = Math.Max(column.Width, 20);
+                    // With auto width the columns share the table's width in proportion to their own widths.
+                    tableColumn.FillWeight = Math.Max(column.Width, 20);
                     tableColumn.MinimumWidth = Math.Max(column.MinWidth, 5);
                     tableColumn.ReadOnly = ColumnReadOnly(column);
                     tableColumn.SortMode = column.OptionsColumn.AllowSort != DefaultBoolean.False && OptionsCustomization.AllowSort
@@ -421,6 +425,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             RepositoryItem edit = column.ColumnEdit;
             if (edit is RepositoryItemCheckEdit || (edit == null && (column.ColumnType == typeof(bool) || column.ColumnType == typeof(bool?))))
                 return new DataGridViewCheckBoxColumn { ThreeState = column.ColumnType == typeof(bool?) };
+            if (edit is RepositoryItemPictureEdit || (edit == null && column.ColumnType != null && typeof(Image).IsAssignableFrom(column.ColumnType)))
+            {
+                var images = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+                images.DefaultCellStyle.NullValue = null;
+                return images;
+            }
             return new DataGridViewTextBoxColumn();
         }
 
@@ -483,11 +493,21 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public override bool PostEditor()
         {
+            FlushPendingPush();
             if (_table == null || !_table.IsCurrentCellInEditMode) return true;
-            return _table.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            _postingEditor = true;
+            try { return _table.CommitEdit(DataGridViewDataErrorContexts.Commit); }
+            finally { _postingEditor = false; }
         }
 
-        public override void CloseEditor() { _table?.EndEdit(); }
+        public override void CloseEditor()
+        {
+            FlushPendingPush();
+            if (_table == null) return;
+            _postingEditor = true;
+            try { _table.EndEdit(); }
+            finally { _postingEditor = false; }
+        }
 
         public override void ShowEditor() { _table?.BeginEdit(true); }
 
@@ -541,7 +561,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (i < _table.RowCount && !_table.Rows[i].Selected) _table.Rows[i].Selected = true;
         }
 
-        private AppearanceObject RowAppearance(int rowHandle, int tableRow)
+        private RowStyleEventArgs RowAppearance(int rowHandle, int tableRow)
         {
             AppearanceObject appearance = new AppearanceObject();
             if (OptionsView.EnableAppearanceEvenRow && tableRow % 2 == 0 && Appearance.EvenRow.Options.UseBackColor)
@@ -550,8 +570,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 appearance.BackColor = Appearance.OddRow.Options.UseBackColor ? Appearance.OddRow.BackColor : Color.FromArgb(242, 242, 242);
             else if (Appearance.EvenRow.Options.UseBackColor && tableRow % 2 == 0)
                 appearance.BackColor = Appearance.EvenRow.BackColor;
-            RowStyle?.Invoke(this, new RowStyleEventArgs(rowHandle, appearance));
-            return appearance;
+            var e = new RowStyleEventArgs(rowHandle, appearance);
+            RowStyle?.Invoke(this, e);
+            return e;
         }
 
         private GridGroupRowInfo GroupInfo(int rowHandle, AppearanceObject appearance)
@@ -602,7 +623,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             int handle = HandleOfTableRow(e.RowIndex);
             if (handle < 0) { e.Value = null; return; }
-            if (_table.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+            if (_table.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || _table.Columns[e.ColumnIndex] is DataGridViewImageColumn)
             {
                 object value = GetRowCellValue(handle, column);
                 e.Value = value is DBNull ? null : value;
@@ -619,8 +640,23 @@ namespace DevExpress.XtraGrid.Views.Grid
             object value = e.Value;
             RepositoryItem edit = EditorOf(column, handle);
             if (edit != null && value is string text) value = edit.ParseEditValue(text, column.ColumnType);
-            try { SetRowCellValue(handle, column, value); }
-            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException) { }
+            FlushPendingPush();
+            _pendingPush = () =>
+            {
+                try { SetRowCellValue(handle, column, value); }
+                catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException) { }
+            };
+            // The value reaches the data source once the table has ended the edit, as CellValueChanged handlers
+            // may reload the rows; PostEditor hands it on at once.
+            if (_postingEditor || !_table.IsHandleCreated) FlushPendingPush();
+            else _table.BeginInvoke((Action)FlushPendingPush);
+        }
+
+        private void FlushPendingPush()
+        {
+            Action push = _pendingPush;
+            _pendingPush = null;
+            push?.Invoke();
         }
 
         private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -634,7 +670,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             int handle = HandleOfTableRow(e.RowIndex);
             if (handle < 0) return;
-            RowAppearance(handle, e.RowIndex).ApplyTo(e.CellStyle);
+            RowStyleEventArgs style = RowAppearance(handle, e.RowIndex);
+            style.Appearance.ApplyTo(e.CellStyle);
+            // A row style of high priority, or a focused row the options keep plain, is drawn in its own colours.
+            if (style.HighPriority || (!OptionsSelection.EnableAppearanceFocusedRow && handle == FocusedRowHandle
+                && (!OptionsSelection.MultiSelect || !IsRowSelected(handle))))
+            {
+                e.CellStyle.SelectionBackColor = e.CellStyle.BackColor;
+                e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
+            }
         }
 
         /// <summary>Draws a group row across the table as one band of text, indented by its level.</summary>
@@ -731,8 +775,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Table_CurrentCellChanged(object sender, EventArgs e)
         {
-            // Only the user moves the current cell of a focused table; the table's own choice when it is made is not taken.
-            if (_syncing || _table.CurrentCell == null || !_table.ContainsFocus) return;
+            // Only the user moves the focus through the table; the table's own choice when it is made is not taken.
+            if (_syncing || _table.CurrentCell == null || !ByUser) return;
             int handle = HandleOfTableRow(_table.CurrentCell.RowIndex);
             int column = _table.CurrentCell.ColumnIndex;
             _syncing = true;
@@ -745,9 +789,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridControl?.ShowDetail(this);
         }
 
+        /// <summary>The table's current cell or selection moves by the user: a focused table, or a mouse button held on it.</summary>
+        private bool ByUser { get { return _table.ContainsFocus || Control.MouseButtons != MouseButtons.None; } }
+
         private void Table_SelectionChanged(object sender, EventArgs e)
         {
-            if (_syncing || !OptionsSelection.MultiSelect || !_table.ContainsFocus) return;
+            if (_syncing || !OptionsSelection.MultiSelect || !ByUser) return;
             SetSelectionFromTable(_table.SelectedRows.Cast<DataGridViewRow>().Select(r => HandleOfTableRow(r.Index)).Where(h => h != InvalidRowHandle));
         }
 

@@ -1,28 +1,77 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
 using Elsalix.PowerView.Connections;
+using Elsalix.PowerView.PQ;
 using PowerView.Tests.Updater;
 using Xunit;
 
 namespace PowerView.Tests.Analyzer.Instrument
 {
     /// <summary>
-    /// The first step of the download, memory dump and V3 remote configuration jobs: the detection
-    /// window finds the instrument on the connection the settings name (here the instrument
-    /// stand-in on a local port).
+    /// Job 13 through the main window's windows: the detection window finds the instrument on the
+    /// connection the settings name (the instrument stand-in on a local port), and the download
+    /// window lists its records and hands the downloaded ones on.
     /// </summary>
     public class InstrumentDetectionTests
     {
+        /// <summary>The stand-in's sample PQ110 memory (identity and one record of each type).</summary>
+        private static readonly string SampleMemory =
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "InstrumentSimulator", "memory", "pq110");
+
         [Fact]
         public void DetectionFindsTheInstrumentOnTheConfiguredConnection()
         {
+            WithDetection(detection =>
+            {
+                Assert.Equal("12345678", detection.InstrumentProperties.PQInstrumentDefinition.SerialNumber);
+                detection.DisposeDataProvider();
+            });
+        }
+
+        [Fact]
+        public void DownloadHandsOnTheSelectedRecords()
+        {
+            WithDetection(detection =>
+            {
+                PQData downloaded = null;
+                using (var window = new Download(detection))
+                {
+                    window.RecordsDownloaded += (s, e) => downloaded = e.PQData;
+                    window.Show();
+                    var selectAll = window.Controls.Find("chkSelectAll", true).Single();
+                    // The window shows the selection box once the record list has arrived.
+                    Assert.True(WaitFor(() => selectAll.Visible), "no record list");
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selectAll, new object[] { EventArgs.Empty });
+                    ((Button)window.Controls.Find("btnDownload", true).Single()).PerformClick();
+                    Assert.True(WaitFor(() => downloaded != null), "nothing downloaded");
+                }
+                Assert.NotEmpty(downloaded.PQDataRecords);
+            });
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            var end = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>Runs the detection window against a stand-in serving a copy of the sample memory.</summary>
+        private static void WithDetection(Action<InstrumentDetectionProgress> job)
+        {
             var folder = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "INSTRUMENT.TXT"), "protocol=pq\nfirm=Sample Instruments\nserial=87654321\n" +
-                "model=QualityBox\nuser=test\nproduction=2014-05-06 10:00:00\nhw=20\nfw=110\nfunction=0\nbuild=600\n");
+            foreach (var file in Directory.GetFiles(SampleMemory))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             var connection = ViewOptions.Current.Connection;
             var (type, host, port) = (connection.ConnectionType, connection.Hostname, connection.Port);
             try
@@ -38,8 +87,8 @@ namespace PowerView.Tests.Analyzer.Instrument
                     giveUp.Start();
 
                     Assert.Equal(DialogResult.OK, detection.ShowDialog());
-                    Assert.Equal("87654321", detection.InstrumentProperties.PQInstrumentDefinition.SerialNumber);
-                    detection.DisposeDataProvider();
+                    giveUp.Stop();
+                    job(detection);
                 }
             }
             finally
