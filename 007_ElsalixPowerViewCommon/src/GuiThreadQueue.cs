@@ -4,7 +4,7 @@ using System.Threading;
 namespace Elsalix.PowerView.Common
 {
     /// <summary>
-    /// Runs an action later on the thread that queued it (the GUI thread), after the given delay,
+    /// Runs an action later on the GUI thread, after the given delay,
     /// so a window can finish showing first. End drops whatever is still waiting.
     /// </summary>
     public static class GuiThreadQueue
@@ -14,7 +14,11 @@ namespace Elsalix.PowerView.Common
 
         public static void Add(ThreadStart action, int delayMilliseconds = 0)
         {
+            // A caller on a worker thread has no context of its own: its action goes to the GUI
+            // thread through the first open form.
             var context = SynchronizationContext.Current;
+            if (context == null && System.Windows.Forms.Application.OpenForms.Count > 0)
+                context = new FormContext(System.Windows.Forms.Application.OpenForms[0]);
             Timer timer = null;
             timer = new Timer(state =>
             {
@@ -53,6 +57,21 @@ namespace Elsalix.PowerView.Common
                 foreach (var timer in _pending)
                     timer.Dispose();
                 _pending.Clear();
+            }
+        }
+
+        private class FormContext : SynchronizationContext
+        {
+            private readonly System.Windows.Forms.Form _form;
+
+            public FormContext(System.Windows.Forms.Form form)
+            {
+                _form = form;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _form.BeginInvoke(d, state);
             }
         }
 

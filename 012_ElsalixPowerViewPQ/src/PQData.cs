@@ -323,6 +323,7 @@ namespace Elsalix.PowerView.PQ
                 item.ViewSnaphots.SnapshotInserted += ViewSnaphots_SnapshotInserted;
                 item.ViewSnaphots.SnapshotRemoved += ViewSnaphots_SnapshotRemoved;
 
+                _parentPqData.MergeIdenticalSites(item);
                 _parentPqData.AddSettingsIfNeeded(item.PQRecordProperties);
 
                 base.InsertItem(index, item);

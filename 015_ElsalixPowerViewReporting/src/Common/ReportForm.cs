@@ -11,9 +11,10 @@ using Stimulsoft.Report.Viewer;
 namespace Elsalix.PowerView.Reporting.Common
 {
     /// <summary>
-    /// Window of the report generators: when it opens it builds the report in the background
+    /// Window of the report generators: once shown it builds the report in the background
     /// (GetReportFinalAsync), lets the subclass rearrange the rendered pages and shows the result
-    /// in the report viewer. Editable reports keep the texts typed in the viewer for the next report.
+    /// in the report viewer, beside the report settings, whose changes build the report again.
+    /// Editable reports keep the texts typed in the viewer for the next report.
     /// </summary>
     public class ReportForm : Form
     {

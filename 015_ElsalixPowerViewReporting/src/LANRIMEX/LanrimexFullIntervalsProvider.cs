@@ -49,7 +49,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
         public IList<DateTime> GetTimestamps()
         {
-            throw new NotImplementedException();
+            return _singleRec.PQTimeAxis.ActualDateTime;
         }
 
         public IEnumerable<PQEvent> GetEvents()

@@ -115,7 +115,7 @@ namespace PowerView.Tests.Analyzer
 
         /// <summary>
         /// Add site from the Action menu is undone and redone, the file is saved from the File menu
-        /// and opens again with the new site.
+        /// and opens again with the new site and the renamed site with its record.
         /// </summary>
         [Fact]
         public void Node_command_is_undone_and_redone_and_the_saved_file_keeps_it()
@@ -137,8 +137,8 @@ namespace PowerView.Tests.Analyzer
                 Assert.Single(document.Model.GetSiteNodes());
                 form.CommandManager.Redo();
                 Assert.Equal(2, document.Model.GetSiteNodes().Count());
-                // The new site renamed as the tree's label edit does.
-                form.CommandManager.Execute(new RenameCommand(document.Model.GetSiteNodes().Last(), nameof(DataNode.Text), "Substation 5"));
+                // The record's site renamed as the tree's label edit does.
+                form.CommandManager.Execute(new RenameCommand(document.Model.GetSiteNodes().First(), nameof(DataNode.Text), "Substation 5"));
 
                 var fileMenu = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
                 FindMenuItem(fileMenu.DropDownItems, "&Save").PerformClick();
@@ -147,7 +147,10 @@ namespace PowerView.Tests.Analyzer
                 WaitFor(() => form.GetActiveDocument() == null);
 
                 var reopened = OpenFile(form, _file);
-                Assert.Equal(new[] { "Substation 4", "Substation 5" }, reopened.Model.GetSiteNodes().Select(n => n.Text));
+                Assert.Equal(2, reopened.Model.GetSiteNodes().Count());
+                var site = reopened.Model.GetSiteNodes().First();
+                Assert.Equal("Substation 5", site.Text);
+                Assert.Single(site.GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()));
                 Assert.False(reopened.Model.FileShouldBeSaved);
             });
         }

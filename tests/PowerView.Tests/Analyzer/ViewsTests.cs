@@ -77,6 +77,8 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(3, grid.Rows.Count);
             var start = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "StartTime");
             Assert.Equal(PQTestRecords.Start.AddHours(2), grid.Rows[1].Cells[start.Index].Value);
+            var type = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "EventType");
+            Assert.StartsWith(Localization.GetEventType(EventType.Dip), (string)grid.Rows[1].Cells[type.Index].Value);
         }
 
         [Fact]

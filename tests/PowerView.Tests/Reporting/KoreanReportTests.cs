@@ -25,7 +25,7 @@ namespace PowerView.Tests.Reporting
             channel.AddMeasurement(new PQMeasurement(interval, unit, Enumerable.Repeat(value, 144).ToArray()));
         }
 
-        private static PQDataSingleRecord Record()
+        internal static PQDataSingleRecord Record()
         {
             var rec = PQTestRecords.Create(144, i => 230f, i => 50f);
             rec.PQRecordProperties.ActualSettingsUsed.PhaseType = PhaseType.ThreePhase;

@@ -304,10 +304,16 @@ namespace DevExpress.XtraEditors.Repository
 
         internal IList Items { get { return Data.ListSource.GetList(DataSource, null) ?? new object[0]; } }
 
+        /// <summary>The item's member by name; a dotted name such as "Item.DisplayName" goes through the nested properties.</summary>
         private static object Member(object item, string member)
         {
-            if (item == null || string.IsNullOrEmpty(member)) return item;
-            return TypeDescriptor.GetProperties(item).Find(member, true)?.GetValue(item);
+            if (string.IsNullOrEmpty(member)) return item;
+            foreach (string name in member.Split('.'))
+            {
+                if (item == null) return null;
+                item = TypeDescriptor.GetProperties(item).Find(name, true)?.GetValue(item);
+            }
+            return item;
         }
 
         internal object ValueOf(object item) { return Member(item, ValueMember); }
@@ -338,7 +344,7 @@ namespace DevExpress.XtraEditors.Repository
             var list = new ListBox { IntegralHeight = false, BorderStyle = BorderStyle.None, Width = Math.Max(cell.Width, 120) };
             IList items = Items;
             foreach (object item in items) list.Items.Add(TextOf(item));
-            list.Height = Math.Min(Math.Max(items.Count, 1), DropDownRows) * list.ItemHeight + 4;
+            list.Height = Math.Min(Math.Max(items.Count, 1), DropDownRows) * Math.Max(list.ItemHeight, list.Font.Height + 6) + 6;
             for (int i = 0; i < items.Count; i++) if (Equals(ValueOf(items[i]), current)) list.SelectedIndex = i;
             var host = new ToolStripControlHost(list) { AutoSize = false, Size = list.Size, Margin = Padding.Empty, Padding = Padding.Empty };
             var drop = new ToolStripDropDown { Padding = Padding.Empty };

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
+using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.PQ;
 using PowerView.Tests.Updater;
@@ -39,6 +40,8 @@ namespace PowerView.Tests.Analyzer.Instrument
             WithDetection(detection =>
             {
                 PQData downloaded = null;
+                // The window starts through GuiThreadQueue, which a program run earlier in this process ended at its exit.
+                typeof(GuiThreadQueue).GetField("_ended", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
                 using (var window = new Download(detection))
                 {
                     window.RecordsDownloaded += (s, e) => downloaded = e.PQData;
