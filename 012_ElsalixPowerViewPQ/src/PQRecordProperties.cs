@@ -115,7 +115,14 @@ namespace Elsalix.PowerView.PQ
         public PQSite ActualSiteUsed
         {
             get => _actualSiteUsed;
-            set { _actualSiteUsed = value; _siteID = value?.ID; OnPropertyChanged(nameof(ActualSiteUsed)); }
+            set
+            {
+                _actualSiteUsed = value;
+                _siteID = value?.ID;
+                // A record joined to the data's own site uses that site's copy of its sub-site too.
+                _actualSubSiteUsed = value?.PQSubSites?.FirstOrDefault(s => _subSiteID != null && s.ID == _subSiteID) ?? _actualSubSiteUsed;
+                OnPropertyChanged(nameof(ActualSiteUsed));
+            }
         }
 
         public PQSubSite ActualSubSiteUsed
@@ -215,10 +222,10 @@ namespace Elsalix.PowerView.PQ
         }
 
         [XmlIgnore]
-        public bool IsRecordWaveformSnapshot => MainType == RecordMainType.WaveformSnapshot && !IsRecordTransient && !IsRecordTriggered;
+        public bool IsRecordWaveformSnapshot => (MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling) && !IsRecordTransient && !IsRecordTriggered;
 
         [XmlIgnore]
-        public bool IsRecordFastWaveform => MainType == RecordMainType.WaveformSnapshot && (SubType & RecordSubType.Triggered) != 0 && NumberOfConsecutiveWf > 1;
+        public bool IsRecordFastWaveform => (MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling) && (SubType & RecordSubType.Triggered) != 0 && NumberOfConsecutiveWf > 1;
 
         [XmlIgnore]
         public bool IsRecordTransient => (SubType & RecordSubType.Transient) != 0;

@@ -44,9 +44,10 @@ namespace PowerView.Tests.Analyzer
             var openAutomatically = display.OpenRecordAutomaticallyIfOnlyOneInFile;
             display.OpenRecordAutomaticallyIfOnlyOneInFile = false;
             Exception error = null;
+            MDIParentForm form = null;
             var thread = new Thread(() =>
             {
-                var form = new MDIParentForm();
+                form = new MDIParentForm();
                 // The test runs once the window has shown its start page.
                 form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
                 {
@@ -68,8 +69,20 @@ namespace PowerView.Tests.Analyzer
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(120000), "the main window did not close");
+            var closed = thread.Join(120000);
+            if (!closed)
+            {
+                // An error box blocks the window's thread: that thread's windows are closed, so
+                // that none is left open for the tests after this one.
+                form.BeginInvoke((Action)(() =>
+                {
+                    foreach (var open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).Reverse().ToList())
+                        open.Close();
+                }));
+                thread.Join(10000);
+            }
             display.OpenRecordAutomaticallyIfOnlyOneInFile = openAutomatically;
+            Assert.True(closed, "the main window did not close");
             if (error != null) throw new Exception("test failed on the UI thread", error);
         }
 

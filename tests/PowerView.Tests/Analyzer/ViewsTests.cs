@@ -61,6 +61,23 @@ namespace PowerView.Tests.Analyzer
         }
 
         [Fact]
+        public void WaveformChartShowsTheChannelsOfAWaveformRecord()
+        {
+            var record = PQTestRecords.Create(6, i => 228f + i, i => 50f, Family.PowerPV);
+            record.PQRecordProperties.MainType = RecordMainType.WaveformSnapshotSignaling;
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var node = new PresentationModel(data, false) { ColorScheme = ViewOptions.Current.Display.TextColorScheme }.FindNodeByActualData(record).DataNodeView;
+            var waveform = new ChartWaveformView(node);
+            new TabbedViewComposite(new TabControl(), new View[] { waveform }, node, new CommandManager(), _snapshots);
+
+            waveform.UpdateImmediately(node.GetAllChildViews());
+
+            Assert.Equal(DataNodeType.RecordWaveform, node.DataNodeType);
+            Assert.Equal(2, waveform.ChartData.Chart.Data.Series);
+        }
+
+        [Fact]
         public void EventsGridShowsOneRowPerEventGroupOfTheRecord()
         {
             _record.PQRecord.AddEventsAndGroupByStartTime(Enumerable.Range(1, 3).Select(p => new PQEvent(EventType.Dip)

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Xml;
@@ -12,17 +13,22 @@ namespace PowerView.Tests.ChartExtensions
     /// The annotations extension (part 004) on a chart, behind the licence check (a licence
     /// string is set before the first chart).
     /// </summary>
-    public class AnnotationTests
+    public class AnnotationTests : IDisposable
     {
+        /// <summary>The test's window, closed after it so that no later test paints or posts to it.</summary>
+        private Form _form;
+
+        public void Dispose() => _form?.Dispose();
+
         static AnnotationTests()
         {
             Chart.SetLicenseString("test");
         }
 
-        static Chart ShownChart()
+        Chart ShownChart()
         {
             var chart = new Chart { Dock = DockStyle.Fill };
-            var form = new Form { ClientSize = new Size(400, 300) };
+            var form = _form = new Form { ClientSize = new Size(400, 300) };
             form.Controls.Add(chart);
             form.Show();
             Application.DoEvents();

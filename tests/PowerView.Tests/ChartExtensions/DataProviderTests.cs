@@ -12,18 +12,23 @@ namespace PowerView.Tests.ChartExtensions
     /// The data providers (part 002): a chart filled from a list, from XML and through a crosstab.
     /// Every test starts behind the licence check: a licence string is set before the first chart.
     /// </summary>
-    public class DataProviderTests
+    public class DataProviderTests : IDisposable
     {
+        /// <summary>The test's window, closed after it so that no later test paints or posts to it.</summary>
+        private Form _form;
+
+        public void Dispose() => _form?.Dispose();
+
         static DataProviderTests()
         {
             Chart.SetLicenseString("test");
         }
 
         /// <summary>A chart shown in a form, as the program's views host it.</summary>
-        static Chart ShownChart()
+        Chart ShownChart()
         {
             var chart = new Chart { Dock = DockStyle.Fill };
-            var form = new Form { ClientSize = new Size(400, 300) };
+            var form = _form = new Form { ClientSize = new Size(400, 300) };
             form.Controls.Add(chart);
             form.Show();
             Application.DoEvents();

@@ -36,6 +36,7 @@ namespace PowerView.Tests.Reporting
                     form.Close();
                 };
                 form.Shown += (s, e) => timer.Start();
+                SynchronizationContext.SetSynchronizationContext(new FormThreadContext(form));
                 Application.Run(form);
             });
             thread.SetApartmentState(ApartmentState.STA);

@@ -37,6 +37,11 @@ namespace PowerView.Tests.Start
             Assert.Contains(Localization.GetApplicationNameAndFullVersion(), mainForm.Invoke(new Func<string>(() => mainForm.Text)) as string);
             mainForm.Invoke(new Action(mainForm.Close));
             Assert.True(thread.Join(60000), "Application.Run did not end after the main window closed");
+            // Main's handlers (a modal box for any later error, GuiThreadQueue.End at any later exit) and its ended queue are not left to the tests after this one.
+            Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(Program), "Application_ThreadException");
+            Application.ApplicationExit -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), typeof(Program), "Application_ApplicationExit");
+            AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), typeof(Program), "CurrentDomain_UnhandledException");
+            typeof(Elsalix.PowerView.Common.GuiThreadQueue).GetField("_ended", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             Assert.Null(error);
         }
 

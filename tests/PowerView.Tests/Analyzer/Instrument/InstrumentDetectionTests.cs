@@ -40,11 +40,10 @@ namespace PowerView.Tests.Analyzer.Instrument
             WithDetection(detection =>
             {
                 PQData downloaded = null;
-                // The window starts through GuiThreadQueue, which a program run earlier in this process ended at its exit.
-                typeof(GuiThreadQueue).GetField("_ended", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
                 using (var window = new Download(detection))
                 {
                     window.RecordsDownloaded += (s, e) => downloaded = e.PQData;
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new FormThreadContext(window));
                     window.Show();
                     var selectAll = window.Controls.Find("chkSelectAll", true).Single();
                     // The window shows the selection box once the record list has arrived.
@@ -77,8 +76,10 @@ namespace PowerView.Tests.Analyzer.Instrument
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             var connection = ViewOptions.Current.Connection;
             var (type, host, port) = (connection.ConnectionType, connection.Hostname, connection.Port);
+            var context = System.Threading.SynchronizationContext.Current;
             try
             {
+                using (var thisThread = new Control())
                 using (var standIn = new StandInServer("InstrumentSimulator.exe", p => $"\"{folder}\" {p}"))
                 using (var detection = new InstrumentDetectionProgress())
                 using (var giveUp = new Timer { Interval = 30000 })
@@ -87,6 +88,8 @@ namespace PowerView.Tests.Analyzer.Instrument
                     connection.Hostname = "localhost";
                     connection.Port = standIn.Port;
                     giveUp.Tick += (s, e) => detection.Close();
+                    thisThread.CreateControl();
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new FormThreadContext(thisThread));
                     giveUp.Start();
 
                     Assert.Equal(DialogResult.OK, detection.ShowDialog());
@@ -96,6 +99,7 @@ namespace PowerView.Tests.Analyzer.Instrument
             }
             finally
             {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
                 (connection.ConnectionType, connection.Hostname, connection.Port) = (type, host, port);
                 Directory.Delete(folder, true);
             }
