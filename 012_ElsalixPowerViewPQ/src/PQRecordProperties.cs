@@ -221,11 +221,14 @@ namespace Elsalix.PowerView.PQ
             set { _advancedProperties = value ?? new PQRecordAdvancedProperties(); OnPropertyChanged(nameof(AdvancedProperties)); }
         }
 
-        [XmlIgnore]
-        public bool IsRecordWaveformSnapshot => (MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling) && !IsRecordTransient && !IsRecordTriggered;
+        /// <summary>Both waveform main types (013 shows a WaveformSnapshotSignaling record as a waveform record).</summary>
+        private bool IsWaveformMainType => MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling;
 
         [XmlIgnore]
-        public bool IsRecordFastWaveform => (MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling) && (SubType & RecordSubType.Triggered) != 0 && NumberOfConsecutiveWf > 1;
+        public bool IsRecordWaveformSnapshot => IsWaveformMainType && !IsRecordTransient && !IsRecordTriggered;
+
+        [XmlIgnore]
+        public bool IsRecordFastWaveform => IsWaveformMainType && (SubType & RecordSubType.Triggered) != 0 && NumberOfConsecutiveWf > 1;
 
         [XmlIgnore]
         public bool IsRecordTransient => (SubType & RecordSubType.Transient) != 0;
