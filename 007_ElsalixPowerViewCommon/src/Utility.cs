@@ -172,7 +172,7 @@ namespace Elsalix.PowerView.Common
             return Color.FromArgb(color.A, Limit(color.R + amount, 0, 255), Limit(color.G + amount, 0, 255), Limit(color.B + amount, 0, 255));
         }
 
-        public static Icon GetIconFromBitmap(Bitmap bitmap)
+        public static Icon GetIconFromBitmap(this Bitmap bitmap)
         {
             return Icon.FromHandle(bitmap.GetHicon());
         }

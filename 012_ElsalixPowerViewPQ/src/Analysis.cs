@@ -105,16 +105,24 @@ namespace Elsalix.PowerView.PQ
 		{
 			#region IPhaseLogic Members
 
+			/// <summary>
+			/// Every listed quantity is per phase; the relative harmonics and THDf/THDi kinds are the ones 015's
+			/// LANRIMEX harmonic table reads. Any other quantity type throws.
+			/// </summary>
 			public PhaseType GetPhase(QuantityType qType)
 			{
 				switch (qType)
 				{
 					case QuantityType.VoltageHarmonic:
 					case QuantityType.VoltageTHD:
+					case QuantityType.HarmVoltRelative:
+					case QuantityType.ThdfThdR:
 						return PhaseType.Phase;
 					case QuantityType.CurrentHarmonic:
 					case QuantityType.CurrentTHD:
 					case QuantityType.CurrentTDD:
+					case QuantityType.HarmCurrRelative:
+					case QuantityType.ThdiThdC:
 						return PhaseType.Phase;
 					default:
 						throw new NotImplementedException("Quantity type not supported");

@@ -92,7 +92,8 @@ namespace Elsalix.PowerView.PQ
         HarmPercentActive = 1L << 32,
         HarmPercentMin = 1L << 33,
         Interval = 1L << 34,
-        Max10Ms = 1L << 35,
+        /// <summary>10-second values (frequency, 10-s aggregations of 015's reports).</summary>
+        Interval10Sec = 1L << 35,
         Max3sAvgAvg3s = 1L << 36,
         MaxMax500msAvg16Cycle = 1L << 37,
         Min3sAvgAvg3s = 1L << 38,
@@ -105,7 +106,8 @@ namespace Elsalix.PowerView.PQ
         ReservedAvgOnP = 1L << 45,
         SpecialTrendLog = 1L << 46,
         SpecialTrendLogP = 1L << 47,
-        Step10Ms = 1L << 48,
+        /// <summary>15-minute values (015's Evmeno pages, 010's 15-minute table).</summary>
+        Interval15Min = 1L << 48,
         THREE_SECONDS = 1L << 49,
         Tariff = 1L << 50,
         TariffCounter = 1L << 51,

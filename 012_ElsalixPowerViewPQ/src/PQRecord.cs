@@ -98,9 +98,11 @@ namespace Elsalix.PowerView.PQ
         public IFlagArrayProvider FlagsProvider => this;
 
         /// <summary>
-        /// The record's flags serve every quantity.
+        /// The record's flags serve every quantity but the 10 s frequency, whose measurement holds
+        /// one flag per 10 s value.
         /// </summary>
-        public int[] GetFlags(QuantityInfo qInfo) => _flags;
+        public int[] GetFlags(QuantityInfo qInfo) => qInfo != null && qInfo == _voltageQualityData?.Frequency10sIntervals?.QuantityInfo
+            ? _voltageQualityData.Frequency10sIntervals.PQMeasurements.First().Flags : _flags;
 
         #region Channels and measurements
 

@@ -221,8 +221,8 @@ namespace Elsalix.PowerView.PQ
             set { _advancedProperties = value ?? new PQRecordAdvancedProperties(); OnPropertyChanged(nameof(AdvancedProperties)); }
         }
 
-        /// <summary>Both waveform main types (013 shows a WaveformSnapshotSignaling record as a waveform record).</summary>
-        private bool IsWaveformMainType => MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling;
+        /// <summary>The waveform main types: both of 013's and the legacy instruments' Transient (011 parses its samples as waveforms).</summary>
+        private bool IsWaveformMainType => MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling || MainType == RecordMainType.Transient;
 
         [XmlIgnore]
         public bool IsRecordWaveformSnapshot => IsWaveformMainType && !IsRecordTransient && !IsRecordTriggered;

@@ -341,4 +341,13 @@ namespace Elsalix.PowerView.PQ
         [XmlIgnore]
         public PQType PQType => Elsalix.PowerView.PQ.PQType.QuantityInfo;
     }
+
+    /// <summary>
+    /// Phase numbers of a quantity (<see cref="QuantityInfo.PhaseNumber"/>) run from 1; Invalid marks none (015's LANRIMEX
+    /// harmonic table leaves such measurements out).
+    /// </summary>
+    public static class PhaseNo
+    {
+        public const int Invalid = 0;
+    }
 }

@@ -3539,6 +3539,7 @@ namespace Elsalix.PowerView.Presentation
             switch (pQRecordProperties.MainType)
             {
                 case RecordMainType.WaveformSnapshot:
+                case RecordMainType.Trending:
                     if(pQRecordProperties.SubType == RecordSubType.Inrush)
                     {
                         return DataNodeType.RecordInrush;

@@ -123,6 +123,10 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static string TimeShiftStart => ResourceManager.GetString("TimeShiftStart", resourceCulture);
 
+        internal static string SignalRescalingSignals => ResourceManager.GetString("SignalRescalingSignals", resourceCulture);
+
+        internal static string SignalRescalingFactor => ResourceManager.GetString("SignalRescalingFactor", resourceCulture);
+
         internal static string AddCriteriaTitle => ResourceManager.GetString("AddCriteriaTitle", resourceCulture);
 
         internal static string AddCriteriaQuantity => ResourceManager.GetString("AddCriteriaQuantity", resourceCulture);

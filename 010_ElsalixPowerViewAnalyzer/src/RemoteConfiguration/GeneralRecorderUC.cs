@@ -62,6 +62,42 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         public GeneralRecorderUC(IGeneralRecorderSettings generalRecorderSettings, GeneralRecorderOptionsBase generalRecorderOptionsBase, GeneralRecorderSupportedSettings supportedSettings, IRecorderStatusContainer recorderStatus, StartRecorderController startRecorderController, StopRecorderController stopRecorderController)
         {
             InitializeComponent();
+            // These bindings push their values when the page is added, before OnLoad runs.
+            rbManual.DataBindings[LBL_Checked].Format += delegate (object s, ConvertEventArgs e)
+            {
+                // General_Manual holds "1" for a manual start and "0" for a timed start. Both
+                // radio buttons bind to it with opposite mappings, so either button writes the
+                // same field.
+                e.Value = e.Value.ToString() == "1";
+            };
+
+            rbManual.DataBindings[LBL_Checked].Parse += delegate (object s, ConvertEventArgs e)
+            {
+                e.Value = ((bool)e.Value) ? "1" : "0";
+            };
+
+            rbTimeTrigger.DataBindings[LBL_Checked].Format += delegate (object s, ConvertEventArgs e)
+            {
+
+                e.Value = e.Value.ToString() == "0";
+            };
+
+            rbTimeTrigger.DataBindings[LBL_Checked].Parse += delegate (object s, ConvertEventArgs e)
+            {
+                // An unchecked time-trigger button writes "1", which is the same value the checked
+                // manual button writes, so the two bindings never disagree.
+                e.Value = ((bool)e.Value) ? "0" : "1";
+            };
+
+            dtStartDate.DataBindings[LBL_Value].Format += delegate (object s, ConvertEventArgs e)
+            {
+                e.Value = e.Value.ConvertTimeStructure();
+            };
+
+            dtStartDate.DataBindings[LBL_Value].Parse += delegate (object s, ConvertEventArgs e)
+            {
+                e.Value = GetTimeStructure((DateTime)e.Value);
+            };
             _generalRecorderOptions = generalRecorderOptionsBase;
             _recorderSettings = generalRecorderSettings;
             _supportedSettings = supportedSettings;
@@ -223,6 +259,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         protected override void OnLoad(EventArgs args)
         {
             base.OnLoad(args);
+            // Mono lays out no pending layout when the page is added; panel1's place is read below.
+            PerformLayout();
+            groupBox2.PerformLayout();
 
             // panel1 only reserves space in the layout; the options control takes its place at the
             // same location.
@@ -269,41 +308,6 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 e.Value = ((ComboboxItem)(e.Value)).Value.ToString();
             };
 
-            rbManual.DataBindings[LBL_Checked].Format += delegate (object s, ConvertEventArgs e)
-            {
-                // General_Manual holds "1" for a manual start and "0" for a timed start. Both
-                // radio buttons bind to it with opposite mappings, so either button writes the
-                // same field.
-                e.Value = e.Value.ToString() == "1";
-            };
-
-            rbManual.DataBindings[LBL_Checked].Parse += delegate (object s, ConvertEventArgs e)
-            {
-                e.Value = ((bool)e.Value) ? "1" : "0";
-            };
-
-            rbTimeTrigger.DataBindings[LBL_Checked].Format += delegate (object s, ConvertEventArgs e)
-            {
-
-                e.Value = e.Value.ToString() == "0";
-            };
-
-            rbTimeTrigger.DataBindings[LBL_Checked].Parse += delegate (object s, ConvertEventArgs e)
-            {
-                // An unchecked time-trigger button writes "1", which is the same value the checked
-                // manual button writes, so the two bindings never disagree.
-                e.Value = ((bool)e.Value) ? "0" : "1";
-            };
-
-            dtStartDate.DataBindings[LBL_Value].Format += delegate (object s, ConvertEventArgs e)
-            {
-                e.Value = e.Value.ConvertTimeStructure();
-            };
-
-            dtStartDate.DataBindings[LBL_Value].Parse += delegate (object s, ConvertEventArgs e)
-            {
-                e.Value = GetTimeStructure((DateTime)e.Value);
-            };
 
             // Past start times cannot be picked, counted from the moment the panel loads.
             dtStartDate.MinDate = DateTime.Now;
@@ -323,12 +327,14 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 };
                 cbProfile.SelectedValueChanged += cbProfile_SelectedValueChanged;
             }
+            // The settings were pushed before the lists and handlers above were in place.
+            bsSettings.ResetBindings(false);
         }
 
         private void CbIntervalOnSelectedIndexChanged(object sender, EventArgs e)
         {
             var selectedProfile =
-                (ProfileEnum)((cbProfile.SelectedItem as ComboboxItem)?.Value);
+                (ProfileEnum?)((cbProfile.SelectedItem as ComboboxItem)?.Value) ?? ProfileEnum.Null;
             var selectedInterval = ((ComboboxItem)cbInterval.SelectedItem).Value;
             var newDurations = _recorderSettings.GetDurationItems(int.Parse(selectedInterval.ToString()), selectedProfile);
 

@@ -159,11 +159,11 @@ namespace Elsalix.PowerView.Analyzer.Views
                         }
                         else if (pqc.QuantityInfo.QuantityType == QuantityType.VoltFlicker)
                         {
-                            startphase = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Baseline).IndexOf(true);
+                            startphase = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                         }
                         else
                         {
-                            startphase = pqc.PQMeasurements.Select(x => ((x.IntervalType == IntervalType.RefreshBaseline) || x.IntervalType == IntervalType.Interval || (x.IntervalType == IntervalType.Occurance) || (x.IntervalType == IntervalType.RmsAvg))).IndexOf(true);
+                            startphase = pqc.PQMeasurements.Select(x => (x.IntervalType == IntervalType.Interval || x.IntervalType == IntervalType.RmsAvg)).IndexOf(true);
                         }
                         string cname = pqc.PQMeasurements[startphase].Name;
                         _dataTable.Columns.Add(pqc.PQMeasurements[startphase].Name);
@@ -196,14 +196,14 @@ namespace Elsalix.PowerView.Analyzer.Views
                                     }
                                     else if (pqc.QuantityInfo.QuantityType == QuantityType.VoltageUn)
                                     {
-                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Baseline).IndexOf(true);
+                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                                     }
                                     else if (pqc.QuantityInfo.QuantityType == QuantityType.VoltFlicker)
                                     {
-                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Baseline).IndexOf(true);
+                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                                     }
                                     else 
-                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RefreshBaseline || x.IntervalType == IntervalType.Interval || x.IntervalType == IntervalType.Occurance || x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
+                                        p = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Interval || x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                                     // The timestamp is written inside the channel loop, so a row
                                     // with no channels keeps only its time.
                                     dInfo.Time = demand.TimeAxis.ActualDateTime[i + 1];

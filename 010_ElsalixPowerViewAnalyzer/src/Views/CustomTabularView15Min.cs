@@ -240,13 +240,13 @@ namespace Elsalix.PowerView.Analyzer.Views
                 foreach (PQChannel ch in selectedChannels)
                 {
                     int index;
-                    // Powerq channels take their SppMin measurement for the column name. All other
+                    // Powerq channels take their RmsMin measurement for the column name. All other
                     // channels take the first measurement of any listed interval type. If nothing
                     // matches, IndexOf gives -1 and the indexer throws.
                     if(ch.QuantityInfo.QuantityType == QuantityType.Powerq)
-                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.SppMin).IndexOf(true);
+                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.RmsMin).IndexOf(true);
                     else
-                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
+                        index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.RmsMin || x.IntervalType == IntervalType.Interval15Min).IndexOf(true);
                     // Channels whose measurement names repeat would make Columns.Add throw
                     // DuplicateNameException.
                     string s = (ch.PQMeasurements[index]).Name;
@@ -269,7 +269,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
                         foreach (PQChannel ch in selectedChannels)
                         {
-                            int index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.SppMin || x.IntervalType == IntervalType.Agg15min || x.IntervalType == IntervalType.Total15minAccountForPrimaryInterruptions).IndexOf(true);
+                            int index = ch.PQMeasurements.Select(x => x.IntervalType == IntervalType.Avg200Ms || x.IntervalType == IntervalType.RmsMin || x.IntervalType == IntervalType.Interval15Min).IndexOf(true);
 
                             // The row is stamped with the last of its three samples.
                             data.Time = vChannel.TimeAxis.ActualDateTime[i + 2];

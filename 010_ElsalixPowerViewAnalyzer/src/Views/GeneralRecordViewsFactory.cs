@@ -137,6 +137,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
             views.Add(new FlaggedDataView());
             views.Add(_customTabularView);
+            // The Evmeno command marks its record NA10MinCopy and reads these two views' tables.
+            if (_recordDataNode.DataNodeView.RecordProperties.MainType == RecordMainType.NA10MinCopy)
+            {
+                views.Add(new CustomTabularView10Min());
+                views.Add(new CustomTabularView15Min());
+            }
 
             return views;
         }

@@ -415,8 +415,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
         private void AddFirstItem()
         {
-            _downloadProgressBar = new DownloadProgressBar(ProgressBarType.Detecting, Localization.GetString("DownloadDetectingInstrument"),
-                Localization.GetUnit(Unit.None, UnitPrefix.None));
+            _downloadProgressBar = new DownloadProgressBar(ProgressBarType.Detecting, Localization.GetString("DownloadDetectingInstrument"), 0);
 
            _downloadProgressBar.DirectoryChanged += OnManualDirectoryChanged;
            _downloadProgressBar.btnChangeDir.Click += OnButtonDirectoryChanged;
@@ -487,8 +486,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         /// </summary>
         private void GetRecordList()
         {
-            _downloadProgressBar = new DownloadProgressBar(ProgressBarType.RetrievingRecordList, Localization.GetString("DownloadRetrievingRecordList"),
-                Localization.GetUnit(Unit.None, UnitPrefix.None));
+            _downloadProgressBar = new DownloadProgressBar(ProgressBarType.RetrievingRecordList, Localization.GetString("DownloadRetrievingRecordList"), 0);
 
             AttachBarHandlers(_downloadProgressBar);
             AddToLayout(_downloadProgressBar);
@@ -688,7 +686,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
             // For the PowerView family, every listed record is selected and the download starts at
             // once, with no user choice. This runs only when at least one bar was built.
-            if (_instrumentProperties.PQInstrumentDefinition.Family == Family.PowerView) 
+            if (_instrumentProperties.PQInstrumentDefinition.Family == Family.PowerPV) 
             {
                 if (_recordEntryDownloadBars.Count > 0)
                 {
@@ -848,8 +846,8 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
             // Progress for a record is routed to its bar through _recordIndexes, which maps entry
             // number to bar position. An unknown entry number falls back to the first bar.
-            if (e.ProviderState == ProviderState.BetweenDataDownload ||
-                e.ProviderState == ProviderState.SuccessLastDataDownloaded)
+            if (e.ProviderState == ProviderState.RecordsDownloadInProgress ||
+                e.ProviderState == ProviderState.OperationFinished)
             {
                 //current index - will match the record downloaded
 
@@ -862,7 +860,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 {
                     // The last-downloaded state marks the bar completed and returns before any
                     // progress is drawn.
-                    if (e.ProviderState == ProviderState.SuccessLastDataDownloaded)
+                    if (e.ProviderState == ProviderState.OperationFinished)
                     {
                         _recordEntryDownloadBars[_currentDownloadBarIndex].UpdateProgressBarType(ProgressBarType.Completed);
                         _recordEntryDownloadBars[_currentDownloadBarIndex].HideStepInfo();
@@ -1098,7 +1096,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             {
                 // Only bars still waiting to download are requeued. Completed and failed bars are
                 // not downloaded again.
-                if (singleEntry.Mode == DownloadProgressBar.PanelMode.PendingDataDownload)
+                if (singleEntry.Mode == DownloadProgressBar.PanelMode.DownloadPending)
                     AddEntryToDownloadList(recordsToDownload,singleEntry);
             }
 
@@ -1131,7 +1129,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         {
             int firstRecord = 0;
             int lastRecord = 0;
-            if (s.ucRange1.RangeWasSet)
+            if (s.ucRange1.IsRangeSet)
             {
                 firstRecord = s.ucRange1.FirstRecord;
                 lastRecord = s.ucRange1.LastRecord;
@@ -1141,16 +1139,16 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             if ((s.SelectedSiteIndex >= 0) && (s.SelectedSiteIndex < ListOfSites.Count))
             {
                 ISiteNodeInfo sn = (ISiteNodeInfo)ListOfSites[s.SelectedSiteIndex];
-                if (sn.SiteNode != null && sn.SiteType != PQType.PQTypeNone)
+                if (sn.SiteNode != null && sn.SiteType != PQType.Undefined)
                 {
-                    string entryID = sn.SiteNode.ActualData.ID;
+                    string entryID = ((IPQSimpleProperties)sn.SiteNode.ActualData).ID;
                     recordsToDownload.Add(new RecordEntryInfo(s.EntryNumber, s.FileName, s.FileSize, entryID, sn.SiteType, firstRecord, lastRecord));
                 }
                 else
                 {
                     // A selected site with no node, or of type none, gets this form's own GUID as
                     // its ID, so every such record from one dialog shares one ID.
-                    recordsToDownload.Add(new RecordEntryInfo(s.EntryNumber, s.FileName, s.FileSize, _currentGuid,PQType.PQTypeNone, firstRecord, lastRecord));
+                    recordsToDownload.Add(new RecordEntryInfo(s.EntryNumber, s.FileName, s.FileSize, _currentGuid,PQType.Undefined, firstRecord, lastRecord));
                 }
             }
             else

@@ -169,7 +169,7 @@ namespace Elsalix.PowerView.Presentation.V3
             }
             
             // Waveform Trigger
-            if (_rec.PQRecordProperties.MainType == RecordMainType.Event)
+            if (_rec.PQRecordProperties.MainType == RecordMainType.WaveformSnapshotSignaling)
             {
                 if (_rec.PQRecordProperties.SubType == RecordSubType.Triggered
                         || _rec.PQRecordProperties.SubType == RecordSubType.Transient)

@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
                 // First() throws when the defaults contain no EvmenoFrecuenciaEnergia
                 // criterion. Only the one with the lowest percent of intervals is widened, and it
                 // is changed in place inside the list that the provider wraps.
-                var item = list.Where(x => x.QuantityInfo.QuantityType == QuantityType.EvmenoFrecuenciaEnergia)
+                var item = list.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage)
                     .OrderBy(x => x.PercentOfIntervalsToConsider)
                     .First();
 
@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno
             }
             else if (_reportCriteria.OperatingCondition == OperatingCondition.Rural || _reportCriteria.OperatingCondition == OperatingCondition.UrbanRural)
             {
-                var item = list.Where(x => x.QuantityInfo.QuantityType == QuantityType.EvmenoFrecuenciaEnergia)
+                var item = list.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage)
                     .OrderBy(x => x.PercentOfIntervalsToConsider)
                     .First();
 
@@ -80,10 +80,10 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
             // The limits are a percent of the nominal frequency, so at 60 Hz a limit of 0.6 means
             // 0.36 Hz.
-            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined, 0, IntervalType.TenSeconds),
+            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
                 new UnitInfo(Unit.Percent), nominalFrequency, -0.6, 0.6, 99);
 
-            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.EvmenoFrecuenciaSubita, PhaseType.Undefined, 0, IntervalType.TenSeconds),
+            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.EvmenoFrecuenciaSubita, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
                 new UnitInfo(Unit.Percent), nominalFrequency, -1, 1, 100);
 
             // The three unbalance criteria differ only in the index, 1, 2 and 3, and each one is

@@ -108,7 +108,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             // and length.
             IEnumerable<IMeasurementInfo> measurements = phase.Where(x => x.QuantityInfo.QuantityType == qType
                 && x.QuantityInfo.PhaseType == pType
-                && x.IntervalType == IntervalType.Cycle1ms
+                && x.IntervalType == IntervalType.Cycle1
                 && x.QuantityInfo.HarmonicNumber == harmonicNo
                 && x.QuantityInfo.PhaseNumber != PhaseNo.Invalid);
 
@@ -123,7 +123,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
         private float GetThd(IEnumerable<IMeasurementInfo> phase, QuantityType qType, PhaseType pType, int index)
 		{
 			IEnumerable<IMeasurementInfo> measurements = phase.Where(x => x.QuantityInfo.QuantityType == qType
-                && x.IntervalType == IntervalType.Cycle12
+                && x.IntervalType == IntervalType.Avg200Ms
 				&& x.QuantityInfo.PhaseType == pType
 				&& x.QuantityInfo.PhaseNumber != PhaseNo.Invalid);
 

@@ -60,7 +60,7 @@ public class MinMaxResultsTable
     {
         // Frequency reads the full-interval measurement of the first frequency channel. If the
         // record has no such channel or interval, First throws.
-        var powerQ = _rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.Frequency).First().PQMeasurements.First(x => x.IntervalType == IntervalType.Full);
+        var powerQ = _rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.Frequency).First().PQMeasurements.First(x => x.IntervalType == IntervalType.RmsAvg);
         var intervals = _ria.GetInterval(powerQ.AsArray, _dummyCalc);
         // An index of -1 means no finite value was found. Such a row shows the not-available text
         // in place of a time.
@@ -215,9 +215,9 @@ public class MinMaxResultsTable
         foreach (var q in new[] { voltageQuantities, currentQuantities })
             foreach (var channel in q)
             {
-                // FirstOrDefault gives null if a channel has no 10-second integrated measurement.
+                // FirstOrDefault gives null if a channel has no integrated (aggregated) measurement.
                 // The next line then throws.
-                var quantity = channel.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType._10SIntegrated);
+                var quantity = channel.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.RmsAvgAgg);
                 var intervals = _ria.GetInterval(quantity.AsArray, _dummyCalc);
                 var timeline = _ria.GetTimeLine();
                 // The resource key is phase type plus mapped phase name plus "SmallCaps". A

@@ -50,6 +50,6 @@ public class ReportMeasurementResultsLineTable
 
     private PQMeasurement GetMeasurementByPhase(int phaseNo)
     {
-        return _rec.PQRecord.PQChannels.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseNumber == phaseNo && x.QuantityInfo.PhaseType == PhaseType.Line).PQMeasurements.First(x => x.IntervalType == IntervalType._10SIntegrated);
+        return _rec.PQRecord.PQChannels.First(x => x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseNumber == phaseNo && x.QuantityInfo.PhaseType == PhaseType.Line).PQMeasurements.First(x => x.IntervalType == IntervalType.RmsAvgAgg);
     }
 }

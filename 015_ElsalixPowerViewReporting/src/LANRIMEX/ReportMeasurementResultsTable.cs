@@ -34,14 +34,14 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
         {
             // This is a deferred query. It is evaluated again by the load-factor loop, which
             // therefore sees the same phases in the same order.
-            IEnumerable<IMeasurementInfo> currentData = _intervals.GetMeasurements().Where(x => x.QuantityInfo.QuantityType == QuantityType.FundCurrent && x.QuantityInfo.PhaseType == PhaseType.Phase && x.IntervalType == IntervalType.ValueAggregated);
+            IEnumerable<IMeasurementInfo> currentData = _intervals.GetMeasurements().Where(x => x.QuantityInfo.QuantityType == QuantityType.FundCurrent && x.QuantityInfo.PhaseType == PhaseType.Phase && x.IntervalType == IntervalType.RmsAvgAgg);
             MeasurementResultRow rowCurrent = new MeasurementResultRow();
 
             rowCurrent.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.FundCurrent, Unit.Amps));
             foreach (var item in currentData)
             {
                 var data = _ria.GetInterval(item.Data, new DummyCalc());
-                float dataMax = _scaler.ChangePrefix(item.UnitInfo.UnitPrefix, data.MaxFinite());
+                float dataMax = _scaler.ChangePrefix(item.UnitInfo.UnitPrefix, data.MaxFinite(), UnitPrefix.None);
                 // The column name is "Value" plus the mapped phase letter, so the report template
                 // must define a column for each phase.
                 rowCurrent.Set("Value" + _phaseToRstMapper.Get(item.QuantityInfo), dataMax);
@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             foreach (var item in currentData)
             {
                 var data = _ria.GetInterval(item.Data, new DummyCalc());
-                float dataMax = _scaler.ChangePrefix(item.UnitInfo.UnitPrefix, data.MaxFinite());
+                float dataMax = _scaler.ChangePrefix(item.UnitInfo.UnitPrefix, data.MaxFinite(), UnitPrefix.None);
                 // Load factor is the maximum current as a percentage of loadCurrent; for example,
                 // 150 A over 200 A gives 75. If loadCurrent is zero, the float division gives
                 // infinity or NaN.
@@ -66,7 +66,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             rowActivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ActivePower, Unit.Watts, UnitPrefix.Kilo));
             // FirstOrDefault returns null when no total active power series exists, and the next
             // line then throws when enumeration reaches this row.
-            var measurementActivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.ValueAggregated);
+            var measurementActivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.RmsAvgAgg);
             var intervalActivePower = _ria.GetInterval(measurementActivePower.Data, new DummyCalc());
             var dataActivePower = _scaler.ChangePrefix(measurementActivePower.UnitInfo.UnitPrefix, intervalActivePower.MaxFinite(), UnitPrefix.Kilo);
             rowActivePower.Set("ValueTot", dataActivePower);
@@ -76,7 +76,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
             rowApparentPower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ApparentPower, Unit.VoltAmps, UnitPrefix.Kilo));
             // Unlike the other power rows, this one does not filter on phase type, and First
             // throws when nothing matches.
-            var measurementApparentPower = _intervals.GetMeasurements().First(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower && x.IntervalType == IntervalType.ValueAggregated);
+            var measurementApparentPower = _intervals.GetMeasurements().First(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower && x.IntervalType == IntervalType.RmsAvgAgg);
             var intervalApparentPower = _ria.GetInterval(measurementApparentPower.Data, new DummyCalc());
             var dataApparentPower = _scaler.ChangePrefix(measurementApparentPower.UnitInfo.UnitPrefix, intervalApparentPower.MaxFinite(), UnitPrefix.Kilo);
             rowApparentPower.Set("ValueTot", dataApparentPower);
@@ -84,7 +84,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
             var rowReactivePower = new MeasurementResultRow();
             rowReactivePower.SetString("Measurement", Localization.GetQuantityTypeUnit(QuantityType.ReactivePower, Unit.VoltAmpsReactive, UnitPrefix.Kilo));
-            var measurementReactivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ReactivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.ValueAggregated);
+            var measurementReactivePower = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ReactivePower && x.QuantityInfo.PhaseType == PhaseType.Totals && x.IntervalType == IntervalType.RmsAvgAgg);
             var intervalReactivePower = _ria.GetInterval(measurementReactivePower.Data, new DummyCalc());
             var dataReactivePower = _scaler.ChangePrefix(measurementReactivePower.UnitInfo.UnitPrefix, intervalReactivePower.MaxFinite(), UnitPrefix.Kilo);
             rowReactivePower.Set("ValueTot", dataReactivePower);
@@ -101,7 +101,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
             // Temperature uses plain Value intervals rather than aggregated ones. The result is
             // the mean over the interval, not the maximum.
-            var measurementTemp = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Temperature && x.IntervalType == IntervalType.Value);
+            var measurementTemp = _intervals.GetMeasurements().FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Temperature && x.IntervalType == IntervalType.RmsAvg);
             var dataTemp = _ria.GetInterval(measurementTemp.Data, new DummyCalc());
             float dataMean = dataTemp.Average();
             rowTemp = new MeasurementResultRow();

@@ -47,6 +47,12 @@ namespace Elsalix.PowerView.V3.Common.Base
             ShouldStop = 0;
         }
 
+        /// <summary>A provider of the file system (import from a folder): in developer mode the XML files are listed too.</summary>
+        public InstrumentDataProvider(bool isDeveloperMode) : this((IPortWrapperFactory)null)
+        {
+            _isDeveloperMode = isDeveloperMode;
+        }
+
         /// <summary>
         /// Exceptions are only logged and leave InitSuccess false. The error handler is attached
         /// before Open so that failures while opening are reported.

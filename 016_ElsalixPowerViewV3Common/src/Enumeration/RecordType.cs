@@ -27,8 +27,8 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         public static readonly RecordType Emeter = new EmeterType();
 
         /// <summary>
-        /// Trending main type covers General, Inrush and InrushXt; Event covers Transients, WaveForm
-        /// and Snapshot; Emeter maps to itself.
+        /// Trending main type covers General, Inrush and InrushXt; WaveformSnapshotSignaling (the
+        /// event kind) covers Transients, WaveForm and Snapshot; Emeter maps to itself.
         /// </summary>
         private class GeneralType : RecordType
         {
@@ -40,21 +40,21 @@ namespace Elsalix.PowerView.V3.Common.Enumeration
         private class TransientsType : RecordType
         {
             public TransientsType() : base(5, "Transients") { }
-            public override RecordMainType GetMainType() => RecordMainType.Event;
+            public override RecordMainType GetMainType() => RecordMainType.WaveformSnapshotSignaling;
             public override RecordSubType GetSubType() => RecordSubType.Transient;
         }
 
         private class WaveFormType : RecordType
         {
             public WaveFormType() : base(2, "WaveForm") { }
-            public override RecordMainType GetMainType() => RecordMainType.Event;
+            public override RecordMainType GetMainType() => RecordMainType.WaveformSnapshotSignaling;
             public override RecordSubType GetSubType() => RecordSubType.Triggered;
         }
 
         private class SnapshotType : RecordType
         {
             public SnapshotType() : base(6, "Snapshot") { }
-            public override RecordMainType GetMainType() => RecordMainType.Event;
+            public override RecordMainType GetMainType() => RecordMainType.WaveformSnapshotSignaling;
             public override RecordSubType GetSubType() => RecordSubType.Snapshot;
         }
 

@@ -33,9 +33,10 @@ namespace Elsalix.PowerView.V3.Common.Extensions
                 subArray.Array[i] = value;
         }
 
+        /// <summary>The root mean square of the values; NaN (no value) for none.</summary>
         public static double RootMeanSquare(this float[] values)
         {
-            return Math.Sqrt(values.Average(v => (double)v * v));
+            return values.Length == 0 ? double.NaN : Math.Sqrt(values.Average(v => (double)v * v));
         }
 
         /// <summary>

@@ -42,7 +42,9 @@ namespace Elsalix.PowerView.V3.Common.Mean
                 foreach (var pqMeasurement in pqChannel.PQMeasurements)
                 {
                     var recordsToAvg = _numberOfRecordsToAverageProvider.Get(timespan, channelNode);
-                    var processAlgorithm = (IProcessAlgorithm)_processAlgorithmProvider.Get(pqMeasurement);
+                    // A calculator (MeanMeasurementProcessorFactory's provider) runs block by block through ProcessAlgorithm.
+                    var provided = _processAlgorithmProvider.Get(pqMeasurement);
+                    var processAlgorithm = provided as IProcessAlgorithm ?? (provided is ICalculator calculator ? new ProcessAlgorithm(calculator) : null);
                     // If the provider returns no algorithm, the measurement keeps its logged
                     // values unchanged.
                     processAlgorithm?.Process(recordsToAvg, pqMeasurement.AsArray);

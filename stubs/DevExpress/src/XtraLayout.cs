@@ -118,7 +118,6 @@ namespace DevExpress.XtraLayout
             else if (_caption != null) _caption.Visible = false;
             if (_caption != null) _caption.Visible = showText && Visible;
             Control.Bounds = inner;
-            Control.Visible = Visible;
         }
     }
 

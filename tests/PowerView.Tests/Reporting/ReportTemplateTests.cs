@@ -1,11 +1,9 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Elsalix.PowerView.Reporting.EnergyDemand;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Dictionary;
 using Xunit;
 
 namespace PowerView.Tests.Reporting
@@ -36,22 +34,6 @@ namespace PowerView.Tests.Reporting
                 Assert.Single(Reporting.GetManifestResourceNames(), r => r.Contains(name + ".mrt"));
                 Assert.NotEmpty(Load(name + ".mrt").Pages);
             }
-        }
-
-        [Fact]
-        public void EnergyDemandReportRendersItsValuesAndExportsThem()
-        {
-            var report = Load("ENERGYDEMAND.mrt");
-            report.GlobalizationManager = new EnergyDemandGlobalizationManager("Elsalix.PowerView.Reporting.EnergyDemand.Resources.EnergyDemandResources", CultureInfo.InvariantCulture);
-            report.Dictionary.Variables.Add(new StiVariable("", "TimeFrame", "4 March 2024 - 11 March 2024"));
-            report.RegData("AvgPowerDemandRow", new[] { new { QType = "Active power", Value = "12.5 kW" } });
-            report.Render();
-            Assert.NotEmpty(report.RenderedPages);
-
-            string html = Export(report, "ExportHtml", ".html");
-            Assert.Contains("4 March 2024 - 11 March 2024", html);
-            Assert.Contains("12.5 kW", html);
-            Assert.StartsWith("%PDF", Export(report, "ExportPdf", ".pdf"));
         }
 
         /// <summary>

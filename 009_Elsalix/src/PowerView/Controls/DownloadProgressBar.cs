@@ -848,8 +848,33 @@ namespace Elsalix.PowerView.Controls
             HidePathEditor();
         }
 
+        /// <summary>
+        /// Raised when OK takes a typed folder that exists; the sender is the path editor, whose
+        /// text is the new folder.
+        /// </summary>
+        public event EventHandler DirectoryChanged;
+
         private void OnDirectoryChanged(EventArgs e)
         {
+            DirectoryChanged?.Invoke(pathEdit, e);
+        }
+
+        /// <summary>
+        /// Turns the panel into the folder line: the folder the records are read from, Change...
+        /// beside it, and a click on the folder opens the path editor (OK / Cancel).
+        /// </summary>
+        public void ShowDirectoryInfo(string path)
+        {
+            SetProgressDataVisibility(false);
+            chkDownload.Visible = false;
+            pictureBox.BackgroundImage = Resources.DownloadFolderWave;
+            labelFriendlyName.Text = pathEdit.Text = path;
+            btnChangeDir.Visible = true;
+            labelFriendlyName.Click += (sender, e) =>
+            {
+                pathEdit.Visible = btnOk.Visible = btnCancel.Visible = true;
+                labelFriendlyName.Visible = false;
+            };
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -93,7 +93,8 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV
                 }, token, TaskCreationOptions.None, TaskScheduler.Default)
                 .ContinueWith(task =>
                 {
-                }, token);
+                    report.ShowReport();
+                }, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         public override bool SupportsNode(DataNode dataNode)

@@ -13,6 +13,7 @@ using Elsalix.PowerView.Controls;
 using System.Threading.Tasks;
 using System.Threading;
 using Elsalix.PowerView.Reporting.Evmeno;
+using Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Elsalix.PowerView.Presentation.TreeModel;
@@ -52,13 +53,13 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             if(rec.PQRecordProperties.Duration.TotalHours<24)
                 return;
             var selectedDataNode = this.TreeView.SelectedNode.DataNode;
-            var recordCopy = selectedDataNode.ActualData as PQDataSingleRecord;
+            // The copy keeps the logged 10 s frequency and voltage for the report channels added
+            // after the averaging below.
+            var recordCopy = (selectedDataNode.ActualData as PQDataSingleRecord)?.GetUniqueDeepCopy();
             var record = selectedDataNode.ActualData as PQDataSingleRecord;
             if(recordCopy == null)
                 return;
-            // This sets MainType on the object held by the selected node. It is the same instance
-            // as record, not a separate copy.
-            recordCopy.PQRecordProperties.MainType = RecordMainType.NA10MinCopy;
+            record.PQRecordProperties.MainType = RecordMainType.NA10MinCopy;
             int firstValidIndex = GetFirstValidIndex(recordCopy.PQTimeAxis.ActualDateTime);
             // Samples before the first :05 or :35 timestamp are deleted. For example, a first
             // valid index of 3 removes the range 0..2.
@@ -119,9 +120,10 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             // The extra report channels are added only when the record has no
             // voltage-over-time-series channel yet, so they are not added twice.
             if(recordCopy.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.Voltage_Over_Time_Series) == null) {
-                var f15 = new F15Over10SGenerator();
-                var vsfReport = new VsfGenerator();
-                var deltaVReport = new DeltaVoltageGenerator();
+                var wiring = record.GetPhaseWiring();
+                var f15 = new F15Over10SGenerator(wiring);
+                var vsfReport = new VsfGenerator(wiring);
+                var deltaVReport = new DeltaVoltageGenerator(wiring);
                 var voltageCriteria = deltaVReport.Get(of.VoltageCriteriaResults);
                 var freq = vsfReport.Get(recordCopy.PQRecord.PQVoltageQualityData.Frequency10sIntervals);
                 record.PQRecord.AddChannel(freq);

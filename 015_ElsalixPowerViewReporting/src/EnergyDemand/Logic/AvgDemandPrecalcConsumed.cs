@@ -56,12 +56,12 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 		{
 			return new[]
 				{
-					QuantityType.ApparentPower,
-					QuantityType.P_For_Demand,
-					QuantityType.Q_Pos_For_Demand,
-					QuantityType.Q_Neg_For_Demand,
-                    QuantityType.S_Active,
-                    QuantityType.Sen_Apparent_Power,
+					QuantityType.ActivePowerPositive,
+					QuantityType.FundamentalActivePowerPositive,
+					QuantityType.FundamentalReactivePowerInductivePositive,
+					QuantityType.FundamentalReactivePowerCapacitivePositive,
+                    QuantityType.UnbalancedFundamentalApparentPowerPositive,
+                    QuantityType.ApparentReactivePowerPositive,
                 };
 		}
 
@@ -89,7 +89,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         /// </summary>
         private PQMeasurement GetHarmonicPollution(IList<PQMeasurement> results)
         {
-            var v = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.Sen_Apparent_Power);
+            var v = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ApparentReactivePowerPositive);
             var action = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == _harmonicPollutionQuantity.Qtype);
 
             if (v == null || action == null)
@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
             var chanel = new PQChannel(
                new QuantityInfo(
-                  QuantityType.HarmonicPollution,
+                  QuantityType.HarmonicPollutionPositive,
                   PhaseType.Totals),
                new PQMeasurement(
                   IntervalType.RmsAvgAgg,
@@ -117,15 +117,15 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         }
 
         /// <summary>
-        /// Load unbalance percentage per interval is S_Active divided by Total_Apparent_Power,
+        /// Load unbalance percentage per interval is the unbalanced fundamental apparent power divided by the fundamental apparent power,
         /// times 100. For example, 30 / 600 * 100 gives 5 %. Returns null if either is missing.
         /// </summary>
         private PQMeasurement GetLoadUnbalance(IList<PQMeasurement> results)
         {
-            // Total_Apparent_Power is not in the supported list, so it is only found when the
+            // The fundamental apparent power is not in the supported list, so it is only found when the
             // input measurements include it.
-            var su = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.S_Active);
-            var sTotal = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ApparentPower);
+            var su = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.UnbalancedFundamentalApparentPowerPositive);
+            var sTotal = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.FundamentalApparentPowerPositive);
             if ((su == null) || (sTotal == null))
             {
                 return null;
@@ -139,7 +139,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
             var chanel = new PQChannel(
                 new QuantityInfo(
-                    QuantityType.S_Unbalanced_Propotion,
+                    QuantityType.FundamentalTotalLoadUnbalancePositive,
                     PhaseType.Totals),
                 new PQMeasurement(
                     IntervalType.RmsAvgAgg,

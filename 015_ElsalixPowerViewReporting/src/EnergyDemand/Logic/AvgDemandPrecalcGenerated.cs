@@ -31,12 +31,12 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         static IEnumerable<QuantityType> GetSupportedQuantityTypes()
         {
             return new[] {
-                QuantityType.ErrorEnergyGenerated,
-                QuantityType.ReactiveEnergyGenerated,
-                QuantityType.RMSErrorEnergyGenerated,
-                QuantityType.RMSReactiveEnergyGenerated,
-                QuantityType.ActiveEnergyNegative,
-                QuantityType.RMSActiveEnergyGenerated
+                QuantityType.ActivePowerNegative,
+                QuantityType.FundamentalActivePowerNegative,
+                QuantityType.FundamentalReactivePowerInductiveNegative,
+                QuantityType.FundamentalReactivePowerCapacitiveNegative,
+                QuantityType.UnbalancedFundamentalApparentPowerNegative,
+                QuantityType.ApparentReactivePowerNegative
             };
         }
 
@@ -89,13 +89,13 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         PQMeasurement GetHarmonicPollution(IList<PQMeasurement> results)
         {
             var ptot = results.FirstOrDefault(x =>
-                x.QuantityInfo.QuantityType == QuantityType.RMSActiveEnergyGenerated);
+                x.QuantityInfo.QuantityType == QuantityType.ApparentReactivePowerNegative);
             var pdir = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == _pollutionDirectionQuantity.Qtype);
 
             if (ptot == null || pdir == null)
                 return null;
 
-            // Each point is the RMS active generated energy as a percentage of the direction
+            // Each point is the non-fundamental apparent power (Sn) as a percentage of the direction
             // quantity, e.g. 5 over 50 gives 10.
             var pollution = new float[ptot.AsArray.Length];
 
@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
             // Tagged as one-minute LineNeutral percentages regardless of the input interval type
             // and phase.
             var pqChannel = new PQChannel(new QuantityInfo(
-                QuantityType.HarmonicPollutionEnergyGenerated, PhaseType.Phase),
+                QuantityType.HarmonicPollutionNegative, PhaseType.Phase),
                 new PQMeasurement(IntervalType.Interval1Min, Unit.Percent, pollution));
 
             return pqChannel.PQMeasurements.First();
@@ -115,14 +115,14 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
         PQMeasurement GetLoadUnbalance(IEnumerable<PQMeasurement> results)
         {
-            var pgen = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.ActiveEnergyNegative);
-            var palg = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.NReactiveEnergyGenerated);
+            var pgen = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.UnbalancedFundamentalApparentPowerNegative);
+            var palg = results.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.FundamentalApparentPowerNegative);
 
             if (pgen == null || palg == null)
                 return null;
 
-            // Each point is the active generated energy as a percentage of the N reactive
-            // generated energy, e.g. 30 over 60 gives 50.
+            // Each point is the unbalanced fundamental apparent power as a percentage of the
+            // fundamental apparent power, e.g. 30 over 60 gives 50.
             var fperGenerated = new float[pgen.AsArray.Length];
 
             // Float division, so a zero divisor gives infinity or NaN instead of throwing.
@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
                 fperGenerated[i] = (pgen[i] / palg[i]) * 100;
 
             var pqChannel = new PQChannel(new QuantityInfo(
-                QuantityType.LoadUnbalanceGenerated, PhaseType.Phase),
+                QuantityType.FundamentalTotalLoadUnbalanceNegative, PhaseType.Phase),
                 new PQMeasurement(IntervalType.Interval1Min, Unit.Percent, fperGenerated));
 
             return pqChannel.PQMeasurements.First();

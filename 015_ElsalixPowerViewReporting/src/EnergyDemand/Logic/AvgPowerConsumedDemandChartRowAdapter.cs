@@ -21,18 +21,18 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
 		public IEnumerable<AvgPowerDemandChartRow> Build()
 		{
-			yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.P_For_Demand).Value};
+			yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalActivePowerPositive).Value};
 			var row = new AvgPowerDemandChartRow();
 			// A NaN average, such as from a channel with no data, counts as 0. With Q+ NaN and Q-
 			// 10, the net is -10 rather than NaN.
-			var qValue = double.IsNaN(_avgPowDemand.Single(x => x.QType == QuantityType.Q_Pos_For_Demand).Value) ? 0 : _avgPowDemand.Single(x => x.QType == QuantityType.Q_Pos_For_Demand).Value;
-			var qNeg = double.IsNaN(_avgPowDemand.Single(x => x.QType == QuantityType.Q_Neg_For_Demand).Value) ? 0 : _avgPowDemand.Single(x => x.QType == QuantityType.Q_Neg_For_Demand).Value;
+			var qValue = double.IsNaN(_avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerInductivePositive).Value) ? 0 : _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerInductivePositive).Value;
+			var qNeg = double.IsNaN(_avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerCapacitivePositive).Value) ? 0 : _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerCapacitivePositive).Value;
 			var qValueActual = qValue - qNeg;
 			row.QValue = qValueActual;
 			yield return row;
 		    // Single throws unless exactly one row exists for each quantity type.
-		    yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.S_Active).Value};
-			yield return new AvgPowerDemandChartRow { QValue = _avgPowDemand.Single(x => x.QType == QuantityType.Sen_Apparent_Power).Value };
+		    yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.UnbalancedFundamentalApparentPowerPositive).Value};
+			yield return new AvgPowerDemandChartRow { QValue = _avgPowDemand.Single(x => x.QType == QuantityType.ApparentReactivePowerPositive).Value };
 		}
 	}
 }

@@ -38,18 +38,18 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 			switch (_energyDirection)
 			{
 				case EnergyDirection.Consumed:
-				    ps = QuantityType.P_For_Demand;
-				    pSUn = QuantityType.S_Active;
-					pSen = QuantityType.Sen_Apparent_Power;
-					qs = QuantityType.Q_Pos_For_Demand;
-					qSUn = QuantityType.Q_Neg_For_Demand;
+				    ps = QuantityType.FundamentalActivePowerPositive;
+				    pSUn = QuantityType.UnbalancedFundamentalApparentPowerPositive;
+					pSen = QuantityType.ApparentReactivePowerPositive;
+					qs = QuantityType.FundamentalReactivePowerInductivePositive;
+					qSUn = QuantityType.FundamentalReactivePowerCapacitivePositive;
 					break;
 				case EnergyDirection.Generated:
-                    ps = QuantityType.P_Generated_For_Demand;
-					pSUn = QuantityType.S_Active_Generated;
-					pSen = QuantityType.Sen_Apparent_Power_Generated;
-					qs = QuantityType.Q_Pos_Generated_For_Demand;
-					qSUn = QuantityType.Q_Neg_Generated_For_Demand;
+                    ps = QuantityType.FundamentalActivePowerNegative;
+					pSUn = QuantityType.UnbalancedFundamentalApparentPowerNegative;
+					pSen = QuantityType.ApparentReactivePowerNegative;
+					qs = QuantityType.FundamentalReactivePowerInductiveNegative;
+					qSUn = QuantityType.FundamentalReactivePowerCapacitiveNegative;
 					break;
 				default:
 					throw new NotImplementedException();

@@ -21,15 +21,15 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 		public IEnumerable<AvgPowerDemandChartRow> Build()
 		{
 			// Single throws unless exactly one row exists for each quantity type used here.
-			yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.P_Generated_For_Demand).Value};
+			yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalActivePowerNegative).Value};
 			var row = new AvgPowerDemandChartRow();
 			// Net reactive power is positive Q minus negative Q. For example, 40 - 15 gives 25. A
 			// NaN in either makes the result NaN.
-			var qValue = _avgPowDemand.Single(x => x.QType == QuantityType.Q_Pos_Generated_For_Demand).Value - _avgPowDemand.Single(x => x.QType == QuantityType.Q_Neg_Generated_For_Demand).Value;
+			var qValue = _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerInductiveNegative).Value - _avgPowDemand.Single(x => x.QType == QuantityType.FundamentalReactivePowerCapacitiveNegative).Value;
 			row.QValue = qValue;
 			yield return row;
-		    yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.S_Active_Generated).Value};
-			yield return new AvgPowerDemandChartRow { QValue = _avgPowDemand.Single(x => x.QType == QuantityType.Sen_Apparent_Power_Generated).Value };
+		    yield return new AvgPowerDemandChartRow {QValue = _avgPowDemand.Single(x => x.QType == QuantityType.UnbalancedFundamentalApparentPowerNegative).Value};
+			yield return new AvgPowerDemandChartRow { QValue = _avgPowDemand.Single(x => x.QType == QuantityType.ApparentReactivePowerNegative).Value };
 		}
 	}
 }

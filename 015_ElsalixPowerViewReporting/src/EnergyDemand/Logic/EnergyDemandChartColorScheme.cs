@@ -17,22 +17,22 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         {
             switch (qType)
             {
-                case QuantityType.P_For_Demand:
-                case QuantityType.P_Generated_For_Demand:
+                case QuantityType.FundamentalActivePowerPositive:
+                case QuantityType.FundamentalActivePowerNegative:
                     return GreenHtml;
 
-                case QuantityType.Q_Pos_For_Demand:
-                case QuantityType.Q_Pos_Generated_For_Demand:
-                case QuantityType.Q_Neg_Generated_For_Demand:
-                case QuantityType.Q_Neg_For_Demand:
+                case QuantityType.FundamentalReactivePowerInductivePositive:
+                case QuantityType.FundamentalReactivePowerInductiveNegative:
+                case QuantityType.FundamentalReactivePowerCapacitiveNegative:
+                case QuantityType.FundamentalReactivePowerCapacitivePositive:
                     return RedHtml;
 
-                case QuantityType.S_Active:
-                case QuantityType.S_Active_Generated:
+                case QuantityType.UnbalancedFundamentalApparentPowerPositive:
+                case QuantityType.UnbalancedFundamentalApparentPowerNegative:
                     return YellowHtml;
 
-                case QuantityType.Sen_Apparent_Power:
-                case QuantityType.Sen_Apparent_Power_Generated:
+                case QuantityType.ApparentReactivePowerPositive:
+                case QuantityType.ApparentReactivePowerNegative:
                     return BlueHtml;
 
                 // Unmapped types get an empty string, which leaves the table text and the colour

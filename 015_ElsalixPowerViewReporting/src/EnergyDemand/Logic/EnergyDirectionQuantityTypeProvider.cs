@@ -22,33 +22,33 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
         /// <summary>
         /// One-wire recordings are read as the Total phase with phase number 1; every other wiring
-        /// uses LineNeutral with phase number 0.
+        /// uses the Totals channel with phase number 0 (the sum of the phases).
         /// </summary>
         IEnumerable<IQuantityInfo> GetConsumed()
         {
             if (_wiring == PhaseWiring.OneWire)
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyPositive, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ActivePowerPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalActivePowerPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerInductivePositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerCapacitivePositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.UnbalancedFundamentalApparentPowerPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ApparentReactivePowerPositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerEffectivePositive, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerPositive, PhaseType.Totals, 1);
             }
             else
             {
                 // Both branches yield the same eight quantity types in the same order, so a type
                 // added to one branch should be added to the other.
-                yield return new QuantityInfo(QuantityType.ErrorEnergyConsumed, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyConsumed, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RmsErrorEnergyConsumed, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RmsReactiveEnergyConsumed, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RmsActiveEnergyConsumed, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyPositive, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyConsumed, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ActivePowerPositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalActivePowerPositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerInductivePositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerCapacitivePositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.UnbalancedFundamentalApparentPowerPositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.ApparentReactivePowerPositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerEffectivePositive, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerPositive, PhaseType.Totals, 0);
             }
         }
 
@@ -60,25 +60,25 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         {
             if (_wiring == PhaseWiring.OneWire)
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyNegative, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyNegative, PhaseType.Totals, 1);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ActivePowerNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalActivePowerNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerInductiveNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerCapacitiveNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.UnbalancedFundamentalApparentPowerNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.ApparentReactivePowerNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerEffectiveNegative, PhaseType.Totals, 1);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerNegative, PhaseType.Totals, 1);
             }
             else
             {
-                yield return new QuantityInfo(QuantityType.ErrorEnergyGenerated, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ReactiveEnergyGenerated, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RMSErrorEnergyGenerated, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RMSReactiveEnergyGenerated, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ActiveEnergyNegative, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.RMSActiveEnergyGenerated, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.ApparentEnergyNegative, PhaseType.Phase, 0);
-                yield return new QuantityInfo(QuantityType.NReactiveEnergyGenerated, PhaseType.Phase, 0);
+                yield return new QuantityInfo(QuantityType.ActivePowerNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalActivePowerNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerInductiveNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalReactivePowerCapacitiveNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.UnbalancedFundamentalApparentPowerNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.ApparentReactivePowerNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerEffectiveNegative, PhaseType.Totals, 0);
+                yield return new QuantityInfo(QuantityType.FundamentalApparentPowerNegative, PhaseType.Totals, 0);
             }
         }
 

@@ -14,25 +14,25 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
     {
         private class HarmonicPollutionDirectionQuantityTypeConsumed : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.ApparentEnergyPositive;
+            public QuantityType Qtype => QuantityType.FundamentalApparentPowerEffectivePositive;
         }
 
         private class HarmonicPollutionDirectionQuantityTypeGenerated : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.ApparentEnergyNegative;
+            public QuantityType Qtype => QuantityType.FundamentalApparentPowerEffectiveNegative;
         }
 
         /// <summary>
-        /// One-wire recordings use the N reactive energy of the matching direction as the divisor.
+        /// One-wire recordings use the fundamental apparent power of the matching direction as the divisor.
         /// </summary>
         private class HarmonicPollutionDirectionQuantityTypeConsumedOneWire : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.NReactiveEnergyConsumed;
+            public QuantityType Qtype => QuantityType.FundamentalApparentPowerPositive;
         }
 
         private class HarmonicPollutionDirectionQuantityTypeGeneratedOneWire : IHarmonicPollutionDirectionQuantity
         {
-            public QuantityType Qtype => QuantityType.NReactiveEnergyGenerated;
+            public QuantityType Qtype => QuantityType.FundamentalApparentPowerNegative;
         }
 
         public IHarmonicPollutionDirectionQuantity GetType(EnergyDirection direction, PhaseWiring wiring)

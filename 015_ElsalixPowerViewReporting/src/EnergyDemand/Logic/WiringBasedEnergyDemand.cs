@@ -18,21 +18,21 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
         public IEnumerable<IQuantityInfo> GetInfo()
         {
-            var phaseType = PhaseType.Phase;
+            var phaseType = PhaseType.Totals;
             int phaseNumber = 0;
 
             // One-wire recordings read the Total phase with phase number 1; every other wiring
-            // keeps LineNeutral with phase number 0.
+            // reads the Totals channel with phase number 0 (the sum of the phases).
             if (_wiring == PhaseWiring.OneWire)
             {
                 phaseType = PhaseType.Totals;
                 phaseNumber = 1;
             }
 
-            yield return new QuantityInfo().SetQuantityType(QuantityType.P_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
-            yield return new QuantityInfo().SetQuantityType(QuantityType.S_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
-            yield return new QuantityInfo().SetQuantityType(QuantityType.QR_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
-            yield return new QuantityInfo().SetQuantityType(QuantityType.QI_Demand).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.ActiveEnergyPositive).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.ActiveEnergyNegative).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.FundamentalReactiveEnergyPositive).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
+            yield return new QuantityInfo().SetQuantityType(QuantityType.FundamentalReactiveEnergyNegative).SetPhaseType(phaseType).SetPhaseNumber(phaseNumber);
         }
     }
 }

@@ -6,7 +6,7 @@ using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 {
     /// <summary>
-    /// Supplies the single quantity used for maximum power demand, the error energy of the selected
+    /// Supplies the single quantity used for maximum power demand, the total active power of the selected
     /// direction.
     /// </summary>
     class WiringBasedMaxPowerDemand : IWiringBasedQuantityInfo
@@ -24,17 +24,17 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
         {
             QuantityType qType;
 
-            // Any direction other than Consumed selects the generated error energy.
+            // Any direction other than Consumed selects the generated active power.
             if(_energyDirection == EnergyDirection.Consumed)
-                qType = QuantityType.ErrorEnergyConsumed;
+                qType = QuantityType.ActivePowerPositive;
             else
-                qType = QuantityType.ErrorEnergyGenerated;
+                qType = QuantityType.ActivePowerNegative;
 
-            var phaseType = PhaseType.Phase;
+            var phaseType = PhaseType.Totals;
             int phaseNumber = 0;
 
             // Same phase selection as the other wiring-based providers: one-wire reads Total phase
-            // 1, others LineNeutral phase 0.
+            // 1, others the Totals channel with phase number 0.
             if (_wiring == PhaseWiring.OneWire)
             {
                 phaseType = PhaseType.Totals;

@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators
                 // Expresses each delta as a percentage of the criteria reference, ordered by
                 // OriginalIndex. A zero reference yields infinity or NaN.
                 var vsfCalculatedPercentageMeasurement = PQMeasurementBuilder.StartBuilding()
-                    .WithIntervalType(IntervalType.AbsoluteMinimum)
+                    .WithIntervalType(IntervalType.Percent)
                     .WithQuantityType(QuantityType.PowerSupplyVoltageVariationVSF)
                     .WithDefaultUnit()
                     .WithData(

@@ -258,7 +258,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             }
 
             return results.Record.PQRecord.GetChannels(x => pred(x) && x.QuantityInfo.QuantityType == QuantityType.ActivePower)
-                          .First().GetMeasurements(x => x.IntervalType == IntervalType._15Mins).First();
+                          .First().GetMeasurements(x => x.IntervalType == IntervalType.Interval15Min).First();
         }
 
         /// <summary>

@@ -312,7 +312,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
                                                    && x.QuantityInfo.QuantityType ==
                                                    QuantityType.Apparent_RMS_Energy_Bins)
                                           .First()
-                                          .GetMeasurements(x => x.IntervalType == IntervalType.Standard).First();
+                                          .GetMeasurements(x => x.IntervalType == IntervalType.Normal).First();
             return epMeas;
         }
 

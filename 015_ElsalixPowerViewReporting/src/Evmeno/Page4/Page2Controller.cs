@@ -5,6 +5,7 @@ using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.Evmeno.Intro;
+using Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators;
 using Elsalix.PowerView.Reporting.Evmeno.Page3;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
 using Elsalix.PowerView.Reporting.Common.Interfaces;
@@ -88,7 +89,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
 
     private IEnumerable<ChartDataRow> GetChartData(ICriteriaResults results)
     {
-      var f15 = new F15Over10SGenerator().Get(results.Record.PQRecord, true).PQMeasurements[1].AsArray.Select((x, i) => new { value = x, index = i }).ToList();
+      var f15 = new F15Over10SGenerator(results.Record.GetPhaseWiring()).Get(results.Record.PQRecord, true).PQMeasurements[1].AsArray.Select((x, i) => new { value = x, index = i }).ToList();
 
       // Thins the series to about 1200 chart points. Series with fewer than 1200 values keep every
       // point.

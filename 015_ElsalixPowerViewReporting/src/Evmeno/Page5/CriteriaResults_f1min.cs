@@ -8,6 +8,7 @@ using Elsalix.PowerView.Reporting.Common.Interfaces;
 using Elsalix.PowerView.Reporting.Evmeno.Resources;
 using Stimulsoft.Report.Dictionary;
 using System.Globalization;
+using Elsalix.PowerView.Reporting.Evmeno.MeasurementCalculators;
 using Elsalix.PowerView.Reporting.Evmeno.Page4;
 
 namespace Elsalix.PowerView.Reporting.Evmeno.Page5
@@ -109,7 +110,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             var slice = (int)TimeSpan.FromMinutes(1).TotalSeconds / 10 * 5;
 
             var measurements =
-                new VsfGenerator().Get(results.Record.PQRecord.PQVoltageQualityData.Frequency10sIntervals);
+                new VsfGenerator(results.Record.GetPhaseWiring()).Get(results.Record.PQRecord.PQVoltageQualityData.Frequency10sIntervals);
             var values =
                 //Enumerate the full list with an index
                 measurements.PQMeasurements[1].AsArray.Select((x, i) => new { index = i, value = x })
@@ -160,7 +161,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             var max = EnumerableHelper.Max(evmenoCriteriaResults.Record.PQRecord
                                      .GetChannels(
                                          x =>x.QuantityInfo.QuantityType == QuantityType.QSum && loadSelector(x))
-                                     .First().GetMeasurements(x => x.IntervalType == IntervalType.Second10).First().
+                                     .First().GetMeasurements(x => x.IntervalType == IntervalType.Interval10Sec).First().
                                      AsArray);
             // Max can return NaN, so the peak falls back to 0 and the compensation stays a number.
             return !float.IsNaN(max) ? max : 0;

@@ -114,7 +114,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
             var v = EnumerableHelper.Max(evmenoCriteriaResults.Record.PQRecord.GetChannels(x =>
                     x.QuantityInfo.QuantityType == QuantityType.Frequency_deviation
                     && phaseConditionDelegate(x))
-                .First().GetMeasurements(x => x.IntervalType == IntervalType.LongInterval).First().AsArray);
+                .First().GetMeasurements(x => x.IntervalType == IntervalType.RmsAvg).First().AsArray);
 
             // A NaN maximum is reported as 0 so the compensation product never becomes NaN.
             if (float.IsNaN(v))

@@ -39,7 +39,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             dataSingleRecord.PQRecordProperties.NumberOfChannels = (int)dataSingleRecord.PQRecord.PQChannels.Count;
             dataSingleRecord.PQRecordProperties.MainType = _recordMainType;
             dataSingleRecord.PQRecordProperties.SubType = _recordSubType;
-            dataSingleRecord.PQRecordProperties.InstrumentID = instrument.ID;
+            dataSingleRecord.PQRecordProperties.ActualInstrumentUsed = instrument;
 
             pqData.PQSites.Add(site);
             pqData.PQInstruments.Add(instrument);

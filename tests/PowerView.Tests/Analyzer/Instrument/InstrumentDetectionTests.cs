@@ -20,14 +20,14 @@ namespace PowerView.Tests.Analyzer.Instrument
     /// </summary>
     public class InstrumentDetectionTests
     {
-        /// <summary>The stand-in's sample PQ110 memory (identity and one record of each type).</summary>
-        private static readonly string SampleMemory =
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "InstrumentSimulator", "memory", "pq110");
+        /// <summary>The stand-in's sample memories (pq110: identity and one record of each type; pv: a V3 instrument).</summary>
+        private static string SampleMemory(string name) =>
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "InstrumentSimulator", "memory", name);
 
         [Fact]
         public void DetectionFindsTheInstrumentOnTheConfiguredConnection()
         {
-            WithDetection(detection =>
+            WithDetection("pq110", detection =>
             {
                 Assert.Equal("12345678", detection.InstrumentProperties.PQInstrumentDefinition.SerialNumber);
                 detection.DisposeDataProvider();
@@ -37,7 +37,7 @@ namespace PowerView.Tests.Analyzer.Instrument
         [Fact]
         public void DownloadHandsOnTheSelectedRecords()
         {
-            WithDetection(detection =>
+            WithDetection("pq110", detection =>
             {
                 PQData downloaded = null;
                 using (var window = new Download(detection))
@@ -56,7 +56,7 @@ namespace PowerView.Tests.Analyzer.Instrument
             });
         }
 
-        private static bool WaitFor(Func<bool> condition)
+        internal static bool WaitFor(Func<bool> condition)
         {
             var end = DateTime.Now.AddSeconds(60);
             while (!condition() && DateTime.Now < end)
@@ -68,11 +68,11 @@ namespace PowerView.Tests.Analyzer.Instrument
         }
 
         /// <summary>Runs the detection window against a stand-in serving a copy of the sample memory.</summary>
-        private static void WithDetection(Action<InstrumentDetectionProgress> job)
+        internal static void WithDetection(string memory, Action<InstrumentDetectionProgress> job)
         {
             var folder = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            foreach (var file in Directory.GetFiles(SampleMemory))
+            foreach (var file in Directory.GetFiles(SampleMemory(memory)))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             var connection = ViewOptions.Current.Connection;
             var (type, host, port) = (connection.ConnectionType, connection.Hostname, connection.Port);

@@ -65,7 +65,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
             // Harmonic number 1 selects the fundamental; the single-value overload passes it as
             // both bounds of an inclusive range.
-            var measurements = GetMeasurements(QuantityType.FundementalVoltageU1, 1, IntervalType._10MinutesAggregated);
+            var measurements = GetMeasurements(QuantityType.FundementalVoltageU1, 1, IntervalType.Interval10Min);
             var rowResults = GetRowResults(QuantityType.FundementalVoltageU1, 1);
 
             // FirstOrDefault yields null when a phase has no channel, for example B and C on
@@ -91,7 +91,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
             // These results are discarded and do not change the output; only the fundamental row
             // is returned.
-            GetMeasurements(QuantityType.FundementalVoltageU1, harmonicNumberFrom, harmonicNumberTo, IntervalType._3Sec);
+            GetMeasurements(QuantityType.FundementalVoltageU1, harmonicNumberFrom, harmonicNumberTo, IntervalType.Avg3s);
             GetRowResults(QuantityType.FundementalVoltageU1, harmonicNumberFrom, harmonicNumberTo);
 
             return output;

@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             var firstHarmonics = _channels
                 .WhereQuantityType(x => x == QuantityType.Voltage)
                 .WhereHarmonicNumberBetween(1, 1)
-                .SelectSingleMeasurementOfType(IntervalType.Harmonic10Min);
+                .SelectSingleMeasurementOfType(IntervalType.Interval10Min);
 
             var firstHarmonicResult = _rowType1Type1Builder.Build(firstHarmonics);
 
@@ -51,7 +51,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             var harmonicValues = _channels
                 .WhereQuantityType(x => x == QuantityType.Voltage)
                 .WhereHarmonicNumberBetween(2, 25)
-                .SelectSingleMeasurementOfType(IntervalType.Harmonic10S)
+                .SelectSingleMeasurementOfType(IntervalType.Interval10Sec)
                 .GroupBy(x => x.QuantityInfo.HarmonicNumber)
                 .OrderBy(x => x.Key)
                 .Select(_rowType1Type1Builder.Build)
@@ -65,8 +65,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             // Frequency uses 10-second RMS data with no harmonic filter. The builder then matches
             // its criteria by type and phase only.
             var supplyFrequency = _channels
-                .WhereQuantityType(x => x == QuantityType.RmsFreq)
-                .SelectSingleMeasurementOfType(IntervalType.Rms10S);
+                .WhereQuantityType(x => x == QuantityType.Frequency)
+                .SelectSingleMeasurementOfType(IntervalType.Interval10Sec);
 
             var supplyFreqResult = _rowType1Type1Builder.Build(supplyFrequency);
 

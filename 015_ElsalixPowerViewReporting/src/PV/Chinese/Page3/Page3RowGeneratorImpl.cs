@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
             var firstHarmonics = _channels
                 .WhereQuantityType(x => x == QuantityType.Voltage || x == QuantityType.Current)
                 .WhereHarmonicNumberBetween(1, 1)
-                .SelectSingleMeasurementOfType(IntervalType.Harmonic10Min);
+                .SelectSingleMeasurementOfType(IntervalType.Interval10Min);
 
             var firstHarmonicResult = _rowType3Type3Builder.Build(firstHarmonics);
 
@@ -65,7 +65,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
             var harmonicValues = _channels
                 .WhereQuantityType(x => x == QuantityType.Voltage || x == QuantityType.Current)
                 .WhereHarmonicNumberBetween(2, 25)
-                .SelectSingleMeasurementOfType(IntervalType.Harmonic10S)
+                .SelectSingleMeasurementOfType(IntervalType.Interval10Sec)
                 .GroupBy(x => x.QuantityInfo.HarmonicNumber)
                 .OrderBy(x => x.Key)
                 .Select(_rowType3Type3Builder.Build)

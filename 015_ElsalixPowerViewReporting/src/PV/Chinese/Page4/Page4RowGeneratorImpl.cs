@@ -6,6 +6,7 @@ using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
 using Elsalix.PowerView.Reporting.PV.Chinese.Interface;
 using Elsalix.PowerView.Reporting.Chinese.Resources;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.V3.Common.Extensions;
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
 {
@@ -69,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
             result.Add(rowtMin);
 
             var measurementsUU = _pqChannels.WhereQuantityType(x => x == QuantityType.VoltageDipThroughput);
-            var harmonicsU = measurementsUU.SelectSingleMeasurementOfType(IntervalType.Total).First().AsArray;
+            var harmonicsU = measurementsUU.SelectSingleMeasurementOfType(IntervalType.Cumulative).First().AsArray;
             var rowUU = rb4.Build(harmonicsU);
             rowUU.Parameter = GBResources.Page43PhaseUU;
             result.Add(rowUU);

@@ -6,6 +6,7 @@ using Elsalix.PowerView.Reporting.PV.Chinese.DataRow;
 using Elsalix.PowerView.Reporting.PV.Chinese.Interface;
 using Elsalix.PowerView.Reporting.Chinese.Resources;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.V3.Common.Extensions;
 
 
 namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
@@ -34,8 +35,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
         {
             var rows = new List<ThreePhaseMinMaxRow>();
             var flicker = _pqChannels.WhereQuantityType(x => 
-                          x == QuantityType.FlickerLongtermSeverityDuePST)
-                          .SelectSingleMeasurementOfType(IntervalType.Total);
+                          x == QuantityType.FlickerPLT)
+                          .SelectSingleMeasurementOfType(IntervalType.Cumulative);
             var rowTemp = _rowType4Builder.Build(flicker);
             rowTemp.Parameter = GBResources.Page4FlickerPlt;
             // Above 110000 (nominal voltage in the same unit as the threshold) all flicker values
@@ -59,23 +60,23 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
 
             //u+
             var yy = _pqChannels.WhereQuantityType(x => 
-                        x == QuantityType.VoltageMagnitudePositiveSequenceComponent)
-                        .SelectSingleMeasurementOfType(IntervalType.Total);
+                        x == QuantityType.VoltageSymmetryPositive)
+                        .SelectSingleMeasurementOfType(IntervalType.Cumulative);
             var rowUV1Max = _rowType4Builder.Build(yy);
             rowUV1Max.Parameter = GBResources.Page4UDevPos;
             rows.Add(rowUV1Max);
 
             //u-
             var cc = _pqChannels.WhereQuantityType(x =>
-                        x == QuantityType.VoltageMagnitudeNegativeSequenceComponent)
-                        .SelectSingleMeasurementOfType(IntervalType.Total);
+                        x == QuantityType.VoltageSymmetryNegative)
+                        .SelectSingleMeasurementOfType(IntervalType.Cumulative);
             var rowUV2Max = _rowType4Builder.Build(cc);
             rowUV2Max.Parameter = GBResources.Page4UDevNeg;
             rows.Add(rowUV2Max);
 
             var activePower = _pqChannels.WhereQuantityType(x =>
                                x == QuantityType.ActivePowerTotal)
-                               .SelectSingleMeasurementOfType(IntervalType.Default);
+                               .SelectSingleMeasurementOfType(IntervalType.RmsAvg);
             // Power rows carry no limit, so GBValue is cleared to null and nothing is compared
             // against a standard.
             var rowPPL95TotalNeg = _rowType4Builder.Build(activePower);
@@ -84,8 +85,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
             rows.Add(rowPPL95TotalNeg);
 
             var reactivePower = _pqChannels.WhereQuantityType(x =>
-                                x == QuantityType.ReactivePowerTotal)
-                                .SelectSingleMeasurementOfType(IntervalType.Default);
+                                x == QuantityType.ReactivePowerSum)
+                                .SelectSingleMeasurementOfType(IntervalType.RmsAvg);
             var rowQPL95TotalPos = _rowType4Builder.Build(reactivePower);
             rowQPL95TotalPos.Parameter = string.Format(GBResources.Page4ReactivePower, Localization.GetUnit(reactivePower.ElementAt(0)));
             rowQPL95TotalPos.GBValue = null;
@@ -93,8 +94,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
             // Both the unsigned and signed reactive power rows are built, but only one is added to
             // the page.
             var reactivePowerSigned = _pqChannels.WhereQuantityType(x =>
-                                      x == QuantityType.ReactivePowerSignedTotal)
-                                      .SelectSingleMeasurementOfType(IntervalType.Default);
+                                      x == QuantityType.ReactivePowerVector)
+                                      .SelectSingleMeasurementOfType(IntervalType.RmsAvg);
             var rowQPL95TotalSigned = _rowType4Builder.Build(reactivePowerSigned);
             rowQPL95TotalSigned.Parameter = string.Format(GBResources.Page4ReactivePower, Localization.GetUnit(reactivePowerSigned.ElementAt(0)));
             rowQPL95TotalSigned.GBValue = null;
@@ -111,8 +112,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
             }
     
             var powerFactor = _pqChannels.WhereQuantityType(x =>
-                              x == QuantityType.PowerFactorSignedTotal)
-                              .SelectSingleMeasurementOfType(IntervalType.Default);
+                              x == QuantityType.PowerFactorUniversal)
+                              .SelectSingleMeasurementOfType(IntervalType.RmsAvg);
             // As with reactive power, two power factor rows are built and only one is added.
             var rowPfL95Total = _rowType4Builder.Build(powerFactor);
             rowPfL95Total.Parameter = GBResources.Page4PowerFactor;
@@ -120,7 +121,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page4
 
             var powerFactorNegative = _pqChannels.WhereQuantityType(x =>
                                       x == QuantityType.PowerFactorTotal)
-                                      .SelectSingleMeasurementOfType(IntervalType.Default);
+                                      .SelectSingleMeasurementOfType(IntervalType.RmsAvg);
             var rowPfL95TotalNegative = _rowType4Builder.Build(powerFactorNegative);
             rowPfL95TotalNegative.Parameter = GBResources.Page4PowerFactor;
             rowPfL95TotalNegative.GBValue = null;

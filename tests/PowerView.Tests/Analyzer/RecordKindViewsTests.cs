@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Analyzer.Views;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Commands;
+using Elsalix.PowerView.V3.Common.Base;
+using Elsalix.PowerView.V3.Common.Enumeration;
+using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
+using PowerView.Tests.V3Common;
+using Xunit;
+
+namespace PowerView.Tests.Analyzer
+{
+    /// <summary>
+    /// A record made by the V3 record parsers (016) opens in the record analyzer with the views of its kind: 013 gives
+    /// its node the kind, and ViewsFactory picks the kind's views factory.
+    /// </summary>
+    [Collection("WinForms")]
+    public class RecordKindViewsTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public RecordKindViewsTests() => Directory.CreateDirectory(_dir);
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        private static string Samples(string tag, string phase) =>
+            $"<{tag} phase=\"{phase}\">" + string.Concat(Enumerable.Range(0, 8).Select(i => $"<v>{i}</v>")) + $"</{tag}>";
+
+        /// <summary>Waveform windows of a triggered waveform or transient record.</summary>
+        private static string Windows(string section, int count) => "<Project>" +
+            RecordFileTests.Settings($"<{section}><START_TIME>{RecordFileTests.Time(0)}</START_TIME><END_TIME>{RecordFileTests.Time(1)}</END_TIME></{section}>") +
+            "<RECORDS>" + string.Concat(Enumerable.Range(0, count).Select(k => $"<RECORD_RESULTS><timeStart>{RecordFileTests.Time(0, k)}</timeStart>" +
+                "<timeStep>0.001</timeStep><numUsedSamples>8</numUsedSamples><VOLTAGES>" + Samples("U", "u1") + "</VOLTAGES><CURRENTS>" +
+                Samples("I", "i1") + "</CURRENTS></RECORD_RESULTS>")) + "</RECORDS></Project>";
+
+        /// <summary>An inrush record: per-phase values at each end time.</summary>
+        private static string Inrush() => "<Project>" +
+            RecordFileTests.Settings($"<RECORD_PARAMS><INRUSH_PARAMS><START_TIME>{RecordFileTests.Time(0)}</START_TIME><END_TIME>{RecordFileTests.Time(1)}</END_TIME></INRUSH_PARAMS></RECORD_PARAMS>") +
+            "<RECORDS>" + string.Concat(Enumerable.Range(0, 5).Select(s => $"<RECORD_RESULTS><type>1</type><timeEnd>{RecordFileTests.Time(0, s)}</timeEnd><U>230</U><I>{50 - s}</I></RECORD_RESULTS>")) +
+            "</RECORDS></Project>";
+
+        [Theory]
+        [InlineData("Transients", typeof(TransientViewsSpecificFactory))]
+        [InlineData("WaveForm", typeof(LongWaveformViewsFactory))]
+        [InlineData("InrushXt", typeof(InrushRecordViewsFactory))]
+        public void ParsedRecordGetsTheViewsOfItsKind(string recordType, Type factory)
+        {
+            var type = new[] { RecordType.Transients, RecordType.WaveForm, RecordType.InrushXt }.Single(t => t.ToString() == recordType);
+            var file = Path.Combine(_dir, "R0001.XML");
+            File.WriteAllText(file, type == RecordType.InrushXt ? Inrush() : Windows(type == RecordType.WaveForm ? "WAVE_RECORD_PARAMS" : "TRANSIENTS_RECORD_PARAMS", 3));
+            var data = new TransferredFileProcessor(new BinToPQDataProcess(type, file, new ProgressCallbacksParams(), null, _dir)).Get(file);
+            var node = new PresentationModel(data, false).FindNodeByActualData(data.PQDataRecords[0]);
+
+            using (var analyzer = new RecordAnalyzer(node, new CommandManager(), null, null))
+            {
+                var views = new ViewsFactory(analyzer).Get();
+
+                Assert.IsType(factory, views);
+                // One of the kind's charts takes the record's channels.
+                var channels = node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).ToList();
+                Assert.NotEmpty(channels);
+                Assert.Contains(views.CreateViews(), v => !(v is TabularDataView) && channels.All(c => v.IsDataSupported(c.DataNodeType)));
+            }
+        }
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Evmeno;
+using Elsalix.PowerView.Reporting.Evmeno.Page3;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.V3.Common.Mean;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The Evmeno report and the averaging of the Evmeno command, on a made-up day of 5-minute intervals on a
+    /// 230 V three-phase supply: phase 1 sits at 245 V (+6.52 %) for the first six intervals (two whole
+    /// 15-minute intervals), phase 2 at 257.6 V (+12 %) for intervals 12-14, the rest at 230 V; 3 Wh of active
+    /// energy per interval.
+    /// </summary>
+    public class EvmenoReportTests
+    {
+        private const int Intervals = 288;
+
+        private static PQDataSingleRecord CreateRecord()
+        {
+            var rec = PQTestRecords.Create(Intervals, i => 230f, i => 50f, Family.PowerQualityPlus);
+            var props = rec.PQRecordProperties;
+            props.ActualSettingsUsed.IntervalDuration = 300;
+            props.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            props.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            props.ActualStopTime = PQTestRecords.Start.AddMinutes(5 * Intervals);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, Intervals).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
+            rec.PQRecord.RemoveChannel(rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.Voltage).First());
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                int p = phase;
+                var u = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, p));
+                u.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Range(0, Intervals)
+                    .Select(i => p == 1 && i < 6 ? 245f : p == 2 && i >= 12 && i < 15 ? 257.6f : 230f).ToArray()));
+                rec.PQRecord.AddChannel(u);
+                var ep = new PQChannel(new QuantityInfo(QuantityType.ActivePower, PhaseType.Phase, p));
+                ep.AddMeasurement(new PQMeasurement(IntervalType.Interval15Min, Unit.WattHours, Enumerable.Repeat(3f, Intervals).ToArray()));
+                rec.PQRecord.AddChannel(ep);
+            }
+            var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
+            f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, Intervals * 30).ToArray()));
+            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
+            return rec;
+        }
+
+        private static StiReport CreateVoltageReport(OperatingCondition condition)
+        {
+            var rec = CreateRecord();
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensation = 0.5f;
+            criteria.OperatingCondition = condition;
+            return new EvmenoReportGenerator().CreateReport(rec, criteria);
+        }
+
+        private static string Text(StiReport report, string variable)
+        {
+            return report.Dictionary.Variables[variable].ValueObject.ToString();
+        }
+
+        [Fact]
+        public void UrbanVoltageOutsideFivePercentFailsAndEachFaultyQuarterHourIsCompensated()
+        {
+            StiReport report = CreateVoltageReport(OperatingCondition.Urban);
+
+            Assert.StartsWith("± 5.00 % ", Text(report, "MaxNegPosDifference"));
+            Assert.Equal(false, report.Dictionary.Variables["Status"].ValueObject);
+            // Three faulty quarter hours of 9 Wh at 0.5 $/kWh: factor 1 twice (+6.52 %), 2 + 12 - 7.5 once.
+            Assert.StartsWith(38.25f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
+
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            Assert.Contains("Comp_Usd_Page1: " + Text(report, "Comp_Usd_Page1"), pdf);
+            Assert.Contains("Instrument_name: MI 2892", pdf);
+            Assert.DoesNotContain("Frequency 15 min", pdf);
+            // The faulty quarter hours, one row each, numbered in time order.
+            Assert.Contains("P 3, ", pdf);
+            Assert.DoesNotContain("P 4, ", pdf);
+        }
+
+        [Fact]
+        public void RuralLimitOfSevenAndAHalfPercentLeavesOnlyTheTwelvePercentQuarterHour()
+        {
+            StiReport report = CreateVoltageReport(OperatingCondition.Rural);
+
+            Assert.StartsWith("± 7.50 % ", Text(report, "MaxNegPosDifference"));
+            Assert.Equal(false, report.Dictionary.Variables["Status"].ValueObject);
+            // One faulty quarter hour of 9 Wh at 0.5 $/kWh and factor 2 + 12 - 10.
+            Assert.StartsWith(18f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
+        }
+    
+        [Fact]
+        public void EvmenoAveragingGivesEachFiveMinuteValueTheRmsOfItsQuarterHour()
+        {
+            var rec = CreateRecord();
+            // Phase 3 at 227, 230 and 233 V in turn.
+            var u3 = rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.Voltage && c.QuantityInfo.PhaseNumber == 3).First().PQMeasurements[0].AsArray;
+            for (int i = 0; i < u3.Length; i++)
+                u3[i] = 227f + 3 * (i % 3);
+            var data = new PQData();
+            data.PQDataRecords.Add(rec);
+            var model = new PresentationModel(data, false);
+            var meanLogic = new MeanMeasurementProcessorFactory().Get(new Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean.EvmenoFilter(), new EvmenoNumOfRecToAvgProvider(300));
+
+            meanLogic.ProcessData(TimeSpan.FromMinutes(1), model.FindNodeByActualData(rec));
+
+            // Every 5-minute slot holds the RMS of its quarter hour: sqrt((227² + 230² + 233²) / 3).
+            double quarterHour = Math.Sqrt((227.0 * 227 + 230.0 * 230 + 233.0 * 233) / 3);
+            Assert.All(u3, v => Assert.Equal(quarterHour, v, 3));
+        }
+    }
+}
