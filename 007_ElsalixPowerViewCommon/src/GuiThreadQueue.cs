@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 namespace Elsalix.PowerView.Common
@@ -15,10 +16,11 @@ namespace Elsalix.PowerView.Common
         public static void Add(ThreadStart action, int delayMilliseconds = 0)
         {
             // A caller on a worker thread has no context of its own: its action goes to the GUI
-            // thread through the first open form.
+            // thread through the first open form that has its window.
             var context = SynchronizationContext.Current;
-            if (context == null && System.Windows.Forms.Application.OpenForms.Count > 0)
-                context = new FormContext(System.Windows.Forms.Application.OpenForms[0]);
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.IsHandleCreated);
+            if (context == null && form != null)
+                context = new FormContext(form);
             Timer timer = null;
             timer = new Timer(state =>
             {

@@ -3555,6 +3555,7 @@ namespace Elsalix.PowerView.Presentation
                 case RecordMainType.VoltageQualitySignaling:
                     return DataNodeType.RecordVoltageQuality;
                 case RecordMainType.WaveformSnapshotSignaling:
+                case RecordMainType.Transient:
                     if (pQRecordProperties.IsRecordFastWaveform)
                     {
                         return DataNodeType.RecordLongWaveform;

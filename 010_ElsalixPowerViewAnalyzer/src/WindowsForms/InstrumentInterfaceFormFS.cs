@@ -456,6 +456,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             SettingsHelper<ViewOptions>.Current.Config.DefaultRecordsFolder = dir;
 
             _allElements = null;
+            instrumentInterfaceFooterControl1.bsPages.PositionChanged -= new EventHandler(bsPages_PositionChanged);
             Start();
         }
 

@@ -15,8 +15,8 @@ using Xunit;
 namespace PowerView.Tests.Analyzer
 {
     /// <summary>
-    /// A record made by the V3 record parsers (016) opens in the record analyzer with the views of its kind: 013 gives
-    /// its node the kind, and ViewsFactory picks the kind's views factory.
+    /// A record made by the record parsers opens in the record analyzer with the views of its kind: 013 gives its node
+    /// and channels their kind, and ViewsFactory picks the kind's views factory.
     /// </summary>
     [Collection("WinForms")]
     public class RecordKindViewsTests : IDisposable
@@ -64,6 +64,25 @@ namespace PowerView.Tests.Analyzer
                 var channels = node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).ToList();
                 Assert.NotEmpty(channels);
                 Assert.Contains(views.CreateViews(), v => !(v is TabularDataView) && channels.All(c => v.IsDataSupported(c.DataNodeType)));
+            }
+        }
+
+        [Fact]
+        public void LegacyWaveformRecordShowsItsSamplesInTheWaveformChart()
+        {
+            // 011's PQ92/PQ100 parsers write a downloaded waveform (REC_TYPE 0x0200) as main type Transient, sub type Rms.
+            var record = PowerView.Tests.PQ.PQTestRecords.Create(6, i => 228f + i, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.Transient;
+            record.PQRecordProperties.SubType = RecordSubType.Rms;
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var node = new PresentationModel(data, false).FindNodeByActualData(record);
+
+            using (var analyzer = new RecordAnalyzer(node, new CommandManager(), null, null))
+            {
+                var waveform = new ViewsFactory(analyzer).Get().CreateViews().OfType<ChartWaveformView>().Single();
+                Assert.True(waveform.IsRecordSupported(node.DataNodeView));
+                Assert.All(node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel), channel => Assert.True(waveform.IsDataSupported(channel.DataNodeType)));
             }
         }
     }

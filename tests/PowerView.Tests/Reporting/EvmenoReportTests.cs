@@ -72,7 +72,7 @@ namespace PowerView.Tests.Reporting
 
             Assert.StartsWith("± 5.00 % ", Text(report, "MaxNegPosDifference"));
             Assert.Equal(false, report.Dictionary.Variables["Status"].ValueObject);
-            // Three faulty quarter hours of 9 Wh at 0.5 $/kWh: factor 1 twice (+6.52 %), 2 + 12 - 7.5 once.
+            // Three faulty quarter hours of 9 Wh at 0.5 per energy unit: factor 1 twice (+6.52 %), 2 + 12 - 7.5 once.
             Assert.StartsWith(38.25f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
 
             report.Render();
@@ -92,10 +92,10 @@ namespace PowerView.Tests.Reporting
 
             Assert.StartsWith("± 7.50 % ", Text(report, "MaxNegPosDifference"));
             Assert.Equal(false, report.Dictionary.Variables["Status"].ValueObject);
-            // One faulty quarter hour of 9 Wh at 0.5 $/kWh and factor 2 + 12 - 10.
+            // One faulty quarter hour of 9 Wh at 0.5 per energy unit and factor 2 + 12 - 10.
             Assert.StartsWith(18f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
         }
-    
+
         [Fact]
         public void EvmenoAveragingGivesEachFiveMinuteValueTheRmsOfItsQuarterHour()
         {
