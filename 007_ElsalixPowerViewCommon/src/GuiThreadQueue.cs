@@ -16,11 +16,10 @@ namespace Elsalix.PowerView.Common
         public static void Add(ThreadStart action, int delayMilliseconds = 0)
         {
             // A caller on a worker thread has no context of its own: its action goes to the GUI
-            // thread through the first open form that has its window.
+            // thread through an open form.
             var context = SynchronizationContext.Current;
-            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.IsHandleCreated);
-            if (context == null && form != null)
-                context = new FormContext(form);
+            if (context == null && System.Windows.Forms.Application.OpenForms.Count > 0)
+                context = new FormContext();
             Timer timer = null;
             timer = new Timer(state =>
             {
@@ -64,16 +63,20 @@ namespace Elsalix.PowerView.Common
 
         private class FormContext : SynchronizationContext
         {
-            private readonly System.Windows.Forms.Form _form;
-
-            public FormContext(System.Windows.Forms.Form form)
-            {
-                _form = form;
-            }
-
+            /// <summary>
+            /// The first open form whose window exists when the action is due runs it; with no such
+            /// form (the windows are closing) the action is dropped, as End drops waiting ones.
+            /// </summary>
             public override void Post(SendOrPostCallback d, object state)
             {
-                _form.BeginInvoke(d, state);
+                try
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.IsHandleCreated);
+                    form?.BeginInvoke(d, state);
+                }
+                catch (System.InvalidOperationException)
+                {
+                }
             }
         }
 

@@ -17,6 +17,7 @@ namespace Elsalix.PowerView.Analyzer
             items.Add(new CreateCodigoDeRedReportMenuItem(this));
             items.Add(new CreateIEEE519MenuItem(this));
             items.Add(new CreateLanrimexReportMenuItem(this));
+            items.Add(new CreateRalrarelReportMenuItem(this));
             items.Add(new CreateCustomReportMenuItem(this));
             AddPvReportMenuItems(items);
         }

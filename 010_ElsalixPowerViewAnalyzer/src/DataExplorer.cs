@@ -106,6 +106,7 @@ namespace Elsalix.PowerView.Analyzer
                 new AddViewSnapshotMenuItem(this),
                 new SplitMenuItem(this),
                 new TimeShiftMenuItem(this),
+                new RepairRecordMenuItem(this),
                 new ChangeDemandCurrentMenuItem(this),
                 new ChangeInverterEfficiencyMenuItem(this),
                 new MeanMeasurementsMenuItem(this, new MeanMeasurementFilter()),
