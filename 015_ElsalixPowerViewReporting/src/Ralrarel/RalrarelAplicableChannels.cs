@@ -8,7 +8,7 @@ using EnergyDirection = Elsalix.PowerView.Reporting.Common.EnergyDirection;
 namespace Elsalix.PowerView.Reporting.Ralrarel
 {
     /// <summary>
-    /// Lists the voltage channels first, then the current and energy channels for the configured
+    /// Lists the voltage channels first, then the current, power and frequency channels for the configured
     /// direction.
     /// </summary>
     public class RalrarelAplicableChannels : IApplicableChannels
@@ -66,13 +66,14 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
         {
             public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord record)
             {
-                // Generated energy keeps only phase-0 channels, which holds for the current
-                // channels too.
+                // Generated (012 EnergyDirectionProvider: Negative = generator) powers, limited to
+                // phase 0 (the totals), which holds for the current and frequency channels too.
                 return record.PQRecord.PQChannels
                              .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current
-                                         || x.QuantityInfo.QuantityType == QuantityType.Apparent_RMS_Energy_Interval
-                                         || x.QuantityInfo.QuantityType == QuantityType.Positive_Active_RMS_Energy_Bins
-                                         || x.QuantityInfo.QuantityType == QuantityType.Positive_Active_RMS_Energy_Interval)
+                                         || x.QuantityInfo.QuantityType == QuantityType.ReactivePowerCapacitiveNegative
+                                         || x.QuantityInfo.QuantityType == QuantityType.ReactivePowerInductiveNegative
+                                         || x.QuantityInfo.QuantityType == QuantityType.ActivePowerNegative
+                                         || x.QuantityInfo.QuantityType == QuantityType.Frequency)
                              .Where(x => x.QuantityInfo.PhaseNumber == 0);
             }
         }
@@ -81,12 +82,13 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
         {
             public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord record)
             {
-                // Consumed energy uses the Negative_ energy quantities, also limited to phase 0.
+                // Consumed (Positive = motor) powers, also limited to phase 0.
                 return record.PQRecord.PQChannels
                              .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current
-                                         || x.QuantityInfo.QuantityType == QuantityType.Negative_Apparent_RMS_Energy_Interval
-                                         || x.QuantityInfo.QuantityType == QuantityType.Negative_Active_RMS_Energy_Bins
-                                         || x.QuantityInfo.QuantityType == QuantityType.Negative_Active_RMS_Energy_Interval)
+                                         || x.QuantityInfo.QuantityType == QuantityType.ReactivePowerCapacitivePositive
+                                         || x.QuantityInfo.QuantityType == QuantityType.ReactivePowerInductivePositive
+                                         || x.QuantityInfo.QuantityType == QuantityType.ActivePowerPositive
+                                         || x.QuantityInfo.QuantityType == QuantityType.Frequency)
                              .Where(x => x.QuantityInfo.PhaseNumber == 0);
             }
         }

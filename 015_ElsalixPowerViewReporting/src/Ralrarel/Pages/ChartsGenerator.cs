@@ -55,7 +55,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         {
             var pMax = _reportSettings.Pmax;
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
-                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerQ1Q4)
+                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
                 .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg));
             // FirstOrDefault yields null for a channel without a Trend measurement, and that null
             // is dereferenced here.
@@ -115,7 +115,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         {
             var values = new float[_uemMeasurement.Length];
             var powerMeasurement = _record.PQRecord.PQChannels
-                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerP1P4)
+                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ActivePower)
                 .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).FirstOrDefault();
             // The power chart is left empty, with no exception, when no active-power trend exists.
             if (powerMeasurement == null)

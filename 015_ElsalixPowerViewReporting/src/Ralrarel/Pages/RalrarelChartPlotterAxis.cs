@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         readonly IDictionary<QuantityType, string> _dictionary = new Dictionary<QuantityType, string>()
         {
             { QuantityType.Voltage, nameof(RalrarelFormResources.ValueAxisVoltage) },
-            { QuantityType.PowerP1P4, nameof(RalrarelFormResources.ValueAxisActivePower) }
+            { QuantityType.ActivePower, nameof(RalrarelFormResources.ValueAxisActivePower) }
         };
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             // returns.
             if (_dictionary.ContainsKey(measurement.QuantityInfo.QuantityType))
                 return RalrarelFormResources.ResourceManager.GetString(_dictionary[quantity]);
-            if (measurement.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerQ1Q4)
+            if (measurement.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
                 return Localization.GetSymbolOnly(quantity.GetQuantityTypeWithoutQualifierAndSign()) + " / " + RalrarelFormResources.Pmax;
             return Localization.GetQuantityTypeUnit(
                 quantity,

@@ -35,7 +35,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             // measurements below.
             var pMax = _reportSettings.Pmax * 1000;
             var powerMeasurementOriginal = _record.PQRecord.PQChannels
-                .First(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerP1P4)
+                .First(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ActivePower)
                 .FindMeasurement(IntervalType.RmsAvg);
             // The copy is rescaled so that the shared record's measurement is not changed.
             var measurementCopy = powerMeasurementOriginal.GetUniqueDeepCopy();
@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         private float[] CalculateQMer()
         {
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
-                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.PowerQ1Q4)
+                .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
                 .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).ToList();
 
             // First throws unless there is both an inductive and a capacitive trend channel.

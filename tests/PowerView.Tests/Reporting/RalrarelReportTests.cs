@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Ralrarel;
+using Elsalix.PowerView.Reporting.Ralrarel.Characteristics;
+using PowerView.Tests.PQ;
+using Stimulsoft.Report;
+using Xunit;
+
+namespace PowerView.Tests.Reporting
+{
+    /// <summary>
+    /// The Ralrarel report of four made-up 10-minute intervals of a generating plant (230 V, Pmax
+    /// 150 kW, characteristic JN3: Qem = 0.1875 Pem, tolerance 15 kvar) whose totals channels carry
+    /// the generated active and reactive power as the V3 parser names them.
+    /// </summary>
+    public class RalrarelReportTests
+    {
+        [Fact]
+        public void GeneratedPowerChannelsGiveTheFittingOperatingPoints()
+        {
+            var rec = PQTestRecords.Create(4, i => 230f, i => 50f);
+            rec.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
+               .AddMeasurement(new PQMeasurement(IntervalType.Avg3s, Unit.Volts, new[] { 230f, 230f, 230f, 230f }));
+            // 20 kW (class A) and 120 kW (class B) fit; 50 kW with 30 kvar inductive does not; 100 kW fits
+            // but repeats class B, so it fills a spare row.
+            Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 20000f, 120000f, 50000f, 100000f);
+            Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 30000f, 0f);
+            Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 3750f, 22500f, 0f, 20000f);
+            // Consumed power must not be read for the generated direction.
+            Add(rec, QuantityType.ActivePowerPositive, Unit.Watts, 1f, 1f, 1f, 1f);
+            var settings = new RalrarelReportSettings(230f, new ReactivePowerCharacteristicsProvider())
+            {
+                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
+                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
+                ReactivePowerCharacteristics = ReactivePowerCharacteristics.JN3,
+            };
+
+            StiReport report = new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // Pem | Uref | Uem | Qem | Qmer | Qmer - Qem | fit, in kW and kvar: the two distinct fitting
+            // points first, then the spare rows (100 kW, then default rows); 50 kW does not fit.
+            Assert.Matches(@"20\.00 \| 230\.00 \| 230\.00 \| 3\.75 \| 3\.75 \| 0\.00 \| [\s\S]*"
+                           + @"120\.00 \| 230\.00 \| 230\.00 \| 22\.50 \| 22\.50 \| 0\.00 \| [\s\S]*"
+                           + @"100\.00 \| 230\.00 \| 230\.00 \| 18\.75 \| 20\.00 \| 1\.25 \| ", pdf);
+            Assert.DoesNotContain("50.00 | 230.00", pdf);
+        }
+
+        private static void Add(PQDataSingleRecord rec, QuantityType qType, Unit unit, params float[] values)
+        {
+            var channel = new PQChannel(new QuantityInfo(qType, PhaseType.Totals, 0));
+            channel.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, unit, values));
+            rec.PQRecord.AddChannel(channel);
+        }
+    }
+}
