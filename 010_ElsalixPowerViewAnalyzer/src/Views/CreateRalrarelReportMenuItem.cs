@@ -1,16 +1,16 @@
 using System.Drawing;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Presentation.Contacts;
 using Elsalix.PowerView.Reporting.Ralrarel;
 using Elsalix.PowerView.Reporting.Ralrarel.Characteristics;
 
 namespace Elsalix.PowerView.Analyzer.Views
 {
     /// <summary>
-    /// Builds the Ralrarel report over the record's time span, asking for client and company first.
+    /// Builds the Ralrarel report over the record's time span, asking for client and company first
+    /// through the grid code item's click handling (its settings carry the contacts too).
     /// </summary>
-    internal class CreateRalrarelReportMenuItem : CreateReportMenuItem
+    internal class CreateRalrarelReportMenuItem : CreateCodigoDeRedReportMenuItem
     {
         public CreateRalrarelReportMenuItem(ISupportTreeViewModel dataExplorer) : base(dataExplorer)
         {
@@ -29,24 +29,6 @@ namespace Elsalix.PowerView.Analyzer.Views
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,
                 ActualStopTime = rec.PQRecordProperties.ActualStopTime
             };
-        }
-
-        protected override void MenuItemClickedEventHandler(object sender, System.EventArgs e)
-        {
-            if (TreeView.SelectedNodes.Count != 1)
-                return;
-            var rec = TreeView.SelectedNode.DataNode.ActualData as PQDataSingleRecord;
-            if (rec == null) return;
-            var settings = (RalrarelReportSettings)GetSettings(rec);
-
-            using (var form = new ReportContactSelectionForm(settings))
-            {
-                if (form.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) return;
-
-                settings.Client = form.Client;
-                settings.Company = form.Company;
-            }
-            new ReportFormBuilder(new SimpleReportRecordProvider(rec), settings, ReportStandard).GetForm().Show();
         }
     }
 }

@@ -870,11 +870,15 @@ namespace Elsalix.PowerView.Controls
             pictureBox.BackgroundImage = Resources.DownloadFolderWave;
             labelFriendlyName.Text = pathEdit.Text = path;
             btnChangeDir.Visible = true;
-            labelFriendlyName.Click += (sender, e) =>
-            {
-                pathEdit.Visible = btnOk.Visible = btnCancel.Visible = true;
-                labelFriendlyName.Visible = false;
-            };
+            // Shown again on each scan: the handler is attached once.
+            labelFriendlyName.Click -= ShowPathEditor;
+            labelFriendlyName.Click += ShowPathEditor;
+        }
+
+        private void ShowPathEditor(object sender, EventArgs e)
+        {
+            pathEdit.Visible = btnOk.Visible = btnCancel.Visible = true;
+            labelFriendlyName.Visible = false;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
