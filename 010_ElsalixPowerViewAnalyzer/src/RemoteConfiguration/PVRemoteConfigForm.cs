@@ -266,7 +266,9 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 					StartLongRunningTask(null, new RecorderTextEventArgs(Localization.GetString("WarmingUpString")));
 					await Task.Delay(10000);
 				}
-				func?.Invoke(null, EventArgs.Empty);
+				// The reply arrives on the command thread: func runs on the form's thread, after OnLoad.
+				if (func != null)
+					BeginInvoke(func, null, EventArgs.Empty);
 			};
 			// The wake-up is started before the Commandor, so it is already queued when processing
 			// begins.
@@ -407,7 +409,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 			AddTreeViewNodes();
 			// Must run first, because the batches and poller below use _commandor.CommandQueue.
 			// btnRead_Click, passed as the wake-up callback, needs _readSettingsBatch, which is
-			// assigned after Init returns.
+			// assigned after Init returns; Init posts it to this thread.
 			Init(btnRead_Click);
 			
 			_readSettingsBatch = new ReadSettingsBatch(_commandor.CommandQueue, _protocolVersion);
