@@ -38,6 +38,10 @@ namespace PowerView.Tests.Controls
             Assert.Null(tree.SelectedNode);
             Assert.Same(second, parent.Children[0].DataNode);
             Assert.Null(tree.FindTreeNodeByDataNode(first));
+
+            // The node the model shows in place of the removed one (a trimmed record) becomes the active node.
+            model.Expand(second);
+            Assert.Same(second, tree.ActiveDataNode);
         }
 
         [Fact]

@@ -573,9 +573,15 @@ namespace Elsalix.PowerView.Controls
             if (node != null && node != _root) RefreshNode(node);
         }
 
+        /// <summary>
+        /// A node the model shows when nothing is selected (the record that replaced the selected
+        /// one, as a trim does) becomes the selected, active node.
+        /// </summary>
         private void Model_NodeExpandRequested(object sender, DataNodeEventArgs e)
         {
-            FindTreeNodeByDataNode(e.DataNode)?.Expand();
+            var node = FindTreeNodeByDataNode(e.DataNode);
+            node?.Expand();
+            if (node != null && SelectedNode == null) SelectedNode = node;
         }
 
         #endregion
