@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 				{RecordSubType.General, chbShowGeneral},
 				{RecordSubType.Snapshot, chbShowSnapshot},
 				{RecordSubType.Transient, chbShowTransient},
-				{RecordSubType.Wf, chbShowWaweform},
+				{RecordSubType.Triggered, chbShowWaweform},
 				{RecordSubType.Inrush, cbInrush},
 				{RecordSubType.InrushV2, cbInrush},
 				{RecordSubType.Emeter, cbEmeter}
@@ -82,7 +82,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 			}
 			if (!chbShowWaweform.Checked)
 			{
-				if (intermediateData.Properties.SubType == RecordSubType.Wf)
+				if (intermediateData.Properties.SubType == RecordSubType.Triggered)
 				{
 					shouldRemain = false;
 				}

@@ -846,21 +846,15 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         }
 
         /// <summary>
-        /// CheckedChanged fires only when the Checked boolean flips, and Checked and Indeterminate
-        /// share the same boolean. Moving from Checked to Indeterminate therefore raises nothing,
-        /// and Indeterminate never changes the records.
+        /// The box only shows the selection (CheckSelection); it does not check itself, because
+        /// runtimes cycle a three-state box in different orders. A click selects every record,
+        /// or clears them all when all are selected.
         /// </summary>
-        private void cbSelection_CheckedChanged(object sender, EventArgs e)
+        private void cbSelection_Click(object sender, EventArgs e)
         {
-            CheckBox obj = sender as CheckBox;
-            if (obj.CheckState == CheckState.Checked)
-            {
-                _records.ForEach(x => x.Selected = true);
-            }
-            else if (obj.CheckState == CheckState.Unchecked)
-            {
-                _records.ForEach(x => x.Selected = false);
-            }
+            bool select = cbSelection.CheckState != CheckState.Checked;
+            _records.ForEach(x => x.Selected = select);
+            CheckSelection();
         }
 
         private void gridView1_RowStyle(object sender, RowStyleEventArgs e)
@@ -1227,7 +1221,8 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             cbSelection.Name = "cbSelection";
             cbSelection.ThreeState = true;
             cbSelection.UseVisualStyleBackColor = true;
-            cbSelection.CheckedChanged += cbSelection_CheckedChanged;
+            cbSelection.AutoCheck = false;
+            cbSelection.Click += cbSelection_Click;
             // 
             // checkBox1
             // 

@@ -138,7 +138,8 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             this.cbSelection.Name = "cbSelection";
             this.cbSelection.ThreeState = true;
             this.cbSelection.UseVisualStyleBackColor = true;
-            this.cbSelection.CheckedChanged += new System.EventHandler(this.cbSelection_CheckedChanged);
+            this.cbSelection.AutoCheck = false;
+            this.cbSelection.Click += new System.EventHandler(this.cbSelection_Click);
             // 
             // checkBox1
             // 

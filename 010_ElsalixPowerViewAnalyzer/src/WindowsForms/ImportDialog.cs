@@ -645,20 +645,16 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             info.GroupText = (string) info.EditValue;
         }
 
-        private void cbSelection_CheckedChanged(object sender, EventArgs e)
+        /// <summary>
+        /// The box only shows the selection (CheckSelection); it does not check itself, because
+        /// runtimes cycle a three-state box in different orders. A click selects every record,
+        /// or clears them all when all are selected.
+        /// </summary>
+        private void cbSelection_Click(object sender, EventArgs e)
         {
-            var cb = sender as CheckBox;
-            // Indeterminate leaves selections as they are. CheckedChanged fires only when Checked
-            // flips, and Checked is true for both Checked and Indeterminate, so moving between
-            // those two never reaches this handler.
-            if (cb.CheckState == CheckState.Checked)
-            {
-                _records.ForEach(x => x.Selected = true);
-            }
-            else if (cb.CheckState == CheckState.Unchecked)
-            {
-                _records.ForEach(x => x.Selected = false);
-            }
+            bool select = cbSelection.CheckState != CheckState.Checked;
+            _records.ForEach(x => x.Selected = select);
+            CheckSelection();
         }
 
         private void gridView1_RowStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowStyleEventArgs e)

@@ -148,7 +148,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 // For waveform records the text is rebuilt from the download window on every read,
                 // and the cached _range is overwritten. A value stored through the setter is
                 // therefore not returned for waveforms.
-                if (_recordSubType == RecordSubType.Wf)
+                if (_recordSubType == RecordSubType.Triggered)
                 {
                     _range = _ranger.GetText(StartTimeDownload, EndTimeDownload);
                 }
@@ -216,7 +216,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
                 // Waveform records start with the "Default" text. The Range getter replaces it
                 // once a download window is set.
-                if (_recordSubType == RecordSubType.Wf)
+                if (_recordSubType == RecordSubType.Triggered)
                 {
                     _range = Localization.GetString("Default");
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.WindowsForms;
@@ -39,8 +40,9 @@ namespace PowerView.Tests.Analyzer.Instrument
                     var grid = (DevExpress.XtraGrid.GridControl)dialog.Controls.Find("gridControl1", true).Single();
                     Assert.True(WaitFor(() => grid.DataSource is System.Collections.IList list && list.Count == 1), "no record list");
                     var selectAll = (CheckBox)dialog.Controls.Find("cbSelection", true).Single();
-                    selectAll.Checked = false;
-                    selectAll.Checked = true;
+                    // A click as the runtime delivers it, with its own order of the three states.
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selectAll, new object[] { EventArgs.Empty });
+                    Assert.Equal(CheckState.Checked, selectAll.CheckState);
                     ((Button)dialog.Controls.Find("btnImport", true).Single()).PerformClick();
                     Assert.True(WaitFor(() => imported != null), "nothing imported");
                 }

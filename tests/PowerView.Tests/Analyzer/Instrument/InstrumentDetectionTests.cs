@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
+using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
 using PowerView.Tests.Updater;
 using Xunit;
 
@@ -20,7 +24,7 @@ namespace PowerView.Tests.Analyzer.Instrument
     /// </summary>
     public class InstrumentDetectionTests
     {
-        /// <summary>The stand-in's sample memories (pq110: identity and one record of each type; pv: a V3 instrument).</summary>
+        /// <summary>The stand-in's sample memories (pq110: its system entries and one record of each type; pv: a V3 instrument with a general and a waveform record).</summary>
         private static string SampleMemory(string name) =>
             Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "InstrumentSimulator", "memory", name);
 
@@ -53,6 +57,32 @@ namespace PowerView.Tests.Analyzer.Instrument
                     Assert.True(WaitFor(() => downloaded != null), "nothing downloaded");
                 }
                 Assert.NotEmpty(downloaded.PQDataRecords);
+            });
+        }
+
+        [Fact]
+        public void TextProtocolDownloadListsEachRecordKindAndSelectAllSelectsThem()
+        {
+            WithDetection("pv", detection =>
+            {
+                PQData downloaded = null;
+                var checker = new RunningRecordCheckerProvider().Get(detection.InstrumentProperties.PQInstrumentDefinition.FileVersionNormalized);
+                using (var window = new DownloadDialog(detection, new List<ISiteNodeInfo> { DocumentSite.Empty }, checker))
+                {
+                    window.RecordsDownloaded += (s, e) => downloaded = downloaded ?? e.PQData;
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new FormThreadContext(window));
+                    window.Show();
+                    var grid = (DevExpress.XtraGrid.GridControl)window.Controls.Find("gridControl1", true).Single();
+                    // The general record (its events and alarms files come with it) and the waveform record.
+                    Assert.True(WaitFor(() => grid.DataSource is System.Collections.IList list && list.Count == 2), "no record list");
+                    var selectAll = (CheckBox)window.Controls.Find("cbSelection", true).Single();
+                    // A click as the runtime delivers it, with its own order of the three states.
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selectAll, new object[] { EventArgs.Empty });
+                    Assert.Equal(CheckState.Checked, selectAll.CheckState);
+                    ((Button)window.Controls.Find("btnDownload", true).Single()).PerformClick();
+                    Assert.True(WaitFor(() => downloaded != null), "nothing downloaded");
+                }
+                Assert.Equal(2, downloaded.PQDataRecords.Count);
             });
         }
 
