@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using Elsalix.PowerView.RemoteConfiguration.Data;
 
@@ -38,7 +40,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
         /// <summary>
         /// The settings are groups of values (general, clamps, voltage...); the sheet opens each
-        /// group instead of showing its type name.
+        /// group, and the group's own line lists its values.
         /// </summary>
         internal static void ExpandNestedSettings(object settings)
         {
@@ -48,10 +50,24 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 if (type.IsClass && type != typeof(string) && !typeof(System.Collections.IEnumerable).IsAssignableFrom(type)
                     && !(TypeDescriptor.GetConverter(type) is ExpandableObjectConverter))
                 {
-                    TypeDescriptor.AddAttributes(type, new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+                    TypeDescriptor.AddAttributes(type, new TypeConverterAttribute(typeof(SettingsGroupConverter)));
                     var value = property.GetValue(settings);
                     if (value != null) ExpandNestedSettings(value);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Opens a group of settings in the sheet; its text is its values ("VT 1; ..."), not its type name.
+        /// </summary>
+        internal class SettingsGroupConverter : ExpandableObjectConverter
+        {
+            public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+            {
+                if (destinationType != typeof(string) || value == null)
+                    return base.ConvertTo(context, culture, value, destinationType);
+                return string.Join("; ", TypeDescriptor.GetProperties(value).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable)
+                    .Select(p => p.Name + " " + p.Converter.ConvertToString(context, culture, p.GetValue(value))));
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
 using Elsalix.PowerView.PQ;
@@ -12,7 +13,8 @@ namespace PowerView.Tests.Analyzer.Instrument
 {
     /// <summary>
     /// Rules the instrument windows rest on: the V3 recorder is triggered only while it waits for
-    /// a trigger, and a detected instrument keeps one stored entry per serial number.
+    /// a trigger, and a detected instrument keeps one stored entry per serial number; the legacy settings
+    /// sheet shows each group of settings by its values.
     /// </summary>
     public class InstrumentWindowRulesTests
     {
@@ -75,6 +77,18 @@ namespace PowerView.Tests.Analyzer.Instrument
 
             Assert.Equal(2, stored.Count);
             Assert.True(manager.GetInstrument("12345").Notify);
+        }
+
+        [Fact]
+        public void LegacySettingsSheetShowsEachGroupByItsValues()
+        {
+            var settings = new Elsalix.PowerView.RemoteConfiguration.Data.SettingsData();
+            settings.Voltage.VT = 20;
+            RemoteSetupView.ExpandNestedSettings(settings);
+
+            var voltage = TypeDescriptor.GetProperties(settings)["Voltage"];
+            Assert.True(voltage.Converter.GetPropertiesSupported());
+            Assert.Equal("VT 20", voltage.Converter.ConvertToString(settings.Voltage));
         }
     }
 }
