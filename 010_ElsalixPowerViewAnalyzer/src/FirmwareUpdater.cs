@@ -134,7 +134,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             finally
             {
-                Dispose();
+                Close();
             }
 
             try
@@ -146,9 +146,17 @@ namespace Elsalix.PowerView.Analyzer
             {
                 Elsalix.Updater.LogU.WriteException(this, ex);
             }
+            StartFlasher(destDirPath);
+        }
+
+        /// <summary>
+        /// Starts the flasher of an unpacked firmware package, in the package's folder.
+        /// </summary>
+        internal static void StartFlasher(string packageFolder)
+        {
             Process process = new Process();
-            process.StartInfo.FileName = Path.Combine(destDirPath, ExeFile); ;
-            process.StartInfo.WorkingDirectory = destDirPath;
+            process.StartInfo.FileName = Path.Combine(packageFolder, ExeFile);
+            process.StartInfo.WorkingDirectory = packageFolder;
             process.Start();
         }
 

@@ -5,9 +5,11 @@ using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
 using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common;
 using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
+using Elsalix.Updater;
 
 namespace Elsalix.PowerView.Analyzer
 {
@@ -24,10 +26,7 @@ namespace Elsalix.PowerView.Analyzer
             InstrumentMenu.DropDownItems.Add("&Import...", Properties.Resources.WImport, (s, e) => StartImport());
             InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
             InstrumentMenu.DropDownItems.Add("&Memory dump...", null, (s, e) => StartMemoryDump());
-            InstrumentMenu.DropDownItems.Add("&Firmware update...", null, (s, e) =>
-            {
-                using (var updater = new FirmwareUpdater()) updater.ShowDialog(this);
-            });
+            InstrumentMenu.DropDownItems.Add("&Firmware update...", null, (s, e) => StartFirmwareUpdate());
             InstrumentMenu.DropDownItems.Add(new ToolStripSeparator());
         }
 
@@ -45,6 +44,40 @@ namespace Elsalix.PowerView.Analyzer
             detection.DisposeDataProvider();
             detection.Dispose();
             return null;
+        }
+
+        /// <summary>
+        /// The firmware window detects the instrument (or starts its manual update itself). For the
+        /// instrument it found, the update server's newest firmware release (017's manager for an
+        /// instrument) is downloaded into the downloaded-updates folder, unpacked there, and the
+        /// flasher started in it.
+        /// </summary>
+        private void StartFirmwareUpdate()
+        {
+            PQInstrument instrument;
+            using (var updater = new FirmwareUpdater())
+            {
+                if (updater.ShowDialog(this) != DialogResult.OK) return;
+                instrument = updater.Instrument;
+            }
+            var installed = new VersionInfo(instrument.FirmwareVersionExtended, instrument);
+            var update = new InstrumentBackgroundUpdate(UpdateManagerFactory.CreateForInstrument(installed), installed);
+            update.NewVersionAvailable += (s, e) =>
+            {
+                if (MessageBox.Show(this, string.Format(Localization.GetString("UpdaterNewVersionFound"), e.Version), Localization.GetString("UpdaterNewVersionFoundTitle"),
+                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    update.DownloadNewVersion();
+            };
+            update.LatestVersionAlreadyInstalled += (s, e) => MessageBox.Show(this,
+                string.Format(Localization.GetString("UpdaterSoftwareUpToDateDetails"), e.PreviousVersion, e.Version), Localization.GetString("UpdaterUpToDateTitle"));
+            update.DataDownloaded += (s, e) =>
+            {
+                if (e.FileName != null) update.Unzip();
+                else MessageBox.Show(this, Localization.GetString("UpdaterDownloadingInterruptedMessage"), Localization.GetString("Warning"));
+            };
+            update.ZipExtracted += (s, e) => FirmwareUpdater.StartFlasher(e.FileName);
+            update.ExceptionThrown += (s, e) => MessageBox.Show(this, e.Message, Localization.GetString("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            update.CheckForUpdates();
         }
 
         private void StartMemoryDump()

@@ -1,5 +1,10 @@
-// Stand-in for RJCP.IO.Ports.SerialPortStream: hands every call on to System.IO.Ports.SerialPort.
+// Stand-in for RJCP.IO.Ports.SerialPortStream: hands every call on to System.IO.Ports.SerialPort. DataReceived is raised
+// from the stand-in's own thread once ReceivedBytesThreshold bytes wait (Mono's SerialPort raises no DataReceived and
+// has no threshold). A pseudo-terminal (socat's pty standing in for a serial cable), whose missing modem lines make
+// SerialPort refuse it, is read and written as a file.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 
 namespace RJCP.IO.Ports
@@ -8,11 +13,9 @@ namespace RJCP.IO.Ports
     {
         private readonly System.IO.Ports.SerialPort _port = new System.IO.Ports.SerialPort();
         private EventHandler<SerialDataReceivedEventArgs> _dataReceived;
-
-        public SerialPortStream()
-        {
-            _port.DataReceived += PortOnDataReceived;
-        }
+        private int _receivedBytesThreshold = 1;
+        private FileStream _line;
+        private readonly Queue<byte> _lineInput = new Queue<byte>();
 
         public static string[] GetPortNames()
         {
@@ -65,7 +68,7 @@ namespace RJCP.IO.Ports
 
         public bool RtsEnable { get => _port.RtsEnable; set => _port.RtsEnable = value; }
 
-        public int ReceivedBytesThreshold { get => _port.ReceivedBytesThreshold; set => _port.ReceivedBytesThreshold = value; }
+        public int ReceivedBytesThreshold { get => _receivedBytesThreshold; set => _receivedBytesThreshold = value; }
 
         public int ReadTimeout { get => _port.ReadTimeout; set => _port.ReadTimeout = value; }
 
@@ -75,7 +78,7 @@ namespace RJCP.IO.Ports
 
         public int WriteBufferSize { get => _port.WriteBufferSize; set => _port.WriteBufferSize = value; }
 
-        public bool IsOpen => !IsDisposed && _port.IsOpen;
+        public bool IsOpen => !IsDisposed && (_line != null || _port.IsOpen);
 
         public bool IsDisposed { get; private set; }
 
@@ -88,26 +91,48 @@ namespace RJCP.IO.Ports
         public void Open()
         {
             CheckDisposed();
-            _port.Open();
+            try
+            {
+                _port.Open();
+            }
+            catch (IOException) when (File.Exists(_port.PortName))
+            {
+                _line = new FileStream(Path.GetFullPath(_port.PortName), FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+                new Thread(ReadLine) { IsBackground = true, Name = "SerialPortStream line" }.Start();
+            }
+            new Thread(WatchInput) { IsBackground = true, Name = "SerialPortStream" }.Start();
         }
 
         /// <summary>Reads what is waiting, at most count bytes; waits up to ReadTimeout for the first byte.</summary>
         public int Read(byte[] buffer, int offset, int count)
         {
             CheckDisposed();
-            return _port.Read(buffer, offset, count);
+            if (_line == null)
+                return _port.Read(buffer, offset, count);
+            lock (_lineInput)
+            {
+                int n = 0;
+                for (; n < count && _lineInput.Count > 0; n++)
+                    buffer[offset + n] = _lineInput.Dequeue();
+                return n;
+            }
         }
 
         public void Write(byte[] buffer, int offset, int count)
         {
             CheckDisposed();
-            _port.Write(buffer, offset, count);
+            if (_line == null)
+                _port.Write(buffer, offset, count);
+            else
+                _line.Write(buffer, offset, count);
         }
 
         /// <summary>Waits until the output buffer has been sent; throws TimeoutException after WriteTimeout.</summary>
         public void Flush()
         {
             CheckDisposed();
+            if (_line != null)
+                return;
             var waitUntil = _port.WriteTimeout < 0 ? DateTime.MaxValue : DateTime.UtcNow.AddMilliseconds(_port.WriteTimeout);
             while (_port.BytesToWrite > 0)
             {
@@ -120,13 +145,17 @@ namespace RJCP.IO.Ports
         public void DiscardInBuffer()
         {
             CheckDisposed();
-            _port.DiscardInBuffer();
+            if (_line == null)
+                _port.DiscardInBuffer();
+            else
+                lock (_lineInput) _lineInput.Clear();
         }
 
         public void DiscardOutBuffer()
         {
             CheckDisposed();
-            _port.DiscardOutBuffer();
+            if (_line == null)
+                _port.DiscardOutBuffer();
         }
 
         public void Dispose()
@@ -134,16 +163,59 @@ namespace RJCP.IO.Ports
             if (IsDisposed)
                 return;
             IsDisposed = true;
-            _port.DataReceived -= PortOnDataReceived;
+            _line?.Dispose();
             if (_port.IsOpen)
                 _port.Close();
             _port.Dispose();
         }
 
-        private void PortOnDataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
+        /// <summary>Raises DataReceived while the port is open and ReceivedBytesThreshold bytes wait.</summary>
+        private void WatchInput()
         {
-            if (!IsDisposed && _port.BytesToRead > 0)
-                _dataReceived?.Invoke(this, new SerialDataReceivedEventArgs());
+            try
+            {
+                while (IsOpen)
+                {
+                    if (BytesWaiting >= _receivedBytesThreshold)
+                        _dataReceived?.Invoke(this, new SerialDataReceivedEventArgs());
+                    else
+                        Thread.Sleep(1);
+                }
+            }
+            catch (Exception) when (!IsOpen)
+            {
+                // The port was closed while the thread looked at it.
+            }
+        }
+
+        private int BytesWaiting
+        {
+            get
+            {
+                if (_line == null)
+                    return _port.BytesToRead;
+                lock (_lineInput) return _lineInput.Count;
+            }
+        }
+
+        /// <summary>Keeps what the pseudo-terminal delivers until Read takes it.</summary>
+        private void ReadLine()
+        {
+            var buffer = new byte[4096];
+            try
+            {
+                int n;
+                while ((n = _line.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    lock (_lineInput)
+                        for (int i = 0; i < n; i++)
+                            _lineInput.Enqueue(buffer[i]);
+                }
+            }
+            catch (Exception) when (IsDisposed)
+            {
+                // Closed while waiting for input.
+            }
         }
 
         private void CheckDisposed()
