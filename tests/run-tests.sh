@@ -1,5 +1,5 @@
 #!/bin/bash
-# Installs what is missing (Mono, xvfb, libgdiplus), builds everything and runs the tests under Mono and Xvfb.
+# Installs what is missing (Mono, xvfb, libgdiplus, socat for the serial-line test), builds everything and runs the tests under Mono and Xvfb.
 # Ends with the line "N passed, N failed".
 set -e
 cd "$(dirname "$0")/.."
@@ -7,6 +7,7 @@ missing=""
 command -v mono >/dev/null || missing="$missing mono-complete"
 command -v xvfb-run >/dev/null || missing="$missing xvfb xauth"
 command -v gcc >/dev/null || missing="$missing gcc libc6-dev"
+command -v socat >/dev/null || missing="$missing socat"
 [ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || missing="$missing libgdiplus"
 if [ -n "$missing" ]; then
   SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo

@@ -1,19 +1,64 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Connections;
+using PowerView.Tests.Updater;
 using Elsalix.Updater;
 using Xunit;
 
 namespace PowerView.Tests.Analyzer.Instrument
 {
     /// <summary>
-    /// Job 16 through the main window's firmware window: its manual update ends by closing the
-    /// window, whatever the user answered, and the main window is usable again.
+    /// Job 16 through the main window's firmware window: it detects the instrument on a serial line
+    /// (socat's pseudo-terminal linked to the instrument stand-in) and hands it on; its manual update
+    /// ends by closing the window, whatever the user answered, and the main window is usable again.
     /// </summary>
     public class FirmwareUpdateTests
     {
+        [Fact]
+        public void DetectionOnASerialLineHandsOnTheInstrument()
+        {
+            var memory = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(memory);
+            foreach (var file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "InstrumentSimulator", "memory", "pq110")))
+                File.Copy(file, Path.Combine(memory, Path.GetFileName(file)));
+            var connection = ViewOptions.Current.Connection;
+            var (type, portName) = (connection.ConnectionType, connection.PortName);
+            using (var standIn = new StandInServer("InstrumentSimulator.exe", p => $"\"{memory}\" {p}"))
+            {
+                // The serial wrapper opens the "COMn" of a port name such as "MI2892 (COMn)"; Mono opens it in the working folder.
+                var line = "COM" + standIn.Port;
+                var socat = Process.Start(new ProcessStartInfo("socat", $"pty,link={line},raw,echo=0 tcp:localhost:{standIn.Port}") { UseShellExecute = false });
+                try
+                {
+                    Assert.True(InstrumentDetectionTests.WaitFor(() => File.Exists(line)), "socat made no line");
+                    (connection.ConnectionType, connection.PortName) = (ConnectionType.Serial, "MI2892 (" + line + ")");
+                    using (var updater = new FirmwareUpdater())
+                    using (var giveUp = new Timer { Interval = 30000 })
+                    {
+                        giveUp.Tick += (s, e) => updater.Close();
+                        updater.Shown += (s, e) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(updater.Controls.Find("startButton", true).Single(), new object[] { EventArgs.Empty });
+                        giveUp.Start();
+
+                        Assert.Equal(DialogResult.OK, updater.ShowDialog());
+                        Assert.Equal("12345678", updater.Instrument.SerialNumber);
+                    }
+                }
+                finally
+                {
+                    (connection.ConnectionType, connection.PortName) = (type, portName);
+                    socat.Kill();
+                    socat.Dispose();
+                    Directory.Delete(memory, true);
+                }
+            }
+        }
+
         [Fact]
         public void ManualUpdateWithoutAPackageClosesTheWindowAndFreesTheMainWindow()
         {
