@@ -187,10 +187,14 @@ namespace Elsalix.PowerView.RemoteConnection
 
 		/// <summary>
 		/// A new tunnel state allows server and router to be bound, so every binding is rebuilt.
+		/// The listener opens on the port the tunnel's remote forward delivers to, and registers
+		/// with the server through the tunnel.
 		/// </summary>
 		void _plinkManager_ConnectedEvent(object sender, EventArgs e)
 		{
 			Invoke(new Action(() => {
+				_config.SocketPort = _plinkManager.Options.RemoteForwardDestinationPort;
+				_manager.Manager.OpenAsync();
 				btnConnect.Enabled = true;
 				btnConnect.Text = Localization.GetString("ButtonCommandDisconnect");
 				ClearBindings();
@@ -686,9 +690,13 @@ namespace Elsalix.PowerView.RemoteConnection
 		/// Clears stale icons from the taskbar notification area before a balloon is shown. Moving
 		/// the mouse over a tray icon makes the shell drop icons whose owning process has exited.
 		/// The toolbar is looked up by its window title; if that title is not found, the promoted
-		/// area and the overflow window are swept instead.
+		/// area and the overflow window are swept instead. Only Windows has that shell (and user32).
 		/// </summary>
 		public void RefreshTrayArea() {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             IntPtr systemTrayContainerHandle = FindWindow("Shell_TrayWnd", null);
             IntPtr systemTrayHandle = FindWindowEx(FindWindowEx(systemTrayContainerHandle, IntPtr.Zero, "TrayNotifyWnd", null), IntPtr.Zero, "SysPager", null);
             IntPtr handle = FindWindowEx(systemTrayHandle, IntPtr.Zero, "ToolbarWindow32", "Notification Area");

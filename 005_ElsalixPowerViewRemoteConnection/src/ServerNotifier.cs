@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
+using Elsalix.PowerView.Presentation;
 
 namespace Elsalix.PowerView.RemoteConnection
 {
@@ -9,7 +10,8 @@ namespace Elsalix.PowerView.RemoteConnection
 	/// Registers this client with the remote-connection server: an HTTP GET of the configured
 	/// server URL with the listening port, the selected instrument's serial number and this
 	/// machine's id, answered by a &lt;Result&gt; document. The server then calls the port back
-	/// (ClientConnectionParser). A server that cannot be reached gives NoRouteToHost.
+	/// (ClientConnectionParser). A server that cannot be reached gives Exception, which is retried;
+	/// NoRouteToHost is the server's own answer that it cannot reach the port.
 	/// </summary>
 	public class ServerNotifier : IServerNotifier
 	{
@@ -69,13 +71,15 @@ namespace Elsalix.PowerView.RemoteConnection
 		}
 
 		/// <summary>
-		/// Forgets the running request; its answer is no longer reported.
+		/// Forgets the running request and the last result, so the next opening of the port
+		/// registers again. The nodes read the cleared result on the manager's state change.
 		/// </summary>
 		public void Stop()
 		{
 			lock (_lock)
 			{
 				_request = null;
+				_state = new ServerRegistrationResult(ResultType.None, "");
 			}
 		}
 
@@ -86,7 +90,7 @@ namespace Elsalix.PowerView.RemoteConnection
 			{
 				case AsyncWebRequest.AsyncState.CouldNotConnect:
 				case AsyncWebRequest.AsyncState.Timeout:
-					Finish(request, new ServerRegistrationResult(ResultType.NoRouteToHost, ""));
+					Finish(request, new ServerRegistrationResult(ResultType.Exception, Localization.GetServerResponse(ResultType.NoRouteToHost.ToString())));
 					break;
 				case AsyncWebRequest.AsyncState.UnknownError:
 					Finish(request, new ServerRegistrationResult(ResultType.Exception, ""));

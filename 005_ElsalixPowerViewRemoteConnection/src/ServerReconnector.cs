@@ -131,6 +131,7 @@ namespace Elsalix.PowerView.RemoteConnection
                 return;
             }
 
+            bool linkEnded = _previousState == TcpManagerState.Connected;
             _previousState = _manager.State;
 
             // Closed or ListenError ends both the retries and the server link.
@@ -143,6 +144,11 @@ namespace Elsalix.PowerView.RemoteConnection
 
             if (_manager.State == TcpManagerState.Listening)
             {
+                // A link that has ended used the registration; the port registers again.
+                if (linkEnded)
+                {
+                    _server.Stop();
+                }
                 StartIfNeeded();
             }
         }

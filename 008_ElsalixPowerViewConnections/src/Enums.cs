@@ -2,13 +2,14 @@ namespace Elsalix.PowerView.Connections
 {
     /// <summary>
     /// Connection types, as the settings name them and as the parameter classes set them for
-    /// PortWrapperFactory. Each name is its own value.
+    /// PortWrapperFactory. Each name is its own value, except Plink: the settings' URL and the status
+    /// window name the one SSH tunnel from this computer as Plink and laptopPlink.
     /// </summary>
     public enum ConnectionType
     {
         None, Unknown, Serial, SerialPort, UsbToSerial, UsbSerial, MeasuringInstrument, Usb, USB, COM, Rs,
         LcdSimulator, SimulatedLcd, Simulator, SimulatedSerial, BinaryLog, TcpIp, Tcp, TcpManager, SSHGateway,
-        laptopPlink, Plink, Intranet, IntranetTcp, Modem, Socket, SocketDevice, IOio, COM_BLUETOOTH, COM_WIFI, Rs232Remote, Rs232RemoteNew
+        laptopPlink, Plink = laptopPlink, Intranet, IntranetTcp, Modem, Socket, SocketDevice, IOio, COM_BLUETOOTH, COM_WIFI, Rs232Remote, Rs232RemoteNew
     }
 
     /// <summary>

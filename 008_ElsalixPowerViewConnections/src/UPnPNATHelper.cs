@@ -1,26 +1,19 @@
-using System;
+using NATUPNPLib;
 
 namespace Elsalix.PowerView.Connections
 {
     /// <summary>
-    /// Port mappings on the router through the Windows UPnP NAT object (HNetCfg.NATUPnP). Where
-    /// that object does not exist, or the router does not answer, there are no mappings.
+    /// Port mappings on the router through the UPnP NAT object (NATUPNPLib). Where the router does
+    /// not answer, the object has no mapping collection, and there are no mappings.
     /// </summary>
     internal static class UPnPNATHelper
     {
         /// <summary>
         /// The router's static port mapping collection, or null when UPnP is not available.
         /// </summary>
-        public static dynamic StaticPortMappings
+        public static IStaticPortMappingCollection StaticPortMappings
         {
-            get
-            {
-                var natType = Type.GetTypeFromProgID("HNetCfg.NATUPnP");
-                if (natType == null)
-                    return null;
-                dynamic nat = Activator.CreateInstance(natType);
-                return nat.StaticPortMappingCollection;
-            }
+            get { return new UPnPNATClass().StaticPortMappingCollection; }
         }
 
         public static bool Add(int externalPort, string protocol, int internalPort, string internalClient, bool enabled, string description)

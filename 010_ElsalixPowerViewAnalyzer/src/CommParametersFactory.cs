@@ -73,6 +73,8 @@ namespace Elsalix.PowerView.Analyzer
                 case ConnectionType.Tcp:
                 // Tcp and TcpManager both build their parameters from the same TcpManager setting.
                 case ConnectionType.TcpManager:
+                // The SSH tunnel from this computer delivers the instrument to the same listener.
+                case ConnectionType.laptopPlink:
                     parameters = new TcpCommunicationParameters(SettingsHelper<ViewOptions>.Current.Connection.TcpManager);
                     break;
                 //Case of simulated LCD connection

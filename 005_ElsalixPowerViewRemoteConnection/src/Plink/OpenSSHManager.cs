@@ -31,6 +31,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
         private bool _remotePortOk;
         private bool _localPortOk;
         private bool _isConnecting;
+        private int _closeReported;
 		#endregion
 
 
@@ -123,6 +124,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 
 		public void Start()
 		{
+			_closeReported = 0;
 			if(!File.Exists(_plinkPath)) {
 				_logMethod(this, new string[]{"Can't find " + _plinkPath});
 				OnConnectionClosed();
@@ -208,12 +210,21 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 
         private void ProccessOutputDataReceived(object sender, DataReceivedEventArgs e)
         {
+            // A process that has been replaced no longer speaks for the tunnel.
+            if (sender != _process)
+            {
+                return;
+            }
             EvaluateOutput(e.Data);
             _logMethod(this, new []{e.Data});
         }
 
         private void ProccessErrorDataReceived(object sender, DataReceivedEventArgs e)
         {
+            if (sender != _process)
+            {
+                return;
+            }
             EvaluateOutput(e.Data);
             _logMethod(this, new []{e.Data});
         }
@@ -265,10 +276,20 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
             }
         }
 
+        /// <summary>
+        /// One failure of a start is reported once, whichever of the output, the exit, the watchdog
+        /// or the timeout tells of it first. It is reported from a pool thread, so a restart does
+        /// not run inside the dying process's callbacks.
+        /// </summary>
         private void OnConnectionClosed()
         {
+            if (Interlocked.Exchange(ref _closeReported, 1) == 1)
+            {
+                return;
+            }
+
             TryKillPlink();
-            InvokeEvent(DisconnectedEvent);
+            ThreadPool.QueueUserWorkItem(state => InvokeEvent(DisconnectedEvent));
         }
 
         private void OnIsConnectedChanged()
@@ -283,6 +304,10 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 
         private void ProccessExited(object sender, EventArgs e)
         {
+            if (sender != _process)
+            {
+                return;
+            }
             OnConnectionClosed();
         }
 
@@ -296,11 +321,15 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 
             try
             {
-                if(_process == null || _process.HasExited) {
+                if(_process == null) {
                     return;
                 }
-                
+
                 DetachHandlers();
+
+                if(_process.HasExited) {
+                    return;
+                }
 
                 _process.StandardInput.WriteLine("exit");
                 _process.StandardInput.Close();

@@ -127,6 +127,8 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 			// failure; a count of 0 or 1 gives up on the first disconnect.
 			if (CurrentNumberOfTries < _allowedNumberOfTries)
 			{
+				// Start only begins when not connecting; a retry is part of the same connecting.
+				_isConnecting = false;
 				Start();
 			}
 			else
