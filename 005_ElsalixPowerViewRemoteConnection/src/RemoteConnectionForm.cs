@@ -387,7 +387,7 @@ namespace Elsalix.PowerView.RemoteConnection
 		/// <summary>
 		/// A user close while the port is listening or communicating only hides the form to the
 		/// tray, so the link stays up. The tray menu's Close sets _allowClosing, and that close
-		/// tears everything down. Any other close reason, such as Windows shutdown, also tears
+		/// tears everything down, the tunnel too. Any other close reason, such as Windows shutdown, also tears
 		/// down.
 		/// </summary>
 		protected override void OnFormClosing(FormClosingEventArgs e)
@@ -415,6 +415,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				_manager.Dispose();
 				_plinkManager.ConnectedEvent -= _plinkManager_ConnectedEvent;
 				_plinkManager.DisconnectedEvent -= _plinkManager_DisconnectedEvent;
+				_plinkManager.TryKillPlink();
 			}
 		}
 

@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.RemoteConnection;
+using NATUPNPLib;
 using PowerView.Tests.Updater;
 using Xunit;
 
@@ -97,10 +99,9 @@ namespace PowerView.Tests.RemoteConnection
         [Fact]
         public void OpeningRegistersWithTheServerWhoseGatewayThenConnects()
         {
-            using (var server = new StandInServer("RemoteServer.exe", port => "--prefix http://localhost:" + port + "/PQ/ --instrument 12345=" + Secret))
+            using (RemoteServer())
             using (var status = new RemoteStatusManager(_manager, new ServerNotifier(_config)))
             {
-                _config.ServerUrl = "http://localhost:" + server.Port + "/PQ/";
                 _manager.Open();
                 WaitFor(() => status.ServerNotifier.State.Type == ResultType.Registered, 30);
                 Assert.Equal(NetworkStatus.Success, status.Server.Status);
@@ -110,15 +111,82 @@ namespace PowerView.Tests.RemoteConnection
         }
 
         [Fact]
-        public void UnreachableServerGivesNoRouteToHost()
+        public void UnreachableServerIsAnErrorThatIsRetried()
         {
             using (var status = new RemoteStatusManager(_manager, new ServerNotifier(_config)))
             {
                 _config.ServerUrl = "http://localhost:" + StandInServer.FreePort() + "/PQ/";
                 _manager.Open();
-                WaitFor(() => status.ServerNotifier.State.Type == ResultType.NoRouteToHost, 30);
+                WaitFor(() => status.ServerNotifier.State.Type == ResultType.Exception, 30);
                 Assert.Equal(NetworkStatus.Error, status.Server.Status);
+                Assert.True(status.Server.AutoRetrying);
             }
+        }
+
+        /// <summary>
+        /// The server goes away while its gateway is connected: the ended link registers again, the
+        /// unreachable server is retried, and the server that is back registers the port and dials it.
+        /// </summary>
+        [Fact]
+        public void AfterTheServerGoesAwayThePortRegistersAgainWhenItIsBack()
+        {
+            var notifier = new ServerNotifier(_config);
+            using (new ServerReconnector(notifier, _manager, 10, 1))
+            {
+                using (StandInServer server = RemoteServer())
+                {
+                    _manager.Open();
+                    WaitFor(() => notifier.State.Type == ResultType.AlreadyRegistered && _manager.State == TcpManagerState.Connected, 30);
+                }
+
+                WaitFor(() => notifier.State.Type == ResultType.Exception, 30);
+                using (RemoteServer())
+                {
+                    WaitFor(() => notifier.State.Type == ResultType.Registered, 30);
+                    WaitFor(() => _manager.State == TcpManagerState.Connected);
+                }
+            }
+        }
+
+        [Fact]
+        public void ReopenedPortRegistersAgain()
+        {
+            var notifier = new ServerNotifier(_config);
+            int results = 0;
+            notifier.DataReceived += (sender, e) => results++;
+            using (RemoteServer(""))
+            using (new ServerReconnector(notifier, _manager, 3, 1))
+            {
+                _manager.Open();
+                WaitFor(() => notifier.State.Type == ResultType.AlreadyRegistered, 30);
+                int before = results;
+                _manager.Close();
+                _manager.Open();
+                WaitFor(() => results > before, 30);
+            }
+        }
+
+        /// <summary>
+        /// Starts the server stand-in (with the instrument's gateway unless told otherwise) and
+        /// points the configuration at it.
+        /// </summary>
+        private StandInServer RemoteServer(string instrument = " --instrument 12345=" + Secret)
+        {
+            var server = new StandInServer("RemoteServer.exe", port => "--prefix http://localhost:" + port + "/PQ/" + instrument);
+            _config.ServerUrl = "http://localhost:" + server.Port + "/PQ/";
+            return server;
+        }
+
+        [Fact]
+        public void OpeningMapsThePortOnTheRouterAndClosingRemovesIt()
+        {
+            var router = (StaticPortMappingCollection)new UPnPNATClass().StaticPortMappingCollection;
+            _config.EnableUPnP = true;
+            _manager.Open();
+            Assert.True(_manager.RouterSupportsUPnP);
+            Assert.Contains(router.Mappings, m => m.ExternalPort == _manager.Port && m.InternalPort == _manager.Port && m.Protocol == "TCP");
+            _manager.Close();
+            WaitFor(() => router.Mappings.All(m => m.ExternalPort != _manager.Port));
         }
 
         public void Dispose()
