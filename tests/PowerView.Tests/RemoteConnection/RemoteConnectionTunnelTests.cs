@@ -62,6 +62,7 @@ namespace PowerView.Tests.RemoteConnection
             var reconnector = new PlinkReconnector(tunnel, new RandomPortNumber(), 3);
             int listeningPort = 0;
             string registrationUrl = null;
+            Exception error = null;
             var thread = new Thread(() =>
             {
                 var form = new RemoteConnectionForm(config, reconnector, new RemoteStatusManager(config.TcpManager, new ServerNotifier(config)), new ManagerReconnector(config.TcpManager, 30));
@@ -83,12 +84,28 @@ namespace PowerView.Tests.RemoteConnection
                     }
                 };
                 form.Shown += (s, e) => timer.Start();
+                // As the program does, an error in the window's events is caught; here it ends the window.
+                ThreadExceptionEventHandler caught = (s, e) =>
+                {
+                    error = e.Exception;
+                    Application.ExitThread();
+                };
+                Application.ThreadException += caught;
                 SynchronizationContext.SetSynchronizationContext(new FormThreadContext(form));
-                Application.Run(form);
+                try
+                {
+                    Application.Run(form);
+                }
+                finally
+                {
+                    Application.ThreadException -= caught;
+                    form.Dispose();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(60000), "the window did not close from its tray menu");
+            Assert.Null(error);
 
             Assert.Equal(tunnel.Options.RemoteForwardDestinationPort, listeningPort);
             Assert.Equal("http://localhost:" + tunnel.Options.LocalForwardListenPort + "/PQ/", registrationUrl);
