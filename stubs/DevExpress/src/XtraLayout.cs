@@ -102,7 +102,10 @@ namespace DevExpress.XtraLayout
                 if (_caption == null) _caption = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
                 _caption.Text = Text;
                 if (_caption.Parent != owner) owner.Controls.Add(_caption);
-                Size textSize = TextSize.IsEmpty ? TextRenderer.MeasureText(Text, owner.Font) : TextSize;
+                // As the layout control sizes item texts to their font, a designer text size narrower
+                // than the text (another font, Mono's wider glyphs) grows to the measured width.
+                Size measured = TextRenderer.MeasureText(Text, owner.Font);
+                Size textSize = TextSize.IsEmpty ? measured : new Size(Math.Max(TextSize.Width, measured.Width), TextSize.Height);
                 if (TextLocation == Locations.Top)
                 {
                     _caption.Bounds = new Rectangle(inner.X, inner.Y, inner.Width, textSize.Height);
