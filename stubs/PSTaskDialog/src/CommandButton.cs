@@ -8,6 +8,7 @@ namespace PSTaskDialog
     public class CommandButton : Button
     {
         private bool _autoHeight;
+        private bool _fitting;
         private Font _smallFont;
 
         public CommandButton()
@@ -59,7 +60,9 @@ namespace PSTaskDialog
 
         private void FitHeight()
         {
-            if (!_autoHeight)
+            // A parent that sets the height back (a layout item of fixed height) resizes the button
+            // from within this call; that resize keeps the parent's height instead of fitting again.
+            if (!_autoHeight || _fitting)
                 return;
             var width = Math.Max(10, Width - 16);
             using (var titleFont = TitleFont)
@@ -70,7 +73,11 @@ namespace PSTaskDialog
                     : TextRenderer.MeasureText(Description, _smallFont, new Size(width, 0), TextFormatFlags.WordBreak);
                 var height = title.Height + description.Height + 16;
                 if (Height != height)
-                    Height = height;
+                {
+                    _fitting = true;
+                    try { Height = height; }
+                    finally { _fitting = false; }
+                }
             }
         }
 
