@@ -122,7 +122,7 @@ namespace PowerView.Tests.Presentation
                 // One file per table: among them the record's properties and the measurements (a
                 // header and one row per interval).
                 var files = Directory.GetFiles(folder, "week.*.csv");
-                var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.ViewNameProperties.csv")));
+                var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.Properties.csv")));
                 Assert.Contains(lines, l => l.Contains("1 h  0 min  0 s (6 intervals"));
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
                 Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [volts] (RMS avg)", "F  [hertz] (RMS avg)" }, lines[0].Split(','));
