@@ -186,5 +186,32 @@ namespace PowerView.Tests.Analyzer
                 Assert.Same(record, document.GetActiveAnalyzer().RecordDataNode);
             });
         }
+
+        /// <summary>
+        /// The export dialog of an open document shows each format as a command button with its
+        /// title and description (the buttons size themselves inside the dialog's fixed layout).
+        /// </summary>
+        [Fact]
+        public void Export_dialog_shows_the_formats_of_the_document()
+        {
+            WriteDataFile();
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+                using (var dialog = new ExportDialog(new CheckedNodesExportProvider(document)))
+                {
+                    // Buttons that kept resizing against their layout items held the dialog's
+                    // thread for minutes before it showed.
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    dialog.Show(form);
+                    Application.DoEvents();
+                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(30), "the dialog took " + watch.Elapsed + " to show");
+
+                    Assert.StartsWith(Localization.GetString("ExportDialogCsvTitle") + "\n", dialog.commandButton2.Text);
+                    Assert.True(dialog.commandButton2.Visible && dialog.commandButton2.Height > 0);
+                    dialog.Close();
+                }
+            });
+        }
     }
 }
