@@ -60,7 +60,7 @@ namespace PowerView.Tests.Reporting
                 typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
                     .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
                     .Invoke(null, new object[] { report, path });
-                Assert.Contains("VoltageNormal2: 978", File.ReadAllText(path));
+                Assert.Contains("Intervals within the normal limits, phase 2: 978", File.ReadAllText(path));
             }
             finally
             {

@@ -54,8 +54,8 @@ namespace PowerView.Tests.Reporting
             report.Render();
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
             // The exported text shows the coloured status without its markup.
-            Assert.Contains("EN50160Compliance_Voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
-            Assert.Contains("EN50160Compliance_Frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
+            Assert.Contains("Compliance, supply voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
+            Assert.Contains("Compliance, power frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
         }
     }
 }

@@ -77,8 +77,8 @@ namespace PowerView.Tests.Reporting
 
             report.Render();
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
-            Assert.Contains("Comp_Usd_Page1: " + Text(report, "Comp_Usd_Page1"), pdf);
-            Assert.Contains("Instrument_name: MI 2892", pdf);
+            Assert.Contains("Compensation (USD): " + Text(report, "Comp_Usd_Page1"), pdf);
+            Assert.Contains("Instrument: MI 2892", pdf);
             Assert.DoesNotContain("Frequency 15 min", pdf);
             // The faulty quarter hours, one row each, numbered in time order.
             Assert.Contains("P 3, ", pdf);
