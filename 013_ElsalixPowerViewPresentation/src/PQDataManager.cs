@@ -303,6 +303,8 @@ namespace Elsalix.PowerView.Presentation
         /// <summary>
         /// Only fills values that are unset (null name, null downloader fields, default date);
         /// channel and measurement names are always rewritten in the current language.
+        /// A file whose records lack the download details therefore opens marked as changed; a file the
+        /// program saved has them and opens unchanged.
         /// </summary>
         public static void LocalizeRecord(PQDataSingleRecord pqDataSingleRecord)
         {
