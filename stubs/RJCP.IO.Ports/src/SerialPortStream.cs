@@ -212,9 +212,9 @@ namespace RJCP.IO.Ports
                             _lineInput.Enqueue(buffer[i]);
                 }
             }
-            catch (Exception) when (IsDisposed)
+            catch (Exception e) when (IsDisposed || e is IOException)
             {
-                // Closed while waiting for input.
+                // Closed while waiting for input, or the line's other end went away.
             }
         }
 
