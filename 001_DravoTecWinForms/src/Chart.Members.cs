@@ -40,12 +40,10 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
+				// As on a load (Chart.2.cs), the collection holds one entry per series of the data.
 				if (seriesAttributes == null)
-				{
-					// As on a load (Chart.2.cs), a new collection holds one entry per series of the data.
 					seriesAttributes = new SeriesAttributesCollection(this);
-					seriesAttributes.SyncWithData(dataValues);
-				}
+				seriesAttributes.SyncWithData(dataValues);
 				return seriesAttributes;
 			}
 		}
@@ -133,7 +131,9 @@ namespace DravoTec.WinForms
 			get
 			{
 				AxisYCollection axes = panes[0].Axes;
-				return axes.Count > 1 ? (AxisY)axes[1] : null;
+				if (axes.Count < 2)
+					axes.Add(new AxisY());
+				return axes[1];
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace DravoTec.WinForms
 				if (toolBar == null)
 				{
 					toolBar = new ToolBar();
-					((IToolBar)toolBar).Commands = Commands;
+					BarVisibilityHelper.a(Commands, toolBar, false, false);
 					AddDockableBar(toolBar);
 				}
 				return toolBar;
@@ -188,7 +188,7 @@ namespace DravoTec.WinForms
 				if (secondaryToolBar == null)
 				{
 					secondaryToolBar = new ToolBar();
-					((IToolBar)secondaryToolBar).Commands = Commands;
+					BarVisibilityHelper.a(Commands, secondaryToolBar, true, false);
 					AddDockableBar(secondaryToolBar);
 				}
 				return secondaryToolBar;
@@ -771,7 +771,7 @@ namespace DravoTec.WinForms
 
 		SeriesAttributesCollection IDataAmbient.GetSeriesAttributes(IData data) { return Series; }
 		ILabelCollection IDataAmbient.GetValuesLegend(IData data, bool create) { return AxisX.Labels; }
-		void IDataAmbient.ResetAxesScale() { foreach (Axis axis in GetAllAxes(true)) axis.ResetScale(); }
+		void IDataAmbient.ResetAxesScale() { foreach (Axis axis in GetAllAxes(true)) if (axis.AutoScale) axis.ResetScale(); }
 		void IDataAmbient.AdjustAxesScale() { InvalidateComponents(RepaintFlags.Axes | RepaintFlags.Recalculate); }
 		void IDataAmbient.DataSizeChanged(IData data) { legendItemCollections = null; InvalidateComponents(RepaintFlags.DataChanged | RepaintFlags.Recalculate | RepaintFlags.Legend | RepaintFlags.Paint); }
 		void IDataAmbient.DataChanged(IData data) { dirty = true; InvalidateComponents(RepaintFlags.DataChanged | RepaintFlags.Recalculate | RepaintFlags.Paint); }

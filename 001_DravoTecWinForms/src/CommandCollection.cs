@@ -43,6 +43,10 @@ namespace DravoTec.WinForms {
 		static ICommandUI commandUi;
 		static bool isClient;
 		System.Globalization.CultureInfo culture;
+		// Menus are shown as context menus unless a host sets another UI.
+		static CommandCollection() {
+			CmdUI = new ContextMenuCommandUI();
+		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static ICommandUI CmdUI {
 			get {

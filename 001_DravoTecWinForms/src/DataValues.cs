@@ -699,11 +699,11 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
-				return ((IDataArray)yValues)[series, point];
+				return ((IDataArray)yValues)[series, GetBufferIndex(point, HasRealTimeLoop)];
 			}
 			set
 			{
-				((IDataArray)yValues)[series, point] = value;
+				((IDataArray)yValues)[series, ((DravoTec.WinForms.Internal.IData)this).GetPointIndexFromOffset(point)] = value;
 			}
 		}
 

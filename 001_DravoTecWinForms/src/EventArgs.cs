@@ -170,6 +170,10 @@ namespace DravoTec.WinForms
 				if (series is int) Series = (int)series;
 				if (point is int) Point = (int)point;
 			}
+			// A legend item names its series through the index it was hit at.
+			SeriesPointIndex index = hitElement == null ? null : hitElement.ContextData as SeriesPointIndex;
+			if (Series == -1 && index != null)
+				Series = index.series;
 		}
 
 		public MouseButtons Button { get { return mouse.Button; } }

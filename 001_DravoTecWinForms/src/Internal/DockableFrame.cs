@@ -20,7 +20,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			Control c = (Control)bar.Control;
 
-			if (!designMode)
+			if (designMode)
 				c.Enabled = false;
 
 			controls.Add (c);

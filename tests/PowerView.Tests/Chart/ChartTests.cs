@@ -294,5 +294,85 @@ namespace PowerView.Tests.ChartLibrary
             commands.OnCommandEvent(new CommandsEventArgs((int)CommandId.Gallery, 29481 + (int)Gallery.Bar - 1) { nNotify = CommandEventNotify.DefaultResponse });
             Assert.Equal(Gallery.Bar, chart.Gallery);
         }
+
+        [Fact]
+        public void AFixedScaleStaysAndTheSecondaryAxisScalesItsOwnSeries()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.AxisY.Min = -10;
+            chart.AxisY.Max = 100;
+            AxisY secondary = chart.AxisY2;
+            Assert.NotNull(secondary);
+            Assert.Same(secondary, chart.AxisY2);
+            Assert.Equal(2, chart.AxesY.Count);
+            chart.Series[1].AxisY = secondary;
+
+            chart.RecalculateScale();
+            Assert.Equal(-10, chart.AxisY.Min);
+            Assert.Equal(100, chart.AxisY.Max);
+            Assert.False(chart.AxisY.AutoScale);
+            Assert.Equal(0, secondary.Min);
+            Assert.True(secondary.Max >= 12);
+        }
+
+        [Fact]
+        public void ShownBarsTakeClicksAndTheMenuBarGetsItsDefaultItems()
+        {
+            var chart = NewChart(Gallery.Lines);
+            Assert.NotNull(chart.Commands);
+            chart.MenuBar.Visible = true;
+            using (Show(chart))
+            {
+                Assert.True(((Control)((IDockableBar)chart.ToolBar).Control).Enabled);
+                Assert.True(((Control)((IDockableBar)chart.LegendBox).Control).Enabled);
+                Assert.True(chart.MenuBar.Length > 0);
+                Assert.True(chart.MenuBar.FindCommand(CommandId.Gallery) >= 0);
+            }
+        }
+
+        [Fact]
+        public void LegendItemsNameTheirSeriesAndNewSeriesGetAttributesAtOnce()
+        {
+            var chart = NewChart(Gallery.Lines);
+            using (Show(chart))
+            {
+                Control legend = (Control)((IDockableBar)chart.LegendBox).Control;
+                var named = new System.Collections.Generic.SortedSet<int>();
+                for (int x = 0; x < legend.Width; x += 4)
+                {
+                    var args = new HitTestEventArgs(((IHitTest)chart.LegendBox).HitTest(x, legend.Height / 2));
+                    if (args.HitType == HitType.Legend)
+                        named.Add(args.Series);
+                }
+                Assert.Equal(new[] { 0, 1 }, named);
+
+                chart.Data.Series = 3;
+                Assert.Equal(3, chart.Series.Count);
+                chart.Series[2].Color = Color.Red;
+                Assert.Equal(Color.Red, chart.Series[2].Color);
+            }
+        }
+
+        [Theory]
+        [InlineData(RealTimeMode.Scroll, new double[] { 30, 40, 50, 60, 70 })]
+        [InlineData(RealTimeMode.Loop, new double[] { 60, 70, 30, 40, 50 })]
+        public void RealTimeAppendsKeepTheLastValuesOfTheBuffer(RealTimeMode mode, double[] expected)
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 1;
+            chart.RealTime.BufferSize = 5;
+            chart.RealTime.Mode = mode;
+            using (Show(chart))
+            {
+                for (int i = 1; i <= 7; i++)
+                {
+                    chart.RealTime.BeginAddData(1, RealTimeAction.Append);
+                    chart.Data[0, 0] = 10 * i;
+                    chart.RealTime.EndAddData(false, false);
+                }
+                // A scrolling buffer reads oldest first; a looping one in the order it is drawn.
+                Assert.Equal(expected, Enumerable.Range(0, chart.Data.Points).Select(p => chart.Data[0, p]));
+            }
+        }
     }
 }
