@@ -16,11 +16,11 @@ namespace SysaVo.DravoTec.Wrapper
         }
 
         /// <summary>
-        /// New items always start as empty strings whatever text is passed.
+        /// A label is its own wrapped item.
         /// </summary>
         internal override string CreateItem(string str)
         {
-            return string.Empty;
+            return str;
         }
 
         protected override string AddWrappedItem()

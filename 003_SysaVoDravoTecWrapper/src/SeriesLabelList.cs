@@ -18,12 +18,12 @@ namespace SysaVo.DravoTec.Wrapper
         }
 
         /// <summary>
-        /// Sets the series count to index + 1, so any indexed access also shrinks the chart to that
-        /// many series.
+        /// Grows the series count to index + 1 when the index is past the last series.
         /// </summary>
         private void CreateSeries(int index)
         {
-            m_chart.Data.Series = index + 1;
+            if (m_chart.Data.Series <= index)
+                m_chart.Data.Series = index + 1;
         }
 
         private List<string> GetList()

@@ -64,5 +64,27 @@ namespace PowerView.Tests.Wrapper
             // The chart's highlight settings (dimmed by default) give the mode its low bits.
             Assert.Equal(Inner.HighlightModes.On | Inner.HighlightModes.Dimmed, args.Mode & (Inner.HighlightModes.On | Inner.HighlightModes.Dimmed));
         }
+
+        [Fact]
+        public void SecondaryAxisAndLabelListsReadBackThroughTheWrapper()
+        {
+            var chart = new Chart();
+            Inner.Chart inner = chart.DravoTec7Object;
+            chart.NSeries = 3;
+            chart.NValues = 4;
+            // The secondary axis and what the wrapper reaches through it.
+            chart.AxisY2.Min = 1;
+            Assert.Equal(1, inner.AxisY2.Min);
+            Assert.Equal(3, chart.Axis.Count);
+            Assert.Equal(0, chart.ConstantLines.Count);
+            Assert.Equal(0, chart.Stripes.Count);
+
+            chart.Legend[1] = "Tue";
+            Assert.Equal("Tue", chart.Legend[1]);
+            chart.SerLeg[2] = "L3";
+            Assert.Equal("", chart.SerLeg[0]);
+            Assert.Equal(3, inner.Data.Series);
+            Assert.Equal("L3", chart.SerLeg[2]);
+        }
     }
 }
