@@ -609,7 +609,7 @@ namespace DravoTec.WinForms
 					char[] chars = Encoding.Unicode.GetChars((stream as MemoryStream).GetBuffer());
 					StringBuilder builder = new StringBuilder(chars.Length);
 					builder.Append(chars);
-					Clipboard.SetDataObject(new DataObject(DataFormats.UnicodeText, builder), true);
+					Clipboard.SetDataObject(new DataObject(DataFormats.UnicodeText, builder.ToString()), true);
 					stream.Close();
 					break;
 				}

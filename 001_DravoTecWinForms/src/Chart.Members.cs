@@ -639,7 +639,7 @@ namespace DravoTec.WinForms
 		/// <summary>Reads tab-separated values written by WriteText.</summary>
 		private void ReadText(Stream stream)
 		{
-			DataProviders.TextProvider provider = new DataProviders.TextProvider(new StreamReader(stream));
+			DataProviders.TextProvider provider = new DataProviders.TextProvider(new StreamReader(stream, Encoding.Unicode));
 			((IDataAmbient)this).ReadFromDataProvider(provider);
 		}
 

@@ -87,7 +87,31 @@ namespace DravoTec.WinForms
 
 		#region PersistenceBase2 implementation
 
+		/// <summary>Only a document whose root element is the one named is read.</summary>
+		public override bool Start(object obj, string name, PersFlags flags)
+		{
+			if (this.inputDoc == null || String.Compare(this.currentNode.Name, name, true, this.GetCulture()) != 0)
+				return false;
+			return base.Start(obj, name, flags);
+		}
+
 		protected override Object LookupObject(string e)
+		{
+			XmlNode item = FindChild(e);
+			// A node is read once: keys written more than once (the frame's _Pos and _Contents
+			// per bar) are then read back in the order they were written.
+			if (item != null)
+				this.currentNode.RemoveChild(item);
+			return item;
+		}
+
+		/// <summary>Asking whether a key is there reads no node.</summary>
+		bool IPersistBase.CanSerialize(string name)
+		{
+			return FindChild(name) != null;
+		}
+
+		private XmlNode FindChild(string e)
 		{
 			if (this.inputDoc == null)
 			{
@@ -107,9 +131,6 @@ namespace DravoTec.WinForms
 					{
 						continue;
 					}
-					// A node is read once: keys written more than once (the frame's _Pos and
-					// _Contents per bar) are then read back in the order they were written.
-					this.currentNode.RemoveChild(item);
 					return item;
 				}
 			}
@@ -125,15 +146,23 @@ namespace DravoTec.WinForms
 				if (node == null)
 					return null;
 			}
-			// With no name given, the text of the current node itself is read, as the writer does
-			// for simple list items; the text of its child elements is not part of it.
+			// With no name given, the next line of the current node's own text is read and taken
+			// off, as the writer puts one unnamed value on each line; the text of its child
+			// elements is not part of it.
 			if (name == null)
 			{
-				string text = null;
 				foreach (XmlNode child in node.ChildNodes)
-					if (child.NodeType == XmlNodeType.Text || child.NodeType == XmlNodeType.CDATA)
-						text += child.Value;
-				return text == null ? null : text.Trim();
+				{
+					if (child.NodeType != XmlNodeType.Text && child.NodeType != XmlNodeType.CDATA)
+						continue;
+					string text = child.Value.Trim();
+					if (text.Length == 0)
+						continue;
+					int end = text.IndexOf('\n');
+					child.Value = end < 0 ? string.Empty : text.Substring(end + 1);
+					return (end < 0 ? text : text.Substring(0, end)).Trim();
+				}
+				return null;
 			}
 			return node.InnerText.Trim();
 		}
@@ -246,9 +275,10 @@ namespace DravoTec.WinForms
 		{
 			if (null == value)
 				return false;
-			// A value equal to its default is skipped, so it is never written. Callers rely on the
-			// false return to know this.
-			if (value.Equals(forDefault))
+			// A named value equal to its default is skipped, so it is never written. Callers rely
+			// on the false return to know this. Unnamed values are read back in the order they
+			// were written, one line each, so none is left out.
+			if (name != null && value.Equals(forDefault))
 				return false;
 			// Any opening tags still pending in the buffer are written before the first real
 			// value, so parents appear only when something inside them is saved.

@@ -156,6 +156,7 @@ namespace DravoTec.WinForms
 		/// <summary>Reads or writes the attributes set on this object.</summary>
 		protected void SerializeAttributes(bool saving, IPersistBase persist)
 		{
+			AttributesBase defaults = new AttributesBase();
 			foreach (AttributeCode code in Enum.GetValues(typeof(AttributeCode)))
 			{
 				if (code == AttributeCode.Tag || code == AttributeCode.DelayedMultiMask || code == AttributeCode.Link
@@ -164,15 +165,68 @@ namespace DravoTec.WinForms
 				string name = code.ToString();
 				object current;
 				values.TryGetValue(code, out current);
-				object value = persist.Serialize(name, current, name, ObjFlags.CanHaveNull);
-				if (!saving)
+				// A binary stream is read in order, so a flag tells whether the value follows.
+				bool set = current != null;
+				persist.Serialize(name + "Set", ref set, false);
+				if (!set)
 				{
-					if (value != null)
-						values[code] = value;
-					else
-						values.Remove(code);
+					values.Remove(code);
+					continue;
 				}
+				object value = SerializeValue(persist, name, current, defaults.GetAttribute(code), code == AttributeCode.PointLabels_Format);
+				if (!saving)
+					values[code] = value;
 			}
+		}
+
+		/// <summary>
+		/// Saves or reads one attribute through the persister's overload of its type; a text
+		/// format leaves out a value equal to the default, which reads back as that default.
+		/// </summary>
+		static object SerializeValue(IPersistBase persist, string name, object value, object defaultValue, bool isText)
+		{
+			object v = value ?? defaultValue;
+			if (v is Enum)
+				return persist.Serialize(name, (Enum)v, (Enum)defaultValue);
+			if (v is short)
+			{
+				short n = (short)v;
+				persist.Serialize(name, ref n, (short)defaultValue);
+				return n;
+			}
+			if (v is int)
+			{
+				int n = (int)v;
+				persist.Serialize(name, ref n, (int)defaultValue);
+				return n;
+			}
+			if (v is bool)
+			{
+				bool b = (bool)v;
+				persist.Serialize(name, ref b, (bool)defaultValue);
+				return b;
+			}
+			if (v is Color)
+			{
+				Color color = (Color)v;
+				persist.Serialize(name, ref color);
+				return color;
+			}
+			if (v is Point)
+			{
+				Point pt = (Point)v;
+				persist.Serialize(name, ref pt);
+				return pt;
+			}
+			if (v is string || isText)
+			{
+				string text = (string)v;
+				persist.Serialize(name, ref text);
+				return text;
+			}
+			Font font = (Font)v;
+			persist.Serialize(name, ref font);
+			return font;
 		}
 
 		private T Get<T>(AttributeCode code)

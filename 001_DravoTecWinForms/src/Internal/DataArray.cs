@@ -70,7 +70,9 @@ namespace DravoTec.WinForms.Internal
 			set
 			{
 				int row = Row(series);
-				if (values == null || row >= values.GetLength(0) || point >= values.GetLength(1))
+				// Writing past the data's counts grows them, even inside a larger allocation.
+				if (values == null || row >= values.GetLength(0) || point >= values.GetLength(1)
+					|| (data != null && (series >= data.Series || point >= data.Points)))
 				{
 					if (data != null)
 						data.AdjustSize(this, series, point);

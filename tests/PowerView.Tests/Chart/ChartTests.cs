@@ -156,6 +156,12 @@ namespace PowerView.Tests.ChartLibrary
             chart.AxisY.Max = 20;
             chart.AxisY.CustomGridLines.Add(new CustomGridLine { Value = 7.5, Text = "Limit" });
             chart.Titles.Add(new TitleDockable("Sales"));
+            // A series' own name, colour and gallery, and the 3D and border flags of all series.
+            chart.Series[1].Text = "Volts";
+            chart.Series[1].Color = Color.Red;
+            chart.Series[1].Gallery = Gallery.Area;
+            chart.View3D.Enabled = true;
+            chart.AllSeries.Border.UseForLines = true;
             var stream = new MemoryStream();
             chart.Export(format, stream);
 
@@ -178,6 +184,12 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(7.5, line.Value);
             Assert.Equal("Limit", line.Text);
             Assert.Equal("Sales", Assert.IsType<TitleDockable>(Assert.Single(copy.Titles.Cast<Title>())).Text);
+            Assert.Equal("Volts", copy.Series[1].Text);
+            Assert.Equal(Color.Red.ToArgb(), copy.Series[1].Color.ToArgb());
+            Assert.Equal(Gallery.Area, copy.Series[1].Gallery);
+            Assert.Equal("", copy.Series[0].Text);
+            Assert.True(copy.View3D.Enabled);
+            Assert.True(copy.AllSeries.Border.UseForLines);
         }
 
         [Fact]
@@ -192,6 +204,22 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(6, lines.Length);
             Assert.Equal(2, lines[0].Split('\t').Length);
             Assert.Equal(new[] { "4.5", "9.0" }, Array.ConvertAll(lines[4].Split('\t'), v => v.Trim()));
+
+            // The chart reads its own text back, with the series names in the header line.
+            chart.Series[0].Text = "L1";
+            chart.Series[1].Text = "L2";
+            stream = new MemoryStream();
+            chart.Export(FileFormat.Text, stream);
+            stream.Position = 0;
+            var copy = new DravoTec.WinForms.Chart();
+            copy.Import(FileFormat.Text, stream);
+            Assert.Equal(2, copy.Data.Series);
+            Assert.Equal(5, copy.Data.Points);
+            Assert.Equal(chart.Data[1, 4], copy.Data[1, 4]);
+
+            // An XML file that is not a chart is refused with the library's own error.
+            var notAChart = new MemoryStream(Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><ROOT><A>1</A></ROOT>"));
+            Assert.Throws<FormatException>(() => copy.Import(FileFormat.Xml, notAChart));
         }
 
         [Fact]

@@ -84,6 +84,8 @@ namespace PowerView.Tests.ChartExtensions
             chart.DataSource = xml;
 
             Assert.Equal(1, chart.Data.Series);
+            // The provider cannot count its rows beforehand; every row read is a point.
+            Assert.Equal(2, chart.Data.Points);
             Assert.Equal(230.5, chart.Data[0, 0]);
             Assert.Equal(229, chart.Data[0, 1]);
             Assert.Equal("Tue", chart.Data.Labels[1]);
