@@ -421,7 +421,7 @@ namespace DravoTec.WinForms {
 				SerializeList(t, obj);
 			}
 
-			if ((objectFlags & ObjFlags.FromArray) != 0) {
+			if ((objectFlags & ObjFlags.FromArray) != 0 || obj is Array) {
 				binaryWriter.Write((byte)4);
 				SerializeArray(t, obj);
 				return;

@@ -591,7 +591,7 @@ namespace DravoTec.WinForms
                 // handle arrays and itemized collections
                 if ((nFlags & ObjFlags.ItemizedCollection) != 0) {
                     obj = SerializeListContent(obj, t, nFlags);
-                } else if ((nFlags & ObjFlags.Array) != 0) {
+                } else if ((nFlags & ObjFlags.Array) != 0 || obj is Array) {
                     obj = SerializeArrayContent(obj);
                 }
 

@@ -584,6 +584,9 @@ namespace DravoTec.WinForms
 					this.attrPrefix = savePrefix;
 			}
 
+			// An array is written as an indexed list, as the reader reads arrays back.
+			if (value is Array)
+				oflags |= ObjFlags.IndexedList;
 			if ((oflags & (ObjFlags.List | ObjFlags.IndexedList)) != 0)
 				this.writeIndexedList(value, oflags);
 

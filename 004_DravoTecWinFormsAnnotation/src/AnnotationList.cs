@@ -697,5 +697,12 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 	protected override void OnClear() {
 		base.OnClear ();
 		}
+
+	// An object added after the extension joined the chart gets its host at once.
+	protected override void OnInsertComplete(int index, object value) {
+		base.OnInsertComplete(index, value);
+		if (Annotations != null)
+			((AnnotationObject)value).SetContainer(Annotations);
+		}
 	}
 }

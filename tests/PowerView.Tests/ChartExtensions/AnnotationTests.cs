@@ -77,5 +77,36 @@ namespace PowerView.Tests.ChartExtensions
             Assert.Equal("Dip", textBack.Text);
             Assert.Equal(new Rectangle(65, 40, 80, 20), new Rectangle(textBack.Left, textBack.Top, textBack.Width, textBack.Height));
         }
+
+        [Fact]
+        public void AnObjectAddedToJoinedAnnotationsIsHostedAndKeepsItsAttachInAFile()
+        {
+            var chart = ShownChart();
+            var annotations = new Annotations();
+            chart.Extensions.Add(annotations);
+            // Added after the extension joined the chart, as the program's views add them.
+            var text = new AnnotationText { Text = "Dip", Width = 80, Height = 20 };
+            annotations.List.Add(text);
+            double x = (chart.AxisX.Min + chart.AxisX.Max) / 2, y = (chart.AxisY.Min + chart.AxisY.Max) / 2;
+            text.Attach(x, y);
+            text.Refresh();
+            Assert.InRange(text.Left + text.Width / 2 - chart.AxisX.ValueToPixel(x), -1, 1);
+            Assert.InRange(text.Top + text.Height / 2 - chart.AxisY.ValueToPixel(y), -1, 1);
+            annotations.SelectionList.Add(text);
+            chart.Refresh();
+
+            var saved = new MemoryStream();
+            chart.ExportToStream(FileFormat.Xml, saved);
+            chart.Extensions.Clear();
+            Assert.Equal(0, chart.Extensions.Count);
+            _form.Dispose();
+
+            var copy = ShownChart();
+            copy.Extensions.Add(new Annotations());
+            copy.Import(FileFormat.Xml, new MemoryStream(saved.ToArray()));
+            var back = ((Annotations)copy.Extensions[0]).List[0];
+            back.Refresh();
+            Assert.InRange(back.Left + back.Width / 2 - copy.AxisX.ValueToPixel(x), -1, 1);
+        }
     }
 }
