@@ -350,7 +350,7 @@ namespace DravoTec.WinForms
 
 		public bool ContextMenus
 		{
-			get { return (allowChanges & AllowChanges.Default) != 0 || contextMenus; }
+			get { return contextMenus; }
 			set { contextMenus = value; }
 		}
 		private bool contextMenus = true;

@@ -274,8 +274,21 @@ namespace PowerView.Tests.ChartLibrary
                             continue;
                         Assert.False(string.IsNullOrEmpty(group.Text), page.Text + "." + group.Name);
                         Assert.True(group.Bottom <= page.ClientSize.Height && group.Right <= page.ClientSize.Width, page.Text + "." + group.Name);
+                        // Each label sits on the row of a control to its right.
+                        foreach (Control label in group.Controls.OfType<Label>())
+                        {
+                            int middle = label.Top + label.Height / 2;
+                            Assert.True(group.Controls.Cast<Control>().Any(c => !(c is Label) && c.Left >= label.Right - 1
+                                && c.Top <= middle && middle <= c.Bottom), page.Text + "." + label.Name);
+                        }
                     }
                 }
+                // By default the user may change the chart: the gallery list holds the built-in
+                // galleries, and 3D can be switched.
+                ComboBox galleries = tabs.TabPages[1].Controls.Find("cbGallery", true).OfType<ComboBox>().Single();
+                Assert.Equal(20, galleries.Items.Count);
+                Assert.True(galleries.Enabled);
+                Assert.True(tabs.TabPages[0].Controls.Find("check3D", true).Single().Enabled);
                 dialog.Close();
             }
         }

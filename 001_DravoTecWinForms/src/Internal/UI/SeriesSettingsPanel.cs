@@ -42,6 +42,7 @@ namespace DravoTec.WinForms.Internal.UI
         private CommandDropDown comboFillColor;
         private CommandDropDown comboBorderColor;
         private CommandComboBox comboGallery;
+        private int firstGalleryItem;
         private CommandComboBox comboScheme;
         private ResourceSet resourceSet;
         private Chart chart;
@@ -134,7 +135,10 @@ namespace DravoTec.WinForms.Internal.UI
             comboMarkerShape = SettingsDialog.CreateComboBox(resources, "cbMarkerShape");
             labelMarkerShape = SettingsDialog.CreateLabel(resources, "lbMarkerShape");
             labelGallery = SettingsDialog.CreateLabel(resources, "lbGallery");
-            comboGallery = SettingsDialog.CreateCommandComboBox(resources, "cbGallery", commands, 27, 41, -1);
+            // The built-in galleries' commands follow each other from the first one's index.
+            ICommandCollection commandList = commands;
+            firstGalleryItem = commandList.GetCommandIndexFromID(BarVisibilityHelper.FirstGalleryCommand);
+            comboGallery = SettingsDialog.CreateCommandComboBox(resources, "cbGallery", commands, commandList.GetCommandIndexFromID((int)CommandId.Gallery), firstGalleryItem, 20);
             comboBorderStyle = SettingsDialog.CreateComboBox(resources, "cbBorderStyle");
             comboBorderColor = SettingsDialog.CreateCommandPanel(resources, "cbBorderColor", commands, 19, series.Border.Color.ToArgb());
             labelBorderWeight = SettingsDialog.CreateLabel(resources, "lbBorderWeight");
@@ -411,10 +415,10 @@ namespace DravoTec.WinForms.Internal.UI
             }
             else
             {
-                // Built-in galleries 1 through 20 map to combo items 41 through 60, so gallery 1
-                // is item 41 and gallery 20 is item 60. Higher gallery values come from extensions
-                // and are looked up by command ID.
-                galleryItem = (int)this.gallery - 1 + 41;
+                // Built-in galleries 1 through 20 map to the 20 combo items from the first
+                // gallery's. Higher gallery values come from extensions and are looked up by
+                // command ID.
+                galleryItem = (int)this.gallery - 1 + firstGalleryItem;
             }
 
             this.comboGallery.SelectedIndex = this.comboGallery.Items.IndexOf(galleryItem);
@@ -617,17 +621,16 @@ namespace DravoTec.WinForms.Internal.UI
         private void comboSelectionCommitted_OnGalleryChanged(object sender, EventArgs e)
         {
             int item = (int)this.comboGallery.SelectedItem;
-            // Items outside 41 through 60 are extension galleries identified through the command
-            // collection; items inside the range invert the mapping in TransferGalleryVars, so
-            // item 45 becomes gallery 5.
-            if (item < 41 || item > 60)
+            // Items outside the built-in galleries' are extension galleries identified through
+            // the command collection; items inside invert the mapping in TransferGalleryVars.
+            if (item < firstGalleryItem || item > firstGalleryItem + 19)
             {
                 ICommandCollection commands = this.chart.Commands;
                 this.gallery = (Gallery)commands.GetCommandFromIndex(item).ID;
             }
             else
             {
-                this.gallery = (Gallery)(item - 41 + 1);
+                this.gallery = (Gallery)(item - firstGalleryItem + 1);
             }
 
             SetComponentAvailability();
