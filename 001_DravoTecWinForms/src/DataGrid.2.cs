@@ -223,7 +223,9 @@ namespace DravoTec.WinForms
 							if (!header && interlaced == Interlaced.Vertical && column % 2 == 1 && !backColorDataAlternate.IsEmpty)
 								using (SolidBrush back = new SolidBrush(backColorDataAlternate))
 									gx.FillRectangle(back, cell);
-							string text = header ? (xValuesAsHeaders && data.X.HasData ? CellText(data.X[0, point], formatX) : (point + 1).ToString(chart.Culture))
+							// A point's header is its label, or its number where it has none.
+							string label = header ? chart.AxisX.Labels[point] : null;
+							string text = header ? (xValuesAsHeaders && data.X.HasData ? CellText(data.X[0, point], formatX) : string.IsNullOrEmpty(label) ? (point + 1).ToString(chart.Culture) : label)
 								: row == -2 ? CellText(data.X[0, point], formatX) : CellText(data[row, point], format);
 							gx.DrawString(text, cellFont, brush, new RectangleF(cell.X, cell.Y, cell.Width - 2, cell.Height), right);
 							gx.DrawLine(vPen, cell.Left, y, cell.Left, y + rowHeight);

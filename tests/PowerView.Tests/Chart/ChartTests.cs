@@ -244,6 +244,28 @@ namespace PowerView.Tests.ChartLibrary
                                 dark++;
                     Assert.True(dark > 50);
                 }
+
+                // The header row shows the point labels the caller set instead of the numbers.
+                Func<Bitmap> draw = () =>
+                {
+                    var bitmap = new Bitmap(grid.Width, grid.Height);
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                    return bitmap;
+                };
+                using (Bitmap numbered = draw())
+                {
+                    for (int p = 0; p < 5; p++)
+                        chart.AxisX.Labels[p] = "Day " + (char)('A' + p);
+                    chart.Refresh();
+                    Application.DoEvents();
+                    using (Bitmap labelled = draw())
+                    {
+                        Func<Bitmap, int, string> row = (b, y0) => string.Concat(Enumerable.Range(y0, rowHeight - 2)
+                            .SelectMany(y => Enumerable.Range(0, b.Width).Select(x => b.GetPixel(x, y).GetBrightness() < 0.3f ? "1" : "0")));
+                        Assert.NotEqual(row(numbered, 1), row(labelled, 1));
+                        Assert.Equal(row(numbered, rowHeight + 1), row(labelled, rowHeight + 1));
+                    }
+                }
             }
         }
 
