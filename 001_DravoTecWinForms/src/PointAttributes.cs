@@ -93,6 +93,9 @@ namespace DravoTec.WinForms
 			if (values.TryGetValue(attributeCode, out old) && Equals(old, attributeValue))
 				return false;
 			values[attributeCode] = attributeValue;
+			// The chart then paints its series with their own values of this attribute.
+			if (ambient != null)
+				ambient.GlobalAttributes.multiMask |= AttributesBase.AttributeCodeToMultiFlag(attributeCode);
 			return true;
 		}
 

@@ -116,11 +116,24 @@ namespace PowerView.Tests.ChartLibrary
             }
         }
 
-        [Fact]
-        public void BehindAValidLicenceStateBarsArePaintedUpToTheirValues()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void BehindAValidLicenceStateBarsArePaintedUpToTheirValues(bool onSecondaryAxis)
         {
             var chart = NewChart(Gallery.Bar);
             chart.Size = new Size(400, 300);
+            AxisY axis = chart.AxisY;
+            if (onSecondaryAxis)
+            {
+                // The second series, a hundred times larger, is painted on its own scale.
+                for (int p = 0; p < 5; p++)
+                    chart.Data[1, p] *= 100;
+                axis = chart.AxisY2;
+                axis.Min = 0;
+                axis.Max = 2400;
+                chart.Series[1].AxisY = axis;
+            }
             LicenseFlags requested = chart.License.RequestedFlags;
             chart.License.RequestedFlags = 0;
             try
@@ -133,8 +146,9 @@ namespace PowerView.Tests.ChartLibrary
                         for (int x = 0; x < bitmap.Width; x++)
                             if (bitmap.GetPixel(x, y).ToArgb() == second.ToArgb())
                                 top = Math.Min(top, y);
-                    // The second series' highest bar (12) reaches the pixel its axis gives 12.
-                    Assert.InRange(top, chart.AxisY.ValueToPixel(12) - 1, chart.AxisY.ValueToPixel(12) + 2);
+                    // The second series' highest bar reaches the pixel its axis gives its value.
+                    double highest = chart.Data[1, 4];
+                    Assert.InRange(top, axis.ValueToPixel(highest) - 1, axis.ValueToPixel(highest) + 2);
                 }
             }
             finally
