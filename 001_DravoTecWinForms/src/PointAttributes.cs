@@ -197,12 +197,6 @@ namespace DravoTec.WinForms
 				persist.Serialize(name, ref n, (short)defaultValue);
 				return n;
 			}
-			if (v is int)
-			{
-				int n = (int)v;
-				persist.Serialize(name, ref n, (int)defaultValue);
-				return n;
-			}
 			if (v is bool)
 			{
 				bool b = (bool)v;
