@@ -93,6 +93,9 @@ namespace DravoTec.WinForms
 			if (values.TryGetValue(attributeCode, out old) && Equals(old, attributeValue))
 				return false;
 			values[attributeCode] = attributeValue;
+			// The chart then paints its series with their own values of this attribute.
+			if (ambient != null)
+				ambient.GlobalAttributes.multiMask |= AttributesBase.AttributeCodeToMultiFlag(attributeCode);
 			return true;
 		}
 
@@ -156,6 +159,7 @@ namespace DravoTec.WinForms
 		/// <summary>Reads or writes the attributes set on this object.</summary>
 		protected void SerializeAttributes(bool saving, IPersistBase persist)
 		{
+			AttributesBase defaults = new AttributesBase();
 			foreach (AttributeCode code in Enum.GetValues(typeof(AttributeCode)))
 			{
 				if (code == AttributeCode.Tag || code == AttributeCode.DelayedMultiMask || code == AttributeCode.Link
@@ -164,15 +168,62 @@ namespace DravoTec.WinForms
 				string name = code.ToString();
 				object current;
 				values.TryGetValue(code, out current);
-				object value = persist.Serialize(name, current, name, ObjFlags.CanHaveNull);
-				if (!saving)
+				// A binary stream is read in order, so a flag tells whether the value follows.
+				bool set = current != null;
+				persist.Serialize(name + "Set", ref set, false);
+				if (!set)
 				{
-					if (value != null)
-						values[code] = value;
-					else
-						values.Remove(code);
+					values.Remove(code);
+					continue;
 				}
+				object value = SerializeValue(persist, name, current, defaults.GetAttribute(code), code == AttributeCode.PointLabels_Format);
+				if (!saving)
+					values[code] = value;
 			}
+		}
+
+		/// <summary>
+		/// Saves or reads one attribute through the persister's overload of its type; a text
+		/// format leaves out a value equal to the default, which reads back as that default.
+		/// </summary>
+		static object SerializeValue(IPersistBase persist, string name, object value, object defaultValue, bool isText)
+		{
+			object v = value ?? defaultValue;
+			if (v is Enum)
+				return persist.Serialize(name, (Enum)v, (Enum)defaultValue);
+			if (v is short)
+			{
+				short n = (short)v;
+				persist.Serialize(name, ref n, (short)defaultValue);
+				return n;
+			}
+			if (v is bool)
+			{
+				bool b = (bool)v;
+				persist.Serialize(name, ref b, (bool)defaultValue);
+				return b;
+			}
+			if (v is Color)
+			{
+				Color color = (Color)v;
+				persist.Serialize(name, ref color);
+				return color;
+			}
+			if (v is Point)
+			{
+				Point pt = (Point)v;
+				persist.Serialize(name, ref pt);
+				return pt;
+			}
+			if (v is string || isText)
+			{
+				string text = (string)v;
+				persist.Serialize(name, ref text);
+				return text;
+			}
+			Font font = (Font)v;
+			persist.Serialize(name, ref font);
+			return font;
 		}
 
 		private T Get<T>(AttributeCode code)

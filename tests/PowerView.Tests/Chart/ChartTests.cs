@@ -116,11 +116,24 @@ namespace PowerView.Tests.ChartLibrary
             }
         }
 
-        [Fact]
-        public void BehindAValidLicenceStateBarsArePaintedUpToTheirValues()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void BehindAValidLicenceStateBarsArePaintedUpToTheirValues(bool onSecondaryAxis)
         {
             var chart = NewChart(Gallery.Bar);
             chart.Size = new Size(400, 300);
+            AxisY axis = chart.AxisY;
+            if (onSecondaryAxis)
+            {
+                // The second series, a hundred times larger, is painted on its own scale.
+                for (int p = 0; p < 5; p++)
+                    chart.Data[1, p] *= 100;
+                axis = chart.AxisY2;
+                axis.Min = 0;
+                axis.Max = 2400;
+                chart.Series[1].AxisY = axis;
+            }
             LicenseFlags requested = chart.License.RequestedFlags;
             chart.License.RequestedFlags = 0;
             try
@@ -133,8 +146,9 @@ namespace PowerView.Tests.ChartLibrary
                         for (int x = 0; x < bitmap.Width; x++)
                             if (bitmap.GetPixel(x, y).ToArgb() == second.ToArgb())
                                 top = Math.Min(top, y);
-                    // The second series' highest bar (12) reaches the pixel its axis gives 12.
-                    Assert.InRange(top, chart.AxisY.ValueToPixel(12) - 1, chart.AxisY.ValueToPixel(12) + 2);
+                    // The second series' highest bar reaches the pixel its axis gives its value.
+                    double highest = chart.Data[1, 4];
+                    Assert.InRange(top, axis.ValueToPixel(highest) - 1, axis.ValueToPixel(highest) + 2);
                 }
             }
             finally
@@ -156,6 +170,12 @@ namespace PowerView.Tests.ChartLibrary
             chart.AxisY.Max = 20;
             chart.AxisY.CustomGridLines.Add(new CustomGridLine { Value = 7.5, Text = "Limit" });
             chart.Titles.Add(new TitleDockable("Sales"));
+            // A series' own name, colour and gallery, and the 3D and border flags of all series.
+            chart.Series[1].Text = "Volts";
+            chart.Series[1].Color = Color.Red;
+            chart.Series[1].Gallery = Gallery.Area;
+            chart.View3D.Enabled = true;
+            chart.AllSeries.Border.UseForLines = true;
             var stream = new MemoryStream();
             chart.Export(format, stream);
 
@@ -178,6 +198,12 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(7.5, line.Value);
             Assert.Equal("Limit", line.Text);
             Assert.Equal("Sales", Assert.IsType<TitleDockable>(Assert.Single(copy.Titles.Cast<Title>())).Text);
+            Assert.Equal("Volts", copy.Series[1].Text);
+            Assert.Equal(Color.Red.ToArgb(), copy.Series[1].Color.ToArgb());
+            Assert.Equal(Gallery.Area, copy.Series[1].Gallery);
+            Assert.Equal("", copy.Series[0].Text);
+            Assert.True(copy.View3D.Enabled);
+            Assert.True(copy.AllSeries.Border.UseForLines);
         }
 
         [Fact]
@@ -192,6 +218,22 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(6, lines.Length);
             Assert.Equal(2, lines[0].Split('\t').Length);
             Assert.Equal(new[] { "4.5", "9.0" }, Array.ConvertAll(lines[4].Split('\t'), v => v.Trim()));
+
+            // The chart reads its own text back, with the series names in the header line.
+            chart.Series[0].Text = "L1";
+            chart.Series[1].Text = "L2";
+            stream = new MemoryStream();
+            chart.Export(FileFormat.Text, stream);
+            stream.Position = 0;
+            var copy = new DravoTec.WinForms.Chart();
+            copy.Import(FileFormat.Text, stream);
+            Assert.Equal(2, copy.Data.Series);
+            Assert.Equal(5, copy.Data.Points);
+            Assert.Equal(chart.Data[1, 4], copy.Data[1, 4]);
+
+            // An XML file that is not a chart is refused with the library's own error.
+            var notAChart = new MemoryStream(Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><ROOT><A>1</A></ROOT>"));
+            Assert.Throws<FormatException>(() => copy.Import(FileFormat.Xml, notAChart));
         }
 
         [Fact]
@@ -215,6 +257,28 @@ namespace PowerView.Tests.ChartLibrary
                             if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
                                 dark++;
                     Assert.True(dark > 50);
+                }
+
+                // The header row shows the point labels the caller set instead of the numbers.
+                Func<Bitmap> draw = () =>
+                {
+                    var bitmap = new Bitmap(grid.Width, grid.Height);
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                    return bitmap;
+                };
+                using (Bitmap numbered = draw())
+                {
+                    for (int p = 0; p < 5; p++)
+                        chart.AxisX.Labels[p] = "Day " + (char)('A' + p);
+                    chart.Refresh();
+                    Application.DoEvents();
+                    using (Bitmap labelled = draw())
+                    {
+                        Func<Bitmap, int, string> row = (b, y0) => string.Concat(Enumerable.Range(y0, rowHeight - 2)
+                            .SelectMany(y => Enumerable.Range(0, b.Width).Select(x => b.GetPixel(x, y).GetBrightness() < 0.3f ? "1" : "0")));
+                        Assert.NotEqual(row(numbered, 1), row(labelled, 1));
+                        Assert.Equal(row(numbered, rowHeight + 1), row(labelled, rowHeight + 1));
+                    }
                 }
             }
         }
@@ -246,8 +310,21 @@ namespace PowerView.Tests.ChartLibrary
                             continue;
                         Assert.False(string.IsNullOrEmpty(group.Text), page.Text + "." + group.Name);
                         Assert.True(group.Bottom <= page.ClientSize.Height && group.Right <= page.ClientSize.Width, page.Text + "." + group.Name);
+                        // Each label sits on the row of a control to its right.
+                        foreach (Control label in group.Controls.OfType<Label>())
+                        {
+                            int middle = label.Top + label.Height / 2;
+                            Assert.True(group.Controls.Cast<Control>().Any(c => !(c is Label) && c.Left >= label.Right - 1
+                                && c.Top <= middle && middle <= c.Bottom), page.Text + "." + label.Name);
+                        }
                     }
                 }
+                // By default the user may change the chart: the gallery list holds the built-in
+                // galleries, and 3D can be switched.
+                ComboBox galleries = tabs.TabPages[1].Controls.Find("cbGallery", true).OfType<ComboBox>().Single();
+                Assert.Equal(20, galleries.Items.Count);
+                Assert.True(galleries.Enabled);
+                Assert.True(tabs.TabPages[0].Controls.Find("check3D", true).Single().Enabled);
                 dialog.Close();
             }
         }
@@ -293,6 +370,86 @@ namespace PowerView.Tests.ChartLibrary
             // The gallery selector's items are the gallery commands.
             commands.OnCommandEvent(new CommandsEventArgs((int)CommandId.Gallery, 29481 + (int)Gallery.Bar - 1) { nNotify = CommandEventNotify.DefaultResponse });
             Assert.Equal(Gallery.Bar, chart.Gallery);
+        }
+
+        [Fact]
+        public void AFixedScaleStaysAndTheSecondaryAxisScalesItsOwnSeries()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.AxisY.Min = -10;
+            chart.AxisY.Max = 100;
+            AxisY secondary = chart.AxisY2;
+            Assert.NotNull(secondary);
+            Assert.Same(secondary, chart.AxisY2);
+            Assert.Equal(2, chart.AxesY.Count);
+            chart.Series[1].AxisY = secondary;
+
+            chart.RecalculateScale();
+            Assert.Equal(-10, chart.AxisY.Min);
+            Assert.Equal(100, chart.AxisY.Max);
+            Assert.False(chart.AxisY.AutoScale);
+            Assert.Equal(0, secondary.Min);
+            Assert.True(secondary.Max >= 12);
+        }
+
+        [Fact]
+        public void ShownBarsTakeClicksAndTheMenuBarGetsItsDefaultItems()
+        {
+            var chart = NewChart(Gallery.Lines);
+            Assert.NotNull(chart.Commands);
+            chart.MenuBar.Visible = true;
+            using (Show(chart))
+            {
+                Assert.True(((Control)((IDockableBar)chart.ToolBar).Control).Enabled);
+                Assert.True(((Control)((IDockableBar)chart.LegendBox).Control).Enabled);
+                Assert.True(chart.MenuBar.Length > 0);
+                Assert.True(chart.MenuBar.FindCommand(CommandId.Gallery) >= 0);
+            }
+        }
+
+        [Fact]
+        public void LegendItemsNameTheirSeriesAndNewSeriesGetAttributesAtOnce()
+        {
+            var chart = NewChart(Gallery.Lines);
+            using (Show(chart))
+            {
+                Control legend = (Control)((IDockableBar)chart.LegendBox).Control;
+                var named = new System.Collections.Generic.SortedSet<int>();
+                for (int x = 0; x < legend.Width; x += 4)
+                {
+                    var args = new HitTestEventArgs(((IHitTest)chart.LegendBox).HitTest(x, legend.Height / 2));
+                    if (args.HitType == HitType.Legend)
+                        named.Add(args.Series);
+                }
+                Assert.Equal(new[] { 0, 1 }, named);
+
+                chart.Data.Series = 3;
+                Assert.Equal(3, chart.Series.Count);
+                chart.Series[2].Color = Color.Red;
+                Assert.Equal(Color.Red, chart.Series[2].Color);
+            }
+        }
+
+        [Theory]
+        [InlineData(RealTimeMode.Scroll, new double[] { 30, 40, 50, 60, 70 })]
+        [InlineData(RealTimeMode.Loop, new double[] { 60, 70, 30, 40, 50 })]
+        public void RealTimeAppendsKeepTheLastValuesOfTheBuffer(RealTimeMode mode, double[] expected)
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 1;
+            chart.RealTime.BufferSize = 5;
+            chart.RealTime.Mode = mode;
+            using (Show(chart))
+            {
+                for (int i = 1; i <= 7; i++)
+                {
+                    chart.RealTime.BeginAddData(1, RealTimeAction.Append);
+                    chart.Data[0, 0] = 10 * i;
+                    chart.RealTime.EndAddData(false, false);
+                }
+                // A scrolling buffer reads oldest first; a looping one in the order it is drawn.
+                Assert.Equal(expected, Enumerable.Range(0, chart.Data.Points).Select(p => chart.Data[0, p]));
+            }
         }
     }
 }
