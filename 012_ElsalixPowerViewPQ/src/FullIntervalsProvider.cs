@@ -59,17 +59,24 @@ namespace Elsalix.PowerView.PQ
         {
             public DateTime GetTime(PQMeasurement pqRecSngMeasData, int index)
             {
-                var startTime = pqRecSngMeasData.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed
+                var startTime = Is10sSeries(pqRecSngMeasData)
                             ? pqRecSngMeasData.ActualTimeAxis10s[index]
                             : pqRecSngMeasData.Times[index];
                 return startTime;
             }
 
+            /// <summary>
+            /// The detailed 10 s frequency, and the record's 10 s frequency intervals (a frequency
+            /// measurement on its own 10 s axis), are stamped on that axis, not on the record's.
+            /// </summary>
+            private static bool Is10sSeries(PQMeasurement measurement) =>
+                measurement.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed || measurement.TimeAxis10s != null;
+
             public TimeRange GetTimeRange(PQMeasurement pqRecSngMeasData, int index)
             {
                 var startTime = GetTime(pqRecSngMeasData, index);
                 TimeRange range;
-                if (pqRecSngMeasData.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed)
+                if (Is10sSeries(pqRecSngMeasData))
                 {
                     // Detailed 10 s frequency samples are stamped at the end of their 10-second
                     // window.

@@ -24,8 +24,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         protected override object GetSettings(PQDataSingleRecord rec)
         {
-            // The short-circuit calculator uses the record's own phase type.
-            var settings = new IEEE519ReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec.PQRecordProperties.ActualSettingsUsed.PhaseType))
+            var settings = new IEEE519ReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec))
             {
                 ReportSettingsBusVoltage = rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
                 ShortCurrentType = ShortCurrentType.Normal

@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         protected override object GetSettings(PQDataSingleRecord rec)
         {
-            return new LanrimexReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec.PQRecordProperties.ActualSettingsUsed.PhaseType))
+            return new LanrimexReportSettings(new ShortCircuitCurrentCalculatorWrapper(rec))
             {
                 ReportSettingsBusVoltage = rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage,
                 ShortCurrentType = ShortCurrentType.Normal,

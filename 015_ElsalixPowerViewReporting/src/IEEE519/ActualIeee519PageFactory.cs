@@ -8,7 +8,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 		{
 			// Throws InvalidCastException unless settings is an IEEE519ReportSettings.
 			var reportSetting = (IEEE519ReportSettings)settings;
-			var shortCircuitCalculatorFactory = new ShortCircuitCurrentCalculatorWrapper(rec.PQRecordProperties.ActualSettingsUsed.PhaseType);
+			var shortCircuitCalculatorFactory = new ShortCircuitCurrentCalculatorWrapper(rec);
 			var ieee519RecordSplitterFactory = new Ieee519RecordSplitterFactory();
 			// A record lasting at least one day, with an interval duration of 3, gets the
 			// weekly-plus-daily generator. Every other record gets the single simple generator.

@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 			_rec = recordProvider.GetMainRecord();
 			// The factory depends on the record's phase type, so it has to be created before any
 			// short-circuit current is calculated.
-			_calculatorFactory = new ShortCircuitCurrentCalculatorWrapper(_rec.PQRecordProperties.ActualSettingsUsed.PhaseType);
+			_calculatorFactory = new ShortCircuitCurrentCalculatorWrapper(_rec);
 			// Throws InvalidCastException when settings is not an IEEE519ReportSettings.
 			_reportSettings = (IEEE519ReportSettings)settings;
 			_report = new StiReport();

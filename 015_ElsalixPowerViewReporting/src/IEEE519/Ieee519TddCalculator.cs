@@ -99,7 +99,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
                 new RecordMultiphaseEventsProvider.RecordInterruptsProvider(_rec).GetMultiphase();
 
             var applicableMeas = givenPhases.Select(meas => meas.PQMeasurements.FirstOrDefault(y =>
-                    y.IntervalType == IntervalType.RmsMax && y.QuantityInfo.PhaseNumber == phaseNo &&
+                    y.IntervalType == IntervalType.HarmMax && y.QuantityInfo.PhaseNumber == phaseNo &&
                     y.QuantityInfo.HarmonicNumber >= 2))
                 .Where(element => element != null).ToList();
 

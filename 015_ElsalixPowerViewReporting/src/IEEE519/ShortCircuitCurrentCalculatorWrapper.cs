@@ -14,6 +14,26 @@ namespace Elsalix.PowerView.Reporting.IEEE519
             _phaseType = phaseType;
         }
 
+        /// <summary>
+        /// For the system of the record (see <see cref="GetSystemPhaseType"/>).
+        /// </summary>
+        public ShortCircuitCurrentCalculatorWrapper(PQDataSingleRecord rec) : this(GetSystemPhaseType(rec))
+        {
+        }
+
+        /// <summary>
+        /// The system the short-circuit current calculator knows (three-phase or single/split-phase):
+        /// the record setting's phase type, or, where the setting holds neither (the instrument
+        /// parsers leave it unset), the one of the record's wiring.
+        /// </summary>
+        public static PhaseType GetSystemPhaseType(PQDataSingleRecord rec)
+        {
+            var phaseType = rec.PQRecordProperties.ActualSettingsUsed.PhaseType;
+            if (phaseType == PhaseType.ThreePhase || phaseType == PhaseType.SingleSplit)
+                return phaseType;
+            return rec.GetPhaseCount() == 3 ? PhaseType.ThreePhase : PhaseType.SingleSplit;
+        }
+
         public IShortCircuitCurrent GetCalculator(ISupportShortCurrent settings)
         {
             if (settings.ShortCurrentType == ShortCurrentType.IscFixed)

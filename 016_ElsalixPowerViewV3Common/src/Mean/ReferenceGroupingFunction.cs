@@ -7,6 +7,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
     {
         private readonly DateTime _referenceTime;
         private readonly TimeSpan _groupingInterval;
+        private static readonly TimeSpan EndStampOffset = TimeSpan.FromMilliseconds(350);
 
         public ReferenceGroupingFunction(DateTime referenceTime, TimeSpan groupingInterval)
         {
@@ -38,7 +39,9 @@ namespace Elsalix.PowerView.V3.Common.Mean
         private DateTime AvgToDayCombinations(IndexedTime indexedTime)
         {
             var referenceTime = _referenceTime;
-            var dateTimeDifference = indexedTime.Time.Round(TimeSpan.TicksPerSecond) - referenceTime;
+            // Samples are stamped at the end of their interval, so one stamped on a batch boundary
+            // closes the earlier batch (GroupingFunction moves its stamps back the same way).
+            var dateTimeDifference = indexedTime.Time.Round(TimeSpan.TicksPerSecond) - referenceTime - EndStampOffset;
             var batchIndex = (int)(dateTimeDifference.Days / _groupingInterval.TotalDays);
             return new DateTime(referenceTime.Year, referenceTime.Month, referenceTime.Day).
                 AddDays(batchIndex * _groupingInterval.TotalDays);

@@ -63,7 +63,7 @@ namespace PowerView.Tests.Reporting
                 for (int h = 2; h <= 5; h++)
                 {
                     Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.HarmAvg, Unit.Amps, h == 5 ? 2f : 0.5f);
-                    Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.RmsMax, Unit.Amps, h == 5 ? 2.5f : 0.6f);
+                    Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.HarmMax, Unit.Amps, h == 5 ? 2.5f : 0.6f);
                 }
             }
 

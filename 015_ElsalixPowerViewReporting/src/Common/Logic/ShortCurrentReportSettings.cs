@@ -31,9 +31,10 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
             foreach (var c in q)
             {
                 // The 150/180-cycle aggregate comes first and the single-cycle series is the
-                // fallback; with neither, yy is null and the Max read throws.
-                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle);
-                if (yy == null) yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
+                // fallback; a channel with neither (interval records) adds nothing.
+                var m = GetShortTermSeries(c);
+                if (m == null) continue;
+                yy = m;
                 if (yy.Max > maxy) maxy = yy.Max;
             }
             // The prefix comes from the last channel, not from the one holding the maximum, so all
@@ -51,11 +52,16 @@ namespace Elsalix.PowerView.Reporting.Common.Logic
             var yy = new PQMeasurement(IntervalType.Interval1Min);
             foreach (var c in q)
             {
-                yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle);
-                if (yy == null) yy = c.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
+                var m = GetShortTermSeries(c);
+                if (m == null) continue;
+                yy = m;
                 if (yy.Max > maxy) maxy = yy.Max;
             }
             return _scaler.ChangePrefix(yy.UnitInfo.UnitPrefix, maxy, UnitPrefix.Kilo);
         }
+
+        private static PQMeasurement GetShortTermSeries(PQChannel channel) =>
+            channel.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Avg150Cycle) ??
+            channel.PQMeasurements.FirstOrDefault(x => x.IntervalType == IntervalType.Cycle1);
     }
 }

@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          _koreanThdCalculator.Calculate(pt);
 
          IShortCircuitCurrent shortCircuit = new ShortCircuitCurrentCalculator(
-            _rec.PQRecordProperties.ActualSettingsUsed.PhaseType,
+            ShortCircuitCurrentCalculatorWrapper.GetSystemPhaseType(_rec),
             nominalVoltage,
             _settings.TransformerCapacity,
             _settings.TransformerImpedance,

@@ -154,7 +154,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 // otherwise Frequency10sIntervals is left as built.
                 if (freqs.AsArray.Any())
                 {
-                    var newFreq = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined), freqs);
+                    // Frequency is a whole-system quantity (PhaseTypeProvider), judged as Totals.
+                    var newFreq = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Totals), freqs);
 
                     data.PQDataRecords[0].PQRecord.PQVoltageQualityData.Frequency10sIntervals = newFreq;
                     data.PQDataRecords[0].PQRecord.AddChannel(newFreq);

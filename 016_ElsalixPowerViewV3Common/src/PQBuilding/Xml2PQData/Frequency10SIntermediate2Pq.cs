@@ -9,8 +9,9 @@ using Elsalix.PowerView.V3.Common.Xml.GeneralRecord;
 namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 {
     /// <summary>
-    /// Reads the 10-second frequency intervals from the intermediate XML into a single Period10s
-    /// measurement, continuing the read progress from a given offset.
+    /// Reads the 10-second frequency intervals from the intermediate XML into a single measurement
+    /// of the kind the criteria judge these instruments' frequency on (RmsAvgOn), continuing the
+    /// read progress from a given offset.
     /// </summary>
     public class Frequency10SIntermediate2Pq
     {
@@ -56,7 +57,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             }
 
             return new PQMeasurement(
-                IntervalType.RmsAvg,
+                IntervalType.RmsAvgOn,
                 PQConversion.GetDefaultUnit(QuantityType.Frequency),
                 frequencies.ToArray(),
                 flags.ToArray(),
