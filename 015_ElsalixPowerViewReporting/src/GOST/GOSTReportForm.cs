@@ -35,6 +35,7 @@ namespace Elsalix.PowerView.Reporting.GOST
             var reportMerger = new StiReportMerger();
             var periodics = ((IReportPeriodics)Settings).ReportPeriodics;
 
+            var reportCount = 0;
             foreach (var timeSpan in timeSpans)
             {
                 var records = this.RecordProvider.GetRecordsSplit(timeSpan, new SplitRecordSettingsAdapter((ISupportStartWeekDay)this.Settings));
@@ -50,6 +51,7 @@ namespace Elsalix.PowerView.Reporting.GOST
                 var tasks = records.Select(async x => await this.Generator.CreateReportAsync(new SimpleReportRecordProvider(x), this.Settings)).ToArray();
 
                 var reports = await Task.WhenAll(tasks);
+                reportCount += reports.Length;
 
                 // Numbering runs after WhenAll, in record order rather than completion order. The
                 // variable must be added before Render so the number shows in the output.
@@ -60,6 +62,9 @@ namespace Elsalix.PowerView.Reporting.GOST
                     reportMerger.Merge(report);
                 });
             }
+            // No piece of the record covers a whole period from the chosen start day (as the EN 50160 window tells).
+            if (reportCount == 0)
+                ShowReportDialogWarning();
             return reportMerger.GetMergedReport();
         }
 

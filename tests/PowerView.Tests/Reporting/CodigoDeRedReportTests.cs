@@ -67,5 +67,22 @@ namespace PowerView.Tests.Reporting
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void RecordWithoutShortTermCurrentSeriesGivesNoShortCurrentFigures()
+        {
+            // Interval records carry the currents' interval values only, no 150-cycle or single-cycle series.
+            var rec = PQTestRecords.Create(6, i => 230f, i => 60f);
+            var current = new PQChannel(new QuantityInfo(QuantityType.Current, PhaseType.Phase, 1));
+            current.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Amps, Enumerable.Repeat(100f, 6).ToArray()));
+            rec.PQRecord.AddChannel(current);
+            var figures = new Elsalix.PowerView.Reporting.Common.Logic.ShortCurrentReportSettings(rec);
+
+            Assert.Equal(0, figures.GetMaxRecordCurrent());
+            Assert.Equal(0, figures.GetMaxLoadCurrent());
+
+            current.AddMeasurement(new PQMeasurement(IntervalType.Avg150Cycle, Unit.Amps, new[] { 90f, 120f, 95f, 100f, 100f, 100f }));
+            Assert.Equal(120, figures.GetMaxRecordCurrent());
+        }
     }
 }

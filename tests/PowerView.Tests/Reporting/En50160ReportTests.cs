@@ -4,7 +4,12 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.EN50160;
+using Elsalix.PowerView.V3.Common.Base;
+using Elsalix.PowerView.V3.Common.Enumeration;
+using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
+using PowerView.Tests.V3Common;
 using PowerView.Tests.PQ;
 using Stimulsoft.Report;
 using Xunit;
@@ -56,6 +61,44 @@ namespace PowerView.Tests.Reporting
             // The exported text shows the coloured status without its markup.
             Assert.Contains("EN50160Compliance_Voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
             Assert.Contains("EN50160Compliance_Frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
+        }
+
+        [Fact]
+        public void TenSecondFrequencyOfAnImportedRecordIsMeasured()
+        {
+            // A day of a V3 general record: phase voltages, the 10-minute frequency and its 60 ten-second
+            // values per interval, 50.6 Hz in one interval.
+            string T(DateTime t) => $"<year>{t.Year}</year><month>{t.Month}</month><day>{t.Day}</day><hour>{t.Hour}</hour><min>{t.Minute}</min><sec>0</sec>";
+            var start = new DateTime(2024, 3, 5);
+            string Interval(int k)
+            {
+                float f = k == 70 ? 50.6f : 50f;
+                return "<RECORD_RESULTS><LAST_TIME>" + T(start.AddMinutes(10 * (k + 1))) + "</LAST_TIME><flag>0</flag><VOLTAGES>" +
+                       string.Concat(Enumerable.Range(1, 3).Select(p => $"<U phase=\"u{p}\"><rms><min>228</min><max>232</max><rms>230</rms></rms></U>")) +
+                       $"</VOLTAGES><f_10s><min>{f}</min><max>{f}</max><avgA>{f}</avgA></f_10s><freq10s><timeFirst>" + T(start.AddMinutes(10 * k)) +
+                       "</timeFirst><freqs>" + string.Concat(Enumerable.Repeat($"<freq>{f}</freq><flag>0</flag>", 60)) + "</freqs></freq10s></RECORD_RESULTS>\n";
+            }
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "R0001GEN.XML");
+                File.WriteAllText(file, "<Project>" + RecordFileTests.Settings("<RECORD_PARAMS><INTERVAL>600</INTERVAL><START_TIME>" + T(start) +
+                    "</START_TIME></RECORD_PARAMS><SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
+                    "<RECORDS>" + string.Concat(Enumerable.Range(0, 144).Select(Interval)) + "</RECORDS></Project>");
+                var rec = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, dir))
+                    .Get(file).PQDataRecords[0];
+
+                StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
+                    .CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
+
+                Assert.Equal(Localization.GetString("ReportPassed"), report.Dictionary.Variables["Frequency_ResultFull"].ValueObject.ToString());
+                Assert.Contains("50.60", report.Dictionary.Variables["Frequency_MeasFull"].ValueObject.ToString());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

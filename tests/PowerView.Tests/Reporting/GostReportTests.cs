@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.GOST;
+using Elsalix.PowerView.V3.Common.Mean;
 using PowerView.Tests.PQ;
 using Stimulsoft.Report;
 using Xunit;
@@ -49,6 +51,42 @@ namespace PowerView.Tests.Reporting
             Assert.Equal(GostReportGenerator.DoubleToString(0.5), Value("T2FPos95"));
             Assert.Equal(GostReportGenerator.DoubleToString(0.2), Value("T2FPos95Limit"));
             Assert.Equal(GostReportGenerator.DoubleToString(100), Value("T2FT1"));
+        }
+
+        [Fact]
+        public void RecordOfExactlyOneWeekFromMidnightIsOneWeekPiece()
+        {
+            // Intervals are stamped at their end: the last one, 7 days after the start, closes the week.
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50f);
+
+            var batches = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider())
+                .Get(rec, TimeSpan.FromDays(7), StartDay.Immediately, true, true).GetAllBatchIndexes();
+
+            Assert.Equal(1008, Assert.Single(batches).Count());
+        }
+
+        [Fact]
+        public void TenSecondFrequencyIntervalsAreJudgedOnTheirOwnTimeAxis()
+        {
+            // As the V3 import gives them: a whole-system frequency of 60 ten-second values per 10-minute interval.
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50f, Family.PowerPV);
+            for (int phase = 2; phase <= 3; phase++)
+            {
+                var u = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, phase));
+                u.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(230f, 1008).ToArray()));
+                rec.PQRecord.AddChannel(u);
+            }
+            var f10s = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Totals),
+                new PQMeasurement(IntervalType.RmsAvgOn, Unit.Hertz, Enumerable.Repeat(50.5f, 1008 * 60).ToArray()));
+            f10s.PQMeasurements[0].SetFlags(new int[1008 * 60]);
+            rec.PQRecord.AddChannel(f10s);
+            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10s;
+
+            StiReport report = new GostReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new GostReportSettings()).Result;
+
+            Assert.Equal(GostReportGenerator.DoubleToString(0.5), report.Dictionary.Variables["T2FPos95"].ValueObject.ToString());
+            Assert.Equal(GostReportGenerator.DoubleToString(100), report.Dictionary.Variables["T2FT1"].ValueObject.ToString());
         }
     }
 }

@@ -50,5 +50,24 @@ namespace PowerView.Tests.Reporting
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), pdf);
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), pdf);
         }
+
+        [Fact]
+        public void RecordWithoutSystemPhaseTypeIsTakenAsThreePhaseFromItsWiring()
+        {
+            // The instrument parsers leave the setting's phase type unset; the record is four-wire.
+            var rec = PQTestRecords.Create(6, i => 230f, i => 50f);
+            var wrapper = new ShortCircuitCurrentCalculatorWrapper(rec);
+
+            var settings = new IEEE519ReportSettings(wrapper)
+            {
+                ReportSettingsBusVoltage = 400,
+                ReportSettingsTrafoCapac = 1000,
+                ReportSettingsTrafoImpedance = 5,
+                ShortCurrentType = ShortCurrentType.Normal
+            };
+
+            // 1000 kVA at 400 V and 5 % impedance: 1,000,000 / (sqrt(3) x 400 x 0.05) = 28,867.5 A.
+            Assert.Equal(28867.5, wrapper.GetCalculator(settings).CalculateShortCircuitCurrent(), 1);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer.Views;
+using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
@@ -93,6 +94,13 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV
                 }, token, TaskCreationOptions.None, TaskScheduler.Default)
                 .ContinueWith(task =>
                 {
+                    // A report that could not be made is logged and told, not dropped.
+                    if (task.IsFaulted)
+                    {
+                        Log.WriteException(this, "Chinese report creation failed", task.Exception.InnerException);
+                        MessageBox.Show(task.Exception.InnerException.Message, Localization.GetString("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     report.ShowReport();
                 }, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
         }
