@@ -71,13 +71,15 @@ namespace Elsalix.PowerView.Analyzer.Views
                     // HasFlag keeps measurements whose interval type is among the displayed types.
                     if (SettingsHelper<ViewOptions>.Current.Display.IntervalTypesToFilter.HasFlag(measurement.IntervalType))
                     {
+                        // The channel's own quantity: a leaf node carries the grouping values only
+                        // when it was made as a group node.
                         FilterElement singleFilterElement = new FilterElement()
                         {
-                            HarmNo = dn.HarmonicNumber,
+                            HarmNo = channel.QuantityInfo.HarmonicNumber,
                             IntervalType = IntervalTypeFilters.GetBasicType(measurement.IntervalType),
-                            PhaseNo = dn.PhaseNo,
-                            PhaseType = dn.PhaseType,
-                            QuantityType = dn.QuantityType,
+                            PhaseNo = channel.QuantityInfo.PhaseNumber,
+                            PhaseType = channel.QuantityInfo.PhaseType,
+                            QuantityType = channel.QuantityInfo.QuantityType,
                             Unit = measurement.UnitInfo.Unit
                         };
 

@@ -192,13 +192,18 @@ namespace Stimulsoft.Report
                 EditedFields.Select(f => new XElement("Field", new XAttribute("Name", f.Key), f.Value)))).Save(path);
         }
 
-        /// <summary>Reads texts saved by SaveEditableFields; they replace those fields' texts at the next render.</summary>
+        /// <summary>
+        /// Reads texts saved by SaveEditableFields; they replace those fields' texts at the next render. A file
+        /// without fields leaves the rendered pages (and the pages merged into them) as they are.
+        /// </summary>
         public void LoadEditableFields(string path)
         {
             var document = XDocument.Load(path);
             foreach (var field in document.Root?.Elements("Field") ?? Enumerable.Empty<XElement>())
+            {
                 EditedFields[(string)field.Attribute("Name")] = field.Value;
-            IsRendered = false;
+                IsRendered = false;
+            }
         }
     }
 }
