@@ -73,5 +73,20 @@ namespace PowerView.Tests.Reporting
             Assert.Contains(2.71.ToString("0.00") + " %", Text(report, "Pt4Tdd"));
             Assert.Contains("Appropriate", Text(report, "Pt4Tdd"));
         }
+
+        [Fact]
+        public void V2CurrentThdIsReadAtTheInstrumentsAggregate()
+        {
+            // The V3 import gives the currents' THD in percent as THDpercV3Avg (the instrument's aggregate).
+            var rec = Record();
+            for (int phase = 1; phase <= 3; phase++)
+                Add(rec, QuantityType.CurrentTHD, PhaseType.Phase, phase, 0, IntervalType.THDpercV3Avg, Unit.Percent, 4f + phase);
+
+            StiReport report = new KoreanV2ReportGenerator()
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new KoreanV2ReportSettings { TransformerCapacity = 500 }).Result;
+
+            report.Render();
+            Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", ReportTemplateTests.Export(report, "ExportHtml", ".html"));
+        }
     }
 }

@@ -122,13 +122,14 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          bool passedCurrUnbalance = GetStatusCurrUnbalance(currUnbalance);
          PrintStatusCurrUnbalance(currUnbalance, passedCurrUnbalance);
 
-         double thdAvg = _calc.CalculateAvg(1, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         // The currents' THD at the kind the report's voltage THD criterion judges (THDpercV3Avg).
+         double thdAvg = _calc.CalculateAvg(1, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI1", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(2, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         thdAvg = _calc.CalculateAvg(2, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI2", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(3, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         thdAvg = _calc.CalculateAvg(3, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI3", thdAvg);
 
 
