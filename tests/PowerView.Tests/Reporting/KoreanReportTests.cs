@@ -63,7 +63,7 @@ namespace PowerView.Tests.Reporting
                 for (int h = 2; h <= 5; h++)
                 {
                     Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.HarmAvg, Unit.Amps, h == 5 ? 2f : 0.5f);
-                    Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.RmsMax, Unit.Amps, h == 5 ? 2.5f : 0.6f);
+                    Add(rec, QuantityType.CurrentHarmonic, PhaseType.Phase, phase, h, IntervalType.HarmMax, Unit.Amps, h == 5 ? 2.5f : 0.6f);
                 }
             }
 
@@ -72,6 +72,21 @@ namespace PowerView.Tests.Reporting
 
             Assert.Contains(2.71.ToString("0.00") + " %", Text(report, "Pt4Tdd"));
             Assert.Contains("Appropriate", Text(report, "Pt4Tdd"));
+        }
+
+        [Fact]
+        public void V2CurrentThdIsReadAtTheInstrumentsAggregate()
+        {
+            // The V3 import gives the currents' THD in percent as THDpercV3Avg (the instrument's aggregate).
+            var rec = Record();
+            for (int phase = 1; phase <= 3; phase++)
+                Add(rec, QuantityType.CurrentTHD, PhaseType.Phase, phase, 0, IntervalType.THDpercV3Avg, Unit.Percent, 4f + phase);
+
+            StiReport report = new KoreanV2ReportGenerator()
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new KoreanV2ReportSettings { TransformerCapacity = 500 }).Result;
+
+            report.Render();
+            Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", ReportTemplateTests.Export(report, "ExportHtml", ".html"));
         }
     }
 }

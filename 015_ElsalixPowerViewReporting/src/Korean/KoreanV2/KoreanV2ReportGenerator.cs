@@ -79,7 +79,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          _koreanThdCalculator.Calculate(pt);
 
          IShortCircuitCurrent shortCircuit = new ShortCircuitCurrentCalculator(
-            _rec.PQRecordProperties.ActualSettingsUsed.PhaseType,
+            ShortCircuitCurrentCalculatorWrapper.GetSystemPhaseType(_rec),
             nominalVoltage,
             _settings.TransformerCapacity,
             _settings.TransformerImpedance,
@@ -122,13 +122,14 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          bool passedCurrUnbalance = GetStatusCurrUnbalance(currUnbalance);
          PrintStatusCurrUnbalance(currUnbalance, passedCurrUnbalance);
 
-         double thdAvg = _calc.CalculateAvg(1, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         // The currents' THD at the kind the report's voltage THD criterion judges (THDpercV3Avg).
+         double thdAvg = _calc.CalculateAvg(1, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI1", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(2, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         thdAvg = _calc.CalculateAvg(2, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI2", thdAvg);
 
-         thdAvg = _calc.CalculateAvg(3, QuantityType.CurrentTHD, IntervalType.Avg3s, PhaseType.Phase);
+         thdAvg = _calc.CalculateAvg(3, QuantityType.CurrentTHD, IntervalType.THDpercV3Avg, PhaseType.Phase);
          mainRow.Set("ThdI3", thdAvg);
 
 
