@@ -84,16 +84,19 @@ namespace Elsalix.PowerView.Analyzer
     internal static class ChartImage
     {
         /// <summary>
-        /// The chart drawn at its current size (null when it has none).
+        /// The chart drawn at its current size by its own bitmap export (null when it has no size).
         /// </summary>
         public static Bitmap Take(Chart chart)
         {
             var size = chart.ClientSize;
             if (size.Width <= 0 || size.Height <= 0)
                 return null;
-            var image = new Bitmap(size.Width, size.Height);
-            chart.DrawToBitmap(image, new Rectangle(Point.Empty, size));
-            return image;
+            using (var stream = new System.IO.MemoryStream())
+            {
+                chart.ExportToStream(FileFormat.Bitmap, stream);
+                using (var image = Image.FromStream(stream))
+                    return new Bitmap(image);
+            }
         }
 
         /// <summary>

@@ -32,6 +32,7 @@ namespace Elsalix.PowerView.Analyzer
             FileMenu.DropDownItems.Add("Save &As...", null, (s, e) => GetActiveDocument()?.SaveToFileWithDialog());
             FileMenu.DropDownItems.Add("&Export...", Properties.Resources.TableExportHS, (s, e) => ExportWithDialog());
             FileMenu.DropDownItems.Add("Create &report", null, (s, e) => GetActiveDocument()?.CreateReport());
+            FileMenu.DropDownItems.Add("&Print...", null, (s, e) => PrintPreview(GetActiveDocument()?.GetSupportedReportComponents()));
             FileMenu.DropDownItems.Add("&Close", null, (s, e) => GetActiveDocument()?.Close());
 
             // The active document's tool windows (data explorer, annotations, ...), shown or hidden.
@@ -51,6 +52,18 @@ namespace Elsalix.PowerView.Analyzer
                 }
             };
             _menuStrip.Items.Insert(1, viewMenu);
+        }
+
+        /// <summary>
+        /// The active record's view components, in their print order, in a report document shown in the print preview.
+        /// </summary>
+        internal static void PrintPreview(System.Collections.Generic.List<Reports.ISimpleReportComponent> components)
+        {
+            if (components == null) return;
+            var builder = new ReportPrinting.PrintReportBuilder(new ReportPrinting.ReportDocument());
+            components.Where(c => c.ShouldIncludeByDefault).OrderBy(c => c.ComponentPrintOrder).ToList().ForEach(c => c.AppendComponent(builder));
+            using (var preview = new PrintPreviewDialog { Document = builder.Document })
+                preview.ShowDialog();
         }
 
         partial void OnShellClosing(FormClosingEventArgs e)

@@ -544,6 +544,9 @@ namespace Elsalix.PowerView.Instrument
 
                     PqDataSingleRecord.AddSingleIpValue(index, 0, StateData.CurrentSampleNo, scaledValue);                    
                 }
+                // Streaming intervals carry no start struct: each interval's time follows from the record start.
+                PqDataSingleRecord.AddSingleIpCommonAxisDataItem(StateData.CurrentSampleNo,
+                    PqIntermediateData.Properties.ActualStartTime.AddSeconds(StateData.CurrentSampleNo * PqIntermediateData.Settings.IntervalDuration));
 
                 StateData.CurrentSampleNo += 1;
 

@@ -83,19 +83,12 @@ namespace DevExpress.XtraRichEdit
     {
         public RichEditControl() { }
 
-        /// <summary>The document as RTF. Where Mono's RichTextBox fails to place a picture, the document is shown with
-        /// "[picture]" in each picture's place.</summary>
+        /// <summary>The document as RTF. Mono's RichTextBox cannot place a picture (it draws the lines after it over
+        /// the lines before it, or fails), so there the document is shown with "[picture]" in each picture's place.</summary>
         public string RtfText
         {
             get { return Rtf; }
-            set
-            {
-                try { Rtf = value; }
-                catch (NullReferenceException) when (value != null && value.Contains("{\\pict"))
-                {
-                    Rtf = WithoutPictures(value);
-                }
-            }
+            set { Rtf = value != null && Type.GetType("Mono.Runtime") != null && value.Contains("{\\pict") ? WithoutPictures(value) : value; }
         }
 
         private static string WithoutPictures(string rtf)

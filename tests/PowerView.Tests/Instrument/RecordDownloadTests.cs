@@ -201,8 +201,9 @@ namespace PowerView.Tests.Instrument
                     records.Select(r => r.PQRecordProperties.MainType).ToArray());
                 Assert.Equal(new[] { 3, 1, 4, 1, 1 }, records.Select(r => r.PQRecord.PQChannels[0].PQMeasurements.Count).ToArray());
                 Assert.All(records, r => Assert.Equal(2, r.PQRecord.PQChannels[2].PQMeasurements[0].AsArray.Length));
-                Assert.Equal(2, records[0].PQTimeAxis.ActualDateTime.Length);
-                Assert.Equal(2, records[2].PQTimeAxis.ActualDateTime.Length);
+                // Streaming intervals carry no times: theirs follow from the record start and the interval length.
+                Assert.All(records.Take(3), r => Assert.Equal(2, r.PQTimeAxis.ActualDateTime.Length));
+                Assert.Equal(TimeSpan.FromSeconds(600), records[1].PQTimeAxis.ActualDateTime[1] - records[1].PQTimeAxis.ActualDateTime[0]);
             }
         }
 
