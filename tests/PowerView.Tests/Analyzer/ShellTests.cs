@@ -186,5 +186,30 @@ namespace PowerView.Tests.Analyzer
                 Assert.Same(record, document.GetActiveAnalyzer().RecordDataNode);
             });
         }
+
+        /// <summary>
+        /// The record analyzer in front is the active one, which reports and print previews go to.
+        /// </summary>
+        [Fact]
+        public void Analyzer_brought_to_the_front_is_the_active_one()
+        {
+            var data = new PQData();
+            data.PQDataRecords.Add(PQTestRecords.Create(144, i => 230f, i => 50f));
+            data.PQDataRecords.Add(PQTestRecords.Create(144, i => 231f, i => 50f));
+            new PQDataFileSerializer().XmlSerialize(_file, new PQDataFile(data));
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+                var records = document.Model.GetSiteNodes().SelectMany(s => s.GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord())).ToList();
+                records[0].CheckState = ChkState.Checked;
+                WaitFor(() => document.GetActiveAnalyzer() != null);
+                var first = document.GetActiveAnalyzer();
+
+                records[1].CheckState = ChkState.Checked;
+                WaitFor(() => document.GetActiveAnalyzer()?.RecordDataNode == records[1]);
+                first.Activate();
+                Assert.Same(first, document.GetActiveAnalyzer());
+            });
+        }
     }
 }
