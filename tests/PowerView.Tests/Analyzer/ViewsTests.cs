@@ -173,5 +173,26 @@ namespace PowerView.Tests.Analyzer
                 component.AppendComponent(new PrintReportBuilder(document));
             Assert.Equal(2, document.Sections.Count);
         }
+
+        [Fact]
+        public void ChartPictureOfTheReportIsDrawnByTheChart()
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+            var chart = trend.ChartData.Chart;
+            using (var form = new Form { ClientSize = new Size(400, 300) })
+            {
+                form.Controls.Add(chart);
+                chart.Dock = DockStyle.Fill;
+                form.Show();
+                using (var image = ChartImage.Take(chart))
+                {
+                    var colours = Enumerable.Range(0, image.Width / 4).SelectMany(x => Enumerable.Range(0, image.Height / 4).Select(y => image.GetPixel(4 * x, 4 * y))).Distinct().Count();
+                    Assert.Equal(chart.ClientSize, image.Size);
+                    Assert.True(colours > 8, colours + " colours");
+                }
+            }
+        }
     }
 }
