@@ -1469,6 +1469,7 @@ namespace Elsalix.PowerView.Presentation
             switch (phaseType)
             {
                 case PhaseType.Phase:
+                case PhaseType.Phase1:
                 case PhaseType.Neutral:
                     return phaseNo.ToString();
                 case PhaseType.Line:

@@ -124,10 +124,12 @@ namespace Elsalix.PowerView.Analyzer.Views
             grid.RowCount = RowCount;
         }
 
+        /// <summary>
+        /// The measurement's name, which already holds its phase, unit and interval.
+        /// </summary>
         private static string GetHeader(ValueMeasurement measurement)
         {
-            return measurement.Name + " " + Localization.GetIntervalTypeParentheses(measurement.IntervalType)
-                   + " [" + Localization.GetUnit(measurement.UnitInfo) + "]";
+            return measurement.Name;
         }
 
         private string GetCellText(int column, int row)

@@ -174,6 +174,35 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(2, document.Sections.Count);
         }
 
+        /// <summary>
+        /// A PQ analyser's record (its phase voltages parsed as Urms1 of phase type Phase1, phases 1-3): one row per
+        /// interval, each column headed by its channel's name, which holds the phase, unit and interval once.
+        /// </summary>
+        [Fact]
+        public void TabularDataShowsEachIntervalUnderItsChannelsNames()
+        {
+            var record = PQTestRecords.Create(4, i => 228f, i => 50f);
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                var channel = new PQChannel(new QuantityInfo(QuantityType.Urms1, PhaseType.Phase1, phase));
+                channel.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, new[] { 230f, 231f, 232f, 233f }));
+                record.PQRecord.AddChannel(channel);
+            }
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var recordNode = new PresentationModel(data, false).FindNodeByActualData(record).DataNodeView;
+            var table = new TabularDataView();
+            new TabbedViewComposite(new TabControl(), new View[] { table }, recordNode, new CommandManager(), _snapshots);
+
+            table.UpdateMultiple(recordNode.GetAllChildViews());
+
+            Assert.Equal(4, table.DataGridView.RowCount);
+            var headers = table.DataGridView.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText).ToList();
+            var interval = Localization.GetIntervalTypeParentheses(IntervalType.RmsAvg);
+            Assert.All(headers, h => Assert.Equal(h.IndexOf(interval), h.LastIndexOf(interval)));
+            Assert.Equal(headers.Count, headers.Distinct().Count());
+        }
+
         [Fact]
         public void ChartPictureOfTheReportIsDrawnByTheChart()
         {
