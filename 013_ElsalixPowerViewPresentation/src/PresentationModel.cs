@@ -784,7 +784,8 @@ namespace Elsalix.PowerView.Presentation
         for (int i = 0; i < record.PQRecord.PQChannels.Count; i++)
         {
           PQChannel pqChannel = record.PQRecord.PQChannels[i];
-          if (record.IsRecordWaveformSnapshot)
+          // A triggered waveform of one window is shown as a waveform record too (its node type says so).
+          if (record.IsRecordWaveformSnapshot || singleRecordNode.DataNodeType == DataNodeType.RecordWaveform)
           {
             switch(pqChannel.QuantityInfo.QuantityType)
             {

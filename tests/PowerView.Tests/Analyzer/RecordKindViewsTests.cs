@@ -68,6 +68,24 @@ namespace PowerView.Tests.Analyzer
         }
 
         [Fact]
+        public void TriggeredWaveformOfOneWindowShowsItsSamplesInTheWaveformChart()
+        {
+            var file = Path.Combine(_dir, "R0001.XML");
+            File.WriteAllText(file, Windows("WAVE_RECORD_PARAMS", 1));
+            var data = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.WaveForm, file, new ProgressCallbacksParams(), null, _dir)).Get(file);
+            var node = new PresentationModel(data, false).FindNodeByActualData(data.PQDataRecords[0]);
+
+            using (var analyzer = new RecordAnalyzer(node, new CommandManager(), null, null))
+            {
+                var waveform = new ViewsFactory(analyzer).Get().CreateViews().OfType<ChartWaveformView>().Single();
+                Assert.True(waveform.IsRecordSupported(node.DataNodeView));
+                var channels = node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).ToList();
+                Assert.NotEmpty(channels);
+                Assert.All(channels, channel => Assert.True(waveform.IsDataSupported(channel.DataNodeType)));
+            }
+        }
+
+        [Fact]
         public void LegacyWaveformRecordShowsItsSamplesInTheWaveformChart()
         {
             // 011's PQ92/PQ100 parsers write a downloaded waveform (REC_TYPE 0x0200) as main type Transient, sub type Rms.
