@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Elsalix.PowerView.Common;
 
 namespace ReportPrinting
@@ -64,9 +65,16 @@ namespace ReportPrinting
                 }
 
                 var bounds = new RectangleF(x, area.Top, info.RequiredSize.Width, info.RequiredSize.Height);
-                DrawCells(g, _calculator.GetHeaderCells(bounds), true);
-                DrawCells(g, _calculator.GetDataCells(bounds), false);
-                usedHeight = Math.Max(usedHeight, Math.Min(bounds.Height, area.Height));
+                var headerCells = _calculator.GetHeaderCells(bounds);
+                var dataCells = _calculator.GetDataCells(bounds);
+                DrawCells(g, headerCells, true);
+                DrawCells(g, dataCells, false);
+                // The cells may reach below the required size (the gaps between a table's groups), so the height
+                // used is taken from the lowest cell drawn.
+                var bottom = bounds.Bottom;
+                foreach (var cell in (headerCells ?? new List<CellInfo>()).Concat(dataCells ?? new List<CellInfo>()))
+                    bottom = Math.Max(bottom, cell.Bounds.Bottom);
+                usedHeight = Math.Max(usedHeight, Math.Min(bottom - area.Top, area.Height));
 
                 if (!info.TableWillContinueOnNextPage)
                 {
