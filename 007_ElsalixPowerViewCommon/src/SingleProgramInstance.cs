@@ -8,8 +8,9 @@ namespace Elsalix.PowerView.Common
 {
     /// <summary>
     /// Claims a name for this process. The claim is a file in the temporary folder that holds the
-    /// id of the process owning it; a later instance that finds a live process of the same program
-    /// there is not the single instance. The claim is released by Dispose.
+    /// id and start time of the process owning it; a later instance that finds that process still
+    /// running is not the single instance (process names can't tell: under Mono another program's
+    /// process is named after the runtime). The claim is released by Dispose.
     /// </summary>
     public class SingleProgramInstance : IDisposable
     {
@@ -36,7 +37,8 @@ namespace Elsalix.PowerView.Common
                 if (_otherProcessId != 0)
                     return;
 
-                File.WriteAllText(_claimFile, Process.GetCurrentProcess().Id.ToString());
+                var current = Process.GetCurrentProcess();
+                File.WriteAllText(_claimFile, current.Id + " " + current.StartTime.ToUniversalTime().Ticks);
                 ClaimedInThisProcess.Add(name);
                 _owned = true;
             }
@@ -90,12 +92,14 @@ namespace Elsalix.PowerView.Common
         public override string ToString() => "SingleProgramInstance(" + _name + ")";
 
         /// <summary>
-        /// The id of another live process of this program named in the claim file, or 0.
+        /// The id of the other live process named in the claim file (same id, started at the same time), or 0.
         /// </summary>
         private int ReadOwner()
         {
             int id;
-            if (!File.Exists(_claimFile) || !int.TryParse(File.ReadAllText(_claimFile).Trim(), out id))
+            long started;
+            var claim = File.Exists(_claimFile) ? File.ReadAllText(_claimFile).Split(' ') : new string[0];
+            if (claim.Length != 2 || !int.TryParse(claim[0], out id) || !long.TryParse(claim[1], out started))
                 return 0;
             var current = Process.GetCurrentProcess();
             if (id == current.Id)
@@ -103,7 +107,9 @@ namespace Elsalix.PowerView.Common
             try
             {
                 var other = Process.GetProcessById(id);
-                return !other.HasExited && other.ProcessName == current.ProcessName ? id : 0;
+                // The runtime may give a process's own start time a millisecond apart from what others read.
+                var apart = other.StartTime.ToUniversalTime() - new DateTime(started, DateTimeKind.Utc);
+                return !other.HasExited && Math.Abs(apart.TotalSeconds) < 1 ? id : 0;
             }
             catch (ArgumentException)
             {

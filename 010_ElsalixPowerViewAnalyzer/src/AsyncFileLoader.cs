@@ -37,15 +37,22 @@ namespace Elsalix.PowerView.Analyzer
             {
                 _eventFired = true;
             }
-            if (Finished != null)
+            try
             {
-                Finished(this, e);
+                if (Finished != null)
+                {
+                    Finished(this, e);
+                }
+                else if (e != null)
+                {
+                    e.Data.DoCleanup();
+                }
             }
-            else if (e != null)
+            finally
             {
-                e.Data.DoCleanup();
+                // The dialog closes even when a listener fails to show the data.
+                Stop();
             }
-            Stop();
         }
 
         public AsyncFileLoader(ISynchronizeInvoke guiTarget)

@@ -513,8 +513,8 @@ namespace Elsalix.PowerView.Analyzer
             }
             else
             {
-                // A renderer is always assigned, so the tooltip handler and OnFormClosing call it
-                // without null checks.
+                // A renderer is assigned once the tool windows are built, so the tooltip handler
+                // calls it without null checks.
                 _tooltipRenderer = new DummyTooltipRenderer();
             }
 
@@ -1126,7 +1126,8 @@ namespace Elsalix.PowerView.Analyzer
                 // every analyzer is force-closed regardless of PreventsFromClosing.
                 CloseRecordAnalyzers(false);
                 Model.Dispose();
-                _tooltipRenderer.Dispose();
+                // OnLoad may have ended before assigning a renderer (a tool window failed to build).
+                _tooltipRenderer?.Dispose();
                 Log.DebugWriteLine(this, "FormClosing", " success");
             }
             else

@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -9,8 +11,9 @@ namespace Elsalix.PowerView.Analyzer
 {
     /// <summary>
     /// The settings dialog: one page per part of ViewOptions (display, configuration,
-    /// environment, connection, debugging). The pages edit a copy; OK sets each changed value on
-    /// the current settings, so their change events reach the open windows, and saves the file.
+    /// environment, connection, debugging) and one for the proxy settings. The pages edit a copy
+    /// and show only the stored settings; OK sets each changed value on the current settings, so
+    /// their change events reach the open windows, and saves the files.
     /// </summary>
     public class MainSettings : Form
     {
@@ -19,6 +22,7 @@ namespace Elsalix.PowerView.Analyzer
         public MainSettings()
         {
             EditedOptions = Copy(ViewOptions.Current);
+            EditedProxy = Copy(SettingsHelper<ProxySettings>.Current);
 
             Text = Properties.Resources.SettingsTitle;
             Font = System.Drawing.SystemFonts.MessageBoxFont;
@@ -33,6 +37,7 @@ namespace Elsalix.PowerView.Analyzer
             AddPage(Properties.Resources.SettingsEnvironment, EditedOptions.Environment);
             AddPage(Properties.Resources.SettingsConnection, EditedOptions.Connection);
             AddPage(Properties.Resources.SettingsDebug, EditedOptions.Debug);
+            AddPage(Properties.Resources.SettingsProxy, EditedProxy);
 
             var ok = new Button { Text = Properties.Resources.OkText, DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
             var cancel = new Button { Text = Properties.Resources.CancelText, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
@@ -52,10 +57,15 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         public ViewOptions EditedOptions { get; }
 
+        /// <summary>
+        /// The copy of the proxy settings that the proxy page edits.
+        /// </summary>
+        public ProxySettings EditedProxy { get; }
+
         private void AddPage(string title, object part)
         {
             var page = new TabPage(title);
-            page.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = part, ToolbarVisible = false });
+            page.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = new StoredSettings(part), ToolbarVisible = false });
             _tabs.TabPages.Add(page);
         }
 
@@ -70,9 +80,11 @@ namespace Elsalix.PowerView.Analyzer
             CopyValues(EditedOptions.Environment, current.Environment);
             CopyValues(EditedOptions.Connection, current.Connection);
             CopyValues(EditedOptions.Debug, current.Debug);
+            CopyValues(EditedProxy, SettingsHelper<ProxySettings>.Current);
             try
             {
                 ViewOptions.Save();
+                SettingsHelper<ProxySettings>.Save();
             }
             catch (Exception ex)
             {
@@ -81,15 +93,15 @@ namespace Elsalix.PowerView.Analyzer
             }
         }
 
-        private static ViewOptions Copy(ViewOptions options)
+        private static T Copy<T>(T options)
         {
-            var serializer = XmlSerializerCache<ViewOptions>.GetInstance();
+            var serializer = XmlSerializerCache<T>.GetInstance();
             using (var writer = new StringWriter())
             {
                 serializer.Serialize(writer, options);
                 using (var reader = new StringReader(writer.ToString()))
                 {
-                    return (ViewOptions)serializer.Deserialize(reader);
+                    return (T)serializer.Deserialize(reader);
                 }
             }
         }
@@ -99,19 +111,48 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         private static void CopyValues<T>(T from, T to)
         {
-            foreach (var property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (var property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(IsStoredSetting))
             {
-                if (!property.CanRead || !property.CanWrite || property.GetIndexParameters().Length > 0 ||
-                    property.GetSetMethod() == null || property.IsDefined(typeof(XmlIgnoreAttribute), true))
-                {
-                    continue;
-                }
                 var value = property.GetValue(from, null);
                 if (!SameValue(property.GetValue(to, null), value))
                 {
                     property.SetValue(to, value, null);
                 }
             }
+        }
+
+        /// <summary>
+        /// A setting is a public property that is read, set and saved (session state and handlers
+        /// are XmlIgnore).
+        /// </summary>
+        private static bool IsStoredSetting(PropertyInfo property)
+        {
+            return property != null && property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0 &&
+                   property.GetSetMethod() != null && !property.IsDefined(typeof(XmlIgnoreAttribute), true);
+        }
+
+        /// <summary>
+        /// What a page shows of its part: its stored settings, without the settings file's own
+        /// members (Version, DateCreated) that a part inherits.
+        /// </summary>
+        private sealed class StoredSettings : CustomTypeDescriptor
+        {
+            private readonly object _part;
+
+            public StoredSettings(object part) : base(TypeDescriptor.GetProvider(part).GetTypeDescriptor(part))
+            {
+                _part = part;
+            }
+
+            public override PropertyDescriptorCollection GetProperties() => GetProperties(null);
+
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            {
+                return new PropertyDescriptorCollection(base.GetProperties(attributes).Cast<PropertyDescriptor>()
+                    .Where(p => IsStoredSetting(_part.GetType().GetProperty(p.Name)) && _part.GetType().BaseType?.GetProperty(p.Name) == null).ToArray());
+            }
+
+            public override object GetPropertyOwner(PropertyDescriptor pd) => _part;
         }
 
         /// <summary>

@@ -533,18 +533,26 @@ namespace Elsalix.PowerView.PQ
         All = DipStart | SwellStart | InterruptionStart | DipEnd | SwellEnd | InterruptionEnd,
     }
 
+    /// <summary>
+    /// The data tree groups a record's quantities by Phase or by Quantity (the groups 013's
+    /// NodeGroupManager builds); only these two are offered as a choice. The other members are
+    /// the flags the tree's nodes match and support.
+    /// </summary>
     [Flags]
     public enum GroupCriteria
     {
+        [System.ComponentModel.Browsable(false)]
         None = 0,
-        Function = 1,
         Phase = 2,
         Quantity = 4,
-        QuantityType = 8,
+        [System.ComponentModel.Browsable(false)]
         QuantityTypeStrict = 16,
+        [System.ComponentModel.Browsable(false)]
         PhaseNoStrict = 32,
+        [System.ComponentModel.Browsable(false)]
         TopParentRecord = 64,
-        All = Function | Phase | Quantity | QuantityType | QuantityTypeStrict | PhaseNoStrict | TopParentRecord,
+        [System.ComponentModel.Browsable(false)]
+        All = Phase | Quantity | QuantityTypeStrict | PhaseNoStrict | TopParentRecord,
     }
 
     [Serializable]

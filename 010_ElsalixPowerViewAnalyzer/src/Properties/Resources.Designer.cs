@@ -45,6 +45,8 @@ namespace Elsalix.PowerView.Analyzer.Properties
 
         internal static string OkText => ResourceManager.GetString("OkText", resourceCulture);
 
+        internal static string SettingsProxy => ResourceManager.GetString("SettingsProxy", resourceCulture);
+
         internal static string SettingsDebug => ResourceManager.GetString("SettingsDebug", resourceCulture);
 
         internal static string SettingsConnection => ResourceManager.GetString("SettingsConnection", resourceCulture);

@@ -90,5 +90,29 @@ namespace PowerView.Tests.Common
             using (var third = new SingleProgramInstance(name))
                 Assert.True(third.IsSingleInstance);
         }
+
+        [Fact]
+        public void ClaimOfAnotherRunningProcessIsHonouredWhateverItsNameAndFreedWhenItEnds()
+        {
+            // Under Mono another program's process carries the runtime's name, not the program's.
+            var name = "PowerView.Tests." + Guid.NewGuid().ToString("N");
+            var claimFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name + ".instance");
+            using (var other = System.Diagnostics.Process.Start("sleep", "30"))
+            {
+                try
+                {
+                    System.IO.File.WriteAllText(claimFile, other.Id + " " + other.StartTime.ToUniversalTime().Ticks);
+                    using (var second = new SingleProgramInstance(name))
+                        Assert.False(second.IsSingleInstance);
+                }
+                finally
+                {
+                    other.Kill();
+                    other.WaitForExit();
+                }
+                using (var afterwards = new SingleProgramInstance(name))
+                    Assert.True(afterwards.IsSingleInstance);
+            }
+        }
     }
 }
