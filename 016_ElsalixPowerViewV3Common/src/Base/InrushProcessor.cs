@@ -38,10 +38,10 @@ namespace Elsalix.PowerView.V3.Common.Base
 
             var pqData1 = transRMSFromBuild.GetPQData();
             // Only the first built record is used. The target pqData must already hold at least
-            // one record, whose instrument and site IDs are copied onto the new record.
+            // one record, whose instrument ID and site are copied onto the new record.
             var pqDataSingleRecord = pqData1.PQDataRecords[0];
             pqDataSingleRecord.PQRecordProperties.InstrumentID = pqData.PQDataRecords[0].PQRecordProperties.InstrumentID;
-            pqDataSingleRecord.PQRecordProperties.SiteID = pqData.PQDataRecords[0].PQRecordProperties.SiteID;
+            pqDataSingleRecord.PQRecordProperties.ActualSiteUsed = pqData.PQDataRecords[0].PQRecordProperties.ActualSiteUsed;
             pqData.PQDataRecords.Add(pqData1.PQDataRecords[0]);
         }
     }

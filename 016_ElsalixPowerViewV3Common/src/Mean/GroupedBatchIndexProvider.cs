@@ -73,8 +73,8 @@ namespace Elsalix.PowerView.V3.Common.Mean
 			var groupingFunc = _groupingFunction.GetGroupingFunc(dayOfWeek);
 			var groupedRecords = recordList.GroupBy(groupingFunc).ToArray();
 			
-			// Only one group can be dropped at each end. With a single group, failing both checks
-			// gives a length of -1 for SubArray.
+			// Only one group can be dropped at each end. A single group that fails both checks is
+			// dropped once, leaving no batch.
 			var skipOffset = 0;
 			var batchCount = groupedRecords.Count();
 
@@ -88,7 +88,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
 				batchCount -= 1;
 			}
 
-			return groupedRecords.SubArray(skipOffset, batchCount - skipOffset);
+			return groupedRecords.SubArray(skipOffset, Math.Max(0, batchCount - skipOffset));
 		}
 
 		private IEnumerable<IndexedTime> GetApplicableIndexes(IEnumerable<DateTime> actualDateTime)

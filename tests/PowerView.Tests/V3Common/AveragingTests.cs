@@ -47,5 +47,25 @@ namespace PowerView.Tests.V3Common
             // Voltages are averaged as the root mean square of the intervals (230, 232, 228), not their mean.
             Assert.Equal(Math.Sqrt((230.0 * 230 + 232 * 232 + 228 * 228) / 3), Values(IntervalType.RmsAvg)[0], 3);
         }
+
+        /// <summary>
+        /// Two intervals make one incomplete half hour, dropped at the start and at the end alike:
+        /// the averaged record has no interval.
+        /// </summary>
+        [Fact]
+        public void RecordShorterThanOneAveragingIntervalGivesAnEmptyRecord()
+        {
+            var file = Path.Combine(_dir, "R0002GEN.XML");
+            File.WriteAllText(file, GeneralRecord((5, 230, 231), (15, 232, 233)));
+            var record = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, _dir))
+                .Get(file).PQDataRecords[0];
+
+            var splitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()), new CustomAplicableChannels(),
+                new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider()), StartDay.Immediately, true, true);
+            var averaged = splitter.GetRecord(record, TimeSpan.FromMinutes(30),
+                new TimeRange(record.PQRecordProperties.ActualStartTime, record.PQRecordProperties.ActualStopTime));
+
+            Assert.Empty(averaged.PQTimeAxis.ActualDateTime);
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Threading;
 using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.Instrument.Instruments;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.Base;
 using Xunit;
 using static PowerView.Tests.V3Common.RecordFileTests;
@@ -65,6 +66,10 @@ namespace PowerView.Tests.V3Common
 
             var record = imported.PQDataRecords.Single();
             Assert.Equal(3, record.PQTimeAxis.ActualDateTime.Length);
+            // The record comes in its own site, as a downloaded one does, so the data tree places it under a site.
+            Assert.Same(imported.PQSites.Single(), record.PQRecordProperties.ActualSiteUsed);
+            var model = new Elsalix.PowerView.Presentation.PresentationModel(imported, false);
+            Assert.Same(record, model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).Single().ActualData);
             var dip = record.PQRecord.PQEventGroups.SelectMany(g => g.SubEvents).Single();
             Assert.Equal(EventType.Dip, dip.Type);
             Assert.Equal(new DateTime(2024, 3, 5, 10, 21, 7), dip.StartTime);

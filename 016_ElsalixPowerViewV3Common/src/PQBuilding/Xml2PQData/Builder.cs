@@ -34,7 +34,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             // Must run before the channel count below, which reads the channels filled here.
             _pqFactoryParams.RecordBuilder.Initialize(dataSingleRecord.PQRecord);
 
-            dataSingleRecord.PQRecordProperties.SiteID = site.ID;
+            dataSingleRecord.PQRecordProperties.ActualSiteUsed = site;
             dataSingleRecord.PQRecordProperties.FileVersion = instrument.FileVersion;
             dataSingleRecord.PQRecordProperties.NumberOfChannels = (int)dataSingleRecord.PQRecord.PQChannels.Count;
             dataSingleRecord.PQRecordProperties.MainType = _recordMainType;

@@ -149,20 +149,28 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
             };
             message.DisableCancel();
             message.Show();
-            var pqData = await Task.Run(() =>
+            PQ.PQDataSingleRecord pqData;
+            try
             {
-                // The selected node is read on the worker thread when the task runs, not when the
-                // item was clicked.
-                var pqRecord = TreeView.SelectedNode.DataNode.ActualData as PQ.PQDataSingleRecord;
-                var indexProvider = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider());
-                var recordSplitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()),
-                    new CustomAplicableChannels(), indexProvider, StartDay.Immediately, true, true);
-                var newRecord = recordSplitter.GetRecord(pqRecord, timeSpan, new Itenso.TimePeriod.TimeRange(
-                    pqRecord.PQRecordProperties.ActualStartTime, pqRecord.PQRecordProperties.ActualStopTime));
-                newRecord.Name = Presentation.Localization.AveragedRecordName(newRecord.Name, timeSpan);
-                return newRecord;
-            });
-            // On a null result the method returns before Close, so the progress window stays open.
+                pqData = await Task.Run(() =>
+                {
+                    // The selected node is read on the worker thread when the task runs, not when the
+                    // item was clicked.
+                    var pqRecord = TreeView.SelectedNode.DataNode.ActualData as PQ.PQDataSingleRecord;
+                    var indexProvider = new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider());
+                    var recordSplitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()),
+                        new CustomAplicableChannels(), indexProvider, StartDay.Immediately, true, true);
+                    var newRecord = recordSplitter.GetRecord(pqRecord, timeSpan, new Itenso.TimePeriod.TimeRange(
+                        pqRecord.PQRecordProperties.ActualStartTime, pqRecord.PQRecordProperties.ActualStopTime));
+                    newRecord.Name = Presentation.Localization.AveragedRecordName(newRecord.Name, timeSpan);
+                    return newRecord;
+                });
+            }
+            finally
+            {
+                // The progress window closes whether averaging gave a record, none or an error.
+                message.Close();
+            }
             if (pqData == null)
             {
                 return;
@@ -170,7 +178,6 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean
 
             // Inserting at index 0 puts the averaged record ahead of the source.
             this.DataExplorer.Model.PQData.PQDataRecords.Insert(0, pqData);
-            message.Close();
             var screen = System.Windows.Forms.Screen.FromControl(Analyzer.MDIParentForm.MainForm);
             // A topmost helper form owns the message box so it is not hidden behind other windows;
             // its position is half the screen origin.
