@@ -37,22 +37,15 @@ namespace Elsalix.PowerView.Analyzer
             {
                 _eventFired = true;
             }
-            try
+            if (Finished != null)
             {
-                if (Finished != null)
-                {
-                    Finished(this, e);
-                }
-                else if (e != null)
-                {
-                    e.Data.DoCleanup();
-                }
+                Finished(this, e);
             }
-            finally
+            else if (e != null)
             {
-                // The dialog closes even when a listener fails to show the data.
-                Stop();
+                e.Data.DoCleanup();
             }
+            Stop();
         }
 
         public AsyncFileLoader(ISynchronizeInvoke guiTarget)

@@ -1,6 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Common;
+using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
+using PowerView.Tests.PQ;
 using Xunit;
 
 namespace PowerView.Tests.Analyzer
@@ -40,6 +47,66 @@ namespace PowerView.Tests.Analyzer
                 ViewOptions.Current.Display.ChartShowLegend = before;
                 if (backup != null) File.WriteAllText(settingsFile, backup);
             }
+        }
+
+        /// <summary>
+        /// The pages show the stored settings, not session state or handlers; GroupBy offers the
+        /// groupings the data tree builds, and each groups a record; the Proxy page saves the
+        /// proxy settings.
+        /// </summary>
+        [Fact]
+        public void Settings_pages_show_settings_only_offer_every_buildable_grouping_and_save_the_proxy()
+        {
+            var proxyFile = SettingsHelper<ProxySettings>.Current.SettingsFileName;
+            var backup = File.Exists(proxyFile) ? File.ReadAllText(proxyFile) : null;
+            var port = SettingsHelper<ProxySettings>.Current.Port;
+            try
+            {
+                using (var dialog = new MainSettings())
+                {
+                    var pages = dialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>()
+                        .ToDictionary(p => p.Text, p => ShownSettings(p.Controls.OfType<PropertyGrid>().Single()));
+                    var display = pages["Display"];
+                    Assert.DoesNotContain("ShouldEnableFilteringForIntervalType", display.Keys);
+                    Assert.DoesNotContain("ChartZoomMode", display.Keys);
+                    Assert.Contains("ChartShowLegend", display.Keys);
+                    Assert.DoesNotContain("TcpManager", pages["Connection"].Keys);
+
+                    var groupings = display["GroupBy"].PropertyDescriptor.Converter.GetStandardValues().Cast<GroupCriteria>().ToList();
+                    Assert.Equal(new[] { GroupCriteria.Phase, GroupCriteria.Quantity }, groupings.ToArray());
+                    foreach (var grouping in groupings)
+                    {
+                        var data = new PQData();
+                        data.PQDataRecords.Add(PQTestRecords.Create(6, i => 230f, i => 50f));
+                        var model = new PresentationModel(data, false);
+                        model.Group(grouping);
+                        Assert.All(model.FindNodeByActualData(data.PQDataRecords[0]).DataNodes, n => Assert.True(n.DataNodeType.IsNodeTypeGroup()));
+                    }
+
+                    Assert.Equal(new[] { "Address", "Port", "ProxyType" }, pages["Proxy"].Keys.OrderBy(n => n));
+                    dialog.EditedProxy.Port = port + 1;
+                    dialog.ApplyAndSave();
+                }
+
+                Assert.Equal(port + 1, SettingsHelper<ProxySettings>.Current.Port);
+                Assert.Contains("<Port>" + (port + 1) + "</Port>", File.ReadAllText(SettingsHelper<ProxySettings>.Current.SettingsFileName));
+            }
+            finally
+            {
+                SettingsHelper<ProxySettings>.Current.Port = port;
+                if (backup != null) File.WriteAllText(proxyFile, backup);
+                else File.Delete(proxyFile);
+            }
+        }
+
+        /// <summary>
+        /// The settings a page's grid lists, by name.
+        /// </summary>
+        private static System.Collections.Generic.Dictionary<string, GridItem> ShownSettings(PropertyGrid grid)
+        {
+            var root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            return root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).ToDictionary(item => item.Label);
         }
     }
 }

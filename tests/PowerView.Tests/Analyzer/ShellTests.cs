@@ -186,5 +186,43 @@ namespace PowerView.Tests.Analyzer
                 Assert.Same(record, document.GetActiveAnalyzer().RecordDataNode);
             });
         }
+
+        /// <summary>
+        /// A document whose window failed part way through its load (here its data explorer: the
+        /// settings file holds a grouping the tree does not build) closes with the main window, as
+        /// Quit in the error dialog closes it.
+        /// </summary>
+        [Fact]
+        public void Main_window_closes_with_a_document_that_failed_to_load()
+        {
+            WriteDataFile();
+            var display = ViewOptions.Current.Display;
+            var groupBy = display.GroupBy;
+            var errors = new System.Collections.Generic.List<Exception>();
+            ThreadExceptionEventHandler record = (s, e) => errors.Add(e.Exception);
+            try
+            {
+                WithMainWindow(form =>
+                {
+                    Application.ThreadException += record;
+                    display.GroupBy = GroupCriteria.None;
+                    form.OpenFile(_file);
+                    WaitFor(() => errors.Count > 0);
+                    var document = form.DockPanel.Documents.OfType<DocumentParent>().Single();
+                    Assert.Null(document.DataExplorer);
+
+                    // Quit: the main window closes without the question to save.
+                    document.Model.FileShouldBeSaved = false;
+                    form.Close();
+                    Assert.True(document.IsDisposed);
+                    Assert.Single(errors);
+                });
+            }
+            finally
+            {
+                Application.ThreadException -= record;
+                display.GroupBy = groupBy;
+            }
+        }
     }
 }
