@@ -26,18 +26,23 @@ namespace PowerView.Tests.V3Common
 
         public void Dispose() => Directory.Delete(_dir, true);
 
-        [Fact]
-        public void TenMinuteIntervalsAverageIntoHalfHoursKeepingMinimumAndMaximum()
+        private PQDataSingleRecord AverageIntoHalfHours(string generalRecordXml)
         {
             var file = Path.Combine(_dir, "R0001GEN.XML");
-            File.WriteAllText(file, GeneralRecord((5, 230, 231), (15, 232, 233), (25, 228, 229), (35, 226, 227), (45, 236, 237), (55, 230, 231)));
+            File.WriteAllText(file, generalRecordXml);
             var record = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, _dir))
                 .Get(file).PQDataRecords[0];
 
             var splitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()), new CustomAplicableChannels(),
                 new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider()), StartDay.Immediately, true, true);
-            var averaged = splitter.GetRecord(record, TimeSpan.FromMinutes(30),
+            return splitter.GetRecord(record, TimeSpan.FromMinutes(30),
                 new TimeRange(record.PQRecordProperties.ActualStartTime, record.PQRecordProperties.ActualStopTime));
+        }
+
+        [Fact]
+        public void TenMinuteIntervalsAverageIntoHalfHoursKeepingMinimumAndMaximum()
+        {
+            var averaged = AverageIntoHalfHours(GeneralRecord((5, 230, 231), (15, 232, 233), (25, 228, 229), (35, 226, 227), (45, 236, 237), (55, 230, 231)));
 
             var phase1 = averaged.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.Voltage && c.QuantityInfo.PhaseNumber == 1);
             float[] Values(IntervalType type) => phase1.PQMeasurements.Single(m => m.IntervalType == type).AsArray;
@@ -55,15 +60,7 @@ namespace PowerView.Tests.V3Common
         [Fact]
         public void RecordShorterThanOneAveragingIntervalGivesAnEmptyRecord()
         {
-            var file = Path.Combine(_dir, "R0002GEN.XML");
-            File.WriteAllText(file, GeneralRecord((5, 230, 231), (15, 232, 233)));
-            var record = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, _dir))
-                .Get(file).PQDataRecords[0];
-
-            var splitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()), new CustomAplicableChannels(),
-                new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider()), StartDay.Immediately, true, true);
-            var averaged = splitter.GetRecord(record, TimeSpan.FromMinutes(30),
-                new TimeRange(record.PQRecordProperties.ActualStartTime, record.PQRecordProperties.ActualStopTime));
+            var averaged = AverageIntoHalfHours(GeneralRecord((5, 230, 231), (15, 232, 233)));
 
             Assert.Empty(averaged.PQTimeAxis.ActualDateTime);
         }
