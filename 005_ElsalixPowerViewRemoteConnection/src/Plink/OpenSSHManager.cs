@@ -334,11 +334,12 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
                 _process.StandardInput.WriteLine("exit");
                 _process.StandardInput.Close();
                 
+                var process = _process;
                 new Thread(() =>
                 {
-                    if(!_process.WaitForExit(3000))
+                    if(!process.WaitForExit(3000))
                     {
-                        _process.Kill();
+                        process.Kill();
                     }
                 }) .Start();
             }
