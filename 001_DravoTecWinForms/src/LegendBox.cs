@@ -19,7 +19,7 @@ namespace DravoTec.WinForms
 		const double DefaultLineSpacing = 2d;
 
 		const int FileContentsNoHighlight = 8388608;
-		const int DockCommandBase = 29540;
+		const int DockCommandBase = (int)CommandId.ToolLeft;
 		const int LegendBoxCommandMenu = 99;
 
 		// property values

@@ -407,6 +407,52 @@ namespace PowerView.Tests.ChartLibrary
             }
         }
 
+        /// <summary>Builds the menu the chart asks for with the library's own menu items, without showing it.</summary>
+        sealed class MenuCapture : ICommandUI
+        {
+            public ContextMenu Menu;
+
+            public void ShowMenu(object target, Point p, ICommandCollection col, ICommand cmd, CommandEventHandler handler, CommandMenuFlags flags, CommandEventHandler handler1, IUIObject iu)
+            {
+                Menu = new ContextMenu();
+                CommandMenuItem.BuildMenuItems(col, cmd, Menu, handler, (flags & CommandMenuFlags.ExternalHandler) != 0, handler1, iu);
+            }
+
+            public Font MenuFont { get { return SystemInformation.MenuFont; } }
+            public Size MenuCheckSize { get { return SystemInformation.MenuCheckSize; } }
+            public bool IsClient { get { return true; } }
+        }
+
+        [Fact]
+        public void RightClickMenusOfThePlotAndTheLegendRunTheirCommands()
+        {
+            var chart = NewChart(Gallery.Lines);
+            ICommandUI shown = CommandCollection.CmdUI;
+            var capture = new MenuCapture();
+            CommandCollection.CmdUI = capture;
+            try
+            {
+                using (Show(chart))
+                {
+                    chart.DrawWindow.ShowContextMenu(new Point(100, 100), null, false);
+                    // Gallery (its 20 galleries) first, Data Grid seventh.
+                    Assert.Equal(20, capture.Menu.MenuItems[0].MenuItems.Count);
+                    capture.Menu.MenuItems[6].PerformClick();
+                    Assert.True(chart.DataGrid.Visible);
+
+                    ((IAmbientDisplay)chart).ShowContextMenu(Point.Empty, (IUIObject)chart.LegendBox, false);
+                    // Font, then the four docks from the third item on.
+                    Assert.Equal(6, capture.Menu.MenuItems.Count);
+                    capture.Menu.MenuItems[2 + (int)DockArea.Right].PerformClick();
+                    Assert.Equal(DockArea.Right, chart.LegendBox.Dock);
+                }
+            }
+            finally
+            {
+                CommandCollection.CmdUI = shown;
+            }
+        }
+
         [Fact]
         public void LegendItemsNameTheirSeriesAndNewSeriesGetAttributesAtOnce()
         {
