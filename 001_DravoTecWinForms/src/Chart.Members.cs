@@ -462,7 +462,9 @@ namespace DravoTec.WinForms
 
 		public void BeginUpdate()
 		{
-			updateDepth++;
+			// The frame lays nothing out while the chart is updated (printing lowers this again for its own layout).
+			if (updateDepth++ == 0)
+				frame.IgnoreLayout++;
 			stateFlags |= ChartState.RepaintSuspended;
 		}
 
@@ -470,6 +472,7 @@ namespace DravoTec.WinForms
 		{
 			if (updateDepth > 0 && --updateDepth == 0)
 			{
+				frame.IgnoreLayout--;
 				stateFlags &= ~ChartState.RepaintSuspended;
 				InvalidateComponents(RepaintFlags.Recalculate | RepaintFlags.Layout | RepaintFlags.Paint);
 			}
@@ -477,8 +480,13 @@ namespace DravoTec.WinForms
 
 		internal void CancelUpdate()
 		{
+			if (updateDepth > 0)
+				frame.IgnoreLayout--;
 			updateDepth = 0;
 			stateFlags &= ~ChartState.RepaintSuspended;
+			// The frame, laid out for a page meanwhile, is laid out for the screen again.
+			using (IGraphicsEx gfx = CreateGraphicsEx())
+				RecalcLayoutPass(gfx, false);
 		}
 
 		public void ZoomToPercentage(int percent)
@@ -595,7 +603,7 @@ namespace DravoTec.WinForms
 					break;
 				case FileFormat.Text:
 					ReadText(stream);
-					InvalidateComponents(RepaintFlags.All);
+					InvalidateComponents(RepaintFlags.Full);
 					return;
 				default:
 					throw new ArgumentException(GetResourceString("ErrRead"), "format");
@@ -704,7 +712,7 @@ namespace DravoTec.WinForms
 		/// <summary>Repaints the whole chart after its licence state changed.</summary>
 		internal void bo()
 		{
-			InvalidateComponents(RepaintFlags.All);
+			InvalidateComponents(RepaintFlags.Full);
 		}
 
 		// ---- IAmbient ----
@@ -916,7 +924,7 @@ namespace DravoTec.WinForms
 					extensionCollection.InitializeAllCommands(commands);
 			}
 			if (repaint)
-				InvalidateComponents(RepaintFlags.All);
+				InvalidateComponents(RepaintFlags.Full);
 		}
 
 		// The services an extension (such as the annotations) asks of the chart that hosts it.

@@ -465,8 +465,10 @@ namespace DravoTec.WinForms.Internal
 		PaintAdornment = 0x40000,
 		PaintAxis = 0x80000,
 		PaintBorder = 0x100000,
-		PaintClient = 0x200000,
-		PaintOuter = 0x400000,
+		// A bar paints its client when the frame composes it (DockableFrameCore.Paint) as when its own control paints it.
+		PaintClient = ClientComp,
+		// A bar paints at its place in the frame when the frame paints it at a new offset (DockableFrameCore.DoPaint).
+		PaintOuter = NewOffset,
 		Print = 0x800000,
 		PrintMode = 0x1000000,
 		PrintPreview = 0x2000000,
@@ -531,7 +533,9 @@ namespace DravoTec.WinForms.Internal
 		RF_Up = 0x2,
 		RF_Right = 0x4,
 		RF_Down = 0x8,
-		All = ~0,
+		// Every part repainted and laid out in the bounds at hand; the frame is not laid out again (no
+		// Recalculate, nor the bits that imply it), so a frame laying out for a paint or a print can ask for it.
+		All = ~(Recalculate | SeriesChanged | RepaintPanes),
 		Full = ~0,
 		Axes = 0x40,
 		Axis1 = 0x80,

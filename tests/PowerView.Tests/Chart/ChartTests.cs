@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -204,6 +205,50 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal("", copy.Series[0].Text);
             Assert.True(copy.View3D.Enabled);
             Assert.True(copy.AllSeries.Border.UseForLines);
+        }
+
+        [Fact]
+        public void APrintedPageHoldsTheChartAndItsLegendInsideTheMargins()
+        {
+            var chart = NewChart(Gallery.Bar);
+            LicenseFlags requested = chart.License.RequestedFlags;
+            chart.License.RequestedFlags = 0;
+            var margins = new Rectangle(100, 100, 634, 837);
+            chart.Printer.ForceColors = true;
+            using (Show(chart))
+            using (var page = new Bitmap(827, 1169))
+            {
+                try
+                {
+                    // The printer's own page handlers, as a print job calls them, drawing into a bitmap.
+                    var print = typeof(Printer).GetMethods(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Func<string, System.Reflection.MethodInfo> handler = name => print.Single(m => m.Name == name);
+                    PrintDocument document = chart.Printer.Document;
+                    using (Graphics graphics = Graphics.FromImage(page))
+                    {
+                        graphics.Clear(Color.White);
+                        handler("OnBeginPrint").Invoke(chart.Printer, new object[] { document, new PrintEventArgs() });
+                        handler("OnPrintPage").Invoke(chart.Printer, new object[] { document, new PrintPageEventArgs(graphics, margins, new Rectangle(Point.Empty, page.Size), new PageSettings()) });
+                        handler("OnEndPrint").Invoke(chart.Printer, new object[] { document, new PrintEventArgs() });
+                    }
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
+                }
+                Color second = chart.GetPaletteColor(1);
+                var found = new System.Collections.Generic.List<Point>();
+                for (int y = 0; y < page.Height; y += 2)
+                    for (int x = 0; x < page.Width; x += 2)
+                        if (page.GetPixel(x, y).ToArgb() == second.ToArgb())
+                            found.Add(new Point(x, y));
+                Assert.NotEmpty(found);
+                Assert.All(found, p => Assert.True(margins.Contains(p), p.ToString()));
+                // The plot takes the page, and the legend's key of the series stands apart below its bars.
+                Assert.True(found.Max(p => p.Y) - found.Min(p => p.Y) > margins.Height / 2);
+                int[] rows = found.Select(p => p.Y).Distinct().OrderBy(y => y).ToArray();
+                Assert.Contains(rows.Zip(rows.Skip(1), (above, below) => below - above), gap => gap > 20);
+            }
         }
 
         [Fact]
