@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -207,6 +208,50 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void APrintedPageHoldsTheChartAndItsLegendInsideTheMargins()
+        {
+            var chart = NewChart(Gallery.Bar);
+            LicenseFlags requested = chart.License.RequestedFlags;
+            chart.License.RequestedFlags = 0;
+            var margins = new Rectangle(100, 100, 634, 837);
+            chart.Printer.ForceColors = true;
+            using (Show(chart))
+            using (var page = new Bitmap(827, 1169))
+            {
+                try
+                {
+                    // The printer's own page handlers, as a print job calls them, drawing into a bitmap.
+                    var print = typeof(Printer).GetMethods(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Func<string, System.Reflection.MethodInfo> handler = name => print.Single(m => m.Name == name);
+                    PrintDocument document = chart.Printer.Document;
+                    using (Graphics graphics = Graphics.FromImage(page))
+                    {
+                        graphics.Clear(Color.White);
+                        handler("OnBeginPrint").Invoke(chart.Printer, new object[] { document, new PrintEventArgs() });
+                        handler("OnPrintPage").Invoke(chart.Printer, new object[] { document, new PrintPageEventArgs(graphics, margins, new Rectangle(Point.Empty, page.Size), new PageSettings()) });
+                        handler("OnEndPrint").Invoke(chart.Printer, new object[] { document, new PrintEventArgs() });
+                    }
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
+                }
+                Color second = chart.GetPaletteColor(1);
+                var found = new System.Collections.Generic.List<Point>();
+                for (int y = 0; y < page.Height; y += 2)
+                    for (int x = 0; x < page.Width; x += 2)
+                        if (page.GetPixel(x, y).ToArgb() == second.ToArgb())
+                            found.Add(new Point(x, y));
+                Assert.NotEmpty(found);
+                Assert.All(found, p => Assert.True(margins.Contains(p), p.ToString()));
+                // The plot takes the page, and the legend's key of the series stands apart below its bars.
+                Assert.True(found.Max(p => p.Y) - found.Min(p => p.Y) > margins.Height / 2);
+                int[] rows = found.Select(p => p.Y).Distinct().OrderBy(y => y).ToArray();
+                Assert.Contains(rows.Zip(rows.Skip(1), (above, below) => below - above), gap => gap > 20);
+            }
+        }
+
+        [Fact]
         public void TextExportWritesATabSeparatedLinePerPoint()
         {
             var chart = NewChart(Gallery.Lines);
@@ -404,6 +449,52 @@ namespace PowerView.Tests.ChartLibrary
                 Assert.True(((Control)((IDockableBar)chart.LegendBox).Control).Enabled);
                 Assert.True(chart.MenuBar.Length > 0);
                 Assert.True(chart.MenuBar.FindCommand(CommandId.Gallery) >= 0);
+            }
+        }
+
+        /// <summary>Builds the menu the chart asks for with the library's own menu items, without showing it.</summary>
+        sealed class MenuCapture : ICommandUI
+        {
+            public ContextMenu Menu;
+
+            public void ShowMenu(object target, Point p, ICommandCollection col, ICommand cmd, CommandEventHandler handler, CommandMenuFlags flags, CommandEventHandler handler1, IUIObject iu)
+            {
+                Menu = new ContextMenu();
+                CommandMenuItem.BuildMenuItems(col, cmd, Menu, handler, (flags & CommandMenuFlags.ExternalHandler) != 0, handler1, iu);
+            }
+
+            public Font MenuFont { get { return SystemInformation.MenuFont; } }
+            public Size MenuCheckSize { get { return SystemInformation.MenuCheckSize; } }
+            public bool IsClient { get { return true; } }
+        }
+
+        [Fact]
+        public void RightClickMenusOfThePlotAndTheLegendRunTheirCommands()
+        {
+            var chart = NewChart(Gallery.Lines);
+            ICommandUI shown = CommandCollection.CmdUI;
+            var capture = new MenuCapture();
+            CommandCollection.CmdUI = capture;
+            try
+            {
+                using (Show(chart))
+                {
+                    chart.DrawWindow.ShowContextMenu(new Point(100, 100), null, false);
+                    // Gallery (its 20 galleries) first, Data Grid seventh.
+                    Assert.Equal(20, capture.Menu.MenuItems[0].MenuItems.Count);
+                    capture.Menu.MenuItems[6].PerformClick();
+                    Assert.True(chart.DataGrid.Visible);
+
+                    ((IAmbientDisplay)chart).ShowContextMenu(Point.Empty, (IUIObject)chart.LegendBox, false);
+                    // Font, then the four docks from the third item on.
+                    Assert.Equal(6, capture.Menu.MenuItems.Count);
+                    capture.Menu.MenuItems[2 + (int)DockArea.Right].PerformClick();
+                    Assert.Equal(DockArea.Right, chart.LegendBox.Dock);
+                }
+            }
+            finally
+            {
+                CommandCollection.CmdUI = shown;
             }
         }
 
