@@ -40,11 +40,11 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         protected override void MenuItemClickedEventHandler(object sender, System.EventArgs e)
         {
-            // Looks at siblings of the selected node and keeps those whose record subtype is Lanrimex;
-            // each sibling must hold a record or the cast throws.
+            // Looks at siblings of the selected node and keeps the records whose subtype is Lanrimex;
+            // sub-site siblings are passed over.
             IEnumerable<PQDataSingleRecord> GetAllDependentUifRecords() =>
                     TreeView.SelectedNode.Parent.Children.Where(x => 
-                        ((PQDataSingleRecord)x.DataNode.ActualData).PQRecordProperties.SubType == RecordSubType.Lanrimex)
+                        (x.DataNode.ActualData as PQDataSingleRecord)?.PQRecordProperties.SubType == RecordSubType.Lanrimex)
                                                          .Select(x => x.DataNode.ActualData as PQDataSingleRecord);
 
             if (TreeView.SelectedNodes.Count != 1)
