@@ -112,8 +112,8 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
         /// <summary>
         /// Finds the first analysis result with matching quantity type and phase. The harmonic
-        /// number is compared only for harmonic quantities, so for others, such as frequency, any
-        /// order matches.
+        /// number is compared for harmonic quantities and for voltage channels that carry a harmonic
+        /// number; for others, such as frequency, any order matches.
         /// </summary>
         private PQCriteriaResult GetCriteriaResult(
             Int32 harmonicNumber,
@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
         {
             Predicate<QuantityInfo> harmonicCondition = x => x.HarmonicNumber == harmonicNumber;
 
-            if (!info.IsHarmonic)
+            if (!info.IsHarmonic && info.HarmonicNumber == 0)
                 harmonicCondition = x => true;
 
             var result = _results
