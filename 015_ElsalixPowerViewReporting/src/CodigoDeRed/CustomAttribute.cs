@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Threading;
 using Elsalix.PowerView.Presentation;
-using Elsalix.PowerView.Reporting.CodigoDeRed.Resources;
+using Elsalix.PowerView.Shared.Reports;
 
 namespace Elsalix.PowerView.Reporting.CodigoDeRed;
 
@@ -22,7 +22,7 @@ public class CustomCategoryAttribute : CategoryAttribute
 
     protected override string GetLocalizedString(string value)
     {
-        var rm = CodigoDeRedResources.ResourceManager;
+        var rm = ReportsStringsResources.ResourceManager;
         return rm.GetString(_displayName, Thread.CurrentThread.CurrentCulture) ?? _displayName;
     }
 }
@@ -39,7 +39,7 @@ public class CustomDescriptionAttribute : DescriptionAttribute
     /// <summary>
     /// The resource lookup runs on every read, so it follows the current thread culture.
     /// </summary>
-    public override string Description => CodigoDeRedResources.ResourceManager.GetString(_description, Thread.CurrentThread.CurrentCulture) ?? _description;
+    public override string Description => ReportsStringsResources.ResourceManager.GetString(_description, Thread.CurrentThread.CurrentCulture) ?? _description;
 }
 
 [AttributeUsage(AttributeTargets.All)]
@@ -77,7 +77,7 @@ public class CustomDisplayNameAttribute : DisplayNameAttribute
     {
         get
         {
-            var rm = CodigoDeRedResources.ResourceManager;
+            var rm = ReportsStringsResources.ResourceManager;
             return rm.GetString(_displayName, Thread.CurrentThread.CurrentCulture) ?? _displayName;
         }
     }

@@ -84,5 +84,13 @@ namespace PowerView.Tests.Reporting
             current.AddMeasurement(new PQMeasurement(IntervalType.Avg150Cycle, Unit.Amps, new[] { 90f, 120f, 95f, 100f, 100f, 100f }));
             Assert.Equal(120, figures.GetMaxRecordCurrent());
         }
+
+        [Fact]
+        public void SettingsGridShowsTheTextsOfItsPropertyNames()
+        {
+            var property = System.ComponentModel.TypeDescriptor.GetProperties(typeof(CodigoDeRedReportSettings))["IncludeGeneralPage"];
+
+            Assert.Equal("Include the general page", property.DisplayName);
+        }
     }
 }

@@ -88,5 +88,13 @@ namespace PowerView.Tests.Reporting
             report.Render();
             Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", ReportTemplateTests.Export(report, "ExportHtml", ".html"));
         }
+
+        [Fact]
+        public void V2SettingsGridShowsTheTransformerPropertyNames()
+        {
+            var properties = System.ComponentModel.TypeDescriptor.GetProperties(typeof(KoreanV2ReportSettings));
+
+            Assert.Equal("Impedance (%)", properties["TransformerImpedance"].DisplayName);
+        }
     }
 }

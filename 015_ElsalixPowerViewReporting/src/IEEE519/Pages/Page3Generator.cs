@@ -90,10 +90,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             {
                 shortTime = IEEE519CurrentResources.VeryShortTime;
             }
-            // Argument order differs from CurrHarmTddTitle below: here the voltage title and
-            // percentile fill the short-time format, there the short-time text is an argument of
-            // the TDD title format.
-            _report.Register(new StiVariable("", "VoltHarmThd95Title", string.Format(shortTime, IEEE519VoltageResources.VoltHarmThdTitle, _percentile)));
+            _report.Register(new StiVariable("", "VoltHarmThd95Title", string.Format(IEEE519VoltageResources.VoltHarmThdTitle, shortTime, _percentile)));
 
             _report.Register(new StiVariable("", "CurrHarmTddTitle", string.Format(IEEE519CurrentResources.CurrHarmTddTitle, shortTime, _percentile)));
 

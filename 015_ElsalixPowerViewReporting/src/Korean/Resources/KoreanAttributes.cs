@@ -38,8 +38,9 @@ namespace Elsalix.PowerView.Reporting.Korean.Resources
 
         public override string DisplayName
         {
-            // A missing key yields an empty name, not the key itself.
-            get { return KoreanResources.ResourceManager.GetString(_displayName, Thread.CurrentThread.CurrentCulture) ?? ""; }
+            // A key missing from the Korean resources is looked up in the Korean V2 resources; missing
+            // from both, it yields an empty name, not the key itself.
+            get { return KoreanResources.ResourceManager.GetString(_displayName, Thread.CurrentThread.CurrentCulture) ?? KoreanV2.Resources.KoreanV2Resources.ResourceManager.GetString(_displayName, Thread.CurrentThread.CurrentCulture) ?? ""; }
         }
     }
 }
