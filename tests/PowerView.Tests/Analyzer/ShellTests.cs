@@ -169,6 +169,43 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// The LANRIMEX report of a record whose site also holds a sub-site: the record's LANRIMEX
+        /// sibling is found among the site's nodes and the contact form opens.
+        /// </summary>
+        [Fact]
+        public void Lanrimex_report_finds_the_sibling_record_beside_a_sub_site()
+        {
+            var data = new PQData();
+            var main = PQTestRecords.Create(144, i => 230f, i => 50f);
+            var sibling = PQTestRecords.Create(144, i => 230f, i => 50f);
+            sibling.PQRecordProperties.ActualSiteUsed = main.PQRecordProperties.ActualSiteUsed;
+            sibling.PQRecordProperties.SubType = RecordSubType.Lanrimex;
+            data.PQDataRecords.Add(main);
+            data.PQDataRecords.Add(sibling);
+            new PQDataFileSerializer().XmlSerialize(_file, new PQDataFile(data));
+            WithMainWindow(form =>
+            {
+                var document = OpenFile(form, _file);
+                var explorer = document.DataExplorer;
+                var record = document.Model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).First();
+                explorer.TreeView.SelectedNode = explorer.TreeView.FindTreeNodeByDataNode(record);
+
+                var actions = new ToolStrip().Items;
+                explorer.AppendMenuItems(MenuGroupType.Action, actions, null);
+                Form shown = null;
+                // The first window the click opens is taken and cancelled.
+                form.BeginInvoke((Action)(() =>
+                {
+                    shown = Application.OpenForms.Cast<Form>().Last();
+                    shown.DialogResult = DialogResult.Cancel;
+                }));
+                FindMenuItem(actions, Localization.GetString("MenuItemCreateLanrimexReport")).PerformClick();
+
+                Assert.IsType<ReportContactOnlyForm>(shown);
+            });
+        }
+
+        /// <summary>
         /// A record opens in a record analyzer when the tree checks it.
         /// </summary>
         [Fact]
