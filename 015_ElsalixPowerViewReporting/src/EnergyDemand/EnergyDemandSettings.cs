@@ -55,6 +55,8 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand
         {
             ActualStartTime = range.Start;
             ActualStopTime = range.End;
+            // The default interval follows the record's length, as the energy report's interval list does.
+            Interval = range.Duration.Days >= 14 ? TimeSpan.FromDays(7) : range.Duration.Days >= 2 ? TimeSpan.FromDays(1) : TimeSpan.FromHours(1);
         }
     }
 }

@@ -24,16 +24,18 @@ namespace Elsalix.PowerView.V3.Common.Mean
         /// <returns>DateTime[] of new time axis</returns>
         public DateTime[] GetTimeLine()
         {
-            // Batch keys become the new timestamps and mark the end of each interval. A key of
-            // 10:15 with a 15-minute interval gives StartTime 10:00. On an empty result, StartTime
-            // and EndTime are left unchanged.
+            // Batch keys become the new timestamps. They mark the end of each interval, but the
+            // start of a day or week bucket (GroupingFunction). A key of 10:15 with a 15-minute
+            // interval gives StartTime 10:00. On an empty result, StartTime and EndTime are left
+            // unchanged.
             var batches = _batchIndexProvider.GetAllBatchIndexes()
                 .Select(t => t.Key).ToArray();
 
             if (batches.Any())
             {
-                StartTime = batches.First() - _reportInterval;
-                EndTime = batches.Last();
+                var startLabelled = _reportInterval.TotalDays >= 1;
+                StartTime = startLabelled ? batches.First() : batches.First() - _reportInterval;
+                EndTime = startLabelled ? batches.Last() + _reportInterval : batches.Last();
             }
             return batches;
         }

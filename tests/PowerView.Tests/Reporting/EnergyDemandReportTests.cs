@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Reporting.EnergyDemand;
 using Itenso.TimePeriod;
 using PowerView.Tests.PQ;
@@ -37,6 +38,8 @@ namespace PowerView.Tests.Reporting
             };
 
             StiReport report = new EnergyDemandReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+            // A day bucket is labelled with its start, so the time frame is the recorded day.
+            Assert.Contains(TimeFrame(PQTestRecords.Start, PQTestRecords.Start.AddDays(1)), Text(report, "TimeFrame"));
             report.Render();
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
 
@@ -52,6 +55,30 @@ namespace PowerView.Tests.Reporting
             Assert.Matches(@"1 \| [^|]+ \| [^|]+ \| 3000\.00[\s\S]*2 \| [^|]+ \| [^|]+ \| 2500\.00[\s\S]*3 \| [^|]+ \| [^|]+ \| 2000\.00", pdf);
             // Energy demand: the day's consumed active energy.
             Assert.Contains("Active energy positive | 72000.00 ", pdf);
+        }
+
+        [Fact]
+        public void ADayRecordIsReportedPerHourByDefault()
+        {
+            var rec = PQTestRecords.Create(144, i => 230f, i => 50f, Family.MI3155);
+            Add(rec, QuantityType.ActivePowerPositive, Unit.Watts, 1000f, IntervalType.RmsAvg);
+            Add(rec, QuantityType.ActiveEnergyPositive, Unit.WattHours, 500f, IntervalType.RmsAvg);
+            var settings = new EnergyDemandSettings(new TimeRange(rec.PQRecordProperties.ActualStartTime, rec.PQRecordProperties.ActualStopTime));
+
+            StiReport report = new EnergyDemandReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            Assert.Equal(TimeSpan.FromHours(1), settings.Interval);
+            Assert.Contains(TimeFrame(PQTestRecords.Start, PQTestRecords.Start.AddDays(1)), Text(report, "TimeFrame"));
+        }
+
+        private static string TimeFrame(DateTime start, DateTime end)
+        {
+            return Localization.GetLongDateTimeWithoutMs(start) + " - " + Localization.GetLongDateTimeWithoutMs(end);
+        }
+
+        private static string Text(StiReport report, string variable)
+        {
+            return report.Dictionary.Variables[variable].ValueObject.ToString();
         }
 
         private static void Add(PQDataSingleRecord rec, QuantityType qType, Unit unit, float value, IntervalType interval, Func<int, float> values = null)
