@@ -40,6 +40,10 @@ namespace Elsalix.PowerView.V3.Common.Mean
 				case IntervalType.Interval10Min:
 				case IntervalType.Interval2Hours:
 					return new MaxCalc();
+
+				// The 15-minute energy (Evmeno) keeps its mean over the merged records.
+				case IntervalType.Interval15Min:
+					return new PQ.Calculator.MeanCalc();
 				
 					return new IndexedItemCalc();
 				

@@ -97,7 +97,7 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
-        public void EvmenoAveragingGivesEachFiveMinuteValueTheRmsOfItsQuarterHour()
+        public void EvmenoAveragingGivesEachFiveMinuteValueTheRmsOfItsQuarterHourAndKeepsTheEnergy()
         {
             var rec = CreateRecord();
             // Phase 3 at 227, 230 and 233 V in turn.
@@ -114,6 +114,9 @@ namespace PowerView.Tests.Reporting
             // Every 5-minute slot holds the RMS of its quarter hour: sqrt((227² + 230² + 233²) / 3).
             double quarterHour = Math.Sqrt((227.0 * 227 + 230.0 * 230 + 233.0 * 233) / 3);
             Assert.All(u3, v => Assert.Equal(quarterHour, v, 3));
+            // The 15-minute energy the compensation is computed from keeps its value.
+            var ep = rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.ActivePower && c.QuantityInfo.PhaseNumber == 1).First();
+            Assert.All(ep.GetMeasurements(m => m.IntervalType == IntervalType.Interval15Min).First().AsArray, v => Assert.Equal(3f, v));
         }
     }
 }
