@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             var timeLine = f10s.PQMeasurements[0].ActualTimeAxis10s;
 
             // Rows are built on a worker thread so large channels do not block the UI; the result
-            // returns to the dispatcher thread before touching controls.
+            // returns to the calling GUI thread before touching controls.
             Task<List<CustomDataInfo>>.Run(() => 
                                          {
                                              var data = new List<CustomDataInfo>();
@@ -142,7 +142,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
                                              return data;
                                          }).ToObservable()
-                                           .ObserveOnDispatcher()
+                                           .ObserveOn(System.Threading.SynchronizationContext.Current)
                                            .Subscribe(x =>
                                          {
                                              // The 1 min columns stay hidden when the record has

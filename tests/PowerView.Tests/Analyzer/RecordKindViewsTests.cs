@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Elsalix.PowerView.Analyzer;
+using Elsalix.PowerView.Analyzer.ViewSnapshots;
 using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
@@ -101,6 +102,35 @@ namespace PowerView.Tests.Analyzer
                 var waveform = new ViewsFactory(analyzer).Get().CreateViews().OfType<ChartWaveformView>().Single();
                 Assert.True(waveform.IsRecordSupported(node.DataNodeView));
                 Assert.All(node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel), channel => Assert.True(waveform.IsDataSupported(channel.DataNodeType)));
+            }
+        }
+
+        [Fact]
+        public void CustomTableOpensOnTheTenSecondFrequencyChannelOfARecord()
+        {
+            var record = PowerView.Tests.PQ.PQTestRecords.Create(6, i => 228f + i, i => 50f);
+            var f10s = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
+            f10s.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Range(0, 60).Select(i => 50f + 0.001f * i).ToArray()));
+            record.PQRecord.AddChannel(f10s);
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var node = new PresentationModel(data, false).FindNodeByActualData(record).DataNodeView;
+            var view = new CustomTabularView();
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+            try
+            {
+                using (new TabbedViewComposite(new System.Windows.Forms.TabControl(), new View[] { view }, node, new CommandManager(), new ViewSnapshotManager(new ViewSnapshot("shown"))))
+                {
+                    // As the analyzer updates it on the GUI thread: the rows are built aside and handed back to that thread.
+                    view.UpdateMultiple(node.GetAllChildViews());
+
+                    Assert.True(view.ContainsData);
+                }
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }
