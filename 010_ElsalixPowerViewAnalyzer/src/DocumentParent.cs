@@ -204,13 +204,9 @@ namespace Elsalix.PowerView.Analyzer
         }
         #endregion
 
-        /// <summary>
-        /// The analyzer in front: its pane's active content (under Mono ActiveDocument stays on the first one shown).
-        /// </summary>
         internal RecordAnalyzer GetActiveAnalyzer()
         {
-            var pane = dockPanel.ActiveDocumentPane ?? dockPanel.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
-            return (pane?.ActiveContent ?? dockPanel.ActiveDocument) as RecordAnalyzer;
+            return MDIParentForm.GetDocumentInFront(dockPanel) as RecordAnalyzer;
         }
 
         /// <summary>

@@ -210,8 +210,16 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         public DocumentParent GetActiveDocument()
         {
-            var pane = _dockPanel.ActiveDocumentPane ?? _dockPanel.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
-            return (pane?.ActiveContent ?? _dockPanel.ActiveDocument) as DocumentParent;
+            return GetDocumentInFront(_dockPanel) as DocumentParent;
+        }
+
+        /// <summary>
+        /// The document in front: its pane's active content (under Mono ActiveDocument stays on the first one shown).
+        /// </summary>
+        internal static IDockContent GetDocumentInFront(DockPanel dockPanel)
+        {
+            var pane = dockPanel.ActiveDocumentPane ?? dockPanel.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
+            return pane?.ActiveContent ?? dockPanel.ActiveDocument;
         }
 
         #endregion
