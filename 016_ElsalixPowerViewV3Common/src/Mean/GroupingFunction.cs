@@ -9,7 +9,8 @@ namespace Elsalix.PowerView.V3.Common.Mean
 		/// Timestamps move back 350 ms before bucketing, so a record stamped just after a boundary,
 		/// such as 10:00:00.2, still falls into the interval ending at 10:00.
 		/// </summary>
-		private readonly long _offset = TimeSpan.FromMilliseconds(350).Ticks;
+		internal static readonly TimeSpan EndStampOffset = TimeSpan.FromMilliseconds(350);
+		private readonly long _offset = EndStampOffset.Ticks;
 
 		public GroupingFunction(TimeSpan groupingInterval)
 		{

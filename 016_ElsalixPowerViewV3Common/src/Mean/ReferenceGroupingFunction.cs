@@ -7,7 +7,6 @@ namespace Elsalix.PowerView.V3.Common.Mean
     {
         private readonly DateTime _referenceTime;
         private readonly TimeSpan _groupingInterval;
-        private static readonly TimeSpan EndStampOffset = TimeSpan.FromMilliseconds(350);
 
         public ReferenceGroupingFunction(DateTime referenceTime, TimeSpan groupingInterval)
         {
@@ -41,7 +40,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
             var referenceTime = _referenceTime;
             // Samples are stamped at the end of their interval, so one stamped on a batch boundary
             // closes the earlier batch (GroupingFunction moves its stamps back the same way).
-            var dateTimeDifference = indexedTime.Time.Round(TimeSpan.TicksPerSecond) - referenceTime - EndStampOffset;
+            var dateTimeDifference = indexedTime.Time.Round(TimeSpan.TicksPerSecond) - referenceTime - GroupingFunction.EndStampOffset;
             var batchIndex = (int)(dateTimeDifference.Days / _groupingInterval.TotalDays);
             return new DateTime(referenceTime.Year, referenceTime.Month, referenceTime.Day).
                 AddDays(batchIndex * _groupingInterval.TotalDays);
