@@ -207,8 +207,8 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         /// <summary>
-        /// One bar group per criterion (quantity and its share of intervals), one series per
-        /// phase; the table has a row per phase and a column per criterion.
+        /// One bar group per criterion (quantity, or event type, and its share of intervals), one
+        /// series per phase; the table has a row per phase (totals in their own) and a column per criterion.
         /// </summary>
         protected class CriteriaBarsManager : IChartBarsManager, VoltageQualityChartWithDataGrid.IChartToTableRelation, IHierarchicalTable
         {
@@ -220,20 +220,27 @@ namespace Elsalix.PowerView.Analyzer.Views
             public CriteriaBarsManager(IEnumerable<PQCriteriaResult> results)
             {
                 var list = results.ToList();
-                _phases = list.Select(r => r.QuantityInfo.PhaseNumber).Distinct().OrderBy(p => p).ToList();
-                foreach (var group in list.GroupBy(r => Tuple.Create(r.QuantityInfo.QuantityType, r.PQCriteria.PercentOfIntervalsToConsider, r.PQCriteria.MaxThreshold, r.PQCriteria.MinThreshold)))
+                _phases = list.Select(Row).Distinct().OrderBy(p => p).ToList();
+                foreach (var group in list.GroupBy(r => Tuple.Create(r.QuantityInfo.QuantityType, r.PQCriteria.PercentOfIntervalsToConsider, r.PQCriteria.MaxThreshold, r.PQCriteria.MinThreshold, r.PQCriteria.EventType)))
                 {
                     var column = group.ToList();
                     _columns.Add(column);
-                    _categoryAxis.Add(Localization.GetQuantityType(group.Key.Item1) + " " + group.Key.Item2 + " %");
+                    string quantity = group.Key.Item1 == QuantityType.Events ? Localization.GetEventType(group.Key.Item5) : Localization.GetQuantityType(group.Key.Item1);
+                    _categoryAxis.Add(quantity + " " + group.Key.Item2 + " %");
                 }
                 foreach (int phase in _phases)
                     _valueAxis.Add(_columns.Select(c => Find(c, phase)).Select(r => r == null ? float.NaN : (float)r.MaxRelativeError).ToList());
             }
 
+            /// <summary>The row of a result: its phase number, or -1 for the totals (events, frequency).</summary>
+            private static int Row(PQCriteriaResult result)
+            {
+                return result.QuantityInfo.PhaseType == PhaseType.Totals ? -1 : result.QuantityInfo.PhaseNumber;
+            }
+
             private static PQCriteriaResult Find(List<PQCriteriaResult> column, int phase)
             {
-                return column.FirstOrDefault(r => r.QuantityInfo.PhaseNumber == phase);
+                return column.FirstOrDefault(r => Row(r) == phase);
             }
 
             public List<string> CategoryAxis { get { return _categoryAxis; } }
@@ -275,7 +282,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             public string GetTableValue(int dataColumnNumber, int row)
             {
                 if (dataColumnNumber == 0)
-                    return Localization.GetPhase(_phases[row]);
+                    return Localization.GetPhase(_columns.Select(c => Find(c, _phases[row])).First(r => r != null).QuantityInfo);
                 var result = GetEn50160Result(dataColumnNumber - 1, row);
                 if (result == null)
                     return Localization.NotAvailable;

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.ChartAnnotations;
@@ -121,10 +122,14 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal("10.00 amps (-28.6°)", table[1][0].Value);
         }
 
+        /// <summary>
+        /// A column per criterion, the events' by event type (interruptions short and long have the same limits),
+        /// and a row per phase, the totals (events, frequency) in their own.
+        /// </summary>
         [Fact]
         public void VoltageQualityChartShowsTheCriteriaOfTheRecord()
         {
-            var quality = new ChartVoltageQualityView();
+            var quality = new QualityView();
             Open(quality);
 
             quality.Update(_recordNode);
@@ -132,6 +137,55 @@ namespace PowerView.Tests.Analyzer
             Assert.True(quality.ContainsData);
             var chart = ((VoltageQualityChartWithDataGrid)quality.Control).AxChart;
             Assert.Equal(chart.Data.Points, chart.AxisX.Labels.Count);
+            var labels = Enumerable.Range(0, chart.Data.Points).Select(p => chart.AxisX.Labels[p]).ToList();
+            Assert.Contains(Localization.GetEventType(EventType.ShortInterruption) + " 100 %", labels);
+            Assert.Contains(Localization.GetEventType(EventType.LongInterruption) + " 100 %", labels);
+            var table = quality.Table;
+            Assert.Equal(new[] { Localization.GetPhase(PhaseType.Totals, 0), Localization.GetPhase(PhaseType.Phase, 1) },
+                Enumerable.Range(0, table.NumberOfRows).Select(r => table.GetTableValue(0, r)));
+        }
+
+        private class QualityView : ChartVoltageQualityView
+        {
+            public IHierarchicalTable Table => chartBarsManager.Table;
+        }
+
+        /// <summary>
+        /// The flagged intervals of a record, with the flags of each flicker measurement, in the grid's columns
+        /// made from the table once, under the table's captions.
+        /// </summary>
+        [Fact]
+        public void FlaggedIntervalsAreListedUnderTheTablesCaptions()
+        {
+            _record.PQRecord.Flags = new[] { 0, 0, 0x20, 0, 0, 0 };
+            var display = ViewOptions.Current.Display;
+            bool shown = display.ShowFlagsView;
+            var context = SynchronizationContext.Current;
+            var flagged = new FlaggedDataView();
+            Open(flagged);
+            var panel = (FlaggedDataPanel)flagged.Control;
+            try
+            {
+                display.ShowFlagsView = true;
+                Assert.NotEqual(System.IntPtr.Zero, panel.Handle);
+                SynchronizationContext.SetSynchronizationContext(new FormThreadContext(panel));
+                flagged.Update(_recordNode);
+                for (int i = 0; i < 500 && panel.GridControl.DataSource == null; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+
+                Assert.Equal(new[] { "", Localization.GetString("ExportTableMeasurements"), Localization.GetSymbolOnly(QuantityType.FlickerPLT),
+                    Localization.GetSymbolOnly(QuantityType.PST_10s), Localization.GetSymbolOnly(QuantityType.PST_1m) }, panel.GridView.Columns.Select(c => c.Caption));
+                Assert.Equal(1, panel.GridView.DataRowCount);
+                Assert.Equal(Localization.GetPhase(1), panel.GridView.GetRowCellValue(0, panel.GridView.Columns[1]));
+            }
+            finally
+            {
+                display.ShowFlagsView = shown;
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
 
         [Fact]

@@ -66,6 +66,8 @@ namespace PowerView.Tests.V3Common
 
             var record = imported.PQDataRecords.Single();
             Assert.Equal(3, record.PQTimeAxis.ActualDateTime.Length);
+            // The voltage-quality bounds rest on the nominal voltage the record's settings carry.
+            Assert.Equal(230, record.PQRecordProperties.ActualSettingsUsed.NominalVoltage);
             // The record comes in its own site, as a downloaded one does, so the data tree places it under a site.
             Assert.Same(imported.PQSites.Single(), record.PQRecordProperties.ActualSiteUsed);
             var model = new Elsalix.PowerView.Presentation.PresentationModel(imported, false);

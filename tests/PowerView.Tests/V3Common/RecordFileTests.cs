@@ -26,10 +26,10 @@ namespace PowerView.Tests.V3Common
         internal static string Time(int min, int sec = 0) =>
             $"<year>2024</year><month>3</month><day>5</day><hour>10</hour><min>{min}</min><sec>{sec}</sec>";
 
-        /// <summary>The record settings every record file carries (wye wiring, clamps, no alarms).</summary>
+        /// <summary>The record settings every record file carries (wye wiring, 230 V nominal, clamps, no alarms).</summary>
         internal static string Settings(string recordParams) =>
             "<FILE_HEADER><FILE_VERSION>312</FILE_VERSION></FILE_HEADER><UIF_PARAMS><CONNECTION>5</CONNECTION>" +
-            "<SYSTEM_FREQUENCY>50</SYSTEM_FREQUENCY><SYNCHRONIZATION>1</SYNCHRONIZATION>" +
+            "<SYSTEM_FREQUENCY>50</SYSTEM_FREQUENCY><NOMINAL_VOLTAGE>230</NOMINAL_VOLTAGE><SYNCHRONIZATION>1</SYNCHRONIZATION>" +
             string.Concat(new[] { "CLAMP_PH1", "CLAMP_PH2", "CLAMP_PH3", "CLAMP_N" }.Select(c => $"<{c}><NAME>A 1281</NAME><RANGE>1000</RANGE></{c}>")) +
             "<ALARMS><NUM>0</NUM></ALARMS>" + recordParams + "<INSTRUMENT_DATA><instrument_name>PQ</instrument_name>" +
             "<ee_FirmwareVersion>0.9</ee_FirmwareVersion><ee_CalDate>" + Time(0) + "</ee_CalDate></INSTRUMENT_DATA></UIF_PARAMS>";

@@ -443,16 +443,22 @@ namespace DevExpress.XtraGrid.Views.Base
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Makes a visible column for every field of the source.</summary>
+        /// <summary>
+        /// Makes a visible column for every field of the source, in place of the columns there were; a table's
+        /// column keeps its caption.
+        /// </summary>
         public void PopulateColumns(object dataSource, string dataMember)
         {
-            PropertyDescriptorCollection properties = ListSource.GetItemProperties(ListSource.GetList(dataSource, dataMember));
+            System.Collections.IList list = ListSource.GetList(dataSource, dataMember);
+            PropertyDescriptorCollection properties = ListSource.GetItemProperties(list);
+            System.Data.DataTable table = (list as System.Data.DataView)?.Table;
+            Columns.Clear();
             int index = 0;
             foreach (PropertyDescriptor property in properties)
             {
                 if (typeof(System.Collections.IList).IsAssignableFrom(property.PropertyType) && property.PropertyType != typeof(byte[])) continue;
                 GridColumn column = Columns.AddField(property.Name);
-                column.Caption = property.DisplayName;
+                column.Caption = table?.Columns[property.Name]?.Caption ?? property.DisplayName;
                 column.VisibleIndex = index++;
             }
         }
