@@ -99,10 +99,10 @@ namespace Elsalix.PowerView.PQ
 
         /// <summary>
         /// The record's flags serve every quantity but the 10 s frequency, whose measurement holds
-        /// one flag per 10 s value.
+        /// one flag per 10 s value (none when it carries no flags).
         /// </summary>
         public int[] GetFlags(QuantityInfo qInfo) => qInfo != null && qInfo == _voltageQualityData?.Frequency10sIntervals?.QuantityInfo
-            ? _voltageQualityData.Frequency10sIntervals.PQMeasurements.First().Flags : _flags;
+            ? _voltageQualityData.Frequency10sIntervals.PQMeasurements.First().Flags ?? new int[0] : _flags;
 
         #region Channels and measurements
 

@@ -80,10 +80,10 @@ namespace Elsalix.PowerView.Reporting.Evmeno
 
             // The limits are a percent of the nominal frequency, so at 60 Hz a limit of 0.6 means
             // 0.36 Hz.
-            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
+            var pc1 = new PQCriteria(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
                 new UnitInfo(Unit.Percent), nominalFrequency, -0.6, 0.6, 99);
 
-            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.EvmenoFrecuenciaSubita, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
+            var pc2 = new PQCriteria(new QuantityInfo(QuantityType.PowerSupplyVoltageVariationVSF, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
                 new UnitInfo(Unit.Percent), nominalFrequency, -1, 1, 100);
 
             // The three unbalance criteria differ only in the index, 1, 2 and 3, and each one is

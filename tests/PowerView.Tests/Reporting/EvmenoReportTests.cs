@@ -97,6 +97,36 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void FrequencyPagesJudgeTheTenSecondFrequencyOfTheRecord()
+        {
+            var rec = CreateRecord();
+            // The first quarter hour of 10 s values at 50.6 Hz (+1.2 %), beyond the 15-minute (0.6 %) and 1-minute (1 %) limits.
+            var f10 = rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals.PQMeasurements[0].AsArray;
+            for (int i = 0; i < 90; i++)
+                f10[i] = 50.6f;
+            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
+            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(bins);
+            var deviation = new PQChannel(new QuantityInfo(QuantityType.Frequency_deviation, PhaseType.Neutral, 0));
+            deviation.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(0.6f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(deviation);
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeFDaily = criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensationF15Min = 0.5f;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal("± 0.60 % ", Text(report, "MaxNegPosDifferenceF15").Substring(0, 9));
+            Assert.Equal("0.00 % ÷ 1.20 %", Text(report, "Measured15"));
+            Assert.Equal(false, report.Dictionary.Variables["Passedf15"].ValueObject);
+            // One faulty quarter hour of factor 2 + (1.2 - 1) / 0.1 = 4 on the energy (2 Wh each) of the three values left
+            // beyond the limit once the worst 1 % of the day is set aside, at 0.5 per unit.
+            Assert.StartsWith(12f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page2"));
+            Assert.Equal("1.20 %", Text(report, "Measured1"));
+            Assert.Equal(false, report.Dictionary.Variables["Passedf1"].ValueObject);
+        }
+
+        [Fact]
         public void EvmenoAveragingGivesEachFiveMinuteValueTheRmsOfItsQuarterHourAndKeepsTheEnergy()
         {
             var rec = CreateRecord();

@@ -71,7 +71,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
         private IEnumerable<PQCriteriaResult> GetPQResults(ICriteriaResults results)
         {
             return results.SpecialResults.Results
-                .Where(x => x.QuantityInfo.QuantityType == QuantityType.FrequencyDeviation)
+                .Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed)
                 .GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider)
                 .OrderBy(x => x.Key)
                 .First();
@@ -146,7 +146,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
         {
             var returnList = new List<Page4FaultyIntervalsModel>();
             var results = evmenoCriteriaResults.SpecialResults.Results
-                .Where(x => x.QuantityInfo.QuantityType == QuantityType.FrequencyDeviation)
+                .Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed)
                 .FirstOrDefault(x => x.AllOutOfLimitDeltas != null && x.AllOutOfLimitDeltas.Any());
 
             var intervalDuration = evmenoCriteriaResults.Record.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
@@ -173,9 +173,9 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
                 // Converts the first sample's 10-second index into an index in the interval time
                 // axis.
                 var officialIndex = faultyInterval.ElementAt(0).OriginalIndex * 10 / (int)intervalDuration;
-                // Deviation in percent of nominal, taken from the block's first sample only.
-                // Example: 60.5 Hz against 60 Hz gives 0.833 %.
-                var fkDiff = (faultyInterval.ElementAt(0).Value - nominalFrequency) / nominalFrequency * 100;
+                // Deviation in percent of nominal, taken from the block's first sample only (its
+                // delta from nominal). Example: 60.5 Hz against 60 Hz gives 0.833 %.
+                var fkDiff = faultyInterval.ElementAt(0).Value / nominalFrequency * 100;
                 // Each sample adds the Ep value of the interval it falls in. Non-finite values are
                 // skipped by SumFinite.
                 var eqSum = faultyInterval.Select(x => Ep[x.OriginalIndex * 10 / (int)intervalDuration]).SumFinite();

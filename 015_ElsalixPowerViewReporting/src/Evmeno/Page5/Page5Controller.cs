@@ -180,7 +180,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
         {
             // Keeps only sudden-frequency-variation results and picks the group with the lowest
             // interval percentage. First() throws when there are none.
-            var g = results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Frequency_sudden_variation).GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider).OrderBy(x=>x.Key).First();
+            var g = results.SpecialResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.PowerSupplyVoltageVariationVSF).GroupBy(x => x.PQCriteria.PercentOfIntervalsToConsider).OrderBy(x=>x.Key).First();
             // Side effect: every call overwrites the shared static field, so its value reflects
             // the last GetPQResults call from any instance.
             VsfPqResult = g.First();
