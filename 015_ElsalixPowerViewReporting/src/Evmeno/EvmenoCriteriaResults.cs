@@ -86,16 +86,16 @@ namespace Elsalix.PowerView.Reporting.Evmeno
             var pc2 = new PQCriteria(new QuantityInfo(QuantityType.PowerSupplyVoltageVariationVSF, PhaseType.Undefined, 0, IntervalType.Interval10Sec),
                 new UnitInfo(Unit.Percent), nominalFrequency, -1, 1, 100);
 
-            // The three unbalance criteria differ only in the index, 1, 2 and 3, and each one is
+            // The three flicker (Pst) criteria differ only in the index, 1, 2 and 3, and each one is
             // evaluated over ten-minute intervals.
             var pc3 =
-                new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 1, IntervalType.Interval10Min), UnitInfo.Empty,
+                new PQCriteria(new QuantityInfo(QuantityType.FlickerPST, 0, 1, IntervalType.Interval10Min), UnitInfo.Empty,
                     0, 0, 1, 95);
 
-            var pc4 = new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 2, IntervalType.Interval10Min), UnitInfo.Empty,
+            var pc4 = new PQCriteria(new QuantityInfo(QuantityType.FlickerPST, 0, 2, IntervalType.Interval10Min), UnitInfo.Empty,
                 0, 0, 1, 95);
 
-            var pc5 = new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, 0, 3, IntervalType.Interval10Min), UnitInfo.Empty,
+            var pc5 = new PQCriteria(new QuantityInfo(QuantityType.FlickerPST, 0, 3, IntervalType.Interval10Min), UnitInfo.Empty,
                 0, 0, 1, 95);
 
             var criteria = new[] { pc1, pc2, pc3, pc4, pc5 };

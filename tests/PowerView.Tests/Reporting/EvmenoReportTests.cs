@@ -16,7 +16,7 @@ namespace PowerView.Tests.Reporting
     /// The Evmeno report and the averaging of the Evmeno command, on a made-up day of 5-minute intervals on a
     /// 230 V three-phase supply: phase 1 sits at 245 V (+6.52 %) for the first six intervals (two whole
     /// 15-minute intervals), phase 2 at 257.6 V (+12 %) for intervals 12-14, the rest at 230 V; 3 Wh of active
-    /// energy per interval.
+    /// energy per interval; 10 s frequency at 50 Hz and a frequency deviation of 0.6 Hz.
     /// </summary>
     public class EvmenoReportTests
     {
@@ -46,6 +46,9 @@ namespace PowerView.Tests.Reporting
             var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
             f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, Intervals * 30).ToArray()));
             rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
+            var deviation = new PQChannel(new QuantityInfo(QuantityType.Frequency_deviation, PhaseType.Neutral, 0));
+            deviation.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(0.6f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(deviation);
             return rec;
         }
 
@@ -107,11 +110,8 @@ namespace PowerView.Tests.Reporting
             var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
             bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
             rec.PQRecord.AddChannel(bins);
-            var deviation = new PQChannel(new QuantityInfo(QuantityType.Frequency_deviation, PhaseType.Neutral, 0));
-            deviation.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(0.6f, Intervals).ToArray()));
-            rec.PQRecord.AddChannel(deviation);
             var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
-            criteria.IncludeFDaily = criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.IncludeFDaily = criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = false;
             criteria.UnitCompensationF15Min = 0.5f;
 
             StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
@@ -124,6 +124,9 @@ namespace PowerView.Tests.Reporting
             Assert.StartsWith(12f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page2"));
             Assert.Equal("1.20 %", Text(report, "Measured1"));
             Assert.Equal(false, report.Dictionary.Variables["Passedf1"].ValueObject);
+            // The interruptions page lists the interruptions it counts (none set).
+            Assert.Equal("0", Text(report, "Interrupts_NumOfBig"));
+            report.Render();
         }
 
         [Fact]

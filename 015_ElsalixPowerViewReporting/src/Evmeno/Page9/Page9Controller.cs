@@ -31,6 +31,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page9
                                 ReferenceD = GetReferenceD(myReportCriteria),
                                 N = GetWeightedN(myReportCriteria, x => x.Duration.TotalMinutes >= 3),
                                 D = GetWeightedD(myReportCriteria),
+                                Faults = myReportCriteria.InterruptConfig,
                             };
             model.CompUsd = GetCompUsd(results, myReportCriteria, model);
 

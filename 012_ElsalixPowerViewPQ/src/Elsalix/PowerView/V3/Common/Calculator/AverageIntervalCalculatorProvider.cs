@@ -103,6 +103,7 @@ namespace Elsalix.PowerView.V3.Common.Calculator
                 case QuantityType.Frequency10sDetailed:  
                 case QuantityType.FrequencyDeviationPositive:  
                 case QuantityType.FrequencyDeviationNegative:  
+                case QuantityType.Frequency_deviation:
                 case QuantityType.ZeroCurrent:
                 case QuantityType.BatteryVoltage:
 
