@@ -100,7 +100,7 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
-        public void FrequencyPagesJudgeTheTenSecondFrequencyOfTheRecord()
+        public void FrequencyAndFlickerPagesJudgeTheRecord()
         {
             var rec = CreateRecord();
             // The first quarter hour of 10 s values at 50.6 Hz (+1.2 %), beyond the 15-minute (0.6 %) and 1-minute (1 %) limits.
@@ -110,8 +110,14 @@ namespace PowerView.Tests.Reporting
             var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
             bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
             rec.PQRecord.AddChannel(bins);
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                var pst = new PQChannel(new QuantityInfo(QuantityType.FlickerPST, PhaseType.Neutral, phase));
+                pst.AddMeasurement(new PQMeasurement(IntervalType.Avg200Ms, Unit.None, Enumerable.Repeat(0.3f + 0.1f * phase, Intervals).ToArray()));
+                rec.PQRecord.AddChannel(pst);
+            }
             var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
-            criteria.IncludeFDaily = criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = false;
+            criteria.IncludeHarmonics = false;
             criteria.UnitCompensationF15Min = 0.5f;
 
             StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
@@ -124,6 +130,9 @@ namespace PowerView.Tests.Reporting
             Assert.StartsWith(12f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page2"));
             Assert.Equal("1.20 %", Text(report, "Measured1"));
             Assert.Equal(false, report.Dictionary.Variables["Passedf1"].ValueObject);
+            // The highest Pst of the three phases, against the limit of 1.
+            Assert.Equal("< 0.60 ", Text(report, "MeasuredFlicker"));
+            Assert.Equal(true, report.Dictionary.Variables["PassedFlicker"].ValueObject);
             // The interruptions page lists the interruptions it counts (none set).
             Assert.Equal("0", Text(report, "Interrupts_NumOfBig"));
             report.Render();
