@@ -16,7 +16,7 @@ namespace PowerView.Tests.Reporting
     /// The Evmeno report and the averaging of the Evmeno command, on a made-up day of 5-minute intervals on a
     /// 230 V three-phase supply: phase 1 sits at 245 V (+6.52 %) for the first six intervals (two whole
     /// 15-minute intervals), phase 2 at 257.6 V (+12 %) for intervals 12-14, the rest at 230 V; 3 Wh of active
-    /// energy per interval.
+    /// energy per interval; 10 s frequency at 50 Hz and a frequency deviation of 0.6 Hz.
     /// </summary>
     public class EvmenoReportTests
     {
@@ -46,6 +46,9 @@ namespace PowerView.Tests.Reporting
             var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
             f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, Intervals * 30).ToArray()));
             rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
+            var deviation = new PQChannel(new QuantityInfo(QuantityType.Frequency_deviation, PhaseType.Neutral, 0));
+            deviation.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(0.6f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(deviation);
             return rec;
         }
 
@@ -94,6 +97,45 @@ namespace PowerView.Tests.Reporting
             Assert.Equal(false, report.Dictionary.Variables["Status"].ValueObject);
             // One faulty quarter hour of 9 Wh at 0.5 per energy unit and factor 2 + 12 - 10.
             Assert.StartsWith(18f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
+        }
+
+        [Fact]
+        public void FrequencyAndFlickerPagesJudgeTheRecord()
+        {
+            var rec = CreateRecord();
+            // The first quarter hour of 10 s values at 50.6 Hz (+1.2 %), beyond the 15-minute (0.6 %) and 1-minute (1 %) limits.
+            var f10 = rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals.PQMeasurements[0].AsArray;
+            for (int i = 0; i < 90; i++)
+                f10[i] = 50.6f;
+            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
+            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(bins);
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                var pst = new PQChannel(new QuantityInfo(QuantityType.FlickerPST, PhaseType.Neutral, phase));
+                pst.AddMeasurement(new PQMeasurement(IntervalType.Avg200Ms, Unit.None, Enumerable.Repeat(0.3f + 0.1f * phase, Intervals).ToArray()));
+                rec.PQRecord.AddChannel(pst);
+            }
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeHarmonics = false;
+            criteria.UnitCompensationF15Min = 0.5f;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal("± 0.60 % ", Text(report, "MaxNegPosDifferenceF15").Substring(0, 9));
+            Assert.Equal("0.00 % ÷ 1.20 %", Text(report, "Measured15"));
+            Assert.Equal(false, report.Dictionary.Variables["Passedf15"].ValueObject);
+            // One faulty quarter hour of factor 2 + (1.2 - 1) / 0.1 = 4 on the energy (2 Wh each) of the three values left
+            // beyond the limit once the worst 1 % of the day is set aside, at 0.5 per unit.
+            Assert.StartsWith(12f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page2"));
+            Assert.Equal("1.20 %", Text(report, "Measured1"));
+            Assert.Equal(false, report.Dictionary.Variables["Passedf1"].ValueObject);
+            // The highest Pst of the three phases, against the limit of 1.
+            Assert.Equal("< 0.60 ", Text(report, "MeasuredFlicker"));
+            Assert.Equal(true, report.Dictionary.Variables["PassedFlicker"].ValueObject);
+            // The interruptions page lists the interruptions it counts (none set).
+            Assert.Equal("0", Text(report, "Interrupts_NumOfBig"));
+            report.Render();
         }
 
         [Fact]
