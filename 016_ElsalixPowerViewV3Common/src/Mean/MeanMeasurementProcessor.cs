@@ -44,9 +44,9 @@ namespace Elsalix.PowerView.V3.Common.Mean
                     var recordsToAvg = _numberOfRecordsToAverageProvider.Get(timespan, channelNode);
                     // A calculator (MeanMeasurementProcessorFactory's provider) runs block by block through ProcessAlgorithm.
                     var provided = _processAlgorithmProvider.Get(pqMeasurement);
-                    var processAlgorithm = provided as IProcessAlgorithm ?? (provided is ICalculator calculator ? new ProcessAlgorithm(calculator) : null);
-                    // If the provider returns no algorithm, the measurement keeps its logged
-                    // values unchanged.
+                    var processAlgorithm = provided as IProcessAlgorithm ?? (provided is ICalculator calculator && !(calculator is DummyCalc) ? new ProcessAlgorithm(calculator) : null);
+                    // If the provider returns no algorithm, or the DummyCalc of an interval type
+                    // it does not average, the measurement keeps its logged values unchanged.
                     processAlgorithm?.Process(recordsToAvg, pqMeasurement.AsArray);
                 }
             }

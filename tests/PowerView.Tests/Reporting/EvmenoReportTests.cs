@@ -63,6 +63,18 @@ namespace PowerView.Tests.Reporting
             return new EvmenoReportGenerator().CreateReport(rec, criteria);
         }
 
+        /// <summary>
+        /// The Evmeno averaging of the record's node, as the menu command runs it before the report.
+        /// </summary>
+        private static void Average(PQDataSingleRecord rec)
+        {
+            var data = new PQData();
+            data.PQDataRecords.Add(rec);
+            var model = new PresentationModel(data, false);
+            var meanLogic = new MeanMeasurementProcessorFactory().Get(new Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean.EvmenoFilter(), new EvmenoNumOfRecToAvgProvider(300));
+            meanLogic.ProcessData(TimeSpan.FromMinutes(1), model.FindNodeByActualData(rec));
+        }
+
         private static string Text(StiReport report, string variable)
         {
             return report.Dictionary.Variables[variable].ValueObject.ToString();
@@ -116,6 +128,8 @@ namespace PowerView.Tests.Reporting
                 pst.AddMeasurement(new PQMeasurement(IntervalType.Avg200Ms, Unit.None, Enumerable.Repeat(0.3f + 0.1f * phase, Intervals).ToArray()));
                 rec.PQRecord.AddChannel(pst);
             }
+            // The menu's averaging leaves the 200 ms Pst and the energy bins, interval types it does not average, as logged.
+            Average(rec);
             var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
             criteria.IncludeHarmonics = false;
             criteria.UnitCompensationF15Min = 0.5f;
@@ -146,12 +160,8 @@ namespace PowerView.Tests.Reporting
             var u3 = rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.Voltage && c.QuantityInfo.PhaseNumber == 3).First().PQMeasurements[0].AsArray;
             for (int i = 0; i < u3.Length; i++)
                 u3[i] = 227f + 3 * (i % 3);
-            var data = new PQData();
-            data.PQDataRecords.Add(rec);
-            var model = new PresentationModel(data, false);
-            var meanLogic = new MeanMeasurementProcessorFactory().Get(new Elsalix.PowerView.Analyzer.NodeMenus.PV.Mean.EvmenoFilter(), new EvmenoNumOfRecToAvgProvider(300));
 
-            meanLogic.ProcessData(TimeSpan.FromMinutes(1), model.FindNodeByActualData(rec));
+            Average(rec);
 
             // Every 5-minute slot holds the RMS of its quarter hour: sqrt((227² + 230² + 233²) / 3).
             double quarterHour = Math.Sqrt((227.0 * 227 + 230.0 * 230 + 233.0 * 233) / 3);
