@@ -47,10 +47,10 @@ namespace Elsalix.PowerView.Analyzer
         {
             foreach (ChannelAxis channels in _yActualAxisList)
             {
-                // With ChartShowSameQuantityInMultiplePanes on, the first axis in the list is
-                // returned for any quantity; with an empty list the result is -1.
+                // With ChartShowSameQuantityInMultiplePanes on, no two axes are shown as one, so
+                // the axis of the same quantity and unit is found; with none the result is -1.
                 if (DisplayAxesAsOne(channels.Intervals, type) ||
-                    SettingsHelper<ViewOptions>.Current.Display.ChartShowSameQuantityInMultiplePanes)
+                    (channels.Intervals.QuantityInfo == type.QuantityInfo && channels.Intervals.UnitInfo == type.UnitInfo))
                 {
                     return channels.Properties.ActualAxisID;
                 }

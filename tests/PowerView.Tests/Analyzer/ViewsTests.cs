@@ -203,6 +203,36 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(headers.Count, headers.Distinct().Count());
         }
 
+        /// <summary>
+        /// A balloon placed on the trend (its context menu) is stored in the values of the axis of the channel it was
+        /// placed on; with each channel in its own pane (the display default), each channel's pane gives its own values.
+        /// </summary>
+        [Fact]
+        public void BalloonIsStoredInTheValuesOfItsChannelsAxis()
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+            var chart = trend.ChartData.Chart;
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                form.Controls.Add(chart);
+                chart.Dock = DockStyle.Fill;
+                form.Show();
+                Application.DoEvents();
+                for (int series = 0; series < 2; series++)
+                {
+                    var axis = chart.Series[series].AxisY;
+                    var middle = (axis.Min + axis.Max) / 2;
+                    var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
+                    trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, axis.ValueToPixel(middle), 40, 40));
+
+                    var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
+                    Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
+                }
+            }
+        }
+
         [Fact]
         public void ChartPictureOfTheReportIsDrawnByTheChart()
         {
