@@ -2220,8 +2220,9 @@ namespace Elsalix.PowerView.Presentation
             {
                 case PhaseType.Totals:
                     return Properties.Resources.TotalsDescription;
+                case PhaseType.Phase:
                 case PhaseType.Neutral:
-                    // Neutral with a positive number is a numbered phase; 0 or below is neutral.
+                    // A phase or neutral with a positive number is a numbered phase; 0 or below is neutral.
                     if (phaseNo > 0)
                     {
                         return Format(Properties.Resources.PhaseDescription.Replace("{PHASE_NO}", "{0}"), phaseNo);

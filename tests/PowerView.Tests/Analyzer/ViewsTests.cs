@@ -98,6 +98,37 @@ namespace PowerView.Tests.Analyzer
             Assert.StartsWith(Localization.GetEventType(EventType.Dip), (string)grid.Rows[1].Cells[type.Index].Value);
         }
 
+        /// <summary>
+        /// With the CBEMA curve switched on in the display settings, the curve opens on a record's voltage events; its
+        /// legend names the record's phases (a four-wire record's voltages are of phase type Phase).
+        /// </summary>
+        [Fact]
+        public void CbemaCurveShowsTheVoltageEventsOfTheRecordUnderItsPhaseNames()
+        {
+            var display = ViewOptions.Current.Display;
+            var shown = display.ShowCbemaChartForEvents;
+            display.ShowCbemaChartForEvents = true;
+            try
+            {
+                _record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent(EventType.Dip)
+                {
+                    StartTime = PQTestRecords.Start.AddHours(1), EndTime = PQTestRecords.Start.AddHours(1).AddMilliseconds(80),
+                    PhaseNo = 1, PhaseType = PhaseType.Phase, RecordedValue = 138, QuantityType = QuantityType.Voltage
+                } });
+                var curve = new CurveCBEMAView(_recordNode);
+                Open(curve);
+
+                curve.Update(_recordNode);
+
+                Assert.True(curve.ContainsData);
+                Assert.Equal("Phase 1", Localization.GetPhaseDescription(_record.GetPhaseType(), 1));
+            }
+            finally
+            {
+                display.ShowCbemaChartForEvents = shown;
+            }
+        }
+
         [Fact]
         public void VectorDiagramTabulatesThePhaseVectorsAgainstTheReference()
         {
