@@ -47,10 +47,8 @@ namespace Elsalix.PowerView.Analyzer
         {
             foreach (ChannelAxis channels in _yActualAxisList)
             {
-                // With ChartShowSameQuantityInMultiplePanes on, no two axes are shown as one, so
-                // the axis of the same quantity and unit is found; with none the result is -1.
-                if (DisplayAxesAsOne(channels.Intervals, type) ||
-                    (channels.Intervals.QuantityInfo == type.QuantityInfo && channels.Intervals.UnitInfo == type.UnitInfo))
+                // With an empty list or no axis of the quantity the result is -1.
+                if (IsSameAxisQuantity(channels.Intervals, type))
                 {
                     return channels.Properties.ActualAxisID;
                 }
@@ -93,6 +91,16 @@ namespace Elsalix.PowerView.Analyzer
         private static bool DisplayAxesAsOne(ChannelAxis chartAxis1, ChannelAxis chartAxis2)
         {
             return DisplayAxesAsOne(chartAxis1.Intervals, chartAxis2.Intervals);
+        }
+
+        /// <summary>
+        /// Whether an axis of the first quantity shows the second: axes shown as one, or the same quantity and unit
+        /// (with ChartShowSameQuantityInMultiplePanes on, no two axes are shown as one, so each has its own).
+        /// </summary>
+        public static bool IsSameAxisQuantity(ISupportQuantityUnit quantityUnit1, ISupportQuantityUnit quantityUnit2)
+        {
+            return DisplayAxesAsOne(quantityUnit1, quantityUnit2) ||
+                (quantityUnit1.QuantityInfo == quantityUnit2.QuantityInfo && quantityUnit1.UnitInfo == quantityUnit2.UnitInfo);
         }
 
         /// <summary>

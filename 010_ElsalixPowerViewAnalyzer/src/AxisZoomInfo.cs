@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.Analyzer {
         public bool IsSameInfoAs(ISupportQuantityUnit quantityInfo) {
             // Consider it as the same quantity if only phase of quantites are different
             // (like when grouping axes into one for easier readability)
-            return AxisChannelGroupingManager.DisplayAxesAsOne(this, quantityInfo);
+            return AxisChannelGroupingManager.IsSameAxisQuantity(this, quantityInfo);
         }
 
         public void SaveZoomState(Axis chartAxis) {

@@ -264,6 +264,35 @@ namespace PowerView.Tests.Analyzer
             }
         }
 
+        /// <summary>
+        /// A zoom of a channel's own axis kept in the view snapshot is applied again when the snapshot is restored,
+        /// with each channel in its own pane (the display default).
+        /// </summary>
+        [Fact]
+        public void ZoomOfAChannelsAxisIsRestoredFromTheViewSnapshot()
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+            var chart = trend.ChartData.Chart;
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                form.Controls.Add(chart);
+                chart.Dock = DockStyle.Fill;
+                form.Show();
+                Application.DoEvents();
+                var axis = chart.Series[1].AxisY;
+                axis.SetScrollView(axis.Min + 1, axis.Max - 1);
+                trend.ChartData.AxisZoomTracker.SaveZoomState();
+                axis.SetScrollView(axis.Min, axis.Max);
+
+                trend.ChartData.AxisZoomTracker.RestoreZoomState();
+
+                axis.GetScrollView(out var min, out var max);
+                Assert.True(min > axis.Min && max < axis.Max, min + ".." + max);
+            }
+        }
+
         [Fact]
         public void ChartPictureOfTheReportIsDrawnByTheChart()
         {
