@@ -14,15 +14,22 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
     internal class AnnotationFactory : IAnnotationFactory
     {
         private readonly IBoundsProjection _projection;
+        private readonly IAxisProjection _anchorAxes;
+        private readonly IAxisProjection _chartAxes;
 
-        public AnnotationFactory(IBoundsProjection projection)
+        /// <summary>
+        /// anchorAxes are the axes of the annotations' anchor quantity, chartAxes the chart's own x and y axes.
+        /// </summary>
+        public AnnotationFactory(IBoundsProjection projection, IAxisProjection anchorAxes, IAxisProjection chartAxes)
         {
             _projection = projection;
+            _anchorAxes = anchorAxes;
+            _chartAxes = chartAxes;
         }
 
         public IAnnotationObjectPostFormatter CreateFrom(AxisAnnotation info)
         {
-            return new PostFormatter(Create(info.Descriptor.Type), info, _projection);
+            return new PostFormatter(Create(info.Descriptor.Type), info, _projection, _anchorAxes, _chartAxes);
         }
 
         private static AnnotationObject Create(AnnotationType type)
@@ -48,13 +55,17 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
         {
             private readonly AxisAnnotation _info;
             private readonly IBoundsProjection _projection;
+            private readonly IAxisProjection _anchorAxes;
+            private readonly IAxisProjection _chartAxes;
 
-            public PostFormatter(AnnotationObject annotationObject, AxisAnnotation info, IBoundsProjection projection)
+            public PostFormatter(AnnotationObject annotationObject, AxisAnnotation info, IBoundsProjection projection, IAxisProjection anchorAxes, IAxisProjection chartAxes)
             {
                 AnnotationObject = annotationObject;
                 AnnotationObject.Tag = info;
                 _info = info;
                 _projection = projection;
+                _anchorAxes = anchorAxes;
+                _chartAxes = chartAxes;
             }
 
             public AnnotationObject AnnotationObject { get; }
@@ -81,9 +92,18 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
                         text.TextColor = descriptor.Font.Color;
                 }
 
-                Point<double> topLeft = _projection.GetTopLeftProjection(descriptor.Location);
-                Point<double> bottomRight = _projection.GetRightBottomProjection(descriptor.Location, descriptor.Size);
+                Point<double> topLeft = ToChartAxes(_projection.GetTopLeftProjection(descriptor.Location));
+                Point<double> bottomRight = ToChartAxes(_projection.GetRightBottomProjection(descriptor.Location, descriptor.Size));
                 AnnotationObject.Attach(topLeft.X, topLeft.Y, bottomRight.X, bottomRight.Y);
+            }
+
+            /// <summary>
+            /// The object is attached in values of the chart's own axes, so a value of the anchor's y axis (another
+            /// pane's) is attached at its pixel position.
+            /// </summary>
+            private Point<double> ToChartAxes(Point<double> value)
+            {
+                return new Point<double>(value.X, _chartAxes.GetProjection(_anchorAxes.GetInverseProjection(value)).Y);
             }
         }
     }
@@ -143,6 +163,15 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
         {
             _x = coordinates.GetXAxisTranslator();
             _y = coordinates.GetTranslatorByAxisInfo(axisInfo);
+        }
+
+        /// <summary>
+        /// The chart's own axes: the x axis and the first y axis.
+        /// </summary>
+        public PixelToAxisProjection(ICoordinateManager coordinates)
+        {
+            _x = coordinates.GetXAxisTranslator();
+            _y = coordinates.GetTranslatorByAxisNumber(0);
         }
 
         public Point<double> GetProjection(Point<double> originalPosition)

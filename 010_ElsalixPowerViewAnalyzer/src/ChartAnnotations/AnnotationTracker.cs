@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
                     if (_chartData.FindAxisByQuantityUnit(annotationData.AnchorQuantity) != null)
                     {
                         IBoundsProjection projection = GetBoundsProjection(annotationData);
-                        IAnnotationFactory factory = new AnnotationFactory(projection);
+                        IAnnotationFactory factory = new AnnotationFactory(projection, GetPixelToAxisProjection(annotationData.AnchorQuantity), new PixelToAxisProjection(_coordinateManager.Value));
                         IAnnotationObjectPostFormatter formatter = factory.CreateFrom(annotationData);
 
                         // The object is added to the chart before formatting, so formatting works

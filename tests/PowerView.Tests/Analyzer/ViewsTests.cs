@@ -48,6 +48,21 @@ namespace PowerView.Tests.Analyzer
             return new TabbedViewComposite(new TabControl(), views, _recordNode, new CommandManager(), _snapshots);
         }
 
+        /// <summary>
+        /// The record's trend chart shown and laid out in the form.
+        /// </summary>
+        private ChartTrendView ShowTrend(Form form)
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+            form.Controls.Add(trend.ChartData.Chart);
+            trend.ChartData.Chart.Dock = DockStyle.Fill;
+            form.Show();
+            Application.DoEvents();
+            return trend;
+        }
+
         [Fact]
         public void TrendShowsOneSeriesPerChannelOfTheRecord()
         {
@@ -236,30 +251,37 @@ namespace PowerView.Tests.Analyzer
 
         /// <summary>
         /// A balloon placed on the trend (its context menu) is stored in the values of the axis of the channel it was
-        /// placed on; with each channel in its own pane (the display default), each channel's pane gives its own values.
+        /// placed on, and drawn where it was placed; with each channel in its own pane (the display default), each
+        /// channel's pane gives its own values. The plot is drawn behind a valid licence state.
         /// </summary>
         [Fact]
-        public void BalloonIsStoredInTheValuesOfItsChannelsAxis()
+        public void BalloonIsStoredInTheValuesOfItsChannelsAxisAndDrawnWhereItWasPlaced()
         {
-            var trend = new ChartTrendView();
-            Open(trend);
-            trend.UpdateImmediately(_recordNode.GetAllChildViews());
-            var chart = trend.ChartData.Chart;
             using (var form = new Form { ClientSize = new Size(400, 400) })
             {
-                form.Controls.Add(chart);
-                chart.Dock = DockStyle.Fill;
-                form.Show();
-                Application.DoEvents();
-                for (int series = 0; series < 2; series++)
+                var trend = ShowTrend(form);
+                var chart = trend.ChartData.Chart;
+                var requested = chart.License.RequestedFlags;
+                chart.License.RequestedFlags = 0;
+                try
                 {
-                    var axis = chart.Series[series].AxisY;
-                    var middle = (axis.Min + axis.Max) / 2;
-                    var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
-                    trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, axis.ValueToPixel(middle), 40, 40));
+                    for (int series = 0; series < 2; series++)
+                    {
+                        var axis = chart.Series[series].AxisY;
+                        var middle = (axis.Min + axis.Max) / 2;
+                        var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
+                        int top = axis.ValueToPixel(middle);
+                        trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
 
-                    var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
-                    Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
+                        var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
+                        Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
+                        using (var image = ChartImage.Take(chart))
+                            Assert.Contains(Enumerable.Range(top, 30), row => image.GetPixel(120, row).ToArgb() == Color.Yellow.ToArgb());
+                    }
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
                 }
             }
         }
@@ -271,17 +293,10 @@ namespace PowerView.Tests.Analyzer
         [Fact]
         public void ZoomOfAChannelsAxisIsRestoredFromTheViewSnapshot()
         {
-            var trend = new ChartTrendView();
-            Open(trend);
-            trend.UpdateImmediately(_recordNode.GetAllChildViews());
-            var chart = trend.ChartData.Chart;
             using (var form = new Form { ClientSize = new Size(400, 400) })
             {
-                form.Controls.Add(chart);
-                chart.Dock = DockStyle.Fill;
-                form.Show();
-                Application.DoEvents();
-                var axis = chart.Series[1].AxisY;
+                var trend = ShowTrend(form);
+                var axis = trend.ChartData.Chart.Series[1].AxisY;
                 axis.SetScrollView(axis.Min + 1, axis.Max - 1);
                 trend.ChartData.AxisZoomTracker.SaveZoomState();
                 axis.SetScrollView(axis.Min, axis.Max);
