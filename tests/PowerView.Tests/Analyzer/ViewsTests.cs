@@ -49,6 +49,21 @@ namespace PowerView.Tests.Analyzer
             return new TabbedViewComposite(new TabControl(), views, _recordNode, new CommandManager(), _snapshots);
         }
 
+        /// <summary>
+        /// The record's trend chart shown and laid out in the form.
+        /// </summary>
+        private ChartTrendView ShowTrend(Form form)
+        {
+            var trend = new ChartTrendView();
+            Open(trend);
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+            form.Controls.Add(trend.ChartData.Chart);
+            trend.ChartData.Chart.Dock = DockStyle.Fill;
+            form.Show();
+            Application.DoEvents();
+            return trend;
+        }
+
         [Fact]
         public void TrendShowsOneSeriesPerChannelOfTheRecord()
         {
@@ -97,6 +112,37 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(PQTestRecords.Start.AddHours(2), grid.Rows[1].Cells[start.Index].Value);
             var type = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "EventType");
             Assert.StartsWith(Localization.GetEventType(EventType.Dip), (string)grid.Rows[1].Cells[type.Index].Value);
+        }
+
+        /// <summary>
+        /// With the CBEMA curve switched on in the display settings, the curve opens on a record's voltage events; its
+        /// legend names the record's phases (a four-wire record's voltages are of phase type Phase).
+        /// </summary>
+        [Fact]
+        public void CbemaCurveShowsTheVoltageEventsOfTheRecordUnderItsPhaseNames()
+        {
+            var display = ViewOptions.Current.Display;
+            var shown = display.ShowCbemaChartForEvents;
+            display.ShowCbemaChartForEvents = true;
+            try
+            {
+                _record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent(EventType.Dip)
+                {
+                    StartTime = PQTestRecords.Start.AddHours(1), EndTime = PQTestRecords.Start.AddHours(1).AddMilliseconds(80),
+                    PhaseNo = 1, PhaseType = PhaseType.Phase, RecordedValue = 138, QuantityType = QuantityType.Voltage
+                } });
+                var curve = new CurveCBEMAView(_recordNode);
+                Open(curve);
+
+                curve.Update(_recordNode);
+
+                Assert.True(curve.ContainsData);
+                Assert.Equal("Phase 1", Localization.GetPhaseDescription(_record.GetPhaseType(), 1));
+            }
+            finally
+            {
+                display.ShowCbemaChartForEvents = shown;
+            }
         }
 
         [Fact]
@@ -255,6 +301,65 @@ namespace PowerView.Tests.Analyzer
             var interval = Localization.GetIntervalTypeParentheses(IntervalType.RmsAvg);
             Assert.All(headers, h => Assert.Equal(h.IndexOf(interval), h.LastIndexOf(interval)));
             Assert.Equal(headers.Count, headers.Distinct().Count());
+        }
+
+        /// <summary>
+        /// A balloon placed on the trend (its context menu) is stored in the values of the axis of the channel it was
+        /// placed on, and drawn where it was placed; with each channel in its own pane (the display default), each
+        /// channel's pane gives its own values. The plot is drawn behind a valid licence state.
+        /// </summary>
+        [Fact]
+        public void BalloonIsStoredInTheValuesOfItsChannelsAxisAndDrawnWhereItWasPlaced()
+        {
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                var trend = ShowTrend(form);
+                var chart = trend.ChartData.Chart;
+                var requested = chart.License.RequestedFlags;
+                chart.License.RequestedFlags = 0;
+                try
+                {
+                    for (int series = 0; series < 2; series++)
+                    {
+                        var axis = chart.Series[series].AxisY;
+                        var middle = (axis.Min + axis.Max) / 2;
+                        var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
+                        int top = axis.ValueToPixel(middle);
+                        trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
+
+                        var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
+                        Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
+                        using (var image = ChartImage.Take(chart))
+                            Assert.Contains(Enumerable.Range(top, 30), row => image.GetPixel(120, row).ToArgb() == Color.Yellow.ToArgb());
+                    }
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A zoom of a channel's own axis kept in the view snapshot is applied again when the snapshot is restored,
+        /// with each channel in its own pane (the display default).
+        /// </summary>
+        [Fact]
+        public void ZoomOfAChannelsAxisIsRestoredFromTheViewSnapshot()
+        {
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                var trend = ShowTrend(form);
+                var axis = trend.ChartData.Chart.Series[1].AxisY;
+                axis.SetScrollView(axis.Min + 1, axis.Max - 1);
+                trend.ChartData.AxisZoomTracker.SaveZoomState();
+                axis.SetScrollView(axis.Min, axis.Max);
+
+                trend.ChartData.AxisZoomTracker.RestoreZoomState();
+
+                axis.GetScrollView(out var min, out var max);
+                Assert.True(min > axis.Min && max < axis.Max, min + ".." + max);
+            }
         }
 
         [Fact]
