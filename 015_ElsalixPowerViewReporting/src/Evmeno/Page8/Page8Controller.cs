@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             }
 
             float[] harmonicsMeasurement = results.Record.PQRecord.GetChannels(x =>
-                x.QuantityInfo.QuantityType == QuantityType.Voltage && x.QuantityInfo.PhaseType == phasetype && x.QuantityInfo.PhaseNumber == phaseNumber)
+                x.QuantityInfo.QuantityType == QuantityType.VoltageTHD && x.QuantityInfo.PhaseType == phasetype && x.QuantityInfo.PhaseNumber == phaseNumber)
                 .First().PQMeasurements.Where(x => x.IntervalType == IntervalType.Interval10Min).First().AsArray;
 
             // Thins the series to roughly 1200 points or fewer: 4320 values give a step of 3 and
@@ -174,7 +174,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
             var thd = GetTHDElement(results);
             float valDvi = 0;
-            // The THD term adds only when the worst voltage result failed; for example, a measured
+            // The THD term adds only when the worst voltage THD result failed; for example, a measured
             // 10 against a limit of 8 gives (10 - 8) / 8 = 0.25.
             if (!thd.Status)
             {
@@ -189,12 +189,12 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
         private static IEnumerable<PQCriteriaResult> GetTHDPQResults(ICriteriaResults results)
         {
-            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Voltage);
+            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltageTHD);
         }
 
         private IEnumerable<PQCriteriaResult> GetPQResults(ICriteriaResults results)
         {
-            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.Harmonics);
+            return results.AnalysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltageHarmonic);
         }
 
         private IEnumerable<Page8RequirementsModel> GetRequirements(ICriteriaResults results)
@@ -226,7 +226,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
 
         private static Page8RequirementsModel GetTHDElement(ICriteriaResults results)
         {
-            // First throws when the analysis holds no voltage result, which stops GetRequirements
+            // First throws when the analysis holds no voltage THD result, which stops GetRequirements
             // and GetDpas.
             PQCriteriaResult thd = GetTHDPQResults(results)
                 .OrderByDescending(x => x.MaxRelativeError).First();
@@ -234,7 +234,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page8
             return new Page8RequirementsModel
             {
                 Status = thd.Passed,
-                Harmonic = Localization.GetQuantityType(QuantityType.Voltage),
+                Harmonic = Localization.GetQuantityType(QuantityType.VoltageTHD),
                 LimitVi = (float)thd.PQCriteria.MaxThreshold,
                 MeasuredVi = (float)thd.MaxPositiveError
             };
