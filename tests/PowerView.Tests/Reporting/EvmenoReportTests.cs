@@ -16,7 +16,7 @@ namespace PowerView.Tests.Reporting
     /// The Evmeno report and the averaging of the Evmeno command, on a made-up day of 5-minute intervals on a
     /// 230 V three-phase supply: phase 1 sits at 245 V (+6.52 %) for the first six intervals (two whole
     /// 15-minute intervals), phase 2 at 257.6 V (+12 %) for intervals 12-14, the rest at 230 V; 3 Wh of active
-    /// energy per interval; 10 s frequency at 50 Hz and a frequency deviation of 0.6 Hz.
+    /// energy per interval (2 Wh of apparent energy); 10 s frequency at 50 Hz and a frequency deviation of 0.6 Hz.
     /// </summary>
     public class EvmenoReportTests
     {
@@ -49,6 +49,9 @@ namespace PowerView.Tests.Reporting
             var deviation = new PQChannel(new QuantityInfo(QuantityType.Frequency_deviation, PhaseType.Neutral, 0));
             deviation.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(0.6f, Intervals).ToArray()));
             rec.PQRecord.AddChannel(deviation);
+            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
+            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
+            rec.PQRecord.AddChannel(bins);
             return rec;
         }
 
@@ -119,9 +122,6 @@ namespace PowerView.Tests.Reporting
             var f10 = rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals.PQMeasurements[0].AsArray;
             for (int i = 0; i < 90; i++)
                 f10[i] = 50.6f;
-            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
-            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, Intervals).ToArray()));
-            rec.PQRecord.AddChannel(bins);
             for (int phase = 1; phase <= 3; phase++)
             {
                 var pst = new PQChannel(new QuantityInfo(QuantityType.FlickerPST, PhaseType.Neutral, phase));
@@ -150,6 +150,44 @@ namespace PowerView.Tests.Reporting
             // The interruptions page lists the interruptions it counts (none set).
             Assert.Equal("0", Text(report, "Interrupts_NumOfBig"));
             report.Render();
+        }
+
+        [Fact]
+        public void HarmonicsPageJudgesTheVoltageThdAndEachHarmonicOrder()
+        {
+            var rec = CreateRecord();
+            // THD 3 % and a 5th harmonic of 1 %, on phase 2 THD 8.5 % and 5th harmonic 8 % for 30 intervals (over 5 % of the day).
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                int p = phase;
+                Func<int, bool> distorted = i => p == 2 && i >= 120 && i < 150;
+                var thd = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Phase, p));
+                thd.AddMeasurement(new PQMeasurement(IntervalType.THDpercAvg, Unit.Percent, Enumerable.Range(0, Intervals).Select(i => distorted(i) ? 8.5f : 3f).ToArray()));
+                thd.AddMeasurement(new PQMeasurement(IntervalType.Interval10Min, Unit.Percent, Enumerable.Repeat(3f, Intervals).ToArray()));
+                rec.PQRecord.AddChannel(thd);
+                var h5 = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, PhaseType.Phase, p, IntervalType.Undefined, 5));
+                h5.AddMeasurement(new PQMeasurement(IntervalType.HarmAvgPerc, Unit.Percent, Enumerable.Range(0, Intervals).Select(i => distorted(i) ? 8f : 1f).ToArray()));
+                rec.PQRecord.AddChannel(h5);
+            }
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeVoltage = criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensationHarmonics = 0.5f;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal(false, report.Dictionary.Variables["PassedHarmonics"].ValueObject);
+            // Ten faulty quarter hours of 6 Wh, each of factor ((8.5 - 8) / 8 + (8 - 6) / 6 / 3)², at 0.5 per unit.
+            Assert.StartsWith(0.90f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "CompUsdHarmonics"));
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // The THD row against its 8 % limit, the 5th harmonic's against 6 % (medium and low voltage).
+            Assert.Contains("Voltage total harmonic distortion", pdf);
+            Assert.Contains("8.50 %", pdf);
+            Assert.Contains("< 6.00 %", pdf);
+            Assert.Contains("8.00 %", pdf);
+            Assert.Contains("10:05", pdf);
+            Assert.Contains("12:20", pdf);
         }
 
         [Fact]
