@@ -80,6 +80,22 @@ namespace PowerView.Tests.V3Common
         }
 
         [Fact]
+        public void VoltageThdKeepsTheInstrumentsAggregateInPercent()
+        {
+            // rmsA is the instrument's aggregate, which the Korean V2 voltage THD criterion judges (THDpercV3Avg).
+            string U(int phase, int thd) =>
+                $"<U phase=\"u{phase}\"><rms><min>228</min><max>232</max><rms>230</rms></rms><thd><max>9</max><rms>8</rms><rmsA>8</rmsA></thd>" +
+                $"<thdPr><max>{thd + 1}</max><rms>{thd}</rms><rmsA>{thd}</rmsA></thdPr></U>";
+            var record = Convert(RecordType.General, "R0001GEN.XML",
+                System.Text.RegularExpressions.Regex.Replace(GeneralRecord((10, 230, 231)), "<VOLTAGES>.*</VOLTAGES>", "<VOLTAGES>" + U(1, 3) + U(2, 4) + "</VOLTAGES>"));
+
+            var thd = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.VoltageTHD && c.QuantityInfo.PhaseNumber == 2);
+            var aggregate = thd.PQMeasurements.Single(m => m.IntervalType == IntervalType.THDpercV3Avg);
+            Assert.Equal(Unit.Percent, aggregate.UnitInfo.Unit);
+            Assert.Equal(new float[] { 4 }, aggregate.AsArray);
+        }
+
+        [Fact]
         public void WaveformRecordBecomesOneSampledChannelPerPhaseUpToTheSamplesUsed()
         {
             string V(params int[] x) => string.Concat(x.Select(i => $"<v>{i}</v>"));

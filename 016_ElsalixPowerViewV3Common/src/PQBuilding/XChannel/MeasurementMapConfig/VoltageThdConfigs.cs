@@ -33,6 +33,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             {
                 {IntervalType.THDabsMax, "max" },
                 {IntervalType.THDabsAvg, "rms" },
+                {IntervalType.THDabsV3Avg, "rmsA" },
             };
 
             // List is assigned here first. The Pr block below must append with AddRange rather
@@ -47,6 +48,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             {
                 {IntervalType.THDpercMax, "max" },
                 {IntervalType.THDpercAvg, "rms" },
+                {IntervalType.THDpercV3Avg, "rmsA" },
             };
 
             pqConcreteMeasurementsBuilder = new PQConcreteMeasurementsBuilder(_navigator, thdPrSubintervals, thdPrXmlPath, quantityType);
