@@ -51,6 +51,10 @@ namespace PowerView.Tests.Reporting
             Assert.Equal(GostReportGenerator.DoubleToString(0.5), Value("T2FPos95"));
             Assert.Equal(GostReportGenerator.DoubleToString(0.2), Value("T2FPos95Limit"));
             Assert.Equal(GostReportGenerator.DoubleToString(100), Value("T2FT1"));
+            // The day's row holds each phase's share of intervals outside the limits.
+            report.Render();
+            string zero = 0.0.ToString("0.00");
+            Assert.Contains($"| {zero} | {zero} | {zero}", ReportTemplateTests.Export(report, "ExportPdf", ".pdf"));
         }
 
         [Fact]
