@@ -823,7 +823,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				yield return row;
 			}
 			
-			IList<PQCriteria> harmonicCrit = criteriaDict.GetOrDefault(QuantityType.VoltageTHD);
+			IList<PQCriteria> harmonicCrit = criteriaDict.GetOrDefault(QuantityType.VoltageHarmonic);
 
 			if (harmonicCrit is null)
 			{
@@ -839,7 +839,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			harmonicCriteriaList.Sort(i => i.QuantityInfo.HarmonicNumber);
 			
-			IList<PQCriteriaResult> resultList = resultsDict.GetOrDefault(QuantityType.VoltageTHD).Coalesce(() => new List<PQCriteriaResult>());			 
+			IList<PQCriteriaResult> resultList = resultsDict.GetOrDefault(QuantityType.VoltageHarmonic).Coalesce(() => new List<PQCriteriaResult>());			 
 			
 			int[] resultHarmonics = harmonicCriteriaList.Select(v => v.QuantityInfo.HarmonicNumber).ToArray();
 			

@@ -47,6 +47,11 @@ namespace PowerView.Tests.Reporting
             // The tan phi page reads phase 1's 30-minute active and inductive reactive power.
             AddPower(rec, QuantityType.ActivePowerPositive, Unit.Watts, 1000f);
             AddPower(rec, QuantityType.ReactivePowerInductivePositive, Unit.VoltAmpsReactive, 400f);
+            // The 5th voltage harmonic at 7 % of the fundamental, above its 6 % limit.
+            var harmonic = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, PhaseType.Phase, 1, IntervalType.Undefined, 5));
+            harmonic.AddMeasurement(new PQMeasurement(EN50160DefaultCriteriaProvider.GetDefaultIntervalType(QuantityType.VoltageHarmonic,
+                rec.PQRecordProperties.ActualInstrumentUsed.Family), Unit.Percent, Enumerable.Repeat(7f, 144).ToArray()));
+            rec.PQRecord.AddChannel(harmonic);
             var generator = new En50160ReportGenerator(new IgnorableCriteriaProvider());
 
             StiReport report = generator.CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
@@ -61,6 +66,8 @@ namespace PowerView.Tests.Reporting
             // The exported text shows the coloured status without its markup.
             Assert.Contains("Compliance, supply voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
             Assert.Contains("Compliance, power frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
+            // Each voltage harmonic row holds its own order's results.
+            Assert.Matches(@"\(5 \| 7[.,]00 % Failed\s+\| n/a", pdf);
         }
 
         [Fact]
