@@ -60,7 +60,10 @@ namespace PowerView.Tests.Reporting
                 typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
                     .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
                     .Invoke(null, new object[] { report, path });
-                Assert.Contains("Intervals within the normal limits, phase 2: 978", File.ReadAllText(path));
+                string html = File.ReadAllText(path);
+                Assert.Contains("Intervals within the normal limits, phase 2: 978", html);
+                // The requirements table holds each requirement's verdict.
+                Assert.Contains("1 | Voltage within the normal limits | Failed", html);
             }
             finally
             {
