@@ -224,8 +224,8 @@ namespace Stimulsoft.Report
                     return Format(ValueOf(rows[0], key.Substring(dot + 1)));
                 return _report.GlobalizationManager?.GetString(key) ?? "";
             });
-            // Texts may carry simple HTML markup and entities; the plain renderer shows the text only.
-            return System.Net.WebUtility.HtmlDecode(Tag.Replace(filled, ""));
+            // Texts may carry simple HTML markup and entities; the plain renderer shows the text only, a <br> as a line break.
+            return System.Net.WebUtility.HtmlDecode(Tag.Replace(filled.Replace("<br>", "\n"), ""));
         }
 
         private static string Format(object value)
