@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         public static DataProcessing CreateFrom(PQInstrument i)
         {
-            if (i.Family == Family.Power)
+            if (i.Family == Family.PowerPV)
             {
                 return new PowerPVDataProcessing();
             }

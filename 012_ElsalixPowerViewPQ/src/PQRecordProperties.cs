@@ -233,8 +233,9 @@ namespace Elsalix.PowerView.PQ
         [XmlIgnore]
         public bool IsRecordTransient => (SubType & RecordSubType.Transient) != 0;
 
+        /// <summary>Records of waveform windows taken at triggers: triggered waveforms and transients.</summary>
         [XmlIgnore]
-        public bool IsRecordTriggered => (SubType & RecordSubType.Triggered) != 0;
+        public bool IsRecordTriggered => (SubType & (RecordSubType.Triggered | RecordSubType.Transient)) != 0;
 
         [XmlIgnore]
         public bool IsRecordInrush => (SubType & (RecordSubType.Inrush | RecordSubType.InrushXt)) != 0;

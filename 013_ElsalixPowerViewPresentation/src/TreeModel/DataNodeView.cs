@@ -284,7 +284,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 				return;
 			}
 
-			PQMeasurement sourceMeasurment = pqChannel.FindMeasurement(IntervalType.Avg200Ms);
+			// The window samples, as the window views read them (the record parsers keep them undefined in kind).
+			PQMeasurement sourceMeasurment = pqChannel.FindMeasurement(IntervalType.Undefined);
 			float[] sourceData = sourceMeasurment.AsArray;
 			IWindowProperties wp = this._dataNode.DataNodeView.WindowProperties;
 			int numberOfWindows = wp.GetNumberOfWindows(sourceData);

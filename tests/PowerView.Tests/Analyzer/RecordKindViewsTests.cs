@@ -7,6 +7,7 @@ using Elsalix.PowerView.Analyzer.Views;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.Commands;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.V3.Common.Base;
 using Elsalix.PowerView.V3.Common.Enumeration;
 using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
@@ -131,6 +132,38 @@ namespace PowerView.Tests.Analyzer
             finally
             {
                 System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        /// <summary>
+        /// A transient record's view shows its windows' RMS values in the overview and the window picked there in the
+        /// detail chart: the record's windows are those of a triggered record, read from the samples the record parser
+        /// keeps, and the window's RMS values are computed by the V3 instruments' processing.
+        /// </summary>
+        [Fact]
+        public void TransientRecordShowsItsPickedWindowInTheDetailChart()
+        {
+            // Test harness: the views' charts open behind the chart library's licence check.
+            DravoTec.WinForms.Chart.SetLicenseString("test");
+            var file = Path.Combine(_dir, "R0001.XML");
+            File.WriteAllText(file, Windows("TRANSIENTS_RECORD_PARAMS", 3));
+            var data = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.Transients, file, new ProgressCallbacksParams(), null, _dir)).Get(file);
+            var model = new PresentationModel(data, false) { ColorScheme = ViewOptions.Current.Display.TextColorScheme };
+            var node = model.FindNodeByActualData(data.PQDataRecords[0]);
+            node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).First().CheckState = ChkState.Checked;
+            var view = new TransientView(node.DataNodeView);
+
+            using (new TabbedViewComposite(new System.Windows.Forms.TabControl(), new View[] { view }, node.DataNodeView, new CommandManager(), new ViewSnapshotManager(new ViewSnapshot("shown"))))
+            {
+                view.UpdateImmediately(node.DataNodeView.GetSelectedChildViews());
+                var deadline = DateTime.Now.AddSeconds(10);
+                while (!(view.DetailedChartView.ContainsData && view.ChartData.Chart.Data.Series > 0) && DateTime.Now < deadline)
+                    System.Windows.Forms.Application.DoEvents();
+
+                // The overview holds the checked channel's RMS value per window; the detail chart the window's samples.
+                Assert.Equal(1, view.ChartData.Chart.Data.Series);
+                Assert.Equal(4, view.ChartData.Chart.Data.Points);
+                Assert.True(view.DetailedChartView.ContainsData);
             }
         }
     }
