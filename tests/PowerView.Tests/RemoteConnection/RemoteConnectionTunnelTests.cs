@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -100,6 +101,9 @@ namespace PowerView.Tests.RemoteConnection
                 {
                     Application.ThreadException -= caught;
                     form.Dispose();
+                    // The tray icon's balloon outlives the window under Mono: it is closed with the window's thread.
+                    foreach (var left in Application.OpenForms.Cast<Form>().ToList())
+                        left.Dispose();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
