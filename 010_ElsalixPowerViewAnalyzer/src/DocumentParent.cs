@@ -1043,6 +1043,16 @@ namespace Elsalix.PowerView.Analyzer
                     analyzer.ToggleViewVisibility();
                 }
             }
+            if ((e.Impact & ChangedDataImpact.MustToggleChartState) > 0)
+            {
+                // The chart whose state the menus show follows the zoom and pan options.
+                var chartState = GetActiveVisibleAnalyzer()?.GetChartState();
+                if (chartState != null)
+                {
+                    chartState.Zoom = ViewOptions.Current.Display.ChartZoomMode;
+                    chartState.Pan = ViewOptions.Current.Display.ChartPanMode;
+                }
+            }
         }
 
         public event EventHandler<FormToggleVisibilityEventArgs> ToolWindowVisibilityChanged;

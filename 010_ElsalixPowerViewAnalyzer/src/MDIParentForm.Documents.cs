@@ -52,6 +52,17 @@ namespace Elsalix.PowerView.Analyzer
                 }
             };
             _menuStrip.Items.Insert(1, viewMenu);
+
+            // The active chart's zoom, pan and lock Y modes, checked as the options say and enabled while a chart is shown.
+            var chartMenu = new ToolStripMenuItem("&Chart");
+            foreach (var (text, option) in new[] { ("&Zoom", nameof(DisplayViewOptions.ChartZoomMode)), ("&Pan", nameof(DisplayViewOptions.ChartPanMode)), ("&Lock Y", nameof(DisplayViewOptions.ChartLockY)) })
+            {
+                var item = new ToolStripMenuItem(text);
+                var manager = new ViewControls.ReflectionStateMenuItemManager(ViewOptions.Current.Display, option, nameof(DisplayViewOptions.ChartOptionsVisible), item);
+                Disposed += (s, e) => manager.Dispose();
+                chartMenu.DropDownItems.Add(item);
+            }
+            _menuStrip.Items.Insert(2, chartMenu);
         }
 
         /// <summary>
