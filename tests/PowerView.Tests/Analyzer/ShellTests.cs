@@ -252,6 +252,49 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// Chart > Zoom, enabled while the record's trend is shown, switches the trend's zoom mode
+        /// on and off, checked as the option says.
+        /// </summary>
+        [Fact]
+        public void Chart_menu_switches_the_zoom_mode_of_the_shown_trend()
+        {
+            WriteDataFile();
+            try
+            {
+                WithMainWindow(form =>
+                {
+                    var document = OpenFile(form, _file);
+                    var record = document.Model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).Single();
+                    record.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).First().CheckState = ChkState.Checked;
+                    WaitFor(() => document.GetActiveAnalyzer() != null);
+                    var analyzer = document.GetActiveAnalyzer();
+                    // The analyzer shows its tabs once it has read the record.
+                    WaitFor(() =>
+                    {
+                        analyzer.TabbedViews.SetActiveTab(text => text == "Trend");
+                        return analyzer.ActiveView is Elsalix.PowerView.Analyzer.Views.ChartTrendView;
+                    });
+                    form.UpdateToolstrip();
+                    var zoom = (ToolStripMenuItem)FindMenuItem(((ToolStripMenuItem)FindMenuItem(form.MainMenuStrip.Items, "&Chart")).DropDownItems, "&Zoom");
+                    Assert.True(zoom.Enabled);
+                    var chart = ((Elsalix.PowerView.Analyzer.Views.ChartTrendView)analyzer.ActiveView).ChartData.Chart;
+
+                    zoom.PerformClick();
+                    Assert.True(chart.Zoom && zoom.Checked);
+
+                    zoom.PerformClick();
+                    Assert.False(chart.Zoom || zoom.Checked);
+                    // The zoom state went into the view snapshot: kept, so closing asks nothing.
+                    analyzer.AddActiveSnapshotToRecord();
+                });
+            }
+            finally
+            {
+                ViewOptions.Current.Display.ChartZoomMode = false;
+            }
+        }
+
+        /// <summary>
         /// The record analyzer in front is the active one, which reports and print previews go to.
         /// </summary>
         [Fact]

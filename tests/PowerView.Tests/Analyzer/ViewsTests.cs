@@ -341,6 +341,59 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// A drag zoom in zoom mode keeps its X and Y ranges (Lock Y off) and switches zoom mode
+        /// off; with Lock Y the Y axes keep the range they had, so only X changes. The plot is
+        /// drawn behind a valid licence state.
+        /// </summary>
+        [Fact]
+        public void DragZoomKeepsItsRangesAndLockYKeepsTheYRange()
+        {
+            var display = ViewOptions.Current.Display;
+            var lockY = display.ChartLockY;
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                var trend = ShowTrend(form);
+                var chart = trend.ChartData.Chart;
+                var requested = chart.License.RequestedFlags;
+                chart.License.RequestedFlags = 0;
+                try
+                {
+                    foreach (var locked in new[] { false, true })
+                    {
+                        display.ChartLockY = locked;
+                        trend.ChartData.CurrentState.Zoom = true;
+                        chart.Refresh();
+                        var y = chart.Series[0].AxisY;
+                        y.GetScrollView(out var yMin, out var yMax);
+                        chart.AxisX.GetScrollView(out var xMin, out var xMax);
+                        int top = y.ValueToPixel(yMax), bottom = y.ValueToPixel(yMin);
+                        // The mouse down on the plot keeps the Y range Lock Y gives back.
+                        var press = new DravoTec.WinForms.HitTestEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 150, top + 5, 0), chart, null);
+                        chart.OnMouseMove(press);
+                        chart.OnMouseDown(press);
+
+                        chart.ApplyZoom(150, top + (bottom - top) / 4, 250, top + (bottom - top) / 2);
+                        chart.Refresh();
+
+                        Assert.False(chart.Zoom || display.ChartZoomMode);
+                        chart.AxisX.GetScrollView(out var min, out var max);
+                        Assert.True(max - min < xMax - xMin, "X view " + min + ".." + max);
+                        y.GetScrollView(out min, out max);
+                        Assert.Equal(locked, max - min == yMax - yMin);
+                        // Back to 100 % for the next drag.
+                        chart.Zoom = false;
+                    }
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
+                    display.ChartLockY = lockY;
+                    display.ChartZoomMode = false;
+                }
+            }
+        }
+
+        /// <summary>
         /// A zoom of a channel's own axis kept in the view snapshot is applied again when the snapshot is restored,
         /// with each channel in its own pane (the display default).
         /// </summary>
