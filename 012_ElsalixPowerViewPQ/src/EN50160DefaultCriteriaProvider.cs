@@ -231,7 +231,7 @@ namespace Elsalix.PowerView.PQ
             if (family == Family.PowerPV)
             {
                 PQCriteria criteria = new PQCriteria(
-                    new QuantityInfo(QuantityType.NegativeSequenceVoltageRatio, PhaseType.Undefined, 0, IntervalType.RmsAvg),
+                    new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Undefined, 0, IntervalType.RmsAvg),
                     new UnitInfo(Unit.Percent), 0, 0, 2, 95);
 
                 criteriaList.Add(criteria);

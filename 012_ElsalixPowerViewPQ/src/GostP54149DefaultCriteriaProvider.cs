@@ -255,17 +255,17 @@ namespace Elsalix.PowerView.PQ
 
         /// <summary>
         /// Unbalance limits are 2% over 95% of intervals and 4% over 100%, for both the negative
-        /// and the zero sequence. The PowerPV family records these as sequence-voltage ratios,
-        /// while other families use the unsymmetry quantities.
+        /// and the zero sequence, on the unsymmetry quantities the records carry; the PowerPV
+        /// family takes them from its average series.
         /// </summary>
         private void AddUnsymmetryCriteria(List<PQCriteria> criteriaList)
         {
             if (this._instrumentFamily == Family.PowerPV)
             {
-                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.NegativeSequenceVoltageRatio, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.NegativeSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 2, 95));
-                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.NegativeSequenceVoltageRatio, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.NegativeSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 4, 100));
-                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.ZeroSequenceVoltageRatio, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.ZeroSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 2, 95));
-                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.ZeroSequenceVoltageRatio, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.ZeroSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 4, 100));
+                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.NegativeSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 2, 95));
+                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.NegativeSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 4, 100));
+                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.ZeroSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 2, 95));
+                criteriaList.Add(new PQCriteria(new QuantityInfo(QuantityType.VoltageUnsymmetryZero, PhaseType.Undefined, 0, GetDefaultIntervalType(QuantityType.ZeroSequenceVoltageRatio)), new UnitInfo(Unit.Percent), 0, 0, 4, 100));
             }
             else
             {

@@ -502,7 +502,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			{
 				new QuantityInfo(QuantityType.Voltage, phase), 
 				new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined),
-				new QuantityInfo(QuantityType.Voltage, phase),
+				new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Undefined),
 				new QuantityInfo(QuantityType.CurrentTHD, PhaseType.Undefined),
 				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 1)),
 				new QuantityInfo(QuantityType.Signalling3s, phase, 0, new AdditionalQuantityInfo(0d, 2)),

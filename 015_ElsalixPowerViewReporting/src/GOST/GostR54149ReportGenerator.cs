@@ -510,13 +510,14 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			foreach (Tuple<int, QuantityType> p in seq) {
 				var seqNo = p.Item1;
 				var type = p.Item2;
+				var quantity = seqNo == 2 ? QuantityType.VoltageUnsymmetryNegative : QuantityType.VoltageUnsymmetryZero;
 				for (int pctIndex = 1; pctIndex <= 2; pctIndex++) {
 					var pct = percentsToConsider[pctIndex-1];
-					var criteriaDef = new QuantityDef { QuantityType = type, PercentIntervals = pct };
+					var criteriaDef = new QuantityDef { QuantityType = quantity, PercentIntervals = pct };
 					var criteriaResult = criteria.GetOrDefault(criteriaDef);
 
-					// Unbalance results are keyed with PhaseType Both and no phase number.
-					var resultDef = new QuantityDef { QuantityType = type, PhaseType = PhaseType.Both, PercentIntervals = pct };
+					// Unbalance results are keyed with PhaseType Totals and no phase number.
+					var resultDef = new QuantityDef { QuantityType = quantity, PhaseType = PhaseType.Totals, PercentIntervals = pct };
 					var result = results.GetOrDefault(resultDef);
 
 					var t = CalculateT(result);
