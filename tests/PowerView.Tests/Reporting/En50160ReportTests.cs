@@ -71,6 +71,21 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void NegativeSequenceUnbalanceOfAV3RecordIsJudged()
+        {
+            // As the V3 import gives it: the whole-system negative-sequence unbalance of a PowerPV record, 0.4 %.
+            var rec = PQTestRecords.Create(144, i => 230f, i => 50f, Family.PowerPV);
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Totals),
+                new PQMeasurement(IntervalType.RmsAvg, Unit.Percent, Enumerable.Repeat(0.4f, 144).ToArray())));
+
+            StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
+
+            Assert.Contains("Passed", report.Dictionary.Variables["EN50160Compliance_VoltageUnsymmetryNegative"].ValueObject.ToString());
+            Assert.Contains(0.4.ToString("0.00"), report.Dictionary.Variables["VoltageUnsymmetryNegative_Meas"].ValueObject.ToString());
+        }
+
+        [Fact]
         public void TenSecondFrequencyOfAnImportedRecordIsMeasured()
         {
             // A day of a V3 general record: phase voltages, the 10-minute frequency and its 60 ten-second

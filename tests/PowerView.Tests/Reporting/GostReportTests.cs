@@ -70,6 +70,28 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void NegativeSequenceUnbalanceOfAV3RecordFillsTheK2URows()
+        {
+            // As the V3 import gives it: the whole-system negative-sequence unbalance of a PowerPV record, 0.4 %.
+            var rec = PQTestRecords.Create(1008, i => 230f, i => 50f, Family.PowerPV);
+            for (int phase = 2; phase <= 3; phase++)
+                rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, phase),
+                    new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(230f, 1008).ToArray())));
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.VoltageUnsymmetryNegative, PhaseType.Totals),
+                new PQMeasurement(IntervalType.RmsAvg, Unit.Percent, Enumerable.Repeat(0.4f, 1008).ToArray())));
+
+            StiReport report = new GostReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new GostReportSettings()).Result;
+
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            // K2U against its 2 % (95 %) and 4 % (100 %) limits.
+            string k2u = GostReportGenerator.DoubleToString(0.4);
+            Assert.Contains($"| {k2u} | {GostReportGenerator.DoubleToString(2)} |", pdf);
+            Assert.Contains($"| {k2u} | {GostReportGenerator.DoubleToString(4)} |", pdf);
+        }
+
+        [Fact]
         public void TenSecondFrequencyIntervalsAreJudgedOnTheirOwnTimeAxis()
         {
             // As the V3 import gives them: a whole-system frequency of 60 ten-second values per 10-minute interval.
