@@ -89,6 +89,7 @@ namespace PowerView.Tests.Reporting
             string k2u = GostReportGenerator.DoubleToString(0.4);
             Assert.Contains($"| {k2u} | {GostReportGenerator.DoubleToString(2)} |", pdf);
             Assert.Contains($"| {k2u} | {GostReportGenerator.DoubleToString(4)} |", pdf);
+            Assert.Contains("K2U meets the requirements", report.Dictionary.Variables["Conclusion"].ValueObject.ToString());
         }
 
         [Fact]

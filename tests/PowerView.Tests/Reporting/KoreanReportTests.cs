@@ -86,7 +86,10 @@ namespace PowerView.Tests.Reporting
                 .CreateReportAsync(new SimpleReportRecordProvider(rec), new KoreanV2ReportSettings { TransformerCapacity = 500 }).Result;
 
             report.Render();
-            Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", ReportTemplateTests.Export(report, "ExportHtml", ".html"));
+            string html = ReportTemplateTests.Export(report, "ExportHtml", ".html");
+            Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", html);
+            // The transformer capacity is printed with its unit.
+            Assert.Contains("(" + Elsalix.PowerView.Presentation.Localization.GetUnit(Unit.VoltAmps, UnitPrefix.Kilo) + "): ", html);
         }
 
         [Fact]
