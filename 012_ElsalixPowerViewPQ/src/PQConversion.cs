@@ -122,6 +122,8 @@ namespace Elsalix.PowerView.PQ
                 {
                     stripped = stripped.Replace("Positive", string.Empty).Replace("Negative", string.Empty);
                 }
+                // The vector power factors' base type is named PowerFactorVector.
+                if (stripped == "VectorPowerFactor") stripped = "PowerFactorVector";
 
                 return Enum.TryParse(stripped, out QuantityType result) ? result : type;
             });

@@ -9,8 +9,8 @@ using Elsalix.PowerView.V3.Common.Mean;
 namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
 {
     /// <summary>
-    /// Builds the record that the 10-minute part of the report reads, holding only the H1Completo
-    /// and H1Directo channels of the main record.
+    /// Builds the record that the 10-minute part of the report reads, holding the H1Completo,
+    /// H1Directo and unbalance channels of the main record.
     /// </summary>
     public class CodigoDeRed10MinSplitRecordProvider : ISplitRecordProvider
     {
@@ -46,14 +46,15 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
         }
 
         /// <summary>
-        /// Selects only the channels whose quantity type is H1Completo or H1Directo. All other
-        /// channels are left out of the 10-minute split.
+        /// Selects the channels whose quantity type is H1Completo or H1Directo, and the voltage and
+        /// current unbalance that the 10-minute pages read. All other channels are left out.
         /// </summary>
         public class CodigoDeRed10MinApplicableChannels : IApplicableChannels
         {
             public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord rec)
             {
-                return rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.H1Completo || x.QuantityType == QuantityType.H1Directo);
+                return rec.PQRecord.GetChannels(x => x.QuantityType == QuantityType.H1Completo || x.QuantityType == QuantityType.H1Directo
+                    || x.QuantityType == QuantityType.NegativeSequenceVoltageRatio || x.QuantityType == QuantityType.NegativeSequenceCurrentRatio);
             }
         }
     }

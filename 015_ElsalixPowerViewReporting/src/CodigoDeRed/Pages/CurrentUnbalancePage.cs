@@ -60,8 +60,8 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             }
 
             var factory = new RequirementRowFactory();
-            var current = _analysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentDemandUnbalance);
-            var normal = factory.GetRequirementRow(QuantityType.CurrentDemandUnbalance, "Normal", _intervalDuration)
+            var current = _analysisResults.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceCurrentRatio);
+            var normal = factory.GetRequirementRow(QuantityType.NegativeSequenceCurrentRatio, "Normal", _intervalDuration)
                 .GetRow(current);
             var requirement = new List<MeasurementRequirementRow> {normal};
             _report.RegData("CurrentUnbalanceRequirement", requirement);
@@ -87,7 +87,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             // Only 3 s intervals are plotted; other interval lengths of the same quantity are left
             // out of the chart.
             var measurements = _intervals.GetPlottableMeasurements()
-                .Where(x => x.QuantityInfo.QuantityType == QuantityType.CurrentDemandUnbalance && x.IntervalType == IntervalType.Avg3s);
+                .Where(x => x.QuantityInfo.QuantityType == QuantityType.NegativeSequenceCurrentRatio && x.IntervalType == IntervalType.Avg3s);
             var measurementsList = new List<PQMeasurement>();
             foreach (IMeasurementInfo info in measurements)
             {

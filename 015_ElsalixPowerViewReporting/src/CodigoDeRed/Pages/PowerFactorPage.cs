@@ -83,8 +83,8 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
         private void CalculateResults()
         {
             var factory = new RequirementRowFactory();
-            var noFunda = _results.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.PowerFactor);
-            var normal = factory.GetRequirementRow(QuantityType.PowerFactor, "Normal", _intervalDuration)
+            var noFunda = _results.Results.Where(x => x.QuantityInfo.QuantityType == QuantityType.PowerFactorVector);
+            var normal = factory.GetRequirementRow(QuantityType.PowerFactorVector, "Normal", _intervalDuration)
                 .GetRow(noFunda);
             var requirement = new List<MeasurementRequirementRow>
             {
@@ -137,7 +137,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 
         private IEnumerable<PQCriteria> GetCriteria()
         {
-            var powerFactor = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.PowerFactor);
+            var powerFactor = _criteria.List.Where(x => x.QuantityInfo.QuantityType == QuantityType.PowerFactorVector);
             // First throws InvalidOperationException if no power factor criterion is identified
             // "Normal".
             yield return powerFactor.First(x => x.Identifier == "Normal");
