@@ -72,6 +72,63 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void PowerFactorCurrentUnbalanceAndMaximumCurrentsComeFromTheRecord()
+        {
+            // A 5-minute day: vector power factor below 0.95 in 24 intervals, current unbalance above 15 % in 4.
+            const int n = 288;
+            var rec = PQTestRecords.Create(n, i => 7967f, i => 60f);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, n).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddDays(1);
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
+            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
+            Action<QuantityType, PhaseType, int, IntervalType, Unit, Func<int, float>> add = (q, p, k, it, u, f) =>
+            {
+                var c = new PQChannel(new QuantityInfo(q, p, k));
+                c.AddMeasurement(new PQMeasurement(it, u, Enumerable.Range(0, n).Select(f).ToArray()));
+                rec.PQRecord.AddChannel(c);
+            };
+            for (int line = 1; line <= 3; line++)
+            {
+                add(QuantityType.Voltage, PhaseType.Line, line, IntervalType.RmsAvg, Unit.Volts, i => 13800f);
+                add(QuantityType.Current, PhaseType.Phase, line, IntervalType.Pct95, Unit.Amps, i => i == 100 ? 250f : 180f);
+            }
+            add(QuantityType.VectorPowerFactorInductivePositive, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.None, i => i % 12 == 0 ? 0.91f : 0.96f);
+            add(QuantityType.VectorPowerFactorCapacitivePositive, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.None, i => 0f);
+            add(QuantityType.NegativeSequenceCurrentRatio, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.Percent, i => i >= 60 && i < 64 ? 16.5f : 9f);
+            var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)
+            {
+                ContractedDemand = CodigoDeRedReportSettings.ContractedDemandEnum.GreatherThanOneMwAndHighVoltage,
+                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
+                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
+                IncludeFrequencyPage = false,
+                IncludeVoltageUnbalancePage = false,
+                IncludeFlickerPage = false,
+                IncludeHarmonicsAndTddPage = false,
+            };
+
+            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            report.Render();
+            string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                string html = System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
+                Assert.Contains("0.91 – 0.96", html);
+                Assert.Contains("6 | Power factor | Failed", html);
+                Assert.Contains("9.00 – 16.50 percent", html);
+                Assert.Contains("7 | Current unbalance | Failed", html);
+                Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps", html);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void RecordWithoutShortTermCurrentSeriesGivesNoShortCurrentFigures()
         {
             // Interval records carry the currents' interval values only, no 150-cycle or single-cycle series.
