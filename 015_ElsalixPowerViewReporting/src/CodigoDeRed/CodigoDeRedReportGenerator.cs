@@ -99,9 +99,9 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed
 			flickerPage.Register();
 			requirements.AddRange(flickerPage.GetRequirements());
 
-			// This page reads the 5-minute record directly and does not use the interval providers
-			// or the criteria.
-			var currentHarmonicsPage = new CurrentHarmonicsTddPage(report, mainRecord, settings);
+			// This page splits the whole record into 10-minute intervals itself (the 5-minute record
+			// holds no harmonics) and does not use the interval providers or the criteria.
+			var currentHarmonicsPage = new CurrentHarmonicsTddPage(report, recordProvider.GetMainRecord(), settings);
 			currentHarmonicsPage.Register();
 			requirements.AddRange(currentHarmonicsPage.GetRequirements());
 

@@ -37,6 +37,7 @@ namespace Elsalix.PowerView.V3.Common.Mean
 					return new MinCalc();
 				
 				case IntervalType.RmsMax:
+				case IntervalType.HarmMax:
 				case IntervalType.Interval10Min:
 				case IntervalType.Interval2Hours:
 					return new MaxCalc();
