@@ -129,6 +129,62 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void HarmonicsAndTddPageReadsTheRecordsCurrentHarmonics()
+        {
+            // A 5-minute day whose fifth current harmonic is 10 A (5 % of the 200 A load) on each phase.
+            const int n = 288;
+            var rec = PQTestRecords.Create(n, i => 7967f, i => 60f);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, n).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddDays(1);
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
+            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
+            rec.PQRecordProperties.ActualSettingsUsed.PhaseType = PhaseType.ThreePhase;
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                for (int h = 2; h <= 5; h++)
+                {
+                    var harmonic = new PQChannel(new QuantityInfo(QuantityType.CurrentHarmonic, PhaseType.Phase, phase, IntervalType.Undefined, h));
+                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmAvg, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 1f, n).ToArray()));
+                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmMax, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 0f, n).ToArray()));
+                    rec.PQRecord.AddChannel(harmonic);
+                }
+            }
+            var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)
+            {
+                ContractedDemand = CodigoDeRedReportSettings.ContractedDemandEnum.GreatherThanOneMwAndHighVoltage,
+                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
+                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
+                ReportSettingsMaxLoadCurr = 200,
+                IncludeVoltagePage = false,
+                IncludeFrequencyPage = false,
+                IncludePowerFactorPage = false,
+                IncludeCurrentUnbalancePage = false,
+                IncludeVoltageUnbalancePage = false,
+                IncludeFlickerPage = false,
+            };
+
+            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            report.Render();
+            string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
+            try
+            {
+                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
+                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
+                    .Invoke(null, new object[] { report, path });
+                string html = System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
+                // TDD: the harmonic maxima over the 10-minute intervals, 10 A of 200 A.
+                Assert.Contains("TDD | 5.00 | 5.00 | Failed", html);
+                Assert.Contains("5 | 4.00 | 5.00 | Failed", html);
+                Assert.Contains("9 | Current harmonic distortion (TDD) | Failed", html);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void RecordWithoutShortTermCurrentSeriesGivesNoShortCurrentFigures()
         {
             // Interval records carry the currents' interval values only, no 150-cycle or single-cycle series.
