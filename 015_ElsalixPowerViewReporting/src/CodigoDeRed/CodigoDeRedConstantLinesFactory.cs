@@ -33,7 +33,8 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed
         /// <summary>Lower and upper limit of the first and of the last criterion.</summary>
         private IEnumerable<IConstantLine> GetBandLines(QuantityType quantityType)
         {
-            var criteria = Of(quantityType);
+            // The provider's own two criteria come first; the dependent bands after them reach to infinity.
+            var criteria = Of(quantityType).Take(2).ToList();
             if (criteria.Count == 0)
             {
                 yield break;
