@@ -74,17 +74,12 @@ namespace PowerView.Tests.Reporting
         [Fact]
         public void PowerFactorCurrentUnbalanceAndMaximumCurrentsComeFromTheRecord()
         {
-            // A 5-minute day: vector power factor below 0.95 in 24 intervals, current unbalance above 15 % in 4.
-            const int n = 288;
-            var rec = PQTestRecords.Create(n, i => 7967f, i => 60f);
-            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, n).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
-            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddDays(1);
-            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
-            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
+            // Vector power factor below 0.95 in 24 intervals, current unbalance above 15 % in 4.
+            var rec = CreateDay();
             Action<QuantityType, PhaseType, int, IntervalType, Unit, Func<int, float>> add = (q, p, k, it, u, f) =>
             {
                 var c = new PQChannel(new QuantityInfo(q, p, k));
-                c.AddMeasurement(new PQMeasurement(it, u, Enumerable.Range(0, n).Select(f).ToArray()));
+                c.AddMeasurement(new PQMeasurement(it, u, Enumerable.Range(0, DayIntervals).Select(f).ToArray()));
                 rec.PQRecord.AddChannel(c);
             };
             for (int line = 1; line <= 3; line++)
@@ -95,76 +90,73 @@ namespace PowerView.Tests.Reporting
             add(QuantityType.VectorPowerFactorInductivePositive, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.None, i => i % 12 == 0 ? 0.91f : 0.96f);
             add(QuantityType.VectorPowerFactorCapacitivePositive, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.None, i => 0f);
             add(QuantityType.NegativeSequenceCurrentRatio, PhaseType.Totals, 0, IntervalType.RmsAvg, Unit.Percent, i => i >= 60 && i < 64 ? 16.5f : 9f);
-            var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)
-            {
-                ContractedDemand = CodigoDeRedReportSettings.ContractedDemandEnum.GreatherThanOneMwAndHighVoltage,
-                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
-                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
-                IncludeFrequencyPage = false,
-                IncludeVoltageUnbalancePage = false,
-                IncludeFlickerPage = false,
-                IncludeHarmonicsAndTddPage = false,
-            };
+            var settings = CreateAllPagesSettings(rec);
+            settings.IncludeFrequencyPage = settings.IncludeVoltageUnbalancePage = settings.IncludeFlickerPage = settings.IncludeHarmonicsAndTddPage = false;
 
-            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+            string html = RenderHtml(new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result);
 
-            report.Render();
-            string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
-            try
-            {
-                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
-                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
-                    .Invoke(null, new object[] { report, path });
-                string html = System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
-                Assert.Contains("0.91 – 0.96", html);
-                Assert.Contains("6 | Power factor | Failed", html);
-                Assert.Contains("9.00 – 16.50 percent", html);
-                Assert.Contains("7 | Current unbalance | Failed", html);
-                Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps", html);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            Assert.Contains("0.91 – 0.96", html);
+            Assert.Contains("6 | Power factor | Failed", html);
+            Assert.Contains("9.00 – 16.50 percent", html);
+            Assert.Contains("7 | Current unbalance | Failed", html);
+            Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps", html);
         }
 
         [Fact]
         public void HarmonicsAndTddPageReadsTheRecordsCurrentHarmonics()
         {
-            // A 5-minute day whose fifth current harmonic is 10 A (5 % of the 200 A load) on each phase.
-            const int n = 288;
-            var rec = PQTestRecords.Create(n, i => 7967f, i => 60f);
-            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, n).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
-            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddDays(1);
-            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
-            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
-            rec.PQRecordProperties.ActualSettingsUsed.PhaseType = PhaseType.ThreePhase;
+            // The fifth current harmonic is 10 A (5 % of the 200 A load) on each phase.
+            var rec = CreateDay();
             for (int phase = 1; phase <= 3; phase++)
             {
                 for (int h = 2; h <= 5; h++)
                 {
                     var harmonic = new PQChannel(new QuantityInfo(QuantityType.CurrentHarmonic, PhaseType.Phase, phase, IntervalType.Undefined, h));
-                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmAvg, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 1f, n).ToArray()));
-                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmMax, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 0f, n).ToArray()));
+                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmAvg, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 1f, DayIntervals).ToArray()));
+                    harmonic.AddMeasurement(new PQMeasurement(IntervalType.HarmMax, Unit.Amps, Enumerable.Repeat(h == 5 ? 10f : 0f, DayIntervals).ToArray()));
                     rec.PQRecord.AddChannel(harmonic);
                 }
             }
-            var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)
+            var settings = CreateAllPagesSettings(rec);
+            settings.ReportSettingsMaxLoadCurr = 200;
+            settings.IncludeVoltagePage = settings.IncludeFrequencyPage = settings.IncludePowerFactorPage = false;
+            settings.IncludeCurrentUnbalancePage = settings.IncludeVoltageUnbalancePage = settings.IncludeFlickerPage = false;
+
+            string html = RenderHtml(new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result);
+
+            // TDD: the harmonic maxima over the 10-minute intervals, 10 A of 200 A.
+            Assert.Contains("TDD | 5.00 | 5.00 | Failed", html);
+            Assert.Contains("5 | 4.00 | 5.00 | Failed", html);
+            Assert.Contains("9 | Current harmonic distortion (TDD) | Failed", html);
+        }
+
+        private const int DayIntervals = 288;
+
+        /// <summary>A three-phase 13.8 kV day of 5-minute intervals.</summary>
+        private static PQDataSingleRecord CreateDay()
+        {
+            var rec = PQTestRecords.Create(DayIntervals, i => 7967f, i => 60f);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, DayIntervals).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray() };
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddDays(1);
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
+            rec.PQRecordProperties.ActualSettingsUsed.NominalVoltage = 13800;
+            rec.PQRecordProperties.ActualSettingsUsed.PhaseType = PhaseType.ThreePhase;
+            return rec;
+        }
+
+        /// <summary>Settings as 010's menu item builds them, with the contracted demand that includes every page.</summary>
+        private static CodigoDeRedReportSettings CreateAllPagesSettings(PQDataSingleRecord rec)
+        {
+            return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)
             {
                 ContractedDemand = CodigoDeRedReportSettings.ContractedDemandEnum.GreatherThanOneMwAndHighVoltage,
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,
                 ActualStopTime = rec.PQRecordProperties.ActualStopTime,
-                ReportSettingsMaxLoadCurr = 200,
-                IncludeVoltagePage = false,
-                IncludeFrequencyPage = false,
-                IncludePowerFactorPage = false,
-                IncludeCurrentUnbalancePage = false,
-                IncludeVoltageUnbalancePage = false,
-                IncludeFlickerPage = false,
             };
+        }
 
-            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
-
+        private static string RenderHtml(StiReport report)
+        {
             report.Render();
             string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
             try
@@ -172,11 +164,7 @@ namespace PowerView.Tests.Reporting
                 typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
                     .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
                     .Invoke(null, new object[] { report, path });
-                string html = System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
-                // TDD: the harmonic maxima over the 10-minute intervals, 10 A of 200 A.
-                Assert.Contains("TDD | 5.00 | 5.00 | Failed", html);
-                Assert.Contains("5 | 4.00 | 5.00 | Failed", html);
-                Assert.Contains("9 | Current harmonic distortion (TDD) | Failed", html);
+                return System.Net.WebUtility.HtmlDecode(File.ReadAllText(path));
             }
             finally
             {
