@@ -6,10 +6,10 @@ namespace PowerView.Tests.PQ
 {
     public class VoltageQualityTests
     {
-        private static IPQAnalysisResults Analyse(PQDataSingleRecord rec, PQStandard standard, ITargetPhaseType targetPhaseType)
+        private static IPQAnalysisResults Analyse(PQDataSingleRecord rec, PQStandard standard, ITargetPhaseType targetPhaseType, bool includeFlaggedData = true)
         {
             var criteria = CriteriaProviderFactory.CreateDefaultCriteriaProvider(standard, rec);
-            var intervals = new FullIntervalsProvider(rec, criteria, new DefaultFlagIntervalChecker(), targetPhaseType);
+            var intervals = new FullIntervalsProvider(rec, criteria, new DefaultFlagIntervalChecker(), targetPhaseType, includeFlaggedData);
             return new VoltageQualityCalculator(intervals, criteria, new IgnorableCriteriaProvider().GetCriteria()).CalculateResults();
         }
 
@@ -38,6 +38,32 @@ namespace PowerView.Tests.PQ
 
             Assert.False(frequency.Single(r => r.PQCriteria.MaxThreshold == 0.2).Passed);
             Assert.True(frequency.Single(r => r.PQCriteria.MaxThreshold == 0.4).Passed);
+        }
+
+        /// <summary>
+        /// A V3 record's 10 s frequency intervals (RmsAvgOn, on their own 10 s stamps, one flag per value) are what the
+        /// EN 50160 frequency criteria judge; with flagged data left out, a flagged 10 s value no longer counts.
+        /// </summary>
+        [Fact]
+        public void V3TenSecondFrequencyIsJudgedWithoutItsFlaggedValuesWhenFlaggedDataIsLeftOut()
+        {
+            var rec = PQTestRecords.Create(6, i => 230f, i => 50f, Family.PowerPV);
+            var values = Enumerable.Range(0, 360).Select(i => i == 130 ? 53f : 50f).ToArray();
+            var flags = Enumerable.Range(0, 360).Select(i => i == 130 ? 32 : 0).ToArray();
+            var stamps = Enumerable.Range(1, 360).Select(i => PQTestRecords.Start.AddSeconds(10 * i)).ToArray();
+            var channel = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Totals), new PQMeasurement(IntervalType.RmsAvgOn, Unit.Hertz, values, flags, stamps));
+            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = channel;
+            rec.PQRecord.AddChannel(channel);
+
+            var included = Analyse(rec, PQStandard.EN50160, new En50160TargetPhaseType(rec)).Results.Where(r => r.QuantityInfo.QuantityType == QuantityType.Frequency).ToList();
+            var leftOut = Analyse(rec, PQStandard.EN50160, new En50160TargetPhaseType(rec), false).Results.Where(r => r.QuantityInfo.QuantityType == QuantityType.Frequency).ToList();
+
+            Assert.NotEmpty(included);
+            Assert.All(included, r => Assert.Equal(360, r.AllDeltas.Length));
+            Assert.Contains(included, r => !r.Passed);
+            Assert.NotEmpty(leftOut);
+            Assert.All(leftOut, r => Assert.Equal(359, r.AllDeltas.Length));
+            Assert.All(leftOut, r => Assert.True(r.Passed));
         }
     }
 }
