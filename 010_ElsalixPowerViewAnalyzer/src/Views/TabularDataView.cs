@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         public override bool IsRecordSupported(IDataNodeView recordDataNode)
         {
-            return recordDataNode.DataNodeType.IsNodeTypeRecordIp();
+            return recordDataNode.DataNodeType.IsNodeTypeRecordIp() || recordDataNode.DataNodeType.IsNodeTypeRecordIpInrush();
         }
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
@@ -97,7 +97,8 @@ namespace Elsalix.PowerView.Analyzer.Views
                     _time = node.TimeData;
                     _timeFormat = node.GetTimeFormat();
                 }
-                _columns.AddRange(node.MultipleIntervalsCache.FilterByIntervalType(filter).GetAllIntervals());
+                // An inrush record's values are snapshots, which the interval type filter does not offer.
+                _columns.AddRange((node.DataNodeType == DataNodeType.InrushData ? node.MultipleIntervalsCache : node.MultipleIntervalsCache.FilterByIntervalType(filter)).GetAllIntervals());
             }
             Display();
             RequestHighLightNow();

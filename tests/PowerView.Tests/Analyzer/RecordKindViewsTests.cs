@@ -69,6 +69,27 @@ namespace PowerView.Tests.Analyzer
             }
         }
 
+        /// <summary>The inrush record's table lists its values at their times (snapshots, which the interval filter does not offer).</summary>
+        [Fact]
+        public void InrushRecordTableListsItsValues()
+        {
+            var file = Path.Combine(_dir, "R0001.XML");
+            File.WriteAllText(file, Inrush());
+            var data = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.InrushXt, file, new ProgressCallbacksParams(), null, _dir)).Get(file);
+            var record = new PresentationModel(data, false).FindNodeByActualData(data.PQDataRecords[0]);
+            var node = record.DataNodeView;
+
+            using (var analyzer = new RecordAnalyzer(record, new CommandManager(), null, null))
+            {
+                var table = new ViewsFactory(analyzer).Get().CreateViews().OfType<TabularDataView>().Single();
+                Assert.True(table.IsRecordSupported(node));
+                new TabbedViewComposite(new System.Windows.Forms.TabControl(), new View[] { table }, node, new CommandManager(), new ViewSnapshotManager(new ViewSnapshot("shown")));
+                table.UpdateMultiple(node.GetAllChildViews());
+
+                Assert.Equal(5, table.DataGridView.RowCount);
+            }
+        }
+
         [Fact]
         public void TriggeredWaveformOfOneWindowShowsItsSamplesInTheWaveformChart()
         {
