@@ -50,6 +50,7 @@ namespace PowerView.Tests.Start
         {
             var settingsFile = ViewOptions.Default.DefaultFileName;
             var backup = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
+            var culture = Localization.CurrentCulture;
             try
             {
                 File.Delete(settingsFile);
@@ -66,7 +67,7 @@ namespace PowerView.Tests.Start
             {
                 if (backup != null) File.WriteAllText(settingsFile, backup);
                 else File.Delete(settingsFile);
-                Localization.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+                Localization.CurrentCulture = culture;
             }
         }
 
