@@ -23,7 +23,6 @@ public class MinMaxResultsTable
     private readonly IRecordIntervalAggregator _ria;
     private readonly ICalculator _dummyCalc = new DummyCalc();
     private readonly PhaseToRstMapper _nameMapper = new();
-    private readonly BasicScaler _scaler = new();
     private readonly AverageCalculatorProvider _calculator = new();
 
     public MinMaxResultsTable(PQDataSingleRecord rec, IRecordIntervalAggregator ria)
@@ -125,10 +124,6 @@ public class MinMaxResultsTable
         var intervals = _ria.GetInterval(nTotInd.AsArray, _dummyCalc);
         var (maxValue, maxIndex) = intervals.MaxFiniteWithIndex();
         var (minValue, minIndex) = intervals.MinFiniteWithIndex();
-        // Min and max are converted from the measurement's own prefix to Giga. The average on the
-        // same row is not rescaled, so it stays in the source prefix.
-        float max = _scaler.ChangePrefix(nTotInd.UnitInfo.UnitPrefix, maxValue, UnitPrefix.Giga);
-        float min = _scaler.ChangePrefix(nTotInd.UnitInfo.UnitPrefix, minValue, UnitPrefix.Giga);
         var timeline = _ria.GetTimeLine();
         var row = new MinMaxResultRow();
         row.SetString("Measurement", Localization.GetSymbolUnit(nTotInd));
@@ -139,7 +134,7 @@ public class MinMaxResultsTable
         if (minIndex >= 0)
         {
             row.SetString("TimeMin", Localization.GetLongDateTimeWithoutMs(timeline[minIndex]));
-            row.Set("ValueMin", min);
+            row.Set("ValueMin", minValue);
         }
         else
         {
@@ -149,7 +144,7 @@ public class MinMaxResultsTable
 
         if (maxIndex >= 0)
         {
-            row.Set("ValueMax", max);
+            row.Set("ValueMax", maxValue);
             row.SetString("TimeMax", Localization.GetLongDateTimeWithoutMs(timeline[maxIndex]));
         }
         else
@@ -167,15 +162,13 @@ public class MinMaxResultsTable
         var intervals = _ria.GetInterval(svFundTot.AsArray, _dummyCalc);
         var (maxValue, maxIndex) = intervals.MaxFiniteWithIndex();
         var (minValue, minIndex) = intervals.MinFiniteWithIndex();
-        float max = _scaler.ChangePrefix(svFundTot.UnitInfo.UnitPrefix, maxValue, UnitPrefix.Giga);
-        float min = _scaler.ChangePrefix(svFundTot.UnitInfo.UnitPrefix, minValue, UnitPrefix.Giga);
         var timeline = _ria.GetTimeLine();
         var row = new MinMaxResultRow();
         row.SetString("Measurement", Localization.GetSymbolUnit(svFundTot));
         // Unlike the guarded rows, min and max are set even when the index is -1. Only the time
         // falls back to the not-available text.
-        row.Set("ValueMax", max);
-        row.Set("ValueMin", min);
+        row.Set("ValueMax", maxValue);
+        row.Set("ValueMin", minValue);
         var avgCalc = _calculator.GetCalculator(QuantityType.FundamentalApparentPower);
         row.Set("ValueAvg", avgCalc.Calculate(intervals));
         row.SetString("TimeMin", minIndex < 0 ? Localization.NotAvailable : Localization.GetLongDateTimeWithoutMs(timeline[minIndex]));
@@ -191,14 +184,10 @@ public class MinMaxResultsTable
         var timeline = _ria.GetTimeLine();
         var (maxValue, maxIndex) = intervals.MaxFiniteWithIndex();
         var (minValue, minIndex) = intervals.MinFiniteWithIndex();
-        // This is the same Giga conversion as for reactive power. The average is still taken from
-        // the unscaled intervals.
-        float max = _scaler.ChangePrefix(pTot.UnitInfo.UnitPrefix, maxValue, UnitPrefix.Giga);
-        float min = _scaler.ChangePrefix(pTot.UnitInfo.UnitPrefix, minValue, UnitPrefix.Giga);
         var row = new MinMaxResultRow();
         row.SetString("Measurement", Localization.GetSymbolUnit(pTot));
-        row.Set("ValueMax", max);
-        row.Set("ValueMin", min);
+        row.Set("ValueMax", maxValue);
+        row.Set("ValueMin", minValue);
         var avgCalc = _calculator.GetCalculator(QuantityType.ActivePower);
         row.Set("ValueAvg", avgCalc.Calculate(intervals));
         row.SetString("TimeMin", minIndex < 0 ? Localization.NotAvailable : Localization.GetLongDateTimeWithoutMs(timeline[minIndex]));

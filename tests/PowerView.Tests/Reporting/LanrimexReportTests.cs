@@ -54,6 +54,8 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("150.00", pdf);
             Assert.Contains("400.00", pdf);
             Assert.Contains("21.50", pdf);
+            // Power minimum, maximum and average in the unit the row names.
+            Assert.Contains("12000.00 | 12000.00 | 12000.00", pdf);
         }
     }
 }
