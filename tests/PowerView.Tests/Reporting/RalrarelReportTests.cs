@@ -46,6 +46,33 @@ namespace PowerView.Tests.Reporting
                            + @"120\.00 \| 230\.00 \| 230\.00 \| 22\.50 \| 22\.50 \| 0\.00 \| [\s\S]*"
                            + @"100\.00 \| 230\.00 \| 230\.00 \| 18\.75 \| 20\.00 \| 1\.25 \| ", pdf);
             Assert.DoesNotContain("50.00 | 230.00", pdf);
+            Assert.Contains("Note: not all requirements are met.", pdf);
+        }
+
+        [Fact]
+        public void SixDistinctOperatingPointsLeaveOutTheNote()
+        {
+            // Classes A and B of power (20 and 120 kW of 150 kW), each at voltage classes A, B and C (Uem 221.4, 230
+            // and 238.6 V against 230 V), every point at its JN3 reactive power.
+            var rec = PQTestRecords.Create(6, i => 230f, i => 50f);
+            rec.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
+               .AddMeasurement(new PQMeasurement(IntervalType.Avg3s, Unit.Volts, new[] { 221.4f, 230f, 238.6f, 221.4f, 230f, 238.6f }));
+            Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 20000f, 20000f, 20000f, 120000f, 120000f, 120000f);
+            Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 38315f, 0f, 0f, 19565f);
+            Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 45815f, 3750f, 0f, 64565f, 22500f, 0f);
+            var settings = new RalrarelReportSettings(230f, new ReactivePowerCharacteristicsProvider())
+            {
+                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
+                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
+                ReactivePowerCharacteristics = ReactivePowerCharacteristics.JN3,
+            };
+
+            StiReport report = new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(pdf, @"\| Passed").Count);
+            Assert.DoesNotContain("Note:", pdf);
         }
 
         private static void Add(PQDataSingleRecord rec, QuantityType qType, Unit unit, params float[] values)
