@@ -41,14 +41,20 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed
             }
 
             var inner = criteria.First();
-            yield return new ValueLine(inner.ReferenceValue + inner.GetMinThreshold(), Colors[Limit.Inner]);
-            yield return new ValueLine(inner.ReferenceValue + inner.GetMaxThreshold(), Colors[Limit.Inner]);
+            yield return Line(inner, inner.GetMinThreshold(), Limit.Inner);
+            yield return Line(inner, inner.GetMaxThreshold(), Limit.Inner);
             if (criteria.Count > 1)
             {
                 var outer = criteria.Last();
-                yield return new ValueLine(outer.ReferenceValue + outer.GetMinThreshold(), Colors[Limit.Outer]);
-                yield return new ValueLine(outer.ReferenceValue + outer.GetMaxThreshold(), Colors[Limit.Outer]);
+                yield return Line(outer, outer.GetMinThreshold(), Limit.Outer);
+                yield return Line(outer, outer.GetMaxThreshold(), Limit.Outer);
             }
+        }
+
+        /// <summary>A limit of the criterion in the unprefixed unit of the chart data: a kV criterion gives volts.</summary>
+        private IConstantLine Line(PQCriteria criterion, double threshold, Limit limit)
+        {
+            return new ValueLine((criterion.ReferenceValue + threshold) * criterion.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix(), Colors[limit]);
         }
 
         /// <summary>Upper limit of each criterion: the quantity only has a maximum.</summary>

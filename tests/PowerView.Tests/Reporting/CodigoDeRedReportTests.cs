@@ -52,6 +52,11 @@ namespace PowerView.Tests.Reporting
             Assert.Equal(978, Convert.ToInt32(report.Dictionary.Variables["VoltageNormal2"].ValueObject));
             Assert.Equal(30, Convert.ToInt32(report.Dictionary.Variables["VoltageLeftMid2"].ValueObject));
             Assert.Equal(1008, Convert.ToInt32(report.Dictionary.Variables["Voltage20Min2"].ValueObject));
+            // The chart's limit lines are in volts, as its data: the kV criteria's 10 % and 5 % bands.
+            var lines = ((Stimulsoft.Report.Chart.StiChart)report.GetComponentByName("VoltageChart")).ConstantLines
+                .Cast<Stimulsoft.Report.Chart.StiConstantLines>().Where(x => x.Orientation == Stimulsoft.Report.Chart.StiConstantLines.StiOrientation.Horizontal)
+                .Select(x => Math.Round(double.Parse(x.AxisValue), 1)).ToArray();
+            Assert.Equal(new[] { 12420.0, 15180.0, 13110.0, 14490.0 }, lines);
 
             report.Render();
             string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
@@ -99,7 +104,7 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("6 | Power factor | Failed", html);
             Assert.Contains("9.00 – 16.50 percent", html);
             Assert.Contains("7 | Current unbalance | Failed", html);
-            Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps", html);
+            Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps | L1", html);
         }
 
         [Fact]

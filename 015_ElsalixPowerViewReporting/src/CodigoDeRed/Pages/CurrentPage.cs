@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
 					Id = (i + 1).ToString(),
 					Time = Localization.GetLongDateTimeWithoutMs(_intervalsProvider.GetTimestamps()[data.OriginalIndex]),
 					Value = Localization.GetValueWithUnit(data.Value, data.UnitInfo),
-					Phase = Localization.GetPhase(PhaseType.ThreePhase, data.QuantityInfo.PhaseNumber)
+					Phase = Localization.GetPhase(data.QuantityInfo)
 				};
 			}
 		}
