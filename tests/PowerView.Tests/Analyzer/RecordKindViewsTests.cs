@@ -174,17 +174,24 @@ namespace PowerView.Tests.Analyzer
             node.GetAllChildren(n => n.IsLeaf && n.ActualData is PQChannel).First().CheckState = ChkState.Checked;
             var view = new TransientView(node.DataNodeView);
 
-            using (new TabbedViewComposite(new System.Windows.Forms.TabControl(), new View[] { view }, node.DataNodeView, new CommandManager(), new ViewSnapshotManager(new ViewSnapshot("shown"))))
+            // The views' delayed updates come back to the GUI thread through the open window, as in the program.
+            using (var form = new System.Windows.Forms.Form())
             {
-                view.UpdateImmediately(node.DataNodeView.GetSelectedChildViews());
-                var deadline = DateTime.Now.AddSeconds(10);
-                while (!(view.DetailedChartView.ContainsData && view.ChartData.Chart.Data.Series > 0) && DateTime.Now < deadline)
-                    System.Windows.Forms.Application.DoEvents();
+                var tabs = new System.Windows.Forms.TabControl();
+                form.Controls.Add(tabs);
+                using (new TabbedViewComposite(tabs, new View[] { view }, node.DataNodeView, new CommandManager(), new ViewSnapshotManager(new ViewSnapshot("shown"))))
+                {
+                    form.Show();
+                    view.UpdateImmediately(node.DataNodeView.GetSelectedChildViews());
+                    var deadline = DateTime.Now.AddSeconds(10);
+                    while (!(view.DetailedChartView.ContainsData && view.ChartData.Chart.Data.Series > 0) && DateTime.Now < deadline)
+                        System.Windows.Forms.Application.DoEvents();
 
-                // The overview holds the checked channel's RMS value per window; the detail chart the window's samples.
-                Assert.Equal(1, view.ChartData.Chart.Data.Series);
-                Assert.Equal(4, view.ChartData.Chart.Data.Points);
-                Assert.True(view.DetailedChartView.ContainsData);
+                    // The overview holds the checked channel's RMS value per window; the detail chart the window's samples.
+                    Assert.Equal(1, view.ChartData.Chart.Data.Series);
+                    Assert.Equal(4, view.ChartData.Chart.Data.Points);
+                    Assert.True(view.DetailedChartView.ContainsData);
+                }
             }
         }
     }
