@@ -58,22 +58,10 @@ namespace PowerView.Tests.Reporting
                 .Select(x => Math.Round(double.Parse(x.AxisValue), 1)).ToArray();
             Assert.Equal(new[] { 12420.0, 15180.0, 13110.0, 14490.0 }, lines);
 
-            report.Render();
-            string path = Path.Combine(Path.GetTempPath(), "cdr-test-" + Guid.NewGuid() + ".html");
-            try
-            {
-                typeof(StiReport).Assembly.GetType("Stimulsoft.Report.Export.StiExporter")
-                    .GetMethod("ExportHtml", BindingFlags.Static | BindingFlags.Public)
-                    .Invoke(null, new object[] { report, path });
-                string html = File.ReadAllText(path);
-                Assert.Contains("Intervals within the normal limits, phase 2: 978", html);
-                // The requirements table holds each requirement's verdict.
-                Assert.Contains("1 | Voltage within the normal limits | Failed", html);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            string html = RenderHtml(report);
+            Assert.Contains("Intervals within the normal limits, phase 2: 978", html);
+            // The requirements table holds each requirement's verdict.
+            Assert.Contains("1 | Voltage within the normal limits | Failed", html);
         }
 
         [Fact]

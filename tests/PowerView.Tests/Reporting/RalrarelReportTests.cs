@@ -29,17 +29,8 @@ namespace PowerView.Tests.Reporting
             Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 3750f, 22500f, 0f, 20000f);
             // Consumed power must not be read for the generated direction.
             Add(rec, QuantityType.ActivePowerPositive, Unit.Watts, 1f, 1f, 1f, 1f);
-            var settings = new RalrarelReportSettings(230f, new ReactivePowerCharacteristicsProvider())
-            {
-                ActualStartTime = rec.PQRecordProperties.ActualStartTime,
-                ActualStopTime = rec.PQRecordProperties.ActualStopTime,
-                ReactivePowerCharacteristics = ReactivePowerCharacteristics.JN3,
-            };
 
-            StiReport report = new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
-
-            report.Render();
-            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            string pdf = RenderPdf(rec);
             // Pem | Uref | Uem | Qem | Qmer | Qmer - Qem | fit, in kW and kvar: the two distinct fitting
             // points first, then the spare rows (100 kW, then default rows); 50 kW does not fit.
             Assert.Matches(@"20\.00 \| 230\.00 \| 230\.00 \| 3\.75 \| 3\.75 \| 0\.00 \| [\s\S]*"
@@ -60,6 +51,15 @@ namespace PowerView.Tests.Reporting
             Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 20000f, 20000f, 20000f, 120000f, 120000f, 120000f);
             Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 38315f, 0f, 0f, 19565f);
             Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 45815f, 3750f, 0f, 64565f, 22500f, 0f);
+
+            string pdf = RenderPdf(rec);
+            Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(pdf, @"\| Passed").Count);
+            Assert.DoesNotContain("Note:", pdf);
+        }
+
+        /// <summary>The report with the JN3 characteristic at 230 V, rendered and exported as PDF text.</summary>
+        private static string RenderPdf(PQDataSingleRecord rec)
+        {
             var settings = new RalrarelReportSettings(230f, new ReactivePowerCharacteristicsProvider())
             {
                 ActualStartTime = rec.PQRecordProperties.ActualStartTime,
@@ -70,9 +70,7 @@ namespace PowerView.Tests.Reporting
             StiReport report = new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
 
             report.Render();
-            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
-            Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(pdf, @"\| Passed").Count);
-            Assert.DoesNotContain("Note:", pdf);
+            return ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
         }
 
         private static void Add(PQDataSingleRecord rec, QuantityType qType, Unit unit, params float[] values)
