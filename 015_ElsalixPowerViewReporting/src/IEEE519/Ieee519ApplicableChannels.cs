@@ -9,10 +9,11 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 	{
 		public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord rec)
 		{
-			// Keeps only the harmonic voltage, harmonic current and harmonic power channels (the
-			// quantities the IEEE 519 pages read). The result is lazy and is evaluated only when
-			// enumerated.
+			// Keeps only the harmonic voltage, voltage THD, harmonic current and harmonic power
+			// channels (the quantities the IEEE 519 pages read). The result is lazy and is
+			// evaluated only when enumerated.
 			return rec.PQRecord.PQChannels.Where(x => x.QuantityInfo.QuantityType == QuantityType.VoltageHarmonic ||
+			x.QuantityInfo.QuantityType == QuantityType.VoltageTHD ||
 			x.QuantityInfo.QuantityType == QuantityType.CurrentHarmonic || x.QuantityInfo.QuantityType == QuantityType.PowerHarmonic);
 		}
 	}

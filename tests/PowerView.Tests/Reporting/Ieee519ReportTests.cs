@@ -12,7 +12,7 @@ namespace PowerView.Tests.Reporting
 {
     /// <summary>
     /// The IEEE 519 report of a made-up week on a 230 V bus: voltage harmonics 2 to 4 at 1 V pass,
-    /// the fifth at 13.8 V (6 %) exceeds the 5 % individual limit.
+    /// the fifth at 13.8 V (6 %) exceeds the 5 % individual limit, and the THD of 20.7 V (9 %) the 8 % limit.
     /// </summary>
     public class Ieee519ReportTests
     {
@@ -29,6 +29,9 @@ namespace PowerView.Tests.Reporting
                     harmonic.AddMeasurement(new PQMeasurement(IntervalType.Avg150Cycle, Unit.Volts, Enumerable.Repeat(h == 5 ? 13.8f : 1f, 1008).ToArray()));
                     rec.PQRecord.AddChannel(harmonic);
                 }
+                var thd = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Phase, phase));
+                thd.AddMeasurement(new PQMeasurement(IntervalType.THDabsAvg, Unit.Volts, Enumerable.Repeat(20.7f, 1008).ToArray()));
+                rec.PQRecord.AddChannel(thd);
             }
             var settings = new IEEE519ReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase))
             {
@@ -43,12 +46,15 @@ namespace PowerView.Tests.Reporting
             StiReport report = new IEEE519ReportGenerator(pages).CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
 
             Assert.False(pages.Results.First(r => r.QType == QuantityType.VoltageHarmonic).Passed);
+            // The week's record is split off with its THD channels, so the THD row is evaluated.
+            Assert.False(pages.Results.First(r => r.QType == QuantityType.VoltageTHD).Passed);
 
             report.Render();
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
             // The harmonic rows show each phase's 95th percentile in percent of the bus voltage.
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), pdf);
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), pdf);
+            Assert.Contains(IEEE519ReportGenerator.DoubleToString(9), pdf);
         }
 
         [Fact]
