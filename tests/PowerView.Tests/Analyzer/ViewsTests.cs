@@ -64,6 +64,28 @@ namespace PowerView.Tests.Analyzer
             return trend;
         }
 
+        /// <summary>
+        /// The record's trend shown in a form with its plot drawn: behind a valid licence state, which is restored after.
+        /// </summary>
+        private void WithTrendPlotDrawn(System.Action<ChartTrendView, DravoTec.WinForms.Chart> test)
+        {
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            {
+                var trend = ShowTrend(form);
+                var chart = trend.ChartData.Chart;
+                var requested = chart.License.RequestedFlags;
+                chart.License.RequestedFlags = 0;
+                try
+                {
+                    test(trend, chart);
+                }
+                finally
+                {
+                    chart.License.RequestedFlags = requested;
+                }
+            }
+        }
+
         [Fact]
         public void TrendShowsOneSeriesPerChannelOfTheRecord()
         {
@@ -311,33 +333,22 @@ namespace PowerView.Tests.Analyzer
         [Fact]
         public void BalloonIsStoredInTheValuesOfItsChannelsAxisAndDrawnWhereItWasPlaced()
         {
-            using (var form = new Form { ClientSize = new Size(400, 400) })
+            WithTrendPlotDrawn((trend, chart) =>
             {
-                var trend = ShowTrend(form);
-                var chart = trend.ChartData.Chart;
-                var requested = chart.License.RequestedFlags;
-                chart.License.RequestedFlags = 0;
-                try
+                for (int series = 0; series < 2; series++)
                 {
-                    for (int series = 0; series < 2; series++)
-                    {
-                        var axis = chart.Series[series].AxisY;
-                        var middle = (axis.Min + axis.Max) / 2;
-                        var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
-                        int top = axis.ValueToPixel(middle);
-                        trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
+                    var axis = chart.Series[series].AxisY;
+                    var middle = (axis.Min + axis.Max) / 2;
+                    var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
+                    int top = axis.ValueToPixel(middle);
+                    trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
 
-                        var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
-                        Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
-                        using (var image = ChartImage.Take(chart))
-                            Assert.Contains(Enumerable.Range(top, 30), row => image.GetPixel(120, row).ToArgb() == Color.Yellow.ToArgb());
-                    }
+                    var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
+                    Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
+                    using (var image = ChartImage.Take(chart))
+                        Assert.Contains(Enumerable.Range(top, 30), row => image.GetPixel(120, row).ToArgb() == Color.Yellow.ToArgb());
                 }
-                finally
-                {
-                    chart.License.RequestedFlags = requested;
-                }
-            }
+            });
         }
 
         /// <summary>
@@ -350,13 +361,9 @@ namespace PowerView.Tests.Analyzer
         {
             var display = ViewOptions.Current.Display;
             var lockY = display.ChartLockY;
-            using (var form = new Form { ClientSize = new Size(400, 400) })
+            try
             {
-                var trend = ShowTrend(form);
-                var chart = trend.ChartData.Chart;
-                var requested = chart.License.RequestedFlags;
-                chart.License.RequestedFlags = 0;
-                try
+                WithTrendPlotDrawn((trend, chart) =>
                 {
                     foreach (var locked in new[] { false, true })
                     {
@@ -383,13 +390,12 @@ namespace PowerView.Tests.Analyzer
                         // Back to 100 % for the next drag.
                         chart.Zoom = false;
                     }
-                }
-                finally
-                {
-                    chart.License.RequestedFlags = requested;
-                    display.ChartLockY = lockY;
-                    display.ChartZoomMode = false;
-                }
+                });
+            }
+            finally
+            {
+                display.ChartLockY = lockY;
+                display.ChartZoomMode = false;
             }
         }
 
