@@ -26,10 +26,11 @@ set +e
 rm -f bin/test-results.xml
 xvfb-run -a -s "-screen 0 1280x1024x24" mono bin/xunit.console.exe bin/PowerView.Tests.dll -xml bin/test-results.xml -noshadow -parallel none -appdomains denied &
 runner_pid=$!
-# A test's leftover foreground thread can keep the runner from exiting once it has written its results: end it then.
+# A test's leftover foreground thread can keep the runner from exiting once it has written its results: end it then
+# (only the mono child of the xvfb-run started here, so another checkout's test run on this machine goes on).
 while kill -0 $runner_pid 2>/dev/null && [ ! -s bin/test-results.xml ]; do sleep 2; done
 sleep 10
-kill -0 $runner_pid 2>/dev/null && pkill -f "xunit.console.exe bin/PowerView.Tests.dll"
+kill -0 $runner_pid 2>/dev/null && pkill -P $runner_pid -f xunit.console.exe
 wait $runner_pid
 set -e
 python3 - <<'PY'
