@@ -21,6 +21,8 @@ namespace DravoTec.WinForms.DataProviders
 		private readonly ArrayList seriesKeys = new ArrayList();
 		private readonly ArrayList pointKeys = new ArrayList();
 		private int position = -1;
+		private bool[,] filled;
+		private int gap;
 
 		internal object lastKey;
 		internal object valueAmount;
@@ -116,6 +118,8 @@ namespace DravoTec.WinForms.DataProviders
 			}
 			while (source.MoveNext());
 			source.Position = -1;
+			this.filled = new bool[this.seriesKeys.Count, this.pointKeys.Count];
+			this.gap = 0;
 		}
 
 		private static int AddKey(ArrayList keys, object key)
@@ -171,9 +175,14 @@ namespace DravoTec.WinForms.DataProviders
 			{
 				this.Scan();
 			}
-			if (source == null || this.seriesField == null || !source.MoveNext())
+			if (source == null || this.seriesField == null)
 			{
 				return false;
+			}
+			// Once the records have run out, the source is not read again.
+			if (this.gap != 0 || !source.MoveNext())
+			{
+				return this.MoveToGap();
 			}
 			this.position++;
 			object current = source.Current;
@@ -184,7 +193,31 @@ namespace DravoTec.WinForms.DataProviders
 			this.valueAmount = this.valueField.GetValue(current);
 			this.fromValue = this.fromValueField != null ? this.fromValueField.GetValue(current) : null;
 			this.newSeriesPending = this.newPointPending = false;
+			this.filled[this.seriesIndex, this.pointIndex] = true;
 			return true;
+		}
+
+		/// <summary>
+		/// After the records, each cell that no record filled comes as a row whose values are
+		/// pending, so that the chart reads no value there and hides the cell.
+		/// </summary>
+		private bool MoveToGap()
+		{
+			int points = this.pointKeys.Count;
+			while (this.gap < this.seriesKeys.Count * points)
+			{
+				int cell = this.gap++;
+				if (!this.filled[cell / points, cell % points])
+				{
+					this.position++;
+					this.seriesIndex = cell / points;
+					this.pointIndex = cell % points;
+					this.lastKey = null;
+					this.newSeriesPending = this.newPointPending = true;
+					return true;
+				}
+			}
+			return false;
 		}
 
 		DataProviderFlags IDataProvider.Flags

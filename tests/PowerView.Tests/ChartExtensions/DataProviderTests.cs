@@ -123,6 +123,9 @@ namespace PowerView.Tests.ChartExtensions
             Assert.Equal(1, chart.Data[0, 0]);
             Assert.Equal(4, chart.Data[1, 1]);
             Assert.Equal(5, chart.Data[2, 2]);
+            // A cell no record gives is hidden, not 0.
+            Assert.Equal(DataValues.Hidden, chart.Data[0, 2]);
+            Assert.Equal(DataValues.Hidden, chart.Data[2, 0]);
             Assert.Equal("South", chart.Series[1].Text);
             Assert.Equal("Feb", chart.Data.Labels[1]);
         }
