@@ -268,8 +268,13 @@ namespace DravoTec.WinForms
 				}
 				if (state == LayoutClientState.PreLayoutPaint)
 				{
+					// The frame has just been laid out for this paint: a frame layout still pending for
+					// the screen waits until after it, so that the chart is laid out in args.m_rect.
+					RepaintFlags recalculate = this.renderContext.m_pendingUpdates & RepaintFlags.Recalculate;
+					this.renderContext.m_pendingUpdates &= ~RepaintFlags.Recalculate;
 					this.InvalidateComponents(RepaintFlags.All);
 					this.UpdateChartBounds(args.m_gx, (args.m_flags & LayoutFlag.Print) != 0, ref args.m_rect);
+					this.renderContext.m_pendingUpdates |= recalculate;
 					return;
 				}
 				if (state != LayoutClientState.LayoutPaint)
