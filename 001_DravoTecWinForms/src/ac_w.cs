@@ -21,6 +21,9 @@ namespace DravoTec.WinForms
 		{
 			this.state = state;
 			OwnerDraw = true;
+			// Mono measures an owner-drawn item only when a MeasureItem handler is attached;
+			// OnMeasureItem does the measuring.
+			MeasureItem += delegate { };
 			// An id of -1 marks a grid filler cell, which stays disabled and has no command, so it
 			// must not reach the enabled or sub-command checks below.
 			if (id == -1)
