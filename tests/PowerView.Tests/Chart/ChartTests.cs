@@ -207,15 +207,19 @@ namespace PowerView.Tests.ChartLibrary
             Assert.True(copy.AllSeries.Border.UseForLines);
         }
 
-        [Fact]
-        public void APrintedPageHoldsTheChartAndItsLegendInsideTheMargins()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void APrintedPageHoldsTheChartAndItsLegendInsideTheMargins(bool shown)
         {
             var chart = NewChart(Gallery.Bar);
             LicenseFlags requested = chart.License.RequestedFlags;
             chart.License.RequestedFlags = 0;
             var margins = new Rectangle(100, 100, 634, 837);
             chart.Printer.ForceColors = true;
-            using (Show(chart))
+            // A chart never shown is printed too: its data's pending layout waits for the page's.
+            chart.Size = new Size(500, 350);
+            using (shown ? Show(chart) : null)
             using (var page = new Bitmap(827, 1169))
             {
                 try
@@ -332,6 +336,8 @@ namespace PowerView.Tests.ChartLibrary
         public void PropertiesDialogLaysOutItsThreePagesFromTheLayoutResources()
         {
             var chart = NewChart(Gallery.Bar);
+            // As the program's charts: bars without fill.
+            chart.AllSeries.FillMode = FillMode.None;
             using (Show(chart))
             using (var dialog = new DravoTec.WinForms.Internal.UI.SettingsDialog(chart, null, chart.DrawWindow,
                 chart.LoadResourceSet("UI.PropertyFrame", typeof(DravoTec.WinForms.Internal.UI.ResourceSetOptimized)), 0))
@@ -369,6 +375,8 @@ namespace PowerView.Tests.ChartLibrary
                 ComboBox galleries = tabs.TabPages[1].Controls.Find("cbGallery", true).OfType<ComboBox>().Single();
                 Assert.Equal(20, galleries.Items.Count);
                 Assert.True(galleries.Enabled);
+                ComboBox scheme = tabs.TabPages[1].Controls.Find("cbScheme", true).OfType<ComboBox>().Single();
+                Assert.Equal("None", ((ICommandCollection)chart.Commands).GetCommandFromIndex((int)scheme.SelectedItem).Text);
                 Assert.True(tabs.TabPages[0].Controls.Find("check3D", true).Single().Enabled);
                 dialog.Close();
             }
@@ -482,6 +490,12 @@ namespace PowerView.Tests.ChartLibrary
                     chart.DrawWindow.ShowContextMenu(new Point(100, 100), null, false);
                     // Gallery (its 20 galleries) first, Data Grid seventh.
                     Assert.Equal(20, capture.Menu.MenuItems[0].MenuItems.Count);
+                    // The platform's menu measures each item before it shows it: wide enough for its text.
+                    var any = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+                    object theme = typeof(Control).Assembly.GetType("System.Windows.Forms.ThemeEngine").GetProperty("Current", any).GetValue(null);
+                    using (Graphics graphics = chart.CreateGraphics())
+                        theme.GetType().GetMethod("CalcPopupMenuSize", any).Invoke(theme, new object[] { graphics, capture.Menu });
+                    Assert.True((int)typeof(MenuItem).GetProperty("Width", any).GetValue(capture.Menu.MenuItems[6]) > TextRenderer.MeasureText("Data Grid", SystemInformation.MenuFont).Width);
                     capture.Menu.MenuItems[6].PerformClick();
                     Assert.True(chart.DataGrid.Visible);
 
