@@ -120,7 +120,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Per checked interval and record: the energy and the cost of every interval, and the
+        /// Per checked interval and record: the energy and the cost (to two decimals) of every interval, and the
         /// totals of the record.
         /// </summary>
         internal static StiReport BuildReport(IEnumerable<EnergyRecordInfo> records, IEnumerable<Interval> intervals, EnergyDirection direction)
@@ -146,11 +146,11 @@ namespace Elsalix.PowerView.Reporting.Energy
                         DateTime time = i < consumption.OriginalDateTime.Length ? consumption.OriginalDateTime[i] : DateTime.MinValue;
                         consumptionRows.Add(new EnergyConsumptionRow { Time = time, Value = consumption.Result[i], RecName = record.Name, Index = i + 1 });
                         if (i < expense.Result.Count)
-                            expenseRows.Add(new EnergyExpenseRow { Time = time, Value = expense.Result[i], RecName = record.Name, Index = i + 1 });
+                            expenseRows.Add(new EnergyExpenseRow { Time = time, Value = Math.Round(expense.Result[i], 2), RecName = record.Name, Index = i + 1 });
                     }
                     string intervalName = IntervalStringProvider.GetIntervalString(interval);
                     consumptionTotals.Add(new EnergyConsumptionRowTotal { Interval = intervalName, Total = consumption.Result.Where(v => !float.IsNaN(v)).Sum(), RecName = record.Name });
-                    expenseTotals.Add(new EnergyExpenseRowTotal { Interval = intervalName, Total = expense.Result.Sum(), RecName = record.Name });
+                    expenseTotals.Add(new EnergyExpenseRowTotal { Interval = intervalName, Total = Math.Round(expense.Result.Sum(), 2), RecName = record.Name });
                 }
             }
             report.RegData("EnergyConsumptionRow", consumptionRows);

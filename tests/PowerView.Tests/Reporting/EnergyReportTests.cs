@@ -12,7 +12,7 @@ using Xunit;
 namespace PowerView.Tests.Reporting
 {
     /// <summary>
-    /// The energy report of a made-up day: 500 Wh of consumed active energy every 10 minutes.
+    /// The energy report of a made-up day: 333 Wh of consumed active energy every 10 minutes.
     /// </summary>
     public class EnergyReportTests
     {
@@ -21,7 +21,7 @@ namespace PowerView.Tests.Reporting
         {
             var rec = PQTestRecords.Create(144, i => 230f, i => 50f);
             var energy = new PQChannel(new QuantityInfo(QuantityType.ActiveEnergyPositive, PhaseType.Totals, 0));
-            energy.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.WattHours, Enumerable.Repeat(500f, 144).ToArray()));
+            energy.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.WattHours, Enumerable.Repeat(333f, 144).ToArray()));
             rec.PQRecord.AddChannel(energy);
 
             // The report window builds the report through this method.
@@ -30,9 +30,9 @@ namespace PowerView.Tests.Reporting
             report.Render();
 
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
-            // 144 x 0.5 kWh, and its cost under the built-in test tariff of 0.1 per kWh.
-            Assert.Contains("1 Day | 72 |", pdf);
-            Assert.Contains("1 Day | 7.20 |", pdf);
+            // 144 x 0.333 kWh, and its cost under the built-in test tariff of 0.1 per kWh, to the cent.
+            Assert.Contains("1 Day | 47.952 |", pdf);
+            Assert.Contains("1 Day | 4.80 |", pdf);
         }
     }
 }
