@@ -87,7 +87,7 @@ namespace PowerView.Tests.Reporting
 
             report.Render();
             string html = ReportTemplateTests.Export(report, "ExportHtml", ".html");
-            Assert.Matches(@"THD I: 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", html);
+            Assert.Matches(@"Current THD \(%\): 5(\.0+)? \| 6(\.0+)? \| 7(\.0+)?", html);
             // The transformer capacity is printed with its unit.
             Assert.Contains("(" + Elsalix.PowerView.Presentation.Localization.GetUnit(Unit.VoltAmps, UnitPrefix.Kilo) + "): ", html);
         }
