@@ -55,6 +55,8 @@ namespace PowerView.Tests.Reporting
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(6), pdf);
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(0.43), pdf);
             Assert.Contains(IEEE519ReportGenerator.DoubleToString(9), pdf);
+            // The bus voltage is set off from its line-to-line mark.
+            Assert.Contains(Elsalix.PowerView.Presentation.Localization.GetValueWithUnit(230, Unit.Volts) + " L-L", pdf);
         }
 
         [Fact]
