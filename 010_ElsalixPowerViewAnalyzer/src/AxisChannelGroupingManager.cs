@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Elsalix.PowerView.PQ;
@@ -37,23 +38,29 @@ namespace Elsalix.PowerView.Analyzer
             {
                 if (channels.Properties.ActualAxisID == id)
                 {
-                    return new QuantityUnitInfo(channels.Intervals.QuantityInfo, channels.Intervals.UnitInfo);
+                    // The axis's interval types go with its quantity, so GetAxisIdByQuantity finds this axis again
+                    // among axes of the same quantity and unit.
+                    return new QuantityUnitInfo(channels.Intervals.QuantityInfo.SetIntervalType(GetIntervalTypes(channels)), channels.Intervals.UnitInfo);
                 }
             }
             return null;
         }
 
+        /// <summary>
+        /// Of the axes of the quantity and unit, the first that shows one of the quantity's interval types (the axis
+        /// GetQuantityInfoForAxisId gave it for), else the first; -1 with none.
+        /// </summary>
         public int GetAxisIdByQuantity(ISupportQuantityUnit type)
         {
-            foreach (ChannelAxis channels in _yActualAxisList)
-            {
-                // With an empty list or no axis of the quantity the result is -1.
-                if (IsSameAxisQuantity(channels.Intervals, type))
-                {
-                    return channels.Properties.ActualAxisID;
-                }
-            }
-            return -1;
+            var axes = _yActualAxisList.Where(channels => IsSameAxisQuantity(channels.Intervals,
+                new QuantityUnitInfo(type.QuantityInfo.SetIntervalType(channels.Intervals.QuantityInfo.IntervalType), type.UnitInfo))).ToList();
+            ChannelAxis axis = axes.FirstOrDefault(channels => (GetIntervalTypes(channels) & type.QuantityInfo.IntervalType) != 0) ?? axes.FirstOrDefault();
+            return axis?.Properties.ActualAxisID ?? -1;
+        }
+
+        private static IntervalType GetIntervalTypes(ChannelAxis axis)
+        {
+            return axis.Intervals.GetAllIntervals().Aggregate(IntervalType.Undefined, (types, interval) => types | interval.IntervalType);
         }
 
         public void FindBestAxisAndUpdateAxisInfo(ChannelAxis axis)

@@ -29,7 +29,7 @@ namespace PowerView.Tests.Analyzer
     public class ViewsTests
     {
         private readonly PQDataSingleRecord _record;
-        private readonly IDataNodeView _recordNode;
+        private IDataNodeView _recordNode;
         private readonly ViewSnapshotManager _snapshots = new ViewSnapshotManager(new ViewSnapshot("shown"));
 
         public ViewsTests()
@@ -37,11 +37,19 @@ namespace PowerView.Tests.Analyzer
             // Test harness: the views' charts open behind the chart library's licence check.
             DravoTec.WinForms.Chart.SetLicenseString("test");
             _record = PQTestRecords.Create(6, i => 228f + i, i => 50f);
+            _recordNode = NodeOf(_record);
+        }
+
+        /// <summary>
+        /// The record's node in the data tree, as the program opens the data.
+        /// </summary>
+        private static IDataNodeView NodeOf(PQDataSingleRecord record)
+        {
             var data = new PQData();
-            data.PQDataRecords.Add(_record);
+            data.PQDataRecords.Add(record);
             // The program hands the model the display settings' colours when it opens the data.
             var model = new PresentationModel(data, false) { ColorScheme = ViewOptions.Current.Display.TextColorScheme };
-            _recordNode = model.FindNodeByActualData(_record).DataNodeView;
+            return model.FindNodeByActualData(record).DataNodeView;
         }
 
         private TabbedViewComposite Open(params View[] views)
@@ -326,22 +334,27 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
-        /// A balloon placed on the trend (its context menu) is stored in the values of the axis of the channel it was
-        /// placed on, and drawn where it was placed; with each channel in its own pane (the display default), each
-        /// channel's pane gives its own values. The plot is drawn behind a valid licence state.
+        /// A balloon placed on the trend (its context menu: the quantity of the pane under the click) is stored in the
+        /// values of that pane's axis, and drawn where it was placed; with each channel in its own pane (the display
+        /// default), each pane gives its own values, also two panes of one quantity and unit (f and its 10 s values).
+        /// The plot is drawn behind a valid licence state.
         /// </summary>
         [Fact]
-        public void BalloonIsStoredInTheValuesOfItsChannelsAxisAndDrawnWhereItWasPlaced()
+        public void BalloonIsStoredInTheValuesOfItsPanesAxisAndDrawnWhereItWasPlaced()
         {
+            var tenSeconds = new PQChannel(new QuantityInfo(QuantityType.Frequency, PhaseType.Totals, 0));
+            tenSeconds.AddMeasurement(new PQMeasurement(IntervalType.RmsAvgOn, Unit.Hertz, new[] { 40f, 42f, 44f, 46f, 48f, 50f }));
+            _record.PQRecord.AddChannel(tenSeconds);
+            _recordNode = NodeOf(_record);
             WithTrendPlotDrawn((trend, chart) =>
             {
-                for (int series = 0; series < 2; series++)
+                for (int series = 0; series < 3; series++)
                 {
                     var axis = chart.Series[series].AxisY;
                     var middle = (axis.Min + axis.Max) / 2;
-                    var channel = trend.ChartData.GetChannelBySeriesNo(series).Intervals;
                     int top = axis.ValueToPixel(middle);
-                    trend.ChartData.AnnotationTracker.AddBalloon(channel, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
+                    var pane = trend.ChartData.GetQuantityInfoByAxisID(trend.ChartData.GetPaneIdByPixel(top));
+                    trend.ChartData.AnnotationTracker.AddBalloon(pane, "here", Color.Yellow, new Rectangle(100, top, 40, 40));
 
                     var stored = _snapshots.GetViewProperty<AnnotationSnapshot>(trend.Name, "ChartAnnotations").Annotations.Last();
                     Assert.InRange(stored.Descriptor.Top, axis.Min, axis.Max);
