@@ -146,13 +146,15 @@ namespace Elsalix.PowerView.Analyzer
 
         private void createFilter_Click(object sender, EventArgs e)
         {
-            FilterEditor filterEditor = new FilterEditor(
+            using (FilterEditor filterEditor = new FilterEditor(
                 new ExportQuantitiesProvider(),
                 new CustomFilterValidationRule(_exportManipulator.ListOfFilters.FilterList.Select(x => x.Name).ToList()),
-                null);
-            if (filterEditor.ShowDialog() == DialogResult.OK)
+                null))
             {
-                SaveNewFilter(filterEditor);
+                if (filterEditor.ShowDialog() == DialogResult.OK)
+                {
+                    SaveNewFilter(filterEditor);
+                }
             }
             // The list and combo are rebuilt even when the editor is cancelled. The selection is
             // restored from LastExportGuid rather than moved to the new filter.
@@ -181,15 +183,17 @@ namespace Elsalix.PowerView.Analyzer
         {
             ExportFilter editableFilter = _exportManipulator.ListOfFilters.FilterList[cbFilter.SelectedIndex];
 
-            FilterEditor filterEditor = new FilterEditor(
+            using (FilterEditor filterEditor = new FilterEditor(
                 new ExportQuantitiesProvider(),
                 new CustomFilterValidationRule(_exportManipulator.ListOfFilters.FilterList.Where(x => x.Name != editableFilter.Name).Select(x => x.Name).ToList()),
-                editableFilter);
-            if (filterEditor.ShowDialog() == DialogResult.OK)
+                editableFilter))
             {
-                SaveModifiedFilter(filterEditor);
-                LoadFilters();
-                InitializeComboBox();
+                if (filterEditor.ShowDialog() == DialogResult.OK)
+                {
+                    SaveModifiedFilter(filterEditor);
+                    LoadFilters();
+                    InitializeComboBox();
+                }
             }
         }
 
