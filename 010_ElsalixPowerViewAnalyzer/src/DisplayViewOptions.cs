@@ -56,14 +56,14 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         private GroupCriteria _groupBy = GroupCriteria.Quantity;
         /// <summary>
-        /// Gets or sets the group by.
+        /// Gets or sets the group by: only the groupings the data tree builds (Phase, Quantity) are taken.
         /// </summary>
         public GroupCriteria GroupBy
         {
             get { return _groupBy; }
             set
             {
-                if (_groupBy != value)
+                if (_groupBy != value && (value == GroupCriteria.Phase || value == GroupCriteria.Quantity))
                 {
                     _groupBy = value;
                     OnDataChanged(new DataChangedEventArgs(ChangedDataImpact.MustRefreshDataExplorer, "GroupBy"));

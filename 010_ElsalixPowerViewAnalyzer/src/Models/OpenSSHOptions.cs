@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Xml.Serialization;
 using Elsalix.PowerView.RemoteConnection.Plink;
 
@@ -9,6 +10,7 @@ namespace Elsalix.PowerView.Analyzer.Models
     /// marked XmlIgnore and is reset on reload.
     /// </summary>
     [Serializable]
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class OpenSSHOptions : ISSHOptions
     {
         private const string DefaultServer = "tunnel.example";

@@ -50,16 +50,19 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
-        /// The pages show the stored settings, not session state or handlers; GroupBy offers the
-        /// groupings the data tree builds, and each groups a record; the Proxy page saves the
-        /// proxy settings.
+        /// The pages show the stored settings, not session state or handlers; GroupBy offers and
+        /// takes only the groupings the data tree builds, and each groups a record; the Proxy page
+        /// saves the proxy settings, the Connection page the SSH tunnel's server (Plink opens).
         /// </summary>
         [Fact]
-        public void Settings_pages_show_settings_only_offer_every_buildable_grouping_and_save_the_proxy()
+        public void Settings_pages_show_settings_only_take_buildable_groupings_and_save_the_proxy_and_tunnel()
         {
             var proxyFile = SettingsHelper<ProxySettings>.Current.SettingsFileName;
             var backup = File.Exists(proxyFile) ? File.ReadAllText(proxyFile) : null;
+            var settingsFile = ViewOptions.Current.SettingsFileName ?? ViewOptions.Default.DefaultFileName;
+            var settingsBackup = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
             var port = SettingsHelper<ProxySettings>.Current.Port;
+            var tunnel = ViewOptions.Current.Connection.Plink.Server;
             try
             {
                 using (var dialog = new MainSettings())
@@ -72,8 +75,14 @@ namespace PowerView.Tests.Analyzer
                     Assert.Contains("ChartShowLegend", display.Keys);
                     Assert.DoesNotContain("TcpManager", pages["Connection"].Keys);
 
-                    var groupings = display["GroupBy"].PropertyDescriptor.Converter.GetStandardValues().Cast<GroupCriteria>().ToList();
+                    var groupBy = display["GroupBy"].PropertyDescriptor;
+                    var groupings = groupBy.Converter.GetStandardValues().Cast<GroupCriteria>().ToList();
                     Assert.Equal(new[] { GroupCriteria.Phase, GroupCriteria.Quantity }, groupings.ToArray());
+                    // A hidden member typed by its name is not taken, so it regroups no tree.
+                    var shown = dialog.EditedOptions.Display.GroupBy;
+                    foreach (var hidden in new[] { "All", "None", "TopParentRecord" })
+                        groupBy.SetValue(dialog.EditedOptions.Display, groupBy.Converter.ConvertFromString(hidden));
+                    Assert.Equal(shown, dialog.EditedOptions.Display.GroupBy);
                     foreach (var grouping in groupings)
                     {
                         var data = new PQData();
@@ -85,15 +94,21 @@ namespace PowerView.Tests.Analyzer
 
                     Assert.Equal(new[] { "Address", "Port", "ProxyType" }, pages["Proxy"].Keys.OrderBy(n => n));
                     dialog.EditedProxy.Port = port + 1;
+                    var server = pages["Connection"]["Plink"].GridItems.Cast<GridItem>().Single(i => i.Label == "Server");
+                    server.PropertyDescriptor.SetValue(dialog.EditedOptions.Connection.Plink, "tunnel.test");
                     dialog.ApplyAndSave();
                 }
 
                 Assert.Equal(port + 1, SettingsHelper<ProxySettings>.Current.Port);
                 Assert.Contains("<Port>" + (port + 1) + "</Port>", File.ReadAllText(SettingsHelper<ProxySettings>.Current.SettingsFileName));
+                Assert.Equal("tunnel.test", ViewOptions.Current.Connection.Plink.Server);
+                Assert.Contains("<Server>tunnel.test</Server>", File.ReadAllText(ViewOptions.Current.SettingsFileName));
             }
             finally
             {
                 SettingsHelper<ProxySettings>.Current.Port = port;
+                ViewOptions.Current.Connection.Plink.Server = tunnel;
+                if (settingsBackup != null) File.WriteAllText(settingsFile, settingsBackup);
                 if (backup != null) File.WriteAllText(proxyFile, backup);
                 else File.Delete(proxyFile);
             }

@@ -321,8 +321,8 @@ namespace PowerView.Tests.Analyzer
 
         /// <summary>
         /// A document whose window failed part way through its load (here its data explorer: the
-        /// settings file holds a grouping the tree does not build) closes with the main window, as
-        /// Quit in the error dialog closes it.
+        /// display settings hold a grouping the tree does not build, put past the setting's check)
+        /// closes with the main window, as Quit in the error dialog closes it.
         /// </summary>
         [Fact]
         public void Main_window_closes_with_a_document_that_failed_to_load()
@@ -337,7 +337,7 @@ namespace PowerView.Tests.Analyzer
                 WithMainWindow(form =>
                 {
                     Application.ThreadException += record;
-                    display.GroupBy = GroupCriteria.None;
+                    typeof(DisplayViewOptions).GetField("_groupBy", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(display, GroupCriteria.None);
                     form.OpenFile(_file);
                     WaitFor(() => errors.Count > 0);
                     var document = form.DockPanel.Documents.OfType<DocumentParent>().Single();
