@@ -175,7 +175,8 @@ namespace Elsalix.PowerView.RemoteConnection
 		}
 
 		/// <summary>
-		/// Invoke blocks the tunnel manager's thread until the UI thread has run the update.
+		/// Invoke blocks the tunnel manager's thread until the UI thread has run the update. The
+		/// tunnel's failure is shown with its reason.
 		/// </summary>
 		void _plinkManager_DisconnectedEvent(object sender, EventArgs e)
 		{
@@ -183,6 +184,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				btnConnect.Enabled = true;
 				btnConnect.Text = Localization.GetString("ButtonCommandConnect");
 			}));
+			ShowBalloonTip(Localization.GetString("RemoteConnectionErrorTitle"), (e as EventArgsExt<string>)?.Value ?? Localization.GetString("RemoteConnectionErrorMsg"), ToolTipIcon.Warning);
 		}
 
 		/// <summary>
@@ -402,16 +404,16 @@ namespace Elsalix.PowerView.RemoteConnection
 			else
 			{
 				// Teardown order: bindings are cleared first so no bound control is updated while
-				// the tray icon and manager are disposed. An open port is closed before its
-				// handlers are detached, so the resulting Closed state change is still seen.
+				// the tray icon and manager are disposed. The handlers are detached before an open
+				// port is closed: a closing the user asked for is no failure to report.
 				ClearBindings();
 				_trayIcon.Visible = false;
 				_trayIcon.Dispose();
+				DetachHandlers();
 				if (Connected)
 				{
 					_manager.Manager.Close();
 				}
-				DetachHandlers();
 				_manager.Dispose();
 				_plinkManager.ConnectedEvent -= _plinkManager_ConnectedEvent;
 				_plinkManager.DisconnectedEvent -= _plinkManager_DisconnectedEvent;
@@ -806,7 +808,7 @@ namespace Elsalix.PowerView.RemoteConnection
 				}
 				else
 				{
-					_manager.Manager.Close();
+					CloseOnRequest();
 					_plinkManager.TryKillPlink();
 				}
 			}
@@ -818,9 +820,21 @@ namespace Elsalix.PowerView.RemoteConnection
 				}
 				else
 				{
-					_manager.Manager.Close();
+					CloseOnRequest();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Closes the port at the user's request. Its Closed state change is no failure, so the
+		/// handlers are off while it is raised; the dial prompt is dismissed.
+		/// </summary>
+		private void CloseOnRequest()
+		{
+			DetachHandlers();
+			_manager.Manager.Close();
+			AttachHandlers();
+			CloseNotifyDialForm();
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Elsalix.PowerView.RemoteConnection
 {
     /// <summary>
     /// Retries server registration on the manager's port after a countdown, at most retryTimes per
-    /// start. It stops on AlreadyRegistered or a full-stop result.
+    /// start. It stops on Registered, AlreadyRegistered or a full-stop result.
     /// </summary>
     public class ServerReconnector : INotifyPropertyChanged, IDisposable
     {
@@ -190,11 +190,11 @@ namespace Elsalix.PowerView.RemoteConnection
         }
 
         /// <summary>
-        /// Only AlreadyRegistered counts as success here.
+        /// Registered and AlreadyRegistered count as success here.
         /// </summary>
         private bool Success(ResultType resultType)
         {
-            return resultType == ResultType.AlreadyRegistered;
+            return resultType == ResultType.Registered || resultType == ResultType.AlreadyRegistered;
         }
 
         public void StopRetrying()

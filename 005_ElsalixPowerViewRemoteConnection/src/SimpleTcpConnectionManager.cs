@@ -280,7 +280,7 @@ namespace Elsalix.PowerView.RemoteConnection
 						return "";
 					}
 
-					return _clientSocket.Socket.RemoteEndPoint.ToString();
+					return ((IPEndPoint)_clientSocket.Socket.RemoteEndPoint).Address.ToString();
 				}
 			}
 		}

@@ -89,6 +89,11 @@ namespace Elsalix.PowerView.Analyzer
                     _dataProvider = new InstrumentDataProvider(
                         new PortWrapperFactory(_commParams));
                     _dataProvider.Initialize();
+                    if (!_dataProvider.InitSuccess)
+                    {
+                        dataProvider_InstrumentModelError(this, new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.PortError, _dataProvider.State.ToString(), Localization.CommErrorInstrumentProviderInitError.Description));
+                        return;
+                    }
 
                     _dataProvider.InstrumentDetected += dataProvider_InstrumentDetected;
                     _dataProvider.InstrumentModelError += dataProvider_InstrumentModelError;

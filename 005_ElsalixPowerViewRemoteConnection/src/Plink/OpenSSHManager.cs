@@ -32,6 +32,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
         private bool _localPortOk;
         private bool _isConnecting;
         private int _closeReported;
+        private string _lastErrorLine;
 		#endregion
 
 
@@ -125,6 +126,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 		public void Start()
 		{
 			_closeReported = 0;
+			_lastErrorLine = null;
 			if(!File.Exists(_plinkPath)) {
 				_logMethod(this, new string[]{"Can't find " + _plinkPath});
 				OnConnectionClosed();
@@ -225,6 +227,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
             {
                 return;
             }
+            _lastErrorLine = string.IsNullOrEmpty(e.Data) ? _lastErrorLine : e.Data;
             EvaluateOutput(e.Data);
             _logMethod(this, new []{e.Data});
         }
@@ -278,8 +281,9 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 
         /// <summary>
         /// One failure of a start is reported once, whichever of the output, the exit, the watchdog
-        /// or the timeout tells of it first. It is reported from a pool thread, so a restart does
-        /// not run inside the dying process's callbacks.
+        /// or the timeout tells of it first, with ssh's last error line as its reason. It is
+        /// reported from a pool thread, so a restart does not run inside the dying process's
+        /// callbacks.
         /// </summary>
         private void OnConnectionClosed()
         {
@@ -289,7 +293,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
             }
 
             TryKillPlink();
-            ThreadPool.QueueUserWorkItem(state => InvokeEvent(DisconnectedEvent));
+            ThreadPool.QueueUserWorkItem(state => DisconnectedEvent?.Invoke(this, new EventArgsExt<string>(_lastErrorLine)));
         }
 
         private void OnIsConnectedChanged()

@@ -134,9 +134,9 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 			else
 			{
 				// Connecting is cleared before listeners hear of the failure, so they see the
-				// final state.
+				// final state; they get the last try's reason.
 				IsConnecting = false;
-				InvokeEvent(DisconnectedEvent);
+				DisconnectedEvent?.Invoke(this, e);
 				// The count resets after success or final failure, so the next Start gets the full
 				// number of tries.
 				Reset();

@@ -73,6 +73,7 @@ namespace PowerView.Tests.RemoteConnection
             using (TcpClient gateway = Dial("INST OK"))
             {
                 WaitFor(() => _manager.State == TcpManagerState.Connected);
+                Assert.Equal("127.0.0.1", _manager.ClientIP);
                 gateway.GetStream().Write(Encoding.ASCII.GetBytes("PING??DATA"), 0, 10);
                 WaitFor(() => received != null);
                 Assert.Equal("DATA", Encoding.ASCII.GetString(received));
@@ -107,6 +108,7 @@ namespace PowerView.Tests.RemoteConnection
                 Assert.Equal(NetworkStatus.Success, status.Server.Status);
                 Assert.Equal("127.0.0.1", status.Router.IP);
                 WaitFor(() => status.Instrument.Status == NetworkStatus.Success);
+                Assert.False(status.Server.AutoRetrying);
             }
         }
 
@@ -136,7 +138,7 @@ namespace PowerView.Tests.RemoteConnection
                 using (StandInServer server = RemoteServer())
                 {
                     _manager.Open();
-                    WaitFor(() => notifier.State.Type == ResultType.AlreadyRegistered && _manager.State == TcpManagerState.Connected, 30);
+                    WaitFor(() => notifier.State.Type == ResultType.Registered && _manager.State == TcpManagerState.Connected, 30);
                 }
 
                 WaitFor(() => notifier.State.Type == ResultType.Exception, 30);
@@ -158,7 +160,7 @@ namespace PowerView.Tests.RemoteConnection
             using (new ServerReconnector(notifier, _manager, 3, 1))
             {
                 _manager.Open();
-                WaitFor(() => notifier.State.Type == ResultType.AlreadyRegistered, 30);
+                WaitFor(() => notifier.State.Type == ResultType.Registered, 30);
                 int before = results;
                 _manager.Close();
                 _manager.Open();

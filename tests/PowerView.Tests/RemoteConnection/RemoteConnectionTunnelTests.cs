@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -17,7 +18,8 @@ namespace PowerView.Tests.RemoteConnection
     /// <summary>
     /// The remote connection through the SSH tunnel from this computer (job 18): the status window
     /// listens where the tunnel's remote forward delivers and registers through its local forward;
-    /// a failing ssh is retried and reported once; the tray menu's Close ends the window.
+    /// a failing ssh is retried and reported once with its reason; the user's Disconnect and the
+    /// tray menu's Close end the link without an error.
     /// </summary>
     [Collection("WinForms")]
     public class RemoteConnectionTunnelTests
@@ -56,13 +58,15 @@ namespace PowerView.Tests.RemoteConnection
         }
 
         [Fact]
-        public void TunnelCarriesTheListenerAndTheRegistrationAndTrayCloseEndsAll()
+        public void TunnelCarriesTheListenerAndTheRegistrationAndDisconnectAndTrayCloseEndAllWithoutError()
         {
             var config = new ConnectionOptions { ConnectionType = ConnectionType.laptopPlink, EnableUPnP = false, ServerUrl = "http://pq-server.example/PQ/" };
             var tunnel = new Tunnel(config.Plink);
             var reconnector = new PlinkReconnector(tunnel, new RandomPortNumber(), 3);
             int listeningPort = 0;
             string registrationUrl = null;
+            bool disconnected = false;
+            var balloons = new List<string>();
             Exception error = null;
             var thread = new Thread(() =>
             {
@@ -73,6 +77,11 @@ namespace PowerView.Tests.RemoteConnection
                 {
                     if (!tunnel.IsConnected)
                     {
+                        form.btnConnect.PerformClick();
+                    }
+                    else if (config.TcpManager.State == TcpManagerState.Listening && !disconnected)
+                    {
+                        disconnected = true;
                         form.btnConnect.PerformClick();
                     }
                     else if (config.TcpManager.State == TcpManagerState.Listening || DateTime.Now > deadline)
@@ -103,13 +112,18 @@ namespace PowerView.Tests.RemoteConnection
                     form.Dispose();
                     // The tray icon's balloon outlives the window under Mono: it is closed with the window's thread.
                     foreach (var left in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        balloons.Add(left.Text);
                         left.Dispose();
+                    }
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(60000), "the window did not close from its tray menu");
             Assert.Null(error);
+            Assert.True(disconnected);
+            Assert.DoesNotContain(Elsalix.PowerView.Presentation.Localization.GetString("RemoteConnectionErrorMsg"), balloons);
 
             Assert.Equal(tunnel.Options.RemoteForwardDestinationPort, listeningPort);
             Assert.Equal("http://localhost:" + tunnel.Options.LocalForwardListenPort + "/PQ/", registrationUrl);
@@ -123,17 +137,23 @@ namespace PowerView.Tests.RemoteConnection
             string folder = Path.Combine(Path.GetTempPath(), "ssh-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string ssh = Path.Combine(folder, "ssh");
-            File.WriteAllText(ssh, "#!/bin/sh\necho \"$@\" >> starts\necho \"ssh: Could not resolve hostname $8: Name or service not known\" >&2\nexit 255\n");
+            File.WriteAllText(ssh, "#!/bin/sh\necho \"$@\" >> starts\necho \"ssh: Could not resolve hostname $8: Name or service not known\" >&2\nsleep 1\nexit 255\n");
             Process.Start("chmod", "+x \"" + ssh + "\"").WaitForExit();
             var tunnel = new PlinkReconnector(new OpenSSHManager(ssh, 30000, (sender, lines) => { }, new OpenSSHOptions { Server = "no-such-host.invalid" }), new RandomPortNumber(), 3);
             int disconnects = 0;
-            tunnel.DisconnectedEvent += (sender, e) => Interlocked.Increment(ref disconnects);
+            string reason = null;
+            tunnel.DisconnectedEvent += (sender, e) =>
+            {
+                reason = ((Elsalix.PowerView.Common.EventArgsExt<string>)e).Value;
+                Interlocked.Increment(ref disconnects);
+            };
             try
             {
                 tunnel.Start();
                 Assert.True(SpinWait.SpinUntil(() => disconnects > 0, TimeSpan.FromSeconds(10)));
                 Thread.Sleep(1000);
                 Assert.Equal(1, disconnects);
+                Assert.Equal("ssh: Could not resolve hostname no-such-host.invalid: Name or service not known", reason);
                 Assert.False(tunnel.IsConnecting);
                 Assert.Equal(3, File.ReadAllLines(Path.Combine(folder, "starts")).Length);
             }

@@ -14,7 +14,8 @@ namespace PowerView.Tests.Analyzer.Instrument
 {
     /// <summary>
     /// Job 16 through the main window's firmware window: it detects the instrument on a serial line
-    /// (socat's pseudo-terminal linked to the instrument stand-in) and hands it on; its manual update
+    /// (socat's pseudo-terminal linked to the instrument stand-in) and hands it on, and reports a serial
+    /// port that does not exist and lets the user choose again; its manual update
     /// ends by closing the window, whatever the user answered, and the main window is usable again.
     /// </summary>
     public class FirmwareUpdateTests
@@ -57,6 +58,47 @@ namespace PowerView.Tests.Analyzer.Instrument
                     Directory.Delete(memory, true);
                 }
             }
+        }
+
+        [Fact]
+        public void SerialPortThatDoesNotExistIsReportedAndLeavesThePortsToChooseAgain()
+        {
+            var connection = ViewOptions.Current.Connection;
+            var (type, portName) = (connection.ConnectionType, connection.PortName);
+            (connection.ConnectionType, connection.PortName) = (ConnectionType.Serial, "MI2892 (COM" + StandInServer.FreePort() + ")");
+            string box = null;
+            bool portsEnabled = false;
+            try
+            {
+                using (var updater = new FirmwareUpdater())
+                using (var answer = new Timer { Interval = 200 })
+                {
+                    var deadline = DateTime.Now.AddSeconds(20);
+                    answer.Tick += (s, e) =>
+                    {
+                        // The error box, closed as its OK button would; on a later tick, the window as it is left.
+                        var boxes = Application.OpenForms.Cast<Form>().Where(f => f != updater).ToList();
+                        foreach (var other in boxes)
+                        {
+                            box = other.Text;
+                            other.Close();
+                        }
+                        if (boxes.Any() || (box == null && DateTime.Now < deadline)) return;
+                        portsEnabled = updater.Controls.Find("uxPorts", true).Single().Enabled;
+                        updater.Close();
+                    };
+                    updater.Shown += (s, e) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(updater.Controls.Find("startButton", true).Single(), new object[] { EventArgs.Empty });
+                    answer.Start();
+                    updater.ShowDialog();
+                }
+            }
+            finally
+            {
+                (connection.ConnectionType, connection.PortName) = (type, portName);
+            }
+            Assert.Equal(Elsalix.PowerView.Presentation.Localization.GetString("DownloadInstrumentDetectionFailed"), box);
+            Assert.True(portsEnabled, "the window stays on connecting");
         }
 
         [Fact]
