@@ -75,6 +75,7 @@ namespace PowerView.Tests.RemoteConnection
                 var timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
+                    balloons.AddRange(Application.OpenForms.Cast<Form>().Where(f => f != form).Select(f => f.Text));
                     if (!tunnel.IsConnected)
                     {
                         form.btnConnect.PerformClick();
@@ -144,7 +145,7 @@ namespace PowerView.Tests.RemoteConnection
             string reason = null;
             tunnel.DisconnectedEvent += (sender, e) =>
             {
-                reason = ((Elsalix.PowerView.Common.EventArgsExt<string>)e).Value;
+                reason = (e as Elsalix.PowerView.Common.EventArgsExt<string>)?.Value;
                 Interlocked.Increment(ref disconnects);
             };
             try
