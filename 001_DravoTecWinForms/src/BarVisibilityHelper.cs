@@ -57,6 +57,10 @@ namespace DravoTec.WinForms {
 					Command command = new Command(FirstGalleryCommand + g - 1);
 					((ICommand)command).Text = ((Gallery)g).ToString();
 					((ICommand)command).ImageIndex = -1;
+					// A picked gallery is pushed as the Gallery command with the gallery's id (PushItems).
+					((ICommand)command).Style = CommandStyles.Group;
+					((ICommand)command).State = CommandStates.SubItem;
+					((ICommand)command).ParentIndex = cmds.GetCommandIndexFromID((int)CommandId.Gallery);
 					commands.Add(command);
 				}
 				Command toolbars = new Command(ToolbarsCommand);

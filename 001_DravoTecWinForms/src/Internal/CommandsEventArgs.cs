@@ -11,7 +11,7 @@ namespace DravoTec.WinForms.Internal
 		Change = 1,
 		Measure = 2,
 		QueryCount = 3,
-		DefaultResponse = 4,
+		DefaultResponse = 0,
 		EvaluateNrOfPrimitives = 5,
 		PassEvent = 6,
 	}
