@@ -701,7 +701,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 	// An object added after the extension joined the chart gets its host at once.
 	protected override void OnInsertComplete(int index, object value) {
 		base.OnInsertComplete(index, value);
-		if (Annotations != null)
+		if (Container != null)
 			((AnnotationObject)value).SetContainer(Annotations);
 		}
 	}

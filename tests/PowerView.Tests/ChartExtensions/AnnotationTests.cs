@@ -79,6 +79,17 @@ namespace PowerView.Tests.ChartExtensions
         }
 
         [Fact]
+        public void ATextAddedBeforeTheAnnotationsJoinAChartIsSizedWhenTheyJoin()
+        {
+            var annotations = new Annotations();
+            var text = new AnnotationText { Text = "Dip" };
+            text.SizeToFit();
+            annotations.List.Add(text);
+            ShownChart().Extensions.Add(annotations);
+            Assert.True(text.Width > 10 && text.Height > 5);
+        }
+
+        [Fact]
         public void AnObjectAddedToJoinedAnnotationsIsHostedAndKeepsItsAttachInAFile()
         {
             var chart = ShownChart();
