@@ -25,6 +25,8 @@ namespace DravoTec.WinForms
         string element;
         Stack serializedObjs;
         ArrayList objs;
+        // The object read under each element name.
+        Hashtable named = new Hashtable(StringComparer.OrdinalIgnoreCase);
 
         protected abstract string ReadValue(string name);
         protected abstract object ResolveObject(object obj);
@@ -559,6 +561,13 @@ namespace DravoTec.WinForms
                 opened = name != null;
             }
 
+            // An object written as a reference to the name it was first written under is the object read there.
+            string reference = opened ? ReadAttribute("ref") : null;
+            if (reference != null) {
+                CloseElement();
+                return named[reference];
+            }
+
             if (type != null) {
                 type = path + type;
             } else {
@@ -618,6 +627,8 @@ namespace DravoTec.WinForms
                 app_assembly = (Assembly)pathStack.Pop();
             }
 
+            if (opened)
+                named[name] = obj;
             objs.Add(obj);
             return obj;
         }

@@ -227,6 +227,8 @@ namespace DravoTec.WinForms
 		private CultureInfo culture;
 		private String elementCommonName;
 		private XmlPersistWriter.ElementStack operation;
+		// The element name each object was first written under.
+		private Hashtable writtenNames = new Hashtable();
 
 		public XmlPersistWriter(Stream output, CultureInfo culture, PersFlags flags)
 		{
@@ -542,6 +544,16 @@ namespace DravoTec.WinForms
 			if (element != null)
 				element = element.ToUpper(this.culture);
 
+			// An object a frame holds that was written before under its own name (a chart's bars)
+			// is written as a reference to that name, so that it is read back as the same object.
+			string written = (string)this.writtenNames[value];
+			if (written != null && (oflags & ObjFlags.Contents) != 0)
+			{
+				this.openElement(element, string.Format(this.culture, " ref=\"{0}\"", written));
+				this.closeElement(false);
+				return value;
+			}
+
 			// An element is opened only for named, non-inline objects that also do not have
 			// NoElement set.
 			if ((element != null) && ((oflags & (ObjFlags.Inline | ObjFlags.NoElement)) == 0))
@@ -590,8 +602,8 @@ namespace DravoTec.WinForms
 			if ((oflags & (ObjFlags.List | ObjFlags.IndexedList)) != 0)
 				this.writeIndexedList(value, oflags);
 
-			if (opened)
-				this.closeElement(((oflags & ObjFlags.FullType) == 0) && string.IsNullOrEmpty(attribs));
+			if (opened && this.closeElement(((oflags & ObjFlags.FullType) == 0) && string.IsNullOrEmpty(attribs)) && written == null && persistable != null)
+				this.writtenNames[value] = element;
 
 			return value;
 		}

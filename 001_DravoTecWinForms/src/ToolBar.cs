@@ -94,8 +94,10 @@ namespace DravoTec.WinForms
 				toolBarFlags&= ~ToolBarFlags.f;
 
 				// Each load subscribes once more, so loading twice into the same collection adds a
-				// second handler.
-				commands.CommandChange += new DravoTec.WinForms.Internal.CommandEventHandler(this.OnCommandChange);
+				// second handler. A bar read without commands (a file that cannot refer to the
+				// chart's) is given them by the chart afterwards.
+				if(commands != null)
+					commands.CommandChange += new DravoTec.WinForms.Internal.CommandEventHandler(this.OnCommandChange);
 
 				this.RecalcLayout();
 			}

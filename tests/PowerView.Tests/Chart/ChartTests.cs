@@ -177,6 +177,9 @@ namespace PowerView.Tests.ChartLibrary
             chart.Series[1].Gallery = Gallery.Area;
             chart.View3D.Enabled = true;
             chart.AllSeries.Border.UseForLines = true;
+            // Its tool bar and menu bar are made, as a caller who shows them does.
+            chart.ToolBar.Visible = true;
+            chart.MenuBar.Visible = true;
             var stream = new MemoryStream();
             chart.Export(format, stream);
 
@@ -205,6 +208,27 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal("", copy.Series[0].Text);
             Assert.True(copy.View3D.Enabled);
             Assert.True(copy.AllSeries.Border.UseForLines);
+            // The bars read back are the ones the chart's frame holds.
+            Assert.True(copy.ToolBar.Visible && copy.MenuBar.Visible);
+            Assert.NotNull(((IDockableBar)copy.ToolBar).Frame);
+            Assert.NotNull(((IDockableBar)copy.MenuBar).Frame);
+        }
+
+        [Fact]
+        public void AChartOnScreenReadBackFromItsBinaryFileMapsItsAxesAsBefore()
+        {
+            var chart = NewChart(Gallery.Lines);
+            using (Show(chart))
+            {
+                int x = chart.AxisX.ValueToPixel(4), y = chart.AxisY.ValueToPixel(6);
+                var stream = new MemoryStream();
+                chart.Export(FileFormat.Binary, stream);
+                stream.Position = 0;
+                chart.Import(FileFormat.Binary, stream);
+                chart.Refresh();
+                Assert.Equal(x, chart.AxisX.ValueToPixel(4));
+                Assert.Equal(y, chart.AxisY.ValueToPixel(6));
+            }
         }
 
         [Fact]
@@ -482,6 +506,8 @@ namespace PowerView.Tests.ChartLibrary
                     chart.DrawWindow.ShowContextMenu(new Point(100, 100), null, false);
                     // Gallery (its 20 galleries) first, Data Grid seventh.
                     Assert.Equal(20, capture.Menu.MenuItems[0].MenuItems.Count);
+                    capture.Menu.MenuItems[0].MenuItems[(int)Gallery.Bar - 1].PerformClick();
+                    Assert.Equal(Gallery.Bar, chart.Gallery);
                     capture.Menu.MenuItems[6].PerformClick();
                     Assert.True(chart.DataGrid.Visible);
 
