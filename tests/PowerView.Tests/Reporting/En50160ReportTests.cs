@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Reporting.Common;
 using Elsalix.PowerView.Reporting.EN50160;
 using Elsalix.PowerView.V3.Common.Base;
 using Elsalix.PowerView.V3.Common.Enumeration;
@@ -85,16 +87,17 @@ namespace PowerView.Tests.Reporting
             Assert.Contains(0.4.ToString("0.00"), report.Dictionary.Variables["VoltageUnsymmetryNegative_Meas"].ValueObject.ToString());
         }
 
-        [Fact]
-        public void TenSecondFrequencyOfAnImportedRecordIsMeasured()
+        /// <summary>
+        /// A V3 general record as the import gives it, from 5 March 2024: phase voltages, the 10-minute frequency and
+        /// its 60 ten-second values per interval.
+        /// </summary>
+        private static PQDataSingleRecord ImportedRecord(int intervals, Func<int, float> frequency)
         {
-            // A day of a V3 general record: phase voltages, the 10-minute frequency and its 60 ten-second
-            // values per interval, 50.6 Hz in one interval.
             string T(DateTime t) => $"<year>{t.Year}</year><month>{t.Month}</month><day>{t.Day}</day><hour>{t.Hour}</hour><min>{t.Minute}</min><sec>0</sec>";
             var start = new DateTime(2024, 3, 5);
             string Interval(int k)
             {
-                float f = k == 70 ? 50.6f : 50f;
+                float f = frequency(k);
                 return "<RECORD_RESULTS><LAST_TIME>" + T(start.AddMinutes(10 * (k + 1))) + "</LAST_TIME><flag>0</flag><VOLTAGES>" +
                        string.Concat(Enumerable.Range(1, 3).Select(p => $"<U phase=\"u{p}\"><rms><min>228</min><max>232</max><rms>230</rms></rms></U>")) +
                        $"</VOLTAGES><f_10s><min>{f}</min><max>{f}</max><avgA>{f}</avgA></f_10s><freq10s><timeFirst>" + T(start.AddMinutes(10 * k)) +
@@ -107,20 +110,43 @@ namespace PowerView.Tests.Reporting
                 string file = Path.Combine(dir, "R0001GEN.XML");
                 File.WriteAllText(file, "<Project>" + RecordFileTests.Settings("<RECORD_PARAMS><INTERVAL>600</INTERVAL><START_TIME>" + T(start) +
                     "</START_TIME></RECORD_PARAMS><SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
-                    "<RECORDS>" + string.Concat(Enumerable.Range(0, 144).Select(Interval)) + "</RECORDS></Project>");
-                var rec = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, dir))
+                    "<RECORDS>" + string.Concat(Enumerable.Range(0, intervals).Select(Interval)) + "</RECORDS></Project>");
+                return new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, dir))
                     .Get(file).PQDataRecords[0];
-
-                StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
-                    .CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
-
-                Assert.Equal(Localization.GetString("ReportPassed"), report.Dictionary.Variables["Frequency_ResultFull"].ValueObject.ToString());
-                Assert.Contains("50.60", report.Dictionary.Variables["Frequency_MeasFull"].ValueObject.ToString());
             }
             finally
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void TenSecondFrequencyOfAnImportedRecordIsMeasured()
+        {
+            // A day, 50.6 Hz in one interval.
+            var rec = ImportedRecord(144, k => k == 70 ? 50.6f : 50f);
+
+            StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new EN50160ReportSettings()).Result;
+
+            Assert.Equal(Localization.GetString("ReportPassed"), report.Dictionary.Variables["Frequency_ResultFull"].ValueObject.ToString());
+            Assert.Contains("50.60", report.Dictionary.Variables["Frequency_MeasFull"].ValueObject.ToString());
+        }
+
+        [Fact]
+        public void WeekReportedJudgesItsOwnTenSecondFrequency()
+        {
+            // Nine days from a Tuesday; the week reported starts on the Wednesday and holds the only excursion,
+            // 49.4 Hz for an hour on its last day: 0.6 % of the week, above the 0.5 % allowed (0.46 % of the nine days).
+            var rec = ImportedRecord(9 * 144, k => k >= 7 * 144 && k < 7 * 144 + 6 ? 49.4f : 50f);
+            var settings = new EN50160ReportSettings();
+
+            var week = new ReportRecordProviderFactory().Get(rec, PQStandard.EN50160)
+                .GetRecordsSplit(TimeSpan.FromDays(7), new SplitRecordSettingsAdapter(settings)).First();
+            StiReport report = new En50160ReportGenerator(new IgnorableCriteriaProvider())
+                .CreateReportAsync(new SimpleReportRecordProvider(week), settings).Result;
+
+            Assert.Contains("Failed", report.Dictionary.Variables["EN50160Compliance_Frequency"].ValueObject.ToString());
         }
     }
 }

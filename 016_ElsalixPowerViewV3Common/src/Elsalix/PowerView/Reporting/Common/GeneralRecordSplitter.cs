@@ -58,6 +58,9 @@ namespace Elsalix.PowerView.Reporting.Common
             var lists = new PQDataSingleRecord[batches.Length];
 
             var channels = _applicableChannels.GetApplicableChannels(rec).ToList();
+            // The 10 s frequency channel is cut to each batch even where the applicable channels leave it out, so
+            // each record's 10 s frequency is its own batch's; only applicable channels are added to the record.
+            var frequency10s = rec.PQRecord.PQChannels.Where(x => Equals(x, rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals)).Except(channels).ToList();
 
             _= Parallel.ForEach(batches, (time, pls, index) =>
             {
@@ -83,7 +86,7 @@ namespace Elsalix.PowerView.Reporting.Common
                 // Channels are filled in parallel, so a concurrent queue collects them. As a
                 // result, channel order in the new record can differ from the source.
                 var finalChannels = new ConcurrentQueue<PQChannel>();
-                _=Parallel.ForEach(channels, channel =>
+                _=Parallel.ForEach(channels.Concat(frequency10s), channel =>
                 {
                     var channelData = channel.PQMeasurements;
                     var quantityChannel = new PQChannel(channel.QuantityInfo);
@@ -132,7 +135,10 @@ namespace Elsalix.PowerView.Reporting.Common
                         record.PQRecord.PQVoltageQualityData.Frequency10sIntervals = quantityChannel;
                     }
 
-                    finalChannels.Enqueue(quantityChannel);
+                    if (!frequency10s.Contains(channel))
+                    {
+                        finalChannels.Enqueue(quantityChannel);
+                    }
                 });
                 record.PQRecord.PQChannels.AddRange(finalChannels);
                 
