@@ -145,7 +145,7 @@ namespace Elsalix.PowerView.Instrument
 			protected override void GetPQIntermediateData(IntermediateData pqIntermediateData, int recordNo)
 			{
 				base.GetPQIntermediateData(pqIntermediateData, recordNo);
-				if (pqIntermediateData.Properties.MainType == RecordMainType.Energy)
+				if (pqIntermediateData.Properties.MainType == RecordMainType.VoltageEventTable)
 				{
 					// The event count is the total record size divided by the size of one
 					// REC_VEVENT. Integer division drops any trailing partial record.
@@ -338,9 +338,9 @@ namespace Elsalix.PowerView.Instrument
 
 				switch (pqIntermediateData.Properties.MainType)
 				{
-					case RecordMainType.Event:
-					case RecordMainType.PowerAndAggregated:
-					case RecordMainType.Voltage:
+					case RecordMainType.IP:
+					case RecordMainType.IPStandardPLT:
+					case RecordMainType.IPEn50160Standard:
 						// Subtype 128 is read from the inRec part of the spec, and every other
 						// subtype from ipRec. The same split appears in GetNumberOfIntervals.
 						if ((long)pqIntermediateData.Properties.SubType == 128)
@@ -445,7 +445,7 @@ namespace Elsalix.PowerView.Instrument
 							CheckChannelDefinitionsIntegrity(pqIntermediateData, chanDefs, REC_SPEC_PP.ipRec, REC_SPEC_PP.inRec, totFlags, phFlags);
 						}
 						return chanDefs;
-					case RecordMainType.Energy:
+					case RecordMainType.VoltageEventTable:
 						// For event tables, the ipnumber field holds the pointer to the first
 						// event, not an interval count.
 						pqIntermediateData.Properties.EventTablePointerToFirstEvent = REC_SPEC_PP.ipRec.ipnumber;
@@ -781,9 +781,9 @@ namespace Elsalix.PowerView.Instrument
 							}
 						}
 						break;
-				    case RecordMainType.PowerAndAggregated:
-                    case RecordMainType.Voltage:
-                    case RecordMainType.Event:
+				    case RecordMainType.IPStandardPLT:
+                    case RecordMainType.IPEn50160Standard:
+                    case RecordMainType.IP:
                         if ((long)pqIntermediateData.Properties.SubType == 128)
                         {
                             pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.inRec.ipnumber;
@@ -793,7 +793,7 @@ namespace Elsalix.PowerView.Instrument
                             pqIntermediateData.Properties.NumberOfIntervals = (int)REC_SPEC_PP.ipRec.ipnumber;
                         }
                         break;
-				    case RecordMainType.Energy:
+				    case RecordMainType.VoltageEventTable:
 				        // Event tables have no channels.
 				        pqIntermediateData.Properties.NumberOfChannels = 0;
                         break;

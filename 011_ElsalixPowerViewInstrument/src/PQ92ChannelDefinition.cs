@@ -115,7 +115,7 @@ namespace Elsalix.PowerView.Instrument
         {
             // Only these three record types override the default unit, and only for the two THD
             // power quantities.
-            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.PowerAndAggregated || recordMainType == RecordMainType.Event)
+            if (recordMainType == RecordMainType.IPEn50160Standard || recordMainType == RecordMainType.IPStandardPLT || recordMainType == RecordMainType.IP)
             {
                 switch (this.QuantityInfo.QuantityType)
                 {
@@ -146,15 +146,15 @@ namespace Elsalix.PowerView.Instrument
         override public IntervalType GetIntervalType(IntermediateData intermediateData, int measurementNumber)
         {
             RecordMainType recordMainType = intermediateData.Properties.MainType;
-            if (recordMainType == RecordMainType.Event)
+            if (recordMainType == RecordMainType.IP)
             {
                 return this.GetIpIntervalType(measurementNumber);
             }
-            if (recordMainType == RecordMainType.Voltage || recordMainType == RecordMainType.PowerAndAggregated)
+            if (recordMainType == RecordMainType.IPEn50160Standard || recordMainType == RecordMainType.IPStandardPLT)
             {
                 return this.GetEnIntervalType(measurementNumber);
             }
-            // Record types other than Event, Voltage and PowerAndAggregated have no interval mapping.
+            // Record types other than IP, IPEn50160Standard and IPStandardPLT have no interval mapping.
             return IntervalType.Undefined;
         }
 
@@ -169,7 +169,7 @@ namespace Elsalix.PowerView.Instrument
         {
             int measurementsPerChannel = 1;
             // Other record main types always get one measurement per channel.
-            if (pqIntermediateData.Properties.MainType == RecordMainType.Event || pqIntermediateData.Properties.MainType == RecordMainType.PowerAndAggregated || pqIntermediateData.Properties.MainType == RecordMainType.Voltage)
+            if (pqIntermediateData.Properties.MainType == RecordMainType.IP || pqIntermediateData.Properties.MainType == RecordMainType.IPStandardPLT || pqIntermediateData.Properties.MainType == RecordMainType.IPEn50160Standard)
             {
                 switch (pqIntermediateData.Properties.RecordComplexity)
                 {

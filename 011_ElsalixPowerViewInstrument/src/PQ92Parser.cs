@@ -432,7 +432,7 @@ namespace Elsalix.PowerView.Instrument
         {
             // Voltage-event and voltage-alarm records skip REC_START entirely and go straight to
             // their structure loop with an empty PQRecord.
-            if (PqIntermediateData.Properties.MainType == RecordMainType.Energy)
+            if (PqIntermediateData.Properties.MainType == RecordMainType.VoltageEventTable)
             {
                 PqDataSingleRecord.PQRecord = new PQRecord();
 
@@ -440,7 +440,7 @@ namespace Elsalix.PowerView.Instrument
                 return;
             }
 
-            if (PqIntermediateData.Properties.MainType == RecordMainType.Log)
+            if (PqIntermediateData.Properties.MainType == RecordMainType.AlarmTable)
             {
                 PqDataSingleRecord.PQRecord = new PQRecord();
 
@@ -454,7 +454,7 @@ namespace Elsalix.PowerView.Instrument
             {
                 switch (PqIntermediateData.Properties.MainType)
                 {
-                    case RecordMainType.Event:
+                    case RecordMainType.IP:
                         switch(PqIntermediateData.Properties.RecordComplexity)
                         {
                             case RecordComplexity.Normal:
@@ -485,8 +485,8 @@ namespace Elsalix.PowerView.Instrument
                             State = ParserState.RecordWaveformStarted;
                         }
                         break;
-                    case RecordMainType.Voltage:
-                    case RecordMainType.PowerAndAggregated:
+                    case RecordMainType.IPEn50160Standard:
+                    case RecordMainType.IPStandardPLT:
                         State = ParserState.RecordIPEN50160Started;
                         break;
                     case RecordMainType.EnergyAndLog:
@@ -1223,7 +1223,7 @@ namespace Elsalix.PowerView.Instrument
                 #region Sweep results
                 if (PqIntermediateData.Has3SSignalingFrequencyCounters)
                 {
-                    var qType = QuantityType.SigFreqQty; // SigFreqQty
+                    var qType = QuantityType.Signaling3sOverLimitCounter;
 
                     // 3S Signaling test result with flags
                     var phaseType = PqIntermediateData.Settings.PhaseType;
@@ -1238,7 +1238,7 @@ namespace Elsalix.PowerView.Instrument
                         {
                             // add a signaling frequency event channels
                             var countersArray = PqIntermediateData.GetSignalingCounterArray(sigIndex, i);
-                            var counterQInfo = new QuantityInfo(qType, PqIntermediateData.Settings.PhaseType, i, new AdditionalQuantityInfo(0, index: sigIndex));
+                            var counterQInfo = new QuantityInfo(qType, PhaseType.Phase, i, new AdditionalQuantityInfo(0, index: sigIndex));
 
                             // When a flags channel exists for this signalling index, its
                             // additional info is carried over onto the counter channel. This keeps

@@ -194,14 +194,14 @@ namespace Elsalix.PowerView.Instrument
                 // Only the bits in 0x6F00 take part, and the masked value must equal one listed
                 // key exactly. Any other combination maps to no main type.
                 return FlagsMapper.MapSingleExact<RecordMainType>(REC_ENTRY.rec_type & 0b0110_1111_0000_0000,
-                    Fmap.Get<RecordMainType>(0b0000_0001_0000_0000, RecordMainType.Event),
-                    Fmap.Get<RecordMainType>(0b0000_0101_0000_0000, RecordMainType.Event),
+                    Fmap.Get<RecordMainType>(0b0000_0001_0000_0000, RecordMainType.IP),
+                    Fmap.Get<RecordMainType>(0b0000_0101_0000_0000, RecordMainType.IP),
                     Fmap.Get<RecordMainType>(0b0000_0010_0000_0000, RecordMainType.Transient),
-                    Fmap.Get<RecordMainType>(0b0000_0011_0000_0000, RecordMainType.Voltage),
-                    Fmap.Get<RecordMainType>(0b0000_0111_0000_0000, RecordMainType.PowerAndAggregated),
+                    Fmap.Get<RecordMainType>(0b0000_0011_0000_0000, RecordMainType.IPEn50160Standard),
+                    Fmap.Get<RecordMainType>(0b0000_0111_0000_0000, RecordMainType.IPStandardPLT),
                     Fmap.Get<RecordMainType>(0b1000_0000_0000_0000, RecordMainType.EnergyAndLog),
-                    Fmap.Get<RecordMainType>(0b0010_0000_0000_0000, RecordMainType.Energy),
-                    Fmap.Get<RecordMainType>(0b0100_0000_0000_0000, RecordMainType.Log));
+                    Fmap.Get<RecordMainType>(0b0010_0000_0000_0000, RecordMainType.VoltageEventTable),
+                    Fmap.Get<RecordMainType>(0b0100_0000_0000_0000, RecordMainType.AlarmTable));
             }
             protected virtual RecordSubType GetRecordSubType(IntermediateData pqIntermediateData)
             {
@@ -782,7 +782,7 @@ namespace Elsalix.PowerView.Instrument
                 // and nominal voltage stay at their defaults.
                 switch (pqIntermediateData.Properties.MainType)
                 {
-                    case RecordMainType.Event:
+                    case RecordMainType.IP:
                         if (pqIntermediateData.Properties.SubType == RecordSubType.Inrush)
                             GenerateInrushData(pqIntermediateData);
                         else
@@ -790,13 +790,13 @@ namespace Elsalix.PowerView.Instrument
                         break;
                     case RecordMainType.Transient:
                         break;
-                    case RecordMainType.Voltage:
+                    case RecordMainType.IPEn50160Standard:
                         if (pqIntermediateData.Properties.SubType == RecordSubType.Inrush)
                             GenerateInrushData(pqIntermediateData);
                         else
                             GenerateIpData(pqIntermediateData);
                         break;
-                    case RecordMainType.PowerAndAggregated:
+                    case RecordMainType.IPStandardPLT:
                         if (pqIntermediateData.Properties.SubType == RecordSubType.Inrush)
                             GenerateInrushData(pqIntermediateData);
                         else
@@ -804,7 +804,7 @@ namespace Elsalix.PowerView.Instrument
                         break;
                     case RecordMainType.EnergyAndLog:
                         break;
-                    case RecordMainType.Energy:
+                    case RecordMainType.VoltageEventTable:
                         if (pqIntermediateData.Properties.SubType == RecordSubType.Inrush)
                             GenerateInrushData(pqIntermediateData);
                         else

@@ -1154,6 +1154,11 @@ namespace Elsalix.PowerView.Presentation
                 return GetSignalingSymbolPhase(quantityInfo);
             }
 
+            if (quantityInfo.QuantityType == QuantityType.Signaling3sOverLimitCounter)
+            {
+                return GetSignalingSymbolPhaseShort(quantityInfo);
+            }
+
             return GetSymbolPhaseNonHarmonic(quantityInfo.QuantityType, quantityInfo.PhaseType, quantityInfo.PhaseNumber, format, channel);
         }
 

@@ -9,6 +9,7 @@ using Elsalix.PowerView.Connections;
 using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.Instrument.Instruments;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using PowerView.Tests.Updater;
 using Xunit;
 
@@ -197,8 +198,11 @@ namespace PowerView.Tests.Instrument
 
                 var records = Download(memory);
 
-                Assert.Equal(new[] { RecordMainType.Event, RecordMainType.Event, RecordMainType.Event, RecordMainType.Voltage, RecordMainType.PowerAndAggregated },
+                Assert.Equal(new[] { RecordMainType.IP, RecordMainType.IP, RecordMainType.IP, RecordMainType.IPEn50160Standard, RecordMainType.IPStandardPLT },
                     records.Select(r => r.PQRecordProperties.MainType).ToArray());
+                // The PQ110 and later count the 3 s signalling values over the limit per signalling frequency and phase.
+                Assert.Equal(firmware < 110 ? 0 : 6, records[3].PQRecord.PQChannels.Where(c => c.QuantityInfo.QuantityType == QuantityType.Signaling3sOverLimitCounter)
+                    .Select(c => Localization.GetSymbolPhase(c.QuantityInfo)).Distinct().Count());
                 Assert.Equal(new[] { 3, 1, 4, 1, 1 }, records.Select(r => r.PQRecord.PQChannels[0].PQMeasurements.Count).ToArray());
                 Assert.All(records, r => Assert.Equal(2, r.PQRecord.PQChannels[2].PQMeasurements[0].AsArray.Length));
                 // Streaming intervals carry no times: theirs follow from the record start and the interval length.
@@ -231,7 +235,7 @@ namespace PowerView.Tests.Instrument
 
                 var records = Download(memory);
 
-                Assert.Equal(new[] { RecordMainType.Event, RecordMainType.Event, RecordMainType.Event, RecordMainType.Voltage, RecordMainType.Transient, RecordMainType.Energy },
+                Assert.Equal(new[] { RecordMainType.IP, RecordMainType.IP, RecordMainType.IP, RecordMainType.IPEn50160Standard, RecordMainType.Transient, RecordMainType.VoltageEventTable },
                     records.Select(r => r.PQRecordProperties.MainType).ToArray());
                 Assert.All(records.Take(4), r => Assert.Equal(2, r.PQRecord.PQChannels[2].PQMeasurements[0].AsArray.Length));
                 Assert.Equal(1024, records[4].PQRecord.PQChannels[1].PQMeasurements[0].AsArray.Length);
@@ -253,6 +257,7 @@ namespace PowerView.Tests.Instrument
                 var record = Download(memory).Single();
 
                 Assert.Equal(RecordMainType.Transient, record.PQRecordProperties.MainType);
+                Assert.Equal("Waveform Rms", Localization.GetRecordDescription(record.PQRecordProperties.MainType, record.PQRecordProperties.SubType, record.PQRecordProperties.RecordComplexity));
                 Assert.Equal(3, record.PQRecord.PQChannels.Count(c => c.PQMeasurements.Any(m => m.AsArray.Length == 1024)));
             }
         }
@@ -268,7 +273,7 @@ namespace PowerView.Tests.Instrument
 
                 var record = Download(memory).Single();
 
-                Assert.Equal(RecordMainType.Log, record.PQRecordProperties.MainType);
+                Assert.Equal(RecordMainType.AlarmTable, record.PQRecordProperties.MainType);
                 Assert.Equal(2, record.PQRecord.PQAlarms.Count);
             }
         }
@@ -284,7 +289,7 @@ namespace PowerView.Tests.Instrument
 
                 var record = Download(memory).Single();
 
-                Assert.Equal(RecordMainType.Energy, record.PQRecordProperties.MainType);
+                Assert.Equal(RecordMainType.VoltageEventTable, record.PQRecordProperties.MainType);
                 Assert.Equal(3, record.PQRecord.PQEventGroups.Count);
             }
         }
