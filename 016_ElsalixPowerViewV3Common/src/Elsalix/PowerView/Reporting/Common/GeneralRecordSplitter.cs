@@ -58,9 +58,9 @@ namespace Elsalix.PowerView.Reporting.Common
             var lists = new PQDataSingleRecord[batches.Length];
 
             var channels = _applicableChannels.GetApplicableChannels(rec).ToList();
-            // The 10 s frequency channel is cut to each batch even where the applicable channels leave it out, so
+            // The 10 s frequency is cut to each batch even where the applicable channels leave it out, so
             // each record's 10 s frequency is its own batch's; only applicable channels are added to the record.
-            var frequency10s = rec.PQRecord.PQChannels.Where(x => Equals(x, rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals)).Except(channels).ToList();
+            var frequency10s = new[] { rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals }.Where(x => x != null).Except(channels).ToList();
 
             _= Parallel.ForEach(batches, (time, pls, index) =>
             {
