@@ -16,7 +16,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         public readonly CheckBox chbShowSnapshot = CreateFilter("Snapshot");
         public readonly BindingSource bsPages = new BindingSource();
         public readonly BindingNavigator bindingNavigator1;
-        public readonly GroupBox gbFilters = new GroupBox { Text = "Show", Dock = DockStyle.Left, Width = 360, Visible = false };
+        public readonly GroupBox gbFilters = new GroupBox { Text = "Show", Dock = DockStyle.Left, Width = 440, Visible = false };
         public readonly GroupBox gbRecPerPage = new GroupBox { Text = "Records per page", Dock = DockStyle.Left, Width = 160, Visible = false };
         private readonly NumericUpDown _recordsPerPage = new NumericUpDown { Minimum = 1, Maximum = 10000, Value = 30, Dock = DockStyle.Fill };
 
