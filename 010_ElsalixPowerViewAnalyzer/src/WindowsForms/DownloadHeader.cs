@@ -34,9 +34,14 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         /// </summary>
         public void SetInfo(InstrumentProperties instrument)
         {
-            var definition = instrument.PQInstrumentDefinition;
-            _instrument.Text = $"{instrument.FriendlyName}   {definition.SerialNumber}   {definition.FirmwareVersionExtended}";
+            _instrument.Text = InstrumentLine(instrument);
             _error.Visible = false;
+        }
+
+        protected virtual string InstrumentLine(InstrumentProperties instrument)
+        {
+            var definition = instrument.PQInstrumentDefinition;
+            return $"{instrument.FriendlyName}   {definition.SerialNumber}   {definition.FirmwareVersionExtended}";
         }
 
         public void ShowProgressBar()
@@ -44,9 +49,13 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             _progressBar.Visible = true;
         }
 
+        /// <summary>
+        /// Ends the running step: its progress bar and text go.
+        /// </summary>
         public void HideProgressBar()
         {
             _progressBar.Visible = false;
+            _progressText.Text = string.Empty;
         }
 
         public void SetProgressText(string text)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Elsalix.PowerView.Instrument;
 
 namespace Elsalix.PowerView.Analyzer.WindowsForms
 {
@@ -28,6 +29,14 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         {
             get { return _path.Text; }
             set { _path.Text = value; }
+        }
+
+        /// <summary>
+        /// A folder has no serial number or firmware of its own: the line names the computer.
+        /// </summary>
+        protected override string InstrumentLine(InstrumentProperties instrument)
+        {
+            return instrument.FriendlyName;
         }
 
         /// <summary>

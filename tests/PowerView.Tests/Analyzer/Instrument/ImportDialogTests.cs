@@ -8,6 +8,7 @@ using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.Presentation.TreeModel;
 using Xunit;
 using static PowerView.Tests.V3Common.RecordFileTests;
@@ -39,6 +40,11 @@ namespace PowerView.Tests.Analyzer.Instrument
                     dialog.Show();
                     var grid = (DevExpress.XtraGrid.GridControl)dialog.Controls.Find("gridControl1", true).Single();
                     Assert.True(WaitFor(() => grid.DataSource is System.Collections.IList list && list.Count == 1), "no record list");
+                    // The header names the computer the folder is on, and its step ended with the list.
+                    var header = dialog.Controls.Find("downloadHeader1", true).Single();
+                    var texts = Descendants(header).Select(c => c.Text).ToList();
+                    Assert.Contains(Environment.MachineName, texts);
+                    Assert.DoesNotContain(Localization.GetString("StatusBarImportingRecordList"), texts);
                     var selectAll = (CheckBox)dialog.Controls.Find("cbSelection", true).Single();
                     // A click as the runtime delivers it, with its own order of the three states.
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selectAll, new object[] { EventArgs.Empty });
@@ -53,6 +59,11 @@ namespace PowerView.Tests.Analyzer.Instrument
                 config.DefaultRecordsFolder = previous;
                 Directory.Delete(folder, true);
             }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static bool WaitFor(Func<bool> condition)
