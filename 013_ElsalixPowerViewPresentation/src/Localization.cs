@@ -893,7 +893,7 @@ namespace Elsalix.PowerView.Presentation
             switch (mainType)
             {
                 case RecordMainType.WaveformSnapshotSignaling:
-                    return Format(templateRecordDefaultNameFormat, recSubtype, recTypeSubtype);
+                    return Format(templateRecordDefaultNameFormat, recSubtype, recTypeSubtype).Trim();
                 case RecordMainType.VoltageEventTable:
                 case RecordMainType.AlarmTable:
                 case RecordMainType.EventsDataTable:
@@ -901,9 +901,9 @@ namespace Elsalix.PowerView.Presentation
                     return recTypeSubtype;
                 default:
                     // The IP template is built from the same resource as the default name format,
-                    // so both paths produce identical text.
+                    // so both paths produce identical text; a record without a subtype gives none.
                     return Format(templateRecordDefaultIpNameFormat, recSubtype,
-                        recTypeSubtype, GetRecordComplexity(recComplexity));
+                        recTypeSubtype, GetRecordComplexity(recComplexity)).Trim();
             }
         }
 

@@ -27,6 +27,9 @@ namespace Elsalix.PowerView.Analyzer.Views
             _gridView.OptionsBehavior.ReadOnly = true;
             _gridView.OptionsView.ShowGroupPanel = false;
             _gridView.FocusedRowChanged += GridView_FocusedRowChanged;
+            // The alarm type tells the system alarms from the others, so, as the view's grid
+            // info says, its column is shown only when the system alarms are.
+            _gridView.DataSourceChanged += (s, e) => _gridView.Columns["AlarmType"].Visible = ViewOptions.Current.Display.ShowNativeEventsInRecordAnalyzer;
             _grid.MainView = _gridView;
             _grid.Dock = DockStyle.Fill;
 

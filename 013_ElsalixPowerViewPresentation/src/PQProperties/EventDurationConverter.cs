@@ -6,7 +6,8 @@ namespace Elsalix.PowerView.Presentation.PQProperties
 {
     /// <summary>
     /// Shows an event's TimeSpan duration as localized text in grids and the property grid; a
-    /// negative duration (an event that did not end) shows the "did not end" text.
+    /// negative duration (an event that did not end) shows the "did not end" text, and whole
+    /// milliseconds show as such (fractions of a millisecond as exact milliseconds).
     /// </summary>
     public class EventDurationConverter : StringConverter
     {
@@ -25,7 +26,9 @@ namespace Elsalix.PowerView.Presentation.PQProperties
 
         public string ConvertToEventDurationString(TimeSpan duration)
         {
-            return duration < TimeSpan.Zero ? Localization.EventDidNotEnd : Localization.GetDurationFull(duration);
+            if (duration < TimeSpan.Zero)
+                return Localization.EventDidNotEnd;
+            return duration.Ticks % TimeSpan.TicksPerMillisecond != 0 ? Localization.GetDurationFull(duration) : Localization.GetDuration(duration);
         }
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)

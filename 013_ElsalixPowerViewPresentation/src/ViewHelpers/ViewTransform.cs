@@ -20,7 +20,8 @@ namespace Elsalix.PowerView.Presentation.ViewHelpers
 
             BindingList<LocalizedRmsSingleRow> totalResult = new BindingList<LocalizedRmsSingleRow>();
             SmartQUList<ScalarValue>[] rmsByPhase = new SmartQUList<ScalarValue>[5];
-            // Five columns indexed by phase number; averages go to the L4N slot.
+            // Five columns indexed by phase number; averages and totals go to the L4N slot, the
+            // Total column.
             for (int index = 0; index < 5; index++)
             {
                 rmsByPhase[index] = new SmartQUList<ScalarValue>();
@@ -30,7 +31,7 @@ namespace Elsalix.PowerView.Presentation.ViewHelpers
             {
                 int phaseIdx = rms.QuantityInfo.PhaseNumber;
 
-                if (rms.QuantityInfo.PhaseType == PhaseType.Avg)
+                if (rms.QuantityInfo.PhaseType == PhaseType.Avg || rms.QuantityInfo.PhaseType == PhaseType.Totals)
                 {
                     phaseIdx = (int)QuantityPhase.L4N;
                 }

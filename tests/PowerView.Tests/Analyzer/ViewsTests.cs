@@ -134,6 +134,49 @@ namespace PowerView.Tests.Analyzer
             Assert.Equal(PQTestRecords.Start.AddHours(2), grid.Rows[1].Cells[start.Index].Value);
             var type = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "EventType");
             Assert.StartsWith(Localization.GetEventType(EventType.Dip), (string)grid.Rows[1].Cells[type.Index].Value);
+            var duration = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Duration");
+            Assert.Equal("80 ms", grid.Rows[1].Cells[duration.Index].FormattedValue);
+        }
+
+        /// <summary>
+        /// The RMS values view: a total (the frequency) stands in the Total column, and each table of the wiring's
+        /// filter has its caption.
+        /// </summary>
+        [Fact]
+        public void RmsValuesShowTotalsUnderTotalAndEachTableUnderItsCaption()
+        {
+            _record.PQRecord.PQAllScalars.Add(new ScalarValue(new QuantityInfo(QuantityType.Frequency, PhaseType.Totals, 0), new UnitInfo(Unit.Hertz), 50.01));
+
+            var frequency = _recordNode.RmsList.Single();
+
+            Assert.Equal("50.010", frequency.Total);
+            Assert.Equal(Localization.EmptyRmsTableEntry, frequency.LN);
+            var filter = new Elsalix.PowerView.Analyzer.Views.PowerPV.WiringFilterProvider(PhaseWiring.FourWire, _record.PQRecordProperties.ActualInstrumentUsed.Dealer).GetWiringTableFilter();
+            Assert.All(Enumerable.Range(0, filter.GetNumOfTables()), t => Assert.NotEmpty(Localization.GetString(filter.GetTableHeader(t).Name)));
+        }
+
+        /// <summary>
+        /// The alarm type tells the system alarms from the others: the alarms grid shows it only with the system alarms.
+        /// </summary>
+        [Fact]
+        public void AlarmTypeIsShownOnlyWithTheSystemAlarms()
+        {
+            var display = ViewOptions.Current.Display;
+            var shown = display.ShowNativeEventsInRecordAnalyzer;
+            try
+            {
+                foreach (var systemAlarms in new[] { false, true })
+                {
+                    display.ShowNativeEventsInRecordAnalyzer = systemAlarms;
+                    var viewer = new AlarmViewerV3(null, true);
+                    viewer.GridControl.DataSource = DataTableHelper.ConvertToDataTable(new PQAlarmGridAdapter[0]);
+                    Assert.Equal(systemAlarms, ((DevExpress.XtraGrid.Views.Grid.GridView)viewer.GridControl.MainView).Columns["AlarmType"].Visible);
+                }
+            }
+            finally
+            {
+                display.ShowNativeEventsInRecordAnalyzer = shown;
+            }
         }
 
         /// <summary>
@@ -288,6 +331,8 @@ namespace PowerView.Tests.Analyzer
 
             Assert.NotNull(report);
             Assert.Contains(_record.PQRecordProperties.Name, report.RichTextBox.Text);
+            // A record without a subtype is described by its main type alone.
+            Assert.Contains(Localization.GetString("RecordMainTypePowerQualityEN50160") + ", ", report.RichTextBox.Text);
             Assert.Single(reports.Reports);
 
             var document = new ReportDocument();
