@@ -125,8 +125,8 @@ namespace Elsalix.PowerView.Analyzer
         private void ClearZoom()
         {
             AxisZoomList = new AxisZoomList();
-            // The X axis always represents time in seconds.
-            XAxisZoomInfo = new AxisZoomInfo(new QuantityInfo(QuantityType.Time, PhaseType.Virtual), new UnitInfo(Unit.Seconds));
+            // The X axis is the chart's date-time axis, whose values are days.
+            XAxisZoomInfo = new AxisZoomInfo(new QuantityInfo(QuantityType.Time, PhaseType.Virtual), new UnitInfo(Unit.Days));
         }
 
         #region ZoomChanged event
