@@ -596,8 +596,10 @@ namespace DravoTec.WinForms
 					this.attrPrefix = savePrefix;
 			}
 
-			// An array is written as an indexed list, as the reader reads arrays back.
-			if (value is Array)
+			// An array of simple values (an attached object's logical position) is written as an
+			// indexed list, as the reader reads arrays back. An array of objects is left out: its
+			// items would go without their types and its empty entries, so not its length.
+			if (value is Array && SerializationUtils.IsSimpleSerializableType(value.GetType().GetElementType()))
 				oflags |= ObjFlags.IndexedList;
 			if ((oflags & (ObjFlags.List | ObjFlags.IndexedList)) != 0)
 				this.writeIndexedList(value, oflags);
