@@ -122,7 +122,8 @@ namespace DravoTec.WinForms
 			m_rcChart = new RECT(rc.Left, rc.Top, rc.Right, rc.Bottom);
 			margins = PersistenceHelper.GetTitleRectangles(ref outer, ref rc, 0);
 			LayoutPanes(graphics);
-			m_pendingUpdates &= ~(RepaintFlags.Layout | RepaintFlags.Recalc);
+			// The chart's own pending frame layout (Layout) stays for its next paint.
+			m_pendingUpdates &= ~RepaintFlags.Recalc;
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace PowerView.Tests.ChartLibrary
         public void ChartFromDataScalesItsAxesAndLaysOutPlotAndLegend(Gallery gallery)
         {
             var chart = NewChart(gallery);
-            using (Show(chart))
+            using (Form form = Show(chart))
             {
                 Assert.Equal(0, chart.AxisY.Min);
                 Assert.True(chart.AxisY.Max >= 12);
@@ -76,6 +76,14 @@ namespace PowerView.Tests.ChartLibrary
                 Assert.True(legend.Visible);
                 Assert.True(legend.Top >= surface.Bottom);
                 Assert.True(surface.Height < chart.ClientSize.Height);
+
+                // A resized form lays the chart out again in its new size.
+                int right = chart.AxisX.ValueToPixel(4);
+                form.ClientSize = new Size(800, 500);
+                Application.DoEvents();
+                chart.Refresh();
+                Assert.True(chart.AxisX.ValueToPixel(4) > right);
+                Assert.Equal(PlotArea(chart).Bottom, chart.AxisY.ValueToPixel(chart.AxisY.Min));
             }
         }
 
@@ -212,6 +220,9 @@ namespace PowerView.Tests.ChartLibrary
             Assert.True(copy.ToolBar.Visible && copy.MenuBar.Visible);
             Assert.NotNull(((IDockableBar)copy.ToolBar).Frame);
             Assert.NotNull(((IDockableBar)copy.MenuBar).Frame);
+            // The chart read back takes any other gallery.
+            copy.Gallery = Gallery.Step;
+            Assert.Equal(Gallery.Step, copy.Gallery);
         }
 
         [Fact]
