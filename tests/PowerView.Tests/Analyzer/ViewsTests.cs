@@ -237,8 +237,8 @@ namespace PowerView.Tests.Analyzer
 
             var table = ((VectorSymmetryDiagram)vectors.Control).Controls.OfType<Elsalix.PowerView.Controls.VectorDiagram>().Single().VectorTable;
             Assert.Equal(2, table.Count);
-            Assert.Equal(new[] { "230.00 volts (0.0°)", "230.00 volts (-120.0°)", "230.00 volts (120.0°)" }, table[0].Select(c => c.Value));
-            Assert.Equal("10.00 amps (-28.6°)", table[1][0].Value);
+            Assert.Equal(new[] { "230.00 V (0.0°)", "230.00 V (-120.0°)", "230.00 V (120.0°)" }, table[0].Select(c => c.Value));
+            Assert.Equal("10.00 A (-28.6°)", table[1][0].Value);
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ namespace PowerView.Tests.Presentation
                 var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.Properties.csv")));
                 Assert.Contains(lines, l => l.Contains("1 h  0 min  0 s (6 intervals"));
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
-                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [volts] (RMS avg)", "f  [hertz] (RMS avg)" }, lines[0].Split(','));
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)", "f  [Hz] (RMS avg)" }, lines[0].Split(','));
                 Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);
             }
             finally
@@ -147,7 +147,7 @@ namespace PowerView.Tests.Presentation
                 using (var workbook = new ClosedXML.Excel.XLWorkbook(file))
                 {
                     // One sheet per table; the measurement sheet holds a header and one row per interval.
-                    var sheet = workbook.Worksheets.Single(s => s.Cell(1, 2).GetString() == "U 1 [volts] (RMS avg)");
+                    var sheet = workbook.Worksheets.Single(s => s.Cell(1, 2).GetString() == "U 1 [V] (RMS avg)");
                     Assert.Equal(235.0, sheet.Cell(7, 2).GetDouble(), 3);
                     Assert.Equal(50.0, sheet.Cell(7, 3).GetDouble(), 3);
                     Assert.True(sheet.Cell(8, 2).IsEmpty());
@@ -163,8 +163,8 @@ namespace PowerView.Tests.Presentation
         public void BuiltKeysGiveEnglishTexts()
         {
             Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
-            Assert.Equal("volts", Localization.GetUnit(Unit.Volts));
-            Assert.Equal("kilovolts", Localization.GetUnit(Unit.Volts, UnitPrefix.Kilo));
+            Assert.Equal("V", Localization.GetUnit(Unit.Volts));
+            Assert.Equal("kV", Localization.GetUnit(Unit.Volts, UnitPrefix.Kilo));
             Assert.False(string.IsNullOrEmpty(Localization.GetEventType(EventType.Dip)));
             // An event group carries the kinds of all its events.
             Assert.Equal(Localization.GetEventType(EventType.Dip) + ", " + Localization.GetEventType(EventType.Swell),

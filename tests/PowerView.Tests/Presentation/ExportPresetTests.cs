@@ -33,7 +33,7 @@ namespace PowerView.Tests.Presentation
                 PresentationModel.Export(channel, new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "week.csv"), preset));
 
                 var table = Directory.GetFiles(folder, "week.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
-                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [volts] (RMS avg)" }, table[0].Split(','));
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)" }, table[0].Split(','));
             }
             finally
             {

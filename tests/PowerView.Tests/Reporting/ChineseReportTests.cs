@@ -55,7 +55,7 @@ namespace PowerView.Tests.Reporting
             // Page 1: each harmonic row's 95 % value comes from the results of that harmonic, not of the fundamental.
             Assert.Contains("U harmonic 3 | A: 1 1 1 1 | B: 5 1 " + System.Math.Sqrt(13).ToString("0.###"), html);
             // Frequency row of page 4: deviations from 50 Hz (max, min, RMS, RMS of the lowest 95 %) and the GB limit.
-            Assert.Contains("Frequency deviation (hertz) | A: " + string.Join(" ", new[] { 0.25, -0.25, 0.177, 0.144 }.Select(v => v.ToString("0.###")))
+            Assert.Contains("Frequency deviation (Hz) | A: " + string.Join(" ", new[] { 0.25, -0.25, 0.177, 0.144 }.Select(v => v.ToString("0.###")))
                 + " | B: NaN NaN NaN NaN | C: NaN NaN NaN NaN | " + 0.2.ToString("0.###"), html);
         }
 

@@ -90,9 +90,9 @@ namespace PowerView.Tests.Reporting
 
             Assert.Contains("0.91 – 0.96", html);
             Assert.Contains("6 | Power factor | Failed", html);
-            Assert.Contains("9.00 – 16.50 percent", html);
+            Assert.Contains("9.00 – 16.50 %", html);
             Assert.Contains("7 | Current unbalance | Failed", html);
-            Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 amps | L1", html);
+            Assert.Contains("1 | 03/04/2024 08:25:00 | 250.00 A | L1", html);
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace Stimulsoft.Report
     {
         private static readonly Regex Field = new Regex(@"\{([^{}]+)\}");
         private static readonly Regex Tag = new Regex(@"<[^>]+>");
-        private static readonly Regex SubscriptAfterWord = new Regex(@"(?<=\p{Ll}{2})<sub>");
+        private static readonly Regex SubscriptAfterUnit = new Regex(@"(?<=\d \S+)<sub>");
         private readonly StiReport _report;
         private readonly List<StiPage> _pages = new List<StiPage>();
         private readonly Font _defaultFont = new Font("Arial", 10f);
@@ -226,8 +226,8 @@ namespace Stimulsoft.Report
                 return _report.GlobalizationManager?.GetString(key) ?? "";
             });
             // Texts may carry simple HTML markup and entities; the plain renderer shows the text only, a <br> as a line break
-            // and a subscript that follows a word (a unit's name) after a space.
-            return System.Net.WebUtility.HtmlDecode(Tag.Replace(SubscriptAfterWord.Replace(filled.Replace("<br>", "\n"), " "), ""));
+            // and a subscript that follows a value's unit (as in "230.00 V<sub>L-L</sub>") after a space.
+            return System.Net.WebUtility.HtmlDecode(Tag.Replace(SubscriptAfterUnit.Replace(filled.Replace("<br>", "\n"), " "), ""));
         }
 
         private static string Format(object value)
