@@ -156,6 +156,19 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
+        /// Opens a setting made of settings (Plink) with its stored settings only; its line shows
+        /// no type name.
+        /// </summary>
+        internal sealed class StoredSettingsConverter : ExpandableObjectConverter
+        {
+            public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) =>
+                new StoredSettings(value).GetProperties(attributes);
+
+            public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) =>
+                destinationType == typeof(string) ? string.Empty : base.ConvertTo(context, culture, value, destinationType);
+        }
+
+        /// <summary>
         /// Objects without value equality (colour schemes, lists) are the same when they store
         /// the same XML.
         /// </summary>

@@ -10,7 +10,7 @@ namespace Elsalix.PowerView.Analyzer.Models
     /// marked XmlIgnore and is reset on reload.
     /// </summary>
     [Serializable]
-    [TypeConverter(typeof(ExpandableObjectConverter))]
+    [TypeConverter(typeof(MainSettings.StoredSettingsConverter))]
     public class OpenSSHOptions : ISSHOptions
     {
         private const string DefaultServer = "tunnel.example";

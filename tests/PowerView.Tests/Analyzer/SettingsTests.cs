@@ -52,7 +52,8 @@ namespace PowerView.Tests.Analyzer
         /// <summary>
         /// The pages show the stored settings, not session state or handlers; GroupBy offers and
         /// takes only the groupings the data tree builds, and each groups a record; the Proxy page
-        /// saves the proxy settings, the Connection page the SSH tunnel's server (Plink opens).
+        /// saves the proxy settings, the Connection page the SSH tunnel's server (Plink opens with its
+        /// saved members only, its line without the type name).
         /// </summary>
         [Fact]
         public void Settings_pages_show_settings_only_take_buildable_groupings_and_save_the_proxy_and_tunnel()
@@ -94,7 +95,10 @@ namespace PowerView.Tests.Analyzer
 
                     Assert.Equal(new[] { "Address", "Port", "ProxyType" }, pages["Proxy"].Keys.OrderBy(n => n));
                     dialog.EditedProxy.Port = port + 1;
-                    var server = pages["Connection"]["Plink"].GridItems.Cast<GridItem>().Single(i => i.Label == "Server");
+                    var plink = pages["Connection"]["Plink"];
+                    Assert.Equal(new[] { "Password", "Server" }, plink.GridItems.Cast<GridItem>().Select(i => i.Label).OrderBy(n => n));
+                    Assert.Equal("", plink.PropertyDescriptor.Converter.ConvertToString(plink.Value));
+                    var server = plink.GridItems.Cast<GridItem>().Single(i => i.Label == "Server");
                     server.PropertyDescriptor.SetValue(dialog.EditedOptions.Connection.Plink, "tunnel.test");
                     dialog.ApplyAndSave();
                 }
