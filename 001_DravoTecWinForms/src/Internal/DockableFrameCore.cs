@@ -553,8 +553,8 @@ namespace DravoTec.WinForms.Internal
 					persist.Serialize("_Pos", ref pos, (short)0);
 				}
 			}
-			this.border = (IAdornment)persist.Serialize("_Adornment", this.border, null, ObjFlags.Contents);
-			this.background = (IAdornment)persist.Serialize("_AdornmentBack", this.background, null, ObjFlags.Contents);
+			this.border = (IAdornment)persist.Serialize("_Adornment", this.border, null, ObjFlags.ReuseIfPossible);
+			this.background = (IAdornment)persist.Serialize("_AdornmentBack", this.background, null, ObjFlags.ReuseIfPossible);
 			// After loading, the border needs the host and the Opaque flag restored, as the Border
 			// setter does.
 			if (!saving)

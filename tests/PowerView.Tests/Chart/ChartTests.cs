@@ -232,6 +232,7 @@ namespace PowerView.Tests.ChartLibrary
             using (Show(chart))
             {
                 int x = chart.AxisX.ValueToPixel(4), y = chart.AxisY.ValueToPixel(6);
+                Rectangle plot = PlotArea(chart);
                 var stream = new MemoryStream();
                 chart.Export(FileFormat.Binary, stream);
                 stream.Position = 0;
@@ -239,6 +240,15 @@ namespace PowerView.Tests.ChartLibrary
                 chart.Refresh();
                 Assert.Equal(x, chart.AxisX.ValueToPixel(4));
                 Assert.Equal(y, chart.AxisY.ValueToPixel(6));
+                // A chart laid out anew from the file keeps the frame's border, so its plot.
+                var copy = new DravoTec.WinForms.Chart();
+                stream.Position = 0;
+                copy.Import(FileFormat.Binary, stream);
+                using (Show(copy))
+                {
+                    Assert.Equal(plot, PlotArea(copy));
+                    Assert.Equal(x, copy.AxisX.ValueToPixel(4));
+                }
             }
         }
 
