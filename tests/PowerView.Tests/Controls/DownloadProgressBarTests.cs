@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 using Elsalix.PowerView.Controls;
 using Elsalix.PowerView.Presentation;
 using Xunit;
@@ -40,6 +41,26 @@ namespace PowerView.Tests.Controls
             other.ShowError("Timeout", "No answer", "Check the cable", "");
             Assert.Equal("Timeout.", other.labelFriendlyName.Text);
             Assert.Equal(DownloadProgressBar.PanelMode.ErrorInfo, other.Mode);
+        }
+
+        [Fact]
+        public void TheHeadingShownAfterTheProgressSpansTheStretchedPanel()
+        {
+            using var form = new Form { Width = 800 };
+            using var bar = new DownloadProgressBar(ProgressBarType.DetectingInstrument, "Detecting", 0);
+            form.Controls.Add(bar);
+            form.Show();
+            Application.DoEvents();
+
+            bar.SetProgressDataVisibility(false);
+            Application.DoEvents();
+            Assert.Equal(bar.Width - 10, bar.labelFriendlyName.Right);
+
+            form.Width = 1100;
+            bar.PerformLayout(); // the panel stretches to its parent on its own layout
+            Application.DoEvents();
+            Assert.True(bar.Width > 1000);
+            Assert.Equal(bar.Width - 10, bar.labelFriendlyName.Right);
         }
     }
 }

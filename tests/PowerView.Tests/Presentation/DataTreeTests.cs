@@ -123,7 +123,7 @@ namespace PowerView.Tests.Presentation
                 // header and one row per interval).
                 var files = Directory.GetFiles(folder, "week.*.csv");
                 var lines = File.ReadAllLines(files.Single(f => f.EndsWith("week.Properties.csv")));
-                Assert.Contains(lines, l => l.Contains("1 h  0 min  0 s (6 intervals"));
+                Assert.Contains(lines, l => l.Contains("1 h 0 min 0 s (6 intervals"));
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
                 Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)", "f  [Hz] (RMS avg)" }, lines[0].Split(','));
                 Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);

@@ -21,7 +21,7 @@ namespace PowerView.Tests.Presentation
 
             var values = info.InfoGroups.SelectMany(g => g.InfoItems).Select(i => i.Value).ToList();
             Assert.True(info.InfoGroups.Count() > 1);
-            Assert.Contains("1 h  0 min  0 s (6 intervals of 10 min  0 s)", values);
+            Assert.Contains("1 h 0 min 0 s (6 intervals of 10 min 0 s)", values);
             Assert.Contains(Localization.GetValueWithUnit(50.0, Elsalix.PowerView.PQ.Unit.Hertz), values);
         }
     }

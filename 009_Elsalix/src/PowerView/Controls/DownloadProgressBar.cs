@@ -176,6 +176,9 @@ namespace Elsalix.PowerView.Controls
 
         public void SetProgressDataVisibility(bool visible)
         {
+            // Mono lays out only the shown controls, so a heading hidden while the panel was
+            // stretched keeps its old width: both take the panel's width, less the right margin.
+            labelTitle.Width = labelFriendlyName.Width = Width - labelTitle.Left - 10;
             progressBar.Visible = visible;
             labelProgress.Visible = visible;
             labelFirst.Visible = visible;
