@@ -202,6 +202,14 @@ namespace Elsalix.PowerView.PQ
                 case QuantityType.BatteryTemperature: return Unit.Celsius;
                 case QuantityType.BatteryVoltage: return Unit.Volts;
                 case QuantityType.ZeroCurrent: return Unit.Amps;
+                // The PQ100/PQ110 channel quantities (011 PQ100Constants) are named by their symbols.
+                case QuantityType.Urms1: case QuantityType.Urms12: case QuantityType.LLurms: case QuantityType.ULL12: case QuantityType.U12: return Unit.Volts;
+                case QuantityType.Irms1: case QuantityType.Irms12: case QuantityType.Iactive1: return Unit.Amps;
+                case QuantityType.Passive1: case QuantityType.Pactive: case QuantityType.PIactive1: return Unit.Watts;
+                case QuantityType.Preactive: return Unit.VoltAmpsReactive;
+                case QuantityType.Papparent: return Unit.VoltAmps;
+                case QuantityType.Thd: case QuantityType.UDev_PLAB: case QuantityType.U12Dev: case QuantityType.U12Dev_PLAB: case QuantityType.I12Dev_PLAB: return Unit.Percent;
+                case QuantityType.Dphi: return Unit.Degrees;
             }
 
             if (name.Contains("THD") || name.Contains("TDD") || name.Contains("Perc") || name.Contains("Unsymmetry") || name.Contains("Unbalance") ||

@@ -212,6 +212,23 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void IntervalChannelsCarryTheirQuantitiesUnits()
+        {
+            using (var memory = new Memory(110))
+            {
+                // Phase 1's U rms, I rms and P (bits 0, 2 and 6 of its first word: Urms1, Irms1, Passive1).
+                memory.Add(0x0101, IntervalRecord(0x0101,
+                    i => Native("PQ92Native+IP_START", "cookie", 0xDEAD, "time", Start + 600 * i),
+                    (i, ch) => Words(1000 + ch, 900, 1100)), "ipRec.ipsel.ph_00", 0x45, "ipRec.ipnumber", 2, "ipRec.iplen", 600000, "ipRec.unom", 2300);
+
+                var record = Download(memory).Single();
+
+                Assert.Equal(new[] { Unit.Volts, Unit.Amps, Unit.Watts },
+                    record.PQRecord.PQChannels.Take(3).Select(c => c.PQMeasurements[0].UnitInfo.Unit).ToArray());
+            }
+        }
+
+        [Fact]
         public void Pq92RecordsDownload()
         {
             using (var memory = new Memory(95))
