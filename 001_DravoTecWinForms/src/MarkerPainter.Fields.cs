@@ -44,7 +44,7 @@ namespace DravoTec.WinForms
 		private Pen uo;
 
 		/// <summary>The series and point whose highlight state is asked.</summary>
-		private readonly SeriesPointInfo uw = new SeriesPointInfo();
+		private SeriesPointInfo uw { get { return m_highlightMarker; } }
 
 		/// <summary>The slots reached in each pane.</summary>
 		private PanePosition[] ug;

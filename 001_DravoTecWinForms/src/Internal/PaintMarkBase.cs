@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Internal
 		public HighlightState m_highlightState;
 		public SeriesPointInfo m_highlightedSeriesPoint;
 		public int m_highlightedSeries;
-		internal SeriesPointInfo m_highlightMarker;
+		internal SeriesPointInfo m_highlightMarker = new SeriesPointInfo();
 		public PaintBar m_wPaintBar;
 		public CultureInfo m_culture;
 		public PaneCollection m_panes;

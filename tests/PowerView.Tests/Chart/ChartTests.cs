@@ -167,6 +167,41 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Theory]
+        [InlineData(-1)]
+        [InlineData(2)]
+        public void AHighlightedSeriesOrPointIsPainted(int point)
+        {
+            var chart = NewChart(Gallery.Bar);
+            chart.Size = new Size(400, 300);
+            chart.CreateBitmap(null).Dispose();
+            // The second series is highlighted as a whole, or one of its points as the legend does.
+            if (point < 0)
+                chart.Highlight.HighlightItem(chart.Series[1]);
+            else
+                chart.LegendBox.Highlight.HighlightPoint(chart, 1, point);
+            LicenseFlags requested = chart.License.RequestedFlags;
+            chart.License.RequestedFlags = 0;
+            try
+            {
+                using (var bitmap = chart.CreateBitmap(null))
+                {
+                    var colors = new System.Collections.Generic.HashSet<int>();
+                    for (int y = 0; y < bitmap.Height; y++)
+                        for (int x = 0; x < bitmap.Width; x++)
+                            colors.Add(bitmap.GetPixel(x, y).ToArgb());
+                    Assert.Contains(chart.GetPaletteColor(1).ToArgb(), colors);
+                    // With the series highlighted, the other one is painted dimmed.
+                    if (point < 0)
+                        Assert.DoesNotContain(chart.GetPaletteColor(0).ToArgb(), colors);
+                }
+            }
+            finally
+            {
+                chart.License.RequestedFlags = requested;
+            }
+        }
+
+        [Theory]
         [InlineData(FileFormat.Xml, Gallery.Lines)]
         [InlineData(FileFormat.Xml, Gallery.Bar)]
         [InlineData(FileFormat.Binary, Gallery.Bar)]
