@@ -95,7 +95,7 @@ namespace PowerView.Tests.Reporting
 
             report.Render();
             string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
-            Assert.Contains("Compensation (USD): " + Text(report, "Comp_Usd_Page1"), pdf);
+            Assert.Contains("Compensation (USD): " + 38.25f.ToString("n2", CultureInfo.CurrentCulture) + " USD", pdf);
             Assert.Contains("Instrument: MI 2892", pdf);
             Assert.DoesNotContain("Frequency 15 min", pdf);
             // The faulty quarter hours, one row each, numbered in time order.
@@ -188,6 +188,11 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("8.00 %", pdf);
             Assert.Contains("10:05", pdf);
             Assert.Contains("12:20", pdf);
+            // The program's pass and fail words, not the booleans.
+            Assert.Contains("Result: Failed", pdf);
+            Assert.Contains("8.00 %, status Failed", pdf);
+            Assert.DoesNotContain("True", pdf);
+            Assert.DoesNotContain("False", pdf);
         }
 
         [Fact]

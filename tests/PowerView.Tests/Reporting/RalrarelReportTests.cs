@@ -38,6 +38,9 @@ namespace PowerView.Tests.Reporting
                            + @"100\.00 \| 230\.00 \| 230\.00 \| 18\.75 \| 20\.00 \| 1\.25 \| ", pdf);
             Assert.DoesNotContain("50.00 | 230.00", pdf);
             Assert.Contains("Note: not all requirements are met.", pdf);
+            // The columns' headings; no contact given leaves no empty separators.
+            Assert.Contains("P (kW) | U (V) | U (V) | Q (kvar) | Q (kvar) | QMER/QEM | Corresponds", pdf);
+            Assert.DoesNotMatch(@"\|\s*\|", pdf);
         }
 
         [Fact]

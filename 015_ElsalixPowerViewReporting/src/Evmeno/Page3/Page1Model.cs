@@ -56,8 +56,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         public float CompUsd { get; set; }
 
         public string CompUsdString {
-            // The currency text is appended with no space.
-            get { return CompUsd.ToString("n2", CultureInfo.CurrentCulture) + OSResource.US_dollar; }
+            get { return CompUsd.ToString("n2", CultureInfo.CurrentCulture) + " " + OSResource.US_dollar; }
         }
     }
 }

@@ -18,6 +18,7 @@ namespace Stimulsoft.Report
     internal class StiRenderer
     {
         private static readonly Regex Field = new Regex(@"\{([^{}]+)\}");
+        private static readonly Regex Choice = new Regex(@"^([^?:]+)\?([^?:]+):([^?:]+)$");
         private static readonly Regex Tag = new Regex(@"<[^>]+>");
         private static readonly Regex SubscriptAfterUnit = new Regex(@"(?<=\d \S+)<sub>");
         private readonly StiReport _report;
@@ -80,7 +81,11 @@ namespace Stimulsoft.Report
                 return false;
             if (component.EnabledVariable == null)
                 return true;
-            var value = _report.Dictionary.Variables[component.EnabledVariable]?.ValueObject;
+            return IsTrue(_report.Dictionary.Variables[component.EnabledVariable]?.ValueObject);
+        }
+
+        private static bool IsTrue(object value)
+        {
             return value is bool flag ? flag : string.Equals(value?.ToString(), "true", StringComparison.OrdinalIgnoreCase);
         }
 
@@ -209,25 +214,34 @@ namespace Stimulsoft.Report
             return style?.Font ?? _defaultFont;
         }
 
-        /// <summary>Fills each {field}: a column of the band's row, a variable, a column of a source's first row, or a localized text.</summary>
+        /// <summary>Fills each {field}: a column of the band's row, a variable, a column of a source's first row, or a localized
+        /// text; {Condition ? A : B} is filled with field A when the field Condition is true, else with field B.</summary>
         internal string Fill(string text, string source, object row)
         {
             var filled = Field.Replace(text ?? "", match =>
             {
                 var key = match.Groups[1].Value.Trim();
-                var dot = key.IndexOf('.');
-                if (row != null && dot > 0 && key.Substring(0, dot) == source)
-                    return Format(ValueOf(row, key.Substring(dot + 1)));
-                var variable = _report.Dictionary.Variables[key];
-                if (variable != null)
-                    return Format(variable.ValueObject);
-                if (dot > 0 && _report.Data.TryGetValue(key.Substring(0, dot), out var rows) && rows.Count > 0)
-                    return Format(ValueOf(rows[0], key.Substring(dot + 1)));
-                return _report.GlobalizationManager?.GetString(key) ?? "";
+                var choice = Choice.Match(key);
+                if (choice.Success)
+                    key = IsTrue(Lookup(choice.Groups[1].Value.Trim(), source, row)) ? choice.Groups[2].Value.Trim() : choice.Groups[3].Value.Trim();
+                return Format(Lookup(key, source, row));
             });
             // Texts may carry simple HTML markup and entities; the plain renderer shows the text only, a <br> as a line break
             // and a subscript that follows a value's unit (as in "230.00 V<sub>L-L</sub>") after a space.
             return System.Net.WebUtility.HtmlDecode(Tag.Replace(SubscriptAfterUnit.Replace(filled.Replace("<br>", "\n"), " "), ""));
+        }
+
+        private object Lookup(string key, string source, object row)
+        {
+            var dot = key.IndexOf('.');
+            if (row != null && dot > 0 && key.Substring(0, dot) == source)
+                return ValueOf(row, key.Substring(dot + 1));
+            var variable = _report.Dictionary.Variables[key];
+            if (variable != null)
+                return variable.ValueObject;
+            if (dot > 0 && _report.Data.TryGetValue(key.Substring(0, dot), out var rows) && rows.Count > 0)
+                return ValueOf(rows[0], key.Substring(dot + 1));
+            return _report.GlobalizationManager?.GetString(key) ?? "";
         }
 
         private static string Format(object value)
