@@ -104,7 +104,10 @@ namespace DravoTec.WinForms
 
 		internal bool SelectPoint(int series, int point, AttributesBase attributes)
 		{
-			return ApplyAttributes(series, point, attributes);
+			bool applied = ApplyAttributes(series, point, attributes);
+			// The attributes set are marked as varying, so the painter makes the point's brushes and pens.
+			attributes.multiMask |= attributes.multiMaskSet;
+			return applied;
 		}
 
 		internal void RemoveAttributeFromAll(AttributeCode code)

@@ -179,6 +179,32 @@ namespace PowerView.Tests.ChartLibrary
                 chart.Highlight.HighlightItem(chart.Series[1]);
             else
                 chart.LegendBox.Highlight.HighlightPoint(chart, 1, point);
+            var colors = PaintedColors(chart);
+            Assert.Contains(chart.GetPaletteColor(1).ToArgb(), colors);
+            // The other series is painted dimmed: its colour at alpha 32 over the white plot.
+            Color first = chart.GetPaletteColor(0);
+            Func<int, int, bool> dimmed = (v, d) => Math.Abs(255 + (d - 255) * 32 / 255.0 - v) < 1;
+            Assert.DoesNotContain(first.ToArgb(), colors);
+            Assert.Contains(colors, c => dimmed(Color.FromArgb(c).R, first.R) && dimmed(Color.FromArgb(c).G, first.G) && dimmed(Color.FromArgb(c).B, first.B));
+        }
+
+        [Theory]
+        [InlineData(Gallery.Bar)]
+        [InlineData(Gallery.Lines)]
+        public void APointWithItsOwnColourLeavesTheOthersInTheirSeriesColours(Gallery gallery)
+        {
+            var chart = NewChart(gallery);
+            chart.Size = new Size(400, 300);
+            chart.Points[1, 2].Color = Color.Green;
+            var colors = PaintedColors(chart);
+            Assert.Contains(Color.Green.ToArgb(), colors);
+            Assert.Contains(chart.GetPaletteColor(0).ToArgb(), colors);
+            Assert.Contains(chart.GetPaletteColor(1).ToArgb(), colors);
+        }
+
+        /// <summary>The colours of the chart painted to a bitmap behind a valid licence state.</summary>
+        static System.Collections.Generic.HashSet<int> PaintedColors(DravoTec.WinForms.Chart chart)
+        {
             LicenseFlags requested = chart.License.RequestedFlags;
             chart.License.RequestedFlags = 0;
             try
@@ -189,10 +215,7 @@ namespace PowerView.Tests.ChartLibrary
                     for (int y = 0; y < bitmap.Height; y++)
                         for (int x = 0; x < bitmap.Width; x++)
                             colors.Add(bitmap.GetPixel(x, y).ToArgb());
-                    Assert.Contains(chart.GetPaletteColor(1).ToArgb(), colors);
-                    // With the series highlighted, the other one is painted dimmed.
-                    if (point < 0)
-                        Assert.DoesNotContain(chart.GetPaletteColor(0).ToArgb(), colors);
+                    return colors;
                 }
             }
             finally
