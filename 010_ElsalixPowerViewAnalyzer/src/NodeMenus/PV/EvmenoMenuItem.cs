@@ -108,7 +108,8 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             // The dialog is shown modally only while the task is still running. Its close then
             // comes from the continuation.
             if(!task.IsCompleted)
-                f.ShowDialog();
+                using(f)
+                    f.ShowDialog();
             
             var of = new EvmenoForm1();
             of.SetRecord(record);

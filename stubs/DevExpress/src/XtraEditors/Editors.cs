@@ -303,7 +303,11 @@ namespace DevExpress.XtraEditors
             if (content == null) return;
             _commit = commit;
             _valueAtOpen = EditValue;
-            var host = new ToolStripControlHost(content) { AutoSize = false, Size = content.Size, Margin = Padding.Empty, Padding = Padding.Empty };
+            // The host disposes the control it holds, so it holds a panel around the caller's content.
+            var holder = new Panel { Size = content.Size };
+            content.Location = Point.Empty;
+            holder.Controls.Add(content);
+            var host = new ToolStripControlHost(holder) { AutoSize = false, Size = content.Size, Margin = Padding.Empty, Padding = Padding.Empty };
             _drop = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
             _drop.Items.Add(host);
             _drop.Closed += (sender, e) => OnPopupClosed(content);
@@ -316,8 +320,9 @@ namespace DevExpress.XtraEditors
         {
             ToolStripDropDown drop = _drop;
             _drop = null;
-            // The content is the caller's control; it is taken out so that it outlives the popup.
-            if (drop != null && drop.Items.Count > 0 && drop.Items[0] is ToolStripControlHost host) host.Control.Parent = null;
+            // The content is the caller's control; it is taken out so that it outlives the popup's host, disposed here.
+            content.Parent = null;
+            if (drop != null && drop.Items.Count > 0) drop.Items[0].Dispose();
             OnCloseUp();
             if (_commit != null && !Equals(_valueAtOpen, EditValue)) _commit(EditValue);
             _commit = null;

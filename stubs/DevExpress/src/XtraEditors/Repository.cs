@@ -349,6 +349,7 @@ namespace DevExpress.XtraEditors.Repository
             var host = new ToolStripControlHost(list) { AutoSize = false, Size = list.Size, Margin = Padding.Empty, Padding = Padding.Empty };
             var drop = new ToolStripDropDown { Padding = Padding.Empty };
             drop.Items.Add(host);
+            drop.Closed += (sender, e) => drop.BeginInvoke(new Action(host.Dispose));
             list.Click += (sender, e) =>
             {
                 int index = list.SelectedIndex;
