@@ -79,7 +79,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			GraphicsState state = graphics.Save();
 			graphics.TranslateTransform(point.X, point.Y);
-			graphics.RotateTransform(-angle);
+			graphics.RotateTransform(angle);
 			graphics.DrawString(text, font, brush, 0, 0, format);
 			graphics.Restore(state);
 		}
@@ -95,7 +95,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			GraphicsState state = graphics.Save();
 			graphics.TranslateTransform(origin.X, origin.Y);
-			graphics.RotateTransform(-angle);
+			graphics.RotateTransform(angle);
 			graphics.TranslateTransform(-origin.X, -origin.Y);
 			graphics.DrawString(text, font, brush, rect, format);
 			graphics.Restore(state);

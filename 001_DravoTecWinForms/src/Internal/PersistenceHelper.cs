@@ -163,7 +163,7 @@ namespace DravoTec.WinForms.Internal
 
 		public static void Transpose(ref Rectangle r)
 		{
-			r = new Rectangle(r.Y, r.X, r.Height, r.Width);
+			r = new Rectangle(r.X + (r.Width - r.Height) / 2, r.Y + (r.Height - r.Width) / 2, r.Height, r.Width);
 		}
 
 		public static void Assign(out Rectangle target, ref Rectangle source)

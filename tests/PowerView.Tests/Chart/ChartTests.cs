@@ -202,6 +202,51 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Contains(chart.GetPaletteColor(1).ToArgb(), colors);
         }
 
+        [Fact]
+        public void AYAxisTitleStandsLeftOfTheLabelsAndAngledXLabelsHangBelowTheAxis()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.Size = new Size(400, 300);
+            chart.AxisY.Title.Text = "Voltage (V)";
+            chart.AxisY.Title.TextColor = Color.Lime;
+            chart.AxisX.LabelAngle = 45;
+            for (int p = 0; p < 5; p++)
+                chart.AxisX.Labels[p] = "Point " + (p + 1);
+            chart.AxisX.TextColor = Color.Magenta;
+            LicenseFlags requested = chart.License.RequestedFlags;
+            chart.License.RequestedFlags = 0;
+            try
+            {
+                using (var bitmap = chart.CreateBitmap(null))
+                {
+                    Rectangle plot = PlotArea(chart);
+                    var title = new System.Collections.Generic.List<Point>();
+                    var labels = new System.Collections.Generic.List<Point>();
+                    int yLabelsLeft = int.MaxValue;
+                    for (int y = 0; y < bitmap.Height; y++)
+                        for (int x = 0; x < bitmap.Width; x++)
+                        {
+                            Color c = bitmap.GetPixel(x, y);
+                            if (c.G > 200 && c.R < 100 && c.B < 100)
+                                title.Add(new Point(x, y));
+                            else if (c.R > 200 && c.B > 200 && c.G < 100)
+                                labels.Add(new Point(x, y));
+                            else if (c.R < 100 && c.G < 100 && c.B < 100 && x < plot.Left - 2 && y > plot.Top && y < plot.Bottom)
+                                yLabelsLeft = Math.Min(yLabelsLeft, x);
+                        }
+                    // The title reads upward left of the Y labels, so it stands taller than wide.
+                    Assert.True(title.Max(p => p.X) < yLabelsLeft);
+                    Assert.True(title.Max(p => p.Y) - title.Min(p => p.Y) > 2 * (title.Max(p => p.X) - title.Min(p => p.X)));
+                    // The 45 degree X labels run upward to their ticks, so they hang below the axis line.
+                    Assert.True(labels.Count > 0 && labels.Min(p => p.Y) > plot.Bottom);
+                }
+            }
+            finally
+            {
+                chart.License.RequestedFlags = requested;
+            }
+        }
+
         /// <summary>The colours of the chart painted to a bitmap behind a valid licence state.</summary>
         static System.Collections.Generic.HashSet<int> PaintedColors(DravoTec.WinForms.Chart chart)
         {
