@@ -69,7 +69,7 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("Compliance, supply voltage: " + Regex.Replace(voltage, "<[^>]*>", ""), pdf);
             Assert.Contains("Compliance, power frequency: " + Regex.Replace(frequency, "<[^>]*>", ""), pdf);
             // Each voltage harmonic row holds its own order's results.
-            Assert.Matches(@"\(5 \| 7[.,]00 % Failed\s+\| n/a", pdf);
+            Assert.Matches(@"\n5 \| 7[.,]00 % Failed\s+\| n/a", pdf);
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("Harmonic pollution positive | 5.00 ", pdf);
             Assert.Contains("Fundamental total load unbalance positive | 10.00 ", pdf);
             // The charts: P1+, the net reactive power (inductive less capacitive), SU1 and SeN.
-            Assert.Contains("(900 | 200 | 50 | 40 | ", pdf);
+            Assert.Contains("\n900 | 200 | 50 | 40 | ", pdf);
             // The three highest power intervals, highest first.
             Assert.Matches(@"1 \| [^|]+ \| [^|]+ \| 3000\.00[\s\S]*2 \| [^|]+ \| [^|]+ \| 2500\.00[\s\S]*3 \| [^|]+ \| [^|]+ \| 2000\.00", pdf);
             // Energy demand: the day's consumed active energy.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Elsalix.PowerView.Reporting.EnergyDemand;
 using Stimulsoft.Report;
 using Xunit;
@@ -37,8 +38,8 @@ namespace PowerView.Tests.Reporting
         }
 
         /// <summary>
-        /// The stand-in's exporters are what its viewer's save button calls; a PDF is read as its bytes, with the
-        /// brackets of its text strings unescaped.
+        /// The stand-in's exporters are what its viewer's save button calls; a PDF is read as the strings of its text
+        /// operators alone, unescaped, each after a line break, so that the bytes of its page pictures are never matched.
         /// </summary>
         internal static string Export(StiReport report, string exporter, string extension)
         {
@@ -50,7 +51,9 @@ namespace PowerView.Tests.Reporting
                     .Invoke(null, new object[] { report, path });
                 if (extension != ".pdf")
                     return File.ReadAllText(path);
-                return System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(path)).Replace("\\(", "(").Replace("\\)", ")");
+                string pdf = System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(path));
+                return string.Concat(Regex.Matches(pdf, @"\(((?:\\.|[^\\)\n])*)\) Tj").Cast<Match>()
+                    .Select(m => "\n" + Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")));
             }
             finally
             {
