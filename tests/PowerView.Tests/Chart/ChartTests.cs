@@ -143,26 +143,17 @@ namespace PowerView.Tests.ChartLibrary
                 axis.Max = 2400;
                 chart.Series[1].AxisY = axis;
             }
-            LicenseFlags requested = chart.License.RequestedFlags;
-            chart.License.RequestedFlags = 0;
-            try
+            using (var bitmap = PaintedBitmap(chart))
             {
-                using (var bitmap = chart.CreateBitmap(null))
-                {
-                    Color second = chart.GetPaletteColor(1);
-                    int top = int.MaxValue;
-                    for (int y = 0; y < bitmap.Height; y++)
-                        for (int x = 0; x < bitmap.Width; x++)
-                            if (bitmap.GetPixel(x, y).ToArgb() == second.ToArgb())
-                                top = Math.Min(top, y);
-                    // The second series' highest bar reaches the pixel its axis gives its value.
-                    double highest = chart.Data[1, 4];
-                    Assert.InRange(top, axis.ValueToPixel(highest) - 1, axis.ValueToPixel(highest) + 2);
-                }
-            }
-            finally
-            {
-                chart.License.RequestedFlags = requested;
+                Color second = chart.GetPaletteColor(1);
+                int top = int.MaxValue;
+                for (int y = 0; y < bitmap.Height; y++)
+                    for (int x = 0; x < bitmap.Width; x++)
+                        if (bitmap.GetPixel(x, y).ToArgb() == second.ToArgb())
+                            top = Math.Min(top, y);
+                // The second series' highest bar reaches the pixel its axis gives its value.
+                double highest = chart.Data[1, 4];
+                Assert.InRange(top, axis.ValueToPixel(highest) - 1, axis.ValueToPixel(highest) + 2);
             }
         }
 
@@ -213,33 +204,39 @@ namespace PowerView.Tests.ChartLibrary
             for (int p = 0; p < 5; p++)
                 chart.AxisX.Labels[p] = "Point " + (p + 1);
             chart.AxisX.TextColor = Color.Magenta;
+            using (var bitmap = PaintedBitmap(chart))
+            {
+                Rectangle plot = PlotArea(chart);
+                var title = new System.Collections.Generic.List<Point>();
+                var labels = new System.Collections.Generic.List<Point>();
+                int yLabelsLeft = int.MaxValue;
+                for (int y = 0; y < bitmap.Height; y++)
+                    for (int x = 0; x < bitmap.Width; x++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        if (c.G > 200 && c.R < 100 && c.B < 100)
+                            title.Add(new Point(x, y));
+                        else if (c.R > 200 && c.B > 200 && c.G < 100)
+                            labels.Add(new Point(x, y));
+                        else if (c.R < 100 && c.G < 100 && c.B < 100 && x < plot.Left - 2 && y > plot.Top && y < plot.Bottom)
+                            yLabelsLeft = Math.Min(yLabelsLeft, x);
+                    }
+                // The title reads upward left of the Y labels, so it stands taller than wide.
+                Assert.True(title.Max(p => p.X) < yLabelsLeft);
+                Assert.True(title.Max(p => p.Y) - title.Min(p => p.Y) > 2 * (title.Max(p => p.X) - title.Min(p => p.X)));
+                // The 45 degree X labels run upward to their ticks, so they hang below the axis line.
+                Assert.True(labels.Count > 0 && labels.Min(p => p.Y) > plot.Bottom);
+            }
+        }
+
+        /// <summary>The chart painted to a bitmap behind a valid licence state.</summary>
+        static Bitmap PaintedBitmap(DravoTec.WinForms.Chart chart)
+        {
             LicenseFlags requested = chart.License.RequestedFlags;
             chart.License.RequestedFlags = 0;
             try
             {
-                using (var bitmap = chart.CreateBitmap(null))
-                {
-                    Rectangle plot = PlotArea(chart);
-                    var title = new System.Collections.Generic.List<Point>();
-                    var labels = new System.Collections.Generic.List<Point>();
-                    int yLabelsLeft = int.MaxValue;
-                    for (int y = 0; y < bitmap.Height; y++)
-                        for (int x = 0; x < bitmap.Width; x++)
-                        {
-                            Color c = bitmap.GetPixel(x, y);
-                            if (c.G > 200 && c.R < 100 && c.B < 100)
-                                title.Add(new Point(x, y));
-                            else if (c.R > 200 && c.B > 200 && c.G < 100)
-                                labels.Add(new Point(x, y));
-                            else if (c.R < 100 && c.G < 100 && c.B < 100 && x < plot.Left - 2 && y > plot.Top && y < plot.Bottom)
-                                yLabelsLeft = Math.Min(yLabelsLeft, x);
-                        }
-                    // The title reads upward left of the Y labels, so it stands taller than wide.
-                    Assert.True(title.Max(p => p.X) < yLabelsLeft);
-                    Assert.True(title.Max(p => p.Y) - title.Min(p => p.Y) > 2 * (title.Max(p => p.X) - title.Min(p => p.X)));
-                    // The 45 degree X labels run upward to their ticks, so they hang below the axis line.
-                    Assert.True(labels.Count > 0 && labels.Min(p => p.Y) > plot.Bottom);
-                }
+                return chart.CreateBitmap(null);
             }
             finally
             {
@@ -250,22 +247,13 @@ namespace PowerView.Tests.ChartLibrary
         /// <summary>The colours of the chart painted to a bitmap behind a valid licence state.</summary>
         static System.Collections.Generic.HashSet<int> PaintedColors(DravoTec.WinForms.Chart chart)
         {
-            LicenseFlags requested = chart.License.RequestedFlags;
-            chart.License.RequestedFlags = 0;
-            try
+            using (var bitmap = PaintedBitmap(chart))
             {
-                using (var bitmap = chart.CreateBitmap(null))
-                {
-                    var colors = new System.Collections.Generic.HashSet<int>();
-                    for (int y = 0; y < bitmap.Height; y++)
-                        for (int x = 0; x < bitmap.Width; x++)
-                            colors.Add(bitmap.GetPixel(x, y).ToArgb());
-                    return colors;
-                }
-            }
-            finally
-            {
-                chart.License.RequestedFlags = requested;
+                var colors = new System.Collections.Generic.HashSet<int>();
+                for (int y = 0; y < bitmap.Height; y++)
+                    for (int x = 0; x < bitmap.Width; x++)
+                        colors.Add(bitmap.GetPixel(x, y).ToArgb());
+                return colors;
             }
         }
 
