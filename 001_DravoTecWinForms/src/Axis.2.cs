@@ -45,11 +45,10 @@ namespace DravoTec.WinForms
 			if (hasEmptyLabels && Ambient.ScaleInfo.m_nNumMark != Ambient.ScaleInfo.m_pointCount)
 			{
 				int count = Ambient.ScaleInfo.m_nNumMark;
-				for (int i = 0; i <= Ambient.ScaleInfo.m_nNumMark; i++)
+				for (int i = 0; i < Ambient.ScaleInfo.m_nNumMark; i++)
 				{
-					// Counts the marks from zero through m_nNumMark inclusive, one more than the
-					// count it starts from, so a blank label just past the visible range also
-					// lowers the result.
+					// Checks the m_nNumMark visible marks, so only a blank label inside the
+					// visible range lowers the result.
 					if (labelCollection[scrollOffset + i].Length == 0)
 						count--;
 				}
