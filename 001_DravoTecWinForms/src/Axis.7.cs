@@ -173,6 +173,7 @@ namespace DravoTec.WinForms
 				if (labelIndex != info.lastLabelIndex)
 				{
 					label = info.pLabel[labelIndex];
+					info.lastLabelIndex = labelIndex;
 				}
 			}
 			else
