@@ -178,10 +178,10 @@ namespace DravoTec.WinForms {
 			if (minValue == double.MaxValue) {
 				return;
 			}
-			// The scale adjuster is fed limits in ascending order, so inverted or reversed limits
+			// The scale adjuster is fed limits in ascending order, so reversed limits
 			// are swapped before the call and swapped back afterwards to keep the caller's
 			// orientation.
-			bool bInverted = minValue > this.dataMax || (this.styles & AxisStyles.Inverted) != 0;
+			bool bInverted = minValue > this.dataMax;
 			if (bInverted)
 				PersistenceHelper.Swap(ref minValue, ref dataMax);
 			// Cached scale data is refreshed before adjusting so the adjustment works from current
