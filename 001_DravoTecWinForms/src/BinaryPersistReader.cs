@@ -61,6 +61,7 @@ namespace DravoTec.WinForms {
 			var len=reader.ReadInt32();
 			if(val!=null)
 				val.Dispose();
+			val=null;
 			if(len==0)
 				return true;
 			var buf=new byte[len];
