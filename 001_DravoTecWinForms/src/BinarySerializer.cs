@@ -287,6 +287,8 @@ namespace DravoTec.WinForms {
 			}
 
 			string parent = t.Namespace;
+			if (parent == null)
+				parent = string.Empty;
 			binaryWriter.Write(parent);
 			// The type name is written relative to its namespace, e.g. "A.B.Chart" with namespace
 			// "A.B" gives ".Chart".
