@@ -243,7 +243,11 @@ namespace DravoTec.WinForms
                 // rejected below.
                 persist.Serialize( "_Build", ref build, build );
                 if( build > 10 )
+                {
+                    frame.IgnoreLayout -= 1;
+                    AttachGlobalAttributes();
                     throw new FormatException( LookupString( "InvalidFileVersion" ) );
+                }
                 persist.Serialize( "CodePage", ref codePage, 0 );
                 contents = (FileContents)persist.Serialize( null, contents, contents );
                 if( !saving )
