@@ -87,6 +87,7 @@ namespace DravoTec.WinForms
 			int seriesPerGroup = seriesPaint == null ? attributes.RequiredSeries : (int)seriesPaint;
 
 			double seriesTotal = Hidden, pointTotal = Hidden;
+			int totalSeries = -1;
 			double seriesMin, seriesMax, pointMin, pointMax;
 			int valueOffset = 0, xOffset = 0, iniOffset = 0, legendOffset = 0, keyLegendOffset = 0;
 			int length = format.Length;
@@ -262,9 +263,10 @@ namespace DravoTec.WinForms
 
 						case 'p':
 						case 't':
-							if (DataValues.IsHiddenValue(seriesTotal))
+							if (DataValues.IsHiddenValue(seriesTotal) || totalSeries != series)
 							{
 								seriesTotal = data.GetSeriesTotal(series, out seriesMin, out seriesMax);
+								totalSeries = series;
 							}
 							if (c == 't')
 							{
@@ -287,9 +289,9 @@ namespace DravoTec.WinForms
 							break;
 
 						case 'v':
-							// Unlike 'i', 'k', 'l' and 'x', this offset does not wrap at the point
+							// Like 'i', 'k', 'l' and 'x', this offset wraps at the point
 							// count.
-							value = data.Y[series, point + valueOffset] / axisY.ScaleUnit;
+							value = data.Y[series, (point + valueOffset) % pointCount] / axisY.ScaleUnit;
 							valueOffset++;
 							break;
 
