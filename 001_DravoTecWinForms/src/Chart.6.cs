@@ -169,7 +169,7 @@ namespace DravoTec.WinForms
 				ms.Flush();
 
 				// write out template file
-				byte [] buffer = ms.GetBuffer();
+				byte [] buffer = ms.ToArray();
 				String s = Convert.ToBase64String(buffer);
 				ms.Close();
 
@@ -301,7 +301,7 @@ namespace DravoTec.WinForms
 		{
 			MemoryStream stream = new MemoryStream();
 			Export(FileFormat.Binary, stream);
-			// ToArray copies only the written bytes, unlike the GetBuffer call in Template.
+			// ToArray copies only the written bytes, as in Template.
 			byte[] buffer = stream.ToArray();
 			info.AddValue("Data", buffer);
 		}
