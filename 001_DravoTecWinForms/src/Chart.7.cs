@@ -87,9 +87,9 @@ namespace DravoTec.WinForms
 		}
 		
 		/// <summary>
-		/// Pins the highlight on an object and marks a pending command. Every call that gets past
-		/// the Enabled check adds one Lock level, which ClearHighlightLock releases once the
-		/// hasPendingLayout flag is set.
+		/// Pins the highlight on an object and marks a pending command. A call that gets past
+		/// the Enabled check adds one Lock level unless one is already held, which ClearHighlightLock
+		/// releases once the hasPendingLayout flag is set.
 		/// </summary>
 		internal void ShowHighlightedObject(IUIObject uiObject)
 		{
@@ -99,8 +99,11 @@ namespace DravoTec.WinForms
 				return;
 			}
 			highlightManager.ShowHighlightedObject(uiObject, MouseButtons.Right);
-			this.hasPendingLayout = true;
-			highlightManager.Lock(1);
+			if (!this.hasPendingLayout)
+			{
+				this.hasPendingLayout = true;
+				highlightManager.Lock(1);
+			}
 			this.commandDispatcher.userCommandPending = true;
 		}
 
