@@ -668,6 +668,7 @@ namespace DravoTec.WinForms
 		public ConditionalAttributes(double from, double to, Color color) : this()
 		{
 			m_Condition = new Condition(from, to);
+			m_Condition.owner = this;
 			
 			Color = color;
 		}
