@@ -604,7 +604,7 @@ namespace DravoTec.WinForms
 
       SeriesAttributes attributes = globalAttributes;
       if (seriesAttributes != null)
-        attributes = seriesAttributes.GetItemOrNull(series);
+        attributes = seriesAttributes.GetItemOrNull(series) ?? globalAttributes;
 
       seriesCount = attributes.GetSeriesPaintCount();
       if (seriesCount == 1)
