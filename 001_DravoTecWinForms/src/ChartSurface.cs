@@ -164,7 +164,8 @@ namespace DravoTec.WinForms {
                     // The cached bitmap is reused only while no cacheInvalid update is pending.
                     // Anything that changes the picture must set that flag, as PaintUpdated and
                     // PaintGallery do, or stale content is shown.
-                    if ( ( this.scaleInfo.m_pendingUpdates & DravoTec.WinForms.Internal.RepaintFlags.cacheInvalid ) == 0 ) {
+                    if ( ( this.scaleInfo.m_pendingUpdates & DravoTec.WinForms.Internal.RepaintFlags.cacheInvalid ) == 0
+                        && this.cachedBitmap.Width == r.Width && this.cachedBitmap.Height == r.Height ) {
                         //real onpaint should only draw the bitmap
                         e.Graphics.DrawImage( cachedBitmap, r.Location );
                         this.OnPaintForeground( e.Graphics );
@@ -175,9 +176,8 @@ namespace DravoTec.WinForms {
                     this.cachedBitmap.Dispose();
                 }
 
-                // The bitmap is sized to the current client area. A resize raises resizeControl
-                // rather than cacheInvalid, so the cache is only rebuilt when cacheInvalid is also
-                // set.
+                // The bitmap is sized to the current client area. A cached bitmap whose size no
+                // longer matches the client area is rebuilt even when cacheInvalid is not set.
                 this.cachedBitmap = new System.Drawing.Bitmap( r.Width, r.Height );
 
                 System.Drawing.Graphics bitmapGraphics = System.Drawing.Graphics.FromImage( this.cachedBitmap );
@@ -189,8 +189,8 @@ namespace DravoTec.WinForms {
                 bitmapGraphicsEx = new DravoTec.WinForms.Internal.GraphicsEx( e.Graphics, false );
             }
 
-            // PaintInClient may shrink r to the area left inside the frame. The scale update and
-            // the final blit both use that reduced rectangle.
+            // PaintInClient may shrink r to the area left inside the frame. The scale update uses
+            // that reduced rectangle; the final blit uses the client origin.
             DravoTec.WinForms.Internal.PaintBar paintBar = chart.Frame.PaintInClient( bitmapGraphicsEx, ref r, DravoTec.WinForms.Internal.PaintBar.All );
             ambient.UpdateScaleInfo( bitmapGraphicsEx, false, r );
             // The axis and border are always added to whatever the frame returned, so they are
@@ -199,7 +199,7 @@ namespace DravoTec.WinForms {
             chart.BeginPaintBar( paintBar, bitmapGraphicsEx );
 
             if ( cacheImage ) {
-                e.Graphics.DrawImage( cachedBitmap, r.Location );
+                e.Graphics.DrawImage( cachedBitmap, this.ClientRectangle.Location );
             }
 
             // The cache flag is cleared only after a full repaint has run. Clearing it earlier
