@@ -407,6 +407,8 @@ namespace DravoTec.WinForms {
       ICommand c;
 
       foreach (int id in this.list) {
+        if (id == -1)
+          continue;
         c = this.commands[id];
         c.ParentIndex = hParent;
         // Selector children are hidden as separate entries.
