@@ -273,8 +273,8 @@ namespace DravoTec.WinForms {
 				count = innerCount;
 			}
 			this.firstId = firstCmd;
-			// When lastCmd is -1, the published range ends at innerCount.
-			this.lastId = lastCmd == -1 ? this.innerCount : lastCmd;
+			// When lastCmd is -1, the published range covers the innerCount IDs from firstId.
+			this.lastId = lastCmd == -1 ? this.firstId + this.innerCount - 1 : lastCmd;
 			this.firstReserved = this.nextReserved = firstCmdId;
 			if (commands == null) {
 				commands = new Command[count];
@@ -439,8 +439,11 @@ namespace DravoTec.WinForms {
 						foreach (int sid in po.SubCommands) {
 							int
 								si = this.IndexFromId (sid);
+							if (si == -1) {
+								continue;
+							}
 							Command
-								g = this.commands[si];
+								g = this.GetCommand (si);
 							if ((((ICommand)g).State & CommandStates.Checked) == 0) {
 								continue;
 							}
@@ -821,7 +824,9 @@ namespace DravoTec.WinForms {
 
 		/// <include file='Doc/CommandCollection.xml' path='doc/method[@name="CommandCollection.CopyTo"]/*' />
 		public void CopyTo (Command[] items, int index) {
-			this.commands.CopyTo (items, index);
+			for (int i = 0; i < this.count; i++) {
+				items[index + i] = this.GetCommand (i);
+			}
 		}
 
 		/// <include file='Doc/CommandCollection.xml' path='doc/property[@name="CommandCollection.Count"]/*' />
@@ -836,7 +841,9 @@ namespace DravoTec.WinForms {
 		}
 
 		void System.Collections.ICollection.CopyTo (Array array, int index) {
-			commands.CopyTo (array, index);
+			for (int i = 0; i < this.count; i++) {
+				array.SetValue (this.GetCommand (i), index + i);
+			}
 		}
 
 		bool System.Collections.ICollection.IsSynchronized {
