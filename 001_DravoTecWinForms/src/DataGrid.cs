@@ -102,7 +102,7 @@ namespace DravoTec.WinForms
         // A highlighted cell keeps the highlight style, so custom cell attributes apply only to
         // normal or dimmed cells.
         if (state != HighlightState.Highlighted)
-          changed = m_grid.ApplyCellAttributes(m_gx, row, column, rect, ref m_font, ref m_color);
+          changed |= m_grid.ApplyCellAttributes(m_gx, row, column, rect, ref m_font, ref m_color);
 
         if (text != null)
         {
