@@ -287,12 +287,12 @@ namespace DravoTec.WinForms.DataProviders {
 						}
 					}
 				} else {
-					if((m_randomStyle&RandomDataStyles.XValues)!=0)
-						mapCollection.Add(new FieldMap(MakeSeriesName(colNum++), FieldUsage.XValue));
 					if((m_randomStyle&RandomDataStyles.Labels)!=0) {
 						mapCollection.Add(new FieldMap("Label", FieldUsage.Label));
 						++colNum;
 					}
+					if((m_randomStyle&RandomDataStyles.XValues)!=0)
+						mapCollection.Add(new FieldMap(MakeSeriesName(colNum++), FieldUsage.XValue));
 					for(int j=0;j<m_series;j++) {
 						if((m_randomStyle&RandomDataStyles.FromValues)!=0)
 							mapCollection.Add(new FieldMap(MakeSeriesName(colNum++), FieldUsage.FromValue));
@@ -505,8 +505,10 @@ namespace DravoTec.WinForms.DataProviders {
 				// 100 range.
 				m_design.SetRange(min, max);
 				int desiredPoints=m_design.DesiredPoints;
-				if(desiredPoints!=-1)
+				if(desiredPoints!=-1) {
 					m_points=desiredPoints;
+					m_adjustX.Setup((Axis)atg.axisX, m_points, true, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
+				}
 			}
 			// Starts before the first point so the first MoveNext moves to index 0.
 			m_pointIndex=-1;
