@@ -164,10 +164,14 @@ namespace DravoTec.WinForms.DataProviders
 
       // retrieve the columns headers and determine their type
       this.lineHeaders = this.reader.ReadLine();
+      if (this.lineHeaders == null)
+      {
+        this.pd = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+        return this.pd;
+      }
 
-      // Throws if the first line is empty, and ReadLine returns null at end of input, which fails
-      // here too.
-      char c = lineHeaders[0];
+      // An empty first line has no first character to test.
+      char c = lineHeaders.Length == 0 ? '\0' : lineHeaders[0];
 
       int ind = 0;
       while (ind < this.separators.Length)
@@ -222,7 +226,7 @@ namespace DravoTec.WinForms.DataProviders
       {
         // the first line holds the column names, the types are taken from the next one
         this.lineHeaders = this.reader.ReadLine();
-        valPos = lineHeaders.Length;
+        valPos = this.lineHeaders == null ? 0 : lineHeaders.Length;
         pos = 0;
         columns = 0;
         if (legendColumn)
@@ -232,7 +236,7 @@ namespace DravoTec.WinForms.DataProviders
           columns++;
         }
 
-        while (columns < this.cols)
+        while (columns < this.cols && this.lineHeaders != null)
         {
           FieldFlags df = this.ReadField(this.lineHeaders, valPos, ref pos, true);
           Type type = this.GetFieldType(df);
