@@ -240,9 +240,12 @@ namespace DravoTec.WinForms {
 			// later provider changes repaint again.
 			chart.BeginUpdate();
 			updateFlags |= UpdateFlags.Suspended;
-			ReadData();
-			updateFlags &= ~UpdateFlags.Suspended;
-			chart.EndUpdate();
+			try {
+				ReadData();
+			} finally {
+				updateFlags &= ~UpdateFlags.Suspended;
+				chart.EndUpdate();
+			}
 		}
 
 		private void ReadData() {
