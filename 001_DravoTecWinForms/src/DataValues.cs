@@ -235,10 +235,13 @@ namespace DravoTec.WinForms
 						} 
 						else 
 						{
-							// Aggressive growth doubles the allocation. If it starts at zero and
-							// more than allocationStep points are requested, doubling leaves it at
-							// zero.
-							allocatedPoints *= 2;
+							// Aggressive growth doubles the allocation, starting from at least one
+							// step, until it covers the request.
+							allocatedPoints = Math.Max(allocatedPoints, allocationStep);
+							while (allocatedPoints < points) 
+							{
+								allocatedPoints *= 2;
+							}
 						}
 					} 
 					else 
@@ -926,7 +929,7 @@ namespace DravoTec.WinForms
 			}
 			int sourcePoints = this.sourceData.Points;
 			Axis axis = ambient.GlobalAttributes.axisX;
-			double start = xValues.HasData ? ((IDataArray)xValues)[0, 0] : axis.Min;
+			double start = this.sourceData.xValues.HasData ? ((IDataArray)this.sourceData.xValues)[0, 0] : axis.Min;
 			// An X of double.MaxValue makes the start fall back to zero.
 			if (start == double.MaxValue) 
 			{
@@ -1003,6 +1006,8 @@ namespace DravoTec.WinForms
 				}
 				stepSize = scale.GetNextStep(position, end, out stepFlag, out stepFlag, ref extra);
 			}
+			// Values written while compacting leave no compact pending.
+			this.compactPending = false;
 			RequestRepaint(DravoTec.WinForms.Internal.RepaintFlags.Recalculate | 
 				DravoTec.WinForms.Internal.RepaintFlags.ScaleInfo | 
 				DravoTec.WinForms.Internal.RepaintFlags.ReCreateLegend | 
