@@ -77,10 +77,10 @@ namespace DravoTec.WinForms
         // A negative value means the size was not stored, since SerializeCore sets both sizes to
         // -1 for an auto sized bar in this mode.
         if (m_width >= 0)
-          SetControlSize(m_width, true);
+          SetControlSize(m_width - GetTotalMargins().Width, true);
 
         if (m_height >= 0)
-          SetControlSize(m_height, false);
+          SetControlSize(m_height - GetTotalMargins().Height, false);
       }
 
       --m_ignoreLayout;
