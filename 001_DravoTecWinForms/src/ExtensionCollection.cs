@@ -112,7 +112,8 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 		if (galleryType != null) {
 			int index;
 			int key = GetKeyForGalleryType(galleryType, out index);
-			extCommands.Remove(key);
+			if (extCommands != null)
+				extCommands.Remove(key);
 			if (chart != null)
 				BarVisibilityHelper.a(chart, key);
 		}
@@ -405,7 +406,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 
 	static bool ResetGalleryIfActive(object value, Chart rc) {
 		IGalleryTypeEx def = value as IGalleryTypeEx;
-		if (def != null && rc.AllSeries.GalleryTypeEx == def) {
+		if (def != null && rc != null && rc.AllSeries.GalleryTypeEx == def) {
 			rc.AllSeries.ActivateGalleryType(Gallery.Lines, (int)Gallery.Lines, rc.AllSeries.GetGalleryType(Gallery.Lines), null, false);
 			return true;
 		}
