@@ -663,7 +663,10 @@ namespace DravoTec.WinForms.Galleries {
 			}
 
 			if (x0 > x1)
+			{
 				PersistenceHelper.Swap(ref x0, ref x1);
+				PersistenceHelper.Swap(ref y0, ref y1);
+			}
 
 			x0 = System.Math.Max(pmb.m_minXPix, x0);
 			x1 = System.Math.Min(pmb.m_maxXPix, x1);
