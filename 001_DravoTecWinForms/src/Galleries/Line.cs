@@ -140,8 +140,8 @@ namespace DravoTec.WinForms.Galleries
 					PaintLine( paintbase, x, lastY, lastX, lastY );
 				}
 				// The vertical leg lies at the new x, so it is dropped when the current point is
-				// clipped on the left.
-				if ( ( lastY != y ) && ( paintbase.m_clippedFlags & Outside.Left ) == 0 )
+				// clipped on the right.
+				if ( ( lastY != y ) && ( paintbase.m_clippedFlags & Outside.Right ) == 0 )
 				{
 					PaintLine( paintbase, x, y, x, lastY );
 				}
