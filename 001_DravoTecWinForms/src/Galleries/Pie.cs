@@ -763,7 +763,7 @@ namespace DravoTec.WinForms.Galleries
 			if (!hasExploding && show3D && pmb.m_engine3D.Rotated)
 				viewAngle = pmb.m_engine3D.AngleY;
 
-			double startAngle = m_startAngle - viewAngle;
+			double startAngle = (hasExploding && show3D) ? 90d : m_startAngle - viewAngle;
 			GeometryHelper.NormalizeAngle(ref startAngle);
 
 			int point = 0;
@@ -811,8 +811,8 @@ namespace DravoTec.WinForms.Galleries
 				// The inner radius of a doughnut is the hole plus any explosion offset.
 				if (gallery == (int)Gallery.Doughnut)
 				{
-					offsetX += radiusX * m_thickness / 100;
-					offsetY += radiusY * m_thickness / 100;
+					offsetX += radiusX * (100 - m_thickness) / 100;
+					offsetY += radiusY * (100 - m_thickness) / 100;
 				}
 
 				if (offsetX != 0 || offsetY != 0)
