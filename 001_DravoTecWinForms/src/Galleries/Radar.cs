@@ -160,12 +160,12 @@ namespace DravoTec.WinForms.Galleries
 				}
 
 				bool firstHidden = false;
-				int x = 0;
-				int y = 0;
+				int x = centerX;
+				int y = centerY;
 				int prevX = 0;
 				int prevY = 0;
-				int firstX = 0;
-				int firstY = 0;
+				int firstX = centerX;
+				int firstY = centerY;
 				double prevValue = 0d;
 				double min = paint.m_minY;
 				double max = paint.m_maxY;
