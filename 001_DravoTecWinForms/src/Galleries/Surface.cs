@@ -66,7 +66,7 @@ namespace DravoTec.WinForms.Galleries
 		}
 		GalleryProp IGalleryType.GetProperties(int numOfPoints)
 		{
-			// At 10 points No3D is left out of the flags. Every other count adds it.
+			// Every count adds No3D to the flags.
 			if (numOfPoints == 10)
 			{
 				return GalleryProp.MustCluster
@@ -74,6 +74,7 @@ namespace DravoTec.WinForms.Galleries
 					 | GalleryProp.XY
 					 | GalleryProp.Centered
 					 | GalleryProp.Axis
+					 | GalleryProp.No3D
 					 | GalleryProp.NoMulti
 					 | GalleryProp.NoClip
 					 | GalleryProp.ConnectedZAxis
