@@ -37,11 +37,10 @@ namespace DravoTec.WinForms
 			y -= centerY;
 			double angle = 0.0;
 			
-			// A point on either axis skips the polar formula and returns the larger radius,
-			// without subtracting the point's own distance.
+			// A point on either axis skips the polar formula and measures along that axis.
 			if ((x == 0)||(y == 0))
 			{
-				return Math.Max (radiusX, radiusY);
+				return (x == 0) ? ((double)radiusY - Math.Abs ((double)y)) : ((double)radiusX - Math.Abs ((double)x));
 			}
 
 			double slope = (double)y / (double)x;
