@@ -164,7 +164,7 @@ namespace DravoTec.WinForms
 					IGalleryType[] arrGalleryTypes;
 					IGalleryType storedType;
 					arrGalleryTypes = galleryTypes;
-					for (i = 0 ; i < arrGalleryTypes.Length ; i++) {
+					for (i = 0 ; arrGalleryTypes != null && i < arrGalleryTypes.Length ; i++) {
 						storedType = arrGalleryTypes[i];
 						if (storedType != attributes.galleryType) {
 							AmbientUtils.SetAmbient(storedType, this.Ambient);
