@@ -63,7 +63,9 @@ namespace DravoTec.WinForms {
 		#region  IPersistable Implementation
 
 		void IPersistable.Serialize(bool writing, IPersistBase stream) {
-			flags = (HighlightFlags)stream.Serialize ("Flags", (System.Enum)(flags & HighlightFlags.PersistedMask), (System.Enum)HighlightFlags.DefaultFlags);
+			HighlightFlags persisted = (HighlightFlags)stream.Serialize ("Flags", (System.Enum)(flags & HighlightFlags.PersistedMask), (System.Enum)HighlightFlags.DefaultFlags);
+			if (!writing)
+				flags = persisted;
 			speedEx = (HighlightSpeed) stream.Serialize ("Speed", speedEx, HighlightSpeed.Normal);
 			attr = (PointAttributes) stream.Serialize ("PointAttributes", attr, null);
 		}
