@@ -42,8 +42,11 @@ namespace DravoTec.WinForms.Internal
       {
         Type type = value.GetType();
         ConstructorInfo ci = type.GetConstructor(new Type[] { typeof(Color[]) });
-        InstanceDescriptor instance = new InstanceDescriptor(ci, new object[] { value });
-        return instance;
+        if (ci != null)
+        {
+          InstanceDescriptor instance = new InstanceDescriptor(ci, new object[] { value });
+          return instance;
+        }
       }
       return base.ConvertTo(context, culture, value, destType);
     }
