@@ -137,6 +137,7 @@ namespace DravoTec.WinForms.Internal {
 					GetTextBounds(pt,fTextFragments.GetSize(),out rb);
 
 					//	set our StringFormat to NearLeft alignment
+					StringAlignment saveAlignment=fStringFormat.Alignment;
 					fStringFormat.Alignment=StringAlignment.Near;
 
 					//	render each fragment
@@ -149,6 +150,7 @@ namespace DravoTec.WinForms.Internal {
 						//	offset the horizontal position
 						rb.X+=textFragment.width;
 					}
+					fStringFormat.Alignment=saveAlignment;
 
 					//	dispose all the fragments
 					fTextFragments.ReleaseFragments();
@@ -223,6 +225,7 @@ namespace DravoTec.WinForms.Internal {
 						//	offset the horizontal position
 						rb.X+=textFragment.width;
 					}
+					fStringFormat.Alignment=sa;
 					//	release the fragments
 					fTextFragments.ReleaseFragments();
 					fTextFragments=null;
@@ -246,19 +249,21 @@ namespace DravoTec.WinForms.Internal {
 				gx.DrawString(text,font,brush,r,fStringFormat);
 		}
 		/// <summary>
-		/// A layout already built for the same text is reused; other text disposes it and parses
-		/// again.
+		/// A layout already built for the same text, font and brush is reused; otherwise it is
+		/// disposed and the text parsed again.
 		/// </summary>
 		void SplitText(string text,Font font,IGraphicsEx gx) {
 			if(fTextFragments==null)
 				fTextFragments=new RichTextLayout(text,fBrush,font,gx);
 			else
-				if(fTextFragments.GetText()==text)
+				if(fTextFragments.GetText()==text && ReferenceEquals(fFragmentsFont,font) && ReferenceEquals(fFragmentsBrush,fBrush))
 				return;
 			else {
 				fTextFragments.ReleaseFragments();
 				fTextFragments=new RichTextLayout(text,fBrush,font,gx);
 			}
+			fFragmentsFont=font;
+			fFragmentsBrush=fBrush;
 		}
 		
 		/// <summary>
@@ -405,6 +410,8 @@ namespace DravoTec.WinForms.Internal {
 		bool fRotateCenter;
 		bool fRichText;
 		RichTextLayout fTextFragments;
+		Font fFragmentsFont;
+		Brush fFragmentsBrush;
 
 		private class RichTextLayout : IEnumerable {
 			public RichTextLayout(string text,Brush baseBrush,Font baseFont,IGraphicsEx gx) {
