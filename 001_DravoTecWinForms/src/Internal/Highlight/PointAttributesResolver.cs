@@ -40,7 +40,7 @@ namespace DravoTec.WinForms.Internal.Highlight
 		/// <returns>A hash code for this object.</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return pa == null ? 0 : pa.GetHashCode();
 		}
 
 		HighlightState IHighlightResolver.GetState(HighlightType itemType, object item)
