@@ -118,7 +118,7 @@ namespace DravoTec.WinForms.Internal.Highlight
         /// <returns>A hash code for this object.</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((firstSeries * 397) ^ (point * 31) ^ (inBetween ? 1 : 0));
         }
 
         bool TestPoint(SeriesPointInfo info)
