@@ -56,7 +56,15 @@ namespace DravoTec.WinForms.Internal {
 
 		public override void SetValue(object component, object value) {
 			// Only replaces the reference held here; the owning collection is not updated.
+			foreach (PropertyDescriptor current in TypeDescriptor.GetProperties(this.item)) {
+				current.RemoveValueChanged(this.item, new EventHandler(this.OnItemPropertyChanged));
+			}
 			item = value;
+			foreach (PropertyDescriptor current in TypeDescriptor.GetProperties(this.item)) {
+				current.AddValueChanged(this.item, new EventHandler(this.OnItemPropertyChanged));
+			}
+			valueChanged = true;
+			OnValueChanged(item, EventArgs.Empty);
 		}
 
 		public override bool CanResetValue(object component) {
