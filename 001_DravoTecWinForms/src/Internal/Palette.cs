@@ -157,6 +157,9 @@ namespace DravoTec.WinForms.Internal
 			catch (InvalidCastException)
 			{
 			}
+			catch (MissingManifestResourceException)
+			{
+			}
 			return bytes;
 		}
 
