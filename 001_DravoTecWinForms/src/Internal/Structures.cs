@@ -234,10 +234,10 @@ namespace DravoTec.WinForms.Internal {
 				case AttributeCode.AxisY: this.axisY = (AxisY)thisValue; break;
 				case AttributeCode.AxisX: this.axisX = (AxisX)thisValue; break;
 				case AttributeCode.Gallery: this.gallery = (Gallery)thisValue; break;
-				// Pattern must arrive as a boxed short, not a HatchStyle: unboxing needs the exact
+				// Pattern may arrive as a boxed HatchStyle or a boxed short: unboxing needs the exact
 				// type, so any other boxed type throws InvalidCastException. The same holds for
 				// every (short) case; a boxed int fails.
-				case AttributeCode.Pattern: this.pattern = (HatchStyle)(short)thisValue; break;
+				case AttributeCode.Pattern: this.pattern = (thisValue is HatchStyle) ? (HatchStyle)thisValue : (HatchStyle)(short)thisValue; break;
 				// Visibility is stored inverted as HideSeries, so true clears the flag;
 				// Border_Visible works the same way through NoBorders.
 				case AttributeCode.Visible: this.SetFlag(AttributesFlags.HideSeries, !(bool)thisValue); break;
