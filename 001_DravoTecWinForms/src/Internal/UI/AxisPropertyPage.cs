@@ -92,6 +92,7 @@ namespace DravoTec.WinForms.Internal.UI
                     this.CreateControls();
                 }
             }
+            base.OnVisibleChanged(ev);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)

@@ -107,6 +107,7 @@ namespace DravoTec.WinForms.Internal.UI
             // handlers assume the page has been visible once.
             if (Visible && this.Controls.Count == 0)
                 InitializeComponent();
+            base.OnVisibleChanged(e);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)

@@ -148,6 +148,7 @@ namespace DravoTec.WinForms.Internal.UI
 			if (Visible)
 				if ( Controls.Count == 0 )
 					InitControls();
+			base.OnVisibleChanged(ev);
 		}
 
 		private void InitControls()
