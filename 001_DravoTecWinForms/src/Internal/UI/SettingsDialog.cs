@@ -35,10 +35,10 @@ namespace DravoTec.WinForms.Internal.UI
 			// Required for Win Form Designer support
 			InitializeComponent();		
 
-			// Scaling by DPI is chosen here, after InitializeComponent, with 96 dpi as the design
-			// baseline.
+			// Form autoscaling is turned off here, after InitializeComponent, because each control is
+			// already scaled by DPI, with 96 dpi as the design baseline, in ApplyControlSettings.
 			this.AutoScaleDimensions = new SizeF(96F, 96F);
-			this.AutoScaleMode = AutoScaleMode.Dpi;
+			this.AutoScaleMode = AutoScaleMode.None;
 			this.tabs = provider.CreateTabs(this);
 			this.tabInitialized = new bool[tabs.Length];
 			this.chart = chart;
@@ -676,7 +676,7 @@ namespace DravoTec.WinForms.Internal.UI
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 			if (UpdateChart())
-				this.Close();
+				this.DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
