@@ -67,7 +67,7 @@ namespace DravoTec.WinForms
     {
       // A cached extent remembers which labels were widest and tallest; when the font differs or
       // the chart is printing, only those two labels are measured again instead of the whole list.
-      if (mkIsCachedExtents && (font != mFont || Ambient.ScaleInfo.IsPrinting) && graphics != null)
+      if (mkIsCachedExtents && Count > 0 && (font != mFont || Ambient.ScaleInfo.IsPrinting) && graphics != null)
       {
         ILabelCollection labelCollection = this;
         int width = (int)graphics.MeasureString(labelCollection[mMaxWidthIndex], font).Width;
@@ -157,11 +157,16 @@ namespace DravoTec.WinForms
 
     protected void UpdateText(int index, string text)
     {
+      UpdateText(index, text, false);
+    }
+
+    private void UpdateText(int index, string text, bool isNewSlot)
+    {
       int count = Count;
       ILabelCollection labelCollection = this;
-      // An index outside the list counts as a new slot, so the old text is empty. Null text on
-      // either side counts as empty as well.
-      string oldText = (index >= 0 && index < count) ? labelCollection[index] : string.Empty;
+      // An index outside the list, or a slot being inserted, counts as a new slot, so the old text
+      // is empty. Null text on either side counts as empty as well.
+      string oldText = (!isNewSlot && index >= 0 && index < count) ? labelCollection[index] : string.Empty;
       if (oldText == null)
         oldText = string.Empty;
       if (text == null)
@@ -248,9 +253,27 @@ namespace DravoTec.WinForms
       base.PrepareItemBeforeAdding(item, index);
       LabelItem ti = item as LabelItem;
       ti.SetCollection(this);
-      // Runs before the base inserts the item, so UpdateText sees the previous count and the old
-      // slot text.
-      UpdateText(index, ti.Text);
+      // Runs before the base places the item, so UpdateText sees the previous count. An inserted
+      // slot is new; an item set in place of another takes over the old slot text.
+      if (mInserting && index < Count)
+      {
+        if (mMaxWidthIndex >= index) ++mMaxWidthIndex;
+        if (mMaxHeightIndex >= index) ++mMaxHeightIndex;
+      }
+      UpdateText(index, ti.Text, mInserting);
+    }
+
+    public override void Insert(int index, object item)
+    {
+      mInserting = true;
+      try
+      {
+        base.Insert(index, item);
+      }
+      finally
+      {
+        mInserting = false;
+      }
     }
 
     public override void RemoveAt(int index)
@@ -258,7 +281,12 @@ namespace DravoTec.WinForms
       // The text is cleared first so the count and extent caches lose this label while the item is
       // still in the list.
       UpdateText(index, string.Empty);
+      // A removed tallest or widest label leaves the cached maximum unknown.
+      if (index == mMaxWidthIndex || index == mMaxHeightIndex)
+        mkIsCachedExtents = false;
       base.RemoveAt(index);
+      if (mMaxWidthIndex > index) --mMaxWidthIndex;
+      if (mMaxHeightIndex > index) --mMaxHeightIndex;
     }
 
     public override void Clear()
@@ -267,7 +295,7 @@ namespace DravoTec.WinForms
       ClearCount();
     }
 
-    private bool mkIsCachedExtents, mlIsCachedNotEmptyCount;
+    private bool mkIsCachedExtents, mlIsCachedNotEmptyCount, mInserting;
     private int mMaxWidthIndex, mMaxHeightIndex;
     private Size mCachedExtent;
     private int mNotEmptyCount;

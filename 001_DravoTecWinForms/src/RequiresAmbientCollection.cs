@@ -120,7 +120,7 @@ namespace DravoTec.WinForms.Internal
 			return index;
 		}
 
-		public void Insert(int index, object item)
+		public virtual void Insert(int index, object item)
 		{
 			PrepareItemBeforeAdding(item, index);
 			items.Insert(index, item);
