@@ -77,7 +77,7 @@ namespace DravoTec.WinForms
 			get
 			{
 				// Indexes outside the stored range read as an empty label rather than throwing;
-				// the check is made before any mapping.
+				// the check is made before and after any mapping.
 				if (index >= Count || index < 0)
 				{
 					return String.Empty;
@@ -88,6 +88,11 @@ namespace DravoTec.WinForms
 				{
 					// Obtain offset from data index requested.
 					index = this.Ambient.ScaleInfo.m_data.GetPointIndex(index);
+
+					if (index >= Count || index < 0)
+					{
+						return String.Empty;
+					}
 				}
 
 				return (string) base[index];
