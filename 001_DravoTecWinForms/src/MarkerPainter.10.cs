@@ -36,9 +36,9 @@ namespace DravoTec.WinForms {
 				nCurrentSeries = j * xNum + i;
 
 				// With every series visible and one gallery, each tile covers a fixed block of
-				// required series, so the owning series follows by division.
+				// required series, so the owning series follows by multiplication.
 				if( IsMulti( MultiFlag.Gallery ) == false && m_scaleInfo.m_visibleSeriesCount == seriesCount ) {
-					m_currentSeries = nCurrentSeries / m_galleryAttributes.GetReqSeries();
+					m_currentSeries = nCurrentSeries * m_galleryAttributes.GetReqSeries();
 				}
 				else {
 					int visibleIndex = 0;
