@@ -20,7 +20,7 @@ namespace DravoTec.WinForms
 			{
 				m_iniValue = m_scaleInfo.m_data.YFrom[m_currentSeries, m_currentPoint];
 			}
-			else if (v >= 0)
+			else if (v >= 0 || (m_nAccumulate != 0 && (m_dwTypeProp & GalleryProp.Percentage) != 0))
 			{
 				m_iniValue = m_dAcumMax;
 
