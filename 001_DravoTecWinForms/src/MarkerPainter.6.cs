@@ -265,7 +265,10 @@ namespace DravoTec.WinForms
 				)
 			{
 				if (uo != null && uy == null)
+				{
 					uo.Dispose();
+					uo = null;
+				}
 				if (!m_attributesThis.pointLabels.borderColor.IsEmpty)
 					uo = PersistenceHelper.MakePen(m_attributesThis.pointLabels.borderColor, m_attributesThis.pointLabels.borderWidth);
 			}
