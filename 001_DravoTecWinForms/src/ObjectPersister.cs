@@ -92,10 +92,10 @@ namespace DravoTec.WinForms
 			{
 				return null;
 			}
-			// Visited objects are keyed by hash code, so two distinct objects with equal hashes
-			// count as one and the second is skipped.
-			object obj = this.objectMap.GetObject((long)value.GetHashCode());
-			if (obj != null)
+			// Visited objects are keyed by identity hash code, and only the same instance counts
+			// as already visited.
+			object obj = this.objectMap.GetObject((long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
+			if (obj != null && object.ReferenceEquals(obj, value))
 			{
 				return obj;
 			}
@@ -120,7 +120,7 @@ namespace DravoTec.WinForms
 			}
 			// The object is recorded before Serialize runs on it, so cycles back to it stop at the
 			// lookup above.
-			this.objectMap.SetObject(value, (long)value.GetHashCode());
+			this.objectMap.SetObject(value, (long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
 			IPersistable persistable = value as IPersistable;
 			if (persistable != null)
 			{
