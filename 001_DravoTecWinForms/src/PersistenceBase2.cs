@@ -12,7 +12,7 @@ namespace DravoTec.WinForms
     {
         Assembly app_assembly, assembly;
         string path;
-        Stack pathStack;
+        Stack pathStack = new Stack();
         PersFlags flags;
         int fileContents;
         int fileVersion;
@@ -461,7 +461,7 @@ namespace DravoTec.WinForms
                     string name = GetItemName(o);
 
                     // try all objects that are listed as array elements
-                    if (String.Compare(name, "ITEM", true, culture) != 0) {
+                    if (String.Compare(name, "ITEM", StringComparison.OrdinalIgnoreCase) != 0) {
                         continue;
                     }
 
@@ -502,7 +502,7 @@ namespace DravoTec.WinForms
             SerializationUtils.TryClearList(obj);
             foreach (object o in GetChildren()) {
                 string name = GetItemName(o);
-                if (String.Compare(name, "ITEM", true, culture) != 0) {
+                if (String.Compare(name, "ITEM", StringComparison.OrdinalIgnoreCase) != 0) {
                     continue;
                 }
 
