@@ -286,9 +286,9 @@ namespace DravoTec.WinForms
 			// value, so parents appear only when something inside them is saved.
 			this.persistBufferFlush();
 			if (name == null)
-				this.writeLine("{0}", SecurityElement.Escape(value.ToString()));
+				this.writeLine("{0}", SecurityElement.Escape(Convert.ToString(value, this.culture)));
 			else
-				this.writeLine("<{2}{0}>{1}</{2}{0}>", name.ToUpper(this.culture), SecurityElement.Escape(value.ToString()), this.attrPrefix);
+				this.writeLine("<{2}{0}>{1}</{2}{0}>", name.ToUpper(this.culture), SecurityElement.Escape(Convert.ToString(value, this.culture)), this.attrPrefix);
 			return true;
 		}
 
