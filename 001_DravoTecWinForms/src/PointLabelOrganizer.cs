@@ -107,6 +107,9 @@ namespace DravoTec.WinForms
             // measured width and height.
             MeasureAll(gIO);
 
+            if (_drawTextFormatted != null && _drawTextFormatted.Count != _iRecursion)
+                ClearArranged();
+
             if (_drawTextFormatted == null && _AutoArrange)
                 Arrange(bPredic, false, false);
 
@@ -341,9 +344,9 @@ namespace DravoTec.WinForms
             }
             while (_time <= _MaximumTime && changed);
 
-            // When the last pass moved nothing, the last snapshot is kept as it stands. The share
-            // test and the hiding step below are then skipped.
-            if (!changed)
+            // When the last pass moved nothing and no label collides, the last snapshot is kept as
+            // it stands. The share test and the hiding step below are then skipped.
+            if (!changed && collisions == 0)
                 return;
 
             // Example: with 10 labels and the default share of 0.5, more than 5 colliding labels
