@@ -32,6 +32,7 @@ namespace DravoTec.WinForms
         int m_fromPage;
         int m_toPage;
         PrintDocument m_doc;
+        bool m_externalDoc;
         int m_currentPage;
         bool m_firstPage;
         bool m_forceBounds;
@@ -54,7 +55,7 @@ namespace DravoTec.WinForms
 
         void IDisposable.Dispose()
         {
-            if (m_doc != null)
+            if (m_doc != null && !m_externalDoc)
                 m_doc.Dispose();
         }
 
@@ -87,7 +88,10 @@ namespace DravoTec.WinForms
         void ValidateDocument()
         {
             if (m_doc != null)
+            {
+                m_forceBounds = false;
                 return;
+            }
             m_doc = new PrintDocument();
             // The first title names the print job only when it is plain text; otherwise a
             // localized default name is used.
@@ -120,9 +124,16 @@ namespace DravoTec.WinForms
             }
             set
             {
-                if (m_doc != null)
+                if (m_doc != null && !m_externalDoc)
                     m_doc.Dispose();
                 m_doc = value;
+                m_externalDoc = (value != null);
+                if (value != null)
+                {
+                    m_doc.BeginPrint += new PrintEventHandler(this.OnBeginPrint);
+                    m_doc.EndPrint += new PrintEventHandler(this.OnEndPrint);
+                    m_doc.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
+                }
             }
         }
 
@@ -154,10 +165,13 @@ namespace DravoTec.WinForms
                     m_doc.PrinterSettings.ToPage = toPage;
             }
             m_doc.Print();
-            // The document is thrown away after each job, so the next call rebuilds it from the
-            // current margins, orientation and title.
-            m_doc.Dispose();
-            m_doc = null;
+            // A document created here is thrown away after each job, so the next call rebuilds it
+            // from the current margins, orientation and title.
+            if (!m_externalDoc)
+            {
+                m_doc.Dispose();
+                m_doc = null;
+            }
         }
 
 		/// <summary>
@@ -198,9 +212,12 @@ namespace DravoTec.WinForms
                     {
                     }
                 }
-                // The document is disposed whether the dialog was confirmed or cancelled.
-                m_doc.Dispose();
-                m_doc = null;
+                // A document created here is disposed whether the dialog was confirmed or cancelled.
+                if (!m_externalDoc)
+                {
+                    m_doc.Dispose();
+                    m_doc = null;
+                }
             }
             return result;
         }
@@ -217,8 +234,11 @@ namespace DravoTec.WinForms
             dialog.Document = m_doc;
             result = dialog.ShowDialog();
             dialog.Dispose();
-            m_doc.Dispose();
-            m_doc = null;
+            if (!m_externalDoc)
+            {
+                m_doc.Dispose();
+                m_doc = null;
+            }
             return result;
         }
 
@@ -285,7 +305,7 @@ namespace DravoTec.WinForms
             }
 
             if (m_compress)
-                m_chart.ExtraStyle &= ~c_compressStyle;
+                m_chart.ExtraStyle |= c_compressStyle;
             if (!m_doc.PrinterSettings.SupportsColor && !m_forceColors)
                 m_chart.ExtraStyle |= ChartStyles.Monochrome;
 
