@@ -289,14 +289,14 @@ namespace DravoTec.WinForms
                 {
                     if (isAddingAtEnd)
                     {
-                        // Both directions grow dataOffset by the added count; only the scroll
-                        // direction differs.
+                        // Appending grows dataOffset by the added count and inserting shrinks it,
+                        // matching the scroll direction.
                         dataOffset += addedPoints;
                         ambient.ScrollPlotArea(addedPoints, scrollLabels, false);
                     }
                     else
                     {
-                        dataOffset += addedPoints;
+                        dataOffset -= addedPoints;
                         ambient.ScrollPlotArea(-addedPoints, scrollLabels, false);
                     }
 
