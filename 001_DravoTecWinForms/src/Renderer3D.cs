@@ -1481,7 +1481,7 @@ namespace DravoTec.WinForms
 			if (cap[2].Y == cap[0].Y)
 				return;
 
-			radiusX = Math.Abs(cap[1].X - cap[2].X) / 2;
+			radiusX = Math.Abs(cap[1].X - cap[0].X) / 2;
 			radiusY = Math.Abs(cap[0].Y - cap[2].Y) / 2;
 
 			if (radiusX == 0d || radiusY == 0d)
@@ -1715,10 +1715,10 @@ namespace DravoTec.WinForms
 				// the full width.
 				nPoints = BuildCircle(nSides, cx, ms2.y, cz, halfX, halfZ, ringBase, out step, ms2.x);
 
-				for (i = 0; i < nSides; i++)
+				for (i = 0; i < nPoints; i++)
 					ringTop[i] = ringBase[i];
 
-				for (i = 0; i < nSides; i++)
+				for (i = 0; i < nPoints; i++)
 					ringTop[i].y = ms1.y;
 			}
 
