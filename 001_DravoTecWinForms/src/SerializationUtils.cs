@@ -142,7 +142,7 @@ namespace DravoTec.WinForms
 			{
 				Type type = array[i];
 				baseAssembly = type.Assembly;
-				namespaceName = type.Namespace;
+				namespaceName = type.Namespace + ".";
 				i++;
 				baseType = baseAssembly.GetType(namespaceName + typeName);
 			}
