@@ -261,9 +261,9 @@ namespace DravoTec.WinForms
                 attributes.galleryTypeEx = this.GalleryTypeEx;
                 attributes.galleryType = this.GalleryType;
                 attributes.typeProp = this.TypeProp;
-                // This is the raw cached index, not GalleryIndex, so it holds -1 when this series
+                // GalleryIndex matches GalleryType, so the fallback index is used when this series
                 // has no gallery of its own.
-                attributes.galleryIndex = this.m_index;
+                attributes.galleryIndex = this.GalleryIndex;
             }
             return result;
         }
