@@ -313,7 +313,7 @@ namespace DravoTec.WinForms {
             for (int si = scaleInfo.m_firstSeries; 
                      si * scaleInfo.m_seriesSign <= scaleInfo.m_seriesSign * scaleInfo.m_lastSeries; 
                      si += scaleInfo.m_seriesSign)
-                if (string.IsNullOrEmpty(this[si].Text))
+                if (this[si].Visible && string.IsNullOrEmpty(this[si].Text))
                     v--;
             return v;
         }
