@@ -76,7 +76,7 @@ namespace DravoTec.WinForms
 			{
 				items = (ToolBarItem[])persist.Serialize("Items", items, null, DravoTec.WinForms.Internal.ObjFlags.StopApplyStyle);
 
-				if(!saving)
+				if(!saving && items != null)
 				{
 					// Loaded items are re-parented to this bar, because layout and painting reach
 					// the bar through each item.
@@ -366,7 +366,7 @@ namespace DravoTec.WinForms
 
 			paint = new DravoTec.WinForms.Internal.CommandPaint();
 			paint.painterBack = this;
-			paint.brushBack = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
+			paint.brushBack = new System.Drawing.SolidBrush(backColor);
 			paint.penSeparatorDark = null;
 			paint.penSeparatorLight = null;
 			paint.fontText = Font;
