@@ -443,8 +443,7 @@ namespace DravoTec.WinForms
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			// Each mouse press toggles the state, so a second click while the menu counts as open
-			// only resets the flag and shows nothing.
+			// Each mouse press toggles the state; the flag is cleared again once the menu closes.
 			this.dropped = !this.dropped;
 			if (!this.dropped)
 			{
@@ -462,6 +461,7 @@ namespace DravoTec.WinForms
 			// The menu opens at the control's lower left corner, and OnCommand receives the picked
 			// item.
 			this.commands.PushCommand(this, this.commandIndex, this.command, new Point(0, ClientSize.Height), new CommandEventHandler(this.OnCommand), CommandMenuFlags.Default);
+			this.dropped = false;
 		}
 
 		private void Redraw()
