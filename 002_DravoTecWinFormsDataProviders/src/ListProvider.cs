@@ -224,9 +224,10 @@ namespace DravoTec.WinForms.DataProviders
 			set
 			{
 				this.list = value;
-				// Resets position so the next MoveNext starts at the first item; the cached count
-				// is not reset.
+				// Resets position so the next MoveNext starts at the first item, and clears the
+				// cached count.
 				this.position = -1;
+				this.count = 0;
 				this.currentIsIndex = false;
 			}
 		}
