@@ -2067,11 +2067,11 @@ namespace SysaVo.DravoTec.Wrapper
 				Trace.WriteLine("Mask: " + (V7.ChartStyles)mask);
 				Trace.WriteLine("Value: " + value);
 
-				// ExtraStyle is first assigned the mask, and the converted value is then ORed in.
-				// With the mask 0xF0 above and a value that maps to 0x05, ExtraStyle ends as 0xF5.
+				// ExtraStyle is first reduced to the bits within the mask, and the converted value is then ORed in.
+				// With the mask 0xF0 above, a current style of 0x3C and a value that maps to 0x05, ExtraStyle ends as 0x35.
 				// The order matters: reversing the two assignments would overwrite the value with
 				// the mask.
-				chart.ExtraStyle = (V7.ChartStyles)mask;
+				chart.ExtraStyle = (V7.ChartStyles)((int)chart.ExtraStyle & mask);
 				chart.ExtraStyle |= EnumConverter<TWrappedEnum, V7.ChartStyles>.ConvertFromWrapper(value);
 			}
 		}
