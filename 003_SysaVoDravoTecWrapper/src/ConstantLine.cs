@@ -63,9 +63,13 @@ namespace SysaVo.DravoTec.Wrapper
 			}
 			set 
 			{
-				// The line is removed from its current axis before being added to the new one; if
-				// it belongs to no axis, GetAxis(-1) is called first.
-				GetAxis(RelatedAxisIndex).DravoTec7Object.CustomGridLines.Remove(DravoTec7Object);
+				// The line is removed from its current axis, if it has one, before being added to
+				// the new one.
+				int nCurrent = RelatedAxisIndex;
+				if(nCurrent >= 0)
+				{
+					GetAxis(nCurrent).DravoTec7Object.CustomGridLines.Remove(DravoTec7Object);
+				}
 				GetAxis(value).DravoTec7Object.CustomGridLines.Add(DravoTec7Object);
 			}
 		}
