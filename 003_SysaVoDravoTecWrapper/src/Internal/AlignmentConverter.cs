@@ -19,10 +19,10 @@ namespace SysaVo.DravoTec.Wrapper.Internal
 		{
 			m_hashAlignment = new Hashtable();
 			m_hashAlignment[StringAlignment.Center] = LabelAlign.Center;
-			// Far maps to Left and Near to Right, and GetAlignment reverses the same tables, so a
+			// Near maps to Left and Far to Right, and GetAlignment reverses the same tables, so a
 			// round trip keeps the value.
-			m_hashAlignment[StringAlignment.Far] = LabelAlign.Left;
-			m_hashAlignment[StringAlignment.Near] = LabelAlign.Right;
+			m_hashAlignment[StringAlignment.Near] = LabelAlign.Left;
+			m_hashAlignment[StringAlignment.Far] = LabelAlign.Right;
 			
 			m_hashLineAlignment = new Hashtable();
 			m_hashLineAlignment[StringAlignment.Center] = LabelAlign.VCenter;
