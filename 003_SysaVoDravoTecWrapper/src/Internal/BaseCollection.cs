@@ -31,6 +31,7 @@ namespace SysaVo.DravoTec.Wrapper.Internal
 				typedItems[cPosition] = item;
 			}
 			this.CopyTo(typedItems, index);
+			Array.Copy(typedItems, index, items, index, this.Count);
 		}
 	
 		#endregion
