@@ -67,9 +67,12 @@ namespace SysaVo.DravoTec.Wrapper.Internal
 
 		public override void CopyTo(TWrappedItem[] array, int index)
 		{
-			// Items are copied from the wrapped collection straight into the wrapper-typed array
-			// without any conversion.
-			m_object.CopyTo(array, index);
+			// Each item from the wrapped collection is turned into a wrapper as it is copied
+			// into the wrapper-typed array.
+			foreach(object raw in m_object)
+			{
+				array[index++] = CreateItem((TItem)raw);
+			}
 		}
 	}
 	/// <summary></summary>
