@@ -114,7 +114,7 @@ namespace SysaVo.DravoTec.Wrapper
 
         public bool Visible
         {
-            // Only the series legend context is checked; other contexts always read true.
+            // The series and axis legend contexts are checked; other contexts always read true.
             get 
             {
                 bool isAllItemsVisible = true;
@@ -124,6 +124,12 @@ namespace SysaVo.DravoTec.Wrapper
                         LegendItemAttributes itemAttributesSeries = m_object.ItemAttributes[m_chart.Series];
                         if (itemAttributesSeries != null)
                             if (!itemAttributesSeries.Visible)
+                                isAllItemsVisible = false;
+                        break;
+                    case (LegendBoxContext.Legend):
+                        LegendItemAttributes itemAttributesAxis = m_object.ItemAttributes[m_chart.AxisX];
+                        if (itemAttributesAxis != null)
+                            if (!itemAttributesAxis.Visible)
                                 isAllItemsVisible = false;
                         break;
                 }
