@@ -62,8 +62,10 @@ namespace SysaVo.DravoTec.Wrapper
       set
       {
         // The stripe is removed from its current axis before being added to the new one, so it
-        // never belongs to both. With no current axis the index is -1 and GetAxis(-1) is reached.
-        GetAxis(RelatedAxisIndex).DravoTec7Object.Sections.Remove(DravoTec7Object);
+        // never belongs to both. With no current axis the index is -1 and nothing is removed.
+        int current = RelatedAxisIndex;
+        if (current >= 0)
+          GetAxis(current).DravoTec7Object.Sections.Remove(DravoTec7Object);
         GetAxis(value).DravoTec7Object.Sections.Add(DravoTec7Object);
       }
     }
