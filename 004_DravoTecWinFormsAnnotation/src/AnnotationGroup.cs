@@ -379,10 +379,10 @@ namespace DravoTec.WinForms.Annotation
 				// Each member edge keeps its proportional offset within the group. For example, an
 				// old X of 100 and width of 200 with a member Left of 150, mapped to a new X of 0
 				// and width of 400, gives 400*50/200+0 = 100.
+				rect.Width = newSize.Width * (rect.Right - oldPos.X) / oldSize.Width - newSize.Width * (rect.Left - oldPos.X) / oldSize.Width;
 				rect.X = newSize.Width * (rect.Left - oldPos.X) / oldSize.Width + origin.X;
-				rect.Width = newSize.Width * (rect.Right - oldPos.X) / oldSize.Width + origin.X;
+				rect.Height = newSize.Height * (rect.Bottom - oldPos.Y) / oldSize.Height - newSize.Height * (rect.Top - oldPos.Y) / oldSize.Height;
 				rect.Y = newSize.Height * (rect.Top - oldPos.Y) / oldSize.Height + origin.Y;
-				rect.Height = newSize.Height * (rect.Bottom - oldPos.Y) / oldSize.Height + origin.Y;
 				ao.SetBounds(rect, update);
 			}
 		}
@@ -423,10 +423,10 @@ namespace DravoTec.WinForms.Annotation
 			Rectangle r2 = ObjectRect;
 			// Only grow the rectangle to cover the new member. Existing extents are never shrunk
 			// here.
-			if (r.X < r2.X) r2.X = r.Left;
+			if (r.X < r2.X) { r2.Width = r2.Right - r.Left; r2.X = r.Left; }
 			if (r.Right > r2.Right) 
 				r2.Width = r.Right - r2.Left;
-			if (r.Y < r2.Y) r2.Y = r.Top;
+			if (r.Y < r2.Y) { r2.Height = r2.Bottom - r.Top; r2.Y = r.Top; }
 			if (r.Bottom > r2.Bottom)
 				r2.Height = r.Bottom - r2.Top;
 			// Keep the object, layout and committed rectangles identical after adding a member.
