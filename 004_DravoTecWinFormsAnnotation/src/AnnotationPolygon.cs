@@ -187,15 +187,15 @@ namespace DravoTec.WinForms.Annotation
 			int i=0;
 
 			base.FlipBounds(mh, eb);
-			// A non-negative eb mirrors both axes about the same coordinate; otherwise half the
-			// object size is used.
+			// A non-negative eb mirrors both axes about the same coordinate; otherwise the
+			// object centre is used.
 			if ( eb >= 0 )
 				n.Y = n.X = eb;
 			else
 			{
 				r = this.ObjectRect;
-				n.X = r.Width/2;
-				n.Y = r.Height/2;
+				n.X = r.Left + r.Width/2;
+				n.Y = r.Top + r.Height/2;
 			}
 			while ( i<vertexCount )
 			{
