@@ -25,6 +25,7 @@ namespace DravoTec.WinForms.Annotation {
     }
 
     internal Font currentFont, previousFont;
+    private bool fontScaled;
 
     internal TextBox editor;
     internal string text;
@@ -283,6 +284,7 @@ namespace DravoTec.WinForms.Annotation {
               font.GdiCharSet, font.GdiVerticalFont);
             previousFont = currentFont;
             currentFont = scaled;
+            fontScaled = true;
           }
         }
       }
@@ -293,10 +295,11 @@ namespace DravoTec.WinForms.Annotation {
       base.ResetBounds();
       // This undoes the temporary drag scaling by disposing the scaled font and restoring the one
       // from before the drag.
-      if (previousFont != null) {
+      if (fontScaled) {
         currentFont.Dispose();
         currentFont = previousFont;
         previousFont = null;
+        fontScaled = false;
       }
     }
 
