@@ -48,9 +48,8 @@ namespace DravoTec.WinForms.Internal
 			PropertyDescriptor[] props;
 			ILinkedExtension ext;
 
-			// This calls the attribute filter, not the property filter, with the property
-			// dictionary.
-			base.PreFilterAttributes(properties);
+			// This calls the base property filter with the property dictionary.
+			base.PreFilterProperties(properties);
 
 			// When restricted and no chart is linked, every property except Chart and the four
 			// common ones below is hidden.
