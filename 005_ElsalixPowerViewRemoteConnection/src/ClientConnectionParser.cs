@@ -411,9 +411,15 @@ namespace Elsalix.PowerView.RemoteConnection
 
         private void TransitionClientKeySent()
         {
-            if (_buffer.StartsWith("INST OK"))
+            if (_buffer.SkipIfStartsWith("INST OK"))
             {
                 State = ParserState.ClientConnected;
+                if (_buffer.Length > 0)
+                {
+                    byte[] pending = _buffer.Peek(_buffer.Length);
+                    _buffer.Clear();
+                    OnDataReceived(new TcpDataEventArgs(pending));
+                }
             }
             else if (_buffer.StartsWith("INST ERROR"))
             {

@@ -439,11 +439,15 @@ namespace Elsalix.PowerView.Connections
 
         private void ClientKeySent()
         {
-            // Only peeked, not consumed. Neither reply leaves the state unchanged until the
-            // watchdog fires.
-            if (_buffer.StartsWith("INST OK"))
+            // "INST OK" is consumed and any data that came with it is passed on. Neither reply
+            // leaves the state unchanged until the watchdog fires.
+            if (_buffer.SkipIfStartsWith("INST OK"))
             {
                 State = ParserState.ClientConnected;
+                if (_buffer.Length > 0)
+                {
+                    OnDataReceived(new TcpDataEventArgs(_buffer.DequeueAll()));
+                }
                 return;
             }
 
