@@ -278,6 +278,7 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
         public void TryKillPlink()
         {
             _procDogTimer.Stop();
+            _timeoutTimer.Stop();
             ResetConditions();
             _proccessId = 0;
             try
