@@ -36,6 +36,7 @@ namespace Elsalix.PowerView.RemoteConnection
 		public SimpleTcpConnectionManager(IRemoteServerConfiguration options)
 		{
 			Options = options;
+			_port = Options.SocketPort;
 			Options.PropertyChanged += new PropertyChangedEventHandler(_options_PropertyChanged);
 		}
 
