@@ -35,7 +35,11 @@ namespace Elsalix.PowerView.Common
             {
                 // Look for new parameters (-,/ or --) and a  
                 // possible enclosed value (=,:)  
-                Parts = Spliter.Split(Txt, 3);
+                // A token without a leading "-" or "/" is the value of a waiting parameter.
+                if (Parameter != null && !Txt.StartsWith("-") && !Txt.StartsWith("/"))
+                    Parts = new string[] { Txt };
+                else
+                    Parts = Spliter.Split(Txt, 3);
 
                 // One part is a bare value, two a parameter without a value, three a parameter
                 // with an inline value.
