@@ -20,6 +20,7 @@ namespace Elsalix.PowerView.Common
         private readonly WatchdogTimer _watchdogTimer;
         private volatile RunState _mainLoopRunState;
         private bool _mainLoopEntered;
+        private volatile int _mainLoopGeneration;
 
         protected abstract void MainLoopBody();
 
@@ -83,7 +84,8 @@ namespace Elsalix.PowerView.Common
                     this.DebugWriteLine("Loop stopped, starting thread");
                     this.MainLoopRunState = RunState.Running;
                     _watchdogTimer.Start();
-                    Task _task = Task.Run(MainLoop);
+                    _mainLoopGeneration++;
+                    Task _task = Task.WhenAll(_tasks.ToArray()).ContinueWith(_ => MainLoop(), TaskScheduler.Default);
                     _tasks.Enqueue(_task);
                 }
             }
@@ -141,10 +143,11 @@ namespace Elsalix.PowerView.Common
 
         public void MainLoop()
         {
+            int generation = _mainLoopGeneration;
             _mainLoopEntered = true;
             this.DebugWriteLine("(MAINLOOP) Entered");
             ResetWatchdogTimer();
-            while (this.MainLoopRunState != RunState.Stopped && !ShouldStopRunning)
+            while (generation == _mainLoopGeneration && this.MainLoopRunState != RunState.Stopped && !ShouldStopRunning)
             {
                 if (this.MainLoopRunState == RunState.Standby)
                 {
@@ -153,7 +156,7 @@ namespace Elsalix.PowerView.Common
                     _mainLoopContinue.Reset();
                 }
 
-                if (this.MainLoopRunState == RunState.Running)
+                if (generation == _mainLoopGeneration && this.MainLoopRunState == RunState.Running)
                 {
                     MainLoopBody();
                 }
@@ -166,7 +169,8 @@ namespace Elsalix.PowerView.Common
             this.DebugWriteLine("(MAINLOOP) ended -- this thread will now end");
             // Marks Stopped so a later start launches a new task. FinalCleanup runs here and again
             // in ForceStop, so overrides must tolerate repeated calls.
-            this.MainLoopRunState = RunState.Stopped;
+            if (generation == _mainLoopGeneration)
+                this.MainLoopRunState = RunState.Stopped;
             FinalCleanup();
             _mainLoopEntered = false;
         }
@@ -187,9 +191,9 @@ namespace Elsalix.PowerView.Common
             StopAsyncProcessor();
             try
             {
-                // ContinueWhenAll only schedules a continuation; the tasks are not waited on here.
+                // Waits for the loop tasks to finish before the timer and resources are released.
                 if (_tasks.Any())
-                    Task.Factory.ContinueWhenAll(_tasks.ToArray(), _ => { });
+                    Task.WaitAll(_tasks.ToArray());
             }
             catch (AggregateException exception)
             {
