@@ -89,7 +89,7 @@ namespace Elsalix.PowerView.Common
             catch (WebException wex)
             {
                 Log.WriteException(this, wex);
-                State = AsyncState.CouldNotConnect;
+                State = wex.Status == WebExceptionStatus.RequestCanceled ? AsyncState.Timeout : AsyncState.CouldNotConnect;
             }
             catch (Exception ex)
             {
