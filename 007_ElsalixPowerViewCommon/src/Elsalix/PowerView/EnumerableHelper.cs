@@ -275,7 +275,7 @@ namespace Elsalix.PowerView
             int i = 0;
             foreach (var e in items)
             {
-                if (e.Equals(item))
+                if (EqualityComparer<T>.Default.Equals(e, item))
                     return i;
                 i++;
             }
