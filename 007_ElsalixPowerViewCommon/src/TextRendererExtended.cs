@@ -75,8 +75,8 @@ namespace Elsalix.PowerView.Common
                         if (text.Length > delimiter + 1 && text[delimiter] == text[delimiter + 1])
                         {
                             //This is escaped character
-                            string escapedText = text.Substring(0, delimiter);
-                            text = text.Substring(delimiter + 1);
+                            string escapedText = text.Substring(0, delimiter + 1);
+                            text = text.Substring(delimiter + 2);
 
                             bounds = RenderNormal(g, escapedText, bounds, font, color, flags);
                         }
