@@ -398,10 +398,12 @@ namespace Elsalix.PowerView.Connections
             {
                 // check for enqueue overflow
                 if (AvailableCapacity < 1)
+                    CheckTrimThreshold();
+                if (AvailableCapacity < 1)
                 {
-                    // Space freed at the head is not reused here, since room counts only from
-                    // lastItemPosition to capacity. A full tail therefore grows the array even
-                    // after bytes have been consumed. With capacity at least 65 536 and factor at
+                    // Room counts only from lastItemPosition to capacity, so a full tail first
+                    // tries a trim to reclaim consumed head space. If the trim conditions are not
+                    // met, the array grows. With capacity at least 65 536 and factor at
                     // least 1.1, each step adds at least 6 553 bytes.
                     SetCapacity((int)(GrowthFactor * capacity));
                 }
