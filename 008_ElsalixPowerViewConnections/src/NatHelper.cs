@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
 using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Connections
@@ -92,7 +93,7 @@ namespace Elsalix.PowerView.Connections
         {
             try
             {
-                // The mapping targets this host's first listed address.
+                // The mapping targets this host's first listed IPv4 address.
                 return UPnPNATHelper.Add(info.Port, info.Protocol, info.Port, LocalIPAddress, true, info.ID);
             }
             catch (Exception e)
@@ -120,11 +121,15 @@ namespace Elsalix.PowerView.Connections
             {
                 var retVal = "";
                 var host = Dns.GetHostEntry(Dns.GetHostName());
-                // Takes whichever address DNS lists first for this host, which may be IPv6.
+                // Takes the first IPv4 address DNS lists for this host.
                 // Returns an empty string when there is none.
-                if (host.AddressList.Length > 0)
+                foreach (var address in host.AddressList)
                 {
-                    retVal = host.AddressList[0].ToString();
+                    if (address.AddressFamily == AddressFamily.InterNetwork)
+                    {
+                        retVal = address.ToString();
+                        break;
+                    }
                 }
                 return retVal;
             }
