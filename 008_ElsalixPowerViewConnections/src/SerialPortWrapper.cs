@@ -69,7 +69,8 @@ namespace Elsalix.PowerView.Connections
             {
                 // Disposing runs on a worker thread, so ClosePort returns without waiting; IsOpen
                 // can still be true just after it.
-                Task.Run(CloseSerialOnExit);
+                var port = CurrentPort;
+                Task.Run(() => CloseSerialOnExit(port));
             }
             catch (Exception ex)
             {
@@ -77,7 +78,7 @@ namespace Elsalix.PowerView.Connections
             }
         }
 
-        private void CloseSerialOnExit()
+        private void CloseSerialOnExit(ISerialPortStream port)
         {
             try
             {
@@ -85,8 +86,11 @@ namespace Elsalix.PowerView.Connections
                 // Same lock as writes and IsOpen, so disposal cannot run during a write.
                 lock (_exclusivePortAccess)
                 {
-                    ClearBuffers();
-                    CurrentPort.Dispose();
+                    if (ReferenceEquals(port, CurrentPort))
+                    {
+                        ClearBuffers();
+                    }
+                    port.Dispose();
                 }
                 Log.DebugWriteLine(this, "Closing success");
             }
@@ -159,7 +163,7 @@ namespace Elsalix.PowerView.Connections
 
             InitPort(serialCommunicationParameters);
                         
-            // An open failure is only logged; callers find out through IsOpen staying false.
+            // An open failure is logged; callers find out through the return value and IsOpen.
             try
             {
                 CurrentPort.Open();
@@ -175,8 +179,8 @@ namespace Elsalix.PowerView.Connections
                 // first so stale bytes don't reach it.
                 CurrentPort.DataReceived += CurrentPortOnDataReceived;
             }
-            // Returns true even when the port did not open.
-            return true;
+            // Returns whether the port opened.
+            return CurrentPort.IsOpen;
         }
 
         private void InitPort(SerialCommunicationParameters serialCommunicationParameters)
