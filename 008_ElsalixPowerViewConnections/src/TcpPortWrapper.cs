@@ -70,6 +70,10 @@ namespace Elsalix.PowerView.Connections
             {
                 throw new ArgumentException("Expected TcpCommunicationParameters in OpenDevice");
             }
+            if (_manager != null)
+            {
+                _manager.DataReceived -= _manager_DataReceived;
+            }
             _manager = tcpParameters.ConnectionManager;
             // The handler is subscribed only for an active link; otherwise the port stays closed
             // and false is returned.
