@@ -54,7 +54,10 @@ namespace Elsalix.LorneDex.Controls
                         // The part of the outer event before the overlapping one begins becomes
                         // its own segment. Example: outer 10:00 to 10:30 and inner 10:10 to 10:20
                         // give 10:00 to 10:10 here.
-                        translationList.Add(new EventInfoTranslation(first, leftStart, phaseSubset[j].Start));
+                        if (leftStart <= phaseSubset[j].Start)
+                        {
+                            translationList.Add(new EventInfoTranslation(first, leftStart, phaseSubset[j].Start));
+                        }
 
                         // The inner event lies wholly inside, so it stays whole and the outer
                         // event continues after it. In the example the remainder is 10:20 to
