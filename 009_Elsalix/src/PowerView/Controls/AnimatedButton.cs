@@ -161,9 +161,11 @@ namespace Elsalix.PowerView.Controls
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
 
 
-                    // Image must be assigned before the first tick, because its size is read here.
+                    // The image size is read here. Without an image, only the caption is drawn.
                     // The scale runs from 1.0 to 1.1, so a 64 px image draws at 70 px when
                     // hovered.
+                    if (_img != null)
+                    {
                     int w = (int)(_img.Width * (_state + scale));
                     int h = (int)(_img.Height * (_state + scale));
 
@@ -189,6 +191,7 @@ namespace Elsalix.PowerView.Controls
                             _img.Height,
                             GraphicsUnit.Pixel,
                             attrs);
+                    }
                     }
 
                     var fd = new Font(SystemFonts.MessageBoxFont.FontFamily, 11, FontStyle.Regular);
