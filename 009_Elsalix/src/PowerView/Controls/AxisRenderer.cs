@@ -320,7 +320,7 @@ namespace Elsalix.PowerView.Controls
 				DateTime startX = info.Start;
 				DateTime endX = info.Stop;
 
-				if (startX > _stopTime || endX < _startTime)
+				if (startX > _stopTime || (endX < _startTime && endX != DateTime.MinValue && endX != UnixTime.MinUnixDateTime))
 					continue;
 
 				// Open-ended events, whose stop is a sentinel value, are drawn up to the end of
