@@ -27,6 +27,7 @@ namespace Elsalix.PowerView.Controls
 
         public RepositoryItemColorPickerReportItem()
         {
+            InitializeComponent();
               
         }
 
@@ -75,7 +76,7 @@ namespace Elsalix.PowerView.Controls
 
         private void RepositoryItemColorPickerReportItem_CustomDisplayText(object sender, DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs e)
         {
-            e.DisplayText = string.Format( "{0:X}", (sender as ColorPickEdit).EditValue);
+            e.DisplayText = string.Format( "{0:X}", e.Value);
         }
     }
 
