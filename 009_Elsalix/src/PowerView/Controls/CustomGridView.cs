@@ -702,12 +702,12 @@ namespace Elsalix.PowerView.Controls
 						boundRectangle.X += parent.Columns[i].Width;
 					}
 					// Calculate total height to be occupied by the span
-					for (int i = firstRowIndex; i <= lastRowIndex; i++)
+					for (int i = firstRowIndex; i <= lastRowIndex && i < parent.Rows.Count; i++)
 					{
 						boundRectangle.Height += parent.Rows[i].Height;
 					}
 					// Calculate total width to be occupied by the span
-					for (int i = firstColumnIndex; i <= lastColumnIndex; i++)
+					for (int i = firstColumnIndex; i <= lastColumnIndex && i < parent.Columns.Count; i++)
 					{
 						boundRectangle.Width += parent.Columns[i].Width;
 					}
