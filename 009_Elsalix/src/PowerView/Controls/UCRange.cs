@@ -129,14 +129,14 @@ namespace Elsalix.PowerView.Controls
 
             DateTime start;
             // The end positions show the exact recorded bounds; inner positions are computed, e.g.
-            // 600 s intervals with Minimum 3 give _start + 1800 s.
+            // 600 s intervals with Minimum 3 give _start + 1200 s.
             if (rtbControl.Value.Minimum == 1)
             {
                 start = _start;
             }
             else
             {
-                start = _start.AddSeconds(_intervalDurationSeconds * rtbControl.Value.Minimum);
+                start = _start.AddSeconds(_intervalDurationSeconds * (rtbControl.Value.Minimum - 1));
             }
 
             DateTime stop;
