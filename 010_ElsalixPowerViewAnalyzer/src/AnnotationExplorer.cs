@@ -137,18 +137,34 @@ namespace Elsalix.PowerView.Analyzer
 
             // The parent turns red for an added child and black for a matched one, so its colour
             // follows the last child handled here.
+            List<TreeNode> matchedNodes = new List<TreeNode>();
             foreach (TreeNode node in snapshot.Nodes)
             {
-                TreeNode oldNode = Find(node, treeNode.Nodes);
+                TreeNode oldNode = FindUnmatched(node, treeNode.Nodes, matchedNodes);
                 if (oldNode != null)
                 {
+                    matchedNodes.Add(oldNode);
                     UpdateNode(oldNode, node);
                     NodeUnchanged(treeNode);
                     continue;
                 }
                 treeNode.Nodes.Add(node);
+                matchedNodes.Add(node);
                 NodeChanged(treeNode);
             }
+        }
+
+        private TreeNode FindUnmatched(TreeNode node, TreeNodeCollection treeNodeCollection, List<TreeNode> matchedNodes)
+        {
+            foreach (TreeNode n in treeNodeCollection)
+            {
+                if (n.Text == node.Text && !matchedNodes.Contains(n))
+                {
+                    return n;
+                }
+            }
+
+            return null;
         }
 
         /// <summary>
