@@ -59,6 +59,7 @@ namespace Elsalix.PowerView.Analyzer
             Log.DebugWriteLine(this, "Open start");
             _fileName = fileName;
             _closing = false;
+            lock (_eventFiredLock) { _eventFired = false; }
             _validationFailed = false;
             _pqSerializer = pqSerializer;
             AttachHandlers();
