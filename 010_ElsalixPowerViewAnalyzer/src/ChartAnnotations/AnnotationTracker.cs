@@ -113,8 +113,7 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
             {
                 // Handlers stay detached while the list is cleared, so the clear is not taken for
                 // a user edit and saved as an empty snapshot.
-                DetachHandlers(_annotations);
-                _annotations.List.Clear();
+                ClearChart();
                 _chart.SuspendLayout();
                 // Cleared before the build, so if an exception escapes, the chart is not rebuilt
                 // again until the next Invalidate.
