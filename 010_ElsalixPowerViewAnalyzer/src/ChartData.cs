@@ -605,7 +605,7 @@ namespace Elsalix.PowerView.Analyzer
 
             // Throws when there is no X data. The caller logs the exception and continues drawing.
             var firstData = _xAxisActualData[0];
-            if (firstData is double || firstData is DateTime)
+            if ((firstData is double || firstData is DateTime) && _xAxisSeriesData != null)
             {
                 _xAxisChartFormat = AxisFormat.DateTime;
                 var time = _xAxisSeriesData.Time;
@@ -635,8 +635,8 @@ namespace Elsalix.PowerView.Analyzer
 
             _xAxisChartFormat = AxisFormat.None;
             _xAxisChartCustomFormat = null;
-            // X values that are neither numbers nor times are shown as category labels, with no
-            // axis range set.
+            // X values that are neither numbers nor times, or that come without a time axis, are
+            // shown as category labels, with no axis range set.
             setup.Fields.Add(new FieldMap("Field1", FieldUsage.Label));
         }
 
