@@ -92,13 +92,13 @@ namespace Elsalix.PowerView.Analyzer
             double factor;
             if (_secondsPrefix == UnitPrefix.Centi)
             {
-                // Scales raw axis values to ticks; e.g. with Deci, a difference of 50 gives 500
-                // ticks.
+                // Scales raw axis values to ticks. Fraction axes hold offsets in milliseconds, so
+                // e.g. with Deci, a difference of 50 gives 500000 ticks.
                 factor = 10000d;
             }
             else if (_secondsPrefix == UnitPrefix.Deci)
             {
-                factor = 10d;
+                factor = 10000d;
             }
             else
             {
