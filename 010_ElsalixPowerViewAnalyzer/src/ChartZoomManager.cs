@@ -22,6 +22,8 @@ namespace Elsalix.PowerView.Analyzer
     private bool _isPanShortcutUsed;
     private double _minY;
     private double _maxY;
+    private double[] _paneMinY = new double[0];
+    private double[] _paneMaxY = new double[0];
     private double _previousX;
     private double _previousY;
 
@@ -50,12 +52,12 @@ namespace Elsalix.PowerView.Analyzer
     {
       OnZoomChanged();
       // After a user zoom, zoom mode is switched off. With ChartLockY set, every pane's Y axis
-      // gets back the range saved on mouse down, so only X changes.
+      // gets back its own range saved on mouse down, so only X changes.
       _chart.Zoom = false;
       if (SettingsHelper<ViewOptions>.Current.Display.ChartLockY)
       {
-        for (int i = 0; i < _panesManager.NumberOfPanes; i++)
-          _panesManager.GetYAxisByNumber(i).SetScrollView(_minY, _maxY);
+        for (int i = 0; i < _panesManager.NumberOfPanes && i < _paneMinY.Length; i++)
+          _panesManager.GetYAxisByNumber(i).SetScrollView(_paneMinY[i], _paneMaxY[i]);
       }
       Zoom = false;
     }
@@ -123,6 +125,10 @@ namespace Elsalix.PowerView.Analyzer
     {
       // Relies on _yAxisSelected having been set by chart_MouseMove before the button is pressed.
       _yAxisSelected.GetScrollView(out _minY, out _maxY);
+      _paneMinY = new double[_panesManager.NumberOfPanes];
+      _paneMaxY = new double[_panesManager.NumberOfPanes];
+      for (int i = 0; i < _paneMinY.Length; i++)
+        _panesManager.GetYAxisByNumber(i).GetScrollView(out _paneMinY[i], out _paneMaxY[i]);
       if ((Control.MouseButtons == MouseButtons.Right&&Control.ModifierKeys==Keys.Control)||(Control.MouseButtons == MouseButtons.Left&&SettingsHelper<ViewOptions>.Current.Display.ChartPanMode))
       {
         MDIParentForm.MainForm.Cursor = Cursors.NoMove2D;
