@@ -24,8 +24,10 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         public ExportFilter GetCurrentlyVisibleMeasurementsFilter()
         {
-            // FirstOrDefault yields null when nothing is selected, and the next line then throws.
+            // FirstOrDefault yields null when nothing is selected, and an empty filter is returned then.
             var channelNode = _document.DataExplorer.TreeView.SelectedDataNodes.FirstOrDefault();
+            if (channelNode == null)
+                return new ExportFilter(Localization.GetString("CurrentlyVisible")) { Guid = CheckedNodesFilterGuid, ShouldIgnoreSave = true };
             var checkedNodes = channelNode.GetCheckedNodes(n => n.IsLeaf);
             // The fixed Guid marks this generated filter, and ShouldIgnoreSave keeps it out of
             // saved filters.
