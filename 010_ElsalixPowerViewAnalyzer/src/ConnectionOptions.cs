@@ -291,7 +291,7 @@ namespace Elsalix.PowerView.Analyzer
             set
             {
                 string url = value;
-                if (!url.StartsWith("http://"))
+                if (!url.StartsWith("http://") && !url.StartsWith("https://"))
                 {
                     url = "http://" + url;
                 }
