@@ -26,8 +26,8 @@ namespace DevExpress.XtraGrid.Misc {
 		    VisibleIndexes.CopyTo(groupRows, 0);
 		    VisibleIndexes.Clear();
 		    foreach (int rowHandle in groupRows) {
-			    // Data rows always stay. GetGroupRowValue must not be null for group rows here.
-			    if (!IsGroupRowHandle(rowHandle) || GetGroupRowValue(rowHandle).ToString() != String.Empty)
+			    // Data rows always stay. A null group value prints as an empty string here.
+			    if (!IsGroupRowHandle(rowHandle) || Convert.ToString(GetGroupRowValue(rowHandle)) != String.Empty)
 				    VisibleIndexes.Add(rowHandle);
 		    }
 	    }
