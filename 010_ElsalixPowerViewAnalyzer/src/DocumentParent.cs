@@ -345,7 +345,11 @@ namespace Elsalix.PowerView.Analyzer
                 return;
             }
 
-            await GetActiveAnalyzer()?.ValueMeasurementRenderer?.UpdateAsync(data);
+            var renderer = GetActiveAnalyzer()?.ValueMeasurementRenderer;
+            if (renderer != null)
+            {
+                await renderer.UpdateAsync(data);
+            }
         }
 
         private void recAnalyzer_StartedEditingAnnotations(object sender, EventArgs e)
@@ -1080,7 +1084,7 @@ namespace Elsalix.PowerView.Analyzer
                 if (baseToolbar.Name == toolWindowName)
                 {
                     baseToolbar.IsHidden = !baseToolbar.IsHidden;
-                    OnToolWindowVisibilityChanged(baseToolbar, baseToolbar.IsHidden, new FormClosingEventArgs(CloseReason.None, false));
+                    OnToolWindowVisibilityChanged(baseToolbar, !baseToolbar.IsHidden, new FormClosingEventArgs(CloseReason.None, false));
                     if (!baseToolbar.IsHidden)
                     {
                         baseToolbar.Show();
@@ -1135,6 +1139,7 @@ namespace Elsalix.PowerView.Analyzer
                 // straight from CloseUnconditionally with no prompt at all. Without allowCancel,
                 // every analyzer is force-closed regardless of PreventsFromClosing.
                 CloseRecordAnalyzers(false);
+                DetachHandlers();
                 Model.Dispose();
                 // OnLoad may have ended before assigning a renderer (a tool window failed to build).
                 _tooltipRenderer?.Dispose();
@@ -1430,8 +1435,8 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// Searches for *.REC recursively under each record's BinaryFileFolder when any record has
-        /// one, otherwise under the existing folders of the records' OriginalPath. If that finds
+        /// Searches for *.REC recursively under each existing BinaryFileFolder of the records when
+        /// any record has one, otherwise under the existing folders of the records' OriginalPath. If that finds
         /// nothing, the distinct OriginalPath folders are searched, so empty binary folders fall
         /// back to them.
         /// </summary>
@@ -1442,7 +1447,7 @@ namespace Elsalix.PowerView.Analyzer
             List<string> files = new List<string>();
             if (binaryRecFilesFolders.Any())
             {
-                files.AddRange(binaryRecFilesFolders.SelectMany(folder => System.IO.Directory.GetFiles(folder, "*.REC", System.IO.SearchOption.AllDirectories)));
+                files.AddRange(binaryRecFilesFolders.Where(System.IO.Directory.Exists).SelectMany(folder => System.IO.Directory.GetFiles(folder, "*.REC", System.IO.SearchOption.AllDirectories)));
             }
             else
             {
@@ -1488,12 +1493,17 @@ namespace Elsalix.PowerView.Analyzer
                 am.WarningText = Resources.ExportingWait;
                 am.Show();
 
-                await Task.Run(() =>
+                try
                 {
-                    ExportAll(target);
-                });
-
-                am.Close();
+                    await Task.Run(() =>
+                    {
+                        ExportAll(target);
+                    });
+                }
+                finally
+                {
+                    am.Close();
+                }
             }
         }
 
