@@ -25,9 +25,8 @@ namespace DravoTec.WinForms.Annotation
                 _lastValidHeight = gx.Graphics.VisibleClipBounds.Height;
             }
 
-            var font = new Font(MyFont.FontFamily, 10,FontStyle.Regular);
-            var brush = new SolidBrush(_color);
-
+            using (var font = new Font(MyFont.FontFamily, 10,FontStyle.Regular))
+            using (var brush = new SolidBrush(_color))
             using (Pen p = new Pen(_color, 3))
             {
                 p.DashStyle = DashStyle.Dot;
