@@ -97,9 +97,9 @@ namespace Elsalix.PowerView.Controls
             _minimum = Convert.ToDecimal(range.From);
             _maximum = Convert.ToDecimal(range.To);
 
-            // Unlike GetLegitValue, there is no zero exception here. A current 0 with a positive
-            // minimum becomes the minimum, and the checkbox turns on.
-            if (nudValue.Value < _minimum)
+            // As in GetLegitValue, zero is let through here. A current 0 stays 0 and the checkbox
+            // stays off.
+            if (nudValue.Value < _minimum && nudValue.Value != 0)
             {
                 nudValue.Value = _minimum;
             }
