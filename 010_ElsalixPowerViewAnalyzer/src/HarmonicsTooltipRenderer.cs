@@ -53,6 +53,9 @@ namespace Elsalix.PowerView.Analyzer
             }
             ChartTipEventArgs tipInfo = ctx.ChartTipInfo;
             ChannelAxis hoveredChannel = ctx.HoveredChartData.GetChannelBySeriesNo(tipInfo.Series);
+            if (hoveredChannel == null) {
+                return false;
+            }
 
             QuantityType origQType = ((MultipleIntervals)hoveredChannel.Intervals).QuantityInfo.QuantityType;
             PhaseType origPType = ((MultipleIntervals)hoveredChannel.Intervals).QuantityInfo.PhaseType;

@@ -13,8 +13,11 @@ namespace Elsalix.PowerView.Analyzer
         protected override void ProvideTooltipText(IChartData chartData, ChartTipEventArgs e)
         {
             var chanAxis = chartData.GetChannelBySeriesNo(e.Series);
-            // The cast assumes the x axis holds a TimeMeasurement; unlike the harmonics provider,
-            // a series without a channel is not checked here.
+            // Points without a channel for their series get no text. The cast assumes the x axis
+            // holds a TimeMeasurement.
+            if (chanAxis == null) {
+                return;
+            }
             var xAxisData = (TimeMeasurement)chartData.GetXAxisData();
             e.Text = Localization.GetChartTooltip((MultipleIntervals)chanAxis.Intervals, xAxisData, e.Point);
         }
