@@ -398,6 +398,7 @@ namespace Elsalix.PowerView.Analyzer
 			}
 
 			Point pos = PointToClient(Control.MousePosition);
+			pos.Offset(-AutoScrollPosition.X, -AutoScrollPosition.Y);
 
 			if (_descRectangle.Contains(pos))
 			{
@@ -507,17 +508,18 @@ namespace Elsalix.PowerView.Analyzer
 			// with null args. After leaving, the position falls outside both areas, so the hover
 			// state clears.
 			Point pos = PointToClient(Control.MousePosition);
+			pos.Offset(-AutoScrollPosition.X, -AutoScrollPosition.Y);
 			bool titleHovered = _titleRectangle.Contains(pos);
 			bool descHovered = _descRectangle.Contains(pos);
 			// Only the area whose hover state flipped is repainted, so moving within an area
 			// causes no repaints.
 			if (titleHovered != _titleRectHovered)
 			{
-				Invalidate(_titleRectangle);
+				Invalidate(new Rectangle(_titleRectangle.X + AutoScrollPosition.X, _titleRectangle.Y + AutoScrollPosition.Y, _titleRectangle.Width, _titleRectangle.Height));
 			}
 			if (descHovered != _descRectHovered)
 			{
-				Invalidate(_descRectangle);
+				Invalidate(new Rectangle(_descRectangle.X + AutoScrollPosition.X, _descRectangle.Y + AutoScrollPosition.Y, _descRectangle.Width, _descRectangle.Height));
 			}
 			_titleRectHovered = titleHovered;
 			_descRectHovered = descHovered;
