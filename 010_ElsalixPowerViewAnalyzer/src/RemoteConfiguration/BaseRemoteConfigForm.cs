@@ -330,6 +330,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
       var data = new T();
 
+      CurrentFilename = "";
       CurrentData = data;
     }
 
@@ -364,6 +365,6 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
       ErrorText = Localization.GetString( "InvalidInstrumentName" );
     }
 
-    public override bool Validate( Control control, object value ) => _nameChecker.IsValid( value.ToString() );
+    public override bool Validate( Control control, object value ) => _nameChecker.IsValid( Convert.ToString( value ) ?? "" );
   }
 }
