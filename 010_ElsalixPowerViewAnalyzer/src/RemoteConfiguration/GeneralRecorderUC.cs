@@ -420,10 +420,14 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             InitIntervals(currentSelectedProfile);
 
             var currentDuration = cbDuration.SelectedItem;
-            cbDuration.DataSource = _recorderSettings.GetDurationItems(
-                Convert.ToInt32(currentSelectedInterval.Value),
-                currentSelectedProfile
-            );
+            ComboboxItem shownInterval = cbInterval.SelectedItem as ComboboxItem;
+            if (shownInterval != null)
+            {
+                cbDuration.DataSource = _recorderSettings.GetDurationItems(
+                    Convert.ToInt32(shownInterval.Value),
+                    currentSelectedProfile
+                );
+            }
 
             ComboboxItem selectedDuration = null;
             if (currentDuration != null)
