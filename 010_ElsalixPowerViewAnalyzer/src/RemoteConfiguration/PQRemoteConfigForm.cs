@@ -62,12 +62,17 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
             Task.Factory.StartNew(() =>
             {
+                _memoryCleared = false;
                 Sequence(ClearMemory, SequenceFinished);
-                // Runs after Sequence returns whether or not the clear succeeded, so the "cleared"
-                // message also shows after a failure or cancel.
-                NotifyMemoryCleared();
+                // The "cleared" message shows only when every clear command succeeded.
+                if (_memoryCleared)
+                {
+                    NotifyMemoryCleared();
+                }
             });
         }
+
+        private bool _memoryCleared;
 
         private void NotifyMemoryCleared()
         {
@@ -217,11 +222,12 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 			_compatibleParser.StartInstrumentDetection();
 
 			// Waits at most twice the port watchdog time for one of the parser callbacks to set
-			// _done. On timeout or cancel it returns null and the parser stays attached.
+			// _done. On timeout or cancel it detaches and disposes the parser and returns null.
 			SpinWait.SpinUntil(() => _done || Closing || CancelRequest, Port.WatchdogTimeMs * 2);
 
 			if (!_done)
 			{
+				DetachAndDisposeModelParser(_compatibleParser);
 				return null;
 			}
 
@@ -781,7 +787,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
                 {
                     protocols = package.GetClearMemoryProtocols();
                 }
-                HandleAllProtocols(sp, package, protocols);
+                _memoryCleared = HandleAllProtocols(sp, package, protocols);
             }
         }
 
