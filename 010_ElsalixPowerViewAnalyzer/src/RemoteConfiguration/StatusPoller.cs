@@ -44,17 +44,20 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         private void GenerateTimeCommand()
         {
             // Only generate poll if there is nothing to send to the instrument... This will generally be the case
-            if (_queue.Any())
+            lock (_queue)
             {
-                return;
+                if (_queue.Any())
+                {
+                    return;
+                }
+
+                var cmds = new GetTimeCmd(_protocolVersion)
+                {
+                    FinishedCallbackSuccess = GetRecorderStatus
+                };
+
+                _queue.Enqueue(cmds);
             }
-
-            var cmds = new GetTimeCmd(_protocolVersion)
-            {
-                FinishedCallbackSuccess = GetRecorderStatus
-            };
-
-            _queue.Enqueue(cmds);
         }
 
         /// <summary>
@@ -67,7 +70,10 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             var cmds = _recorderStatusCommandProvider.GetCommand();
             cmds.FinishedCallbackSuccess = OnRecorderStatusReceived;
             cmds.FinishedCallbackError = OnRecorderStatusError;
-            _queue.Enqueue(cmds);
+            lock (_queue)
+            {
+                _queue.Enqueue(cmds);
+            }
         }
 
         private void OnInstrumentTimeReceived(InstrumentTimeResponseArgs instrumentTimeResponse)

@@ -159,19 +159,25 @@ namespace Elsalix.PowerView.V3.Common.Commands
         {
             get
             {
-                if(CommandQueue.Count == 0)
+                lock (CommandQueue)
                 {
-                    return null;
+                    if(CommandQueue.Count == 0)
+                    {
+                        return null;
+                    }
+                    return CommandQueue.Peek();
                 }
-                return CommandQueue.Peek();
             }
         }
 
         private void SetNextCommand()
         {
-            if (CommandQueue.Count > 0)
+            lock (CommandQueue)
             {
-                CommandQueue.Dequeue();
+                if (CommandQueue.Count > 0)
+                {
+                    CommandQueue.Dequeue();
+                }
             }
         }
 
@@ -239,7 +245,10 @@ namespace Elsalix.PowerView.V3.Common.Commands
 
         public void EnqueueCommand(ICommand command)
         {
-            CommandQueue.Enqueue(command);
+            lock (CommandQueue)
+            {
+                CommandQueue.Enqueue(command);
+            }
         }
     }
 
