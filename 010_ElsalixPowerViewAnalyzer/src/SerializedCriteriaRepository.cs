@@ -17,17 +17,22 @@ namespace Elsalix.PowerView.Analyzer
             {
                 Directory.CreateDirectory(UserFolders.GetReportCriteriaFolder());
             }
-            // FileMode.Create truncates the existing file before writing, so a failed
-            // serialization leaves it partly written or empty.
-            using (FileStream fs = new FileStream(DefaultPath, FileMode.Create))
+            // FileMode.Create truncates the existing file before writing, so the list is
+            // serialized in memory first and a failed serialization leaves the file untouched.
+            using (MemoryStream ms = new MemoryStream())
             {
                 try
                 {
-                    XmlSerializerCache<CustomCriteriaList>.GetInstance().Serialize(fs, criteriaList);
+                    XmlSerializerCache<CustomCriteriaList>.GetInstance().Serialize(ms, criteriaList);
                 }
                 catch (Exception e)
                 {
                     Log.WriteLine($"Error saving tariff file {e}");
+                    return;
+                }
+                using (FileStream fs = new FileStream(DefaultPath, FileMode.Create))
+                {
+                    ms.WriteTo(fs);
                 }
             }
         }
