@@ -74,8 +74,14 @@ namespace Elsalix.PowerView.Analyzer.TaskDialogs
                             rec.Name += " " + Localization.GetString("UnbalanceRepairedRecord");
                         }).ContinueWith(antecendent =>
                         {
-                            RecreateRecord(dataNode);
                             loadingMessage.InvokeIfRequired(x => { x.Close(); });
+                            if (antecendent.IsFaulted)
+                            {
+                                MessageBox.Show(antecendent.Exception.GetBaseException().Message, Localization.GetString("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
+
+                            RecreateRecord(dataNode);
                         }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                     }
 
