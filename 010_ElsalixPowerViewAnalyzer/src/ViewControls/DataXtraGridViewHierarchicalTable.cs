@@ -34,7 +34,11 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 			{
 				// Columns are keyed by the grid column's Name, and with no caption set the header
 				// text falls back to that name.
-				retDataTable.Columns.Add(col.Name, col.ColumnType);
+				DataColumn dataColumn = retDataTable.Columns.Add(col.Name, typeof(string));
+				if (!string.IsNullOrEmpty(col.Caption))
+				{
+					dataColumn.Caption = col.Caption;
+				}
 			}
 
 			// Only data rows are copied, in the view's current row order.
