@@ -48,6 +48,7 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
                                                        new DataColumnInfo("No", FieldAlignment.Center, TypeCode.Int32, ColumnInfoOptions.ReadOnly | ColumnInfoOptions.ExportIgnore),
                                                        new DataColumnInfo("RegisteredEnergy", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
                                                        new DataColumnInfo("RegisteredMeterEnergy", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
+                                                       new DataColumnInfo("Error", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
                                                        new DataColumnInfo("U1", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
                                                        new DataColumnInfo("U2", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
                                                        new DataColumnInfo("U3", FieldAlignment.Center, "#,##0.00", TypeCode.Double, ColumnInfoOptions.ReadOnly),
