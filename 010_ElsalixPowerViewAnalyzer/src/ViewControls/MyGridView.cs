@@ -125,7 +125,8 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
             string strText = CellCopy();
             // Clipboard.SetText throws on an empty string, which is what CellCopy returns when
             // nothing is selected.
-            Clipboard.SetText(strText);
+            if (!string.IsNullOrEmpty(strText))
+                Clipboard.SetText(strText);
         }
 
         private void cmSelectedAll_ItemClicked(object sender, EventArgs e)
@@ -134,7 +135,8 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
             SelectAllCells();
             string strText = CellCopy();
 
-            Clipboard.SetText(strText);
+            if (!string.IsNullOrEmpty(strText))
+                Clipboard.SetText(strText);
         }
 
         private void InitializeComponent()
