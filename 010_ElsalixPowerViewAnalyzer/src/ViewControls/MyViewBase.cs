@@ -159,8 +159,8 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
                     continue;
                 }
                 object groupBy = base.GetGroupRowValue(visilbeIndex);
-                // A group key of null makes ToString throw here.
-                if (groupBy.ToString() != string.Empty)
+                // A group key of null prints as an empty string here.
+                if (Convert.ToString(groupBy) != string.Empty)
                     VisibleIndexes.Add(visilbeIndex);
             }
         }
