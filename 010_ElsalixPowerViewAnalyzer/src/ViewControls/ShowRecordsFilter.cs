@@ -96,7 +96,8 @@ namespace Elsalix.PowerView.Analyzer.ViewControls
 			}
 			if (!cbInrush.Checked)
 			{
-				if (intermediateData.Properties.SubType == RecordSubType.InrushV2)
+				if (intermediateData.Properties.SubType == RecordSubType.InrushV2 ||
+				    intermediateData.Properties.SubType == RecordSubType.Inrush)
 				{
 					shouldRemain = false;
 				}
