@@ -110,13 +110,13 @@ namespace Elsalix.PowerView.Analyzer.Views
     }
 
     /// <summary>
-    /// Each channel's value is stored at the index of its harmonic number, so numbers must run from
-    /// 0 to the channel count minus one; a gap or a higher number throws IndexOutOfRangeException.
+    /// Each channel's value is stored at the index of its harmonic number; the array is sized to the
+    /// highest number plus one, and orders with no channel stay zero.
     /// With 51 channels, orders 0 to 50 fill indexes 0 to 50.
     /// </summary>
     private static float[] GetHarmonicArray(ICollection<PQChannel> harmonics, int windowNo)
     {
-      float[] harmonicArray = new float[harmonics.Count];
+      float[] harmonicArray = new float[harmonics.Select<PQChannel, int>((Func<PQChannel, int>) (x => x.QuantityInfo.HarmonicNumber + 1)).DefaultIfEmpty<int>(0).Max()];
       foreach (PQChannel harmonic in (IEnumerable<PQChannel>) harmonics)
         harmonicArray[harmonic.QuantityInfo.HarmonicNumber] = harmonic.PQMeasurements[0].AsArray[windowNo];
       return harmonicArray;
