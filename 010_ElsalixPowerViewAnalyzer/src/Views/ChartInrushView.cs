@@ -31,6 +31,10 @@ namespace Elsalix.PowerView.Analyzer.Views
             var channel = _chartData.GetChannelBySeriesNo(e.Series);
             // The tooltip needs the sample spacing and the trigger time so that a point index can
             // be shown relative to the moment the inrush was triggered.
+            if (channel == null || _inrushInfo.Time == null)
+            {
+                return;
+            }
             e.Text = Localization.GetInrushTooltip(channel.Intervals, _inrushInfo.Time.AsSafeArray, e.Point, _inrushInfo.TriggerTime, _inrushInfo.IntervalLengthMs);
         }
 
