@@ -78,9 +78,9 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override void UpdateMultiple(IEnumerable<IDataNodeView> checkedNodes)
         {
             _ctl.Show10MinData = false;
+            _data = null;
 
-            // The table is built only once per view instance; later updates keep the first data
-            // even if other nodes are checked.
+            // The table is rebuilt on every update from the currently checked nodes.
             if (_data == null)
             {
                 List<int> invalidInterval = new List<int>();
@@ -143,9 +143,9 @@ namespace Elsalix.PowerView.Analyzer.Views
                             endDiff = ts.TotalSeconds / 300;
                             temp = (int)Math.Floor(startDiff);
                             temp1 = (int)Math.Floor(endDiff);
-                            // Step offsets are moved by 4 before they are marked as invalid row
-                            // indices.
-                            invalidInterval = InsertIndex(invalidInterval, temp + 4, temp1 + 4);
+                            // Step offsets are moved to absolute indices and by 4 before they are
+                            // marked as invalid row indices.
+                            invalidInterval = InsertIndex(invalidInterval, startindex + temp + 4, startindex + temp1 + 4);
                         }
                     }
                     int startphase = 0;
@@ -157,7 +157,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                         {
                             startphase = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.Interval).IndexOf(true);
                         }
-                        else if (pqc.QuantityInfo.QuantityType == QuantityType.VoltFlicker)
+                        else if (pqc.QuantityInfo.QuantityType == QuantityType.VoltageUn || pqc.QuantityInfo.QuantityType == QuantityType.VoltFlicker)
                         {
                             startphase = pqc.PQMeasurements.Select(x => x.IntervalType == IntervalType.RmsAvg).IndexOf(true);
                         }

@@ -18,8 +18,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
 
         /// <summary>
-        /// Row source for the grid; filled once, on the first UpdateMultiple call, and never
-        /// rebuilt afterwards.
+        /// Row source for the grid; rebuilt on every UpdateMultiple call.
         /// </summary>
         private CustomTabularDataPanel15Min _ctl;
         private List<CustomDataInfo15Min> _data;
@@ -92,9 +91,9 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             // Resets the visibility flag before any data is built.
             _ctl.Show15MinData = false;
+            _data = null;
 
-            // Built only once per view instance. Later calls with other checked nodes keep the
-            // first table.
+            // Rebuilt on every update from the currently checked nodes.
             if (_data == null)
             {
                 List<int> InvalidIntervals = new List<int>();
@@ -228,10 +227,10 @@ namespace Elsalix.PowerView.Analyzer.Views
                         int invalidStartIndex = (int)System.Math.Floor(indexStart);
                         int invalidEndIndex = ((int)System.Math.Floor(indexEnd));
 
-                        // The +4 shifts both ends before they are stored. Both ends are inclusive,
-                        // and overlapping events may add the same index more than once, which
-                        // Contains tolerates.
-                        InvalidIntervals = InsertIndex(InvalidIntervals, invalidStartIndex + 4, invalidEndIndex + 4);
+                        // The offsets are moved to absolute sample indexes, and the +4 shifts both
+                        // ends before they are stored. Both ends are inclusive, and overlapping
+                        // events may add the same index more than once, which Contains tolerates.
+                        InvalidIntervals = InsertIndex(InvalidIntervals, firstValidStartIndex + invalidStartIndex + 4, firstValidStartIndex + invalidEndIndex + 4);
                     }
 
                 }
