@@ -74,7 +74,12 @@ namespace Elsalix.PowerView.Analyzer.Views
         
 		private void gridView1_FocusedRowObjectChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
 		{
-			System.Data.DataRow currentRow = ((System.Data.DataRowView)gridView1.GetRow(e.FocusedRowHandle)).Row;
+			System.Data.DataRowView rowView = gridView1.GetRow(e.FocusedRowHandle) as System.Data.DataRowView;
+			if (rowView == null)
+			{
+				return;
+			}
+			System.Data.DataRow currentRow = rowView.Row;
 			DateTime startTime = Convert.ToDateTime(currentRow["StartTime"]);
 			DateTime endTime = Convert.ToDateTime(currentRow["EndTime"]);
 			int id = (int)currentRow["Id"];
