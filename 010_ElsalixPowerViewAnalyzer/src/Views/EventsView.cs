@@ -58,9 +58,9 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override void Update(BindingList<LocalizedPQEvent> localizedList)
         {
             base.Update(localizedList);
-            // A filter that leaves the list empty skips the chart update, so the chart keeps
-            // showing what it last drew.
-            if (LastDataNode == null || localizedList.Count == 0)
+            // A filter that leaves the list empty, or a node without a parent record, skips the
+            // chart update, so the chart keeps showing what it last drew.
+            if (LastDataNode == null || localizedList.Count == 0 || LastDataNode.GetParentRecordView() == null)
             {
                 return;
             }
@@ -93,8 +93,6 @@ namespace Elsalix.PowerView.Analyzer.Views
                 e => e.StartTime,
                 e => e.EndTime > UnixTime.MinUnixDateTime ? e.EndTime : DateTime.MaxValue);
             
-            // This uses parentRecord without a null check, although the lines above allow for it
-            // being null.
             entireRange = FixIntervals(entireRange, parentRecord.RecordProperties.ActualStartTime, parentRecord.RecordProperties.ActualStopTime);
 
             // The rows value sets the number of lanes the event chart draws.

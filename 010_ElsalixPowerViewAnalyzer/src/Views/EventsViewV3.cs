@@ -69,9 +69,11 @@ namespace Elsalix.PowerView.Analyzer.Views
         private void EventViewerOnParentEventChanged(object sender, SelectedEventIdArgs eventArgs)
         {
             var select = new List<LocalizedPQEvent>();
-            // Matches the event by exact start and end time. If nothing matches, null is added,
-            // and Update then dereferences that element while finding the range.
-            select.Add(_listOfRows.FirstOrDefault(x => x.StartTime == eventArgs.StartTime && x.EndTime == eventArgs.EndTime));
+            // Matches the event by exact start and end time. If nothing matches, the selection
+            // stays empty and Update ignores it.
+            var match = _listOfRows.FirstOrDefault(x => x.StartTime == eventArgs.StartTime && x.EndTime == eventArgs.EndTime);
+            if (match != null)
+                select.Add(match);
             Update(new BindingList<LocalizedPQEvent>(select));
             _previewControl.EventPreview?.UpdatePreview(eventArgs.StartTime, eventArgs.EndTime, eventArgs.Phases);
         }
@@ -162,7 +164,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// <summary>
         /// Ignored until a data node has been loaded, and also for an empty selection. The charts
         /// always show every event of the parent record when that list is available, and fall back
-        /// to the selection otherwise.
+        /// to the selection otherwise. Without a parent record they are left as they are.
         /// </summary>
         public override void Update(BindingList<LocalizedPQEvent> localizedList)
         {
@@ -178,7 +180,8 @@ namespace Elsalix.PowerView.Analyzer.Views
                 if (completeList != null && completeList.Count > 0)
                     fullList = completeList;
             }
-            FocusChart(localizedList, fullList, parentRecView);
+            if (parentRecView != null)
+                FocusChart(localizedList, fullList, parentRecView);
         }
 
         /// <summary>
