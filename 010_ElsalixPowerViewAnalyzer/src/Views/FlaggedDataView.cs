@@ -17,7 +17,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         public override Control Control => _ctl;
         public override void SetSupportedGuiControl(Control control)
         {
-            _ctl = new FlaggedDataPanel();
+            _ctl = control as FlaggedDataPanel ?? new FlaggedDataPanel();
         }
 
         public override bool IsDataSupported(DataNodeType dataNodeType)
