@@ -79,6 +79,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             // The offsets are only recomputed for waveform windows. Otherwise the previous
             // _minOffset and _maxOffset stay in effect.
+            _timeMeasurement = dataNode.TimeData;
             if (dataNode.WindowProperties is WaveformWindowProperties && RecNode != null)
             {
                 SetChartOffset(RecNode.LongWaveformRmsTimeMeasurement);
@@ -148,7 +149,7 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// <summary>
         /// Without per-record sample counts, the length is the difference between neighbouring
         /// interval fractions. Otherwise it is the time from the window's first sample to its last,
-        /// in milliseconds. Both paths index WindowNo + 1 or the sample arrays without bounds
+        /// in seconds. Both paths index WindowNo + 1 or the sample arrays without bounds
         /// checks.
         /// </summary>
         private double GetEndTimeOffset(TimeMeasurement time)
@@ -158,8 +159,8 @@ namespace Elsalix.PowerView.Analyzer.Views
                 return time.AsIntervalsInFractions[WindowNo + 1] - time.AsIntervalsInFractions[WindowNo];
             }
             int startSample = RecNode.ParentRecord.PQRecordProperties.ActualSamplesPerWfRecord.Take(WindowNo).Sum();
-            int lastSample = startSample + RecNode.ParentRecord.PQRecordProperties.SamplesPerWfRecord[WindowNo] - 1;
-            return (RecNode.ParentRecord.PQTimeAxis.ActualDateTime[lastSample] - RecNode.ParentRecord.PQTimeAxis.ActualDateTime[startSample]).TotalMilliseconds;
+            int lastSample = startSample + RecNode.ParentRecord.PQRecordProperties.ActualSamplesPerWfRecord.ElementAt(WindowNo) - 1;
+            return (RecNode.ParentRecord.PQTimeAxis.ActualDateTime[lastSample] - RecNode.ParentRecord.PQTimeAxis.ActualDateTime[startSample]).TotalSeconds;
         }
     }
 }
