@@ -74,9 +74,10 @@ namespace Elsalix.PowerView.Analyzer.Views
         {
             TimeMeasurement time = dataNode.LongWaveformRmsTimeMeasurement;//the original time if the device is not an MPI___3L
             TimeMeasurement timeToUse = time;
-            // Indexes _selectedWindow + 1, so the selection must not be the last timestamp. This
+            // For the last timestamp, the preceding window length is used instead. This
             // length is used later when the region end falls past the last interval.
-            _singleWindowLengthInMs = (time.ActualDateTime[_selectedWindow + 1].Ticks - time.ActualDateTime[_selectedWindow].Ticks) / (double)TimeSpan.TicksPerMillisecond;
+            int windowStart = Math.Min(_selectedWindow, time.ActualDateTime.Count() - 2);
+            _singleWindowLengthInMs = (time.ActualDateTime[windowStart + 1].Ticks - time.ActualDateTime[windowStart].Ticks) / (double)TimeSpan.TicksPerMillisecond;
             
             DateTime inrushTriggerTime = dataNode.RecordProperties.InrushTriggerTime;
             // Unlike the detail view, the axis is only rebased when the trigger lies inside this
