@@ -440,6 +440,7 @@ namespace Elsalix.PowerView.Analyzer.Views
 			_detailView.Dispose();
 			try
 			{
+				SnapshotManager.ActiveSnapshotChanged -= SnapshotManager_ActiveSnapshotChanged;
 				DetachHandlers();
 			}
 			catch
