@@ -268,7 +268,7 @@ namespace Elsalix.PowerView.Analyzer.Views
             if (!string.IsNullOrEmpty(this.l))
                 arguments.Append("-l {3} ");
             if (this.batch)
-                arguments.Append("-batch {4} ");
+                arguments.Append("-batch ");
             if (!string.IsNullOrEmpty(this.pw))
                 arguments.Append("-pw {5} ");
             if (!string.IsNullOrEmpty(this.D))
