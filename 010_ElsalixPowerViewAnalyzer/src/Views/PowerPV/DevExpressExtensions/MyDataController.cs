@@ -18,7 +18,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV.DevExpressExtensions
             // Group rows whose group value prints as empty are dropped, while every data row and
             // named group row is kept in order.
             foreach (int rowIndex in visibleRows)
-                if (!IsGroupRowHandle(rowIndex) || GetGroupRowValue(rowIndex).ToString() != string.Empty)
+                if (!IsGroupRowHandle(rowIndex) || Convert.ToString(GetGroupRowValue(rowIndex)) != string.Empty)
                     VisibleIndexes.Add(rowIndex);
         }
     }
