@@ -293,7 +293,7 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                         Columns[col].Values[_rmsView._headerRow[i] + 1] = string.Empty;
 
                         string[] headers = parent._rmsValuesSorter.Filter.GetTableHeader(i) == "RmsTableLineHeader" ? LocalizedRmsSingleRow.LineColumnNames : LocalizedRmsSingleRow.PhaseColumnNames;
-                        Columns[col].Values[_rmsView._headerRow[i] + 2] = headers[col];
+                        Columns[col].Values[_rmsView._headerRow[i] + 2] = col < headers.Length ? headers[col] : string.Empty;
                     }
                 }
             }
