@@ -91,11 +91,10 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
                     return;
 
                 var customRow = _rowBuilder.GetRow(qInfo.QuantityType);
-                // IEEE rows and their headings go to index 3, which is the peak table in this
-                // filter, not the IEEE table at 4.
+                // IEEE rows and their headings go to the IEEE table at index 4.
                 if (customRow != null)
-                    tables[3].Add(customRow);
-                tables[3].Add(singleRow);
+                    tables[4].Add(customRow);
+                tables[4].Add(singleRow);
             }
             else if (MeterTabUtils.IsTypeInInverterTable(qInfo.QuantityType))
             {
