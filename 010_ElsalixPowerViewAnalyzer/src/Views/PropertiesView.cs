@@ -67,9 +67,17 @@ namespace Elsalix.PowerView.Analyzer.Views
         private void propertyGrid_SelectedObjectsChanged(object sender, EventArgs e)
         {
             Log.DebugWriteLine(this, "propertyGrid_SelectedObjectsChanged");
-            // Reassigns SelectedObject after the selection changes. If that assignment raises
-            // SelectedObjectsChanged again, this handler runs again.
-            this.propertyGrid.SelectedObject = this.propertyGrid.SelectedObject;
+            // Reassigns SelectedObject after the selection changes. The handler is unhooked
+            // during that assignment so it does not run again.
+            this.propertyGrid.SelectedObjectsChanged -= this.propertyGrid_SelectedObjectsChanged;
+            try
+            {
+                this.propertyGrid.SelectedObject = this.propertyGrid.SelectedObject;
+            }
+            finally
+            {
+                this.propertyGrid.SelectedObjectsChanged += this.propertyGrid_SelectedObjectsChanged;
+            }
         }
 
         protected override void InitInternal()
