@@ -123,9 +123,9 @@ namespace Elsalix.PowerView.Analyzer.Views
                 pqSignallingEvent.TimeAxis.ParentRecord = parentRecordView.ParentRecord;
             }
 
-            // Throws when the grid has no current cell; the chart shows the row at the current
-            // cell.
-            int selected = _dataGridView.CurrentCell.RowIndex;
+            // The chart shows the row at the current cell, or the first row when there is no
+            // current cell.
+            int selected = _dataGridView.CurrentCell != null ? _dataGridView.CurrentCell.RowIndex : 0;
 
             // The Y range is computed over all rows, so switching the selected event keeps the
             // same scale.
@@ -225,9 +225,9 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         protected override void Dispose(bool disposing)
         {
-            // Assumes the chart was created by GetDefaultGuiControl; otherwise the viewer or chart
-            // data is null here.
-            _signallingEventViewer.ChartData.Events.TipPoint -= ChartEvents_TipPoint;
+            // The viewer or chart data is null here when GetDefaultGuiControl was never called.
+            if (_signallingEventViewer != null && _signallingEventViewer.ChartData != null)
+                _signallingEventViewer.ChartData.Events.TipPoint -= ChartEvents_TipPoint;
             base.Dispose(disposing);
         }
 
