@@ -76,15 +76,16 @@ namespace Elsalix.PowerView.Analyzer.Views
 
             DataTable mainDataTable = _parent._dataGridView.DataSource as DataTable;
 
-            // Rows are walked by DataTable index and the same index is used as the grid row
-            // handle, so the two orders are assumed to match.
-            for (int i = 0; i < mainDataTable.Rows.Count; i++)
+            // Rows are walked by grid row handle, in the grid's sorted and filtered order.
+            var gridView = _parent._dataGridView.MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+            for (int i = 0; i < gridView.DataRowCount; i++)
             {
-                var subeventList = mainDataTable.Rows[i]["SubEvents"] as IList<LocalizedPQEventGridAdapter>;
+                var dataRow = gridView.GetDataRow(i);
+                var subeventList = dataRow["SubEvents"] as IList<LocalizedPQEventGridAdapter>;
 
                 // This renames the main table to the event Id on every pass, so after the loop the
                 // table name is the last row's Id.
-                mainDataTable.TableName = mainDataTable.Rows[i]["Id"].ToString();
+                mainDataTable.TableName = dataRow["Id"].ToString();
 
                 DataTable subeventDataTable = DataTableHelper.ConvertToDataTable(subeventList);
 
