@@ -56,8 +56,8 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         /// <summary>
-        /// Each part is assigned only when it has data, so an empty record leaves the panel showing
-        /// what it was given before.
+        /// Each part is assigned when it has data and cleared otherwise, so an empty record leaves
+        /// the panel empty.
         /// </summary>
         public override void Update(IDataNodeView dataNode)
         {
@@ -67,11 +67,19 @@ namespace Elsalix.PowerView.Analyzer.Views
             {
                 _systemAlarmsViewer.SystemInformationData = systemInformation;
             }
+            else
+            {
+                _systemAlarmsViewer.SystemInformationData = null;
+            }
 
             var systemEvents = dataNode.ParentRecord.PQRecord.PQSystemAlarms.SystemEvents;
             if (systemEvents.Count > 0)
             {
                 _systemAlarmsViewer.EventsData = systemEvents;
+            }
+            else
+            {
+                _systemAlarmsViewer.EventsData = null;
             }
         }
 
