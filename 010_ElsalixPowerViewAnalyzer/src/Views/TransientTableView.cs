@@ -94,11 +94,12 @@ namespace Elsalix.PowerView.Analyzer.Views
         }
 
         /// <summary>
-        /// The row list is refreshed every call, but the grid is only built the first time, while
-        /// its source is still null.
+        /// The row list is refreshed every call, but the grid is only built while its source is
+        /// still null or when a different data node brings rows.
         /// </summary>
         public override void Update(IDataNodeView dataNode)
         {
+            var previousDataNode = LastDataNode;
             _listOfRows = GetLocalizedRowList(dataNode);
 
             // LastDataNode keeps the previous node when no list comes back, so chart links use the
@@ -108,7 +109,8 @@ namespace Elsalix.PowerView.Analyzer.Views
             // The preview redraws on every update, before the grid check, so it follows record
             // changes even once the grid is built.
             _transientPreview.Refresh();
-            if (_transientViewer.GridControl.DataSource == null)
+            if (_transientViewer.GridControl.DataSource == null
+                || (_listOfRows != null && !ReferenceEquals(dataNode, previousDataNode)))
             {
 
                 BindingList<PQTransientGridAdapter> gridModelAdapter = new BindingList<PQTransientGridAdapter>();
