@@ -48,7 +48,10 @@ namespace Elsalix.PowerView.Analyzer.Views
 		{
 			// The grid's rows must be DataRowViews with TriggerTime and PhaseNo columns, and
 			// PhaseNo must hold a boxed int.
-			System.Data.DataRow currentRow = ((System.Data.DataRowView)gridView1.GetRow(e.FocusedRowHandle)).Row;
+			System.Data.DataRowView rowView = gridView1.GetRow(e.FocusedRowHandle) as System.Data.DataRowView;
+			if (rowView == null)
+				return;
+			System.Data.DataRow currentRow = rowView.Row;
 			DateTime triggerTime = Convert.ToDateTime(currentRow["TriggerTime"]);
 			var phaseNo = currentRow["PhaseNo"];
 			// The id is always 0 here. Only the trigger time and phase number come from the row.
