@@ -589,7 +589,7 @@ namespace Elsalix.PowerView.Analyzer
 
             // Removal is refused when the first selected row's quantity type has one row or fewer,
             // so each type keeps at least one period.
-            if (_timeSpecifiedCriteria.Count(x => x.QuantityType == selectedRows.First().QuantityType) <= 1)
+            if (!selectedRows.Any() || _timeSpecifiedCriteria.Count(x => x.QuantityType == selectedRows.First().QuantityType) <= 1)
             {
                 return;
             }
@@ -643,6 +643,7 @@ namespace Elsalix.PowerView.Analyzer
                 return;
             }
 
+            _lastCriteria = null;
             cbItems.Properties.Items.Remove(cbItems.SelectedItem);
             cbItems.SelectedIndex = 0;
             _customCriteria.Remove(id);
@@ -680,6 +681,14 @@ namespace Elsalix.PowerView.Analyzer
                 _shouldTrigger = true;
                 return;
             }
+            // When leaving a custom set that was not saved, the copy taken when it was loaded goes
+            // back into _customCriteria. This happens before the new selection is loaded.
+            if(_lastCriteria != null && _saved == false)
+            {
+                _customCriteria.Remove(_lastCriteria.Id);
+                _customCriteria.Add(_lastCriteria);
+            }
+            _lastCriteria = null;
             // From here on the new selection is accepted, so the dirty and saved state start
             // fresh.
             _saved = false;
@@ -721,14 +730,6 @@ namespace Elsalix.PowerView.Analyzer
             var customCriteria = _customCriteria.List.FirstOrDefault(x => x.Id == (Guid)selectedValue.Value);
             LoadCriteriaList(new ListCriteriaProvider(customCriteria.Standard, _analysisSettings, customCriteria.List));
 
-            // When leaving a custom set that was not saved, the copy taken when it was loaded goes
-            // back into _customCriteria. This happens before _lastCriteria is replaced by the copy
-            // of the newly selected set.
-            if(_lastCriteria != null && _saved == false)
-            {
-                _customCriteria.Remove(_lastCriteria.Id);
-                _customCriteria.Add(_lastCriteria);
-            }
             // This deep copy is taken right after loading and before any edit, so it serves as the
             // restore point above.
             _lastCriteria = (CustomCriteria)customCriteria.GetUniqueDeepCopy();
