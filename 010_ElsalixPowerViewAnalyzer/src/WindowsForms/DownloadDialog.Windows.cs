@@ -697,7 +697,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     }
                     // A chosen site node overrides both grouping choices, so records for the same
                     // site share a group id.
-                    if (x.SiteNode.SiteNode != null)
+                    if (x.SiteNode?.SiteNode != null)
                     {
                         groupGuid = ((IPQSimpleProperties)x.SiteNode.SiteNode.ActualData).ID;
                     }

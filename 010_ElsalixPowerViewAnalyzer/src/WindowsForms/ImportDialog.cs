@@ -567,7 +567,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     var id = checkBox1.Checked
                         ? rec.Guid
                         : _nonGroupableGuid.ToString();
-                    if (entry.SiteNode.SiteNode != null)
+                    if (entry.SiteNode?.SiteNode != null)
                     {
                         id = ((IPQSimpleProperties) entry.SiteNode.SiteNode.ActualData).ID;
                     }
