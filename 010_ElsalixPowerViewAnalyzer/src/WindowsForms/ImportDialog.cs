@@ -259,7 +259,10 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             }
 
             // Written through the grid so the progress cell repaints.
-            gridView1.SetRowCellValue(rowHandle, "Progress", entry.Progress);
+            if (entry != null)
+            {
+                gridView1.SetRowCellValue(rowHandle, "Progress", entry.Progress);
+            }
 
         }
 
