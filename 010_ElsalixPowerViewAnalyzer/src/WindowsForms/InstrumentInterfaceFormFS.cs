@@ -70,9 +70,12 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
 
         private void bsPages_PositionChanged(object sender, System.EventArgs e)
         {
-            // A page change reuses the filter handler, which re-slices the pager and rebuilds the
-            // current page.
-            chbShowTransient_CheckedChanged(null, EventArgs.Empty);
+            // A page change rebuilds the current page from the filtered list, leaving the pager's
+            // data source and position as they are.
+            if (_allElements == null)
+                return;
+            var filteredEntries = _allElements.Where(intermediateData => Predicate(intermediateData)).ToArray();
+            myInstrumentDataProvider_RecordListDownloaded(null, new RecordListDownloadedEventArgs(filteredEntries));
         }
 
         protected override CreateParams CreateParams
@@ -689,7 +692,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             // once, with no user choice. This runs only when at least one bar was built.
             if (_instrumentProperties.PQInstrumentDefinition.Family == Family.PowerPV) 
             {
-                if (_recordEntryDownloadBars.Count > 0)
+                if (_recordEntryDownloadBars != null && _recordEntryDownloadBars.Count > 0)
                 {
                     SelectAll();
                     btnDownload_Click(this, EventArgs.Empty);
