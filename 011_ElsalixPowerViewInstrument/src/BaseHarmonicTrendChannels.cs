@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elsalix.PowerView.Common;
@@ -82,12 +83,12 @@ namespace Elsalix.PowerView.Instrument
 
                 for (var i = 0; i < percentArray.Length; i++)
                 {
-                    // The percent value is multiplied by H1 without dividing by 100, and assumes
-                    // h1Array is at least as long as percentArray.
-                    absoluteArray[i] = percentArray[i] * h1Array[i];
+                    // The percent value is scaled by H1, and assumes h1Array is at least as
+                    // long as percentArray.
+                    absoluteArray[i] = percentArray[i] * h1Array[i] / 100f;
                 }
 
-                channel.AddMeasurement(new PQMeasurement(absIntervalType, Unit.Percent, absoluteArray));
+                channel.AddMeasurement(new PQMeasurement(absIntervalType, h1Measurement.UnitInfo, absoluteArray));
             }
         }
 
@@ -154,9 +155,11 @@ namespace Elsalix.PowerView.Instrument
 
                     foreach (var channel in harmonicChannels)
                     {
-                        // Assumes every channel in the phase has the percent interval; one without
-                        // it makes FindMeasurement return null here.
-                        channel.FindMeasurement(percIntervalType).AsArray[i] *= ratio;
+                        // Channels in the phase without the percent interval are skipped.
+                        var channelPercentMeasurement = channel.FindMeasurement(percIntervalType);
+
+                        if (channelPercentMeasurement != null)
+                            channelPercentMeasurement.AsArray[i] *= ratio;
                     }
                 }
             }
@@ -208,7 +211,7 @@ namespace Elsalix.PowerView.Instrument
                     float[] h1ArrayFromThd = new float[rmsArray.Length];
 
                     for (int i = 0; i < rmsArray.Length; ++i)
-                        h1ArrayFromThd[i] = rmsArray[i] - thdArray[i];
+                        h1ArrayFromThd[i] = rmsArray[i] / (float)Math.Sqrt(1 + (thdArray[i] / 100f) * (thdArray[i] / 100f));
 
                     h1Measurement = new PQMeasurement(absIntervalType, rmsMeasurement.UnitInfo, h1ArrayFromThd);
 
