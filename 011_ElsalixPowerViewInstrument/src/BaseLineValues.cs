@@ -54,14 +54,14 @@ namespace Elsalix.PowerView.Instrument
             // Four slots are used so that phase numbers 1..3 can index the array directly.
             PQMeasurement[] voltageChannels = new PQMeasurement[4];
             pqDataSingleRecord.PQRecord
-                .GetMeasurements(QuantityType.VoltageL1, PhaseType.Phase)
+                .GetMeasurements(QuantityType.Voltage, PhaseType.Phase)
                 .ExecuteForAll(meas => voltageChannels[meas.ParentChannel.QuantityInfo.PhaseNumber] = meas);
 
             // The first measurement found for each phase wins. If any phase is missing, no line
             // channels are added at all.
             for (int i = 1; i < 4; i++)
             {
-                var measList = pqDataSingleRecord.PQRecord.GetMeasurements(QuantityType.VoltageL1, PhaseType.Phase, i);
+                var measList = pqDataSingleRecord.PQRecord.GetMeasurements(QuantityType.Voltage, PhaseType.Phase, i);
                 if (measList.Count == 0)
                 {
                     return;
