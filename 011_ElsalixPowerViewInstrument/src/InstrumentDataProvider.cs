@@ -56,7 +56,7 @@ namespace Elsalix.PowerView.Instrument
 
             // The port can open yet not be ready; the caller gets an exception instead of a
             // half-initialised provider.
-            if (!initSuccess) { throw new InstrumentConnectException("Instrument connection did not initialize successfully"); }
+            if (!initSuccess) { portWrapper.Close(); throw new InstrumentConnectException("Instrument connection did not initialize successfully"); }
         }
 
         #endregion
@@ -522,6 +522,10 @@ namespace Elsalix.PowerView.Instrument
         private void OnInstrumentModelError(object sender, ParsingErrorEventArgs e)
         {
             State = ProviderState.Idle;
+
+            DetachModelDetectionHandlers();
+            if (myModelDetection != null) myModelDetection.Dispose();
+            myModelDetection = null;
 
             if (InstrumentModelError != null) { InstrumentModelError(this, e); }
         }
