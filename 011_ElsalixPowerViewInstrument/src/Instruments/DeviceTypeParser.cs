@@ -304,6 +304,12 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			_state = ParserState.Idle;
 			DetachCommHandlers();
 			DetachPQHandlers();
+
+			var parser = _powerQDetection;
+			if (parser != null)
+			{
+				parser.Dispose();
+			}
 		}
 
 		#endregion
