@@ -187,6 +187,8 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			// Discard leftovers from a previous attempt so a new reply is not parsed after stale
 			// bytes.
 			_receiveBuffer.Clear();
+			_parserStructs = new PQ92Structs();
+			State = ParserState.InstrumentModelRequestStarted;
 			if (_instrumentConnection.TrySendInstrumentInfoRequest())
 			{
 				_watchdogTimer.Enabled = true;
@@ -195,6 +197,7 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			{
 				// A failed send tears down the whole parser, including the connection, rather than
 				// retrying.
+				OnParsingError(new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.CommunicationError));
 				Dispose();
 			}
 		}
