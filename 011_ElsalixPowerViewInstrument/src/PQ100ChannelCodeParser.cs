@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Instrument
 
             // Codes from 33 upward come in blocks of 160 per physical phase; the fourth block maps
             // to 0. For example, code 200 gives phase 2 and index 7.
-            int physProgPhase = 1 + (chanNo - 32) / 160;
+            int physProgPhase = 1 + (chanNo - 33) / 160;
             if (physProgPhase == 4) physProgPhase = 0;
             
             int quantityIndex = (chanNo - 33) % 160;
