@@ -237,8 +237,9 @@ namespace Elsalix.PowerView.Instrument
             public byte year;
 
             /// <summary>
-            /// Each field is added as an offset from the start of 1900. So mon = 0 stays in
-            /// January, mday = 0 gives day 1, and mday = 14 gives the 15th. Out-of-range values
+            /// Each field is added as an offset from the start of 1900, except mday, which counts
+            /// from one. So mon = 0 stays in January, mday = 1 gives day 1, and mday = 15 gives
+            /// the 15th. Out-of-range values
             /// roll over instead of throwing: mon = 12 moves into the next year, and hour = 30
             /// moves into the next day. The result is marked as local time.
             /// </summary>
@@ -247,7 +248,7 @@ namespace Elsalix.PowerView.Instrument
                 var dt = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Local);
                 dt = dt.AddYears(year);
                 dt = dt.AddMonths(mon);
-                dt = dt.AddDays(mday);
+                dt = dt.AddDays(mday - 1);
                 dt = dt.AddHours(hour);
                 dt = dt.AddMinutes(min);
                 dt = dt.AddSeconds(sec);

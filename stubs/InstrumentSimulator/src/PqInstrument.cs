@@ -294,7 +294,7 @@ namespace InstrumentSimulator
                 new[]
                 {
                     (byte)production.Second, (byte)production.Minute, (byte)production.Hour,
-                    (byte)(production.Day - 1), (byte)(production.Month - 1), (byte)(production.Year - 1900),
+                    (byte)production.Day, (byte)(production.Month - 1), (byte)(production.Year - 1900),
                     (byte)_memory.GetInt("hw"), (byte)_memory.GetInt("fw")
                 });
         }
