@@ -191,9 +191,9 @@ namespace Elsalix.PowerView.Instrument
             #region Helpers
             protected RecordMainType GetRecordMainType()
             {
-                // Only the bits in 0x6F00 take part, and the masked value must equal one listed
+                // Only the bits in 0xEF00 take part, and the masked value must equal one listed
                 // key exactly. Any other combination maps to no main type.
-                return FlagsMapper.MapSingleExact<RecordMainType>(REC_ENTRY.rec_type & 0b0110_1111_0000_0000,
+                return FlagsMapper.MapSingleExact<RecordMainType>(REC_ENTRY.rec_type & 0b1110_1111_0000_0000,
                     Fmap.Get<RecordMainType>(0b0000_0001_0000_0000, RecordMainType.IP),
                     Fmap.Get<RecordMainType>(0b0000_0101_0000_0000, RecordMainType.IP),
                     Fmap.Get<RecordMainType>(0b0000_0010_0000_0000, RecordMainType.Transient),
