@@ -46,6 +46,8 @@ namespace Elsalix.PowerView.Instrument
         /// </summary>
         private const int MaxNumberOfRetries = 3;
         protected int NumberOfRetries = 0;
+        // True while the last FlashDownloadStarted command came from StartTestSequenceDownload.
+        private bool _testSequenceRequested;
 
         #endregion
 
@@ -683,6 +685,7 @@ namespace Elsalix.PowerView.Instrument
         {
             Log.DebugWriteLine(this, @"Starting full flash download");
             LastReceivedCommand = ParserState.FlashDownloadStarted;
+            _testSequenceRequested = false;
             NumberOfRetries = 0;
             TryFlashDownload();
         }
@@ -691,6 +694,7 @@ namespace Elsalix.PowerView.Instrument
         {
             Log.DebugWriteLine(this, @"Starting test sequence download");
             LastReceivedCommand = ParserState.FlashDownloadStarted;
+            _testSequenceRequested = true;
             NumberOfRetries = 0;
             TryTestSequenceDownload();
         }
@@ -832,7 +836,10 @@ namespace Elsalix.PowerView.Instrument
                                 TryRecordEntryDownload((ushort)StateData.RequestedRecordNo);
                                 break;
                             case ParserState.FlashDownloadStarted:
-                                TryFlashDownload();
+                                if (_testSequenceRequested)
+                                    TryTestSequenceDownload();
+                                else
+                                    TryFlashDownload();
                                 break;                    
                             case ParserState.RecordRequestStarted:
                                 ResetProgress();
