@@ -38,6 +38,7 @@ namespace Elsalix.PowerView.Instrument
                 return new SimpleResult<InstrumentDetectedEventArgs, ParsingErrorEventArgs>(_instrument, _error);
             } finally {
                 DetachHandlers();
+                _running = false;
             }
         }
 

@@ -48,6 +48,7 @@ namespace Elsalix.PowerView.V3.Common.Base
                 // Runs on both return and exception, so the parser never keeps a reference to this
                 // object after Parse ends.
                 DetachHandlers();
+                _running = false;
             }
         }
 
