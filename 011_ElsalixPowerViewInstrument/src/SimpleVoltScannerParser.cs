@@ -41,12 +41,13 @@ namespace Elsalix.PowerView.Instrument
         {
             try
             {
+                _success = false;
+                _error = null;
                 _running = true;
                 AttachHandlers();
                 _parser.UploadSettings(settings);
                 // There is no timeout; only an event, Cancel or Dispose releases this wait.
                 _signal.WaitOne();
-                _running = false;
                 // After Cancel or Dispose the result holds whatever success and error values were
                 // already set.
                 return new SimpleResult<bool, ParsingErrorEventArgs>(_success, _error);
@@ -55,6 +56,7 @@ namespace Elsalix.PowerView.Instrument
             {
                 // Runs even if the upload throws, so handlers never build up on the shared parser.
                 DetachHandlers();
+                _running = false;
             }
         }
 
