@@ -51,12 +51,12 @@ namespace Elsalix.PowerView.PQ
 
         public AdditionalQuantityInfo SetSignalingFrequency(double frequency)
         {
-            return new AdditionalQuantityInfo(frequency, _signalingIndex);
+            return new AdditionalQuantityInfo(frequency, _signaling3sLimit, _signalingIndex);
         }
 
         public AdditionalQuantityInfo SetFrequencyIndex(int frequencyIndex)
         {
-            return new AdditionalQuantityInfo(_signalingFrequency, frequencyIndex);
+            return new AdditionalQuantityInfo(_signalingFrequency, _signaling3sLimit, frequencyIndex);
         }
 
         /// <summary>
