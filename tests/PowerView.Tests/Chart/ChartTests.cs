@@ -694,5 +694,18 @@ namespace PowerView.Tests.ChartLibrary
                 Assert.Equal(expected, Enumerable.Range(0, chart.Data.Points).Select(p => chart.Data[0, p]));
             }
         }
+
+        [Fact]
+        public void ValuesWrittenFromTheLastPointBackGrowTheDataInBigSteps()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.AggressiveAllocation = true;
+            chart.Data.Series = 1;
+            for (int p = 299; p >= 0; p--)
+                chart.Data[0, p] = p;
+            Assert.Equal(300, chart.Data.Points);
+            Assert.Equal(299, chart.Data[0, 299]);
+            Assert.Equal(0, chart.Data[0, 0]);
+        }
     }
 }
