@@ -707,5 +707,23 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(299, chart.Data[0, 299]);
             Assert.Equal(0, chart.Data[0, 0]);
         }
+
+        [Fact]
+        public void PercentagesInAMaskUseTheTotalOfTheSeriesTheyName()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 3;
+            chart.Data.Points = 5;
+            for (int p = 0; p < 5; p++)
+            {
+                chart.Data[0, p] = 1;
+                chart.Data[1, p] = p == 4 ? 10 : p + 1;
+                chart.Data[2, p] = 2;
+            }
+            chart.Gallery = Gallery.HighLowClose;
+            chart.AxisY.LabelsFormat.Decimals = 0;
+            // Point 0 is 1 of 5 in the first series and 1 of 20 in the second.
+            Assert.Equal("20|5", chart.ExpandMacros("%p1|%p2", 0, 0, true));
+        }
     }
 }
