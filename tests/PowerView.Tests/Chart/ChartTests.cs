@@ -725,5 +725,13 @@ namespace PowerView.Tests.ChartLibrary
             // Point 0 is 1 of 5 in the first series and 1 of 20 in the second.
             Assert.Equal("20|5", chart.ExpandMacros("%p1|%p2", 0, 0, true));
         }
+
+        [Fact]
+        public void AnEmptyTextFileGivesAChartWithoutValues()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Import(FileFormat.Text, new MemoryStream());
+            Assert.Equal(0, chart.Data.Points);
+        }
     }
 }
