@@ -733,5 +733,20 @@ namespace PowerView.Tests.ChartLibrary
             chart.Import(FileFormat.Text, new MemoryStream());
             Assert.Equal(0, chart.Data.Points);
         }
+
+        [Fact]
+        public void AFileOfALaterBuildIsRefusedAndTheChartStillPaints()
+        {
+            var chart = NewChart(Gallery.Lines);
+            var stream = new MemoryStream();
+            chart.Export(FileFormat.Xml, stream);
+            string xml = Encoding.UTF8.GetString(stream.ToArray());
+            // A later build writes its number, which build 10 leaves out as the default.
+            var later = new MemoryStream(Encoding.UTF8.GetBytes(xml.Replace("<CFX7>", "<CFX7><_BUILD>11</_BUILD>")));
+            var copy = NewChart(Gallery.Bar);
+            Assert.Throws<FormatException>(() => copy.Import(FileFormat.Xml, later));
+            // A chart left in its reading state skips every paint.
+            Assert.False(copy.IsSerializing);
+        }
     }
 }
