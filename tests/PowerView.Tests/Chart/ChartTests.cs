@@ -748,5 +748,17 @@ namespace PowerView.Tests.ChartLibrary
             // A chart left in its reading state skips every paint.
             Assert.False(copy.IsSerializing);
         }
+
+        [Fact]
+        public void TheCommandsCopyIntoAnArrayOfTheirCount()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            CommandCollection commands = chart.Commands;
+            commands.Add(new Command(40000));
+            var items = new Command[commands.Count];
+            commands.CopyTo(items, 0);
+            Assert.DoesNotContain(null, items);
+            Assert.Equal(40000, items[items.Length - 1].ID);
+        }
     }
 }
