@@ -519,6 +519,63 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void PropertiesDialogClosedWithOkCountsAsAChange()
+        {
+            var chart = NewChart(Gallery.Bar);
+            using (Show(chart))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // The user presses OK once the dialog is up; a dialog still open after that is
+                // closed, so the call returns.
+                int ticks = 0;
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<DravoTec.WinForms.Internal.UI.SettingsDialog>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible)
+                        return;
+                    if (ticks++ == 0)
+                        ((Button)dialog.Controls["btnOk"]).PerformClick();
+                    else
+                        dialog.Close();
+                };
+                timer.Start();
+                Assert.True(chart.ShowPropertiesDialog(null, 0));
+            }
+        }
+
+        [Fact]
+        public void ConditionLabelsOfTheLegendFollowInsertsReplacementsAndRemovals()
+        {
+            var chart = NewChart(Gallery.Lines);
+            ConditionalAttributesCollection conditions = chart.ConditionalAttributes;
+            ILabelCollection labels = conditions;
+            conditions.Add(new ConditionalAttributes { Text = "Low" });
+            conditions.Add(new ConditionalAttributes { Text = "Very high" });
+            Assert.Equal(2, labels.CountNotEmpty);
+            // A label put before the others is one more; one set in place of another is not.
+            conditions.Insert(0, new ConditionalAttributes { Text = "Off" });
+            Assert.Equal(3, labels.CountNotEmpty);
+            ((System.Collections.IList)conditions)[0] = new ConditionalAttributes { Text = "None" };
+            Assert.Equal(3, labels.CountNotEmpty);
+
+            // The widest label measured once is measured again in another font, after the labels
+            // before it have gone.
+            using (var bitmap = new Bitmap(10, 10))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font(FontFamily.GenericSansSerif, 8f))
+            using (var large = new Font(FontFamily.GenericSansSerif, 16f))
+            {
+                IGraphicsEx gx = new GraphicsEx(graphics);
+                bool measured;
+                labels.GetTextExtent(gx, font, true, out measured);
+                conditions.RemoveAt(0);
+                conditions.RemoveAt(0);
+                Size size = labels.GetTextExtent(gx, large, true, out measured);
+                Assert.Equal((int)graphics.MeasureString("Very high", large).Width, size.Width);
+            }
+        }
+
+        [Fact]
         public void A3DBarChartGetsDepthAndItsFrontGivesRoomToTheShift()
         {
             var chart = NewChart(Gallery.Bar);
