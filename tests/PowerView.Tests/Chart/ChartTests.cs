@@ -317,6 +317,32 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void AnXmlFileWrittenUnderACommaDecimalCultureReadsBackItsFractions()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var chart = NewChart(Gallery.Lines);
+                chart.Data[1, 3] = -2.25;
+                chart.AxisY.CustomGridLines.Add(new CustomGridLine { Value = 7.5, Text = "Limit" });
+                var stream = new MemoryStream();
+                chart.Export(FileFormat.Xml, stream);
+
+                var copy = new DravoTec.WinForms.Chart();
+                stream.Position = 0;
+                copy.Import(FileFormat.Xml, stream);
+                Assert.Equal(-2.25, copy.Data[1, 3]);
+                Assert.Equal(4.5, copy.Data[0, 3]);
+                Assert.Equal(7.5, Assert.Single(copy.AxisY.CustomGridLines.Cast<CustomGridLine>()).Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AChartOnScreenReadBackFromItsBinaryFileMapsItsAxesAsBefore()
         {
             var chart = NewChart(Gallery.Lines);
