@@ -843,5 +843,26 @@ namespace PowerView.Tests.ChartLibrary
             Assert.DoesNotContain(null, items);
             Assert.Equal(40000, items[items.Length - 1].ID);
         }
+
+        [Fact]
+        public void ARealTimeScrollWhoseFirstPointsAloneGotLabelsIsPaintedWithoutThem()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 1;
+            chart.RealTime.BufferSize = 5;
+            chart.RealTime.Mode = RealTimeMode.Scroll;
+            chart.Size = new Size(400, 300);
+            for (int i = 1; i <= 7; i++)
+            {
+                chart.RealTime.BeginAddData(1, RealTimeAction.Append);
+                chart.Data[0, 0] = 10 * i;
+                if (i <= 2)
+                    chart.Data.Labels[0] = "L" + i;
+                chart.RealTime.EndAddData(false, false);
+            }
+            // The labelled points have scrolled out of the buffer, so the points kept read no label.
+            Assert.All(Enumerable.Range(0, chart.Data.Points), p => Assert.Equal("", chart.Data.Labels[p]));
+            PaintedBitmap(chart).Dispose();
+        }
     }
 }
