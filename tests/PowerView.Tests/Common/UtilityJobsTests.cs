@@ -61,6 +61,16 @@ namespace PowerView.Tests.Common
         }
 
         [Fact]
+        public void ADoubledDelimiterInAnExpressionIsDrawnOnceAsPlainText()
+        {
+            using (var font = new Font("Arial", 10f))
+            {
+                Assert.Equal(TextRendererExtended.MeasureStringExpression("a^b", font, TextFormatFlags.NoPadding, false),
+                    TextRendererExtended.MeasureStringExpression("a^^b", font, TextFormatFlags.NoPadding));
+            }
+        }
+
+        [Fact]
         public void MachineIdIsStableOnOneMachine()
         {
             var id = MachineInfo.UniqueID;
