@@ -81,6 +81,33 @@ namespace PowerView.Tests.RemoteConnection
         }
 
         [Fact]
+        public void InstrumentDataThatComesWithTheGatewaysOkIsHandedOn()
+        {
+            byte[] received = null;
+            _manager.DataReceived += (sender, e) => received = e.Data;
+            _manager.Open();
+
+            using (Dial("INST OKDATA"))
+            {
+                WaitFor(() => received != null);
+                Assert.Equal("DATA", Encoding.ASCII.GetString(received));
+            }
+        }
+
+        [Fact]
+        public void AListenerOpenedRightAfterItIsMadeListensOnTheConfiguredPort()
+        {
+            using (var manager = new SimpleTcpConnectionManager(_config))
+            {
+                manager.Open();
+                using (new TcpClient("localhost", _config.SocketPort))
+                {
+                    Assert.Equal(TcpManagerState.Listening, manager.State);
+                }
+            }
+        }
+
+        [Fact]
         public void KeyMismatchIsAnErrorAfterWhichTheReconnectorOpensAgain()
         {
             using (new ManagerReconnector(_manager, 1))
