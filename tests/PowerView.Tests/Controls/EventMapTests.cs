@@ -38,6 +38,18 @@ namespace PowerView.Tests.Controls
         }
 
         [Fact]
+        public void AnEventInsideAnEarlierInnerOneGivesNoBarEndingBeforeItStarts()
+        {
+            var swell = Event("swell", 0, 0, 30, 1);
+            var dip = Event("dip", -1, 10, 20, 1);
+            var shortDip = Event("short dip", -2, 15, 18, 1);
+
+            var map = EventMap.CreateFrom(new List<IEventInfo> { swell, dip, shortDip });
+
+            Assert.All(map.GetChartEvents(), bar => Assert.True(bar.Start <= bar.Stop, bar.Start + " > " + bar.Stop));
+        }
+
+        [Fact]
         public void EventsOutsidePhasesZeroToThreeAreDroppedAndUnknownEventsMapToEmpty()
         {
             var outside = Event("swell", 0, 0, 1, 4);
