@@ -458,6 +458,51 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// With Lock Y, a drag zoom in one pane leaves the Y range of every other pane as it was.
+        /// The plot is drawn behind a valid licence state.
+        /// </summary>
+        [Fact]
+        public void LockYKeepsTheYRangeOfTheOtherPanes()
+        {
+            var current = new PQChannel(new QuantityInfo(QuantityType.Current, PhaseType.Phase, 1));
+            current.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Amps, new[] { 0f, 20f, 40f, 60f, 80f, 100f }));
+            _record.PQRecord.AddChannel(current);
+            _recordNode = NodeOf(_record);
+            var display = ViewOptions.Current.Display;
+            var lockY = display.ChartLockY;
+            try
+            {
+                WithTrendPlotDrawn((trend, chart) =>
+                {
+                    display.ChartLockY = true;
+                    trend.ChartData.CurrentState.Zoom = true;
+                    chart.Refresh();
+                    var axes = Enumerable.Range(0, chart.Series.Count).Select(i => chart.Series[i].AxisY).ToList();
+                    var wide = axes.Single(a => a.Min <= 0 && a.Max >= 100);
+                    var y = axes.Single(a => a.Min >= 0 && a.Max <= 100 && a != wide);
+                    y.GetScrollView(out var yMin, out var yMax);
+                    wide.GetScrollView(out var wideMin, out var wideMax);
+                    int top = y.ValueToPixel(yMax), bottom = y.ValueToPixel(yMin);
+                    var press = new DravoTec.WinForms.HitTestEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 150, top + 5, 0), chart, null);
+                    chart.OnMouseMove(press);
+                    chart.OnMouseDown(press);
+
+                    chart.ApplyZoom(150, top + (bottom - top) / 4, 250, top + (bottom - top) / 2);
+                    chart.Refresh();
+
+                    wide.GetScrollView(out var min, out var max);
+                    Assert.Equal((wideMin, wideMax), (min, max));
+                    chart.Zoom = false;
+                });
+            }
+            finally
+            {
+                display.ChartLockY = lockY;
+                display.ChartZoomMode = false;
+            }
+        }
+
+        /// <summary>
         /// A zoom of a channel's own axis kept in the view snapshot is applied again when the snapshot is restored,
         /// with each channel in its own pane (the display default).
         /// </summary>
