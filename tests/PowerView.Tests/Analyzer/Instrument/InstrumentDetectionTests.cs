@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Elsalix.PowerView.Analyzer;
 using Elsalix.PowerView.Analyzer.RemoteConfiguration;
+using Elsalix.PowerView.Analyzer.ViewControls;
 using Elsalix.PowerView.Analyzer.WindowsForms;
 using Elsalix.PowerView.Common;
 using Elsalix.PowerView.Connections;
@@ -84,6 +85,22 @@ namespace PowerView.Tests.Analyzer.Instrument
                 }
                 Assert.Equal(2, downloaded.PQDataRecords.Count);
             });
+        }
+
+        [Fact]
+        public void UncheckedInrushHidesTheRecordsOfBothInrushKinds()
+        {
+            // The record list's filter, as the download window shows it above the list.
+            var entries = new[] { RecordSubType.General, RecordSubType.Inrush, RecordSubType.InrushV2 }
+                .Select(type => new IntermediateData { Properties = new PQRecordProperties { SubType = type } }).ToList();
+            IntermediateData[] shown = null;
+            using (var filter = new ShowRecordsFilter())
+            {
+                filter.Init(entries, entries.Select(x => x.Properties.SubType));
+                filter.RecordsFiltered += (s, e) => shown = e.RecordEntryList;
+                ((CheckBox)filter.Controls.Find("cbInrush", true).Single()).Checked = false;
+            }
+            Assert.Equal(RecordSubType.General, shown.Single().Properties.SubType);
         }
 
         internal static bool WaitFor(Func<bool> condition)
