@@ -350,6 +350,30 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// A grid view's table in the report holds each cell as the grid shows it, under the column's caption.
+        /// </summary>
+        [Fact]
+        public void GridTableOfTheReportHoldsTheShownTextUnderTheCaption()
+        {
+            var grid = new DevExpress.XtraGrid.GridControl();
+            var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+            var column = view.Columns.AddVisible("Value", "U [V]");
+            column.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            column.DisplayFormat.FormatString = "0.00 V";
+            grid.DataSource = new System.Collections.Generic.List<Reading> { new Reading { Value = 230.5 } };
+
+            var table = new Elsalix.PowerView.Analyzer.ViewControls.DataXtraGridViewHierarchicalTable(view);
+
+            Assert.Equal("U [V]", table.GetColumnHeaderText(0, 0));
+            Assert.Equal(view.GetRowCellDisplayText(0, column), table.GetTableValue(0, 0));
+        }
+
+        public class Reading
+        {
+            public double Value { get; set; }
+        }
+
+        /// <summary>
         /// A PQ analyser's record (its phase voltages parsed as Urms1 of phase type Phase1, phases 1-3): one row per
         /// interval, each column headed by its channel's name, which holds the phase, unit and interval once.
         /// </summary>
