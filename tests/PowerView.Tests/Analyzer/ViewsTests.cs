@@ -164,6 +164,24 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// The RMS values of a three-wire inverter record: the voltage THD stands in the IEEE table, not under the
+        /// peak values.
+        /// </summary>
+        [Fact]
+        public void RmsValuesOfAThreeWireInverterShowTheVoltageThdInTheIeeeTable()
+        {
+            var filter = new Elsalix.PowerView.Analyzer.Views.PowerPV.WiringFilterProvider(PhaseWiring.Inverter3W, _record.PQRecordProperties.ActualInstrumentUsed.Dealer).GetWiringTableFilter();
+            var tables = Enumerable.Range(0, filter.GetNumOfTables()).Select(t => new System.Collections.Generic.List<Elsalix.PowerView.Presentation.ClassLocalization.LocalizedRmsSingleRow>()).ToArray();
+            var thd = new Elsalix.PowerView.Presentation.ClassLocalization.LocalizedRmsSingleRow(null);
+
+            filter.Decide(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Phase, 1), tables, thd);
+
+            Assert.Equal("RmsTableIeeeHeader", filter.GetTableHeader(4).Name);
+            Assert.Contains(thd, tables[4]);
+            Assert.Empty(tables[3]);
+        }
+
+        /// <summary>
         /// The alarm type tells the system alarms from the others: the alarms grid shows it only with the system alarms.
         /// </summary>
         [Fact]
