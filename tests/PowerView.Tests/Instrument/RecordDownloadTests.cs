@@ -310,5 +310,46 @@ namespace PowerView.Tests.Instrument
                 Assert.Equal(3, record.PQRecord.PQEventGroups.Count);
             }
         }
+
+        /// <summary>A downloaded interval record with the given channels, after the harmonic trend post-processing.</summary>
+        private static PQDataSingleRecord ProcessHarmonics(params PQChannel[] channels)
+        {
+            var record = new PQDataSingleRecord();
+            record.PQRecordProperties.MainType = RecordMainType.IP;
+            foreach (var channel in channels)
+                record.PQRecord.AddChannel(channel);
+            ((IPostProcessing)Activator.CreateInstance(Instrument.GetType("Elsalix.PowerView.Instrument.PQ100HarmonicTrendChannels", true))).Process(record);
+            return record;
+        }
+
+        private static PQChannel Channel(QuantityType type, int harmonic, IntervalType interval, Unit unit, float value) =>
+            new PQChannel(new QuantityInfo(type, PhaseType.Phase, 1, IntervalType.Undefined, harmonic), new PQMeasurement(interval, unit, new[] { value }));
+
+        private static PQMeasurement Harmonic(PQDataSingleRecord record, int order, IntervalType interval) =>
+            record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.H_Voltage && c.QuantityInfo.HarmonicNumber == order).FindMeasurement(interval);
+
+        [Fact]
+        public void PercentHarmonicsGetTheirVoltsFromH1()
+        {
+            // H3 at 10 % of an H1 of 230 V is 23 V.
+            var record = ProcessHarmonics(Channel(QuantityType.H_Voltage, 1, IntervalType.AvgAbs, Unit.Volts, 230),
+                Channel(QuantityType.H_Voltage, 3, IntervalType.AvgP, Unit.Percent, 10));
+
+            var h3 = Harmonic(record, 3, IntervalType.AvgAbs);
+            Assert.Equal(23, h3.AsArray[0], 3);
+            Assert.Equal(Unit.Volts, h3.UnitInfo.Unit);
+        }
+
+        [Fact]
+        public void H1FollowsFromRmsAndThd()
+        {
+            // 231 V rms with 5 % THD: H1 = 231 / sqrt(1 + 0.05 * 0.05) = 230.712 V.
+            var record = ProcessHarmonics(Channel(QuantityType.Voltage, 0, IntervalType.RmsAvgOn, Unit.Volts, 231),
+                Channel(QuantityType.VoltageTHD, 0, IntervalType.CountPerDur90ONE3S, Unit.Percent, 5),
+                Channel(QuantityType.H_Voltage, 3, IntervalType.AvgP, Unit.Percent, 10));
+
+            Assert.Equal(230.712, Harmonic(record, 1, IntervalType.AvgAbs).AsArray[0], 3);
+            Assert.Equal(23.071, Harmonic(record, 3, IntervalType.AvgAbs).AsArray[0], 3);
+        }
     }
 }
