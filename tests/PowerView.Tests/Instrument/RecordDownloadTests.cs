@@ -296,6 +296,22 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void AlarmOnTheLastCodeOfAPhaseBlockKeepsItsPhase()
+        {
+            using (var memory = new Memory(110))
+            {
+                // Code 192 is the last of phase 1's block (33..192): its 63rd interharmonic.
+                memory.Add(0x4000, Join(Native("PQ100Native+REC_ALARM", "cookie", 0xB0B0, "rec_no", 1,
+                    "start_time", Start, "end_time", Start + 5, "chan_no", 192, "val", 20, "threshold", 10, "vt", 1, "ct", 1), RecEnd(0x4000)));
+
+                var alarm = Download(memory).Single().PQRecord.PQAlarms.Single();
+
+                Assert.Equal(1, alarm.QuantityInfo.PhaseNumber);
+                Assert.Equal(63, alarm.QuantityInfo.HarmonicNumber);
+            }
+        }
+
+        [Fact]
         public void VoltageEventTableDownloadsItsEvents()
         {
             using (var memory = new Memory(110))
