@@ -52,7 +52,7 @@ namespace PowerView.Tests.Reporting
                 if (extension != ".pdf")
                     return File.ReadAllText(path);
                 string pdf = System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(path));
-                return string.Concat(Regex.Matches(pdf, @"\(((?:\\.|[^\\)\n])*)\) Tj").Cast<Match>()
+                return string.Concat(Regex.Matches(pdf, @"(?:Td|T\*) \(((?:\\.|[^\\)\n])*)\) Tj").Cast<Match>()
                     .Select(m => "\n" + Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")));
             }
             finally
