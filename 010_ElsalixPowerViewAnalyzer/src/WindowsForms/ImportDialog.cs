@@ -259,7 +259,10 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             }
 
             // Written through the grid so the progress cell repaints.
-            gridView1.SetRowCellValue(rowHandle, "Progress", entry.Progress);
+            if (entry != null)
+            {
+                gridView1.SetRowCellValue(rowHandle, "Progress", entry.Progress);
+            }
 
         }
 
@@ -567,7 +570,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     var id = checkBox1.Checked
                         ? rec.Guid
                         : _nonGroupableGuid.ToString();
-                    if (entry.SiteNode.SiteNode != null)
+                    if (entry.SiteNode?.SiteNode != null)
                     {
                         id = ((IPQSimpleProperties) entry.SiteNode.SiteNode.ActualData).ID;
                     }

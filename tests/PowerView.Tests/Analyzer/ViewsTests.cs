@@ -164,6 +164,24 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// The RMS values of a three-wire inverter record: the voltage THD stands in the IEEE table, not under the
+        /// peak values.
+        /// </summary>
+        [Fact]
+        public void RmsValuesOfAThreeWireInverterShowTheVoltageThdInTheIeeeTable()
+        {
+            var filter = new Elsalix.PowerView.Analyzer.Views.PowerPV.WiringFilterProvider(PhaseWiring.Inverter3W, _record.PQRecordProperties.ActualInstrumentUsed.Dealer).GetWiringTableFilter();
+            var tables = Enumerable.Range(0, filter.GetNumOfTables()).Select(t => new System.Collections.Generic.List<Elsalix.PowerView.Presentation.ClassLocalization.LocalizedRmsSingleRow>()).ToArray();
+            var thd = new Elsalix.PowerView.Presentation.ClassLocalization.LocalizedRmsSingleRow(null);
+
+            filter.Decide(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Phase, 1), tables, thd);
+
+            Assert.Equal("RmsTableIeeeHeader", filter.GetTableHeader(4).Name);
+            Assert.Contains(thd, tables[4]);
+            Assert.Empty(tables[3]);
+        }
+
+        /// <summary>
         /// The alarm type tells the system alarms from the others: the alarms grid shows it only with the system alarms.
         /// </summary>
         [Fact]
@@ -350,6 +368,30 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// A grid view's table in the report holds each cell as the grid shows it, under the column's caption.
+        /// </summary>
+        [Fact]
+        public void GridTableOfTheReportHoldsTheShownTextUnderTheCaption()
+        {
+            var grid = new DevExpress.XtraGrid.GridControl();
+            var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+            var column = view.Columns.AddVisible("Value", "U [V]");
+            column.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            column.DisplayFormat.FormatString = "0.00 V";
+            grid.DataSource = new System.Collections.Generic.List<Reading> { new Reading { Value = 230.5 } };
+
+            var table = new Elsalix.PowerView.Analyzer.ViewControls.DataXtraGridViewHierarchicalTable(view);
+
+            Assert.Equal("U [V]", table.GetColumnHeaderText(0, 0));
+            Assert.Equal(view.GetRowCellDisplayText(0, column), table.GetTableValue(0, 0));
+        }
+
+        public class Reading
+        {
+            public double Value { get; set; }
+        }
+
+        /// <summary>
         /// A PQ analyser's record (its phase voltages parsed as Urms1 of phase type Phase1, phases 1-3): one row per
         /// interval, each column headed by its channel's name, which holds the phase, unit and interval once.
         /// </summary>
@@ -448,6 +490,51 @@ namespace PowerView.Tests.Analyzer
                         // Back to 100 % for the next drag.
                         chart.Zoom = false;
                     }
+                });
+            }
+            finally
+            {
+                display.ChartLockY = lockY;
+                display.ChartZoomMode = false;
+            }
+        }
+
+        /// <summary>
+        /// With Lock Y, a drag zoom in one pane leaves the Y range of every other pane as it was.
+        /// The plot is drawn behind a valid licence state.
+        /// </summary>
+        [Fact]
+        public void LockYKeepsTheYRangeOfTheOtherPanes()
+        {
+            var current = new PQChannel(new QuantityInfo(QuantityType.Current, PhaseType.Phase, 1));
+            current.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Amps, new[] { 0f, 20f, 40f, 60f, 80f, 100f }));
+            _record.PQRecord.AddChannel(current);
+            _recordNode = NodeOf(_record);
+            var display = ViewOptions.Current.Display;
+            var lockY = display.ChartLockY;
+            try
+            {
+                WithTrendPlotDrawn((trend, chart) =>
+                {
+                    display.ChartLockY = true;
+                    trend.ChartData.CurrentState.Zoom = true;
+                    chart.Refresh();
+                    var axes = Enumerable.Range(0, chart.Series.Count).Select(i => chart.Series[i].AxisY).ToList();
+                    var wide = axes.Single(a => a.Min <= 0 && a.Max >= 100);
+                    var y = axes.Single(a => a.Min >= 0 && a.Max <= 100 && a != wide);
+                    y.GetScrollView(out var yMin, out var yMax);
+                    wide.GetScrollView(out var wideMin, out var wideMax);
+                    int top = y.ValueToPixel(yMax), bottom = y.ValueToPixel(yMin);
+                    var press = new DravoTec.WinForms.HitTestEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 150, top + 5, 0), chart, null);
+                    chart.OnMouseMove(press);
+                    chart.OnMouseDown(press);
+
+                    chart.ApplyZoom(150, top + (bottom - top) / 4, 250, top + (bottom - top) / 2);
+                    chart.Refresh();
+
+                    wide.GetScrollView(out var min, out var max);
+                    Assert.Equal((wideMin, wideMax), (min, max));
+                    chart.Zoom = false;
                 });
             }
             finally

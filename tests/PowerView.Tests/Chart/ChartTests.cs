@@ -317,6 +317,32 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void AnXmlFileWrittenUnderACommaDecimalCultureReadsBackItsFractions()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var chart = NewChart(Gallery.Lines);
+                chart.Data[1, 3] = -2.25;
+                chart.AxisY.CustomGridLines.Add(new CustomGridLine { Value = 7.5, Text = "Limit" });
+                var stream = new MemoryStream();
+                chart.Export(FileFormat.Xml, stream);
+
+                var copy = new DravoTec.WinForms.Chart();
+                stream.Position = 0;
+                copy.Import(FileFormat.Xml, stream);
+                Assert.Equal(-2.25, copy.Data[1, 3]);
+                Assert.Equal(4.5, copy.Data[0, 3]);
+                Assert.Equal(7.5, Assert.Single(copy.AxisY.CustomGridLines.Cast<CustomGridLine>()).Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AChartOnScreenReadBackFromItsBinaryFileMapsItsAxesAsBefore()
         {
             var chart = NewChart(Gallery.Lines);
@@ -519,6 +545,63 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void PropertiesDialogClosedWithOkCountsAsAChange()
+        {
+            var chart = NewChart(Gallery.Bar);
+            using (Show(chart))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // The user presses OK once the dialog is up; a dialog still open after that is
+                // closed, so the call returns.
+                int ticks = 0;
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<DravoTec.WinForms.Internal.UI.SettingsDialog>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible)
+                        return;
+                    if (ticks++ == 0)
+                        ((Button)dialog.Controls["btnOk"]).PerformClick();
+                    else
+                        dialog.Close();
+                };
+                timer.Start();
+                Assert.True(chart.ShowPropertiesDialog(null, 0));
+            }
+        }
+
+        [Fact]
+        public void ConditionLabelsOfTheLegendFollowInsertsReplacementsAndRemovals()
+        {
+            var chart = NewChart(Gallery.Lines);
+            ConditionalAttributesCollection conditions = chart.ConditionalAttributes;
+            ILabelCollection labels = conditions;
+            conditions.Add(new ConditionalAttributes { Text = "Low" });
+            conditions.Add(new ConditionalAttributes { Text = "Very high" });
+            Assert.Equal(2, labels.CountNotEmpty);
+            // A label put before the others is one more; one set in place of another is not.
+            conditions.Insert(0, new ConditionalAttributes { Text = "Off" });
+            Assert.Equal(3, labels.CountNotEmpty);
+            ((System.Collections.IList)conditions)[0] = new ConditionalAttributes { Text = "None" };
+            Assert.Equal(3, labels.CountNotEmpty);
+
+            // The widest label measured once is measured again in another font, after the labels
+            // before it have gone.
+            using (var bitmap = new Bitmap(10, 10))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font(FontFamily.GenericSansSerif, 8f))
+            using (var large = new Font(FontFamily.GenericSansSerif, 16f))
+            {
+                IGraphicsEx gx = new GraphicsEx(graphics);
+                bool measured;
+                labels.GetTextExtent(gx, font, true, out measured);
+                conditions.RemoveAt(0);
+                conditions.RemoveAt(0);
+                Size size = labels.GetTextExtent(gx, large, true, out measured);
+                Assert.Equal((int)graphics.MeasureString("Very high", large).Width, size.Width);
+            }
+        }
+
+        [Fact]
         public void A3DBarChartGetsDepthAndItsFrontGivesRoomToTheShift()
         {
             var chart = NewChart(Gallery.Bar);
@@ -693,6 +776,93 @@ namespace PowerView.Tests.ChartLibrary
                 // A scrolling buffer reads oldest first; a looping one in the order it is drawn.
                 Assert.Equal(expected, Enumerable.Range(0, chart.Data.Points).Select(p => chart.Data[0, p]));
             }
+        }
+
+        [Fact]
+        public void ValuesWrittenFromTheLastPointBackGrowTheDataInBigSteps()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.AggressiveAllocation = true;
+            chart.Data.Series = 1;
+            for (int p = 299; p >= 0; p--)
+                chart.Data[0, p] = p;
+            Assert.Equal(300, chart.Data.Points);
+            Assert.Equal(299, chart.Data[0, 299]);
+            Assert.Equal(0, chart.Data[0, 0]);
+        }
+
+        [Fact]
+        public void PercentagesInAMaskUseTheTotalOfTheSeriesTheyName()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 3;
+            chart.Data.Points = 5;
+            for (int p = 0; p < 5; p++)
+            {
+                chart.Data[0, p] = 1;
+                chart.Data[1, p] = p == 4 ? 10 : p + 1;
+                chart.Data[2, p] = 2;
+            }
+            chart.Gallery = Gallery.HighLowClose;
+            chart.AxisY.LabelsFormat.Decimals = 0;
+            // Point 0 is 1 of 5 in the first series and 1 of 20 in the second.
+            Assert.Equal("20|5", chart.ExpandMacros("%p1|%p2", 0, 0, true));
+        }
+
+        [Fact]
+        public void AnEmptyTextFileGivesAChartWithoutValues()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Import(FileFormat.Text, new MemoryStream());
+            Assert.Equal(0, chart.Data.Points);
+        }
+
+        [Fact]
+        public void AFileOfALaterBuildIsRefusedAndTheChartStillPaints()
+        {
+            var chart = NewChart(Gallery.Lines);
+            var stream = new MemoryStream();
+            chart.Export(FileFormat.Xml, stream);
+            string xml = Encoding.UTF8.GetString(stream.ToArray());
+            // A later build writes its number, which build 10 leaves out as the default.
+            var later = new MemoryStream(Encoding.UTF8.GetBytes(xml.Replace("<CFX7>", "<CFX7><_BUILD>11</_BUILD>")));
+            var copy = NewChart(Gallery.Bar);
+            Assert.Throws<FormatException>(() => copy.Import(FileFormat.Xml, later));
+            // A chart left in its reading state skips every paint.
+            Assert.False(copy.IsSerializing);
+        }
+
+        [Fact]
+        public void TheCommandsCopyIntoAnArrayOfTheirCount()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            CommandCollection commands = chart.Commands;
+            commands.Add(new Command(40000));
+            var items = new Command[commands.Count];
+            commands.CopyTo(items, 0);
+            Assert.DoesNotContain(null, items);
+            Assert.Equal(40000, items[items.Length - 1].ID);
+        }
+
+        [Fact]
+        public void ARealTimeScrollWhoseFirstPointsAloneGotLabelsIsPaintedWithoutThem()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 1;
+            chart.RealTime.BufferSize = 5;
+            chart.RealTime.Mode = RealTimeMode.Scroll;
+            chart.Size = new Size(400, 300);
+            for (int i = 1; i <= 7; i++)
+            {
+                chart.RealTime.BeginAddData(1, RealTimeAction.Append);
+                chart.Data[0, 0] = 10 * i;
+                if (i <= 2)
+                    chart.Data.Labels[0] = "L" + i;
+                chart.RealTime.EndAddData(false, false);
+            }
+            // The labelled points have scrolled out of the buffer, so the points kept read no label.
+            Assert.All(Enumerable.Range(0, chart.Data.Points), p => Assert.Equal("", chart.Data.Labels[p]));
+            PaintedBitmap(chart).Dispose();
         }
     }
 }

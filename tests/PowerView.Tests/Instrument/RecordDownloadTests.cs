@@ -296,6 +296,22 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void AlarmOnTheLastCodeOfAPhaseBlockKeepsItsPhase()
+        {
+            using (var memory = new Memory(110))
+            {
+                // Code 192 is the last of phase 1's block (33..192): its 63rd interharmonic.
+                memory.Add(0x4000, Join(Native("PQ100Native+REC_ALARM", "cookie", 0xB0B0, "rec_no", 1,
+                    "start_time", Start, "end_time", Start + 5, "chan_no", 192, "val", 20, "threshold", 10, "vt", 1, "ct", 1), RecEnd(0x4000)));
+
+                var alarm = Download(memory).Single().PQRecord.PQAlarms.Single();
+
+                Assert.Equal(1, alarm.QuantityInfo.PhaseNumber);
+                Assert.Equal(63, alarm.QuantityInfo.HarmonicNumber);
+            }
+        }
+
+        [Fact]
         public void VoltageEventTableDownloadsItsEvents()
         {
             using (var memory = new Memory(110))
@@ -309,6 +325,47 @@ namespace PowerView.Tests.Instrument
                 Assert.Equal(RecordMainType.VoltageEventTable, record.PQRecordProperties.MainType);
                 Assert.Equal(3, record.PQRecord.PQEventGroups.Count);
             }
+        }
+
+        /// <summary>A downloaded interval record with the given channels, after the harmonic trend post-processing.</summary>
+        private static PQDataSingleRecord ProcessHarmonics(params PQChannel[] channels)
+        {
+            var record = new PQDataSingleRecord();
+            record.PQRecordProperties.MainType = RecordMainType.IP;
+            foreach (var channel in channels)
+                record.PQRecord.AddChannel(channel);
+            ((IPostProcessing)Activator.CreateInstance(Instrument.GetType("Elsalix.PowerView.Instrument.PQ100HarmonicTrendChannels", true))).Process(record);
+            return record;
+        }
+
+        private static PQChannel Channel(QuantityType type, int harmonic, IntervalType interval, Unit unit, float value) =>
+            new PQChannel(new QuantityInfo(type, PhaseType.Phase, 1, IntervalType.Undefined, harmonic), new PQMeasurement(interval, unit, new[] { value }));
+
+        private static PQMeasurement Harmonic(PQDataSingleRecord record, int order, IntervalType interval) =>
+            record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.H_Voltage && c.QuantityInfo.HarmonicNumber == order).FindMeasurement(interval);
+
+        [Fact]
+        public void PercentHarmonicsGetTheirVoltsFromH1()
+        {
+            // H3 at 10 % of an H1 of 230 V is 23 V.
+            var record = ProcessHarmonics(Channel(QuantityType.H_Voltage, 1, IntervalType.AvgAbs, Unit.Volts, 230),
+                Channel(QuantityType.H_Voltage, 3, IntervalType.AvgP, Unit.Percent, 10));
+
+            var h3 = Harmonic(record, 3, IntervalType.AvgAbs);
+            Assert.Equal(23, h3.AsArray[0], 3);
+            Assert.Equal(Unit.Volts, h3.UnitInfo.Unit);
+        }
+
+        [Fact]
+        public void H1FollowsFromRmsAndThd()
+        {
+            // 231 V rms with 5 % THD: H1 = 231 / sqrt(1 + 0.05 * 0.05) = 230.712 V.
+            var record = ProcessHarmonics(Channel(QuantityType.Voltage, 0, IntervalType.RmsAvgOn, Unit.Volts, 231),
+                Channel(QuantityType.VoltageTHD, 0, IntervalType.CountPerDur90ONE3S, Unit.Percent, 5),
+                Channel(QuantityType.H_Voltage, 3, IntervalType.AvgP, Unit.Percent, 10));
+
+            Assert.Equal(230.712, Harmonic(record, 1, IntervalType.AvgAbs).AsArray[0], 3);
+            Assert.Equal(23.071, Harmonic(record, 3, IntervalType.AvgAbs).AsArray[0], 3);
         }
     }
 }
