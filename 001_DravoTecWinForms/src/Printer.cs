@@ -87,11 +87,10 @@ namespace DravoTec.WinForms
 
         void ValidateDocument()
         {
+            // A document always starts out printing page ranges, not a selection.
+            m_forceBounds = false;
             if (m_doc != null)
-            {
-                m_forceBounds = false;
                 return;
-            }
             m_doc = new PrintDocument();
             // The first title names the print job only when it is plain text; otherwise a
             // localized default name is used.
@@ -103,12 +102,14 @@ namespace DravoTec.WinForms
                 m_doc.DefaultPageSettings.Landscape = (m_orientation == PageOrientation.Landscape);
             if (m_margins != null)
                 m_doc.DefaultPageSettings.Margins = m_margins;
+            AttachDocument();
+        }
 
+        void AttachDocument()
+        {
             m_doc.BeginPrint += new PrintEventHandler(this.OnBeginPrint);
             m_doc.EndPrint += new PrintEventHandler(this.OnEndPrint);
             m_doc.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
-            // A new document always starts out printing page ranges, not a selection.
-            m_forceBounds = false;
         }
 
 		/// <summary>
@@ -129,11 +130,7 @@ namespace DravoTec.WinForms
                 m_doc = value;
                 m_externalDoc = (value != null);
                 if (value != null)
-                {
-                    m_doc.BeginPrint += new PrintEventHandler(this.OnBeginPrint);
-                    m_doc.EndPrint += new PrintEventHandler(this.OnEndPrint);
-                    m_doc.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
-                }
+                    AttachDocument();
             }
         }
 

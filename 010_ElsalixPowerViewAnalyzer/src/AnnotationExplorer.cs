@@ -140,7 +140,7 @@ namespace Elsalix.PowerView.Analyzer
             List<TreeNode> matchedNodes = new List<TreeNode>();
             foreach (TreeNode node in snapshot.Nodes)
             {
-                TreeNode oldNode = FindUnmatched(node, treeNode.Nodes, matchedNodes);
+                TreeNode oldNode = Find(node, treeNode.Nodes, matchedNodes);
                 if (oldNode != null)
                 {
                     matchedNodes.Add(oldNode);
@@ -154,27 +154,15 @@ namespace Elsalix.PowerView.Analyzer
             }
         }
 
-        private TreeNode FindUnmatched(TreeNode node, TreeNodeCollection treeNodeCollection, List<TreeNode> matchedNodes)
-        {
-            foreach (TreeNode n in treeNodeCollection)
-            {
-                if (n.Text == node.Text && !matchedNodes.Contains(n))
-                {
-                    return n;
-                }
-            }
-
-            return null;
-        }
-
         /// <summary>
-        /// Returns the first node with equal text, so duplicate texts all match the same node.
+        /// Returns the first node with equal text that is not among the matched ones; with none
+        /// given, duplicate texts all match the same node.
         /// </summary>
-        private TreeNode Find(TreeNode node, TreeNodeCollection treeNodeCollection)
+        private TreeNode Find(TreeNode node, TreeNodeCollection treeNodeCollection, List<TreeNode> matchedNodes = null)
         {
             foreach (TreeNode n in treeNodeCollection)
             {
-                if (n.Text == node.Text)
+                if (n.Text == node.Text && (matchedNodes == null || !matchedNodes.Contains(n)))
                 {
                     return n;
                 }

@@ -20,8 +20,6 @@ namespace Elsalix.PowerView.Analyzer
     private double _xPixelToScrollRatio;
     private double _yPixelToScrollRatio;
     private bool _isPanShortcutUsed;
-    private double _minY;
-    private double _maxY;
     private double[] _paneMinY = new double[0];
     private double[] _paneMaxY = new double[0];
     private double _previousX;
@@ -123,8 +121,6 @@ namespace Elsalix.PowerView.Analyzer
 
     private void chart_MouseDownEvent(object sender, HitTestEventArgs e)
     {
-      // Relies on _yAxisSelected having been set by chart_MouseMove before the button is pressed.
-      _yAxisSelected.GetScrollView(out _minY, out _maxY);
       _paneMinY = new double[_panesManager.NumberOfPanes];
       _paneMaxY = new double[_panesManager.NumberOfPanes];
       for (int i = 0; i < _paneMinY.Length; i++)

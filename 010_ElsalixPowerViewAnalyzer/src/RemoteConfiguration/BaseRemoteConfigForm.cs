@@ -365,6 +365,6 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
       ErrorText = Localization.GetString( "InvalidInstrumentName" );
     }
 
-    public override bool Validate( Control control, object value ) => _nameChecker.IsValid( Convert.ToString( value ) ?? "" );
+    public override bool Validate( Control control, object value ) => _nameChecker.IsValid( Convert.ToString( value ) );
   }
 }
