@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.PQ
 
             //Clean up: An event was surely reported for all phases, otherwise stop
             //watching the time beyond the limit.
-            for (int i = 1; i < 3; i++)
+            for (int i = 1; i <= 3; i++)
             {
                 if (eventSpanList[i] != null)
                 {
@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.PQ
 
         public bool IsEventActiveOnAllPhases(EventType eventType)
         {
-            for (int i = 1; i < 3; i++)
+            for (int i = 1; i <= 3; i++)
             {
                 // Every slot checked must hold a span of the requested type, so an empty slot
                 // makes the answer false.
@@ -66,7 +66,7 @@ namespace Elsalix.PowerView.PQ
                 // Stays TimeSpan.MaxValue when every checked slot is empty.
                 TimeSpan shortest = TimeSpan.MaxValue;
 
-                for (int i = 1; i < 3; i++)
+                for (int i = 1; i <= 3; i++)
                 {
                     if (eventSpanList[i] != null)
                     {
