@@ -42,8 +42,9 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.NetPower
             var p4 = (float)rCapNeg.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
 
             // Each quadrant is brought to the largest prefix ratio before summing; e.g. a value of
-            // 2 with prefix ratio 1, where the largest is 1000, is added as 2000.
+            // 2 with prefix ratio 1, where the largest is 1000, is added as 0.002.
             var factor = EnumerableHelper.Max(new float[] { p1, p2, p3, p4 });
+            var unitInfo = new[] { rIndPos, rCapPos, rIndNeg, rCapNeg }.First(m => (float)m.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix() == factor).UnitInfo;
             var doubles = new float[rCapNeg.Length];
 
             var sum = new SumFinite();
@@ -53,16 +54,15 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.NetPower
                 // instead of reporting zero.
                 sum.Init(float.NaN);
                 doubles[i] = sum
-                    .Add((rIndPos[i] * factor) / p1)
-                    .Add((rCapPos[i] * factor) / p2)
-                    .Add((-rIndNeg[i] * factor) / p3)
-                    .Add((-rCapNeg[i] * factor) / p4).GetResult;
+                    .Add((rIndPos[i] * p1) / factor)
+                    .Add((rCapPos[i] * p2) / factor)
+                    .Add((-rIndNeg[i] * p3) / factor)
+                    .Add((-rCapNeg[i] * p4) / factor).GetResult;
             }
 
-            // The unit is copied from the capacitive negative measurement although values are
-            // scaled to the largest prefix; the two match only when that measurement has the
-            // largest prefix.
-            var pq = new PQMeasurement(IntervalType.RmsAvg, rCapNeg.UnitInfo, doubles);
+            // The unit is copied from the measurement with the largest prefix, matching the scale
+            // of the values.
+            var pq = new PQMeasurement(IntervalType.RmsAvg, unitInfo, doubles);
 
             var net = new PQChannel(new QuantityInfo(QuantityType.ReactivePowerSumPositive, PhaseType.Totals, 0));
             net.AddMeasurement(pq);
@@ -90,6 +90,9 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.NetPower
                 .SingleOrDefault();
             if (p2 == null) return;
 
+            var r1 = (float)p1.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
+            var r2 = (float)p2.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
+            var factor = EnumerableHelper.Max(new float[] { r1, r2 });
             var doubles = new float[p2.Length];
             var sum = new SumFinite();
             for (var i = 0; i < p2.Length; i++)
@@ -97,10 +100,10 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.NetPower
                 sum.Init(float.NaN);
                 // Net active power is positive minus negative, taken sample by sample, skipping
                 // non-finite values.
-                doubles[i] = sum.Add(p1[i]).Add(-p2[i]).GetResult;
+                doubles[i] = sum.Add((p1[i] * r1) / factor).Add((-p2[i] * r2) / factor).GetResult;
             }
 
-            var pq = new PQMeasurement(IntervalType.RmsAvg, p1.UnitInfo, doubles);
+            var pq = new PQMeasurement(IntervalType.RmsAvg, r1 == factor ? p1.UnitInfo : p2.UnitInfo, doubles);
 
             var net = new PQChannel(new QuantityInfo(QuantityType.ActivePowerSumPositive, PhaseType.Totals, 0));
             net.AddMeasurement(pq);
