@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.Pwhd
                     // The first measurement in group order is the divisor and the rest form the
                     // numerator, so the result depends on enumeration order rather than on
                     // harmonic number.
-                    doubles[i] = CalculateIndexed(concat.First(), concat.Skip(1));
+                    doubles[i] = CalculateIndexed(concat.First(), byPhase.Skip(1).Select(x => (float)Math.Sqrt(x.QuantityInfo.HarmonicNumber) * x.AsArray[i]));
                 }
 
                 var pwhd = new PQMeasurement(IntervalType.RmsAvg, Unit.Percent, doubles);
