@@ -50,11 +50,10 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.ThreeWireSpecifi
         quantity =>
         {
           // The numerator is looked up by Item2, the output active quantity, as a totals channel;
-          // FirstOrDefault on a missing channel leaves null for the following GetMeasurements
-          // call.
-          var apparentTotal = rec.PQRecord.GetChannels(x => x.QuantityType == quantity.Item2 && x.PhaseType == PhaseType.Totals).FirstOrDefault()
+          // a missing channel yields a null measurement, which skips the calculation.
+          var apparentTotal = rec.PQRecord.GetChannels(x => x.QuantityType == quantity.Item2 && x.PhaseType == PhaseType.Totals).FirstOrDefault()?
             .GetMeasurements(x => x.IntervalType == IntervalType.RmsAvg).SingleOrDefault();
-          var reactiveinTotal = rec.PQRecord.GetChannels(x => x.QuantityType == quantity.Item3 && x.PhaseType == PhaseType.Totals).FirstOrDefault()
+          var reactiveinTotal = rec.PQRecord.GetChannels(x => x.QuantityType == quantity.Item3 && x.PhaseType == PhaseType.Totals).FirstOrDefault()?
             .GetMeasurements(x => x.IntervalType == IntervalType.RmsAvg).SingleOrDefault();
           if (apparentTotal != null && reactiveinTotal != null)
           {
