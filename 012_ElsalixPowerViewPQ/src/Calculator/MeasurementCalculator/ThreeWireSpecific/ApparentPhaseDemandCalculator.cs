@@ -46,9 +46,14 @@ namespace Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.ThreeWireSpecifi
         quantity =>
         {
           // The output prefix comes from the first channel of this quantity with any phase type;
-          // if it or its RmsAvg measurement is absent, this dereference throws.
-          double totalScale = PQConversion.GetRatioFromUnitPrefix(rec.PQRecord.GetChannels(x => x.QuantityType == quantity).FindFirstOrDefault()
-            .GetMeasurements(x => x.IntervalType == IntervalType.RmsAvg).SingleOrDefault().UnitInfo.UnitPrefix);
+          // if it or its RmsAvg measurement is absent, this quantity is skipped.
+          var totalMeasurement = rec.PQRecord.GetChannels(x => x.QuantityType == quantity).FindFirstOrDefault()?
+            .GetMeasurements(x => x.IntervalType == IntervalType.RmsAvg).SingleOrDefault();
+          if (totalMeasurement == null)
+          {
+            return;
+          }
+          double totalScale = PQConversion.GetRatioFromUnitPrefix(totalMeasurement.UnitInfo.UnitPrefix);
           for (int i = 1; i <= phaseCount; i++)
           {
             var voltage = voltageChannels.FirstOrDefault(x => x.QuantityInfo.PhaseNumber == i)?
