@@ -130,7 +130,7 @@ namespace Elsalix.PowerView.PQ
                 weightedMaxLimit: 2.5,
                 weightedNegativeRelativeLimit: 100,
                 identifier: "30Min",
-                criteriaUnit: new UnitInfo(Unit.Volts));
+                criteriaUnit: new UnitInfo(Unit.Hertz));
         }
 
         private IEnumerable<PQCriteria> GetVoltageCriteria(double nominalVoltage)
