@@ -127,9 +127,9 @@ namespace Elsalix.PowerView.PQ
         public static IPQCriteriaProvider GetOrCreateCriteriaProvider(PQDataSingleRecord rec)
         {
             var criteriaData = rec.PQRecord.PQVoltageQualityData;
-            // PQVoltageQualityData is dereferenced with no null check here, unlike in
+            // Without PQVoltageQualityData the default provider is used, as in
             // GetAnalysisSettingsForRecord.
-            if (criteriaData.CriteriaList.Count > 0)
+            if (criteriaData != null && criteriaData.CriteriaList.Count > 0)
             {
                 return new ListCriteriaProvider(criteriaData.PQStandard, GetAnalysisSettingsForRecord(rec), criteriaData.CriteriaList);
             }
