@@ -169,7 +169,10 @@ namespace Elsalix.PowerView.PQ
 
             double biggestError = analysisResult.MaxNegativeError;
             double normalizationThr;
-            if (analysisResult.MaxPositiveError < Math.Abs(analysisResult.MaxNegativeError))
+            // Each side's error is weighed by its own limit; with a zero limit the errors compare as they are.
+            if (criteria.MinThreshold != 0 && criteria.MaxThreshold != 0
+                ? analysisResult.MaxPositiveError / criteria.MaxThreshold < Math.Abs(analysisResult.MaxNegativeError / criteria.MinThreshold)
+                : analysisResult.MaxPositiveError < Math.Abs(analysisResult.MaxNegativeError))
             {
                 normalizationThr = criteria.MinThreshold;
             }
