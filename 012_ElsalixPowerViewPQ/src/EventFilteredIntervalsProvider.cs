@@ -169,7 +169,11 @@ namespace Elsalix.PowerView.PQ
                         
                         int indexFirstHigherOrEqual = searcher.GetFirstHigherIndex(e.EndTime);
 
-                        // Events that end after the last timestamp are skipped.
+                        // Events that start within the axis but end after the last timestamp are
+                        // clamped to the last index.
+                        if (indexFirstHigherOrEqual < 0 && e.StartTime <= time[time.Length - 1])
+                            indexFirstHigherOrEqual = time.Length - 1;
+
                         if (indexFirstHigherOrEqual >= 0)
                         {
                             if (indexFirstHigherOrEqual >= time.Length)
