@@ -94,9 +94,9 @@ namespace Elsalix.PowerView.PQ
 
             list.Add(new PQCriteria(new QuantityInfo(QuantityType.FlickerPST, PhaseType.Undefined, 1, IntervalType.RmsAvg), UnitInfo.Empty, 0, 0, 1, 95));
             list.Add(new PQCriteria(new QuantityInfo(QuantityType.DeltaVoltage, PhaseType.Undefined, 1, IntervalType.RmsAvg), UnitInfo.Empty, 0, -5, 5, 95));
-            // Here the lower bound argument is 0.6 and the upper is -0.6, the reverse of the order
+            // Here the lower bound argument is -0.6 and the upper is 0.6, the same order
             // used for the other ranges.
-            list.Add(new PQCriteria(new QuantityInfo(QuantityType.Frequency15MinOver10sDetailed, PhaseType.Undefined, 1, IntervalType.RmsAvg), new UnitInfo(Unit.Percent), nominalFrequency, 0.6, -0.6, 99));
+            list.Add(new PQCriteria(new QuantityInfo(QuantityType.Frequency15MinOver10sDetailed, PhaseType.Undefined, 1, IntervalType.RmsAvg), new UnitInfo(Unit.Percent), nominalFrequency, -0.6, 0.6, 99));
 
             // Negative sequence unbalance is only added for PowerPV instruments.
             if (selectedInstrumentFamily == Family.PowerPV)
