@@ -164,7 +164,7 @@ namespace Elsalix.PowerView.PQ
                                                         new Range<int>(5000, 20000),
                                                         new Range<int>(20000, 60000),
                                                         new Range<int>(60000, 180000),
-                                                        new Range<int>(60000, int.MaxValue),
+                                                        new Range<int>(180000, int.MaxValue),
                                                     });
 
         /// <summary>
