@@ -125,12 +125,17 @@ namespace Elsalix.PowerView.PQ
         }
 
         /// <summary>
-        /// Stays reference-based while Equals compares fields, so equal instances can hash
-        /// differently and are not reliable as dictionary or hash set keys.
+        /// Combines the same fields that Equals compares, so equal instances hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = this.phaseNumber.GetHashCode();
+                hash = (hash * 397) ^ this.range.GetHashCode();
+                hash = (hash * 397) ^ this.ratio.GetHashCode();
+                return hash;
+            }
         }
 
         public PQChannelRatio GetUniqueDeepCopy()
