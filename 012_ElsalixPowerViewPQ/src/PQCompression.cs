@@ -33,7 +33,9 @@ namespace Elsalix.PowerView.PQ
                 case Compression.GZip:
                     return new GZipOutputStream(outputStream, BufferSize);
                 case Compression.Zip:
-                    return new ZipOutputStream(outputStream);
+                    ZipOutputStream zipOut = new ZipOutputStream(outputStream);
+                    zipOut.PutNextEntry(new ZipEntry("data"));
+                    return zipOut;
                 case Compression.None:
                     // With None the caller's stream is returned itself, so disposing the returned
                     // wrapper disposes the output stream.
@@ -53,7 +55,9 @@ namespace Elsalix.PowerView.PQ
                 case Compression.GZip:
                     return new GZipInputStream(outputStream);
                 case Compression.Zip:
-                    return new ZipInputStream(outputStream);
+                    ZipInputStream zipIn = new ZipInputStream(outputStream);
+                    zipIn.GetNextEntry();
+                    return zipIn;
                 case Compression.None:
                     return outputStream;
 
