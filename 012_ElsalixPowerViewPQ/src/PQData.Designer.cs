@@ -605,7 +605,10 @@ namespace Elsalix.PowerView.PQ
 
             protected override void InsertItem(int index, ViewSnapshot item)
             {
-                item.RecordId = _parentRec.ID;
+                if (_parentRec != null)
+                {
+                    item.RecordId = _parentRec.ID;
+                }
 
                 base.InsertItem(index, item);
 
@@ -1315,7 +1318,7 @@ namespace Elsalix.PowerView.PQ
                 return false;
             }
             
-            if (!this.ScalarValue.Equals(other.CurrentMax))
+            if (!this.CurrentMax.Equals(other.CurrentMax))
             {
                 return false;
             }
@@ -1335,7 +1338,7 @@ namespace Elsalix.PowerView.PQ
             instance.StartTime = this.StartTime;
 
             instance.TrigChannel = this.TrigChannel;
-            instance.ScalarValue = this.ScalarValue.GetUniqueDeepCopy();
+            instance.ScalarValue = this.ScalarValue?.GetUniqueDeepCopy();
             return instance;
         }
 
@@ -1358,7 +1361,7 @@ namespace Elsalix.PowerView.PQ
                 return false;
             }
             
-            if (!this.ScalarValue.Equals(other.CurrentMax))
+            if (!this.CurrentMax.Equals(other.CurrentMax))
             {
                 return false;
             }
