@@ -54,8 +54,8 @@ namespace Elsalix.PowerView.PQ
             get
             {
                 // ParentChannel must be set here; a missing ParentRecord gives null.
-                if (this.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed)
-                    return this.ParentChannel.ParentRecord?.ParentPQDataSingleRecord.PQTimeAxis.ActualDateTime;
+                if (this.QuantityInfo.QuantityType == QuantityType.Frequency10sDetailed && this._timeAxis10S != null)
+                    return this.ActualTimeAxis10s;
                 else
                     return this.ParentChannel.ParentRecord?.ParentPQDataSingleRecord.PQTimeAxis.ActualDateTime;
             }
@@ -656,7 +656,7 @@ namespace Elsalix.PowerView.PQ
                 {
                     if (this.AsArray != null)
                     {
-                        if (this.AsArray.Length != that.AsArray.Length)
+                        if (that.AsArray == null || this.AsArray.Length != that.AsArray.Length)
                         {
                             return false;
                         }
@@ -670,7 +670,7 @@ namespace Elsalix.PowerView.PQ
                     }
                     if (this.Flags != null)
                     {
-                        if (this.Flags.Length != that.Flags.Length)
+                        if (that.Flags == null || this.Flags.Length != that.Flags.Length)
                         {
                             return false;
                         }
@@ -708,7 +708,7 @@ namespace Elsalix.PowerView.PQ
                     }
                     if (this._timeAxis10S != null)
                     {
-                        if (this._timeAxis10S.Length != that._timeAxis10S.Length)
+                        if (that._timeAxis10S == null || this._timeAxis10S.Length != that._timeAxis10S.Length)
                         {
                             return false;
                         }
@@ -817,7 +817,7 @@ namespace Elsalix.PowerView.PQ
 
                     if (this.AsArray != null)
                     {
-                        if (this.AsArray.Length != that.AsArray.Length)
+                        if (that.AsArray == null || this.AsArray.Length != that.AsArray.Length)
                         {
                             return false;
                         }
@@ -832,7 +832,7 @@ namespace Elsalix.PowerView.PQ
 
                     if (this._timeAxis10S != null)
                     {
-                        if (this._timeAxis10S.Length != that._timeAxis10S.Length)
+                        if (that._timeAxis10S == null || this._timeAxis10S.Length != that._timeAxis10S.Length)
                         {
                             return false;
                         }
@@ -847,7 +847,7 @@ namespace Elsalix.PowerView.PQ
 
                     if (this.Flags != null)
                     {
-                        if (this.Flags.Length != that.Flags.Length)
+                        if (that.Flags == null || this.Flags.Length != that.Flags.Length)
                         {
                             return false;
                         }
