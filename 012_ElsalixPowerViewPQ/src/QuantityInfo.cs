@@ -217,7 +217,7 @@ namespace Elsalix.PowerView.PQ
 
         public QuantityInfo SetIsInterHarmonicListSnapshot(bool newValue)
         {
-            return this.SetIsHarmonicListSnapshot(!newValue);
+            return this.SetIsHarmonicListSnapshot(newValue);
         }
 
         public QuantityInfo SetIntervalType(IntervalType intervalType)
