@@ -266,7 +266,7 @@ namespace Elsalix.PowerView.PQ
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Window.GetHashCode() ^ (Value == 0 ? 0 : Value.GetHashCode());
         }
 
 		#endregion
@@ -279,7 +279,9 @@ namespace Elsalix.PowerView.PQ
                 QuantityInfo = this.QuantityInfo,
                 UnitInfo = this.UnitInfo,
                 Value = this.Value,
-                Window = this.Window
+                Window = this.Window,
+                StartTime = this.StartTime,
+                EndTime = this.EndTime
             };
         }
 
