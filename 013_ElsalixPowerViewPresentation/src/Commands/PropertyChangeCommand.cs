@@ -75,14 +75,14 @@ namespace Elsalix.PowerView.Presentation.Commands
 
 		public bool CanUndo
 		{
-			// Throws if the current property value is null.
-			get { return !PropertyAccessorCache.GetValue(_instance, _propertyName).Equals(_oldValue); }
+			// Compares the current property value, which may be null, with the old value.
+			get { return !Equals(PropertyAccessorCache.GetValue(_instance, _propertyName), _oldValue); }
 		}
 
 		public bool CanRedo
 		{
-			// Throws if the current property value is null.
-			get { return !PropertyAccessorCache.GetValue(_instance, _propertyName).Equals(_newValue); }
+			// Compares the current property value, which may be null, with the new value.
+			get { return !Equals(PropertyAccessorCache.GetValue(_instance, _propertyName), _newValue); }
 		}
 
 	}
