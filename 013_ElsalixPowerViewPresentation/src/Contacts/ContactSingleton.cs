@@ -90,8 +90,8 @@ namespace Elsalix.PowerView.Presentation.Contacts
             foreach (var oldContact in _settings.Contacts)
             {
                 // Contains relies on Contact equality; a contact left out of the list has its logo
-                // queued for deletion.
-                if (!changedContacts.Contains(oldContact))
+                // queued for deletion when it lies directly in the logos folder.
+                if (!changedContacts.Contains(oldContact) && !oldContact.LogoPath.IsNullOrEmpty() && string.Equals(Path.GetDirectoryName(oldContact.LogoPath), _contactsLogoPath.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
                 {
                     obsoleteFiles.Add(oldContact.LogoPath);
                 }
