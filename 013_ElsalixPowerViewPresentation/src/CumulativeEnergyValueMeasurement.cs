@@ -29,9 +29,9 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         }
 
         /// <summary>
-        /// Reports one sample more than the source measurement.
+        /// Reports the same number of samples as the source measurement.
         /// </summary>
-        public override int NumberOfSamples => base.NumberOfSamples+1;
+        public override int NumberOfSamples => base.NumberOfSamples;
 
         /// <summary>
         /// Min and max are taken as the first and last sums, which holds only while every input
