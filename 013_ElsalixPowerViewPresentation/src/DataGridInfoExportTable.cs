@@ -77,17 +77,17 @@ namespace Elsalix.PowerView.Presentation
             // Value is read by property name, so a column whose PropertyName has no matching
             // property fails here.
             object value = PropertyAccessorCache.GetValue( _listOrRows[row], columnInfo.PropertyName );
-            // Format takes precedence over a converter; a column with both is never converted.
-            // Numeric and DateTime columns get a default format, so they are formatted with it.
-            if( columnInfo.TextFormat != null )
+            // A converter takes precedence over a format; a column with both is converted.
+            // Numeric and DateTime columns without a converter get a default format, so they are formatted with it.
+            if( columnInfo.TypeConverter != null )
+            {
+                return columnInfo.TypeConverter.ConvertToString( value );
+            }
+            else if( columnInfo.TextFormat != null )
             {
                 // Builds a composite format, e.g. "0.00" becomes "{0:0.00}".
                 string format = "{0:" + columnInfo.TextFormat + "}";
                 return string.Format( format, value );
-            }
-            else if( columnInfo.TypeConverter != null )
-            {
-                return columnInfo.TypeConverter.ConvertToString( value );
             }
             else if( value is string )
             {
@@ -231,11 +231,11 @@ namespace Elsalix.PowerView.Presentation
         }
 
         /// <summary>
-        /// The typeConverter argument is not passed on, so a column built with this overload has no
+        /// The typeConverter argument is passed on, so a column built with this overload uses the given
         /// converter.
         /// </summary>
         public DataColumnInfo(string columnName, FieldAlignment textAlignment, string textFormat, TypeCode typeCode, TypeConverter typeConverter, ColumnInfoOptions options)
-            : this(columnName, columnName, textAlignment, textFormat, null, typeCode, options, null)
+            : this(columnName, columnName, textAlignment, textFormat, typeConverter, typeCode, options, null)
         {
         }
 
