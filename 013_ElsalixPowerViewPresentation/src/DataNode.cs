@@ -360,11 +360,11 @@ namespace Elsalix.PowerView.Presentation
                 if (recordNode == null)
                     return false;
 
-                // This assumes a record node always holds a PQDataSingleRecord. Other data there
-                // would make record null before the property checks.
+                // A record node normally holds a PQDataSingleRecord. Other data there, or cleared
+                // data, makes record null, which counts as no measurements.
                 PQ.PQDataSingleRecord record = recordNode.ActualData as PQ.PQDataSingleRecord;
 
-                if (record.PQTimeAxis == null || record.PQRecord == null || record.PQRecord.PQChannels.Count == 0)
+                if (record == null || record.PQTimeAxis == null || record.PQRecord == null || record.PQRecord.PQChannels.Count == 0)
                     return false;
 
                 return true;
@@ -1088,6 +1088,11 @@ namespace Elsalix.PowerView.Presentation
                     throw new ArgumentNullException("item");
 
                 RemoveAt(index);
+                if (item.Parent == _owner)
+                {
+                    RemoveAt(item.Index);
+                    index = Math.Min(index, Count);
+                }
                 InsertItem(index, item);
             }
         }
