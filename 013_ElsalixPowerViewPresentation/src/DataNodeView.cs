@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.Presentation
 
         #region Properties
         public PQDataSingleRecord ParentRecord => 
-            _dataNode.GetParentRecordNode().ActualData as PQDataSingleRecord;
+            _dataNode.GetParentRecordNode()?.ActualData as PQDataSingleRecord;
 
         public DataNodeType DataNodeType => _dataNode.DataNodeType;
         public DataNodeType ParentRecordDataNodeType => _dataNode.GetParentRecordNode()?.DataNodeType ?? DataNodeType.None;
@@ -488,7 +488,7 @@ namespace Elsalix.PowerView.Presentation
 
             // For this instrument family events keep their existing numbers and skip the
             // multiphase pass below.
-            bool isVs = ParentRecord.PQRecordProperties.ActualInstrumentUsed.Family == Family.Pe418x;
+            bool isVs = ParentRecord?.PQRecordProperties.ActualInstrumentUsed.Family == Family.Pe418x;
             ulong eventIndex = 0;
             if (_dataNode.ActualData is PQEvent)
             {
@@ -803,7 +803,20 @@ namespace Elsalix.PowerView.Presentation
             }
 
             // Runs outside the lock so callers are not blocked while it computes.
-            IPQAnalysisResults res = _voltageQualityCalculator.CalculateResults();
+            IPQAnalysisResults res;
+            try
+            {
+                res = _voltageQualityCalculator.CalculateResults();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLine(this, ex.ToString());
+                lock (_asyncLock)
+                {
+                    _calculating = false;
+                }
+                return;
+            }
 
             lock (_asyncLock)
             {
