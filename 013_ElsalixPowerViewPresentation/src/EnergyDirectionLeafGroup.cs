@@ -19,11 +19,11 @@ namespace Elsalix.PowerView.Presentation
 
         public override bool CanAcceptNode(DataNode dataNode)
         {
-            // The instrument family comes from this group's own ActualData, which is cast to
-            // PQChannel, not from the incoming node.
+            // The instrument family comes from the incoming node's ActualData, which is cast to
+            // PQChannel.
             if (
                 PQConversion.GetEnergyDirection(dataNode.QuantityType,
-                    ((PQChannel) ActualData).ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualInstrumentUsed
+                    ((PQChannel) dataNode.ActualData).ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualInstrumentUsed
                         .Family) != _energyDirection)
             {
                 return false;
