@@ -57,9 +57,8 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
                     FileStream fs = null;
                     try
                     {
-                        // CreateNew throws if the target file already exists, which ends the whole
-                        // export at that table.
-                        fs = new FileStream(location, FileMode.CreateNew);
+                        // Create overwrites the target file if it already exists.
+                        fs = new FileStream(location, FileMode.Create);
                         using (TextWriter stream = new StreamWriter(fs, encoding))
                         {
                             TransformSingleTable(table, stream);
