@@ -78,7 +78,8 @@ namespace Elsalix.PowerView.Presentation.Export
                 // Split mode writes the date and the time in two columns, each with its own format
                 // string.
                 _columns.Add(new ExportColumn(new DataColumnInfo("UTCDate", FieldAlignment.Left, "yyyy-MM-dd", System.TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("d")));
-                _columns.Add(new ExportColumn(new DataColumnInfo("UTCTime", FieldAlignment.Left, "HH:mm:ss.fff", System.TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("HH:mm:ss")));
+                var splitTimeFormat = "HH:mm:ss." + (timeFormat.Contains("fffffff") ? "fffffff" : timeFormat.Contains("ffff") ? "ffff" : "fff");
+                _columns.Add(new ExportColumn(new DataColumnInfo("UTCTime", FieldAlignment.Left, splitTimeFormat, System.TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray(splitTimeFormat)));
             }
             else
             {
