@@ -2458,7 +2458,7 @@ namespace Elsalix.PowerView.Presentation
 
             // One millisecond is 10000 ticks; leftover ticks add fractional milliseconds. For
             // example, 1.2345 ms shows as 1.2345.
-            if(actualTimeRemaining.Ticks%10000 != 0)
+            if(actualTimeRemaining.Ticks%TimeSpan.TicksPerSecond != 0)
             {
                 double actualMs = actualTimeRemaining.Milliseconds + (actualTimeRemaining.Ticks%10000)/10000.0;
                 sb.Append(Format(Properties.Resources.ExactDurationMillisecondsWithMicroseconds, actualMs));
