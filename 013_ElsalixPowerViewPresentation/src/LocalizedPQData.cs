@@ -273,9 +273,8 @@ namespace Elsalix.PowerView.Presentation
                     // Pass next, compare with current -> replace if higher
                     if (((evtComp - t.RecordedValue) / evtComp) > currResidual)
                     {
-                        // The test uses nominal minus value while the stored deviation uses value
-                        // minus nominal, so the two have opposite signs.
-                        currResidual = (t.RecordedValue - evtComp) / evtComp;
+                        // The test and the stored deviation both use nominal minus value.
+                        currResidual = (evtComp - t.RecordedValue) / evtComp;
                         residual = t.RecordedValue;
                     }
                 }
@@ -380,9 +379,8 @@ namespace Elsalix.PowerView.Presentation
                     return float.NaN;
                 }
 
-                // Max() throws InvalidOperationException when the array is empty or holds only
-                // NaN.
-                return values.Where(x => !float.IsNaN(x)).Max();
+                // An array that is empty or holds only NaN gives NaN.
+                return values.Where(x => !float.IsNaN(x)).DefaultIfEmpty(float.NaN).Max();
 			}
 		}
 
