@@ -162,8 +162,9 @@ namespace Elsalix.PowerView.Presentation
                 // unknown name selects the first quantity rather than failing. The list must not
                 // be empty, or First() throws.
                 QuantityInfo q = _nameToQuantityMap[(string)_listOfLocalizedNames.First()];
-                if (!name.IsNullOrEmpty())
-                    _nameToQuantityMap.TryGetValue(name, out q);
+                QuantityInfo found;
+                if (!name.IsNullOrEmpty() && _nameToQuantityMap.TryGetValue(name, out found))
+                    q = found;
                 return q;
             }
 
