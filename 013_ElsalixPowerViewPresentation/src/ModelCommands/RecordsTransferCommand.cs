@@ -68,15 +68,17 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
 
                     destinationSite = destinationNode.Parent.ActualData as PQSite;
                     destinationSubSite = destinationNode.Parent.ActualData as PQSubSite;
-                    // Dropping onto a record inserts at that record's index within its parent
-                    // node.
-                    destinationPosition = destinationNode.Parent.DataNodes.IndexOf(destinationNode);
+                    // Dropping onto a record inserts at that record's index within the
+                    // destination data set.
+                    destinationPosition = destinationPQData.PQDataRecords.IndexOf((PQDataSingleRecord)destinationNode.ActualData);
 
                     int offset = 0;
 
                     foreach (DataNode sourceNode in sourceNodes)
                     {
                         PQDataSingleRecord recordNode = sourceNode.ActualData as PQDataSingleRecord;
+                        if (recordNode.ParentPQData != destinationPQData)
+                            continue;
                         int nodeIndex = recordNode.ParentPQData.PQDataRecords.IndexOf(recordNode);
                         if (nodeIndex < destinationPosition)
                             offset++;
