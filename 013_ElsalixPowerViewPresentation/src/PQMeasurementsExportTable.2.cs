@@ -25,7 +25,7 @@ namespace Elsalix.PowerView.Presentation
             // For types with no TypeCode of their own, GetTypeCode returns Object.
             TypeCode tc = Type.GetTypeCode(typeof (T));
             
-            _columns.Add( new ExportColumn(new SimpleDataColumnInfo(Localization.GetUtcTimeAxisName(),
+            _columns.Add( new ExportColumn(new SimpleDataColumnInfo(timeAxisName,
               FieldAlignment.Left, tc), GetObjectArray(timeAxis)));
 
             //add value cols

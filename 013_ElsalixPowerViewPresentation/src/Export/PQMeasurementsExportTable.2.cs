@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.Presentation.Export
             var typeCode = System.Type.GetTypeCode(typeof(T));
 
             // The time axis always takes column 0, before all measurement columns.
-            _columns.Add(new ExportColumn(new SimpleDataColumnInfo(Localization.GetUtcTimeAxisName(), FieldAlignment.Left, typeCode), GetObjectArray(timeAxis)));
+            _columns.Add(new ExportColumn(new SimpleDataColumnInfo(timeAxisName, FieldAlignment.Left, typeCode), GetObjectArray(timeAxis)));
 
             foreach (var measurement in measurements)
             {
