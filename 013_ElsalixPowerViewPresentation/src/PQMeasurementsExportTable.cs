@@ -72,8 +72,8 @@ namespace Elsalix.PowerView.Presentation
             //add time cols
             if (isDateSplit)
             {
-                _columns.Add(new ExportColumn(new DataColumnInfo("UTCDate", FieldAlignment.Left, "HH:mm:ss.fff", TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("d")));
-                _columns.Add(new ExportColumn(new DataColumnInfo("UTCTime", FieldAlignment.Left, "yyyy-MM-dd", TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("HH:mm:ss")));
+                _columns.Add(new ExportColumn(new DataColumnInfo("UTCDate", FieldAlignment.Left, "yyyy-MM-dd", TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("d")));
+                _columns.Add(new ExportColumn(new DataColumnInfo("UTCTime", FieldAlignment.Left, "HH:mm:ss.fff", TypeCode.DateTime, ColumnInfoOptions.None), timeAxis.DefaultData.ToObjectArray("HH:mm:ss")));
             }
             else
             {
