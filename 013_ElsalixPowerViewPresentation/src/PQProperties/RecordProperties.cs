@@ -546,7 +546,7 @@ namespace Elsalix.PowerView.Presentation.PQProperties
                 // A negative duration means the stored stop time is before the start. The stop
                 // time is then replaced with the last time-axis timestamp, and this changes the
                 // record itself, not just the display.
-                if (pqRecProperties.Duration.CompareTo(System.TimeSpan.Zero) < 0)
+                if (pqRecProperties.Duration.CompareTo(System.TimeSpan.Zero) < 0 && pqSingleRec.PQTimeAxis != null)
                 {
                     // Update stop time
                     pqRecProperties.ActualStopTime = pqSingleRec.PQTimeAxis.ActualDateTime.LastOrDefault();
