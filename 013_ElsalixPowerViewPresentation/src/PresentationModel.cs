@@ -256,7 +256,7 @@ namespace Elsalix.PowerView.Presentation
         {
           // The current children are captured before new ones are added and removed afterwards, so
           // rebuilding never leaves duplicates and the group is not left empty in between.
-          oldNodes = new List<DataNode>(node.GetAllChildren());
+          oldNodes = new List<DataNode>(node.GetAllChildren().Where(n => n.DataNodeType == DataNodeType.SignallingEvent));
         }
         else {
           if (recordNode.DataNodeType == DataNodeType.RecordEventTable)
@@ -296,7 +296,7 @@ namespace Elsalix.PowerView.Presentation
         }
         //...create new node if does not exist and attach to parent if missing (for site records)
         if (node?.Parent != null) {
-          oldNodes = new List<DataNode>(node.GetAllChildren());
+          oldNodes = new List<DataNode>(node.GetAllChildren().Where(n => n.DataNodeType == DataNodeType.VoltageEvent));
         }
         else {
           if (recordNode.DataNodeType == DataNodeType.RecordEventTable)
@@ -804,18 +804,17 @@ namespace Elsalix.PowerView.Presentation
           }
           else if (record.IsRecordFastWaveform)
           {
-            // A harmonic or interharmonic channel on a fast-waveform record returns from the whole
-            // method, so later channels, tabular, snapshot, energy and event group nodes are not
-            // created for that record.
+            // A harmonic or interharmonic channel on a fast-waveform record is skipped; the
+            // remaining channels and nodes are still created for that record.
             if (pqChannel.QuantityInfo.IsHarmonic)
             {
               // don't show harmonics on a selected fast-waveform
-              return;
+              continue;
             }
             if (pqChannel.QuantityInfo.IsInterharmonic)
             {
               // don't show interharmonics on a selected fast-waveform
-              return;
+              continue;
             }
             channelsNodeType = DataNodeType.LongWaveformData;
           }
