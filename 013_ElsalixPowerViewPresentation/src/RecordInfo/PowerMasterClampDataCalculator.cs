@@ -55,9 +55,8 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
                 UnitInfo = new UnitInfo(Unit.Amps, UnitPrefix.Milli);
                 Range = Range * 1000;
             }
-            // The current-range percentage is applied a second time here, on top of the one
-            // already in Range.
-            MeasuringRange = (Range * _clampData.CurrentRange) / 100;
+            // Range already includes the current-range percentage.
+            MeasuringRange = Range;
         }
     }
 }
