@@ -27,11 +27,11 @@ namespace Elsalix.PowerView.Presentation.RecordInfo
             {
                 rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Threshold"), $"{Localization.GetValueWithUnit(_pqSett.RvcThreshold.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * (float)_pqSett.RvcThreshold.Value, Unit.Volts)})"));
             }
-            if (_pqSett.RvcHysteresis.HasValue)
+            if (_pqSett.RvcHysteresis.HasValue && _pqSett.RvcThreshold.HasValue)
             {
                 // Hysteresis is shown as a fraction of the threshold voltage, e.g. 0.5 of 11.5 V
-                // gives 5.75 V; this reads RvcThreshold.Value, so a hysteresis without a threshold
-                // throws.
+                // gives 5.75 V; this reads RvcThreshold.Value, so it is shown only when a threshold
+                // is set.
                 rvcSettingsGroup.Add(RecordInfo.CreateItem(urangeForWiring, FormatRvcSettingsGroupName("Hysteresis"), $"{Localization.GetValueWithUnit(_pqSett.RvcHysteresis.Value * 100D, Unit.Percent)} ({Localization.GetValueWithUnit(_pqSett.NominalVoltage * _pqSett.RvcHysteresis.Value  * (float)_pqSett.RvcThreshold.Value, Unit.Volts)})"));
             }
             return rvcSettingsGroup;
