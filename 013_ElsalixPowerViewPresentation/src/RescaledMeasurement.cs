@@ -55,16 +55,18 @@ namespace Elsalix.PowerView.Presentation
             // copied through as they are.
             double safe = PresentationOptions.ProcessingOptions.GetSafeDisplayValue(double.NaN);
             int count = 0;
+            int i = 0;
 
             // Loop through all recalculated values
-            for (int i = 0; count < adjusted.Length; i++)
+            for (; count < adjusted.Length; i++)
             {
                 // Copy provided safe place holders
-                while (originalArray[i] == safe) result[i++] = safe;
+                while (i < originalArray.Length && originalArray[i] == safe) result[i++] = safe;
                 // Copy calculated results
                 if (i < result.Length) result[i] = PresentationOptions.ProcessingOptions.GetSafeDisplayValue(adjusted[count]);
                 count++;
             }
+            while (i < originalArray.Length && originalArray[i] == safe) result[i++] = safe;
             return result;
         }
 
