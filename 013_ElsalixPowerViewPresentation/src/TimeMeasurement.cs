@@ -89,7 +89,7 @@ namespace Elsalix.PowerView.Presentation
 
             // Snapshot and triggered records are shown as millisecond offsets instead of
             // wall-clock times.
-            _displayAsFractions = pqTime.ParentRecord.IsRecordWaveformSnapshot || pqTime.ParentRecord.IsRecordTriggered;
+            _displayAsFractions = pqTime.ParentRecord != null && (pqTime.ParentRecord.IsRecordWaveformSnapshot || pqTime.ParentRecord.IsRecordTriggered);
 
             _nativeRepresentation = pqTime.Representation;
 
@@ -656,9 +656,8 @@ namespace Elsalix.PowerView.Presentation
 
         public override int NumberOfSamples
         {
-            // Reads the cache directly without rebuilding it, so it throws until a cache-filling
-            // property has been read.
-            get { return _dateTimeActualValues.Length; }
+            // Reads the cache through ActualDateTime, which builds it when it is not built yet.
+            get { return ActualDateTime.Length; }
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
             _numberOfSamples = (int)pqTime.NumberOfSamples;
             // Waveform snapshots and triggered records are shown as offsets from the start instead
             // of as dates.
-            _displayAsFractions = pqTime.ParentRecord.IsRecordWaveformSnapshot || pqTime.ParentRecord.IsRecordTriggered;
+            _displayAsFractions = pqTime.ParentRecord != null && (pqTime.ParentRecord.IsRecordWaveformSnapshot || pqTime.ParentRecord.IsRecordTriggered);
             _nativeRepresentation = pqTime.Representation;
             if (_initialArray != null && _initialArray.Length > 0)
             {
@@ -396,9 +396,9 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         }
 
         /// <summary>
-        /// Throws until the cache has been built by reading the data.
+        /// Reads the cache through ActualDateTime, which builds it when it is not built yet.
         /// </summary>
-        public override int NumberOfSamples => _dateTimeActualValues.Length;
+        public override int NumberOfSamples => ActualDateTime.Length;
 
         private readonly double _snapshotLengthMs;
         private readonly DateTime _startTime;
