@@ -486,7 +486,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 if (_groupCriteria != value)
                 {
                     _groupCriteria = value;
-                    this.Group(_groupCriteria);
+                    this.Group(_groupCriteria, _groupOptions);
                 }
             }
         }
