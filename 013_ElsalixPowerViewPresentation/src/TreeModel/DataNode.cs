@@ -820,6 +820,11 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                     throw new ArgumentNullException("item");
 
                 this.RemoveAt(index);
+                if (item.Parent == _owner)
+                {
+                    this.RemoveAt(item.Index);
+                    index = Math.Min(index, Count);
+                }
                 this.InsertItem(index, item);
             }
         }
