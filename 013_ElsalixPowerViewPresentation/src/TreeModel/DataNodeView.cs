@@ -73,7 +73,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 					PQMeasurement negative = negativeList.FilterByPhase(positive.QuantityInfo.PhaseNumber).SingleOrDefault();
 					for (int m = 0; m < positive.Length; m++)
 					{
-						this._presentCurrentAsNegative[positive.QuantityInfo.PhaseNumber][m] = GetDirectionSign(positive[m], negative[m]);
+						this._presentCurrentAsNegative[positive.QuantityInfo.PhaseNumber][m] = GetDirectionSign(positive[m], negative != null ? negative[m] : float.NaN);
 					}
 				}
 			}));
