@@ -438,9 +438,8 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
 
     private IEnumerable<ScalarValue> GetNewScalars()
     {
-      // Returns the record's PQScalars, which the SelectedWindow setter has already filtered to
-      // the current window.
-      return _record.PQRecord.GetScalars();
+      // Returns the record's stored scalars of the current window.
+      return _record.PQRecord.PQAllScalars.Where(x => x.Window == _selectedWindow);
     }
 
     private IEnumerable<ScalarValue> GetOldScalars()
