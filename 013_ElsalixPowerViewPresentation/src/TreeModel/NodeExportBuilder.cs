@@ -89,10 +89,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 {
                     isInterruptOccured = new bool[singleRecord.PQTimeAxis.ActualDateTime.Length];
 
-                    // The last timestamp is never tested, so its entry stays false and that
-                    // interval is never blanked for an interrupt.
+                    // Every timestamp is tested, including the last one, so each interval that
+                    // overlaps an interrupt is blanked.
                     for (var dateIndex = 0;
-                        dateIndex < singleRecord.PQTimeAxis.ActualDateTime.Length - 1;
+                        dateIndex < singleRecord.PQTimeAxis.ActualDateTime.Length;
                         dateIndex++)
                     {
                         var nextDateTime = singleRecord.PQTimeAxis.ActualDateTime[dateIndex];
@@ -207,13 +207,14 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                     foreach (var m in ch.PQMeasurements)
                     {
                         ValueMeasurement.ValueMeasurement val = null;
-                        // With a single filter element only average intervals are allowed; a
-                        // channel that has no average intervals falls back to its aggregated
-                        // intervals.
+                        // With a single filter element of undefined quantity type only average
+                        // intervals are allowed; a channel that has no average intervals falls
+                        // back to its aggregated intervals.
                         if (filterActive && elements.Count == 1)
                         {
                             var firstEle = elements.First();
-                            if (firstEle.IntervalType != BasicIntervalType.Avg)
+                            if (firstEle.QuantityType == QuantityType.None &&
+                                firstEle.IntervalType != BasicIntervalType.Avg)
                             {
                                 throw new NotSupportedException(
                                     "Quantity type not defined and only one element in structure, only supported for avg interval");
