@@ -62,6 +62,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 i++;
             }
 
+            while (i < nanValues.Length && nanValues[i] == valueDefinedAtNanPositions)
+            {
+                result[i++] = valueDefinedAtNanPositions;
+            }
 
             return result;
         }
