@@ -20,7 +20,8 @@ namespace Elsalix.PowerView.Presentation.Trimming
         /// </summary>
         public void Trim( ) 
         {
-            ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetEndRange())).Trim();
+            if (_validIndexProvider.GetLastValidIndex(_record.PQTimeAxis.ActualDateTime) >= 0)
+                ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetEndRange())).Trim();
             ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetStartRange())).Trim();
         }
 
