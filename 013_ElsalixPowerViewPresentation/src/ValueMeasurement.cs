@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 		private int[] _flags;
 
 		/// <summary>
-		/// Every public constructor except the copy constructors chains here so DefaultData is
+		/// Every public constructor chains here so DefaultData is
 		/// never null.
 		/// </summary>
 		private ValueMeasurement()
@@ -50,9 +50,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 
 		/// <summary>
 		/// Shallow copy: the value array, time array and info object are shared with the source.
-		/// DefaultData is not set here, so it stays null on copies.
+		/// DefaultData is created anew for the copy.
 		/// </summary>
 		public ValueMeasurement(ValueMeasurement copy)
+			: this()
 		{
 			__initialArray = copy.__initialArray;
 			_initialDateTime = copy._initialDateTime;
@@ -66,9 +67,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 
 		/// <summary>
 		/// Deep copies the values but shares the time array. Min, max and the interval duration
-		/// stay at zero, and DefaultData is not set.
+		/// stay at zero.
 		/// </summary>
 		public ValueMeasurement(ValueMeasurement copy, bool toExport)
+			: this()
 		{
 			__initialArray = new float[copy.__initialArray.Length];
 			for (int i = 0; i < copy.__initialArray.Length; i++)
@@ -176,6 +178,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement
 			__initialArray = values;
 			_initialDateTime = times;
 			_medianIntervalDuration = TimeMeasurement.GetEstimatedIntervalDuration(_initialDateTime);
+			_info = new MeasurementDetailedInfo();
 			_min = EnumerableHelper.Min(values);
 			_max = EnumerableHelper.Max(values);
 		}
