@@ -162,6 +162,10 @@ namespace Elsalix.PowerView.RemoteConfiguration.Parser
 					++pos;
 				}
 			}
+			if (placeholder.Length > nextFixedCharChecksFrom)
+			{
+				_fixedChars.Add(new FixedCharInfo(nextFixedCharChecksPos, placeholder.Substring(nextFixedCharChecksFrom)));
+			}
 			_expectedLen = pos;
 			_template = templateBuilder.ToString();
 		}
