@@ -69,9 +69,10 @@ namespace Elsalix.PowerView.RemoteConfiguration.Rules.PQ110
         private void MapInterHarmonicsTo(string input, GeneralRecorderItems output)
         {
             output.InterHarmonics = input == "1" || input == "2";
-            // Shares OnlyVoltageHarmonics with the harmonics digit, so whichever of the two is
-            // parsed last decides the flag.
-            output.OnlyVoltageHarmonics = input == "2";
+            // Shares OnlyVoltageHarmonics with the harmonics digit; when interharmonics are off
+            // the flag is left as the harmonics digit set it.
+            if (output.InterHarmonics)
+                output.OnlyVoltageHarmonics = input == "2";
         }
 
         /// <summary>
