@@ -89,8 +89,8 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             }
 
             // The invalid count is the number of non-finite deltas in the first result only; if
-            // there are no frequency results, FirstOrDefault returns null and this throws.
-            _report.Register(new StiVariable("", "Frequency10sDetailedInvalid", current.FirstOrDefault().AllDeltas.Count(x => !x.Value.IsFinite())));
+            // there are no frequency results, the count is zero.
+            _report.Register(new StiVariable("", "Frequency10sDetailedInvalid", current.FirstOrDefault()?.AllDeltas.Count(x => !x.Value.IsFinite()) ?? 0));
             var measurmentsList = new List<PQMeasurement>();
             foreach (IMeasurementInfo info in measurements)
             {
