@@ -64,6 +64,9 @@ internal class ReportColumnChart : ReportChartBase
 
     private static void SetSeriesProperties(IStiClusteredColumnSeries series, Color color)
     {
+        if (color == Color.Transparent)
+            return;
+
         series.Brush = new StiSolidBrush(color);
         series.BorderColor = color;
     }
