@@ -53,10 +53,9 @@ namespace Elsalix.PowerView.Reporting.Common
 
                     if (evt.SubEvents.Count > 0)
                     {
-                        // Sub-events are clipped against the parent's own unclipped period, not
-                        // the outer bounds. ToList forces the whole recursion to finish before any
-                        // sub-event is added.
-                        foreach (var subEvent in GetEvents(evt.SubEvents, period).ToList())
+                        // Sub-events are clipped against the parent's clipped period. ToList
+                        // forces the whole recursion to finish before any sub-event is added.
+                        foreach (var subEvent in GetEvents(evt.SubEvents, new TimeRange(intersection.Start, intersection.End)).ToList())
                         {
                             intersectedEvent.AddSubEvent(subEvent);
                         }
