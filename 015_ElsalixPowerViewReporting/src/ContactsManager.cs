@@ -24,12 +24,16 @@ namespace Elsalix.PowerView.Reporting
             // Plain concatenation, so the folder path must end with a separator; the same applies
             // to logo target paths.
             _settingsPath = contactsFolder + "ContactSettings.xml";
-            // A missing or unreadable file is replaced at once by an empty, saved list.
-            if (!File.Exists(_settingsPath)
-                || !TryOpen(_settingsPath, out _settings))
+            // A missing file is replaced at once by an empty, saved list; an unreadable file
+            // gives an empty list in memory and is left on disk.
+            if (!File.Exists(_settingsPath))
             {
                 _settings = new ContactSettings();
                 SaveSettings();
+            }
+            else if (!TryOpen(_settingsPath, out _settings))
+            {
+                _settings = new ContactSettings();
             }
         }
 
@@ -84,7 +88,9 @@ namespace Elsalix.PowerView.Reporting
             {
                 // Uses full-field equality, so an edited contact is queued here as well. The next
                 // step keeps files still in use.
-                if (!changedContacts.Contains(existingContact))
+                if (!changedContacts.Contains(existingContact)
+                    && !existingContact.LogoPath.IsNullOrEmpty()
+                    && string.Equals(Path.GetDirectoryName(existingContact.LogoPath), _contactsLogoPath.TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
                 {
                     logosToBeDeleted.Add(existingContact.LogoPath);
                 }

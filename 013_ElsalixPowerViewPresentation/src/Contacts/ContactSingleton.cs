@@ -41,21 +41,25 @@ namespace Elsalix.PowerView.Presentation.Contacts
         public ContactSettings Settings => _settings;
 
         /// <summary>
-        /// A missing or unreadable settings file is replaced by empty settings, which are written
-        /// to disk at once.
+        /// A missing settings file is replaced by empty settings, which are written to disk at
+        /// once; an unreadable one gives empty settings and is left on disk.
         /// </summary>
         private ContactsManager()
         {
             //Check if the settings file exists in the Contacts folder
-            //If an error occurs during reading or the file is not found, make a new one
+            //If the file is not found, make a new one
             var settingsFolder = UserFolders.ContactsFolder;
             _contactsLogoPath = UserFolders.ContactsLogosFolder;
             _settingsPath = settingsFolder + "ContactSettings.xml";
 
-            if (!File.Exists(_settingsPath) || !TryOpen(_settingsPath, out _settings))
+            if (!File.Exists(_settingsPath))
             {
                 _settings = new ContactSettings();
                 SaveSettings();
+            }
+            else if (!TryOpen(_settingsPath, out _settings))
+            {
+                _settings = new ContactSettings();
             }
         }
 
