@@ -94,7 +94,7 @@ namespace Elsalix.PowerView.Reporting.Curves
             // Fonts are scaled down when the device DPI is above targetDpi, so text keeps its size
             // relative to the chart; the size is truncated to a whole number.
             var customscale = g.DpiX / targetDpi;
-            font = new Font(font.FontFamily, (float)(int)(font.Size/customscale));
+            font = new Font(font.FontFamily, (float)Math.Max(1, (int)(font.Size/customscale)));
 
             BoundsInfo bounds = GetBounds(rect);
 
