@@ -347,6 +347,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			if (frequency != null)
 			{
 				plotter.TimePlot(report, measurements.First().Times, cMeasurements, chartName, lines);
+				return;
 			}
 
 			var thdMeasurement = cMeasurements.FirstOrDefault(x => x.QuantityInfo.QuantityType == QuantityType.CurrentTDD);
@@ -721,7 +722,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 				for (int time = 0; time < newTimes.Length; ++time)
 				{
 					int start = currentIndexes[time].First().Index;
-					int count = currentIndexes[time].Last().Index;
+					int count = currentIndexes[time].Last().Index - start + 1;
 					DateTime timeKey = currentIndexes[time].Last().Time;
 					float allDataFromDay = allData.Skip(start).Take(count).Sum();
 					float limitDataFromDay = limitData.Skip(start).Take(count).Sum();
