@@ -167,10 +167,11 @@ namespace Elsalix.PowerView.Reporting.EN50160.Intro
         }
 
         /// <summary>
-        /// Has no ReadOnly attribute of its own, so the lookup above finds the default attribute
-        /// that TypeDescriptor supplies.
+        /// Has a ReadOnly attribute of its own, so the lookup above finds this property's attribute
+        /// and not the default one that TypeDescriptor supplies.
         /// </summary>
         [CustomCategory("General"), Browsable(true), CustomDisplayName("IncludeInterrupt")]
+        [ReadOnly(false)]
         public bool ReportSettingsIgnoreInterrupts
         {
             get { return _reportSettingsIgnoreInterrupts; }
