@@ -388,7 +388,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         public sealed class EverySundayType : RecurrencePatternElementType
         {
             public EverySundayType()
-                : base(14, "EveryTuesdayType")
+                : base(14, "EverySundayType")
             {
                 Prioritry = TariffPriority.Medium;
             }
