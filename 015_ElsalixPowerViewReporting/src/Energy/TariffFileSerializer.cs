@@ -41,6 +41,7 @@ namespace Elsalix.PowerView.Reporting.Energy
                 catch (Exception ex)
                 {
                     Log.WriteLine("Error saving tariff file " + ex);
+                    return;
                 }
             }
 
