@@ -108,10 +108,10 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
             var maxNegPosDiff = GetMaxNegPosDifference(criteria);
             var max = 900*GetMultiplicationFactor(criteria);
 
-            // Strict comparisons on both sides mean |vdf| exactly equal to max falls through to
-            // the exception. Example with factor 1: a vdf of 700 gives 1, and 1000 gives 3 + (1000
+            // The first range includes its upper bound, so |vdf| exactly equal to max gives 1.
+            // Example with factor 1: a vdf of 700 gives 1, and 1000 gives 3 + (1000
             // - 900) / 100 = 4.
-            if (maxNegPosDiff < Math.Abs(vdf) && Math.Abs(vdf) < max)
+            if (maxNegPosDiff < Math.Abs(vdf) && Math.Abs(vdf) <= max)
                 return 1;
             else if (max < Math.Abs(vdf))
                 return 3 + (Math.Abs(vdf) - max)/100;
