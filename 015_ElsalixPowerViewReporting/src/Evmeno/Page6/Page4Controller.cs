@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
 
             var maxNegPosDiff = GetMaxNegPosDifference(criteria);
             var ret = from days in daysGroupedByCycle
-                      where Math.Abs(days.Cycles.Value) > maxNegPosDiff
+                      where Math.Abs((int)days.Cycles.Value) > maxNegPosDiff
                       select new Page4FaultyIntervalModel
                      		{
                            FaultyDay = days.Time,

@@ -80,7 +80,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
             // The comparison is strict, so a day whose deviation equals the limit exactly is not
             // faulty.
             var faultyIntervals = crossingsGroupByDay
-                .Where(x => Math.Abs(x.Cycles.Value) > maxNegPosDiff)
+                .Where(x => Math.Abs((int) x.Cycles.Value) > maxNegPosDiff)
                 .Select(x => new Page6FaultyIntervalsModel
                 {
                     FaultyDay = x.Time,
@@ -137,9 +137,8 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
             var maxNegPosDifference = GetMaxNegPosDifference(criteria);
             float fullCycle = 900 * GetMultiplicationFactor(criteria);
 
-            // Both bounds are strict, so a deviation exactly equal to fullCycle matches neither
-            // branch and throws.
-            if (maxNegPosDifference < Math.Abs(vdf) && Math.Abs(vdf) < fullCycle)
+            // A deviation exactly equal to fullCycle falls into the first branch.
+            if (maxNegPosDifference < Math.Abs(vdf) && Math.Abs(vdf) <= fullCycle)
             {
                 return 1;
             }
