@@ -128,7 +128,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
                 Select((x, i) => new ChartDataRow()
                 {
                     Value = float.IsNaN(x) ? 0 : x,
-                    Time = results.Record.PQTimeAxis.ActualDateTime[i]
+                    Time = results.Record.PQTimeAxis.ActualDateTime[i * skip]
                 });
         }
 
