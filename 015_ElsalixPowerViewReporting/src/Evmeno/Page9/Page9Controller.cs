@@ -100,7 +100,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page9
             var interrupts = new RecordMultiphaseEventsProvider.RecordInterruptsProvider(results);
 
             return interrupts.GetMultiphase().Select(x => { 
-                var longInterrupt = x.SubEvents.FirstOrDefault(y => x.IsGlobalIntrerruptStart && y.IsGlobalIntrerruptEnd);
+                var longInterrupt = x.SubEvents.FirstOrDefault(y => y.IsGlobalIntrerruptStart && y.IsGlobalIntrerruptEnd);
                     DateTime start;
             DateTime end;
                 if (longInterrupt != null)
@@ -180,7 +180,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page9
             var eq3Part1 = 1 + (model.N - model.ReferenceN) / model.ReferenceN;
             var eq3Part2DNum = (float)model.D.TotalHours - model.ReferenceD;
             var eq3Part2 = eq3Part2DNum / model.ReferenceD / 3;
-            var eq3Part3 = (24 - model.ReferenceD) / model.ReferenceD;
+            var eq3Part3 = (24F - model.ReferenceD) / model.ReferenceD;
             return eq3Part1 + eq3Part3 + eq3Part2;
         }
 
