@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page9
         public int SessionNumber { get; set; }
         public OperatingCondition OperatingCondition { get; set; }
         public float UnitCompensation { get; set; }
-        public bool Passed { get { return D == TimeSpan.Zero; } }
+        public bool Passed { get { return N <= ReferenceN && D.TotalHours <= ReferenceD; } }
         public float CompUsd { get; set; }
         public string CompUsdString
         {
