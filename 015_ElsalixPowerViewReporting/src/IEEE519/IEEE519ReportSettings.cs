@@ -360,9 +360,8 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 			set
 			{
 				_isAdvancedReportSupported = value;
-				// This always makes IncludeDailyReports visible, even when the value is set to
-				// false.
-				SetBrowsableProperty(nameof(IncludeDailyReports), true);
+				// IncludeDailyReports is only visible when advanced reports are supported.
+				SetBrowsableProperty(nameof(IncludeDailyReports), value);
 			}
 		}
 
