@@ -31,9 +31,9 @@ namespace Elsalix.PowerView.Reporting.IEEE519
         {
             if (_phaseType == PhaseType.SingleSplit)
             {
-                // The single or split phase path uses 3 instead of sqrt(3). Example: capacity
-                // 1000, voltage 480, impedance 5 gives 1,000,000 / 72 ≈ 13,889.
-                return _transformerCapacity * 1000 / (3 * _nominalVoltage * _transformerImpedance / 100);
+                // The single or split phase path uses no phase factor. Example: capacity
+                // 1000, voltage 480, impedance 5 gives 1,000,000 / 24 ≈ 41,667.
+                return _transformerCapacity * 1000 / (_nominalVoltage * _transformerImpedance / 100);
             }
 
             if (_phaseType == PhaseType.ThreePhase)
