@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519
         }
         public IEnumerable<VoltageDistortion> GetDistortions()
         {
-            // The bands are half-open [Low, High). The low bound of -1 lets 0 V fall into the
+            // The bands are half-open (Low, High]. The low bound of -1 lets 0 V fall into the
             // first band.
             yield return new VoltageDistortion(-1, 1000, 5, 8, _reportType);
             yield return new VoltageDistortion(1000, 69000, 3, 5, _reportType);
@@ -23,9 +23,9 @@ namespace Elsalix.PowerView.Reporting.IEEE519
 
         public VoltageDistortion GetApplicableDistortion(double nominalVoltage)
         {
-            // A voltage below -1, or NaN, matches no band, so First throws
-            // InvalidOperationException. A voltage of exactly 69000 falls into the third band.
-            return GetDistortions().First(x => nominalVoltage >= x.Low && nominalVoltage < x.High);
+            // A voltage of -1 or below, or NaN, matches no band, so First throws
+            // InvalidOperationException. A voltage of exactly 69000 falls into the second band.
+            return GetDistortions().First(x => nominalVoltage > x.Low && nominalVoltage <= x.High);
         }
     }
 }
