@@ -175,9 +175,8 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
             // The peak is passed after it has been rescaled to kilo, while the PF is passed still
             // in percent. GetStatusMaxPow does the divide by 100 itself.
             bool passedMaxPow = GetStatusMaxPow(sk, avgJojo);
-            // The text takes the raw pqm.Max in its original prefix, but labels it with the kW
-            // unit. The scaled value sk is not the one printed here.
-            PrintReportStatusCurrMaxPow(pqm.Max, passedMaxPow);
+            // The text takes the value rescaled to kilo and labels it with the kW unit.
+            PrintReportStatusCurrMaxPow(sk, passedMaxPow);
 
             // The overall verdict is appropriate only when all five checks pass. The last two were
             // decided earlier in FillReport, so FillReport must run before this row is built.
