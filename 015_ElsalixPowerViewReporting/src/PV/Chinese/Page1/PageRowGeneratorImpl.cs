@@ -38,9 +38,9 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
             var firstHarmonicResult = _rowType1Type1Builder.Build(firstHarmonics);
 
-            // ElementAt(0) throws if no fundamental measurement was found, even though the builder
+            // The unit is left blank if no fundamental measurement was found, as the builder
             // itself returns a blank row for empty input.
-            firstHarmonicResult.Parameter = string.Format(GBResources.Page1Row1, Elsalix.PowerView.Presentation.Localization.GetUnit(firstHarmonics.ElementAt(0)));
+            firstHarmonicResult.Parameter = string.Format(GBResources.Page1Row1, firstHarmonics.Any() ? (object)Elsalix.PowerView.Presentation.Localization.GetUnit(firstHarmonics.ElementAt(0)) : string.Empty);
 
             // No limit is shown for the fundamental row, so any limit found by the builder is
             // cleared.
