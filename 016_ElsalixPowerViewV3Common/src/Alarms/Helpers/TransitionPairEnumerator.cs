@@ -32,6 +32,9 @@ namespace Elsalix.PowerView.V3.Common.Alarms.Helpers
 
         public IEnumerator<TransitionPair> GetEnumerator()
         {
+            _alarmDetectedTransition = null;
+            _alarmFinishedTransition = null;
+
             // Sorting first matters: a swell only closes an alarm when a dip came before it in
             // this order.
             foreach (var transition in _transitions.OrderBy(y => y, _transitionCompareByTimeAndState))
