@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         {
             List<string> files = null;
             // Any I/O failure is logged and not rethrown. A failure while listing this folder
-            // gives null, while a failure in a sub-folder leaves the files found so far.
+            // gives null; a sub-folder that gives null is skipped and its siblings are still listed.
             try
             {
                 files = Directory.EnumerateFiles(path)
@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common.Base
 
                 foreach (var dir in Directory.EnumerateDirectories(path))
                 {
-                    files.AddRange(GetFileList(dir, depth - 1, usableXmlFileNameSpec));
+                    files.AddRange(GetFileList(dir, depth - 1, usableXmlFileNameSpec) ?? Enumerable.Empty<string>());
                 }
             }
             catch (Exception ex)
