@@ -286,10 +286,21 @@ namespace Elsalix.PowerView.Instrument
             // decide whether to tag the error with a record number.
             State = ProviderState.Undefined;
 
-            AsyncMethodCaller caller = new AsyncMethodCaller(RequestParserStart);
+            AsyncMethodCaller caller = () =>
+            {
+                try
+                {
+                    RequestParserStart();
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteException(this, "Could not start record download", ex);
+                    OnParserError(this, new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.NoData));
+                }
+            };
 
             // No callback or EndInvoke is used, so an exception thrown on timeout in
-            // RequestParserStart never reaches the caller.
+            // RequestParserStart is reported here as a parser error.
             caller.BeginInvoke(null, null);
 
             OnProgressChanged(this, new ProgressUpdatedEventArgs(0F, 0, 0));

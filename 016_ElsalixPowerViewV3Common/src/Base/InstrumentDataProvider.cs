@@ -349,7 +349,18 @@ namespace Elsalix.PowerView.V3.Common.Base
         private void RequestParserStartAsync()
         {
             State = ProviderState.RecordsDownloadInProgress;
-            Action action = RequestParserStart;
+            Action action = () =>
+            {
+                try
+                {
+                    RequestParserStart();
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteException(this, "Could not start record download", ex);
+                    OnParserError(this, new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.NoData));
+                }
+            };
             action.BeginInvoke(null, null);
             OnProgressChanged(new ProgressUpdatedEventArgs(0f, 0, 0));
         }
