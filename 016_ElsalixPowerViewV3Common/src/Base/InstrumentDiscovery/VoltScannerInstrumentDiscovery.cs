@@ -86,8 +86,10 @@ namespace Elsalix.PowerView.V3.Common.Base.InstrumentDiscovery
 
         private void StartParser()
         {
-            // A frame is one "K" byte followed by 16 data bytes, 17 in all. Data that does not
-            // start with "K" is kept but never parsed.
+            // A frame is one "K" byte followed by 16 data bytes, 17 in all. Bytes ahead of
+            // a "K" are dropped.
+            while (_receiveBuffer.Length > 0 && !_receiveBuffer.StartsWith("K"))
+                _receiveBuffer.Skip(1);
             if (_receiveBuffer.Length < 17 || !_receiveBuffer.StartsWith("K"))
                 return;
 
