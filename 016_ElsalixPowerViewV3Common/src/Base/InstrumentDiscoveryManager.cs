@@ -82,9 +82,9 @@ namespace Elsalix.PowerView.V3.Common.Base
                 if (!CurrentInstrument.SupportsThisConnectionType(_port))
                 {
                     SetNextInstrument();
-                    // Recursion here does not return, so after the nested call finishes this pass
-                    // still attaches handlers to the instrument it moved on to.
+                    // The nested call carries the search on, so this pass ends once it finishes.
                     StartDetection();
+                    return;
                 }
 
                 AttachHandlers();
@@ -98,9 +98,9 @@ namespace Elsalix.PowerView.V3.Common.Base
                 catch (System.Exception)
                 {
                     SetNextInstrument();
-                    // After this nested call returns, execution falls through to the probe loop
-                    // for whichever instrument is current then.
+                    // The nested call carries the search on, so this pass ends once it finishes.
                     StartDetection();
+                    return;
                 }
 
                 StartLoop();
