@@ -34,6 +34,10 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
         private readonly ProcessorContainter _processor;
 
+        private bool _signallingEventsProcessed;
+
+        private bool _inrushProcessed;
+
 
         internal DownloadAllBatch(IEnumerable<FileEntry> fileEntries, FileEntry fileEntry, IFileEntryProvider iFileEntryProvider, 
             TransferredFileProcessor mainRecordProcessor, ProcessorContainter processor)
@@ -180,13 +184,22 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
         }
 
         /// <summary>
-        /// After inrush the chain skips signalling events and rvc and goes on to sel.
+        /// After inrush the chain goes on to signalling events not yet processed, then rvc, then sel.
         /// </summary>
         void IFileEntryProviderUser.DownloadInrSuccess(string path)
         {
             _processor.GetInrushProcessor().Process(path, _pqData);
+            _inrushProcessed = true;
 
-            if (SelEntryExists())
+            if (!_signallingEventsProcessed && SignallingEventExists())
+            {
+                DownloadSignallingEvents();
+            }
+            else if (IsRvcSupported() && RvcEntryExists())
+            {
+                DownloadRvc();
+            }
+            else if (SelEntryExists())
             {
                 DownloadSel();
             }
@@ -402,8 +415,9 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
         void IFileEntryProviderUser.DownloadSignallingEventsSuccess(string path)
         {
             _processor.GetSignallingProcessor().Process(path, _pqData);
+            _signallingEventsProcessed = true;
 
-            if (InrushEntryExists())
+            if (!_inrushProcessed && InrushEntryExists())
             {
                 DownloadInrush();
             }
