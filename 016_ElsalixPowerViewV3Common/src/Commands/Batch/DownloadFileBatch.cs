@@ -114,9 +114,12 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
             if (InstrumentDataProvider.ShouldStop == -1)
             {
-                // On abort the handle is closed and neither success nor error is reported here;
-                // CloseFileCmd_Success then finishes and resets ShouldStop to 0.
-                _commandQueue.Enqueue(_closeFileCmd);
+                // On abort a handle this batch opened is closed and neither success nor error is
+                // reported here; CloseFileCmd_Success then finishes and resets ShouldStop to 0.
+                if (_fileHandle == 0)
+                {
+                    _commandQueue.Enqueue(_closeFileCmd);
+                }
                 return;
             }
             
