@@ -38,9 +38,8 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
         {
             var handleSnapshot = new OptimisedGetHandler(Path.Combine(_folderPath, fileEntry.FileName));
 
-            // Passes protocol version 0 rather than the stored one, unlike the other download
-            // batches.
-            var batch = new DownloadFileBatch(_queue, fileEntry, handleSnapshot, 0);
+            // Passes the stored protocol version, like the other download batches.
+            var batch = new DownloadFileBatch(_queue, fileEntry, handleSnapshot, _protocolVersion);
             batch.FinishedCallbackSuccess = Download_Success;
             batch.FinishedCallbackError = Download_Error;
             batch.Start();
