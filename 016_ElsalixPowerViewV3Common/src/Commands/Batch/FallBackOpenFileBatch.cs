@@ -78,12 +78,9 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
 		private void CloseFileHandlers(int args)
 		{
-			// Queues closes for handles 1 to 5 whatever the reported count; each close that
+			// Closes one handle per refusal, by the current handle number; the close that
 			// succeeds queues another open.
-			for (var i = 1; i <= 5; i++)
-			{
-				CloseFile(i);
-			}
+			CloseFile(_currentHandle);
 		}
 
         private void CloseFileCmd_OnError(int param)
