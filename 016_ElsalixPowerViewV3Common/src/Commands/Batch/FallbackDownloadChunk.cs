@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
             _readFileCmd = new ReadFileCmd(_transferParams)
             {
                 FinishedCallbackSuccess = ReadFileCmd_Success,
-                FinishedCallbackError = x => ReadFileCmd_Error(),
+                FinishedCallbackError = x => ReadFileCmd_Error(_readFileCmd),
                 TimeoutCallback = ReadFileCmd_Timeout
             };
         }
@@ -61,9 +61,9 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
             }
         }
 
-        private void ReadFileCmd_Error()
+        private void ReadFileCmd_Error(ICommand failedCmd)
         {
-            var errorArg = _readFileCmd.GetErrorArgument();
+            var errorArg = failedCmd.GetErrorArgument();
 
             // A non-zero device error ends the chunk as an SD card reset without retrying. Zero is
             // treated as transient and leads to a seek and re-read.
@@ -92,10 +92,11 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
         private void GenerateSeek(FileSeekCmdArgs seekArgs)
         {
-            var cmd = new FileSeekCmd(seekArgs, _transferParams.ProtocolVersion)
+            ICommand cmd = null;
+            cmd = new FileSeekCmd(seekArgs, _transferParams.ProtocolVersion)
             {
                 FinishedCallbackSuccess = x => Start(),
-                FinishedCallbackError = args => ReadFileCmd_Error(),
+                FinishedCallbackError = args => ReadFileCmd_Error(cmd),
                 TimeoutCallback = () =>
                 {
                     ReadFileCmd_Timeout();
