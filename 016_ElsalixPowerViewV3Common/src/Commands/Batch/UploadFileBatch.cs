@@ -15,6 +15,7 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 		private readonly Queue<ICommand> _queue;
 		private readonly string _filePath;
 		private BinaryReader _reader;
+		private long _blockStartPosition;
 		private readonly CrcCalculator _crcCalculator;
 		private readonly FileEntry _fileEntry;
 		private FileEntryTransferParams _transferParams;
@@ -53,6 +54,7 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
 		private void GenerateSendCmd()
 		{
+			_blockStartPosition = _reader.BaseStream.Position;
 			var readBytes = _reader.ReadBytes(BlockSizeBytes);
 
 			// The CRC is sent as four uppercase hex digits, for example 0x1A2B as "1A2B".
@@ -68,9 +70,9 @@ namespace Elsalix.PowerView.V3.Common.Commands.Batch
 
 		private void UploadChunkSuccess(WriteFileCmdArgs writeFileCmdArgs)
 		{
-			// Advances by the count the device acknowledged, while the reader has already moved on
-			// a full block.
+			// Advances by the count the device acknowledged, and moves the reader back to match it.
 			_transferParams.IncreaseBytesTransfered(writeFileCmdArgs.NumberOfBytesSuccessful);
+			_reader.BaseStream.Position = _blockStartPosition + writeFileCmdArgs.NumberOfBytesSuccessful;
 			if (!_transferParams.IsWholeFileTransfered)
 			{
 				GenerateSendCmd();
