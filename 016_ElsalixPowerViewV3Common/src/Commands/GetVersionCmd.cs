@@ -77,12 +77,12 @@ namespace Elsalix.PowerView.V3.Common.Commands
 
         private string ExtractFwVersion(string received)
         {
-            return received.Length >= 3 ? received.Substring(received.Length - 3, 3) : received;
+            return received.Substring(received.IndexOf('.') + 1);
         }
 
         /// <summary>
-        /// Needs at least three dot-separated parts; the three-character input from
-        /// ExtractFwVersion holds only two, so parts[2] throws.
+        /// Needs at least three dot-separated parts; the input from
+        /// ExtractFwVersion holds the last three parts of the version.
         /// </summary>
         private Version GetVersionFromRegexString(string result)
         {
