@@ -103,12 +103,16 @@ namespace Elsalix.PowerView.Reporting.Common
                             // which means the source record is modified.
                             if (measurement.TimeAxis10s == null)
                             {
-                                var generator = new Frequency10sDetailedTimeLineGenerator(record.PQRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualStartTime);
+                                var generator = new Frequency10sDetailedTimeLineGenerator(rec.PQRecordProperties.ActualStartTime);
                                 measurement.TimeAxis10s = generator.GetTimeLine(measurement.Length);
                             }
                             // Samples are taken from the batch start up to, but not including, the
                             // last batch time stamp.
                             start = measurement.ActualTimeAxis10s.IndexOfFirst(x => x >= record.PQRecordProperties.ActualStartTime);
+                            if (start < 0)
+                            {
+                                start = measurement.ActualTimeAxis10s.Count();
+                            }
                             length = measurement.ActualTimeAxis10s.Count(x => x < times.Last()) - start;
                             newMeasurement = new PQMeasurement(measurement.IntervalType, measurement.UnitInfo, measurement.AsArray.SubArray(start, length));
                             newMeasurement.Flags = rec.FlagsProvider.GetFlags(quantityChannel.QuantityInfo).SubArray(start, length);
@@ -262,8 +266,8 @@ namespace Elsalix.PowerView.Reporting.Common
             });
             newRecord.PQRecord.PQChannels.AddRange(finalChannels);
 
-            // The event window uses the original interval length, not the aggregated one.
-            var eventsRange = new TimeRange(times.FirstOrDefault() - TimeSpan.FromSeconds(record.PQRecordProperties.ActualSettingsUsed.IntervalDuration), times.Last());
+            // The event window starts one aggregated interval before the first stamp, as the record does.
+            var eventsRange = new TimeRange(times.FirstOrDefault() - aggregationSpan, times.Last());
             
             CalculateNewEvents(record, eventsRange, newRecord);
             
