@@ -126,7 +126,7 @@ namespace Elsalix.PowerView.V3.Common.Native
 
 		/// <summary>
 		/// Any failure while reading the version, parsing it or loading the library is logged and
-		/// gives null, so callers that dereference the result get a NullReferenceException.
+		/// rethrown to the caller.
 		/// </summary>
 		public INativeXmlWrapper Get()
 		{
@@ -154,7 +154,7 @@ namespace Elsalix.PowerView.V3.Common.Native
 			catch (Exception)
 			{
 				Log.WriteLine($"Possible download interrupt occured");
-				return null;
+				throw;
 			}
 		}
 	}
@@ -294,8 +294,7 @@ namespace Elsalix.PowerView.V3.Common.Native
 		}
 
 		/// <summary>
-		/// Failures are logged and swallowed, so a failed conversion looks like a success to the
-		/// caller.
+		/// Failures are logged and rethrown to the caller.
 		/// </summary>
 		public void Convert(string fileName, string destinationPathName, Func<float, int> signalProgressMethod)
 		{
@@ -307,6 +306,7 @@ namespace Elsalix.PowerView.V3.Common.Native
 			catch (Exception ex)
 			{
 				Log.WriteLine(string.Format("Exception occured. Filename {0}. {1}", fileName, ex.ToString()));
+				throw;
 			}
 		}
 
