@@ -45,11 +45,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 			// If numUsedSamples is missing or not a whole unsigned number, TryParse leaves the
 			// count at 0 and no error is raised.
 			ulong.TryParse( _uifResults.numUsedSamples, out var numUsedSample );
-			// Firmware ids 1 and 2 with no used samples take the parsed count. Every other
-			// firmware id, or any positive sample count, gets the fixed 1024 intervals.
+			// Firmware ids 1 and 2 with a positive used-sample count take the parsed count. Every other
+			// firmware id, or a zero or missing sample count, gets the fixed 1024 intervals.
 			if ( ( _fileVersion.FirmwareId != 1 || _fileVersion.FirmwareId > 9 )
 			    && ( _fileVersion.FirmwareId != 2 || _fileVersion.FirmwareId > 1 )
-			    || numUsedSample > 0 )
+			    || numUsedSample == 0 )
 			{
 				singleRecord.PQRecordProperties.NumberOfIntervals = 1024;
 			}
