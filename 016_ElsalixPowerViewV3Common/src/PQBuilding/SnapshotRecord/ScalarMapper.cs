@@ -64,11 +64,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 			}
 			else
 			{
-				if ( _currentType == QuantityType.SolidStateTransferSwitch1Voltage ||
-				     _currentType == QuantityType.SolidStateTransferSwitch2Voltage ||
-				     _currentType == QuantityType.SolidStateTransferSwitch1RefFrequency ||
-				     _currentType == QuantityType.SolidStateTransferSwitch2RefFrequency ||
-				     _currentType == QuantityType.SolidStateTransferSwitch1VoltagePhaseAngle ||
+				if ( _currentType == QuantityType.SolidStateTransferSwitch1VoltagePhaseAngle ||
 				     _currentType == QuantityType.SolidStateTransferSwitch2VoltagePhaseAngle )
 				{
 					// Multiplies by 180/π for these transfer-switch quantities, so π becomes 180.
