@@ -96,7 +96,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
             {
                 Index = i,
                 Xpath = xpathHarm
-            }).ToArray());
+            })?.ToArray() ?? new IMeasurementMapContainer[0]);
         }
 
         private static void AddAbsoluteHarmonics(IMeasurementMapConfigs configs,
@@ -128,7 +128,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                     Index = index,
                     Xpath = xpathTdd
                 }
-            ).ToArray());
+            )?.ToArray() ?? new IMeasurementMapContainer[0]);
         }
 
         /// <summary>
