@@ -38,12 +38,11 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                 var xpath = GetXpath(GeneralRecordXmlElementType.Current.DisplayName, phaseElement);
                 var measurements = configs.CreateMeasurements(xpath);
 
-                // Both a null and an empty result end the loop, so no later phases are processed
-                // after the first phase that has no measurements.
-                if (measurements == null) break;
+                // Both a null and an empty result skip this phase; later phases are still read.
+                if (measurements == null) continue;
 
                 var mappedMeasurements = measurements.ToArray();
-                if (!mappedMeasurements.Any()) break;
+                if (!mappedMeasurements.Any()) continue;
 
                 ApplyData(mappedMeasurements, channel);
                 yield return new PQChannelMapContainer(channel, mappedMeasurements, xpath);

@@ -50,9 +50,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                 var xpath = GetXpath(GeneralRecordXmlElementType.Voltage.DisplayName, phaseElement);
                 var measurements = configs.CreateMeasurements(xpath).ToArray();
 
-                // The first phase with no measurements ends enumeration, and later phases are
-                // skipped. The call to ToArray means a null result would throw.
-                if (!measurements.Any()) break;
+                // A phase with no measurements is skipped; later phases are still read. The call
+                // to ToArray means a null result would throw.
+                if (!measurements.Any()) continue;
 
                 ApplyData(measurements, channel);
                 yield return new PQChannelMapContainer(channel, measurements, xpath);

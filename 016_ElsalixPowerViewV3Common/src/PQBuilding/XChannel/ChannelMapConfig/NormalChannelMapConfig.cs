@@ -33,9 +33,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
 
                 var xpath = GetXpath(configs.GetElementType().DisplayName, phaseElement);
                 var mapContainers = configs.CreateMeasurements(xpath).ToArray();
-                // An empty result stops the whole sequence, not just this phase, so later phase
-                // elements are never read.
-                if (!mapContainers.Any()) break;
+                // An empty result skips this phase; later phase elements are still read.
+                if (!mapContainers.Any()) continue;
                 ApplyData(mapContainers, pqChannel);
 
                 yield return new PQChannelMapContainer(pqChannel, mapContainers, xpath);

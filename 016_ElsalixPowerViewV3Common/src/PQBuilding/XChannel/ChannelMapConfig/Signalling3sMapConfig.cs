@@ -52,15 +52,13 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                     .Build();
 
                 var xpath = GetXpath(GeneralRecordXmlElementType.Voltage.DisplayName, phaseElement);
-                // A null xpath ends the sequence for every remaining phase, just as an empty
-                // measurement result does below.
+                // A null xpath ends the sequence for every remaining phase.
                 if (xpath == null)
                     break;
 
                 var mapContainers = configs.CreateMeasurements(xpath).ToArray();
-                // The first phase with no measurements ends the sequence for every remaining
-                // phase.
-                if (!mapContainers.Any()) break;
+                // A phase with no measurements is skipped; later phases are still read.
+                if (!mapContainers.Any()) continue;
                 ApplyData(mapContainers, pqChannel);
 
                 yield return new PQChannelMapContainer(pqChannel, mapContainers, xpath);

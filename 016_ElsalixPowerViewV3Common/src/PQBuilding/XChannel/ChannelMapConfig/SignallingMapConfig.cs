@@ -48,9 +48,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                 // comes from configs.
                 var xpath = GetXpath(GeneralRecordXmlElementType.Voltage.DisplayName, phaseElement);
                 var mapContainers = configs.CreateMeasurements(xpath).ToArray();
-                // The first phase with no measurements ends the sequence for every remaining
-                // phase.
-                if (!mapContainers.Any()) break;
+                // A phase with no measurements is skipped; later phases are still read.
+                if (!mapContainers.Any()) continue;
                 ApplyData(mapContainers, pqChannel);
 
                 yield return new PQChannelMapContainer(pqChannel, mapContainers, xpath);

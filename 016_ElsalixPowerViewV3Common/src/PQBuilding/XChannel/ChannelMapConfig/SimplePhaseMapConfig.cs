@@ -40,9 +40,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
 
                 var xpath = GetXpath(GeneralRecordXmlTextReader.PHASE_POWERS, phaseElement);
                 var mapContainers = configs.CreateMeasurements(xpath).ToArray();
-                // The first phase with no measurements ends the sequence for every remaining
-                // phase.
-                if (!mapContainers.Any()) break;
+                // A phase with no measurements is skipped; later phases are still read.
+                if (!mapContainers.Any()) continue;
                 ApplyData(mapContainers, pqChannel);
 
                 yield return new PQChannelMapContainer(pqChannel, mapContainers, xpath);

@@ -36,8 +36,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
                 var xpath = GetXpath(GeneralRecordXmlElementType.Voltage.DisplayName, phaseElement);
                 // CreateMeasurements may return null here; null and empty are handled alike.
                 var mapContainers = configs.CreateMeasurements(xpath)?.ToArray();
-                // A null or empty result stops the whole sequence, so later phases are never read.
-                if (mapContainers == null || !mapContainers.Any()) break;
+                // A null or empty result skips this phase; later phases are still read.
+                if (mapContainers == null || !mapContainers.Any()) continue;
                 ApplyData(mapContainers, pqChannel);
 
                 yield return new PQChannelMapContainer(pqChannel, mapContainers, xpath);
