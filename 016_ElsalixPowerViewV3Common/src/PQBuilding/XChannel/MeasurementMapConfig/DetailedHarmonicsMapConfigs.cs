@@ -665,7 +665,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 
             List = threeIntervalMeasurementBuilder.BuildChannels();
 
-            // The "Pr" node uses the same quantity type but is built in amperes, so it reuses
+            // The "Pr" node uses the same quantity type but is built in volts, so it reuses
             // quantityType while overriding the unit.
             xpath = channelXpath + string.Format("/{0}Pr/", GetElementType().DisplayName);
             keyNodePair = new Dictionary<IntervalType, string>()
@@ -675,7 +675,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             };
 
             // Appended after the percentage channels, so those always come first in List.
-            PQConcreteMeasurementsBuilder measurablePrMaaBuilder = new PQConcreteMeasurementsBuilder(_navigator, keyNodePair, xpath, quantityType,Unit.Ampere);
+            PQConcreteMeasurementsBuilder measurablePrMaaBuilder = new PQConcreteMeasurementsBuilder(_navigator, keyNodePair, xpath, quantityType,Unit.Volt);
             List.AddRange(measurablePrMaaBuilder.BuildChannels());
         }
     }
