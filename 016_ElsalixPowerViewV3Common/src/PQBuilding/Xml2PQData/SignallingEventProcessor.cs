@@ -68,9 +68,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
             foreach (var signallingRecord in records)
             {
                 var endTimes = signallingRecord.SIGNALLING_DATA.END_TIMES;
-                // An empty END_TIMES list stops the whole method, not just this record, so later
-                // records are never added.
-                if(!endTimes.Any()) return;
+                // A record without END_TIME elements (read as null) or with an empty list skips only
+                // this record; later records are still added.
+                if(endTimes == null || !endTimes.Any()) continue;
                 var pqSignallingEventDateTimes = new List<DateTime>();
 
                 var pqSignallingEvent = new PQSignallingEvent
