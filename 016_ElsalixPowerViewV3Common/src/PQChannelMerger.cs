@@ -98,7 +98,7 @@ namespace Elsalix.PowerView.V3.Common
                         // When no stored 10 s axis exists, one is generated from the record's
                         // start time with one entry per value. This keeps the merged axis the same
                         // length as the merged values.
-                        DateTime[] firstTimeAxis = meas.ActualTimeAxis10s ?? new Frequency10sDetailedTimeLineGenerator(meas.ParentChannel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualStartTime).GetTimeLine(meas.AsArray.Length);
+                        DateTime[] firstTimeAxis = meas.ActualTimeAxis10s ?? new Frequency10sDetailedTimeLineGenerator(meas.ParentChannel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualStartTime).GetTimeLine(meas.AsArray.Length - secondFromCombinationWith.AsArray.Length);
                         dateTimeMerge.AddRange(firstTimeAxis);
 
                         DateTime[] secondTimeAxis = secondFromCombinationWith.ActualTimeAxis10s ?? new Frequency10sDetailedTimeLineGenerator(secondFromCombinationWith.ParentChannel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.ActualStartTime).GetTimeLine(secondFromCombinationWith.AsArray.Length);
