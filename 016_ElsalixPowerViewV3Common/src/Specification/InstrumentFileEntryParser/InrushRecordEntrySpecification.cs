@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             }
 
             // Only whether the size parses matters. The parsed value is unused.
-            isSatisfied = parsedList[1].TryParseInt(out int fileSize);
+            isSatisfied = parsedList.Count > 1 && parsedList[1].TryParseInt(out int fileSize);
 
 
             return isSatisfied;

@@ -51,8 +51,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
                 return false;
             }
 
-            // Fields are indexed up to 1, so an entry with a single field throws here rather than
-            // returning false.
+            // Fields are indexed up to 1, so an entry with a single field returns false below.
             IList<string> parsedList = _parser.GetParsedList(entry);
 
             string fileName = parsedList[0];
@@ -64,7 +63,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
             // The size only has to parse as an int. Its value is discarded here and read again in
             // SafeParse.
-            isSatisfied = parsedList[1].TryParseInt(out int _);
+            isSatisfied = parsedList.Count > 1 && parsedList[1].TryParseInt(out int _);
             return isSatisfied;
         }
 

@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
       if (!new ParFileNameSpecification().IsSatisfiedBy(fileName))
         return false;
 
-      if (!parseList[1].TryParseInt(out int _))
+      if (parseList.Count < 2 || !parseList[1].TryParseInt(out int _))
         return false;
 
       return true;
