@@ -2,6 +2,7 @@ using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Structures;
 
 using System.IO;
+using System.Linq;
 
 namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 {
@@ -43,9 +44,12 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
                 return false;
             }
 
-            // An entry that splits into fewer than two fields makes the indexing below throw
-            // instead of returning false.
+            // An entry that splits into fewer than two fields is rejected before the indexing below.
             var contentList = _parser.GetParsedList(entry);
+            if (contentList.Count() < 2)
+            {
+                return false;
+            }
 
             var fileName = contentList[0];
             // A name with no extension is rejected before the name rule runs.
