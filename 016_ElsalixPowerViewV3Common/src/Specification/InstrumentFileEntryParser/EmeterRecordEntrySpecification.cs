@@ -95,9 +95,9 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
                 return false;
             }
 
-            // A third field of "-" fails this integer check, so the "-" branch in SafeParse is
-            // never reached through this check.
-            isSatisfied = parsedList[2].TryParseInt(out int _);
+            // A third field of "-" is accepted here, so the "-" branch in SafeParse is reached;
+            // any other third field must be an integer.
+            isSatisfied = parsedList[2] == "-" || parsedList[2].TryParseInt(out int _);
             if (isSatisfied == false)
             {
                 return false;
