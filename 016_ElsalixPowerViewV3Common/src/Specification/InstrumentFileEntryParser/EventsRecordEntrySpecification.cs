@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             if (eventFileSpecification.IsSatisfiedBy(fileName) == false) return false;
 
             // Requires a second field. Only one field is guaranteed above.
-            return parsedList[1].TryParseInt(out int _);
+            return parsedList.Count > 1 && parsedList[1].TryParseInt(out int _);
         }
     }
 }
