@@ -28,9 +28,8 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             }
 
             var contentList = _parser.GetParsedList(entry);
-            // The three fields checked here are the only ones guaranteed, but SafeParse reads
-            // fields up to index 5.
-            if (contentList.Count < 3)
+            // SafeParse reads fields up to index 5, so at least six fields are required.
+            if (contentList.Count < 6)
             {
                 return false;
             }
@@ -50,7 +49,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
             // The value is checked for format only and is never stored.
             int unknownProperty;
-            if (!contentList[2].TryParseInt(out unknownProperty))
+            if (contentList[2] != "-" && !contentList[2].TryParseInt(out unknownProperty))
             {
                 return false;
             }
