@@ -35,9 +35,8 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             }
 
             IList<string> parsedList = _parser.GetParsedList(entry);
-            // Only three fields are required, but SafeParse always reads index 3 and, unless the
-            // third field is "-", index 4.
-            if (parsedList.Count < 3)
+            // SafeParse always reads index 3 and, unless the third field is "-", index 4.
+            if (parsedList.Count < 4)
             {
                 return false;
             }
@@ -55,8 +54,8 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
                 return false;
             }
 
-            // A third field of "-" fails this check, so the entry is rejected.
-            isSatisfied = parsedList[2].TryParseInt(out int _);
+            // A third field of "-" is accepted; a numeric third field also needs a stop time field.
+            isSatisfied = parsedList[2] == "-" || (parsedList[2].TryParseInt(out int _) && parsedList.Count >= 5);
             if (isSatisfied == false)
             {
                 return false;
