@@ -38,17 +38,16 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
             DateTime startDateTime = new DateTime();
             DateTime stopDateTime = new DateTime();
-            // Indexes 3 and 4 are read when more than two fields exist. An entry with three or
-            // four fields throws here.
-            if (parsedList.Count > 2)
+            // Indexes 3 and 4 are read only when at least five fields exist.
+            if (parsedList.Count > 4)
             {
-                // Dates use the current culture, unlike the general and energy parsers. A date
+                // Dates use the invariant culture. A date
                 // that fails to parse becomes DateTime.MinValue.
-                if (!DateTime.TryParse(parsedList[3], CultureInfo.CurrentCulture, DateTimeStyles.None, out startDateTime))
+                if (!DateTime.TryParse(parsedList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out startDateTime))
                 {
                     startDateTime = DateTime.MinValue;
                 }
-                if (!DateTime.TryParse(parsedList[4], CultureInfo.CurrentCulture, DateTimeStyles.None, out stopDateTime))
+                if (!DateTime.TryParse(parsedList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out stopDateTime))
                 {
                     stopDateTime = DateTime.MinValue;
                 }
@@ -81,8 +80,8 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
                 return false;
             }
 
-            // Needs at least two fields. Fewer fields throw here instead of returning false.
-            bool isSatisfied = parsedList[1].TryParseInt(out int _);
+            // Needs at least two fields. Fewer fields return false.
+            bool isSatisfied = parsedList.Count > 1 && parsedList[1].TryParseInt(out int _);
 
             return isSatisfied;
         }
