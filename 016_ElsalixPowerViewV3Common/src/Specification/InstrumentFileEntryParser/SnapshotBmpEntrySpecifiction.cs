@@ -57,8 +57,8 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             if (trlFileSpecification.IsSatisfiedBy(fileName) == false) return false;
 
             // This needs at least two fields. The Count check above only ensures one, so a
-            // single-field entry throws here.
-            return parsedList[1].TryParseInt(out int _);
+            // single-field entry is rejected here.
+            return parsedList.Count > 1 && parsedList[1].TryParseInt(out int _);
         }
     }
 }
