@@ -42,6 +42,9 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
       if (!parseList[2].TryParseInt(out int _))
         return false;
 
+      if (!parseList[1].TryParseInt(out int _))
+        return false;
+
       return true;
     }
 
@@ -50,16 +53,17 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
       IList<string> parseList = _parser.GetParsedList(entry);
 
       string fileName = parseList[0];
-      // Acceptance never checks the second field, so a non-numeric size makes int.Parse throw
-      // here.
+      // Acceptance checks that the second field is an integer before it is parsed here.
       int fileSize = int.Parse(parseList[1]);
 
       // Start and stop fall back to DateTime.MinValue when unparsable, and dates are read with the
-      // current culture.
-      if (!DateTime.TryParse(parseList[3], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime start))
+      // invariant culture.
+      DateTime start = DateTime.MinValue;
+      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out start))
         start = DateTime.MinValue;
 
-      if (!DateTime.TryParse(parseList[4], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime stop))
+      DateTime stop = DateTime.MinValue;
+      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out stop))
         stop = DateTime.MinValue;
 
       return new FileEntry { FileName = fileName, FileSize = fileSize, Start = start, Stop = stop, RecordType = RecordType.Transients };
