@@ -55,9 +55,9 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             var trlFileSpecification = new TrlFileNameSpecification();
             if (trlFileSpecification.IsSatisfiedBy(fileName) == false) return false;
 
-            // Indexes the second field even though only one field is guaranteed by the check
+            // Requires a second field, since only one field is guaranteed by the check
             // above.
-            return parsedList[1].TryParseInt(out int fileSize);
+            return parsedList.Count > 1 && parsedList[1].TryParseInt(out int fileSize);
         }
     }
 }
