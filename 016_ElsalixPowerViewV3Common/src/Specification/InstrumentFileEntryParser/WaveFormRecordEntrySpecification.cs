@@ -52,12 +52,14 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
       string fileName = parseList[0];
       int fileSize = int.Parse(parseList[1]);
 
-      // Fields four and five are read without a count check, since acceptance only guarantees
+      // Fields four and five are read only when present, since acceptance only guarantees
       // three fields.
-      if (!DateTime.TryParse(parseList[3], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime start))
+      DateTime start = DateTime.MinValue;
+      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out start))
         start = DateTime.MinValue;
 
-      if (!DateTime.TryParse(parseList[4], CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime stop))
+      DateTime stop = DateTime.MinValue;
+      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out stop))
         stop = DateTime.MinValue;
 
       return new FileEntry { FileName = fileName, FileSize = fileSize, Start = start, Stop = stop, RecordType = RecordType.WaveForm };
