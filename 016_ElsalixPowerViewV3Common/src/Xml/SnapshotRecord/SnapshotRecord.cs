@@ -1116,7 +1116,7 @@ namespace Elsalix.PowerView.V3.Common.Xml.SnapshotRecord
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("tgFF")]
+        [System.Xml.Serialization.XmlElementAttribute("tgF")]
         public tgF[] tgF {
             get {
                 return this.tgFField;
