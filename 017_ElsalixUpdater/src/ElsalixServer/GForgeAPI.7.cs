@@ -460,7 +460,7 @@ namespace Elsalix.Updater.ElsalixServer {
             }
         }
         
-        [System.Web.Services.Protocols.SoapRpcMethodAttribute("https://tracker-host.example#getTrackerItemRelation", RequestNamespace="https://tracker-host.example", ResponseNamespace="https://tracker-host.example")]
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("https://tracker-host.example#addTrackerItemRelation", RequestNamespace="https://tracker-host.example", ResponseNamespace="https://tracker-host.example")]
         [return: System.Xml.Serialization.SoapElementAttribute("addTrackerItemRelation")]
         public int addTrackerItemRelation(string sessionHash, int tracker_item_id, int related_tracker_item_id, string link_type) {
             object[] results = this.Invoke("addTrackerItemRelation", new object[] {
