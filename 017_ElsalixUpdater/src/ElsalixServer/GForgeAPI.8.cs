@@ -344,8 +344,8 @@ namespace Elsalix.Updater.ElsalixServer {
         }
         
         /// <remarks/>
-        [return: global::System.Xml.Serialization.SoapElementAttribute("getTrackerQuery")]
-        [global::System.Web.Services.Protocols.SoapRpcMethodAttribute("https://projects.example#getTrackerQuery", RequestNamespace="https://projects.example", ResponseNamespace="https://projects.example")]
+        [return: global::System.Xml.Serialization.SoapElementAttribute("getTrackerQueryArray")]
+        [global::System.Web.Services.Protocols.SoapRpcMethodAttribute("https://projects.example#getTrackerQueryArray", RequestNamespace="https://projects.example", ResponseNamespace="https://projects.example")]
         public TrackerQuery[] getTrackerQueryArray(string sessionHash, int[] tracker_query_id) {
             object[] results = this.Invoke("getTrackerQueryArray", new object[] {
                         sessionHash,
