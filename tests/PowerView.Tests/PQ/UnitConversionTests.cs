@@ -1,4 +1,6 @@
+using System.Linq;
 using Elsalix.PowerView.PQ;
+using Elsalix.PowerView.PQ.Calculator.MeasurementCalculator.NetPower;
 using Xunit;
 
 namespace PowerView.Tests.PQ
@@ -37,6 +39,23 @@ namespace PowerView.Tests.PQ
             var voltage = rec.PQRecord.PQChannels[0].PQMeasurements[0];
             Assert.Equal(UnitPrefix.Kilo, voltage.UnitInfo.UnitPrefix);
             Assert.Equal(20.0f, voltage.AsArray[0], 3);
+        }
+
+        [Fact]
+        public void NetActivePowerOfTotalsWithDifferentPrefixesIsTakenOnOneScale()
+        {
+            // 2 kW taken in and 500 W given back make 1.5 kW.
+            var rec = PQTestRecords.Create(3, i => 230f, i => 50f);
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.ActivePowerPositive, PhaseType.Totals, 0),
+                new PQMeasurement(IntervalType.RmsAvg, new UnitInfo(Unit.Watts, UnitPrefix.Kilo), new[] { 2f, 2f, 2f })));
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.ActivePowerNegative, PhaseType.Totals, 0),
+                new PQMeasurement(IntervalType.RmsAvg, new UnitInfo(Unit.Watts), new[] { 500f, 500f, 500f })));
+
+            new NetPowerCalculator().Process(rec);
+
+            var net = rec.PQRecord.GetMeasurements(x => x.QuantityInfo.QuantityType == QuantityType.ActivePowerSumPositive).Single();
+            Assert.Equal(UnitPrefix.Kilo, net.UnitInfo.UnitPrefix);
+            Assert.Equal(1.5f, net.AsArray[0], 3);
         }
     }
 }
