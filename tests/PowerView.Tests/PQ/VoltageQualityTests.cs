@@ -65,5 +65,23 @@ namespace PowerView.Tests.PQ
             Assert.All(leftOut, r => Assert.Equal(359, r.AllDeltas.Length));
             Assert.All(leftOut, r => Assert.True(r.Passed));
         }
+
+        /// <summary>
+        /// The EVMENO 15-minute frequency may stray 0.6 % either way from the nominal 50 Hz: at 50.1 Hz (+0.2 %) no
+        /// interval is outside its limits.
+        /// </summary>
+        [Fact]
+        public void EvmenoFifteenMinuteFrequencyWithinItsBandPasses()
+        {
+            var rec = PQTestRecords.Create(144, i => 230f, i => 50f);
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.Frequency15MinOver10sDetailed, PhaseType.Totals, 0),
+                new PQMeasurement(IntervalType.RmsAvg, Unit.Hertz, Enumerable.Repeat(50.1f, 144).ToArray())));
+
+            var result = Analyse(rec, PQStandard.EVMENO, new TargetPhaseType(rec)).Results
+                .Single(r => r.QuantityInfo.QuantityType == QuantityType.Frequency15MinOver10sDetailed);
+
+            Assert.Equal(0, result.NumberOfIntervalsOutsideLimits);
+            Assert.True(result.Passed);
+        }
     }
 }
