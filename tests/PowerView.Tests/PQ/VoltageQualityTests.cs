@@ -83,5 +83,29 @@ namespace PowerView.Tests.PQ
             Assert.Equal(0, result.NumberOfIntervalsOutsideLimits);
             Assert.True(result.Passed);
         }
+
+        /// <summary>
+        /// The GB report's current quality check weighs each side by its own limit: against +10 % and -5 % of 230 V, a
+        /// drop to 218 V (-5.2 %) fails although the rise to 250 V (+8.7 %) is the larger one; a limit with no lower
+        /// side (THD up to 8 %) is judged on its rise.
+        /// </summary>
+        [Fact]
+        public void CurrentQualityJudgesEachSideAgainstItsOwnLimit()
+        {
+            var rec = PQTestRecords.Create(4, i => new[] { 230f, 250f, 218f, 230f }[i], i => 50f);
+            rec.PQRecord.AddChannel(new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Phase, 1),
+                new PQMeasurement(IntervalType.THDpercAvg, Unit.Percent, new[] { 2f, 3f, 2f, 3f })));
+            var criteria = new ListCriteriaProvider(PQStandard.STANDARD_GB_T, CriteriaProviderFactory.GetAnalysisSettingsForRecord(rec), new[]
+            {
+                new PQCriteria(new QuantityInfo(QuantityType.Voltage, PhaseType.Undefined, 0, IntervalType.RmsAvg), new UnitInfo(Unit.Percent), 230, -5, 10, 100),
+                new PQCriteria(new QuantityInfo(QuantityType.VoltageTHD, PhaseType.Undefined, 0, IntervalType.THDpercAvg), new UnitInfo(Unit.Percent), 0, 0, 8, 100)
+            });
+            var intervals = new FullIntervalsProvider(rec, criteria, new DefaultFlagIntervalChecker(), new TargetPhaseType(rec), true);
+
+            var results = new CurrentQualityCalculator(intervals, criteria).CalculateResults().Results;
+
+            Assert.False(results.Single(r => r.QuantityInfo.QuantityType == QuantityType.Voltage).Passed);
+            Assert.True(results.Single(r => r.QuantityInfo.QuantityType == QuantityType.VoltageTHD).Passed);
+        }
     }
 }
