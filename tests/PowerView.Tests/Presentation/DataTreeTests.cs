@@ -94,6 +94,24 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ARecordCutAndPastedOntoARecordOfItsSiteLandsBeforeThatRecord()
+        {
+            // Two records of one site, then three of another; the last is pasted onto the one before it.
+            var records = Enumerable.Range(0, 5).Select(i => PQTestRecords.Create(6, j => 230f, j => 50f)).ToArray();
+            for (int i = 1; i < 5; i++)
+                records[i].PQRecordProperties.ActualSiteUsed = records[i < 2 ? 0 : 2].PQRecordProperties.ActualSiteUsed;
+            var data = new PQData();
+            foreach (var record in records)
+                data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            model.Group(GroupCriteria.Quantity);
+
+            model.ClipboardCopy(new[] { model.FindNodeByActualData(records[4]) }, CopyMode.Cut);
+            model.ClipboardPaste(new CommandManager(), model.FindNodeByActualData(records[3]));
+            Assert.Equal(new[] { records[0], records[1], records[2], records[4], records[3] }, model.PQData.PQDataRecords);
+        }
+
+        [Fact]
         public void ARecordBesideTheSubSitesOfItsSiteIsGroupedToo()
         {
             // The record names no sub-site of its site, which has one: it stands under the site itself.
