@@ -145,6 +145,11 @@ namespace PowerView.Tests.Presentation
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
                 Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)", "f  [Hz] (RMS avg)" }, lines[0].Split(','));
                 Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);
+
+                // Exported again to the same file, its tables are replaced.
+                var written = files.OrderBy(f => f).Select(File.ReadAllText).ToArray();
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), target);
+                Assert.Equal(written, Directory.GetFiles(folder, "week.*.csv").OrderBy(f => f).Select(File.ReadAllText).ToArray());
             }
             finally
             {
