@@ -183,6 +183,28 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void AnEventTableKeepsItsVoltageAndSignallingEventsWhenSystemEventsAreHidden()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.EventsDataTable;
+            record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent { Type = EventType.Dip, StartTime = PQTestRecords.Start.AddMinutes(15) } });
+            record.PQRecord.PQSignallingEventGroups.Add(new PQSignallingEvent());
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // The record node itself holds the events of an event table.
+            var recordNode = model.FindNodeByActualData(record);
+            Assert.Equal(DataNodeType.RecordEventTable, recordNode.DataNodeType);
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.VoltageEvent));
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.SignallingEvent));
+
+            model.ShowSystemEvents = false;
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.VoltageEvent));
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.SignallingEvent));
+        }
+
+        [Fact]
         public void BuiltKeysGiveEnglishTexts()
         {
             Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
