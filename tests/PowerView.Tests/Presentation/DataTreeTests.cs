@@ -205,6 +205,29 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void AFastWaveformWithAHarmonicChannelGetsItsOtherChannelsAndEvents()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.WaveformSnapshotSignaling;
+            record.PQRecordProperties.SubType = RecordSubType.Triggered;
+            record.PQRecordProperties.NumberOfConsecutiveWf = 2;
+            var harmonic = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, PhaseType.Phase, 1, IntervalType.RmsAvg, 3));
+            harmonic.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(2f, 6).ToArray()));
+            record.PQRecord.PQChannels.Insert(0, harmonic);
+            record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent { Type = EventType.Dip, StartTime = PQTestRecords.Start.AddMinutes(15) } });
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // The harmonic is not shown; the channels after it and the event group are.
+            var recordNode = model.FindNodeByActualData(record);
+            Assert.Equal(DataNodeType.RecordLongWaveform, recordNode.DataNodeType);
+            Assert.Null(recordNode.FindForAllChildren(n => n.ActualData == harmonic));
+            Assert.NotNull(model.FindNode(n => n.DataNodeType == DataNodeType.LongWaveformData && n.QuantityType == QuantityType.Voltage));
+            Assert.NotNull(recordNode.GetChildNodeByContents(DataNodeType.VoltageEventsGroup));
+        }
+
+        [Fact]
         public void BuiltKeysGiveEnglishTexts()
         {
             Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
