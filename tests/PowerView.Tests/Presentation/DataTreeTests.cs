@@ -228,6 +228,34 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ARecordIsExportedThroughAFilterOfOneMaximumChannel()
+        {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            var record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
+            record.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
+                .AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Volts, Enumerable.Range(0, 6).Select(i => 240f + i).ToArray()));
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            var filter = new ExportFilter("U1 max");
+            filter.AddFilterElement(new FilterElement { QuantityType = QuantityType.Voltage, PhaseType = PhaseType.Phase, PhaseNo = 1, IntervalType = BasicIntervalType.Max, Unit = Unit.Volts });
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "max.csv"), filter));
+
+                var lines = Directory.GetFiles(folder, "max.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS max)" }, lines[0].Split(','));
+                Assert.Equal("\"03/04/2024 01:00:00.000\",\"245.00000\"", lines[6]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void BuiltKeysGiveEnglishTexts()
         {
             Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
