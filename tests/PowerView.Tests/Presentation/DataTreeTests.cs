@@ -256,6 +256,26 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ACurrentIsShownWithItsDirectionWhenThePhaseHasNoCapacitiveReactivePower()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.EnableCurrentDirectionPresentation = true;
+            var current = new PQChannel(new QuantityInfo(QuantityType.Current, PhaseType.Phase, 1));
+            current.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Amps, Enumerable.Repeat(10f, 6).ToArray()));
+            record.PQRecord.AddChannel(current);
+            var inductive = new PQChannel(new QuantityInfo(QuantityType.ReactivePowerInductive, PhaseType.Phase, 1));
+            inductive.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.VoltAmpsReactive, Enumerable.Repeat(5f, 6).ToArray()));
+            record.PQRecord.AddChannel(inductive);
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // Only inductive reactive power on the phase: the current keeps its sign.
+            var intervals = Channel(model, QuantityType.Current).DataNodeView.MultipleIntervalsCache;
+            Assert.Equal(Enumerable.Repeat(10f, 6), intervals.GetInterval(IntervalType.RmsAvg).Array);
+        }
+
+        [Fact]
         public void BuiltKeysGiveEnglishTexts()
         {
             Assert.Equal("Voltage", Localization.GetQuantityType(QuantityType.Voltage));
