@@ -36,5 +36,23 @@ namespace PowerView.Tests.Reporting
             // The input keeps its times.
             Assert.Equal(T0, overlapping.StartTime);
         }
+
+        [Fact]
+        public void SubEventsOfAClippedEventAreClippedToTheBoundsAsWell()
+        {
+            var parent = Event(0, 60);
+            parent.AddSubEvent(Event(0, 20));
+            parent.AddSubEvent(Event(30, 60));
+            var bounds = new TimeRange(T0.AddMinutes(40), T0.AddMinutes(120));
+
+            var clipped = Assert.Single(new PQEventSplitter(new DummyEventConverter()).GetEvents(new[] { parent }, bounds).ToList());
+
+            // The sub-event before the bounds is dropped and the other one cut at their start, so the
+            // event keeps its clipped start.
+            Assert.Equal(T0.AddMinutes(40), clipped.StartTime);
+            var subEvent = Assert.Single(clipped.SubEvents);
+            Assert.Equal(T0.AddMinutes(40), subEvent.StartTime);
+            Assert.Equal(T0.AddMinutes(60), subEvent.EndTime);
+        }
     }
 }
