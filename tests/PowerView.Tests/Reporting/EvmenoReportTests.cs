@@ -104,6 +104,25 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void TenMinuteIntervalsMakeEachOutOfLimitIntervalAFaultyInterval()
+        {
+            var rec = CreateRecord();
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 600;
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddMinutes(10 * Intervals);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, Intervals).Select(i => PQTestRecords.Start.AddMinutes(10 * i)).ToArray() };
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensation = 0.5f;
+            criteria.OperatingCondition = OperatingCondition.Urban;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            // Nine faulty intervals of 3 Wh at 0.5 per energy unit: factor 1 six times (+6.52 %), 2 + 12 - 7.5 three times.
+            Assert.StartsWith(38.25f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
+        }
+
+        [Fact]
         public void RuralLimitOfSevenAndAHalfPercentLeavesOnlyTheTwelvePercentQuarterHour()
         {
             StiReport report = CreateVoltageReport(OperatingCondition.Rural);
