@@ -172,6 +172,38 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void DailyFrequencyDayAtTheTopOfTheFirstBandIsCompensatedOnceAndADayTruncatedToTheToleranceIsNot()
+        {
+            // Five daily intervals of zero crossings at 50 Hz (4,320,000 cycles a day); the first and last days are
+            // partial and left out. Day 2 counts 600.5 cycles more (600 whole cycles, within the ± 600 tolerance),
+            // day 3 exactly 900 more (the top of the band where B is 1), day 4 the nominal count.
+            var rec = PQTestRecords.Create(5, i => 230f, i => 50f, Family.PowerQualityPlus);
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 86400;
+            rec.PQRecordProperties.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            rec.PQRecordProperties.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, 5).Select(i => PQTestRecords.Start.AddDays(i)).ToArray() };
+            var crossings = new PQChannel(new QuantityInfo(QuantityType.ZeroCrossing, PhaseType.Totals, 0));
+            crossings.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.None, new[] { 4320000f, 4320600.5f, 4320900f, 4320000f, 4320000f }));
+            rec.PQRecord.AddChannel(crossings);
+            var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
+            f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, 5 * 30).ToArray()));
+            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
+            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
+            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, 5).ToArray()));
+            rec.PQRecord.AddChannel(bins);
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeVoltage = criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensationFDaily = 0.5f;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal("1", Text(report, "NumberOfFaultyDays"));
+            // B of 1 on the day's 2 Wh at 0.5 per energy unit.
+            Assert.StartsWith(1f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "CompUsdFD"));
+        }
+
+        [Fact]
         public void HarmonicsPageJudgesTheVoltageThdAndEachHarmonicOrder()
         {
             var rec = CreateRecord();
