@@ -4,6 +4,7 @@ using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Evmeno;
 using Elsalix.PowerView.Reporting.Evmeno.Page3;
+using Elsalix.PowerView.Reporting.Evmeno.Page9;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.V3.Common.Mean;
 using PowerView.Tests.PQ;
@@ -201,6 +202,21 @@ namespace PowerView.Tests.Reporting
             Assert.Equal("1", Text(report, "NumberOfFaultyDays"));
             // B of 1 on the day's 2 Wh at 0.5 per energy unit.
             Assert.StartsWith(1f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "CompUsdFD"));
+        }
+
+        [Fact]
+        public void AnInterruptionWithinTheReferenceNumberAndDurationPassesAllInterruptions()
+        {
+            var rec = CreateRecord();
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeVoltage = criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = false;
+            // One unscheduled interruption of an hour against the low-voltage references of 6 interruptions and 10 hours.
+            criteria.InterruptConfig.Add(new Page9FaultyIntervalsModel { FaultyTime = PQTestRecords.Start.AddHours(2), Duration = TimeSpan.FromHours(1) });
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal(true, report.Dictionary.Variables["Interrupts_PassedAll"].ValueObject);
         }
 
         [Fact]
