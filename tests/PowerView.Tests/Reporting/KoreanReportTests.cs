@@ -75,6 +75,19 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void V2PeakActivePowerKeptInWattsIsPrintedInKilowatts()
+        {
+            // The total active power is stored in watts, with a peak of 120 kW.
+            var rec = Record();
+            Add(rec, QuantityType.ActivePowerPositive, PhaseType.Totals, 0, 0, IntervalType.RmsAvg, Unit.Watts, 120000f);
+
+            StiReport report = new KoreanV2ReportGenerator()
+                .CreateReportAsync(new SimpleReportRecordProvider(rec), new KoreanV2ReportSettings { TransformerCapacity = 500 }).Result;
+
+            Assert.Contains("Maximum power: " + 120.ToString("0.00") + " ", Text(report, "Pt3MaxPow"));
+        }
+
+        [Fact]
         public void V2CurrentThdIsReadAtTheInstrumentsAggregate()
         {
             // The V3 import gives the currents' THD in percent as THDpercV3Avg (the instrument's aggregate).
