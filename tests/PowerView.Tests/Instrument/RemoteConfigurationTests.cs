@@ -96,6 +96,20 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void VoltageOnlyHarmonicsWithInterharmonicsOffAreWrittenBackAsRead()
+        {
+            // The instrument records harmonics of the voltages only ("2") and no interharmonics ("0").
+            var data = NewInstrumentData();
+            var package = ProtocolPackageFactory.CreateFor(data);
+            var query = package.GetQueryProtocols().First(p => p.GetCommand() == "RE????");
+            query.SetResponse("RE0,0,00,0,0:000020:N0000,N0000,N0000,N0000,00000000,00000000,0000,00000000");
+
+            var update = package.GetUpdateProtocols().First(p => p.GetCommand().StartsWith("RE"));
+
+            Assert.StartsWith("RE0,0,00,0,0:000020:", update.GetCommand());
+        }
+
+        [Fact]
         public void ErrorReplyGivesTheErrorCode()
         {
             var data = NewInstrumentData();
