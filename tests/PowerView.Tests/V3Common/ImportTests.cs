@@ -79,5 +79,47 @@ namespace PowerView.Tests.V3Common
             Assert.Equal(QuantityType.Frequency, alarm.QuantityInfo.QuantityType);
             Assert.Equal(TimeSpan.FromSeconds(30), alarm.EndTime - alarm.StartTime);
         }
+
+        /// <summary>
+        /// A general record with an inrush file and a signalling events file: both come into the
+        /// imported data set, the inrush record once.
+        /// </summary>
+        [Fact]
+        public void InrushAndSignallingEventsFilesBothImportWithTheirGeneralRecord()
+        {
+            const string info = "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00'";
+            StandInRecord(_dir, "R0001GEN_2024-3-5-AAA0FW.REC", info + " '10 min'", GeneralRecord((10, 230, 231), (20, 232, 233), (30, 228, 229)));
+            StandInRecord(_dir, "R0001INR_2024-3-5-AAA0FW.REC", info, "<Project>" + Settings("<WAVE_RECORD_PARAMS><START_TIME>" + Time(5) +
+                "</START_TIME><TRIG_TIME>" + Time(5) + "</TRIG_TIME><END_TIME>" + Time(6) + "</END_TIME><DURATION>1</DURATION></WAVE_RECORD_PARAMS>") +
+                "<RECORDS><RECORD_RESULTS><type>1</type><U>230</U><I>5</I><timeEnd>" + Time(5, 1) + "</timeEnd></RECORD_RESULTS></RECORDS></Project>");
+            StandInRecord(_dir, "R0001SIG_2024-3-5-AAA0FW.REC", info, "<Project>" +
+                Settings("<SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
+                "<RECORDS><SIGNALLING_RECORD><SIGNALLING_PARAMS><FLAG>0</FLAG><TRIGGER>0</TRIGGER><TIME_FIRST_PACKET>" + Time(12) +
+                "</TIME_FIRST_PACKET></SIGNALLING_PARAMS><SIGNALLING_DATA><END_TIME>" + Time(12, 1) + "</END_TIME><flag>0</flag>" +
+                string.Concat(new[] { "U1_SIG1", "U1_SIG2", "U2_SIG1", "U2_SIG2", "U3_SIG1", "U3_SIG2" }.Select(u => $"<{u}><U>1.5</U></{u}>")) +
+                "</SIGNALLING_DATA></SIGNALLING_RECORD></RECORDS></Project>");
+
+            var provider = new InstrumentDataProvider(null);
+            RecordListDownloadedEventArgs list = null;
+            PQData imported = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                provider.RecordListDownloaded += (s, e) => { list = e; done.Set(); };
+                provider.RecordsDownloaded += (s, e) => { imported = e.PQData; done.Set(); };
+                provider.ParserError += (s, e) => done.Set();
+                provider.InitFakeFileSystem(_dir, 1, _dir);
+                provider.StartRecordListDownload();
+                Assert.True(done.Wait(10000), "no record list");
+                var entry = list.RecordEntryList.Single();
+
+                done.Reset();
+                provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
+                Assert.True(done.Wait(20000), "the import did not finish");
+            }
+
+            Assert.Equal(2, imported.PQDataRecords.Count);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 0), imported.PQDataRecords[1].PQRecordProperties.ActualStartTime);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 12, 0), imported.PQDataRecords[0].PQRecord.PQSignallingEventGroups.Single().TimeAxis.ActualDateTime[0]);
+        }
     }
 }
