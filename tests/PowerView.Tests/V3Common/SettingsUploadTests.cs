@@ -30,14 +30,17 @@ namespace PowerView.Tests.V3Common
             public readonly MemoryStream Settings = new MemoryStream();
             private int _expected;
             public bool Loaded;
+            /// <summary>Bytes of the first block the card leaves unwritten, acknowledging only the rest.</summary>
+            public int ShortFirstWrite;
 
             public byte[] Answer(byte[] bytes)
             {
                 string Reply(string text) => text + "\n\r";
                 if (_expected > 0)
                 {
-                    Settings.Write(bytes, 0, bytes.Length);
-                    var count = _expected;
+                    Settings.Write(bytes, 0, bytes.Length - ShortFirstWrite);
+                    var count = _expected - ShortFirstWrite;
+                    ShortFirstWrite = 0;
                     _expected = 0;
                     return Encoding.ASCII.GetBytes(Reply("OK;" + count));
                 }
@@ -91,6 +94,33 @@ namespace PowerView.Tests.V3Common
             card.Settings.Position = 0;
             var uploaded = (Project)XmlSerializerCache<Project>.GetInstance().Deserialize(card.Settings);
             Assert.Equal("230", ((ProjectUIF_PARAMS)uploaded.Items[1]).NOMINAL_VOLTAGE);
+        }
+
+        /// <summary>
+        /// The card writes and acknowledges fewer bytes than the first block holds; the upload goes
+        /// on from the first byte not acknowledged, so the card's file is the whole settings file.
+        /// </summary>
+        [Fact]
+        public void BytesTheCardDidNotAcknowledgeAreSentAgain()
+        {
+            var settings = new Project { Items = new object[] { new ProjectFILE_HEADER { FILE_VERSION = "312" },
+                new ProjectUIF_PARAMS { CONNECTION = "5", NOMINAL_VOLTAGE = "230", cname = new string('x', 1500) } } };
+            var card = new Card { ShortFirstWrite = 100 };
+            var port = new ScriptedInstrumentPort(card.Answer);
+            port.Open();
+            using (var commandor = new Commandor(port, new Queue<ICommand>(), new BinaryQueue()))
+            using (var done = new ManualResetEventSlim())
+            {
+                commandor.StartCommandor();
+                new WriteSettingsBatch(commandor.CommandQueue, () => settings, 1) { FinishedCallbackSuccess = done.Set, FinishedCallbackError = done.Set }.Start();
+                Assert.True(done.Wait(10000), "the upload did not finish");
+            }
+            port.Close();
+
+            Assert.True(card.Loaded);
+            card.Settings.Position = 0;
+            var uploaded = (Project)XmlSerializerCache<Project>.GetInstance().Deserialize(card.Settings);
+            Assert.Equal(new string('x', 1500), ((ProjectUIF_PARAMS)uploaded.Items[1]).cname);
         }
     }
 }
