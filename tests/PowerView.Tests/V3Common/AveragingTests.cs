@@ -26,12 +26,14 @@ namespace PowerView.Tests.V3Common
 
         public void Dispose() => Directory.Delete(_dir, true);
 
-        private PQDataSingleRecord AverageIntoHalfHours(string generalRecordXml)
+        private PQDataSingleRecord AverageIntoHalfHours(string generalRecordXml, PQEvent eventGroup = null)
         {
             var file = Path.Combine(_dir, "R0001GEN.XML");
             File.WriteAllText(file, generalRecordXml);
             var record = new TransferredFileProcessor(new BinToPQDataProcess(RecordType.General, file, new ProgressCallbacksParams(), null, _dir))
                 .Get(file).PQDataRecords[0];
+            if (eventGroup != null)
+                record.PQRecord.PQEventGroups.Add(eventGroup);
 
             var splitter = new GeneralRecordSplitter(new PQEventSplitter(new DummyEventConverter()), new CustomAplicableChannels(),
                 new GroupedBatchIndexProviderFactory(new GroupingFunctionProvider()), StartDay.Immediately, true, true);
@@ -63,6 +65,22 @@ namespace PowerView.Tests.V3Common
             var averaged = AverageIntoHalfHours(GeneralRecord((5, 230, 231), (15, 232, 233)));
 
             Assert.Empty(averaged.PQTimeAxis.ActualDateTime);
+        }
+
+        /// <summary>
+        /// A dip in the first half hour, before its last ten-minute interval, stays with the
+        /// averaged record.
+        /// </summary>
+        [Fact]
+        public void EventEarlyInTheFirstAveragedIntervalIsKept()
+        {
+            var dip = new PQEvent(EventType.Dip) { StartTime = new DateTime(2024, 3, 5, 10, 12, 0), EndTime = new DateTime(2024, 3, 5, 10, 12, 1) };
+            var group = new PQEvent(EventType.EventGroup) { StartTime = dip.StartTime, EndTime = dip.EndTime };
+            group.AddSubEvent(dip);
+
+            var averaged = AverageIntoHalfHours(GeneralRecord((5, 230, 231), (15, 232, 233), (25, 228, 229), (35, 226, 227), (45, 236, 237), (55, 230, 231)), group);
+
+            Assert.Equal(dip.StartTime, averaged.PQRecord.PQEventGroups.Single().StartTime);
         }
     }
 }
