@@ -96,6 +96,17 @@ namespace PowerView.Tests.V3Common
         }
 
         [Fact]
+        public void VoltageThdOfALaterPhaseIsKeptWhenAnEarlierPhaseRecordsNone()
+        {
+            // Only u2 carries THD; u1 has none.
+            var record = Convert(RecordType.General, "R0001GEN.XML", GeneralRecord((10, 230, 231))
+                .Replace("</rms></rms></U></VOLTAGES>", "</rms></rms><thd><max>9</max><rms>8</rms><rmsA>8</rmsA></thd></U></VOLTAGES>"));
+
+            var thd = record.PQRecord.PQChannels.Where(c => c.QuantityInfo.QuantityType == QuantityType.VoltageTHD);
+            Assert.Equal(new[] { 2 }, thd.Select(c => c.QuantityInfo.PhaseNumber));
+        }
+
+        [Fact]
         public void WaveformRecordBecomesOneSampledChannelPerPhaseUpToTheSamplesUsed()
         {
             string V(params int[] x) => string.Concat(x.Select(i => $"<v>{i}</v>"));
