@@ -121,5 +121,42 @@ namespace PowerView.Tests.V3Common
             Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 0), imported.PQDataRecords[1].PQRecordProperties.ActualStartTime);
             Assert.Equal(new DateTime(2024, 3, 5, 10, 12, 0), imported.PQDataRecords[0].PQRecord.PQSignallingEventGroups.Single().TimeAxis.ActualDateTime[0]);
         }
+
+        [Fact]
+        public void SignallingCaptureWithoutPacketsDoesNotDropTheLaterCaptures()
+        {
+            StandInRecord(_dir, "R0001GEN_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00' '10 min'",
+                GeneralRecord((10, 230, 231), (20, 232, 233), (30, 228, 229)));
+            string Capture(int min, string data) =>
+                "<SIGNALLING_RECORD><SIGNALLING_PARAMS><FLAG>0</FLAG><TRIGGER>1</TRIGGER><TIME_FIRST_PACKET>" + Time(min) +
+                "</TIME_FIRST_PACKET></SIGNALLING_PARAMS><SIGNALLING_DATA>" + data + "</SIGNALLING_DATA></SIGNALLING_RECORD>";
+            var packets = "<END_TIME>" + Time(15, 1) + "</END_TIME><flag>0</flag>" +
+                          string.Concat(new[] { "U1", "U2", "U3" }.SelectMany(u => new[] { u + "_SIG1", u + "_SIG2" }).Select(n => $"<{n}><U>1.5</U></{n}>"));
+            // The capture at 10:12 holds no packets; the one at 10:15 holds one.
+            StandInRecord(_dir, "R0001SIG_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
+                "<Project>" + Settings("<SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
+                "<RECORDS>" + Capture(12, "") + Capture(15, packets) + "</RECORDS></Project>");
+
+            var provider = new InstrumentDataProvider(null);
+            RecordListDownloadedEventArgs list = null;
+            PQData imported = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                provider.RecordListDownloaded += (s, e) => { list = e; done.Set(); };
+                provider.RecordsDownloaded += (s, e) => { imported = e.PQData; done.Set(); };
+                provider.ParserError += (s, e) => done.Set();
+                provider.InitFakeFileSystem(_dir, 1, _dir);
+                provider.StartRecordListDownload();
+                Assert.True(done.Wait(10000), "no record list");
+                var entry = list.RecordEntryList.Single();
+
+                done.Reset();
+                provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
+                Assert.True(done.Wait(20000), "the import did not finish");
+            }
+
+            var capture = imported.PQDataRecords.Single().PQRecord.PQSignallingEventGroups.Single();
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0), capture.TimeAxis.ActualDateTime[0]);
+        }
     }
 }
