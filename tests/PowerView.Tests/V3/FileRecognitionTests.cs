@@ -1,3 +1,7 @@
+using System;
+using System.Linq;
+using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
+using Elsalix.PowerView.V3.Common.Specification;
 using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
 using Xunit;
 
@@ -22,6 +26,22 @@ namespace PowerView.Tests.V3
             Assert.False(new EventsFileNameSpecification().IsSatisfiedBy("R0010GEN_2014-3-31-AAA0FW.REC"));
             Assert.False(new GeneralRecordFileNameSpecification().IsSatisfiedBy("R0003EVT_2024-3-5-AAA0FW.REC"));
             Assert.False(new SnapshotRecordFileNameSpecification().IsSatisfiedBy("R0005SNP_2024-3-5-AAA0FW.BMP"));
+        }
+
+        [Fact]
+        public void ListingLinesShortOfFieldsAreLeftOutAndAGeneralRecordWithADashIsListed()
+        {
+            // A dash in the third field marks a general record with one time only.
+            var listing = new[]
+            {
+                "R0004ALM_2024-3-5-AAA0FW.REC",
+                "R0010GEN_2024-3-5-AAA0FW.REC 40 1 '2024-03-05 10:00:00'",
+                "R0011GEN_2024-3-5-AAA0FW.REC 40 - '2024-03-05 11:00:00'",
+            };
+
+            var entry = new StringEntry2FileEntry().Create(listing.Where(new UsableFileEntrySpecification().IsSatisfiedBy)).Single();
+            Assert.Equal("R0011GEN_2024-3-5-AAA0FW.REC", entry.FileName);
+            Assert.Equal(new DateTime(2024, 3, 5, 11, 0, 0), entry.Stop);
         }
     }
 }
