@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Elsalix.PowerView.V3.Common.ChainOfResponsibility;
 using Elsalix.PowerView.V3.Common.Specification;
 using Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser;
@@ -42,6 +44,28 @@ namespace PowerView.Tests.V3
             var entry = new StringEntry2FileEntry().Create(listing.Where(new UsableFileEntrySpecification().IsSatisfiedBy)).Single();
             Assert.Equal("R0011GEN_2024-3-5-AAA0FW.REC", entry.FileName);
             Assert.Equal(new DateTime(2024, 3, 5, 11, 0, 0), entry.Stop);
+        }
+
+        [Fact]
+        public void ListingTimesDoNotDependOnTheMachinesCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // The Thai culture counts years in the Buddhist era.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+                var entries = new StringEntry2FileEntry().Create(new[]
+                {
+                    "R0001INC_2024-3-5-AAA0FW.REC 40 3 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
+                    "R0002WAV_2024-3-5-AAA0FW.REC 40 2 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
+                });
+                Assert.Equal(2, entries.Count);
+                Assert.All(entries, e => Assert.Equal(new DateTime(2024, 3, 5, 10, 30, 0), e.Stop));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
