@@ -99,23 +99,7 @@ namespace PowerView.Tests.V3Common
                 string.Concat(new[] { "U1_SIG1", "U1_SIG2", "U2_SIG1", "U2_SIG2", "U3_SIG1", "U3_SIG2" }.Select(u => $"<{u}><U>1.5</U></{u}>")) +
                 "</SIGNALLING_DATA></SIGNALLING_RECORD></RECORDS></Project>");
 
-            var provider = new InstrumentDataProvider(null);
-            RecordListDownloadedEventArgs list = null;
-            PQData imported = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                provider.RecordListDownloaded += (s, e) => { list = e; done.Set(); };
-                provider.RecordsDownloaded += (s, e) => { imported = e.PQData; done.Set(); };
-                provider.ParserError += (s, e) => done.Set();
-                provider.InitFakeFileSystem(_dir, 1, _dir);
-                provider.StartRecordListDownload();
-                Assert.True(done.Wait(10000), "no record list");
-                var entry = list.RecordEntryList.Single();
-
-                done.Reset();
-                provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
-                Assert.True(done.Wait(20000), "the import did not finish");
-            }
+            var imported = ImportTheOneEntry();
 
             Assert.Equal(2, imported.PQDataRecords.Count);
             Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 0), imported.PQDataRecords[1].PQRecordProperties.ActualStartTime);
@@ -137,6 +121,15 @@ namespace PowerView.Tests.V3Common
                 "<Project>" + Settings("<SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
                 "<RECORDS>" + Capture(12, "") + Capture(15, packets) + "</RECORDS></Project>");
 
+            var imported = ImportTheOneEntry();
+
+            var capture = imported.PQDataRecords.Single().PQRecord.PQSignallingEventGroups.Single();
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0), capture.TimeAxis.ActualDateTime[0]);
+        }
+
+        /// <summary>Lists the folder and downloads its one record entry, as the import window does.</summary>
+        private PQData ImportTheOneEntry()
+        {
             var provider = new InstrumentDataProvider(null);
             RecordListDownloadedEventArgs list = null;
             PQData imported = null;
@@ -154,9 +147,7 @@ namespace PowerView.Tests.V3Common
                 provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
                 Assert.True(done.Wait(20000), "the import did not finish");
             }
-
-            var capture = imported.PQDataRecords.Single().PQRecord.PQSignallingEventGroups.Single();
-            Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0), capture.TimeAxis.ActualDateTime[0]);
+            return imported;
         }
     }
 }
