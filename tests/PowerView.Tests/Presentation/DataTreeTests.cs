@@ -94,6 +94,24 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ARecordCutAndPastedOntoARecordOfItsSiteLandsBeforeThatRecord()
+        {
+            // Two records of one site, then three of another; the last is pasted onto the one before it.
+            var records = Enumerable.Range(0, 5).Select(i => PQTestRecords.Create(6, j => 230f, j => 50f)).ToArray();
+            for (int i = 1; i < 5; i++)
+                records[i].PQRecordProperties.ActualSiteUsed = records[i < 2 ? 0 : 2].PQRecordProperties.ActualSiteUsed;
+            var data = new PQData();
+            foreach (var record in records)
+                data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            model.Group(GroupCriteria.Quantity);
+
+            model.ClipboardCopy(new[] { model.FindNodeByActualData(records[4]) }, CopyMode.Cut);
+            model.ClipboardPaste(new CommandManager(), model.FindNodeByActualData(records[3]));
+            Assert.Equal(new[] { records[0], records[1], records[2], records[4], records[3] }, model.PQData.PQDataRecords);
+        }
+
+        [Fact]
         public void ARecordBesideTheSubSitesOfItsSiteIsGroupedToo()
         {
             // The record names no sub-site of its site, which has one: it stands under the site itself.
@@ -127,6 +145,11 @@ namespace PowerView.Tests.Presentation
                 lines = files.Select(File.ReadAllLines).Single(l => l.Length == 7);
                 Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)", "f  [Hz] (RMS avg)" }, lines[0].Split(','));
                 Assert.Equal("\"03/04/2024 01:00:00.000\",\"235.00000\",\"50.00000\"", lines[6]);
+
+                // Exported again to the same file, its tables are replaced.
+                var written = files.OrderBy(f => f).Select(File.ReadAllText).ToArray();
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), target);
+                Assert.Equal(written, Directory.GetFiles(folder, "week.*.csv").OrderBy(f => f).Select(File.ReadAllText).ToArray());
             }
             finally
             {
@@ -157,6 +180,99 @@ namespace PowerView.Tests.Presentation
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void AnEventTableKeepsItsVoltageAndSignallingEventsWhenSystemEventsAreHidden()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.EventsDataTable;
+            record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent { Type = EventType.Dip, StartTime = PQTestRecords.Start.AddMinutes(15) } });
+            record.PQRecord.PQSignallingEventGroups.Add(new PQSignallingEvent());
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // The record node itself holds the events of an event table.
+            var recordNode = model.FindNodeByActualData(record);
+            Assert.Equal(DataNodeType.RecordEventTable, recordNode.DataNodeType);
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.VoltageEvent));
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.SignallingEvent));
+
+            model.ShowSystemEvents = false;
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.VoltageEvent));
+            Assert.Single(recordNode.GetDataNodes(DataNodeType.SignallingEvent));
+        }
+
+        [Fact]
+        public void AFastWaveformWithAHarmonicChannelGetsItsOtherChannelsAndEvents()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.WaveformSnapshotSignaling;
+            record.PQRecordProperties.SubType = RecordSubType.Triggered;
+            record.PQRecordProperties.NumberOfConsecutiveWf = 2;
+            var harmonic = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, PhaseType.Phase, 1, IntervalType.RmsAvg, 3));
+            harmonic.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(2f, 6).ToArray()));
+            record.PQRecord.PQChannels.Insert(0, harmonic);
+            record.PQRecord.AddEventsAndGroupByStartTime(new[] { new PQEvent { Type = EventType.Dip, StartTime = PQTestRecords.Start.AddMinutes(15) } });
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // The harmonic is not shown; the channels after it and the event group are.
+            var recordNode = model.FindNodeByActualData(record);
+            Assert.Equal(DataNodeType.RecordLongWaveform, recordNode.DataNodeType);
+            Assert.Null(recordNode.FindForAllChildren(n => n.ActualData == harmonic));
+            Assert.NotNull(model.FindNode(n => n.DataNodeType == DataNodeType.LongWaveformData && n.QuantityType == QuantityType.Voltage));
+            Assert.NotNull(recordNode.GetChildNodeByContents(DataNodeType.VoltageEventsGroup));
+        }
+
+        [Fact]
+        public void ARecordIsExportedThroughAFilterOfOneMaximumChannel()
+        {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            var record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
+            record.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
+                .AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Volts, Enumerable.Range(0, 6).Select(i => 240f + i).ToArray()));
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            var filter = new ExportFilter("U1 max");
+            filter.AddFilterElement(new FilterElement { QuantityType = QuantityType.Voltage, PhaseType = PhaseType.Phase, PhaseNo = 1, IntervalType = BasicIntervalType.Max, Unit = Unit.Volts });
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                PresentationModel.Export(Channel(model, QuantityType.Voltage), new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "max.csv"), filter));
+
+                var lines = Directory.GetFiles(folder, "max.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
+                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS max)" }, lines[0].Split(','));
+                Assert.Equal("\"03/04/2024 01:00:00.000\",\"245.00000\"", lines[6]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ACurrentIsShownWithItsDirectionWhenThePhaseHasNoCapacitiveReactivePower()
+        {
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.EnableCurrentDirectionPresentation = true;
+            var current = new PQChannel(new QuantityInfo(QuantityType.Current, PhaseType.Phase, 1));
+            current.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Amps, Enumerable.Repeat(10f, 6).ToArray()));
+            record.PQRecord.AddChannel(current);
+            var inductive = new PQChannel(new QuantityInfo(QuantityType.ReactivePowerInductive, PhaseType.Phase, 1));
+            inductive.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.VoltAmpsReactive, Enumerable.Repeat(5f, 6).ToArray()));
+            record.PQRecord.AddChannel(inductive);
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            // Only inductive reactive power on the phase: the current keeps its sign.
+            var intervals = Channel(model, QuantityType.Current).DataNodeView.MultipleIntervalsCache;
+            Assert.Equal(Enumerable.Repeat(10f, 6), intervals.GetInterval(IntervalType.RmsAvg).Array);
         }
 
         [Fact]

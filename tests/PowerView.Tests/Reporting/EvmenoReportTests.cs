@@ -4,6 +4,7 @@ using System.Linq;
 using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Reporting.Evmeno;
 using Elsalix.PowerView.Reporting.Evmeno.Page3;
+using Elsalix.PowerView.Reporting.Evmeno.Page9;
 using Elsalix.PowerView.Presentation;
 using Elsalix.PowerView.V3.Common.Mean;
 using PowerView.Tests.PQ;
@@ -104,6 +105,25 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void TenMinuteIntervalsMakeEachOutOfLimitIntervalAFaultyInterval()
+        {
+            var rec = CreateRecord();
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 600;
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddMinutes(10 * Intervals);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, Intervals).Select(i => PQTestRecords.Start.AddMinutes(10 * i)).ToArray() };
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensation = 0.5f;
+            criteria.OperatingCondition = OperatingCondition.Urban;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            // Nine faulty intervals of 3 Wh at 0.5 per energy unit: factor 1 six times (+6.52 %), 2 + 12 - 7.5 three times.
+            Assert.StartsWith(38.25f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "Comp_Usd_Page1"));
+        }
+
+        [Fact]
         public void RuralLimitOfSevenAndAHalfPercentLeavesOnlyTheTwelvePercentQuarterHour()
         {
             StiReport report = CreateVoltageReport(OperatingCondition.Rural);
@@ -150,6 +170,53 @@ namespace PowerView.Tests.Reporting
             // The interruptions page lists the interruptions it counts (none set).
             Assert.Equal("0", Text(report, "Interrupts_NumOfBig"));
             report.Render();
+        }
+
+        [Fact]
+        public void DailyFrequencyDayAtTheTopOfTheFirstBandIsCompensatedOnceAndADayTruncatedToTheToleranceIsNot()
+        {
+            // Five daily intervals of zero crossings at 50 Hz (4,320,000 cycles a day); the first and last days are
+            // partial and left out. Day 2 counts 600.5 cycles more (600 whole cycles, within the ± 600 tolerance),
+            // day 3 exactly 900 more (the top of the band where B is 1), day 4 the nominal count.
+            var rec = PQTestRecords.Create(5, i => 230f, i => 50f, Family.PowerQualityPlus);
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 86400;
+            rec.PQRecordProperties.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            rec.PQRecordProperties.ActualSettingsUsed.PowerMasterClampData.Add(new PowerMasterClampData());
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, 5).Select(i => PQTestRecords.Start.AddDays(i)).ToArray() };
+            var crossings = new PQChannel(new QuantityInfo(QuantityType.ZeroCrossing, PhaseType.Totals, 0));
+            crossings.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.None, new[] { 4320000f, 4320600.5f, 4320900f, 4320000f, 4320000f }));
+            rec.PQRecord.AddChannel(crossings);
+            var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
+            f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, 5 * 30).ToArray()));
+            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
+            var bins = new PQChannel(new QuantityInfo(QuantityType.Apparent_RMS_Energy_Bins, PhaseType.Totals, 0));
+            bins.AddMeasurement(new PQMeasurement(IntervalType.Normal, Unit.WattHours, Enumerable.Repeat(2f, 5).ToArray()));
+            rec.PQRecord.AddChannel(bins);
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeVoltage = criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+            criteria.UnitCompensationFDaily = 0.5f;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal("1", Text(report, "NumberOfFaultyDays"));
+            // B of 1 on the day's 2 Wh at 0.5 per energy unit.
+            Assert.StartsWith(1f.ToString("n2", CultureInfo.CurrentCulture), Text(report, "CompUsdFD"));
+        }
+
+        [Fact]
+        public void AnInterruptionWithinTheReferenceNumberAndDurationPassesAllInterruptions()
+        {
+            var rec = CreateRecord();
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeVoltage = criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = false;
+            // One unscheduled interruption of an hour against the low-voltage references of 6 interruptions and 10 hours.
+            criteria.InterruptConfig.Add(new Page9FaultyIntervalsModel { FaultyTime = PQTestRecords.Start.AddHours(2), Duration = TimeSpan.FromHours(1) });
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            Assert.Equal(true, report.Dictionary.Variables["Interrupts_PassedAll"].ValueObject);
         }
 
         [Fact]
