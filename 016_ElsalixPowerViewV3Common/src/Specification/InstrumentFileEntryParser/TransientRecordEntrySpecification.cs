@@ -58,12 +58,10 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
       // Start and stop fall back to DateTime.MinValue when unparsable, and dates are read with the
       // invariant culture.
-      DateTime start = DateTime.MinValue;
-      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out start))
+      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start))
         start = DateTime.MinValue;
 
-      DateTime stop = DateTime.MinValue;
-      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out stop))
+      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime stop))
         stop = DateTime.MinValue;
 
       return new FileEntry { FileName = fileName, FileSize = fileSize, Start = start, Stop = stop, RecordType = RecordType.Transients };

@@ -54,12 +54,10 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
       // Fields four and five are read only when present, since acceptance only guarantees
       // three fields.
-      DateTime start = DateTime.MinValue;
-      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out start))
+      if (parseList.Count < 4 || !DateTime.TryParse(parseList[3], CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start))
         start = DateTime.MinValue;
 
-      DateTime stop = DateTime.MinValue;
-      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out stop))
+      if (parseList.Count < 5 || !DateTime.TryParse(parseList[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime stop))
         stop = DateTime.MinValue;
 
       return new FileEntry { FileName = fileName, FileSize = fileSize, Start = start, Stop = stop, RecordType = RecordType.WaveForm };
