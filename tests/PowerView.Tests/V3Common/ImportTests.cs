@@ -44,25 +44,9 @@ namespace PowerView.Tests.V3Common
             StandInRecord(_dir, "R0001ALM_2024-3-5-AAA0FW.REC", "1 '2024-03-05 10:00:00' '2024-03-05 10:30:00'",
                 "<Project><FILE_HEADER><FILE_VERSION>312</FILE_VERSION></FILE_HEADER><TRANSITIONS>" + Alarm(0, 2) + Alarm(30, 3) + "</TRANSITIONS></Project>");
 
-            var provider = new InstrumentDataProvider(null);
-            RecordListDownloadedEventArgs list = null;
-            PQData imported = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                provider.RecordListDownloaded += (s, e) => { list = e; done.Set(); };
-                provider.RecordsDownloaded += (s, e) => { imported = e.PQData; done.Set(); };
-                provider.ParserError += (s, e) => done.Set();
-                provider.InitFakeFileSystem(_dir, 1, _dir);
-                provider.StartRecordListDownload();
-                Assert.True(done.Wait(10000), "no record list");
-                // Only the general record is offered; its events and alarms files come with it.
-                var entry = list.RecordEntryList.Single();
-                Assert.Equal(new DateTime(2024, 3, 5, 10, 0, 0), entry.Properties.ActualStartTime);
-
-                done.Reset();
-                provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
-                Assert.True(done.Wait(20000), "the import did not finish");
-            }
+            var imported = ImportTheOneEntry(out var entry);
+            // Only the general record is offered; its events and alarms files come with it.
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 0, 0), entry.Properties.ActualStartTime);
 
             var record = imported.PQDataRecords.Single();
             Assert.Equal(3, record.PQTimeAxis.ActualDateTime.Length);
@@ -99,7 +83,7 @@ namespace PowerView.Tests.V3Common
                 string.Concat(new[] { "U1_SIG1", "U1_SIG2", "U2_SIG1", "U2_SIG2", "U3_SIG1", "U3_SIG2" }.Select(u => $"<{u}><U>1.5</U></{u}>")) +
                 "</SIGNALLING_DATA></SIGNALLING_RECORD></RECORDS></Project>");
 
-            var imported = ImportTheOneEntry();
+            var imported = ImportTheOneEntry(out _);
 
             Assert.Equal(2, imported.PQDataRecords.Count);
             Assert.Equal(new DateTime(2024, 3, 5, 10, 5, 0), imported.PQDataRecords[1].PQRecordProperties.ActualStartTime);
@@ -121,14 +105,14 @@ namespace PowerView.Tests.V3Common
                 "<Project>" + Settings("<SIGNALING><SIGNAL1><f>316.6</f></SIGNAL1><SIGNAL2><f>1060</f></SIGNAL2></SIGNALING>") +
                 "<RECORDS>" + Capture(12, "") + Capture(15, packets) + "</RECORDS></Project>");
 
-            var imported = ImportTheOneEntry();
+            var imported = ImportTheOneEntry(out _);
 
             var capture = imported.PQDataRecords.Single().PQRecord.PQSignallingEventGroups.Single();
             Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0), capture.TimeAxis.ActualDateTime[0]);
         }
 
         /// <summary>Lists the folder and downloads its one record entry, as the import window does.</summary>
-        private PQData ImportTheOneEntry()
+        private PQData ImportTheOneEntry(out IntermediateData entry)
         {
             var provider = new InstrumentDataProvider(null);
             RecordListDownloadedEventArgs list = null;
@@ -141,7 +125,7 @@ namespace PowerView.Tests.V3Common
                 provider.InitFakeFileSystem(_dir, 1, _dir);
                 provider.StartRecordListDownload();
                 Assert.True(done.Wait(10000), "no record list");
-                var entry = list.RecordEntryList.Single();
+                entry = list.RecordEntryList.Single();
 
                 done.Reset();
                 provider.StartRecordsDownload(new[] { new RecordEntryInfo(entry.EntryNumber, entry.Name, entry.FileSize, "site", PQType.Undefined, 0, 0) }, false);
