@@ -123,7 +123,7 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// The report commands that wait on 015's report generators (DataExplorer.Reports.cs).
+        /// The report commands that wait on Reporting's report generators (DataExplorer.Reports.cs).
         /// </summary>
         partial void AddReportMenuItems(List<NodeMenuItem> items);
 

@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.Analyzer
 
         /// <summary>
         /// The firmware window detects the instrument (or starts its manual update itself). For the
-        /// instrument it found, the update server's newest firmware release (017's manager for an
+        /// instrument it found, the update server's newest firmware release (Updater's manager for an
         /// instrument) is downloaded into the downloaded-updates folder, unpacked there, and the
         /// flasher started in it.
         /// </summary>
@@ -88,7 +88,7 @@ namespace Elsalix.PowerView.Analyzer
 
         /// <summary>
         /// Detects the instrument on the configured connection, then downloads through the
-        /// window for its protocol: the text protocol of the V3 recorders (family PowerPV, as 016's
+        /// window for its protocol: the text protocol of the V3 recorders (family PowerPV, as V3.Common's
         /// instrument factory names them) or the binary one.
         /// </summary>
         partial void StartDownloadJob()

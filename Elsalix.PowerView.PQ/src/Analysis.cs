@@ -106,7 +106,7 @@ namespace Elsalix.PowerView.PQ
 			#region IPhaseLogic Members
 
 			/// <summary>
-			/// Every listed quantity is per phase; the relative harmonics and THDf/THDi kinds are the ones 015's
+			/// Every listed quantity is per phase; the relative harmonics and THDf/THDi kinds are the ones Reporting's
 			/// LANRIMEX harmonic table reads. Any other quantity type throws.
 			/// </summary>
 			public PhaseType GetPhase(QuantityType qType)

@@ -6,8 +6,8 @@ namespace Elsalix.PowerView.Analyzer
 
     /// <summary>
     /// The current clamps a PowerMaster clamp setting can name, looked up by the name the
-    /// instrument stores. It lives in this part because PowerMasterClampData (012) and the
-    /// analyzer's views (010) both read it.
+    /// instrument stores. It lives in this part because PowerMasterClampData (PQ) and the
+    /// analyzer's views (Analyzer) both read it.
     /// </summary>
     public sealed class Clamps
     {

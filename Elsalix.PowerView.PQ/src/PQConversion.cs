@@ -202,7 +202,7 @@ namespace Elsalix.PowerView.PQ
                 case QuantityType.BatteryTemperature: return Unit.Celsius;
                 case QuantityType.BatteryVoltage: return Unit.Volts;
                 case QuantityType.ZeroCurrent: return Unit.Amps;
-                // The PQ100/PQ110 channel quantities (011 PQ100Constants) are named by their symbols.
+                // The PQ100/PQ110 channel quantities (Instrument PQ100Constants) are named by their symbols.
                 case QuantityType.Urms1: case QuantityType.Urms12: case QuantityType.LLurms: case QuantityType.ULL12: case QuantityType.U12: return Unit.Volts;
                 case QuantityType.Irms1: case QuantityType.Irms12: case QuantityType.Iactive1: return Unit.Amps;
                 case QuantityType.Passive1: case QuantityType.Pactive: case QuantityType.PIactive1: return Unit.Watts;

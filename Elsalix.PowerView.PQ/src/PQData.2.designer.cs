@@ -1456,7 +1456,7 @@ namespace Elsalix.PowerView.PQ {
         /// <remarks/>
         Modulated,
 
-        // Quantities of the presentation part (013): PV power and energy kinds, their totals,
+        // Quantities of the presentation part (Presentation): PV power and energy kinds, their totals,
         // waveform and signalling values.
         ActiveEnergyArithmetical,
         ActiveEnergyHarmonics,
@@ -1698,7 +1698,7 @@ namespace Elsalix.PowerView.PQ {
         DeltaStar,
         /// <summary>Synchronisation state.</summary>
         Synchronization,
-        // Report quantities (015: IEEE 519, GOST, LANRIMEX, RALRAREL, energy demand, Codigo de Red, Evmeno).
+        // Report quantities (Reporting: IEEE 519, GOST, LANRIMEX, RALRAREL, energy demand, Codigo de Red, Evmeno).
         Apparent_RMS_Energy_Bins,
         BasicFrequency,
         ConclusionPlt,
@@ -1751,7 +1751,7 @@ namespace Elsalix.PowerView.PQ {
         VoltageSwells,
         VoltageUV_p_f_Values_Dupdown,
         VoltageUnbalance_UnbalValues_ku,
-        // Quantities 010's views name (PV power/IEEE tables, leakage, GOST diagrams, inrush maxima, harmonic angles).
+        // Quantities Analyzer's views name (PV power/IEEE tables, leakage, GOST diagrams, inrush maxima, harmonic angles).
         ActiveCombined,
         ActiveCombinedEnergy,
         ActiveEnergyConsumed,
@@ -1848,7 +1848,7 @@ namespace Elsalix.PowerView.PQ {
         VoltageUn,
         Voltage_Over_Time_Series,
         INRUSH,
-        // Quantities of the export presets and of the export list (013 Export/).
+        // Quantities of the export presets and of the export list (Presentation Export/).
         ADC_Urms12_AU,
         ADC_Urms43_AU,
         AddBinsLocation,

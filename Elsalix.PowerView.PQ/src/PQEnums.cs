@@ -92,7 +92,7 @@ namespace Elsalix.PowerView.PQ
         HarmPercentActive = 1L << 32,
         HarmPercentMin = 1L << 33,
         Interval = 1L << 34,
-        /// <summary>10-second values (frequency, 10-s aggregations of 015's reports).</summary>
+        /// <summary>10-second values (frequency, 10-s aggregations of Reporting's reports).</summary>
         Interval10Sec = 1L << 35,
         Max3sAvgAvg3s = 1L << 36,
         MaxMax500msAvg16Cycle = 1L << 37,
@@ -106,7 +106,7 @@ namespace Elsalix.PowerView.PQ
         ReservedAvgOnP = 1L << 45,
         SpecialTrendLog = 1L << 46,
         SpecialTrendLogP = 1L << 47,
-        /// <summary>15-minute values (015's Evmeno pages, 010's 15-minute table).</summary>
+        /// <summary>15-minute values (Reporting's Evmeno pages, Analyzer's 15-minute table).</summary>
         Interval15Min = 1L << 48,
         THREE_SECONDS = 1L << 49,
         Tariff = 1L << 50,
@@ -122,9 +122,9 @@ namespace Elsalix.PowerView.PQ
         OneDayAggregate = 1L << 58,
         SignalLimitHalfAgg = 1L << 59,
         Interval30Min = 1L << 60,
-        /// <summary>1.5 s averages of the 50 s current-direction measurement (010 CurrentDirectionMenuItem).</summary>
+        /// <summary>1.5 s averages of the 50 s current-direction measurement (Analyzer CurrentDirectionMenuItem).</summary>
         _50sAvgP1_5s = 1L << 61,
-        /// <summary>Single-cycle values (015's short-current settings fall back to them when there is no Avg150Cycle).</summary>
+        /// <summary>Single-cycle values (Reporting's short-current settings fall back to them when there is no Avg150Cycle).</summary>
         Cycle1 = 1L << 62,
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Elsalix.PowerView.PQ
         UnderdeviationStart = 1L << 42,
         Alarm = 1L << 43,
         TransientLow = 1L << 44,
-        /// <summary>The summary row of an event table (010's 15-minute custom table).</summary>
+        /// <summary>The summary row of an event table (Analyzer's 15-minute custom table).</summary>
         Summary = 1L << 45,
     }
 
@@ -534,7 +534,7 @@ namespace Elsalix.PowerView.PQ
     }
 
     /// <summary>
-    /// The data tree groups a record's quantities by Phase or by Quantity (the groups 013's
+    /// The data tree groups a record's quantities by Phase or by Quantity (the groups Presentation's
     /// NodeGroupManager builds); only these two are offered as a choice. The other members are
     /// the flags the tree's nodes match and support.
     /// </summary>

@@ -251,7 +251,7 @@ namespace Elsalix.PowerView.PQ
 
         /// <summary>
         /// Regroups the record's events: the groups are replaced by one group per start time, each
-        /// holding the events that start then (013 regroups the record's own sub-events with it).
+        /// holding the events that start then (Presentation regroups the record's own sub-events with it).
         /// </summary>
         public void AddEventsAndGroupByStartTime(IEnumerable<PQEvent> events)
         {

@@ -221,7 +221,7 @@ namespace Elsalix.PowerView.PQ
             set { _advancedProperties = value ?? new PQRecordAdvancedProperties(); OnPropertyChanged(nameof(AdvancedProperties)); }
         }
 
-        /// <summary>The waveform main types: both of 013's and the legacy instruments' Transient (011 parses its samples as waveforms).</summary>
+        /// <summary>The waveform main types: both of Presentation's and the legacy instruments' Transient (Instrument parses its samples as waveforms).</summary>
         private bool IsWaveformMainType => MainType == RecordMainType.WaveformSnapshot || MainType == RecordMainType.WaveformSnapshotSignaling || MainType == RecordMainType.Transient;
 
         [XmlIgnore]

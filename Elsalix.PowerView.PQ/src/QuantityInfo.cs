@@ -343,7 +343,7 @@ namespace Elsalix.PowerView.PQ
     }
 
     /// <summary>
-    /// Phase numbers of a quantity (<see cref="QuantityInfo.PhaseNumber"/>) run from 1; Invalid marks none (015's LANRIMEX
+    /// Phase numbers of a quantity (<see cref="QuantityInfo.PhaseNumber"/>) run from 1; Invalid marks none (Reporting's LANRIMEX
     /// harmonic table leaves such measurements out).
     /// </summary>
     public static class PhaseNo

@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Reporting.Custom
 
         /// <summary>
         /// splitRecordSettings is not used; every call builds the same splitter with fixed options:
-        /// no weekday start (016's StartDay holds no weekdays; the splitter only tells FirstWeekDay from
+        /// no weekday start (V3.Common's StartDay holds no weekdays; the splitter only tells FirstWeekDay from
         /// the rest, so the Wednesday named here is Immediately) and both flags false.
         /// </summary>
         public ISplitGeneralRecord Get<T>(ISplitRecordSettings<T> splitRecordSettings)

@@ -15,7 +15,7 @@ using Stimulsoft.Report;
 namespace Elsalix.PowerView.Reporting.Evmeno
 {
     /// <summary>
-    /// Window of the Evmeno report that 010's Evmeno command opens for the averaged record: the report
+    /// Window of the Evmeno report that Analyzer's Evmeno command opens for the averaged record: the report
     /// (EvmenoReportGenerator) beside its report criteria, whose changes build it again, the button that
     /// edits the record's analysis criteria (repositoryItemButtonEdit1, handled by the command) and the
     /// 10-minute and 15-minute tables of the record's custom tabular views. The report is built when the

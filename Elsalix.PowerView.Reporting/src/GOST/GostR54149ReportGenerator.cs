@@ -363,7 +363,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 			for (int pctIndex = 1; pctIndex <= 2; pctIndex++) {
 				var pct = percentsToConsider[pctIndex - 1];
 
-				// The frequency criteria are held as the frequency quantity (012's GOST criteria).
+				// The frequency criteria are held as the frequency quantity (PQ's GOST criteria).
 				var freqCriteria = criteria.GetOrDefault(new QuantityDef { QuantityType = QuantityType.Frequency, PercentIntervals = pct });
 				PQCriteriaResult freqResult = null;
 				// Takes the first frequency result found, trying 10-second frequency first, then

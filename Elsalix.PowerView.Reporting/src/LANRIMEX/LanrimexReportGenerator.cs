@@ -49,7 +49,7 @@ namespace Elsalix.PowerView.Reporting.LANRIMEX
 
         /// <summary>
         /// The measurement, minimum/maximum and harmonic-limit tables (LanrimexReportGenerator.Tables.cs); their
-        /// tables read interval kinds that 012's IntervalType does not hold yet, so that part is not built yet.
+        /// tables read interval kinds that PQ's IntervalType does not hold yet, so that part is not built yet.
         /// </summary>
         partial void AddMeasurementTables(StiReport report, PQDataSingleRecord rec, LanrimexReportSettings settings, IIntervalsProvider intervalsProvider);
 

@@ -66,7 +66,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel
         {
             public IEnumerable<PQChannel> GetApplicableChannels(PQDataSingleRecord record)
             {
-                // Generated (012 EnergyDirectionProvider: Negative = generator) powers, limited to
+                // Generated (PQ EnergyDirectionProvider: Negative = generator) powers, limited to
                 // phase 0 (the totals), which holds for the current and frequency channels too.
                 return record.PQRecord.PQChannels
                              .Where(x => x.QuantityInfo.QuantityType == QuantityType.Current

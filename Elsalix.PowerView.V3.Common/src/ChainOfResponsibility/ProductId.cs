@@ -2,7 +2,7 @@ namespace Elsalix.PowerView.V3.Common.ChainOfResponsibility
 {
     /// <summary>
     /// The instrument id of the file version (its leading digit, 312 gives 3). The numbers follow
-    /// the other instrument-id switches of 016 (CustomerNameReadCmd, ActiveHarmonicsProvider): ids
+    /// the other instrument-id switches of V3.Common (CustomerNameReadCmd, ActiveHarmonicsProvider): ids
     /// 1 to 3 change behaviour with the firmware, 4 and 5 do not.
     /// </summary>
     public enum ProductId

@@ -6,7 +6,7 @@ using Elsalix.PowerView.PQ;
 namespace Elsalix.PowerView.V3.Common.Extensions
 {
     /// <summary>
-    /// Channel filters of the report row generators (015 Chinese pages).
+    /// Channel filters of the report row generators (Reporting Chinese pages).
     /// </summary>
     public static class PQChannelExtensions
     {

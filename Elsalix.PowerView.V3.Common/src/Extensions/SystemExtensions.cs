@@ -64,7 +64,7 @@ namespace Elsalix.PowerView.V3.Common.Extensions
             if (me == null)
                 return DateTime.MinValue;
             // The parts are numbers as the instrument and the settings writer put them: the seconds
-            // may carry a fraction or an exponent ("5E+000", 010 GeneralRecorderUC.GetTimeStructure).
+            // may carry a fraction or an exponent ("5E+000", Analyzer GeneralRecorderUC.GetTimeStructure).
             double Part(string name)
             {
                 if (me is XElement element)

@@ -1,4 +1,4 @@
-// Plain stand-in for FlashMe.exe, the instrument vendor's firmware flasher that 010 FirmwareUpdater starts from the
+// Plain stand-in for FlashMe.exe, the instrument vendor's firmware flasher that Analyzer FirmwareUpdater starts from the
 // unpacked firmware package (its manual, "safe mode" update). It flashes no device: it lists the package it was
 // started in (the working folder) and says that no instrument was written.
 using System;

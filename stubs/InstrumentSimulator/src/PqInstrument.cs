@@ -1,5 +1,5 @@
-// Stand-in for a PQ92..PQ120 analyser, not a device: the binary download protocol as 008 InstrumentConnection and the
-// 011 parsers speak it, and the PQ110 remote-configuration exchange of 014 (fw 110..119), answered from the memory
+// Stand-in for a PQ92..PQ120 analyser, not a device: the binary download protocol as Connections InstrumentConnection and the
+// Instrument parsers speak it, and the PQ110 remote-configuration exchange of RemoteConfiguration (fw 110..119), answered from the memory
 // folder:
 //   INSTRUMENT.TXT  identity: firm, serial, model, user, production (yyyy-MM-dd HH:mm:ss), hw, fw (version x10),
 //                   function, build
@@ -27,7 +27,7 @@ namespace InstrumentSimulator
         private static readonly ushort[] UnusedCodes =
             { 0x554C, 0x5545, 0x5748, 0x4644, 0x534E, 0x4944, 0x4657, 0x4857, 0x5544, 0x5444, 0x5646, 0x5653 };
         private static readonly ushort[] UsedCodes = { DownloadRecord, DownloadEntry, ReadHeader, TestSequence };
-        // 014 ProtocolPackage: start commands and the recorder codes RS reports for them.
+        // RemoteConfiguration ProtocolPackage: start commands and the recorder codes RS reports for them.
         private static readonly Dictionary<string, string> StartCommands = new Dictionary<string, string>
         {
             { "RA", "01" }, { "IA", "02" }, { "WA", "04" }, { "TA", "08" }
@@ -76,7 +76,7 @@ namespace InstrumentSimulator
                         Junk(_link.Take(1));
                         continue;
                     }
-                    // A device answers after its turnaround time: 011's parser clears its input once the command
+                    // A device answers after its turnaround time: Instrument's parser clears its input once the command
                     // has gone out (Parser.TryRecordDownload), so an answer within those milliseconds would be lost.
                     System.Threading.Thread.Sleep(50);
                     // The host sends each word high byte first (CommandByteOrder.Swapped) or low byte first.
@@ -361,7 +361,7 @@ namespace InstrumentSimulator
                     break;
                 if (!_link.WaitFor(++length, 1000))
                 {
-                    // An update may set only the first fields of a line (014's CT and CN updates set the
+                    // An update may set only the first fields of a line (RemoteConfiguration's CT and CN updates set the
                     // selected range, its IN, TR and WF updates leave out the read-only fields at the end): it
                     // ends at a field boundary, and the stored line keeps the fields that follow.
                     if (template[length - 1] != ',')

@@ -1,13 +1,13 @@
 // Stand-in for the power-quality instrument, not a device: a console program that listens on a localhost TCP port
-// and plays one instrument for the program's own protocol code (008 InstrumentConnection and SimplePort, 011 parsers,
-// 014 remote configuration, 016 Commands), serving a folder as the instrument's memory. Every answer is computed from
+// and plays one instrument for the program's own protocol code (Connections InstrumentConnection and SimplePort, Instrument parsers,
+// RemoteConfiguration, V3.Common Commands), serving a folder as the instrument's memory. Every answer is computed from
 // the files in that folder and from what the program sends; the byte formats follow the callers named in each file.
 //
 //   mono InstrumentSimulator.exe <memory folder> [port]
 //
 // The folder's INSTRUMENT.TXT (key=value lines) says which instrument it is: "protocol=pq" (the binary download
 // protocol of the PQ92..PQ120 family, and the PQ110 remote configuration when fw is 110..119), "protocol=pv" (the
-// ~CMD;ARGS text protocol of 016) or "protocol=voltscanner". The port defaults to 7373, the program's
+// ~CMD;ARGS text protocol of V3.Common) or "protocol=voltscanner". The port defaults to 7373, the program's
 // Connection.Port setting; the program reaches it through its Connection.Hostname setting (localhost).
 using System;
 using System.Collections.Generic;
@@ -267,8 +267,8 @@ namespace InstrumentSimulator
 
     /// <summary>
     /// The two CRC16 variants the program checks: polynomial 0x1021 fed most significant bit first, starting at 0 for
-    /// the binary download protocol (008 Conversion.GetCRC16 and the parsers' running CRC) and at 0xFFFF for the text
-    /// protocol (016 Utils/CrcCalculator).
+    /// the binary download protocol (Connections Conversion.GetCRC16 and the parsers' running CRC) and at 0xFFFF for the text
+    /// protocol (V3.Common Utils/CrcCalculator).
     /// </summary>
     internal static class Crc16
     {

@@ -1,4 +1,4 @@
-// Stand-in for an instrument of the ~CMD;ARGS text protocol (016 Commands), not a device: commands run from '~' to
+// Stand-in for an instrument of the ~CMD;ARGS text protocol (V3.Common Commands), not a device: commands run from '~' to
 // "\n\r" and are answered from the memory folder, which plays the instrument's memory card. Identity (INSTRUMENT.TXT):
 // model (e.g. "MI 2892"), serial, firmware (e.g. "1.0.1584"), hardware, dealer, company, name, fileVersion (e.g. 312:
 // instrument 3, firmware 12), protocolVersion, version (the four-digit version the VERSION;GET reply carries),
@@ -357,7 +357,7 @@ namespace InstrumentSimulator
         }
 
         /// <summary>
-        /// "NAME SIZE TYPE 'start' 'stop'" as the 016 file-entry specifications read it; TYPE is the record type key
+        /// "NAME SIZE TYPE 'start' 'stop'" as the V3.Common file-entry specifications read it; TYPE is the record type key
         /// named by the file name (RecordType: 1 general, 2 waveform, 3 inrush, 5 transients, 6 snapshot, 8 emeter,
         /// 0 other). The stand-in does not read record headers: start and stop are the file's write time.
         /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for the VoltScanner, not a device: the single-byte protocol of 011 VoltScannerParser and the VoltScanner
+// Stand-in for the VoltScanner, not a device: the single-byte protocol of Instrument VoltScannerParser and the VoltScanner
 // detection, answered from the memory folder:
 //   VSCALIB.BIN   the 16 calibration bytes sent after 'K' in reply to 'W'
 //   VSHEADER.BIN  the record header without its checksum (15 bytes, or 27 in events mode: bit 0 of byte 10 clear);

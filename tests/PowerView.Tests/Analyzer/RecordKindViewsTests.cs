@@ -17,7 +17,7 @@ using Xunit;
 namespace PowerView.Tests.Analyzer
 {
     /// <summary>
-    /// A record made by the record parsers opens in the record analyzer with the views of its kind: 013 gives its node
+    /// A record made by the record parsers opens in the record analyzer with the views of its kind: Presentation gives its node
     /// and channels their kind, and ViewsFactory picks the kind's views factory.
     /// </summary>
     [Collection("WinForms")]
@@ -111,7 +111,7 @@ namespace PowerView.Tests.Analyzer
         [Fact]
         public void LegacyWaveformRecordShowsItsSamplesInTheWaveformChart()
         {
-            // 011's PQ92/PQ100 parsers write a downloaded waveform (REC_TYPE 0x0200) as main type Transient, sub type Rms.
+            // Instrument's PQ92/PQ100 parsers write a downloaded waveform (REC_TYPE 0x0200) as main type Transient, sub type Rms.
             var record = PowerView.Tests.PQ.PQTestRecords.Create(6, i => 228f + i, i => 50f);
             record.PQRecordProperties.MainType = RecordMainType.Transient;
             record.PQRecordProperties.SubType = RecordSubType.Rms;

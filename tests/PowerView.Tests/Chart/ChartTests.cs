@@ -12,7 +12,7 @@ using Xunit;
 namespace PowerView.Tests.ChartLibrary
 {
     /// <summary>
-    /// The chart library (part 001): charts built from data, laid out and painted, its file
+    /// The chart library (DravoTec.WinForms): charts built from data, laid out and painted, its file
     /// formats and its commands. Every test starts behind the licence check: a licence string is
     /// set before the first chart is created.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace PowerView.Tests.ChartExtensions
 {
     /// <summary>
-    /// The annotations extension (part 004) on a chart, behind the licence check (a licence
+    /// The annotations extension (DravoTec.WinForms.Annotation) on a chart, behind the licence check (a licence
     /// string is set before the first chart).
     /// </summary>
     public class AnnotationTests : IDisposable

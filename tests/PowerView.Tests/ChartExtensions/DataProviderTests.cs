@@ -9,7 +9,7 @@ using Xunit;
 namespace PowerView.Tests.ChartExtensions
 {
     /// <summary>
-    /// The data providers (part 002): a chart filled from a list, from XML and through a crosstab.
+    /// The data providers (DravoTec.WinForms.DataProviders): a chart filled from a list, from XML and through a crosstab.
     /// Every test starts behind the licence check: a licence string is set before the first chart.
     /// </summary>
     public class DataProviderTests : IDisposable

@@ -17,7 +17,7 @@ namespace PowerView.Tests.Instrument
 {
     /// <summary>
     /// A whole download as the program runs it: the instrument stand-in serves record files made
-    /// from 011's own native structs, 011 detects the model over the intranet link and its parser
+    /// from Instrument's own native structs, Instrument detects the model over the intranet link and its parser
     /// turns each record type into the PQ model.
     /// </summary>
     public class RecordDownloadTests
@@ -25,7 +25,7 @@ namespace PowerView.Tests.Instrument
         private static readonly Assembly Instrument = typeof(ParserConstants).Assembly;
         private static readonly uint Start = (uint)(new DateTime(2014, 6, 1, 12, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
 
-        /// <summary>One of 011's marshalled structs (PQ92Native/PQ100Native), fields set by dotted path.</summary>
+        /// <summary>One of Instrument's marshalled structs (PQ92Native/PQ100Native), fields set by dotted path.</summary>
         private static byte[] Native(string type, params object[] fieldValues)
         {
             var t = Instrument.GetType("Elsalix.PowerView.Instrument." + type, true);
@@ -110,7 +110,7 @@ namespace PowerView.Tests.Instrument
             return port;
         }
 
-        /// <summary>Detects the stand-in, downloads the record list and each record, as 016's provider drives the parser.</summary>
+        /// <summary>Detects the stand-in, downloads the record list and each record, as V3.Common's provider drives the parser.</summary>
         private static List<PQDataSingleRecord> Download(Memory memory)
         {
             using (var standIn = new StandInServer("InstrumentSimulator.exe", port => $"\"{memory.Folder}\" {port}"))

@@ -31,7 +31,7 @@ namespace PowerView.Tests.Reporting
                     Enumerable.Range(0, 1008).Select(i => line == 2 && i < 30 ? 13000f : 13800f).ToArray()));
                 rec.PQRecord.AddChannel(u);
             }
-            // As 010's menu item builds the settings (three-phase short-circuit current); the pages whose
+            // As Analyzer's menu item builds the settings (three-phase short-circuit current); the pages whose
             // quantities the record does not hold are left out, as their pages require them.
             float nominalVoltage = new CodigoDeRedNominalVoltage().GetVoltage(13800f);
             var settings = new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), nominalVoltage)
@@ -137,7 +137,7 @@ namespace PowerView.Tests.Reporting
             return rec;
         }
 
-        /// <summary>Settings as 010's menu item builds them, with the contracted demand that includes every page.</summary>
+        /// <summary>Settings as Analyzer's menu item builds them, with the contracted demand that includes every page.</summary>
         private static CodigoDeRedReportSettings CreateAllPagesSettings(PQDataSingleRecord rec)
         {
             return new CodigoDeRedReportSettings(new ShortCircuitCurrentCalculatorWrapper(PhaseType.ThreePhase), 13800f)

@@ -41,7 +41,7 @@ namespace PowerView.Tests.Reporting
                 IncludeCurrHarmAndTdd99 = false,
             };
 
-            // As 010's report window builds it: the page generator is chosen from the record.
+            // As Analyzer's report window builds it: the page generator is chosen from the record.
             var pages = ActualIeee519PageFactory.Get(rec, settings);
             StiReport report = new IEEE519ReportGenerator(pages).CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace PowerView.Tests.Reporting
 {
     /// <summary>
-    /// The report templates that 015 ships, as its loaders find them (first manifest resource whose
+    /// The report templates that Reporting ships, as its loaders find them (first manifest resource whose
     /// name contains the template file name), rendered and exported through the report stand-in.
     /// </summary>
     public class ReportTemplateTests

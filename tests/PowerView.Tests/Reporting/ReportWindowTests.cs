@@ -11,7 +11,7 @@ using Xunit;
 namespace PowerView.Tests.Reporting
 {
     /// <summary>
-    /// A report as the data tree's report commands open it: 010's ReportFormBuilder picks the window and generator of
+    /// A report as the data tree's report commands open it: Analyzer's ReportFormBuilder picks the window and generator of
     /// the standard, and the window shows the generated report once it is shown.
     /// </summary>
     [Collection("WinForms")]

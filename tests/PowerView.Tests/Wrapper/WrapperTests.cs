@@ -7,7 +7,7 @@ using Inner = DravoTec.WinForms;
 namespace PowerView.Tests.Wrapper
 {
     /// <summary>
-    /// The wrapper API (part 003) over the chart, behind the licence check (a licence string is
+    /// The wrapper API (SysaVo.DravoTec.Wrapper) over the chart, behind the licence check (a licence string is
     /// set before the first chart).
     /// </summary>
     public class WrapperTests

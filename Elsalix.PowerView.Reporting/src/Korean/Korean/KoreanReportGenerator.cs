@@ -15,7 +15,7 @@ namespace Elsalix.PowerView.Reporting.Korean.Korean
 {
     /// <summary>
     /// The Korean report: the record's current unbalance, power factor and maximum power against
-    /// the Korean limits (012's KoreanDefaultCriteriaProvider) and the transformer capacity, with the
+    /// the Korean limits (PQ's KoreanDefaultCriteriaProvider) and the transformer capacity, with the
     /// phase voltages and currents; the Korean V2 report adds THD and TDD to the same checks.
     /// </summary>
     public class KoreanReportGenerator : IReportGenerator

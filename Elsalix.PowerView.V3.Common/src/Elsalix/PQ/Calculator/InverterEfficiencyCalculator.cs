@@ -7,7 +7,7 @@ namespace Elsalix.PQ.Calculator
     /// The inverter efficiency of a record: Calculated puts the AC active power in percent of the DC
     /// active power (both in the inverter's forward direction) into the efficiency channel, interval
     /// by interval; Sensor keeps the values the instrument recorded. Either way the record is marked
-    /// with the chosen type (012's scaling reads it).
+    /// with the chosen type (PQ's scaling reads it).
     /// </summary>
     public class InverterEfficiencyCalculator
     {
