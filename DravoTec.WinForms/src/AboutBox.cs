@@ -85,7 +85,7 @@ namespace DravoTec.WinForms
                 this.direction = (this.random.Next(9) < 5) ? 2 : -2;
                 this.baseY = this.random.Next(this.control.Height / 2);
             }
-            this.bubbleColor = PersistenceHelper.a(170, this.ambient.GetDefaultSeriesColor(colorIndex));
+            this.bubbleColor = PersistenceHelper.MakeColor(170, this.ambient.GetDefaultSeriesColor(colorIndex));
             this.textColor = ((IAmbientDisplay) this.ambient).GetElementColor(ElementColor.TextColor);
             this.fontSize = (nameIndex == 0) ? 10 : 14;
             this.text = names[nameIndex];

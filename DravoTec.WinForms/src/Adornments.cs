@@ -448,7 +448,7 @@ namespace DravoTec.WinForms.Internal
 		public static void DrawEdge(IGraphicsEx gx, ref Rectangle r, BorderCoreType type, BorderCoreFlag sides, Color color, bool inner)
 		{
 			Color light, dark;
-			PersistenceHelper.b(color, out light, out dark);
+			PersistenceHelper.GetEdgeColors(color, out light, out dark);
 			Color topLeft = type == BorderCoreType.Sunken ? dark : type == BorderCoreType.Raised ? light : color;
 			Color bottomRight = type == BorderCoreType.Sunken ? light : type == BorderCoreType.Raised ? dark : color;
 			using (Pen first = new Pen(topLeft))

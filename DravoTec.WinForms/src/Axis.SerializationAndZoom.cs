@@ -100,12 +100,12 @@ namespace DravoTec.WinForms
 				if (((int)persist.Flags & 2) != 0)
 				{
 					var bits = (uint)(int)styles;
-					bits = PersistenceHelper.a(persist, "AutoScale", bits, 4096U, true, true);
-					bits = PersistenceHelper.a(persist, "Notify", bits, 2U, false, true);
-					bits = PersistenceHelper.a(persist, "Visible", bits, 64U, true, false);
-					bits = PersistenceHelper.a(persist, "ForceZero", bits, 8192U, true, true);
-					bits = PersistenceHelper.a(persist, "Staggered", bits, 4U, false, true);
-					bits = PersistenceHelper.a(persist, "Inverted", bits, 262144U, false, true);
+					bits = PersistenceHelper.SerializeFlag(persist, "AutoScale", bits, 4096U, true, true);
+					bits = PersistenceHelper.SerializeFlag(persist, "Notify", bits, 2U, false, true);
+					bits = PersistenceHelper.SerializeFlag(persist, "Visible", bits, 64U, true, false);
+					bits = PersistenceHelper.SerializeFlag(persist, "ForceZero", bits, 8192U, true, true);
+					bits = PersistenceHelper.SerializeFlag(persist, "Staggered", bits, 4U, false, true);
+					bits = PersistenceHelper.SerializeFlag(persist, "Inverted", bits, 262144U, false, true);
 					styles = (AxisStyles)(int)bits;
 				}
 
@@ -244,10 +244,10 @@ namespace DravoTec.WinForms
 			ResetLabels();
 			DisposeSections();
 			DisposeGridLines();
-			PersistenceHelper.a(this.title);
+			PersistenceHelper.DisposeObject(this.title);
 			ambientFont.Dispose();
-			PersistenceHelper.a(this.scrollBar);
-			PersistenceHelper.a(this.title);
+			PersistenceHelper.DisposeObject(this.scrollBar);
+			PersistenceHelper.DisposeObject(this.title);
 		}
 		void Internal.IRequiresAmbient.SetAmbient(Internal.IAmbient ambient)
 		{

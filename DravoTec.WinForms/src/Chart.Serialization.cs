@@ -138,7 +138,7 @@ namespace DravoTec.WinForms
         {
             // Nothing is painted until the frame exists.
             if( frame != null )
-                PersistenceHelper.a( ref paintInfo, ref rc, frame.Background, BackColor );
+                PersistenceHelper.Fill( ref paintInfo, ref rc, frame.Background, BackColor );
         }
 
         IFrameAmbient IAdornmentHost.FrameAmbient
@@ -333,7 +333,7 @@ namespace DravoTec.WinForms
             // initialized global attributes rather than merging into the current ones.
             if( !saving && ( persist.Flags & KeepGlobalAttributesPersFlag ) == 0 )
             {
-                PersistenceHelper.a( globalAttributes );
+                PersistenceHelper.DisposeObject( globalAttributes );
                 globalAttributes.Initialize( this );
             }
             globalAttributes = (GlobalAttributes)persist.Serialize( "AllSeries", globalAttributes, "GlobalAttributes", 0 );

@@ -260,7 +260,7 @@ namespace DravoTec.WinForms {
                 HideCreditBubble();
                 return true;
             }
-            if ( PersistenceHelper.a( e ) ) {
+            if ( PersistenceHelper.IsCreditClick( e ) ) {
                 ShowCreditBubble();
                 return false;
             }
@@ -324,7 +324,7 @@ namespace DravoTec.WinForms {
 
             DravoTec.WinForms.Internal.IUIObject hit = HitTestAt( e.X, e.Y );
             HitTestEventArgs tEA = new HitTestEventArgs( e, this, hit );
-            int clicks = PersistenceHelper.b( e );
+            int clicks = PersistenceHelper.GetClicks( e );
             chart.OnMouseDown( tEA );
 
             if ( tEA.Handled )
@@ -600,7 +600,7 @@ namespace DravoTec.WinForms {
             if ( scaleInfo.m_bHorizontal ) {
                 // On horizontal charts the axes are swapped, so the coordinates are swapped before
                 // converting pixels to axis values.
-                PersistenceHelper.a( ref x, ref y );
+                PersistenceHelper.Swap( ref x, ref y );
             }
 
             text = string.Format( chart.Culture, "{0}, {1}",
@@ -751,12 +751,12 @@ namespace DravoTec.WinForms {
                     rect.Width += axisSize;
                     rect.Height -= offset;
                     rect.Y = rect.Bottom - width + 1;
-                    PersistenceHelper.a( this, 0, -scroll, rect, PaintLayer.ChartArea );
+                    PersistenceHelper.ScrollLayer( this, 0, -scroll, rect, PaintLayer.ChartArea );
                 } else {
                     rect.Height += axisSize;
                     rect.X += offset + 1;
                     rect.Width = width - 1;
-                    PersistenceHelper.a( this, scroll, 0, rect, PaintLayer.ChartArea );
+                    PersistenceHelper.ScrollLayer( this, scroll, 0, rect, PaintLayer.ChartArea );
 
                     System.Drawing.Rectangle invalid = rect;
 

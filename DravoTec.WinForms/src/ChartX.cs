@@ -25,13 +25,13 @@ namespace DravoTec.WinForms
 				// Legacy files store each flag as a separate boolean, so the enums are packed into
 				// a uint and the named bit is set or cleared for each entry.
 				uint con = (uint)(int)this.allowChanges;
-				con = PersistenceHelper.a(persist, "AllowDrag", con, 1u, false, true);
+				con = PersistenceHelper.SerializeFlag(persist, "AllowDrag", con, 1u, false, true);
 				this.allowChanges = (AllowChanges)con;
 				con = (uint)(int)styles;
-				con = PersistenceHelper.a(persist, "CrossHairs", con, 65536u, false, true);
-				con = PersistenceHelper.a(persist, "ContextMenus", con, 262144u, true, true);
-				con = PersistenceHelper.a(persist, "ToolTips", con, 131072u, true, true);
-				con = PersistenceHelper.a(persist, "Monochrome", con, 512u, false, true);
+				con = PersistenceHelper.SerializeFlag(persist, "CrossHairs", con, 65536u, false, true);
+				con = PersistenceHelper.SerializeFlag(persist, "ContextMenus", con, 262144u, true, true);
+				con = PersistenceHelper.SerializeFlag(persist, "ToolTips", con, 131072u, true, true);
+				con = PersistenceHelper.SerializeFlag(persist, "Monochrome", con, 512u, false, true);
 
 				styles = (ChartStyles)(int)con;
 			}

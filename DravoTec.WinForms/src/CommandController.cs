@@ -546,7 +546,7 @@ namespace DravoTec.WinForms {
 		return;
 		
 		case CommandId.Font:
-			this.chart.Font = PersistenceHelper.a(this.chart.Font, ref changed);
+			this.chart.Font = PersistenceHelper.EditFont(this.chart.Font, ref changed);
 		return;
 	}
 	}
@@ -622,7 +622,7 @@ namespace DravoTec.WinForms {
 	internal void DrawPaletteSelector(DrawItemCmdEventArgs args) {
 	// The edit part of the palette combo draws nothing.
 	if ((args.State & DrawItemCmdState.ComboBoxEdit) != 0) return;
-	PersistenceHelper.a(args.Graphics, args.Bounds, ((IContainerX) this.chart).PaletteNames[args.SubIndex], (args.State & DrawItemCmdState.Selected) != 0); 
+	PersistenceHelper.DrawColorPalette(args.Graphics, args.Bounds, ((IContainerX) this.chart).PaletteNames[args.SubIndex], (args.State & DrawItemCmdState.Selected) != 0); 
 	}
 
 	internal void ImportData() {

@@ -490,7 +490,7 @@ namespace DravoTec.WinForms
 				previewImage.Dispose();
 				previewImage = null;
 			}
-			PersistenceHelper.a(container);
+			PersistenceHelper.DisposeObject(container);
 		}
 
 		HitType IHitTestElement.HitType

@@ -110,7 +110,7 @@ namespace DravoTec.WinForms
 					paintInfo.adornmentInfo.ptOffset = A_3;
 					paintInfo.adornmentInfo.host = ud;
 					paintInfo.paintBar = A_0;
-					PersistenceHelper.a(ref paintInfo, ref rectangle, A_1, backColor);
+					PersistenceHelper.Fill(ref paintInfo, ref rectangle, A_1, backColor);
 				}
 			}
 
@@ -188,7 +188,7 @@ namespace DravoTec.WinForms
 
 					// Calculate its position
 					if (isZSpanning)
-						point.z = step * nSer + PersistenceHelper.a(step, nSer, numSeries);
+						point.z = step * nSer + PersistenceHelper.MulDiv(step, nSer, numSeries);
 					else
 						point.z = step * nSer + step / 2;
 
@@ -362,7 +362,7 @@ namespace DravoTec.WinForms
 			{
 				// Everything is drawn in black onto the white detect bitmap; the border pen is at
 				// least 3 pixels wide so thin borders stay easy to hit.
-				m_penBorder = PersistenceHelper.a(Color.Black, (float) Math.Max(3, (int) uk.border.width));
+				m_penBorder = PersistenceHelper.CreatePen(Color.Black, (float) Math.Max(3, (int) uk.border.width));
 				m_brushFill  = Brushes.Black;
 				m_penMarker = Pens.Black;
 				m_penMarkerLeft = Pens.Black;

@@ -235,7 +235,7 @@ namespace DravoTec.WinForms {
 			}
 			// A vertical segment has no single y at a given x, which would also divide by zero.
 			if (A_0.right != A_0.left) {
-				ry = A_0.top + PersistenceHelper.a(A_0.bottom - A_0.top, A_4 - A_0.left, A_0.right - A_0.left);
+				ry = A_0.top + PersistenceHelper.MulDiv(A_0.bottom - A_0.top, A_4 - A_0.left, A_0.right - A_0.left);
 				if ((ry <= A_1.bottom) && (ry >= A_1.top)) {
 					A_2[A_3++] = new System.Drawing.Point(A_4, ry);
 				}
@@ -249,7 +249,7 @@ namespace DravoTec.WinForms {
 			}
 			// A horizontal segment has no single x at a given y, which would also divide by zero.
 			if (A_0.top != A_0.bottom) {
-				ux = A_0.left + PersistenceHelper.a(A_0.right - A_0.left, A_4 - A_0.top, A_0.bottom - A_0.top);
+				ux = A_0.left + PersistenceHelper.MulDiv(A_0.right - A_0.left, A_4 - A_0.top, A_0.bottom - A_0.top);
 				if (ux <= A_1.right) {
 					if (ux >= A_1.left) {
 						A_2[A_3++] = new System.Drawing.Point(ux, A_4);
@@ -323,7 +323,7 @@ namespace DravoTec.WinForms {
 			// Two crossings are ordered by distance from the segment start, so the path runs start
 			// to end.
 			if (A_9 == 2 && Math.Abs(A_8[0].X - A_1.left) > Math.Abs(A_8[1].X - A_1.left)) {
-				PersistenceHelper.a(ref A_8[0], ref A_8[1]);
+				PersistenceHelper.Swap(ref A_8[0], ref A_8[1]);
 			}
 			// The segment end point is always appended last. It is clamped into the rectangle
 			// below, along with the intersections.

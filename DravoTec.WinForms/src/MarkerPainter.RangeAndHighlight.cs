@@ -82,7 +82,7 @@ namespace DravoTec.WinForms
 			// marker drawn last, on top, is then tested first.
 			if (m_bDetecting)
 			{
-				PersistenceHelper.a ( ref m_firstPoint, ref m_lastPoint );
+				PersistenceHelper.Swap ( ref m_firstPoint, ref m_lastPoint );
 				m_pointSign = -m_pointSign;
 				if ( attributes.stacked == Stacked.No )
 				{
@@ -91,7 +91,7 @@ namespace DravoTec.WinForms
 					if ( !m_scaleInfo.m_multiStacked )
 					{
 						m_seriesSign = -m_seriesSign;
-						PersistenceHelper.a ( ref m_firstSeries, ref m_lastSeries );
+						PersistenceHelper.Swap ( ref m_firstSeries, ref m_lastSeries );
 					}
 				}
 			}
@@ -312,7 +312,7 @@ namespace DravoTec.WinForms
 
 			// One-series galleries take alpha 96 instead of 32, so a single dimmed series stays
 			// more visible.
-			color = PersistenceHelper.a ( ( flag & GalleryProp.OneSeries ) != 0 ? 96 : 32, baseColor );
+			color = PersistenceHelper.MakeColor ( ( flag & GalleryProp.OneSeries ) != 0 ? 96 : 32, baseColor );
 
 			// When the gallery disallows transparency, the translucent colour is blended over
 			// white on a 1x1 bitmap. The resulting opaque pixel is used in its place.

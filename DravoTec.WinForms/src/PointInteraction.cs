@@ -169,7 +169,7 @@ namespace DravoTec.WinForms
 				case CommandId.Font:
 				{
 					Font fontOriginal = (Font)GetAttribute(AttributeCode.PointLabels_Font);
-					Font fontNew = PersistenceHelper.a(fontOriginal, ref doDefaultProcessing);
+					Font fontNew = PersistenceHelper.EditFont(fontOriginal, ref doDefaultProcessing);
 					// A new font is only written when a different instance comes back.
 					if (!Object.ReferenceEquals(fontNew, fontOriginal)) 
 						SetAttribute(AttributeCode.PointLabels_Font, fontNew);
@@ -261,7 +261,7 @@ namespace DravoTec.WinForms
 			// On horizontal charts the coordinates are swapped so the rest of the code can treat x
 			// as the category axis and y as the value axis.
 			if (scaleInfo.m_bHorizontal)
-				PersistenceHelper.a(ref x, ref y);
+				PersistenceHelper.Swap(ref x, ref y);
 
 			AxisX	ax;
 			AxisY	ay;
@@ -294,7 +294,7 @@ namespace DravoTec.WinForms
 		{
 			ScaleInfoBase	scaleInfo = ambient.ScaleInfo;
 			if (scaleInfo.m_bHorizontal)
-				PersistenceHelper.a(ref x, ref y);
+				PersistenceHelper.Swap(ref x, ref y);
 
 			AxisX	ax;
 			AxisY	ay;

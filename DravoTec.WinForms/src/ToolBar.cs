@@ -362,7 +362,7 @@ namespace DravoTec.WinForms
 			Color light;
 			Color dark;
 
-			PersistenceHelper.b(backColor, out light, out dark);
+			PersistenceHelper.GetEdgeColors(backColor, out light, out dark);
 
 			paint = new DravoTec.WinForms.Internal.CommandPaint();
 			paint.painterBack = this;

@@ -175,7 +175,7 @@ namespace DravoTec.WinForms
 			{
 				none |= CommandPaintFlags.IndentText;
 			}
-			this.state.Commands.Painter.OnDrawItem(this.state.Commands, PersistenceHelper.a(e, null, this.commandIndex), none, this.command, this.commandIndex);
+			this.state.Commands.Painter.OnDrawItem(this.state.Commands, PersistenceHelper.CreateDrawItemArgs(e, null, this.commandIndex), none, this.command, this.commandIndex);
 		}
 
 		private void GetTarget(out ICommand command, out int index)
@@ -201,7 +201,7 @@ namespace DravoTec.WinForms
 			int num;
 			MeasureItemCmdEventArgs size;
 			this.GetTarget(out command, out num);
-			size = PersistenceHelper.a(e, null, num, e.Index);
+			size = PersistenceHelper.CreateMeasureItemArgs(e, null, num, e.Index);
 			none = this.state.PaintFlags;
 			if (this.indentLevel != 0)
 			{
@@ -372,7 +372,7 @@ namespace DravoTec.WinForms
 			{
 				none |= CommandPaintFlags.ComboEdit;
 			}
-			this.commands.Painter.OnDrawItem(this.commands, PersistenceHelper.a(e, null, commandIndex), none, command, commandIndex);
+			this.commands.Painter.OnDrawItem(this.commands, PersistenceHelper.CreateDrawItemArgs(e, null, commandIndex), none, command, commandIndex);
 		}
 
 		protected override void OnMeasureItem(MeasureItemEventArgs e)
@@ -382,7 +382,7 @@ namespace DravoTec.WinForms
 			{
 				int num2 = (int)this.Items[index];
 				Command commandFromIndex = this.commands.GetCommandFromIndex(num2);
-				this.commands.Painter.OnMeasureItem(this.commands, PersistenceHelper.a(e, null, num2, e.Index), CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text, commandFromIndex, num2);
+				this.commands.Painter.OnMeasureItem(this.commands, PersistenceHelper.CreateMeasureItemArgs(e, null, num2, e.Index), CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text, commandFromIndex, num2);
 			}
 		}
 	}
@@ -409,7 +409,7 @@ namespace DravoTec.WinForms
 		private void DrawControl(Graphics graphics)
 		{
 			Rectangle rect = ClientRectangle;
-			Rectangle r = PersistenceHelper.a(graphics, rect, Enabled);
+			Rectangle r = PersistenceHelper.DrawDropDownFrame(graphics, rect, Enabled);
 			HiliteFlags flags = HiliteFlags.Off;
 			if (Focused)
 			{

@@ -65,7 +65,7 @@ namespace DravoTec.WinForms.Internal
         Color[] colors = new Color[array.Length];
         int i = 0;
         foreach (string str in array)
-          colors[i++] = PersistenceHelper.e(str);
+          colors[i++] = PersistenceHelper.ParseColor(str);
         return colors;
       }
       return base.ConvertFrom(context, culture, value);

@@ -356,7 +356,7 @@ namespace DravoTec.WinForms.Internal
 				// it fills the area inside the border, taken from the rectangle passed in.
 				if (adornmentBorder == null)
 				{
-					PersistenceHelper.a(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
+					PersistenceHelper.Fill(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
 				}
 				else if (flag)
 				{
@@ -368,7 +368,7 @@ namespace DravoTec.WinForms.Internal
 					}
 					paintInfo.adornmentInfo.ptOffset = paintInfo.adornmentInfo.rBack.Location;
 					paintInfo.paintBar |= (PaintBar.Background | PaintBar.FrameXor);
-					PersistenceHelper.a(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
+					PersistenceHelper.Fill(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
 					paintInfo.paintBar &= ~(PaintBar.FrameXor | PaintBar.FrameEx);
 				}
 			}

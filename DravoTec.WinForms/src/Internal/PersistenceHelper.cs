@@ -53,11 +53,6 @@ namespace DravoTec.WinForms.Internal
 			return bits & ~mask;
 		}
 
-		public static uint a(IPersistBase persist, string name, uint bits, uint mask, bool defaultValue, bool positive)
-		{
-			return SerializeFlag(persist, name, bits, mask, defaultValue, positive);
-		}
-
 		// ---- numbers ----
 
 		public static void Swap<T>(ref T a, ref T b)
@@ -67,27 +62,12 @@ namespace DravoTec.WinForms.Internal
 			b = t;
 		}
 
-		public static void a(ref int x, ref int y)
-		{
-			Swap(ref x, ref y);
-		}
-
-		public static void a(ref Point p1, ref Point p2)
-		{
-			Swap(ref p1, ref p2);
-		}
-
 		/// <summary>value * numerator / denominator, rounded, without overflow.</summary>
 		public static int MulDiv(int value, int numerator, int denominator)
 		{
 			if (denominator == 0)
 				return 0;
 			return (int)Math.Round((long)value * numerator / (double)denominator);
-		}
-
-		public static int a(int value, int numerator, int denominator)
-		{
-			return MulDiv(value, numerator, denominator);
 		}
 
 		public static int Clamp(int value, int min, int max)
@@ -274,12 +254,6 @@ namespace DravoTec.WinForms.Internal
 			return a(alpha, red, green, blue);
 		}
 
-		/// <summary>The colour with the given alpha.</summary>
-		public static Color a(int alpha, Color color)
-		{
-			return MakeColor(alpha, color);
-		}
-
 		public static Color ApplyAlpha(int alpha, Color color)
 		{
 			return MakeColor(alpha, color);
@@ -317,7 +291,7 @@ namespace DravoTec.WinForms.Internal
 			shine = Mix(color, Color.White, 0.4);
 		}
 
-		public static void b(Color color, out Color light, out Color dark)
+		public static void GetEdgeColors(Color color, out Color light, out Color dark)
 		{
 			light = Mix(color, Color.White, 0.5);
 			dark = Mix(color, Color.Black, 0.35);
@@ -370,11 +344,6 @@ namespace DravoTec.WinForms.Internal
 			return Color.FromName(text);
 		}
 
-		public static Color e(string text)
-		{
-			return ParseColor(text);
-		}
-
 		public static Color ParseStringToColor(string text)
 		{
 			return ParseColor(text);
@@ -416,11 +385,6 @@ namespace DravoTec.WinForms.Internal
 			return new Pen(color);
 		}
 
-		public static Pen a(Color color, float width)
-		{
-			return CreatePen(color, width);
-		}
-
 		public static Pen MakePen(Color color, short width)
 		{
 			return color.IsEmpty || width <= 0 ? null : new Pen(color, width);
@@ -444,7 +408,7 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		/// <summary>True when the pen draws a solid line.</summary>
-		public static bool a(Pen pen)
+		public static bool IsSolid(Pen pen)
 		{
 			return pen != null && pen.DashStyle == DashStyle.Solid;
 		}
@@ -467,11 +431,6 @@ namespace DravoTec.WinForms.Internal
 				}
 			}
 			return font;
-		}
-
-		public static Font a(Font font, ref bool changed)
-		{
-			return EditFont(font, ref changed);
 		}
 
 		public static Font SetFont(Font font, ref bool changed)
@@ -510,11 +469,6 @@ namespace DravoTec.WinForms.Internal
 				disposable.Dispose();
 		}
 
-		public static void a(object obj)
-		{
-			DisposeObject(obj);
-		}
-
 		public static void Release(object obj)
 		{
 			DisposeObject(obj);
@@ -536,7 +490,7 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		/// <summary>Scrolls the painted layer of a control by dx, dy inside rect.</summary>
-		public static void a(Control control, int dx, int dy, Rectangle rect, PaintLayer layer)
+		public static void ScrollLayer(Control control, int dx, int dy, Rectangle rect, PaintLayer layer)
 		{
 			rect.Offset(dx, dy);
 			control.Invalidate(rect);
@@ -553,11 +507,6 @@ namespace DravoTec.WinForms.Internal
 			}
 			using (SolidBrush brush = new SolidBrush(color))
 				paint.gx.FillRectangle(brush, rect);
-		}
-
-		public static void a(ref PaintInfo paint, ref Rectangle rect, IAdornment background, Color color)
-		{
-			Fill(ref paint, ref rect, background, color);
 		}
 
 		public static void DrawPaneBackground(IGraphicsEx gx, ref Rectangle rect, IAdornment background, Color color)
@@ -583,7 +532,7 @@ namespace DravoTec.WinForms.Internal
 		}
 
 		/// <summary>Draws a drop-down frame and returns the rectangle left for its content.</summary>
-		public static Rectangle a(Graphics graphics, Rectangle rect, bool enabled)
+		public static Rectangle DrawDropDownFrame(Graphics graphics, Rectangle rect, bool enabled)
 		{
 			ControlPaint.DrawBorder3D(graphics, rect, Border3DStyle.Sunken);
 			Rectangle inner = rect;
@@ -609,14 +558,9 @@ namespace DravoTec.WinForms.Internal
 			}
 		}
 
-		public static void a(Graphics graphics, Rectangle bounds, string paletteName, bool selected)
-		{
-			DrawColorPalette(graphics, bounds, paletteName, selected);
-		}
-
 		// ---- owner-draw arguments ----
 
-		public static DrawItemCmdEventArgs a(DrawItemEventArgs e, Font font, int commandIndex)
+		public static DrawItemCmdEventArgs CreateDrawItemArgs(DrawItemEventArgs e, Font font, int commandIndex)
 		{
 			DrawItemCmdState state = DrawItemCmdState.Default;
 			if ((e.State & DrawItemState.Selected) != 0) state |= DrawItemCmdState.Selected;
@@ -625,7 +569,7 @@ namespace DravoTec.WinForms.Internal
 			return new DrawItemCmdEventArgs(e.Graphics, font ?? e.Font, e.Bounds, commandIndex, state, e.Index, 0);
 		}
 
-		public static MeasureItemCmdEventArgs a(MeasureItemEventArgs e, Font font, int commandIndex, int index)
+		public static MeasureItemCmdEventArgs CreateMeasureItemArgs(MeasureItemEventArgs e, Font font, int commandIndex, int index)
 		{
 			return new MeasureItemCmdEventArgs(e.Graphics, font, commandIndex, index);
 		}
@@ -633,13 +577,13 @@ namespace DravoTec.WinForms.Internal
 		// ---- mouse ----
 
 		/// <summary>True when the click asks for the credits (control and shift held).</summary>
-		public static bool a(MouseEventArgs e)
+		public static bool IsCreditClick(MouseEventArgs e)
 		{
 			return (Control.ModifierKeys & (Keys.Control | Keys.Shift)) == (Keys.Control | Keys.Shift);
 		}
 
 		/// <summary>The click count of a mouse event.</summary>
-		public static int b(MouseEventArgs e)
+		public static int GetClicks(MouseEventArgs e)
 		{
 			return e.Clicks;
 		}

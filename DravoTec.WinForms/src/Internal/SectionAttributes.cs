@@ -24,7 +24,7 @@ namespace DravoTec.WinForms.Internal
 			penGrid = pms.CreatePenWithDimming(line, highlightState);
 			// Only charts in 3D can turn on dashLine, and then only from the result of the helper
 			// on the pen.
-			dashLine = !pms.IsFlag(AttributesFlags.Show3D) ? false : !PersistenceHelper.a(penGrid);
+			dashLine = !pms.IsFlag(AttributesFlags.Show3D) ? false : !PersistenceHelper.IsSolid(penGrid);
 		}
 
 		public Font					font;
