@@ -32,7 +32,7 @@ namespace DravoTec.WinForms {
 		static readonly object syncRoot = new object();
 
 		/// <summary>Loads the chart's command resources once; extensions merge theirs into a set built from them.</summary>
-		internal static ResourceSet a() {
+		internal static ResourceSet GetCommandResources() {
 			if (commandResources == null) {
 				lock (syncRoot) {
 					if (commandResources == null)
@@ -45,7 +45,7 @@ namespace DravoTec.WinForms {
 		internal static void CreateCommands(Chart chart, bool showToolBar, bool showMenu) {
 			CommandCollection commands = chart.Commands;
 			ICommandCollection cmds = commands;
-			ResourceSet rs = a();
+			ResourceSet rs = GetCommandResources();
 			byte[] data = Convert.FromBase64String(rs.GetString("Commands"));
 			int count = BitConverter.ToInt32(data, 0);
 			cmds.Init(rs, ImageWidth, (int)CommandId.FirstPredefined, (int)CommandId.FirstPredefined + count - 1, FirstReservedCommand, chart);
@@ -73,16 +73,16 @@ namespace DravoTec.WinForms {
 			if (fresh)
 				chart.EnsureCommandDispatcher(true);
 			if (showToolBar && chart.ShouldSerializeToolBar())
-				a(cmds, chart.ToolBar, false, false);
+				LinkBar(cmds, chart.ToolBar, false, false);
 			if (showMenu && chart.ShouldSerializeMenuBar())
-				a(cmds, chart.MenuBar, true, false);
+				LinkBar(cmds, chart.MenuBar, true, false);
 		}
 
 		/// <summary>
 		/// Links a bar to the command set and gives a bar without items the default tool bar or menu
 		/// bar commands (-1 is a separator).
 		/// </summary>
-		internal static void a(ICommandCollection commands, ToolBar bar, bool menu, bool interactive) {
+		internal static void LinkBar(ICommandCollection commands, ToolBar bar, bool menu, bool interactive) {
 			if (bar == null || commands == null)
 				return;
 			IToolBar toolBar = bar;
@@ -100,12 +100,8 @@ namespace DravoTec.WinForms {
 			return bar != null && bar.Visible;
 		}
 
-		internal static bool a(IDockableBar bar) {
-			return IsVisible(bar);
-		}
-
 		/// <summary>The command of a built-in gallery, or null when the set has none.</summary>
-		internal static Command a(ICommandCollection commands, Gallery gallery) {
+		internal static Command GetGalleryCommand(ICommandCollection commands, Gallery gallery) {
 			int index = commands.GetCommandIndexFromID(FirstGalleryCommand + (int)gallery - 1);
 			return index == -1 ? null : commands.GetCommandFromIndex(index);
 		}
@@ -114,7 +110,7 @@ namespace DravoTec.WinForms {
 		/// Gives an extension's gallery type one reserved command id per sub-type and registers each
 		/// key with the chart's extensions, so that the gallery can be chosen by id.
 		/// </summary>
-		internal static void a(Chart chart, IGalleryType galleryType) {
+		internal static void AddGalleryTypeCommands(Chart chart, IGalleryType galleryType) {
 			CommandCollection commands = chart.Commands;
 			ICommandCollection cmds = commands;
 			int numTypes = (int)galleryType.GetAttr(0, GalleryAttribute.NumTypes, (object)1, null);
@@ -134,7 +130,7 @@ namespace DravoTec.WinForms {
 		}
 
 		/// <summary>Removes the command of an extension gallery key from the chart's command set.</summary>
-		internal static void a(Chart chart, int key) {
+		internal static void RemoveGalleryCommand(Chart chart, int key) {
 			if (chart.ShouldSerializeCommands())
 				((ICommandCollection)chart.Commands).Remove(key);
 		}

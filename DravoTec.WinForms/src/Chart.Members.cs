@@ -173,7 +173,7 @@ namespace DravoTec.WinForms
 				if (toolBar == null)
 				{
 					toolBar = new ToolBar();
-					BarVisibilityHelper.a(Commands, toolBar, false, false);
+					BarVisibilityHelper.LinkBar(Commands, toolBar, false, false);
 					AddDockableBar(toolBar);
 				}
 				return toolBar;
@@ -188,7 +188,7 @@ namespace DravoTec.WinForms
 				if (secondaryToolBar == null)
 				{
 					secondaryToolBar = new ToolBar();
-					BarVisibilityHelper.a(Commands, secondaryToolBar, true, false);
+					BarVisibilityHelper.LinkBar(Commands, secondaryToolBar, true, false);
 					AddDockableBar(secondaryToolBar);
 				}
 				return secondaryToolBar;

@@ -218,8 +218,8 @@ namespace DravoTec.WinForms
 			// from them.
 			if (!saving) {
 				this.InitializeCommands(false, false, false);
-				BarVisibilityHelper.a(this.commands, this.toolBar, false, this.InteractiveImage);
-				BarVisibilityHelper.a(this.commands, this.secondaryToolBar, true, this.InteractiveImage);
+				BarVisibilityHelper.LinkBar(this.commands, this.toolBar, false, this.InteractiveImage);
+				BarVisibilityHelper.LinkBar(this.commands, this.secondaryToolBar, true, this.InteractiveImage);
 			}
 		}
 

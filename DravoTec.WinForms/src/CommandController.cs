@@ -85,7 +85,7 @@ namespace DravoTec.WinForms {
 	
 	internal static bool SetBarChecked(ICommandCollection commands, IDockableBar bar, CommandId id) {
 	Command command = commands.GetCommandFromIndex(id - CommandId.FirstPredefined);
-	bool visible = BarVisibilityHelper.a(bar);
+	bool visible = BarVisibilityHelper.IsVisible(bar);
 	command.Checked = visible;
 	return visible;
 	}
@@ -106,7 +106,7 @@ namespace DravoTec.WinForms {
 	// Gallery values up to 20 map to a command through the helper. Higher values are looked up by
 	// id, and an unknown id gives null, so nothing is checked.
 	if ((int) gallery <= 20) {
-	command = BarVisibilityHelper.a(commands, gallery);
+	command = BarVisibilityHelper.GetGalleryCommand(commands, gallery);
 	}
 	else {		
 		index = commands.GetCommandIndexFromID((int) this.ambient.GlobalAttributes.gallery);

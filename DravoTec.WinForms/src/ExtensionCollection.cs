@@ -115,7 +115,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 			if (extCommands != null)
 				extCommands.Remove(key);
 			if (chart != null)
-				BarVisibilityHelper.a(chart, key);
+				BarVisibilityHelper.RemoveGalleryCommand(chart, key);
 		}
 	}
 
@@ -245,10 +245,10 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 			if (extension == null)
 				mainList.Add(galleryType);
 			if (chart != null)
-				BarVisibilityHelper.a(chart, galleryType);
+				BarVisibilityHelper.AddGalleryTypeCommands(chart, galleryType);
 		}
 		if (extension != null) {
-			BarVisibilityHelper.a();
+			BarVisibilityHelper.GetCommandResources();
 			int i = 0;
 			foreach (Type type in extensionTypes) {
 				if (type.IsInstanceOfType(extension)) {
@@ -377,7 +377,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 			foreach (object obj in MainList) {
 				IGalleryType galleryType = obj as IGalleryType;
 				if (galleryType != null)
-					BarVisibilityHelper.a(c, galleryType);
+					BarVisibilityHelper.AddGalleryTypeCommands(c, galleryType);
 			}
 			return;
 		}
@@ -388,7 +388,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 		}
 		if (chart != null && extCommands != null) {
 			foreach (DictionaryEntry entry in extCommands) {
-				BarVisibilityHelper.a(chart, (int)entry.Key);
+				BarVisibilityHelper.RemoveGalleryCommand(chart, (int)entry.Key);
 			}
 			extCommands = null;
 		}
