@@ -57,7 +57,7 @@ namespace DravoTec.WinForms
 				// The first call produces the highlight state that the paint call uses, so the two
 				// calls must stay in this order.
 				axisSection.GetHighlightState(painter, out highlight, out unused);
-				axisSection.a(painter, this, highlight);
+				axisSection.PaintBack(painter, this, highlight);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace DravoTec.WinForms
 			{
 				if (customGridLines == null)
 					return null;
-				return customGridLines.a(painter, this, false);
+				return customGridLines.HitTestLines(painter, this, false);
 			}
 			AxisSection section;
 			AxisPaint axisPaint = PaintAxis(painter, rects, ref flags, AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before, out section);
@@ -263,7 +263,7 @@ namespace DravoTec.WinForms
 			// that hit testing treats it as a title-area hit.
 			if (!painter.m_bDetecting && (paint & AxisPaint.CustomGrid) != AxisPaint.None && customGridLines != null)
 			{
-				customGridLines.b(painter, this, (paint & AxisPaint.Before) != AxisPaint.None);
+				customGridLines.PaintLines(painter, this, (paint & AxisPaint.Before) != AxisPaint.None);
 				info.axisPaintRet |= AxisPaint.After | AxisPaint.CustomGrid;
 			}
 		}

@@ -69,7 +69,7 @@ namespace DravoTec.WinForms
 			}
 
 			double labelValue = elementValue + info.labelOffset + info.dataOffset;
-			string label = axisScale.a(labelValue, GetValueFormat());
+			string label = axisScale.FormatLabel(labelValue, GetValueFormat());
 			Size measure = info.gx.MeasureString(label, Font).ToSize();
 
 			if (info.bHorz)
@@ -178,7 +178,7 @@ namespace DravoTec.WinForms
 			}
 			else
 			{
-				label = axisScale.a(labelValue, valueFormat);
+				label = axisScale.FormatLabel(labelValue, valueFormat);
 				// Overlap is measured against the last position drawn on the same row, so the two
 				// rows are tested independently; a dropped label leaves lastPosition unchanged so
 				// the next label is tested against the last one actually drawn.

@@ -30,7 +30,7 @@ namespace DravoTec.WinForms
             // Sets section to null when the point falls in no section.
             section=this.FindSectionAt(painter,painter.m_xDetect,painter.m_yDetect);
             if(section!=null)
-                section.m=true;
+                section.detected=true;
             return Internal.AxisPaint.Detected;
         }
 
@@ -117,14 +117,14 @@ namespace DravoTec.WinForms
 
             HighlightState state=HighlightState.Normal;
             // A section hit inside the chart area ends detection here with the section's m flag
-            // cleared. This differs from DetectAxisPaint, which sets m to true for a hit over the
+            // cleared. This differs from DetectAxisPaint, which sets detected to true for a hit over the
             // axis area itself.
             if(painter.m_bDetecting)
             if(this.sections!=null)
             if(painter.m_rcChart.Contains(painter.m_xDetect,painter.m_yDetect))
             if((section=this.FindSectionAt(painter,painter.m_xDetect,painter.m_yDetect))!=null)
             {
-                section.m=false;
+                section.detected=false;
                 return Internal.AxisPaint.Detected;
             }
             if(painter.m_bDetecting && !painter.m_rotatedView && (this.styles&AxisStyles.DetectArea)!=0)

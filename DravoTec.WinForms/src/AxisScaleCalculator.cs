@@ -15,6 +15,6 @@ namespace DravoTec.WinForms
 		double GetStep(double value, double offset, double step, ref bool changed);
 		double AdjustStep(double value, double offset, double step, ref bool changed);
 		double GetNextStep(double value, double limit, out bool fromData, out bool showLabel, ref double position);
-		string a(double value, ValueFormat format);
+		string FormatLabel(double value, ValueFormat format);
 	}
 }

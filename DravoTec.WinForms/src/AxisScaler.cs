@@ -180,7 +180,7 @@ namespace DravoTec.WinForms
 		double AxisScaleCalculator.GetStep(double value, double offset, double step, ref bool changed) { return GetFirstLabelPosition(value, offset, step, ref changed); }
 		double AxisScaleCalculator.AdjustStep(double value, double offset, double step, ref bool changed) { return GetFirstLabelPosition(value, offset, step, ref changed); }
 		double AxisScaleCalculator.GetNextStep(double value, double limit, out bool fromData, out bool showLabel, ref double position) { return GetNextLogTick(value, limit, out fromData, out showLabel, ref position); }
-		string AxisScaleCalculator.a(double value, ValueFormat format) { return FormatValue(value, format); }
+		string AxisScaleCalculator.FormatLabel(double value, ValueFormat format) { return FormatValue(value, format); }
 
 		public virtual string FormatValue(double value, ValueFormat format)
 		{

@@ -152,7 +152,7 @@ namespace DravoTec.WinForms
 		internal IUIObject FallBackUIObject;
 
 		/// <summary>Set when the last hit test found this section.</summary>
-		internal bool m;
+		internal bool detected;
 
 		public AxisSection()
 		{
@@ -215,7 +215,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Fills the section's band of the plot area with its back colour.</summary>
-		internal void a(MarkerPainter painter, Axis axis, HighlightState highlight)
+		internal void PaintBack(MarkerPainter painter, Axis axis, HighlightState highlight)
 		{
 			if (BackColor.IsEmpty || BackColor.A == 0)
 				return;

@@ -153,7 +153,7 @@ namespace DravoTec.WinForms
             if( mElement != AdornmentElement.Title )
                 return null;
             // Only the top-docked title that carries flag c serves as the adornment title.
-            return titleCollection.a( DockArea.Top, AdornmentFlags2.c );
+            return titleCollection.FindTitle( DockArea.Top, AdornmentFlags2.c );
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace DravoTec.WinForms
                     if( randomData != null )
                         randomData.Attach( dataValues );
                 }
-                renderContext.k();
+                renderContext.ReloadData();
             }
 
             panes = (PaneCollection)persist.Serialize( "Panes", panes, "PaneCollection", CollectionObjFlags | AmbientObjFlags );

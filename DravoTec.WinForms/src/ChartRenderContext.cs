@@ -54,7 +54,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Takes the chart's data anew after it was replaced.</summary>
-		internal void k()
+		internal void ReloadData()
 		{
 			m_data = m_dataRaw = chart.Data;
 			m_pendingUpdates |= RepaintFlags.Recalc | RepaintFlags.Layout;

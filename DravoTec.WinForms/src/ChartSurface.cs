@@ -452,7 +452,7 @@ namespace DravoTec.WinForms {
                     ResetMouseCursor();
                 }
 
-                hoverSplitter = chart.Panes.a( e.X, e.Y );
+                hoverSplitter = chart.Panes.SplitterAt( e.X, e.Y );
 
                 if ( hoverSplitter != null ) {
                     ResetPaneResizeCursor();

@@ -175,7 +175,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The splitter between two panes under the point, or null.</summary>
-		internal LicenseFeature a(int x, int y)
+		internal LicenseFeature SplitterAt(int x, int y)
 		{
 			if (Count < 2 || Ambient == null)
 				return null;
@@ -312,7 +312,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The first title docked at dock that carries flag, or null.</summary>
-		internal Title a(DockArea dock, AdornmentFlags2 flag)
+		internal Title FindTitle(DockArea dock, AdornmentFlags2 flag)
 		{
 			foreach (Title title in this)
 			{

@@ -220,7 +220,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The line under the painter's detection point, or null.</summary>
-		internal IUIObject a(MarkerPainter painter, Axis axis, bool before)
+		internal IUIObject HitTestLines(MarkerPainter painter, Axis axis, bool before)
 		{
 			foreach (CustomGridLine line in this)
 			{
@@ -231,7 +231,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Paints the lines.</summary>
-		internal void b(MarkerPainter painter, Axis axis, bool before)
+		internal void PaintLines(MarkerPainter painter, Axis axis, bool before)
 		{
 			foreach (CustomGridLine line in this)
 				line.Paint(painter, axis);

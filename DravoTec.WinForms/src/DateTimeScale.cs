@@ -380,7 +380,7 @@ using System.Globalization;
 		double AxisScaleCalculator.GetStep(double value, double offset, double step, ref bool changed) { return ComputeNextTick(value, offset, step, ref changed); }
 		double AxisScaleCalculator.AdjustStep(double value, double offset, double step, ref bool changed) { return ComputeNextTick(value, offset, step, ref changed); }
 		double AxisScaleCalculator.GetNextStep(double value, double limit, out bool fromData, out bool showLabel, ref double position) { return GetScaledTick(value, limit, out fromData, out showLabel, ref position); }
-		string AxisScaleCalculator.a(double value, ValueFormat format) { return FormatLabel(value, format); }
+		string AxisScaleCalculator.FormatLabel(double value, ValueFormat format) { return FormatLabel(value, format); }
 
 		public string FormatLabel(double value, ValueFormat format)
 		{

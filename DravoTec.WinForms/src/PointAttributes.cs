@@ -377,7 +377,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The value of an attribute as it applies to series and point, asked for by requester.</summary>
-		internal object a(AttributeCode code, int series, int point, object requester)
+		internal object GetAttributeFor(AttributeCode code, int series, int point, object requester)
 		{
 			return GetAttributeFromFallback(code, series, point, this);
 		}

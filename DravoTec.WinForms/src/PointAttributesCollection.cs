@@ -38,14 +38,14 @@ namespace DravoTec.WinForms
 		[System.Runtime.CompilerServices.IndexerName("Attributes")]
 		public PointAttributes this[int point]
 		{
-			get { return a(-1, point); }
+			get { return GetOrCreateAttributes(-1, point); }
 		}
 
 		/// <summary>The attributes of a point of one series (or -1 for all), created when first asked for.</summary>
 		[System.Runtime.CompilerServices.IndexerName("Attributes")]
 		public PointAttributes this[int series, int point]
 		{
-			get { return a(series, point); }
+			get { return GetOrCreateAttributes(series, point); }
 			set
 			{
 				if (value == null)
@@ -57,7 +57,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The attributes of series and point, created when missing.</summary>
-		internal PointAttributes a(int series, int point)
+		internal PointAttributes GetOrCreateAttributes(int series, int point)
 		{
 			PointAttributes result;
 			if (!items.TryGetValue(Key(series, point), out result))

@@ -45,8 +45,8 @@ namespace DravoTec.WinForms
 			if (pa2 != null && index != -1)
 			{
 				if (series != -1)
-					paList[i++]=pa2.a(series, index);
-				paList[i++]=pa2.a(-1, index);
+					paList[i++]=pa2.GetOrCreateAttributes(series, index);
+				paList[i++]=pa2.GetOrCreateAttributes(-1, index);
 			}
 			if (pa1 != null && series != -1)
 				paList[i++]=pa1.GetItemOrNull(series);
@@ -82,7 +82,7 @@ namespace DravoTec.WinForms
 					}
 				}
 			}
-			return ((PointAttributes)vCht.AllSeries).a(value, seriesIndex, index, this);
+			return ((PointAttributes)vCht.AllSeries).GetAttributeFor(value, seriesIndex, index, this);
 		}
 		
 		/// <summary>
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms
 			// Point attributes resolver
 			if (vCht.ShouldSerializePoint() && !vCht.Highlight.IgnorePointAttributes)
 			{
-				PointAttributes pa = vCht.Points.a(series, point);
+				PointAttributes pa = vCht.Points.GetOrCreateAttributes(series, point);
 				if (pa != null)
 					hlEventArgs.Resolver = new DravoTec.WinForms.Internal.Highlight.PointAttributesResolver(vCht, pa);
 			}
