@@ -21,7 +21,7 @@ namespace DravoTec.WinForms {
         private System.Drawing.Point zoomingStart;
         private System.Drawing.Point zoomingEnd;
         private CreditBubble creditBubble;
-        private LicenseFeature hoverSplitter;
+        private PaneSplitter hoverSplitter;
         private DravoTec.WinForms.Internal.Highlight.HighlightEventHandler highlightEventHandler;
         private DravoTec.WinForms.Internal.Highlight.IHighlightManager highlightManager;
         private System.Windows.Forms.Control menuHost;

@@ -175,7 +175,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>The splitter between two panes under the point, or null.</summary>
-		internal LicenseFeature SplitterAt(int x, int y)
+		internal PaneSplitter SplitterAt(int x, int y)
 		{
 			if (Count < 2 || Ambient == null)
 				return null;
@@ -188,7 +188,7 @@ namespace DravoTec.WinForms
 				int edge = scaleInfo.m_bHorizontal ? inner.Left : inner.Bottom;
 				int pos = scaleInfo.m_bHorizontal ? x : y;
 				if (Math.Abs(pos - edge) <= 2)
-					return new LicenseFeature(this, i - 1, i);
+					return new PaneSplitter(this, i - 1, i);
 			}
 			return null;
 		}
@@ -233,13 +233,13 @@ namespace DravoTec.WinForms
 	}
 
 	/// <summary>The splitter between two panes: dragging it moves the share of the plot area between them.</summary>
-	internal sealed class LicenseFeature : IUIObjectTrack
+	internal sealed class PaneSplitter : IUIObjectTrack
 	{
 		private readonly PaneCollection panes;
 		private readonly int first, second;
 		private int start;
 
-		internal LicenseFeature(PaneCollection panes, int first, int second)
+		internal PaneSplitter(PaneCollection panes, int first, int second)
 		{
 			this.panes = panes;
 			this.first = first;
