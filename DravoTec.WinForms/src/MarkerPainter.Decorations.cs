@@ -27,7 +27,7 @@ namespace DravoTec.WinForms
 
 			using (pen)
 			{
-				PaneCollection panes = m_scaleInfo.m_bHorizontal ? null : ud.Panes;
+				PaneCollection panes = m_scaleInfo.m_bHorizontal ? null : PaintedChart.Panes;
 				foreach (Rectangle rect in new PaneEnumerator(panes, m_scaleInfo))
 				{
 					// Floor faces are inset one pixel at top and bottom so adjacent panes do not
@@ -46,7 +46,7 @@ namespace DravoTec.WinForms
 		}
 		
 		public override int GetReqSeries(int A_0)
-		{ return ud.GetSeriesAttributes(A_0).RequiredSeries; }
+		{ return PaintedChart.GetSeriesAttributes(A_0).RequiredSeries; }
 	
 		public void DrawCenteredText(Font A_0, string A_1)
 		{
@@ -61,11 +61,11 @@ namespace DravoTec.WinForms
 		// -------------------------------------------------------
 		public override Color WallColor
 		{
-			get { return IsStyle(ChartStyles.Monochrome) ? Color.White : ((IAmbientDisplay) uc).GetElementColor(ElementColor.Background); }
+			get { return IsStyle(ChartStyles.Monochrome) ? Color.White : ((IAmbientDisplay) DataAmbient).GetElementColor(ElementColor.Background); }
 		}
 		public override Color FloorColor
 		{
-			get { return IsStyle(ChartStyles.Monochrome) ? Color.White : ((IAmbientDisplay) uc).GetElementColor(ElementColor.Foreground); }
+			get { return IsStyle(ChartStyles.Monochrome) ? Color.White : ((IAmbientDisplay) DataAmbient).GetElementColor(ElementColor.Foreground); }
 		}
 
 		public void PaintBarAdornment(PaintBar A_0, IAdornment A_1, bool A_2, Point A_3)
@@ -108,7 +108,7 @@ namespace DravoTec.WinForms
 					PaintInfo paintInfo = new PaintInfo();
 					paintInfo.gx = m_gx;
 					paintInfo.adornmentInfo.ptOffset = A_3;
-					paintInfo.adornmentInfo.host = ud;
+					paintInfo.adornmentInfo.host = PaintedChart;
 					paintInfo.paintBar = A_0;
 					PersistenceHelper.Fill(ref paintInfo, ref rectangle, A_1, backColor);
 				}
@@ -133,12 +133,12 @@ namespace DravoTec.WinForms
 				return null;
 
 			// Is the legend shown ?
-			if ((uk.typeProp & GalleryProp.CustomLegend) == 0 && LegendVisible)
+			if ((ChartAttributes.typeProp & GalleryProp.CustomLegend) == 0 && LegendVisible)
 				return null;
 
 			ILabelCollection cc = null;
-			if (ud.HasActiveMultiFlags())
-				cc = ud.Series;
+			if (PaintedChart.HasActiveMultiFlags())
+				cc = PaintedChart.Series;
 
 			if (cc == null || cc.Count == 0)
 				return null;
@@ -148,7 +148,7 @@ namespace DravoTec.WinForms
 
 		private bool LegendVisible
 		{
-			get { return ud.ShouldSerializeLegendBox() && ud.LegendBox.Visible; }
+			get { return PaintedChart.ShouldSerializeLegendBox() && PaintedChart.LegendBox.Visible; }
 		}
 
 		private void DrawZAxisLabels()
@@ -180,7 +180,7 @@ namespace DravoTec.WinForms
 				int numSeries = m_scaleInfo.m_data.Series;
 				for (int nSer = 0; nSer < numSeries; ++nSer)
 				{
-					if (!ud.GetSeriesAttributes(nSer).Visible)
+					if (!PaintedChart.GetSeriesAttributes(nSer).Visible)
 						continue;
                     
 					// Obtain the series name
@@ -206,7 +206,7 @@ namespace DravoTec.WinForms
 			if (m_scaleInfo.IsPrinting)
 				return;
 
-			if (ud.RealTime.Mode != RealTimeMode.Loop)
+			if (PaintedChart.RealTime.Mode != RealTimeMode.Loop)
 				return;
 
 			int point;
@@ -233,7 +233,7 @@ namespace DravoTec.WinForms
 				m_xyIndex += m_scaleInfo.m_xSign * m_scaleInfo.m_xyDist / 2;
 
 			// Open the pen used for the marker
-			Pen pen = CreatePen(ud.RealTime.LoopMarker, ElementColor.MarkerLine);
+			Pen pen = CreatePen(PaintedChart.RealTime.LoopMarker, ElementColor.MarkerLine);
 
 			// Draw the marker
 			if (m_scaleInfo.m_bHorizontal)
@@ -362,7 +362,7 @@ namespace DravoTec.WinForms
 			{
 				// Everything is drawn in black onto the white detect bitmap; the border pen is at
 				// least 3 pixels wide so thin borders stay easy to hit.
-				m_penBorder = PersistenceHelper.CreatePen(Color.Black, (float) Math.Max(3, (int) uk.border.width));
+				m_penBorder = PersistenceHelper.CreatePen(Color.Black, (float) Math.Max(3, (int) ChartAttributes.border.width));
 				m_brushFill  = Brushes.Black;
 				m_penMarker = Pens.Black;
 				m_penMarkerLeft = Pens.Black;

@@ -80,7 +80,7 @@ namespace DravoTec.WinForms {
 			}
 			// The offset is pushed out by the marker radius plus one pixel along the label angle,
 			// so the text does not cover the marker. E.g. size 4 at angle 0 gives bk = -5.
-			if(uy == null && ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && m_attributesThis.markerShape != MarkerShape.None)) {
+			if(m_labelOrganizer == null && ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && m_attributesThis.markerShape != MarkerShape.None)) {
 				if (bf == 0) {
 					bj = 0;
 					bk = -(m_attributesThis.markerSize + 1);
@@ -141,14 +141,14 @@ namespace DravoTec.WinForms {
 			System.Drawing.Rectangle ur;
 			Point[] ut;
 			int marg;
-			// When uy is set, it does the drawing instead and is given the marker margin.
-			if (uy != null) {
+			// When m_labelOrganizer is set, it does the drawing instead and is given the marker margin.
+			if (m_labelOrganizer != null) {
 				if ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Marker) != 0 && (m_attributesThis.markerShape != MarkerShape.None)) {
 					marg = m_attributesThis.markerSize + 1;
 				} else {
 					marg = 0;
 				}
-				uy.AddLabel(A_0, A_1, A_2, marg, m_labelFont, un, uo);
+				m_labelOrganizer.AddLabel(A_0, A_1, A_2, marg, m_labelFont, m_labelBackBrush, m_labelBorderPen);
 				return;
 			}
 			object Uv;
@@ -156,23 +156,23 @@ namespace DravoTec.WinForms {
 			// CurrentObject is cleared while the label is drawn and restored afterwards, so the
 			// label is not tagged as part of the current object.
 			m_gx.CurrentObject = null;
-			if (un != null || uo != null) {
+			if (m_labelBackBrush != null || m_labelBorderPen != null) {
 				ut = A_0.GetTextBounds(m_gx, m_labelFont, A_1, A_2, out ur);
 				// Rotated text returns a polygon; otherwise ur, the plain bounding rectangle, is
 				// used.
 				if (ut != null) {
-					if (un != null) {
-						m_gx.FillPolygon(un, ut);
+					if (m_labelBackBrush != null) {
+						m_gx.FillPolygon(m_labelBackBrush, ut);
 					}
-					if (uo != null) {
-						m_gx.DrawPolygon(uo, ut);
+					if (m_labelBorderPen != null) {
+						m_gx.DrawPolygon(m_labelBorderPen, ut);
 					}
 				} else {
-					if (un != null) {
-						m_gx.FillRectangle(un, ur);
+					if (m_labelBackBrush != null) {
+						m_gx.FillRectangle(m_labelBackBrush, ur);
 					}
-					if (uo != null) {
-						m_gx.DrawRectangle(uo, ur);
+					if (m_labelBorderPen != null) {
+						m_gx.DrawRectangle(m_labelBorderPen, ur);
 					}
 				}
 			}

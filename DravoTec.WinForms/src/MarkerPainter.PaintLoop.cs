@@ -47,10 +47,10 @@ namespace DravoTec.WinForms
               m_nThisCluster = GetReqSeries(m_currentSeries);
             }
           }
-          SeriesAttributes sa = ud.GetSeriesAttributes(m_currentSeries);
+          SeriesAttributes sa = PaintedChart.GetSeriesAttributes(m_currentSeries);
           bool bSeriesVisible = sa.Visible;
           Gallery ga = sa.Gallery;
-          if (!bSeriesVisible && (IsMulti(MultiFlag.Visible) || uf != null))
+          if (!bSeriesVisible && (IsMulti(MultiFlag.Visible) || m_seriesVisibility != null))
           {
             bSameGroup = false;
             continue;
@@ -95,8 +95,8 @@ namespace DravoTec.WinForms
           do
           {
             m_currentSeries += m_seriesSign;
-            bVisible = uc.IsSeriesVisible(m_currentSeries);
-          } while (m_currentSeries != m_lastSeries && (IsMulti(MultiFlag.Visible) || uf != null) && !bVisible);
+            bVisible = DataAmbient.IsSeriesVisible(m_currentSeries);
+          } while (m_currentSeries != m_lastSeries && (IsMulti(MultiFlag.Visible) || m_seriesVisibility != null) && !bVisible);
           ComputeClusterLayout(thisSeries);
         }
       }
@@ -122,11 +122,11 @@ namespace DravoTec.WinForms
         return;
       }
 
-      SeriesAttributes prev = ud.GetSeriesAttributes(previousSeries);
+      SeriesAttributes prev = PaintedChart.GetSeriesAttributes(previousSeries);
       Gallery ga = prev.Gallery;
       GalleryProp gp = prev.TypeProp;
 
-      SeriesAttributes current = ud.GetSeriesAttributes(m_currentSeries);
+      SeriesAttributes current = PaintedChart.GetSeriesAttributes(m_currentSeries);
       Gallery gc = current.Gallery;
       GalleryProp tc = current.TypeProp;
 
@@ -221,9 +221,9 @@ namespace DravoTec.WinForms
         this.ClipAndPaintPoint(out nextSeries, out nextPoint);
         EndLoop(nextSeries, nextPoint);
       }
-      if (uy != null)
+      if (m_labelOrganizer != null)
       {
-        uy.Draw(m_gx, m_bConnected);
+        m_labelOrganizer.Draw(m_gx, m_bConnected);
       }
       if (!m_fullPaint)
       {
@@ -357,7 +357,7 @@ namespace DravoTec.WinForms
       {
         Point ptMarker = m_engine3D.Project(ref m_p3DMarker);
         PaintMarkerEventArgs args = new PaintMarkerEventArgs(m_gx.Graphics, m_currentSeries, m_currentPoint, ptMarker);
-        ud.OnPrePaintMarker(args);
+        PaintedChart.OnPrePaintMarker(args);
         if (args.Handled)
         {
           m_bPaint = false;
@@ -377,7 +377,7 @@ namespace DravoTec.WinForms
       }
       if (bPaintMarker)
       {
-        ud.OnPaintMarker(new PaintMarkerEventArgs(m_gx.Graphics, m_currentSeries, m_currentPoint, ptPoint));
+        PaintedChart.OnPaintMarker(new PaintMarkerEventArgs(m_gx.Graphics, m_currentSeries, m_currentPoint, ptPoint));
       }
     }
 

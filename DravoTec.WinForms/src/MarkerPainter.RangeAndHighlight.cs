@@ -19,12 +19,12 @@ namespace DravoTec.WinForms
 			}
 			// Work on a clone, so that highlight and dimming changes made per point never alter
 			// the shared attributes.
-			m_attributesThis = attributes = (AttributesBase)uk.Clone ();
-			ul = attributes;
+			m_attributesThis = attributes = (AttributesBase)ChartAttributes.Clone ();
+			m_seriesBaseAttributes = attributes;
 			if ( m_modeHighlight != 0 )
-				uh |= MultiFlag.Color;
+				m_pointVaryingFlags |= MultiFlag.Color;
 
-			this.ApplyGalleryProp ( uk.typeProp );
+			this.ApplyGalleryProp ( ChartAttributes.typeProp );
 			m_bAxis = axis;
 			m_rcChart = (Rectangle)m_scaleInfo.m_rcChart;
 			m_rcThisPane = m_rcChart;
@@ -49,7 +49,7 @@ namespace DravoTec.WinForms
 				// With scrolling, only the points from the scroll position to the end are visible,
 				// or, on an inverted X axis, the points up to it. For example, 10 marks, 30 points
 				// and scroll 25 give min(10, 5) = 5 values.
-				nValues = Math.Min(m_scaleInfo.m_nNumMark, ud.AxisX.Inverted ? m_scaleInfo.m_pointCount + m_scaleInfo.m_nScrollPos : m_scaleInfo.m_pointCount - m_scaleInfo.m_nScrollPos);
+				nValues = Math.Min(m_scaleInfo.m_nNumMark, PaintedChart.AxisX.Inverted ? m_scaleInfo.m_pointCount + m_scaleInfo.m_nScrollPos : m_scaleInfo.m_pointCount - m_scaleInfo.m_nScrollPos);
 				m_firstSeries = m_scaleInfo.m_firstSeries;
 				m_lastSeries = m_scaleInfo.m_lastSeries;
 				// Clamp the scale's point window to the visible count, then shift it by the scroll
@@ -68,7 +68,7 @@ namespace DravoTec.WinForms
 				
 				// On an inverted axis the visible block sits at the far end. With 30 points and 5
 				// values, the indices are shifted by 25.
-				if (ud.AxisX.Inverted)
+				if (PaintedChart.AxisX.Inverted)
 				{
 					m_firstPoint += m_scaleInfo.m_pointCount - nValues;
 					m_lastPoint += m_scaleInfo.m_pointCount - nValues;
@@ -111,12 +111,12 @@ namespace DravoTec.WinForms
 			m_nThisCluster = GetReqSeries(m_firstSeries);
 			
 			// compute the cluster and the side by side index for each pane
-			if (ug != null)
+			if (m_panePositions != null)
 			{
-				for (int i = 0; i < ug.Length; i++)
+				for (int i = 0; i < m_panePositions.Length; i++)
 				{
-					ug[i].b = m_seriesSign > 0 ? 0 : m_scaleInfo.m_paneInfo[i].depth - 1;
-					ug[i].a = m_seriesSign > 0 ? 0 : m_scaleInfo.m_paneInfo[i].sideBySide - 1;
+					m_panePositions[i].depth = m_seriesSign > 0 ? 0 : m_scaleInfo.m_paneInfo[i].depth - 1;
+					m_panePositions[i].sideBySide = m_seriesSign > 0 ? 0 : m_scaleInfo.m_paneInfo[i].sideBySide - 1;
 				}
 			}
 			
@@ -132,13 +132,13 @@ namespace DravoTec.WinForms
 			m_maxYPix = m_scaleInfo.m_maxYPix;
 			m_minXPix = m_scaleInfo.m_minXPix;
 			m_maxXPix = m_scaleInfo.m_maxXPix;
-			if ( ud.AllSeries.PointLabels.Visible )
+			if ( PaintedChart.AllSeries.PointLabels.Visible )
 			{
-				uy = ud.AllSeries.PointLabelOrganizer;
-				if ( uy.Enabled )
-					uy.ResetLabels ();
+				m_labelOrganizer = PaintedChart.AllSeries.PointLabelOrganizer;
+				if ( m_labelOrganizer.Enabled )
+					m_labelOrganizer.ResetLabels ();
 				else
-					uy = null;
+					m_labelOrganizer = null;
 			}
 
 			m_lastLine = new LineInfo ();
@@ -206,20 +206,20 @@ namespace DravoTec.WinForms
 			{
 				m_engine3D.EndPaint ();
 			}
-			if (un != null)
+			if (m_labelBackBrush != null)
 			{
-				un.Dispose ();
-				un = null;
+				m_labelBackBrush.Dispose ();
+				m_labelBackBrush = null;
 			}
-			if (uo != null)
+			if (m_labelBorderPen != null)
 			{
-				uo.Dispose ();
-				uo = null;
+				m_labelBorderPen.Dispose ();
+				m_labelBorderPen = null;
 			}
-			if (uy != null)
+			if (m_labelOrganizer != null)
 			{
-				uy.DisposeLabels ();
-				uy = null;
+				m_labelOrganizer.DisposeLabels ();
+				m_labelOrganizer = null;
 			}
 		}
 
@@ -268,7 +268,7 @@ namespace DravoTec.WinForms
 			{
 				case -1:
 					type = HighlightType.Point;
-					uw.Point = point;
+					HighlightMarker.Point = point;
 					break;
 				case -3:
 					return HighlightState.Normal;
@@ -278,19 +278,19 @@ namespace DravoTec.WinForms
 					if (point < 0)
 					{
 						type = HighlightType.Series;
-						uw.Series = series;
+						HighlightMarker.Series = series;
 					}
 					else
 					{
 						type = HighlightType.SeriesPoint;
-						uw.Series = series;
-						uw.Point = point;
-						uw.InBetween = InBetween;
+						HighlightMarker.Series = series;
+						HighlightMarker.Point = point;
+						HighlightMarker.InBetween = InBetween;
 					}
 					break;
 			}
 
-			return m_highlightManager.GetState( type, uw );
+			return m_highlightManager.GetState( type, HighlightMarker );
 		}
 
 		public Color GetHighlightedColor ( Color color, HighlightState state )
@@ -308,7 +308,7 @@ namespace DravoTec.WinForms
 
 			if ( baseColor.IsEmpty ) return baseColor;
 
-			flag = uk.typeProp;
+			flag = ChartAttributes.typeProp;
 
 			// One-series galleries take alpha 96 instead of 32, so a single dimmed series stays
 			// more visible.
@@ -338,7 +338,7 @@ namespace DravoTec.WinForms
 
 		public override AttributesBase GetAttributes ()
 		{
-			return uk;
+			return ChartAttributes;
 		}
 		#endregion
 
@@ -347,8 +347,8 @@ namespace DravoTec.WinForms
 		{
 			bool bCond;
 
-			m_dwMultiMask = uh;
-			ui = 0;
+			m_dwMultiMask = m_pointVaryingFlags;
+			m_changedFlags = 0;
 
 			int series = m_currentSeries;
 			if ( m_currentSeries != m_previousSeries )
@@ -360,7 +360,7 @@ namespace DravoTec.WinForms
 				this.InitPaneAccumulators ( axis );
 				m_flags &= ~( PaintMarkFlags.FirstStack | PaintMarkFlags.LastStack | PaintMarkFlags.MiddleStack );
 				if ( IsMulti ( MultiFlag.Stacked | MultiFlag.Gallery ) )
-					m_flags |= ( PaintMarkFlags ) m_scaleInfo.b [ m_currentSeries ];
+					m_flags |= ( PaintMarkFlags ) m_scaleInfo.m_stackFlags [ m_currentSeries ];
 				else if ( m_attributesThis.stacked != Stacked.No )
 				{
 					if ( m_currentSeries == m_firstSeries )
@@ -422,7 +422,7 @@ namespace DravoTec.WinForms
 				{
 					// When pixels-per-unit is fractional, a cell can be one pixel wider than the
 					// rounded distance. Widening by that remainder keeps adjacent cells touching.
-					bCond = ( ( ( int ) ( ( double ) ( m_currentPoint * ud.AxisX.PixelsPerUnit ) ) + m_xyDist ) != ( int ) ( ( ( double ) ( ( m_currentPoint + 1 ) * ud.AxisX.PixelsPerUnit ) ) + 0.5 ) );
+					bCond = ( ( ( int ) ( ( double ) ( m_currentPoint * PaintedChart.AxisX.PixelsPerUnit ) ) + m_xyDist ) != ( int ) ( ( ( double ) ( ( m_currentPoint + 1 ) * PaintedChart.AxisX.PixelsPerUnit ) ) + 0.5 ) );
 				}
 				else
 				{
@@ -447,7 +447,7 @@ namespace DravoTec.WinForms
 					m_dTotalValue = m_scaleInfo.m_data.GetPointTotal ( m_currentPoint, out m_dTotalValueP, out m_dTotalValueN );
 					if ( ( m_nAccumulate & ACCUMFLAG.ReplacePercentage ) != 0 )
 					{
-						if ( !uk.axisY.LabelsFormat.IsPercentage )
+						if ( !ChartAttributes.axisY.LabelsFormat.IsPercentage )
 						{
 							// For percentage stacking with a non-percent label format, the total
 							// is divided by 100 so that values come out as fractions.

@@ -35,7 +35,7 @@ namespace DravoTec.WinForms
 			if ((m_dwTypeProp & GalleryProp.Marker) != 0)
 			{
 				if (!IsMulti(MultiFlag.MarkerShape))
-					m_attributesThis.markerShape = uk.markerShape;
+					m_attributesThis.markerShape = ChartAttributes.markerShape;
 			}
 			else
 				m_attributesThis.markerShape = MarkerShape.None;
@@ -67,11 +67,11 @@ namespace DravoTec.WinForms
 				if (attr == null
 					&& m_attributesThis.galleryType
 					!=
-					uk.galleryType
+					ChartAttributes.galleryType
 					&& m_attributesThis.galleryIndex
 					!=
-					uk.galleryIndex)
-					attr = uk.galleryType.GetAttr(uk.galleryIndex, GalleryAttribute.DynamicSeriesOnMainGallery, 0, this);
+					ChartAttributes.galleryIndex)
+					attr = ChartAttributes.galleryType.GetAttr(ChartAttributes.galleryIndex, GalleryAttribute.DynamicSeriesOnMainGallery, 0, this);
 				// The gallery may hand back another series index, which then takes over the series
 				// attributes, and the caller gets that index back.
 				if (attr != null && (int)attr != series)
@@ -92,7 +92,7 @@ namespace DravoTec.WinForms
 			bool bHighlightOrHoverToSet = false;
 			bool bLabelsToSet = false;
 			MultiFlag multi = 0;
-			if (m_attributesThis != ul)
+			if (m_attributesThis != m_seriesBaseAttributes)
 				multi = this.m_attributesThis.multiMask;
 			// The index before remapping is kept for highlighting, while attributes and labels use
 			// the data index.
@@ -106,21 +106,21 @@ namespace DravoTec.WinForms
 
 			// Attributes swapped in by the axis on the previous point are reset to the base set
 			// before this point begins.
-			if (um)
-				m_attributesThis = ul;
+			if (m_attributesFromAxisX)
+				m_attributesThis = m_seriesBaseAttributes;
 
-			// Attributes are cloned before being changed per point, so the shared base set ul is
+			// Attributes are cloned before being changed per point, so the shared base set m_seriesBaseAttributes is
 			// never changed.
 			if (bRediscoverAttributes)
 			{
-				m_attributesThis = ul.Clone();
+				m_attributesThis = m_seriesBaseAttributes.Clone();
 				ApplyDefaultStyle(m_attributesThis, nPoint);
 			}
 
 			if (LabelDispatcher.ShouldSerializePoint())
 			{
 				if (!bRediscoverAttributes)
-					m_attributesThis = ul.Clone();
+					m_attributesThis = m_seriesBaseAttributes.Clone();
 				if (LabelDispatcher.Points.SelectPoint(series, nPoint, m_attributesThis))
 					this.m_flags |= PaintMarkFlags.ChangedAttr;
 				else
@@ -136,19 +136,19 @@ namespace DravoTec.WinForms
 				if (bHighlightOrHoverToSet)
 				{
 					if (!bRediscoverAttributes)
-						m_attributesThis = ul.Clone();
+						m_attributesThis = m_seriesBaseAttributes.Clone();
 					bLabelsToSet = true;
 				}
 			}
 
 			m_attributesThis.pointIndex = nPoint;
-			um = false;
+			m_attributesFromAxisX = false;
 			if (m_bPointAttrAxis)
 			{
 				pyramidAttr = m_axisX.ApplyAttributes(m_attributesThis);
 				if (pyramidAttr != null)
 				{
-					um = true;
+					m_attributesFromAxisX = true;
 					m_attributesThis = pyramidAttr;
 					bLabelsToSet = true;
 				}
@@ -158,8 +158,8 @@ namespace DravoTec.WinForms
 			ApplyMonochrome(m_attributesThis);
 			// Multi flags gathered here tell CreateGDIObjects and SetupPointLabels which cached
 			// objects must be rebuilt.
-			if (m_attributesThis != ul)
-				ui |= multi | m_attributesThis.multiMask;
+			if (m_attributesThis != m_seriesBaseAttributes)
+				m_changedFlags |= multi | m_attributesThis.multiMask;
 			if (bLabelsToSet)
 				SetupPointLabels(false);
 			return bDimOrHighlight;
@@ -183,7 +183,7 @@ namespace DravoTec.WinForms
 			if (
 				m_labelFont == null
 				||
-				(ui &
+				(m_changedFlags &
 					(MultiFlag.PointLabelFont | MultiFlag.PointLabelTextColor | MultiFlag.PointLabelAngle |
 						MultiFlag.PointLabelAlignment | MultiFlag.AxisY)
 					)
@@ -192,7 +192,7 @@ namespace DravoTec.WinForms
 				if (m_attributesThis.pointLabels.font != null)
 					m_labelFont = m_attributesThis.pointLabels.font;
 				else
-					m_labelFont = ((IAmbientDisplay)uc).AmbientFont;
+					m_labelFont = ((IAmbientDisplay)DataAmbient).AmbientFont;
 				m_labelsAlignment = m_attributesThis.pointLabels.alignment;
 				m_labelsLineAlignment = m_attributesThis.pointLabels.lineAlignment;
 
@@ -206,7 +206,7 @@ namespace DravoTec.WinForms
 				// Stacked series put their labels on the other side of the point, so the line
 				// alignment is flipped and the label height goes negative to move the offset the
 				// other way.
-				if (uk.stacked != 0)
+				if (ChartAttributes.stacked != 0)
 				{
 					m_labelsLineAlignment = FlipAlignment(m_labelsLineAlignment);
 					m_cyLabel = -m_cyLabel;
@@ -247,45 +247,45 @@ namespace DravoTec.WinForms
 					m_udtLabelsInvert = null;
 				}
 			}
-			if ((un == null && !m_attributesThis.pointLabels.backColor.IsEmpty) || (ui & MultiFlag.PointLabelBackColor) != 0)
+			if ((m_labelBackBrush == null && !m_attributesThis.pointLabels.backColor.IsEmpty) || (m_changedFlags & MultiFlag.PointLabelBackColor) != 0)
 			{
-				// The brush is disposed only while uy is null; otherwise it is left alone.
-				if (un != null && uy == null)
+				// The brush is disposed only while m_labelOrganizer is null; otherwise it is left alone.
+				if (m_labelBackBrush != null && m_labelOrganizer == null)
 				{
-					un.Dispose();
-					un = null;
+					m_labelBackBrush.Dispose();
+					m_labelBackBrush = null;
 				}
 				if (!m_attributesThis.pointLabels.backColor.IsEmpty)
-					un = new SolidBrush(m_attributesThis.pointLabels.backColor);
+					m_labelBackBrush = new SolidBrush(m_attributesThis.pointLabels.backColor);
 			}
 
 			if (
-				(uo == null && !m_attributesThis.pointLabels.borderColor.IsEmpty)
-				|| (ui & (MultiFlag.PointLabelBorderColor | MultiFlag.PointLabelBorderWidth)) != 0
+				(m_labelBorderPen == null && !m_attributesThis.pointLabels.borderColor.IsEmpty)
+				|| (m_changedFlags & (MultiFlag.PointLabelBorderColor | MultiFlag.PointLabelBorderWidth)) != 0
 				)
 			{
-				if (uo != null && uy == null)
+				if (m_labelBorderPen != null && m_labelOrganizer == null)
 				{
-					uo.Dispose();
-					uo = null;
+					m_labelBorderPen.Dispose();
+					m_labelBorderPen = null;
 				}
 				if (!m_attributesThis.pointLabels.borderColor.IsEmpty)
-					uo = PersistenceHelper.MakePen(m_attributesThis.pointLabels.borderColor, m_attributesThis.pointLabels.borderWidth);
+					m_labelBorderPen = PersistenceHelper.MakePen(m_attributesThis.pointLabels.borderColor, m_attributesThis.pointLabels.borderWidth);
 			}
 		}
 		void ApplyDefaultStyle(AttributesBase attributesThis, int seriesIndex)
 		{
 			// A negative pattern means the property is unset, so the series or point index becomes
 			// the hatch style and each one gets a different pattern.
-			attributesThis.pattern = uk.pattern == (HatchStyle)(-1) ?	// undefined property
-				(HatchStyle)seriesIndex : uk.pattern;
+			attributesThis.pattern = ChartAttributes.pattern == (HatchStyle)(-1) ?	// undefined property
+				(HatchStyle)seriesIndex : ChartAttributes.pattern;
 
-			attributesThis.color = uk.color.IsEmpty ?	// undefined property
-				uc.GetDefaultSeriesColor(seriesIndex)
-				: uk.color;
-			attributesThis.alternateColor = uk.alternateColor.IsEmpty ?	// undefined property
+			attributesThis.color = ChartAttributes.color.IsEmpty ?	// undefined property
+				DataAmbient.GetDefaultSeriesColor(seriesIndex)
+				: ChartAttributes.color;
+			attributesThis.alternateColor = ChartAttributes.alternateColor.IsEmpty ?	// undefined property
 				PersistenceHelper.FadeColor(BorderEffect.Opposite, attributesThis.color)
-				: uk.alternateColor;
+				: ChartAttributes.alternateColor;
 			m_dwMultiMask |= MultiFlag.BorderColor | MultiFlag.Color | MultiFlag.Pattern;
 			attributesThis.multiMask |= MultiFlag.BorderColor | MultiFlag.Color | MultiFlag.Pattern;
 		}
@@ -307,7 +307,7 @@ namespace DravoTec.WinForms
 				return;
 			// Highlight flags are cleared each time GDI objects are rebuilt.
 			m_flags &= ~(PaintMarkFlags.HighlightPoint | PaintMarkFlags.HighlightMarker);
-			if (!bEnsureAttributes || (ui & (MultiFlag.Picture|MultiFlag.FillMode|
+			if (!bEnsureAttributes || (m_changedFlags & (MultiFlag.Picture|MultiFlag.FillMode|
 				MultiFlag.Color|MultiFlag.BkColor|MultiFlag.Pattern))!=0)
 			{
 				if (m_scaleInfo.m_paneInfo==null)
@@ -316,13 +316,13 @@ namespace DravoTec.WinForms
 					rect = m_scaleInfo.m_paneInfo[m_axisY.Pane.Index].bounds;
 				UpdateFillBrush(ref rect, true);
 			}
-			if (!bEnsureAttributes || (ui & (MultiFlag.BorderColor|MultiFlag.BorderEffect|
+			if (!bEnsureAttributes || (m_changedFlags & (MultiFlag.BorderColor|MultiFlag.BorderEffect|
 				MultiFlag.BorderWidth|MultiFlag.BorderStyle|
 				MultiFlag.Color|MultiFlag.LineCap))!=0)
 			{
 				UpdatePens();
 			}
-			bool bMarkerFontChanged = (ui & (MultiFlag.MarkerSize|MultiFlag.MarkerFont))!=0;
+			bool bMarkerFontChanged = (m_changedFlags & (MultiFlag.MarkerSize|MultiFlag.MarkerFont))!=0;
 			// Only marker galleries need the marker font, and it is built when missing or when the
 			// marker size or font may change.
 			if (!bEnsureAttributes || ((m_dwTypeProp & GalleryProp.Marker) != 0 && (bMarkerFontChanged || m_markerFont == null)))

@@ -503,9 +503,9 @@ namespace DravoTec.WinForms
 			{
 				DimOrHighlight(series, -2, false);
 			}
-			// ul, the series' attributes that per-point ones start from, is a copy: the series' own set
+			// m_seriesBaseAttributes, the series' attributes that per-point ones start from, is a copy: the series' own set
 			// still differs from it, so SelectPoint gathers its flags and its brushes and pens are made.
-			ul = m_attributesAux.Clone();
+			m_seriesBaseAttributes = m_attributesAux.Clone();
 
 			ApplyGalleryProp(m_attributesThis.typeProp);
 

@@ -164,7 +164,7 @@ namespace DravoTec.WinForms.Internal
 
         internal DateTimeScale[] scaleItems;
         /// <summary>Per series, whether it starts, ends or sits inside its stack (PaintMarkFlags bits).</summary>
-        public int[] b;
+        public int[] m_stackFlags;
     }
 
 }
