@@ -9,7 +9,7 @@ namespace DravoTec.WinForms
 	{
 		// Background
 		// -------------------------------------------------------
-		private void DrawWallFaces(Brush A_0, int A_1, int A_2)
+		private void DrawWallFaces(Brush brush, int x0, int x1)
 		{
 			Point3D[] floor = new Point3D[4];
 			Point3D[] wall = new Point3D[4];
@@ -20,10 +20,10 @@ namespace DravoTec.WinForms
 			wall[0].z = wall[1].z = 0;
 			wall[2].z = wall[3].z = m_scaleInfo.m_zMax;
 
-			wall[0].x = floor[0].x = wall[3].x = floor[3].x = A_1;
-			wall[1].x = floor[1].x = wall[2].x = floor[2].x = A_2;
+			wall[0].x = floor[0].x = wall[3].x = floor[3].x = x0;
+			wall[1].x = floor[1].x = wall[2].x = floor[2].x = x1;
 
-			Pen pen = new Pen(A_0);
+			Pen pen = new Pen(brush);
 
 			using (pen)
 			{
@@ -35,25 +35,25 @@ namespace DravoTec.WinForms
 					// charts pass null panes to the enumerator.
 					floor[0].y = floor[1].y = rect.Top + 1;
 					floor[2].y = floor[3].y = rect.Bottom - 1;
-					m_engine3D.Polygon3D(m_gx, floor, 4, A_0, pen);
+					m_engine3D.Polygon3D(m_gx, floor, 4, brush, pen);
 				}
 			}
 
 			// The back wall plane is painted only in 3D mode with a floor; its y stays at the
 			// chart bottom while z runs from 0 to m_zMax.
 			if (IsFlag(AttributesFlags.Show3D) && m_scaleInfo.HasFloor)
-				m_engine3D.Plane(m_gx, wall, 4, A_0, null);
+				m_engine3D.Plane(m_gx, wall, 4, brush, null);
 		}
 		
-		public override int GetReqSeries(int A_0)
-		{ return PaintedChart.GetSeriesAttributes(A_0).RequiredSeries; }
+		public override int GetReqSeries(int series)
+		{ return PaintedChart.GetSeriesAttributes(series).RequiredSeries; }
 	
-		public void DrawCenteredText(Font A_0, string A_1)
+		public void DrawCenteredText(Font font, string text)
 		{
 			Rectangle rectangle = m_scaleInfo.m_rcControl;
 			rectangle.Inflate(-10, 10);
 			DrawText dt = new DrawText(ResolveElementColor(ElementColor.AmbientText, m_attributesThis.pointLabels.textColor), StringAlignment.Center, StringAlignment.Center, DrawTextStyles.WordBreak);
-			dt.DrawString(m_gx, A_0, A_1, ref rectangle);
+			dt.DrawString(m_gx, font, text, ref rectangle);
 			dt.Dispose();
 		}
 
@@ -68,11 +68,11 @@ namespace DravoTec.WinForms
 			get { return IsStyle(ChartStyles.Monochrome) ? Color.White : ((IAmbientDisplay) DataAmbient).GetElementColor(ElementColor.Foreground); }
 		}
 
-		public void PaintBarAdornment(PaintBar A_0, IAdornment A_1, bool A_2, Point A_3)
+		public void PaintBarAdornment(PaintBar paintBar, IAdornment background, bool valid, Point origin)
 		{
 			// The frame-only erase applies only with no adornment, an axis gallery, a non-empty
 			// plot rectangle and the OnlyChart style off.
-			bool erase = A_2 && !IsStyle(ChartStyles.OnlyChart) && ((m_dwTypeProp & GalleryProp.Axis) != 0) && !m_scaleInfo.m_rcChart.IsEmpty() && (object) A_1 == null;
+			bool erase = valid && !IsStyle(ChartStyles.OnlyChart) && ((m_dwTypeProp & GalleryProp.Axis) != 0) && !m_scaleInfo.m_rcChart.IsEmpty() && (object) background == null;
 			Color backColor = BackColor;
 
 			if (backColor != Color.Transparent)
@@ -107,10 +107,10 @@ namespace DravoTec.WinForms
 				{
 					PaintInfo paintInfo = new PaintInfo();
 					paintInfo.gx = m_gx;
-					paintInfo.adornmentInfo.ptOffset = A_3;
+					paintInfo.adornmentInfo.ptOffset = origin;
 					paintInfo.adornmentInfo.host = PaintedChart;
-					paintInfo.paintBar = A_0;
-					PersistenceHelper.Fill(ref paintInfo, ref rectangle, A_1, backColor);
+					paintInfo.paintBar = paintBar;
+					PersistenceHelper.Fill(ref paintInfo, ref rectangle, background, backColor);
 				}
 			}
 
@@ -294,7 +294,7 @@ namespace DravoTec.WinForms
 		public override void ResetDetect()
 		{ m_bitmapDetect.SetPixel(0, 0, Color.White); }
 
-		private Brush CreateHatchBrush(Color A_0, Color A_1)
+		private Brush CreateHatchBrush(Color color, Color alternateColor)
 		{
 			Image image = m_attributesThis.image;
 			if (image != null)
@@ -307,16 +307,16 @@ namespace DravoTec.WinForms
 			// Keeps series-derived or out-of-range values within the hatch styles the cast can
 			// take, so series 53 repeats series 0's pattern.
 			pattern %= 53;
-			return new HatchBrush((HatchStyle) pattern, A_0, A_1);
+			return new HatchBrush((HatchStyle) pattern, color, alternateColor);
 		}
 
-		private Brush CreateGradientBrush(Color A_0, Color A_1, Rectangle A_2, bool A_3)
+		private Brush CreateGradientBrush(Color color, Color alternateColor, Rectangle bounds, bool gradientOption)
 		{
-			if (A_3)
+			if (gradientOption)
 			{
 				// Inflating by one pixel keeps the gradient ends from wrapping onto the shape's
 				// edge pixels.
-				A_2.Inflate(1, 1);
+				bounds.Inflate(1, 1);
 				if (IsFlag(AttributesFlags.Show3D) && !m_rotatedView)
 				{
 					Point3D point3D;
@@ -324,24 +324,24 @@ namespace DravoTec.WinForms
 					point3D.y = 0;
 					point3D.z = m_nCluster * m_zDist;
 					Point point = m_engine3D.Project(ref point3D);
-					A_2.Offset(point.X, point.Y);
+					bounds.Offset(point.X, point.Y);
 					// 0.35355 is about cos 45° / 2; with m_zWidth 40 the rectangle grows by 14
 					// pixels right and up to cover the 3D side faces.
 					int num = (int) (m_zWidth * 0.35355);
-					A_2.Width += num;
-					A_2.Y -= num;
-					A_2.Height += num;
+					bounds.Width += num;
+					bounds.Y -= num;
+					bounds.Height += num;
 				}
 			}
 			// The second colour argument is always replaced by the series alternate colour.
-			A_1 = m_attributesThis.alternateColor;
+			alternateColor = m_attributesThis.alternateColor;
 			LinearGradientMode mode = m_scaleInfo.m_bHorizontal ? LinearGradientMode.Horizontal : LinearGradientMode.Vertical;
-			return new LinearGradientBrush(A_2, A_0, A_1, mode);
+			return new LinearGradientBrush(bounds, color, alternateColor, mode);
 		}
 
-		public IUIObject HitTest(int A_0, int A_1, out HitType A_2)
+		public IUIObject HitTest(int x, int y, out HitType hitType)
 		{
-			A_2 = HitType.None;
+			hitType = HitType.None;
 			if (!CheckGallery())
 				return null;
 
@@ -351,11 +351,11 @@ namespace DravoTec.WinForms
 			rectangle.Width += m_scaleInfo.m_zDesp;
 			rectangle.Height += m_scaleInfo.m_zDesp;
 			rectangle.Y -= m_scaleInfo.m_zDesp;
-			bool inside = rectangle.Contains(A_0, A_1);
-			CreateDetectGraphics(A_0, A_1);
+			bool inside = rectangle.Contains(x, y);
+			CreateDetectGraphics(x, y);
 
 			if (inside && (m_scaleInfo.m_dwTypeProp & GalleryProp.Axis) != 0)
-				A_2 = HitType.IsPlotArea;
+				hitType = HitType.IsPlotArea;
 
 			IUIObject ret = null;
 			if (InitializeRange(true))
@@ -367,9 +367,9 @@ namespace DravoTec.WinForms
 				m_penMarker = Pens.Black;
 				m_penMarkerLeft = Pens.Black;
 				if ((m_dwTypeProp & GalleryProp.Axis) != 0)
-					ret = HitTestMarker(inside, A_0, A_1);
+					ret = HitTestMarker(inside, x, y);
 				else
-					ret = HitTestSeries(inside, A_0, A_1);
+					ret = HitTestSeries(inside, x, y);
 				m_penBorder.Dispose();
 			}
 

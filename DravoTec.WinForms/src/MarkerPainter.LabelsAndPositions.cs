@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace DravoTec.WinForms {
 	internal sealed partial class MarkerPainter : DravoTec.WinForms.Internal.PaintMarkBase{
-		public override void PaintCurrentPointLabel(System.Drawing.Point A_0, bool A_1) {
+		public override void PaintCurrentPointLabel(System.Drawing.Point point, bool previous) {
 			int bb;
 			double bc;
 			DravoTec.WinForms.Internal.DrawText bd;
@@ -19,7 +19,7 @@ namespace DravoTec.WinForms {
 			if (!m_attributesThis.pointLabels.visible) {
 				return;
 			}
-			if(A_1) {
+			if(previous) {
 				if(m_clippedFlagsLast != Internal.Outside.None) {
 					return;
 				}
@@ -31,10 +31,10 @@ namespace DravoTec.WinForms {
 			if (m_bDetecting) {
 				return;
 			}
-			// The current point is saved because A_1 steps back to the previous point. Every
+			// The current point is saved because previous makes it step back to the previous point. Every
 			// return after this restores it.
 			bb = m_currentPoint;
-			if (A_1) {
+			if (previous) {
 				m_currentPoint -= m_pointSign;
 			}
 			bc = m_scaleInfo.m_data.Y[m_currentSeries, m_currentPoint];
@@ -118,26 +118,26 @@ namespace DravoTec.WinForms {
 					bo.y = m_p3DMarker.y;
 					bo.x = m_xyZero;
 					bn = m_engine3D.Project(ref bo);
-					bn.X = (A_0.X + bn.X) / 2;
+					bn.X = (point.X + bn.X) / 2;
 				} else {
 					bo.x = m_p3DMarker.x;
 					bo.y = m_xyZero;
 					bn = m_engine3D.Project(ref bo);
-					bn.Y = (A_0.Y + bn.Y) / 2;
+					bn.Y = (point.Y + bn.Y) / 2;
 				}
-				A_0.X = bn.X;
-				A_0.Y = bn.Y;
+				point.X = bn.X;
+				point.Y = bn.Y;
 			}
-			A_0.Y += be.Y;
-			A_0.X += be.X;
+			point.Y += be.Y;
+			point.X += be.X;
 
 			if (bl != null) {
-				PaintPointLabel(bd, bl, A_0);
+				PaintPointLabel(bd, bl, point);
 			}
 			m_currentPoint = bb;
 		}
 
-		public override void PaintPointLabel(Internal.DrawText A_0, string A_1, System.Drawing.Point A_2) {
+		public override void PaintPointLabel(Internal.DrawText drawText, string text, System.Drawing.Point point) {
 			System.Drawing.Rectangle ur;
 			Point[] ut;
 			int marg;
@@ -148,7 +148,7 @@ namespace DravoTec.WinForms {
 				} else {
 					marg = 0;
 				}
-				m_labelOrganizer.AddLabel(A_0, A_1, A_2, marg, m_labelFont, m_labelBackBrush, m_labelBorderPen);
+				m_labelOrganizer.AddLabel(drawText, text, point, marg, m_labelFont, m_labelBackBrush, m_labelBorderPen);
 				return;
 			}
 			object Uv;
@@ -157,7 +157,7 @@ namespace DravoTec.WinForms {
 			// label is not tagged as part of the current object.
 			m_gx.CurrentObject = null;
 			if (m_labelBackBrush != null || m_labelBorderPen != null) {
-				ut = A_0.GetTextBounds(m_gx, m_labelFont, A_1, A_2, out ur);
+				ut = drawText.GetTextBounds(m_gx, m_labelFont, text, point, out ur);
 				// Rotated text returns a polygon; otherwise ur, the plain bounding rectangle, is
 				// used.
 				if (ut != null) {
@@ -176,173 +176,173 @@ namespace DravoTec.WinForms {
 					}
 				}
 			}
-			A_0.DrawString(m_gx, m_labelFont, A_1, A_2);
+			drawText.DrawString(m_gx, m_labelFont, text, point);
 			m_gx.CurrentObject = Uv;
 		}
 
-		public override string GetPointLabelFromEvent(Axis A_0, string A_1, int A_2, int A_3){
-			if ((A_0.Style & AxisStyles.Notify) != 0) {
-				PointLabelEventArgs udtEventArgs = new PointLabelEventArgs(A_1, A_2, A_3, A_0);
+		public override string GetPointLabelFromEvent(Axis axis, string text, int series, int point){
+			if ((axis.Style & AxisStyles.Notify) != 0) {
+				PointLabelEventArgs udtEventArgs = new PointLabelEventArgs(text, series, point, axis);
 				LabelDispatcher.OnGetPointLabel(udtEventArgs);
 				if (udtEventArgs.TextChanged) {
-					A_1 = udtEventArgs.Text;
+					text = udtEventArgs.Text;
 				}
 				// Handled suppresses the label, even if the text was changed.
 				if (udtEventArgs.Handled) {
 					return null;
 				}
 			}
-			return A_1;
+			return text;
 		}
                     
-        public override string GetAxisLabelFromEvent(Axis A_0, string A_1){
-			if ((A_0.Style & AxisStyles.Notify) != 0) {
-				AxisLabelEventArgs udtEventArgs = new AxisLabelEventArgs(A_0, A_1);
+        public override string GetAxisLabelFromEvent(Axis axis, string text){
+			if ((axis.Style & AxisStyles.Notify) != 0) {
+				AxisLabelEventArgs udtEventArgs = new AxisLabelEventArgs(axis, text);
 				LabelDispatcher.OnGetAxisLabel(udtEventArgs);
 				if (udtEventArgs.TextChanged) {
 					return udtEventArgs.Text;
 				}
 			}
-			return A_1;
+			return text;
 		}
 
-		public override int GetMarkerPos(int A_0, int A_1, out double A_2){
+		public override int GetMarkerPos(int series, int point, out double value){
 			Axis udtAxis = m_axisX;
 			if ((m_flags & Internal.PaintMarkFlags.UseXData)!=0) {
-				A_2 = m_scaleInfo.m_data.X[A_0,A_1];
+				value = m_scaleInfo.m_data.X[series,point];
 			} else if ((udtAxis.Style & AxisStyles.Inverted) != 0) {
 				// On an inverted axis, the position is counted from ValidatedMax.
-				A_2 = udtAxis.ValidatedMax + A_1 + 1;
+				value = udtAxis.ValidatedMax + point + 1;
 				if ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Centered) != 0) {
-					A_2 = A_2 - .5;
+					value = value - .5;
 				}
 			} else {
 				// Indexes map to axis units from ValidatedMin. Centered types add half a unit,
 				// e.g. index 2 with min 1 gives 3.5.
-				A_2 = A_1 + udtAxis.ValidatedMin;
+				value = point + udtAxis.ValidatedMin;
 				if ((m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.Centered) != 0) {
-					A_2 = A_2 + .5;
+					value = value + .5;
 				}
 			}
-			return udtAxis.ValueToPixel(A_2);
+			return udtAxis.ValueToPixel(value);
 		}
 
-		private static void AddVerticalEdgeIntersection(ref DravoTec.WinForms.Internal.RECT A_0, ref DravoTec.WinForms.Internal.RECT A_1, ref System.Drawing.Point[] A_2, ref int A_3, int A_4){
+		private static void AddVerticalEdgeIntersection(ref DravoTec.WinForms.Internal.RECT segment, ref DravoTec.WinForms.Internal.RECT bounds, ref System.Drawing.Point[] points, ref int count, int x){
 			int ry;
 			// At most two intersections are kept, one for entry and one for exit.
-			if (A_3 >= 2) {
+			if (count >= 2) {
 				return;
 			}
 			// A vertical segment has no single y at a given x, which would also divide by zero.
-			if (A_0.right != A_0.left) {
-				ry = A_0.top + PersistenceHelper.MulDiv(A_0.bottom - A_0.top, A_4 - A_0.left, A_0.right - A_0.left);
-				if ((ry <= A_1.bottom) && (ry >= A_1.top)) {
-					A_2[A_3++] = new System.Drawing.Point(A_4, ry);
+			if (segment.right != segment.left) {
+				ry = segment.top + PersistenceHelper.MulDiv(segment.bottom - segment.top, x - segment.left, segment.right - segment.left);
+				if ((ry <= bounds.bottom) && (ry >= bounds.top)) {
+					points[count++] = new System.Drawing.Point(x, ry);
 				}
 			}
 		}
 
-		private static void AddHorizontalEdgeIntersection(ref DravoTec.WinForms.Internal.RECT A_0, ref DravoTec.WinForms.Internal.RECT A_1, ref System.Drawing.Point[] A_2, ref int A_3, int A_4){
+		private static void AddHorizontalEdgeIntersection(ref DravoTec.WinForms.Internal.RECT segment, ref DravoTec.WinForms.Internal.RECT bounds, ref System.Drawing.Point[] points, ref int count, int y){
 			int ux;
-			if (A_3 >= 2) {
+			if (count >= 2) {
 				return;
 			}
 			// A horizontal segment has no single x at a given y, which would also divide by zero.
-			if (A_0.top != A_0.bottom) {
-				ux = A_0.left + PersistenceHelper.MulDiv(A_0.right - A_0.left, A_4 - A_0.top, A_0.bottom - A_0.top);
-				if (ux <= A_1.right) {
-					if (ux >= A_1.left) {
-						A_2[A_3++] = new System.Drawing.Point(ux, A_4);
+			if (segment.top != segment.bottom) {
+				ux = segment.left + PersistenceHelper.MulDiv(segment.right - segment.left, y - segment.top, segment.bottom - segment.top);
+				if (ux <= bounds.right) {
+					if (ux >= bounds.left) {
+						points[count++] = new System.Drawing.Point(ux, y);
 					}
 				}
 			}
 		}
 
 		/// <summary>
-		/// Clips the segment A_1 to rectangle A_0. A_2 and A_3 are sign factors for X and Y: both
+		/// Clips the segment segment to rectangle rect. signX and signY are sign factors for X and Y: both
 		/// rectangles are multiplied by them first, so the min/max comparisons run in one
 		/// orientation, and the resulting points are multiplied back at the end. Points are
-		/// appended to A_8 starting at index A_9.
+		/// appended to points starting at index count.
 		/// </summary>
-		private static void ClipSegmentToRect(ref DravoTec.WinForms.Internal.RECT A_0, ref DravoTec.WinForms.Internal.RECT A_1, int A_2, int A_3, bool A_4, bool A_5, DravoTec.WinForms.Internal.Outside A_6, DravoTec.WinForms.Internal.Outside A_7, ref System.Drawing.Point[] A_8, ref int A_9){
+		private static void ClipSegmentToRect(ref DravoTec.WinForms.Internal.RECT rect, ref DravoTec.WinForms.Internal.RECT segment, int signX, int signY, bool connect, bool useXData, DravoTec.WinForms.Internal.Outside startOutside, DravoTec.WinForms.Internal.Outside endOutside, ref System.Drawing.Point[] points, ref int count){
 			int i;
 			int y2, y3;
 			DravoTec.WinForms.Internal.RECT udtr = new DravoTec.WinForms.Internal.RECT();
 			DravoTec.WinForms.Internal.Outside ax;
-			A_0.left = A_0.left * A_2;
-			A_0.top = A_0.top * A_3;
-			A_0.right = A_0.right * A_2;
-			A_0.bottom = A_0.bottom * A_3;
-			A_1.left = A_1.left * A_2;
-			A_1.top = A_1.top * A_3;
-			A_1.right = A_1.right * A_2;
-			A_1.bottom = A_1.bottom * A_3;
-			if (A_4) {
-				ax = A_6 | A_7;
+			rect.left = rect.left * signX;
+			rect.top = rect.top * signY;
+			rect.right = rect.right * signX;
+			rect.bottom = rect.bottom * signY;
+			segment.left = segment.left * signX;
+			segment.top = segment.top * signY;
+			segment.right = segment.right * signX;
+			segment.bottom = segment.bottom * signY;
+			if (connect) {
+				ax = startOutside | endOutside;
 				// Both ends beyond the same horizontal side means the segment cannot cross the
 				// rectangle, so no intersection is added.
-				if ((ax & Internal.Outside.Horizontal) != 0 && (A_6 & Internal.Outside.Horizontal) == (A_7 & Internal.Outside.Horizontal)) {
+				if ((ax & Internal.Outside.Horizontal) != 0 && (startOutside & Internal.Outside.Horizontal) == (endOutside & Internal.Outside.Horizontal)) {
 					return;
 				}
 				// Both ends share the same outside flags and neither is above or below, so there
 				// is no top or bottom edge to cross.
-				if (A_6 == A_7 && (ax & Internal.Outside.Vertical) == 0) {
+				if (startOutside == endOutside && (ax & Internal.Outside.Vertical) == 0) {
 					return;
 				}
-				y2 = Math.Min(A_1.top, A_1.bottom);
-				y3 = Math.Max(A_1.top, A_1.bottom);
-				udtr.left = Math.Max(A_0.left, Math.Min(A_1.left, A_1.right));
-				udtr.top = Math.Max(A_0.top, y2);
+				y2 = Math.Min(segment.top, segment.bottom);
+				y3 = Math.Max(segment.top, segment.bottom);
+				udtr.left = Math.Max(rect.left, Math.Min(segment.left, segment.right));
+				udtr.top = Math.Max(rect.top, y2);
 				// The +1 keeps a zero-width overlap (a vertical segment) from counting as empty.
-				udtr.right = Math.Min(A_0.right, Math.Max(A_1.left, A_1.right)) + 1;
-				udtr.bottom = Math.Min(A_0.bottom, y3) + 1;
+				udtr.right = Math.Min(rect.right, Math.Max(segment.left, segment.right)) + 1;
+				udtr.bottom = Math.Min(rect.bottom, y3) + 1;
 				if (!udtr.IsEmpty()) {
 					if ((ax & Internal.Outside.Up) != 0) {
-						AddHorizontalEdgeIntersection(ref A_1, ref udtr, ref A_8, ref A_9, A_0.top);
+						AddHorizontalEdgeIntersection(ref segment, ref udtr, ref points, ref count, rect.top);
 					}
 					if ((ax & Internal.Outside.Down) != 0) {
-						AddHorizontalEdgeIntersection(ref A_1, ref udtr, ref A_8, ref A_9, A_0.bottom);
+						AddHorizontalEdgeIntersection(ref segment, ref udtr, ref points, ref count, rect.bottom);
 					}
 				}
 				// For the left and right edges, the y range is widened to the whole segment when
 				// an end is above or below, so a crossing is not missed because the box was
 				// already trimmed to the plot.
-				if (A_5) {
+				if (useXData) {
 					if ((ax & Internal.Outside.Vertical) != 0) {
 						udtr.top = y2;
 						udtr.bottom = y3 + 1;
 					}
 					if ((ax & Internal.Outside.Left) != 0) {
-						AddVerticalEdgeIntersection(ref A_1, ref udtr, ref A_8, ref A_9, A_0.left);
+						AddVerticalEdgeIntersection(ref segment, ref udtr, ref points, ref count, rect.left);
 					}
 					if ((ax & Internal.Outside.Right) != 0) {
-						AddVerticalEdgeIntersection(ref A_1, ref udtr, ref A_8, ref A_9, A_0.right);
+						AddVerticalEdgeIntersection(ref segment, ref udtr, ref points, ref count, rect.right);
 					}
 				}
 			}
 			// Two crossings are ordered by distance from the segment start, so the path runs start
 			// to end.
-			if (A_9 == 2 && Math.Abs(A_8[0].X - A_1.left) > Math.Abs(A_8[1].X - A_1.left)) {
-				PersistenceHelper.Swap(ref A_8[0], ref A_8[1]);
+			if (count == 2 && Math.Abs(points[0].X - segment.left) > Math.Abs(points[1].X - segment.left)) {
+				PersistenceHelper.Swap(ref points[0], ref points[1]);
 			}
 			// The segment end point is always appended last. It is clamped into the rectangle
 			// below, along with the intersections.
-			A_8[A_9].X = A_1.right;
-			A_8[A_9].Y = A_1.bottom;
-			A_9++;
-			for (i = 0; i < A_9; i++) {
-				if (A_8[i].X < A_0.left) {
-					A_8[i].X = A_0.left;
-				} else if (A_8[i].X > A_0.right) {
-					A_8[i].X = A_0.right;
+			points[count].X = segment.right;
+			points[count].Y = segment.bottom;
+			count++;
+			for (i = 0; i < count; i++) {
+				if (points[i].X < rect.left) {
+					points[i].X = rect.left;
+				} else if (points[i].X > rect.right) {
+					points[i].X = rect.right;
 				}
-				if (A_8[i].Y < A_0.top) {
-					A_8[i].Y = A_0.top;
-				} else if (A_8[i].Y > A_0.bottom) {
-					A_8[i].Y = A_0.bottom;
+				if (points[i].Y < rect.top) {
+					points[i].Y = rect.top;
+				} else if (points[i].Y > rect.bottom) {
+					points[i].Y = rect.bottom;
 				}
-				A_8[i].X *= A_2;
-				A_8[i].Y *= A_3;
+				points[i].X *= signX;
+				points[i].Y *= signY;
 			}
 		}
 		public override void GetPointPos(){

@@ -221,7 +221,7 @@ namespace DravoTec.WinForms.Internal
 		public abstract AttributesBase GetAttributes();
 		public abstract void BeginLoop();
 		public abstract void EndLoop(int advanceSeries, int advancePoint);
-		public abstract void PaintCurrentPointLabel(Point point, bool inside);
+		public abstract void PaintCurrentPointLabel(Point point, bool previous);
 		public abstract void PaintPointLabel(DrawText drawText, string text, Point point);
 		public abstract string GetPointLabelFromEvent(Axis axis, string text, int series, int point);
 		public abstract string GetAxisLabelFromEvent(Axis axis, string text);
