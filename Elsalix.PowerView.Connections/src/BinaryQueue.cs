@@ -949,10 +949,10 @@ namespace Elsalix.PowerView.Connections
         /// </returns>
         public bool Contains(params byte[] data)
         {
-            int myelementNum = data.Length;
+            int patternLength = data.Length;
             lock (this)
             {
-                if (myelementNum > Length)
+                if (patternLength > Length)
                 {
                     return false;
                 }
@@ -960,11 +960,11 @@ namespace Elsalix.PowerView.Connections
                 // byte by byte. An empty pattern always matches, even on an empty queue.
                 for (int startingIndex = 0; startingIndex <= (Length - data.Length); startingIndex++)
                 {
-                    int num2 = 0;
-                    for (int firstPosition = firstItemPosition + startingIndex; ((num2 < myelementNum) && (data[num2] == buffer[firstPosition])); num2++, firstPosition++)
+                    int matchedCount = 0;
+                    for (int firstPosition = firstItemPosition + startingIndex; ((matchedCount < patternLength) && (data[matchedCount] == buffer[firstPosition])); matchedCount++, firstPosition++)
                     {
                     }
-                    if (num2 == myelementNum)
+                    if (matchedCount == patternLength)
                     {
                         return true;
                     }
@@ -983,20 +983,20 @@ namespace Elsalix.PowerView.Connections
         /// </returns>
         public bool StartsWith(params byte[] data)
         {
-            int myelementNum = data.Length;
+            int patternLength = data.Length;
             lock (this)
             {
-                if (myelementNum > Length)
+                if (patternLength > Length)
                 {
                     return false;
                 }
-                int num = 0;
+                int matchedCount = 0;
                 int firstIndex;
                 // Comparison stops at the first differing byte, and an empty pattern matches.
-                for (firstIndex = firstItemPosition; ((num < myelementNum) && (data[num] == buffer[firstIndex])); num++, firstIndex++)
+                for (firstIndex = firstItemPosition; ((matchedCount < patternLength) && (data[matchedCount] == buffer[firstIndex])); matchedCount++, firstIndex++)
                 {
                 }
-                return (num == myelementNum);
+                return (matchedCount == patternLength);
             }
         }
 
@@ -1082,12 +1082,12 @@ namespace Elsalix.PowerView.Connections
                 {
                     return false;
                 }
-                int num = 0;
+                int matchedCount = 0;
                 int lastIndex;
-                for (lastIndex = lastItemPosition - length; ((num < length) && (ByteArray[num] == buffer[lastIndex])); num++, lastIndex++)
+                for (lastIndex = lastItemPosition - length; ((matchedCount < length) && (ByteArray[matchedCount] == buffer[lastIndex])); matchedCount++, lastIndex++)
                 {
                 }
-                return (num == length);
+                return (matchedCount == length);
             }
         }
 

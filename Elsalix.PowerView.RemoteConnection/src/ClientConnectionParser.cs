@@ -235,25 +235,25 @@ namespace Elsalix.PowerView.RemoteConnection
         // Removes a ping message from the start or the end of the received data.
         private byte[] TrimPingFromBufferStart(byte[] data)
         {
-            byte[] data2 = data;
+            byte[] trimmed = data;
             // Ping from client?
             if (EnumerableHelper.BeginsWith(data, PingMsg))
             {
-                data2 = new byte[data.Length - PingMsg.Length];
+                trimmed = new byte[data.Length - PingMsg.Length];
                 for (int i = PingMsg.Length; i < data.Length; i++)
                 {
-                    data2[i - PingMsg.Length] = data[i];
+                    trimmed[i - PingMsg.Length] = data[i];
                 }
             }
             else if (EnumerableHelper.EndsWith(data, PingMsg))
             {
-                data2 = new byte[data.Length - PingMsg.Length];
+                trimmed = new byte[data.Length - PingMsg.Length];
                 for (int i = 0; i < data.Length - PingMsg.Length; i++)
                 {
-                    data2[i] = data[i];
+                    trimmed[i] = data[i];
                 }
             }
-            return data2;
+            return trimmed;
         }
 
         private bool NoDataReceivedForLongTime()

@@ -345,8 +345,8 @@ namespace Elsalix.PowerView
         /// </summary>
         public static bool HasSameItemsAs<T>(this IEnumerable<T> @this, IEnumerable<T> other)
         {
-            var hash0 = new HashSet<T>(@this);
-            return other.All(i => hash0.Contains(i));
+            var items = new HashSet<T>(@this);
+            return other.All(i => items.Contains(i));
         }
 
         public static IEnumerable<T> Chain<T>(params IEnumerable<T>[] enumerables)
