@@ -188,7 +188,7 @@ namespace Elsalix.PowerView.RemoteConnection
 
                     var receivedBytes = new byte[iRx];
                     Array.Copy(theSockId.Buffer, receivedBytes, iRx);
-                    receivedBytes = TrimPingFromBufferStart(receivedBytes);
+                    receivedBytes = TrimPingFromBuffer(receivedBytes);
                     if (receivedBytes.Length > 0)
                     {
                         if (State == ParserState.ClientConnected)
@@ -233,7 +233,7 @@ namespace Elsalix.PowerView.RemoteConnection
         }
 
         // Removes a ping message from the start or the end of the received data.
-        private byte[] TrimPingFromBufferStart(byte[] data)
+        private byte[] TrimPingFromBuffer(byte[] data)
         {
             byte[] trimmed = data;
             // Ping from client?
