@@ -865,19 +865,19 @@ namespace Elsalix.PowerView.Analyzer
                 {
                     var region = _listOfYAxisRegions[i];
                     var axisId = region.Properties.ActualAxisID;
-                    var d = GetYAxisByNumber(axisId);
+                    var axisY = GetYAxisByNumber(axisId);
                     var alreadyPresentValue = false;
                     // Sections left over from a previous draw are removed only when an axis
                     // receives its first region in this pass.
                     if (regions[axisId] == 0)
                     {
-                        d.Sections.Clear();
+                        axisY.Sections.Clear();
                     }
 
                     // A second region with the same bounds on an axis is skipped and does not
                     // darken later sections.
                     if (regions[axisId] > 0)
-                        foreach (AxisSection section in d.Sections)
+                        foreach (AxisSection section in axisY.Sections)
                         {
                             if (section.From == region.Min && section.To == region.Max)
                             {
@@ -895,18 +895,18 @@ namespace Elsalix.PowerView.Analyzer
                             BackColor = ColorTranslator.FromHtml("#CFF3BE").GetLighterColor(-60 * regions[axisId], 128),
                         };
 
-                        d.Sections.Add(axisSection);
+                        axisY.Sections.Add(axisSection);
 
                         // The axis is widened by 20% of the region width on each side so the band
                         // is not flush with the plot edge. For 90..110 the width is 20, so the
                         // axis reaches at least 86..114.
                         var diff = region.Max - region.Min;
 
-                        if (d.Min > region.Min - (diff * 0.2))
-                            d.Min = region.Min - (diff * 0.2);
+                        if (axisY.Min > region.Min - (diff * 0.2))
+                            axisY.Min = region.Min - (diff * 0.2);
 
-                        if (d.Max < region.Max + (diff * 0.2))
-                            d.Max = region.Max + (diff * 0.2);
+                        if (axisY.Max < region.Max + (diff * 0.2))
+                            axisY.Max = region.Max + (diff * 0.2);
 
                         regions[axisId]++;
                     }                    
@@ -916,8 +916,8 @@ namespace Elsalix.PowerView.Analyzer
             {
                 for (int i = 0; i < AxisChannelGroupingManager.NumberOfAxes; i++)
                 {                    
-                    var d = GetYAxisByNumber(i);                  
-                    d.Sections.Clear();                    
+                    var axisY = GetYAxisByNumber(i);                  
+                    axisY.Sections.Clear();                    
                 }
             }
 
