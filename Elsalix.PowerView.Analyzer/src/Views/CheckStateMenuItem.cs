@@ -14,15 +14,15 @@ namespace Elsalix.PowerView.Analyzer.Views {
         /// of the two controls was clicked.
         /// </summary>
         protected override void MenuItemClickedEventHandler(object sender, EventArgs e) {
-			ToolStripButton menu1 = sender as ToolStripButton;
-            if(menu1 != null) {
-                IsChecked = menu1.Checked;
+			ToolStripButton button = sender as ToolStripButton;
+            if(button != null) {
+                IsChecked = button.Checked;
                 return;
             }
 
-			ToolStripMenuItem menu2 = sender as ToolStripMenuItem;
-			if(menu2 != null) {
-				IsChecked = menu2.Checked;
+			ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
+			if(menuItem != null) {
+				IsChecked = menuItem.Checked;
 			}
         }
 
