@@ -143,21 +143,21 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 					debugTextBox.Visible = value;
 					// Form widths with and without the debug box. Russian and Spanish get wider
 					// layouts; the height stays 716.
-					Size d1 = new Size(1015, 716);
-					Size d2 = new Size(598, 716);
+					Size sizeWithDebugBox = new Size(1015, 716);
+					Size sizeWithoutDebugBox = new Size(598, 716);
 					switch (System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToLowerInvariant())
 					{
 						case "ru":
-							d1 = new Size(1143, 716);
-							d2 = new Size(731, 716);
+							sizeWithDebugBox = new Size(1143, 716);
+							sizeWithoutDebugBox = new Size(731, 716);
 							break;
 						case "es":
-							d1 = new Size(1053, 716);
-							d2 = new Size(624, 716);
+							sizeWithDebugBox = new Size(1053, 716);
+							sizeWithoutDebugBox = new Size(624, 716);
 							break;
 					}
 
-					Size = _debugBoxVisible ? d1 : d2;
+					Size = _debugBoxVisible ? sizeWithDebugBox : sizeWithoutDebugBox;
 					CenterToScreen();
 				}
 			}
