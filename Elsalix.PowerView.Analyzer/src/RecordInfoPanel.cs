@@ -106,21 +106,21 @@ namespace Elsalix.PowerView.Analyzer
 			// PreserveGraphicsTranslateTransform so TextRenderer follows it.
 			g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
 
-			Rectangle r2 = r;
+			Rectangle gradientArea = r;
 			// The gradient spans the whole scrollable area, not just the visible part, so it does
 			// not restart when scrolled.
-			if (r2.Width < AutoScrollMinSize.Width)
+			if (gradientArea.Width < AutoScrollMinSize.Width)
 			{
-				r2.Width = AutoScrollMinSize.Width;
+				gradientArea.Width = AutoScrollMinSize.Width;
 			}
 
-			if (r2.Height < AutoScrollMinSize.Height)
+			if (gradientArea.Height < AutoScrollMinSize.Height)
 			{
-				r2.Height = AutoScrollMinSize.Height;
+				gradientArea.Height = AutoScrollMinSize.Height;
 			}
 
-			LinearGradientBrush brush0 = new LinearGradientBrush(r2, SystemColors.ControlLightLight, Common.Utility.GetLighterColor(SystemColors.ControlLightLight, -40), LinearGradientMode.Vertical);
-			g.FillRectangle(brush0, r2);
+			LinearGradientBrush backgroundBrush = new LinearGradientBrush(gradientArea, SystemColors.ControlLightLight, Common.Utility.GetLighterColor(SystemColors.ControlLightLight, -40), LinearGradientMode.Vertical);
+			g.FillRectangle(backgroundBrush, gradientArea);
 
 			Rectangle tr = new Rectangle(10, 10, r.Width, r.Height);
 
