@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // interval names be appended.
             string xpath = channelXpath + "/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from the "avgA" child. Each entry becomes one channel.
+            // RmsAvgAgg is read from the "avgA" child. Each entry becomes one channel.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // to append interval names.
             string xpath = channelXpath + "/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta maps to "avgA". Each key produces one channel.
+            // RmsAvgAgg maps to "avgA". Each key produces one channel.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

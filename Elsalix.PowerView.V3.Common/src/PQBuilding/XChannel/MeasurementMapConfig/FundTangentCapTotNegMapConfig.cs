@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // distinguishes it from the path used without "pt".
             string xpath = channelXpath + "/pt/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from "avgA". All four intervals are requested.
+            // RmsAvgAgg is read from "avgA". All four intervals are requested.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

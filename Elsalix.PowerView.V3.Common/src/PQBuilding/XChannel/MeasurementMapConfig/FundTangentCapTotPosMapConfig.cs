@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // at the per-channel element instead.
             string xpath = channelXpath + "/pt/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta maps to "avgA". All four intervals are built when present.
+            // RmsAvgAgg maps to "avgA". All four intervals are built when present.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

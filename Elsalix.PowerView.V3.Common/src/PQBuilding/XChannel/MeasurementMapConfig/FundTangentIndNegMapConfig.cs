@@ -33,7 +33,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // interval names be joined on.
             string xpath = channelXpath + "/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta maps to "avgA". Each entry yields one channel.
+            // RmsAvgAgg maps to "avgA". Each entry yields one channel.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

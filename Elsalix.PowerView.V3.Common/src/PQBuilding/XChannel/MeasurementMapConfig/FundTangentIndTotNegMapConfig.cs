@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // it from the path used without "pt".
             string xpath = channelXpath + "/pt/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from the "avgA" child, and the other intervals from their lower-case
+            // RmsAvgAgg is read from the "avgA" child, and the other intervals from their lower-case
             // names.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {

@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // per-channel element would be read instead.
             string xpath = channelXpath + "/pt/FUNDAMENTAL/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from "avgA". All four intervals are built.
+            // RmsAvgAgg is read from "avgA". All four intervals are built.
             Dictionary<IntervalType, string> intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin , "min" },

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // giving paths like channelXpath/inverter/<DisplayName>/avg.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Keys pick the interval type and values are the XML child names. Adta reads from
+            // Keys pick the interval type and values are the XML child names. RmsAvgAgg reads from
             // "avgA", not "avg".
             var intervals = new Dictionary<IntervalType, string>
             {

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // child path.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Adta maps to "avgA". Every key here becomes one channel.
+            // RmsAvgAgg maps to "avgA". Every key here becomes one channel.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

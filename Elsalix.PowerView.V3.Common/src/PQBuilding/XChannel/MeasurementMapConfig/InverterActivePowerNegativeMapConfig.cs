@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Ends in a slash so interval child names from the table below join onto it directly.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from "avgA". The other names match their interval types.
+            // RmsAvgAgg is read from "avgA". The other names match their interval types.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

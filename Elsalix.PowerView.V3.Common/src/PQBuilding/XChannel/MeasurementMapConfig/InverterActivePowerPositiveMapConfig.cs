@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/avgA.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Each entry yields one channel. Adta reads from "avgA".
+            // Each entry yields one channel. RmsAvgAgg reads from "avgA".
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/max.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Adta is read from the "avgA" child. The other types use their own lower-case names.
+            // RmsAvgAgg is read from the "avgA" child. The other types use their own lower-case names.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

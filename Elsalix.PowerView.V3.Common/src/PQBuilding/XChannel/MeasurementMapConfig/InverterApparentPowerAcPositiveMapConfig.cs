@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/min.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Adta maps to "avgA". Removing an entry drops that channel.
+            // RmsAvgAgg maps to "avgA". Removing an entry drops that channel.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/avg.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // No Adta entry here, so no "avgA" channel is built for this quantity.
+            // No RmsAvgAgg entry here, so no "avgA" channel is built for this quantity.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // The trailing slash is needed because interval child names are appended to this path.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Only three intervals are listed. Without an Adta entry, no "avgA" channel is made.
+            // Only three intervals are listed. Without an RmsAvgAgg entry, no "avgA" channel is made.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // this path.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // Four intervals are mapped here. Adta comes from the child named "avgA".
+            // Four intervals are mapped here. RmsAvgAgg comes from the child named "avgA".
             var intervals = new Dictionary<IntervalType, string>
             {
                 {IntervalType.RmsMin, "min"},

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/max.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // With no Adta entry, only three channels can result.
+            // With no RmsAvgAgg entry, only three channels can result.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -30,7 +30,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // Ends in a slash so "min", "max" and "avg" can be joined on directly.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // There is no Adta entry, so the "avgA" child is never read for this quantity.
+            // There is no RmsAvgAgg entry, so the "avgA" child is never read for this quantity.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },

@@ -31,7 +31,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             // channelXpath/inverter/<DisplayName>/min.
             var xpath = channelXpath + "/inverter/" + GetElementType().DisplayName + "/";
 
-            // There is no Adta entry, so only min, max and avg channels are built.
+            // There is no RmsAvgAgg entry, so only min, max and avg channels are built.
             var intervals = new Dictionary<IntervalType, string>
             {
                 { IntervalType.RmsMin, "min" },
