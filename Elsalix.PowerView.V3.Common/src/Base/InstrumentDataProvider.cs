@@ -371,7 +371,7 @@ namespace Elsalix.PowerView.V3.Common.Base
 
             if (WaitForParser())
             {
-                // RecordInProgress is set before the download starts so that OnParserError can
+                // RecordsDownloadInProgress is set before the download starts so that OnParserError can
                 // attach the current record number.
                 State = ProviderState.RecordsDownloadInProgress;
                 _myParser.StartRecordDownload(_recordsToDownload.ElementAt(_recordIndexBeingDownloaded));
@@ -593,9 +593,9 @@ namespace Elsalix.PowerView.V3.Common.Base
                 return;
             }
 
-            // Without data, a null Obj reports NoData and SD_CARD_RESET reports an SD card error.
-            // Any other Obj value returns without raising an event, leaving State at
-            // RecordCompleted.
+            // Without data, a null Tag reports NoData and SD_CARD_RESET reports an SD card error.
+            // Any other Tag value returns without raising an event, leaving State at
+            // OperationFinished.
             if (e.PQData == null)
             {
                 if (e.Tag == null)

@@ -6,7 +6,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
     {
         public QuantityType GetSynchronization(string syncString)
         {
-            // Only "2" maps to PhaseSequence. Any other string, including null, gives PhaseAngle.
+            // Only "2" maps to Current. Any other string, including null, gives Voltage.
             return syncString != "2" ? QuantityType.Voltage : QuantityType.Current;
         }
     }

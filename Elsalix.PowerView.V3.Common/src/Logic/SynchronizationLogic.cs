@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
         };
 
         /// <summary>
-        /// Unlisted codes, "0" among them, fall back to PhaseAngle. A null code throws
+        /// Unlisted codes, "0" among them, fall back to Voltage. A null code throws
         /// ArgumentNullException.
         /// </summary>
         public QuantityType GetSynchronization(string synchronization)
@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.V3.Common.Logic
         }
 
         /// <summary>
-        /// Unmapped types give "0". A round trip is therefore not stable: "0" → PhaseAngle → "1".
+        /// Unmapped types give "0". A round trip is therefore not stable: "0" → Voltage → "1".
         /// </summary>
         public string GetSynchronization(QuantityType qType)
         {

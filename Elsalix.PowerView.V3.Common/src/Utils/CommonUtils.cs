@@ -47,7 +47,7 @@ namespace Elsalix.PowerView.V3.Common.Utils
             int autoRange;
             clamp.AUTORANGE.TryParseInt(out autoRange);
 
-            // Direction falls back to DirectionBased when the element is missing or not an
+            // Direction falls back to Default when the element is missing or not an
             // integer.
             var direction = ClampDirection.Default;
             int dir;

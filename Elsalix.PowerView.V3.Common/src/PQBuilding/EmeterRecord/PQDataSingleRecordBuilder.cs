@@ -98,8 +98,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.EmeterRecord
             _parameters.NOMINAL_VOLTAGE.TryParseDouble(out var nominalVoltage);
 
             actualSettingsUsed.PhaseWiring = _phaseWiringLogic.GetPhaseWiring(_parameters.CONNECTION);
-            // Only three-phase wiring gets the JimboTree configuration. Every other wiring gets
-            // Default.
+            // Only four-wire wiring gets the Star3N configuration. Every other wiring gets
+            // Unknown.
             actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.FourWire ? WiringConfiguration.Star3N : WiringConfiguration.Unknown;
 
             actualSettingsUsed.PowerMasterClampData.AddRange(_clampDataBuilder.BuildAll());

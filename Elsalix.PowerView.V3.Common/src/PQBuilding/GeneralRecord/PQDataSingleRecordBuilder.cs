@@ -185,7 +185,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             actualSettingsUsed.CurrentRatios.Add(new PQChannelRatio(0, 300, 1));
 
             actualSettingsUsed.PhaseWiring = _phaseWiringLogic.GetPhaseWiring(_parameters.CONNECTION);
-            // Two-phase wiring maps to TwoLineToLine. Every other wiring maps to Delta.
+            // Two-phase wiring maps to Phase2Wire. Every other wiring maps to ThreeWire.
             actualSettingsUsed.WiringConfiguration = actualSettingsUsed.PhaseWiring == PhaseWiring.TwoWire ? WiringConfiguration.Phase2Wire : WiringConfiguration.ThreeWire;
             actualSettingsUsed.FrequencySyncQuantity = _frequencySyncLogic.GetQuantityInfo();
             actualSettingsUsed.NominalVoltage = nominalVoltage;

@@ -138,7 +138,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
                 .MapTotals(s => s.POWER_ENERGY_TOTAL.PFpFund.value);
 
             // BeneQ instruments on single-phase or DC P-N wiring take fundamental active power
-            // from the L12, L23 and L31 branches and report it as StarPhase 1 to 3; every other
+            // from the L12, L23 and L31 branches and report it as Line 1 to 3; every other
             // combination reads L1 to L3 as Phase 1 to 3. Totals come from PpFund in both
             // branches.
             if (_instrument.Dealer == Dealer.BeneQ &&

@@ -7,7 +7,7 @@ using Elsalix.PowerView.V3.Common.Xml;
 namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.ChannelMapConfig
 {
     /// <summary>
-    /// Yields at most one Sigma channel with phase number 0, holding the total across phases.
+    /// Yields at most one Totals channel with phase number 0, holding the total across phases.
     /// </summary>
     public class TotalsChannelMapConfig : ChannelMapConfig, IChannelMapConfigs
     {

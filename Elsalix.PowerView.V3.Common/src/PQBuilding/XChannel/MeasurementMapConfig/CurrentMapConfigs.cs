@@ -28,7 +28,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var quantityType = GetElementType().GetQuantityType();
             var concretePathPart = channelXpath + "/rms/";
 
-            // Within the rms element, rms backs IntAvg and rmsA backs IntAvg12.
+            // Within the rms element, rms backs RmsAvg and rmsA backs RmsAvgAgg.
             var dictionary = new Dictionary<IntervalType, string>()
             {
                 {IntervalType.RmsMin, "min"},

@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
 {
     /// <summary>
     /// Maps the 10 s frequency element to min, max and avgA measurements; unlike the other concrete
-    /// maps it has no plain IntAvg entry.
+    /// maps it has no plain RmsAvg entry.
     /// </summary>
     public class Frequency10SMeasurementMapConfigs:BaseMapConfigs
     {

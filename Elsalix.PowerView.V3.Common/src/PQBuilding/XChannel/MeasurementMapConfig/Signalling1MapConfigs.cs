@@ -27,7 +27,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var quantityType = GetElementType().GetQuantityType();
             var concretePathPart = channelXpath + "/SIGNALING/" + GetElementType().DisplayName+ "/";
 
-            // IntAvg and IntAvg12 both read the same avg element, so the two measurements carry
+            // RmsAvg and RmsAvgAgg both read the same avg element, so the two measurements carry
             // identical values.
             var dictionary = new Dictionary<IntervalType, string>()
             {

@@ -7,7 +7,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
 {
     /// <summary>
     /// Three-wire layout: the same value set as four-wire. ConnectionCheckParams also uses this
-    /// builder for DCSingle.
+    /// builder for DC.
     /// </summary>
     class ConnectionCheckBuilderThreeWire : IConnectionCheckBuilder
     {

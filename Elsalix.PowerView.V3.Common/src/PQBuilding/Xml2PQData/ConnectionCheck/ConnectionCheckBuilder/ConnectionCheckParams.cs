@@ -41,7 +41,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData.ConnectionCheck.Conn
                         builder = new ConnectionCheckBuilderFourWire();
                         break;
                     case PhaseWiring.ThreeWire:
-                    // DCSingle shares the three-wire builder, so it needs all three phases present
+                    // DC shares the three-wire builder, so it needs all three phases present
                     // in the data.
                     case PhaseWiring.DC:
                         builder = new ConnectionCheckBuilderThreeWire();
