@@ -68,7 +68,7 @@ namespace Elsalix.PowerView.Controls
             // range control is initialised even while it is hidden.
             downloadProgressBar.ucRange1.InitValues(pqIntermediateData.Properties.ActualStartTime, (int)int.Parse(pqIntermediateData.Properties.AdvancedProperties["interval"]), pqIntermediateData.Properties.ActualStopTime);
             // A displayed entry number starting with "-" marks the title in dark red.
-            if (displayedEntryNumber.StartsWith("-")) //bug 746
+            if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = Color.DarkRed;
             else
                 downloadProgressBar.labelFriendlyName.ForeColor = DownloadProgressBar.TextTitleNormalColor;

@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Controls
             downloadProgressBar.Title = downloadProgressBar.DisplayedEntryNumber + ". " + Localization.GetRecordDetails(pqIntermediateData.Properties, false);
             downloadProgressBar.BackColor = System.Drawing.Color.White;
             // A negative displayed entry number is shown in dark red in the title.
-            if (displayedEntryNumber.StartsWith("-")) //bug 746
+            if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = System.Drawing.Color.DarkRed;
             else
                 downloadProgressBar.labelFriendlyName.ForeColor = DownloadProgressBar.TextTitleNormalColor;

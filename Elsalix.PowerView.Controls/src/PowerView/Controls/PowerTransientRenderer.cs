@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.Controls
             downloadProgressBar.BackColor = System.Drawing.Color.White;
 
             // A displayed entry number starting with "-" colours the title dark red.
-            if (displayedEntryNumber.StartsWith("-")) //bug 746
+            if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = System.Drawing.Color.DarkRed;
             else
                 downloadProgressBar.labelFriendlyName.ForeColor = DownloadProgressBar.TextTitleNormalColor;

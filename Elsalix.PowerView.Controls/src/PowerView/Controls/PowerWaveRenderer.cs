@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Controls
             downloadProgressBar.BackColor = System.Drawing.Color.White;
 
             // The title is coloured dark red when the displayed entry number is negative.
-            if (displayedEntryNumber.StartsWith("-")) //bug 746
+            if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = System.Drawing.Color.DarkRed;
             else
                 downloadProgressBar.labelFriendlyName.ForeColor = DownloadProgressBar.TextTitleNormalColor;

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Controls
             downloadProgressBar.Title = downloadProgressBar.DisplayedEntryNumber + ". " + Localization.GetRecordDetails(pqIntermediateData.Properties, false);
             downloadProgressBar.BackColor = System.Drawing.Color.White;
             // A displayed entry number with a leading "-" gets a dark red title.
-            if (displayedEntryNumber.StartsWith("-")) //bug 746
+            if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = System.Drawing.Color.DarkRed;
             else
                 downloadProgressBar.labelFriendlyName.ForeColor = DownloadProgressBar.TextTitleNormalColor;
