@@ -24,7 +24,7 @@ namespace DravoTec.WinForms.Annotation
 		/// <param name="r">Rectangle to draw.</param>
 		protected override void IntPaint(IGraphicsEx gx, bool hitTest, Rectangle r)
 		{
-			double num=90d;
+			double startAngle=90d;
 			if (AnnotationHelper.IsEmptyRect(r))
 			{
 				return;
@@ -43,17 +43,17 @@ namespace DravoTec.WinForms.Annotation
 				rect.X-=width;
 				if (r.Height<0)
 				{
-					num=270d;
+					startAngle=270d;
 				}
 				else
 				{
 					rect.Y-=height;
-					num=0d;
+					startAngle=0d;
 				}
 			}
 			else if (r.Height<0)
 			{
-				num=180d;
+				startAngle=180d;
 			}
 			else
 			{
@@ -63,9 +63,9 @@ namespace DravoTec.WinForms.Annotation
 			// drawn.
 			if (this.FillColor!=Color.Transparent)
 			{
-				gx.FillPie(this.FillBrush,rect,num,90d);
+				gx.FillPie(this.FillBrush,rect,startAngle,90d);
 			}
-			gx.DrawArc(this.BorderPen,rect.X,rect.Y,rect.Width,rect.Height,num,90d);
+			gx.DrawArc(this.BorderPen,rect.X,rect.Y,rect.Width,rect.Height,startAngle,90d);
 		}
 	}
 }

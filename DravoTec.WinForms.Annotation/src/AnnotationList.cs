@@ -389,10 +389,10 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (!Selection.Contains(obj))
 				ar.Add(obj);
 		List.Clear();
-		foreach (object obj1 in ar)
-			List.Add(obj1);
-		foreach (object obj2 in Selection)
-			List.Add(obj2);
+		foreach (object unselected in ar)
+			List.Add(unselected);
+		foreach (object selected in Selection)
+			List.Add(selected);
 		ClearSelection(false);
 		}
 	internal void ReverseSelectionOrder() {
@@ -401,10 +401,10 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (!Selection.Contains(obj))
 				ar.Add(obj);
 		List.Clear();
-		foreach (object obj1 in Selection)
-			List.Add(obj1);
-		foreach (object obj2 in ar)
-			List.Add(obj2);
+		foreach (object selected in Selection)
+			List.Add(selected);
+		foreach (object unselected in ar)
+			List.Add(unselected);
 		ClearSelection(false);
 		}
 	internal void ApplyPaletteColor(int index, bool fillColor) {

@@ -505,7 +505,7 @@ namespace Elsalix.PowerView.Instrument
 				// 0.
 				for (uint i = 2u; i <= 5u; i += 1u)
 				{
-					ushort num = ph[(int)(((long)((int)thisPhase - 1) * 10L) + (long)((ulong)i))];
+					ushort flags = ph[(int)(((long)((int)thisPhase - 1) * 10L) + (long)((ulong)i))];
 					byte b = thisPhase;
 					if (b == 4)
 					{
@@ -515,32 +515,32 @@ namespace Elsalix.PowerView.Instrument
 					// example, for phase 2 the word at index 13 (10 + 3) with bit 5 set gives
 					// voltage harmonic index 1*16 + 5 = 21.
 					int quantityIndex = ((int)(i - 2u) * 16);
-					while (num > 0)
+					while (flags > 0)
 					{
-						if ((num & 1) > 0)
+						if ((flags & 1) > 0)
 						{
 							list.Add(CreateNewChannelDefinition(chanDefParser.GetVoltageHarmonicQuantityInfo(b, quantityIndex)));
 						}
-						num = (ushort)(num >> 1);
+						flags = (ushort)(flags >> 1);
 						quantityIndex++;
 					}
 				}
 				for (uint i = 6u; i <= 9u; i += 1u)
 				{
-					ushort num = ph[(int)(((long)((int)thisPhase - 1) * 10L) + (long)((ulong)i))];
+					ushort flags = ph[(int)(((long)((int)thisPhase - 1) * 10L) + (long)((ulong)i))];
 					byte b = thisPhase;
 					if (b == 4)
 					{
 						b = 0;
 					}
 					int quantityIndex = ((int)(i - 6u) * 16);
-					while (num > 0)
+					while (flags > 0)
 					{
-						if ((num & 1) > 0)
+						if ((flags & 1) > 0)
 						{
 							list.Add(CreateNewChannelDefinition(chanDefParser.GetCurrentHarmonicQuantityInfo(b, quantityIndex)));
 						}
-						num = (ushort)(num >> 1);
+						flags = (ushort)(flags >> 1);
 						quantityIndex++;
 					}
 				}
@@ -549,7 +549,7 @@ namespace Elsalix.PowerView.Instrument
 
 			private List<PQChannelDefinition> GetIpSinglePhaseChanDefs(IChannelDefinitionParser chanDefParser, ushort[] ph, PhaseType phaseType, byte thisPhase)
 			{
-				List<PQChannelDefinition> list2 = new List<PQChannelDefinition>();
+				List<PQChannelDefinition> list = new List<PQChannelDefinition>();
 				for (uint phaseIndex = 0u; phaseIndex < 2; phaseIndex++)
 				{
 					ushort flags = ph[(int)(((long)((int)thisPhase - 1) * 10L) + (long)((ulong)phaseIndex))];
@@ -563,13 +563,13 @@ namespace Elsalix.PowerView.Instrument
 					{
 						if ((flags & 1) > 0)
 						{
-							list2.Add(CreateNewChannelDefinition(chanDefParser.GetPhaseQuantityInfo(quantityIndex, b)));
+							list.Add(CreateNewChannelDefinition(chanDefParser.GetPhaseQuantityInfo(quantityIndex, b)));
 						}
 						flags = (ushort)(flags >> 1);
 						quantityIndex++;
 					}
 				}
-				return list2;
+				return list;
 			}
 			
 			protected virtual List<PQChannelDefinition> CreateIpTotalsChanDefs(IChannelDefinitionParser chanDefParser, ushort[] tot, PhaseType phaseType)
@@ -577,17 +577,17 @@ namespace Elsalix.PowerView.Instrument
 				List<PQChannelDefinition> list = new List<PQChannelDefinition>();
 				for (uint i = 0u; i < 2u; i += 1u)
 				{
-					ushort num = tot[(int)i];
+					ushort flags = tot[(int)i];
 					// The totals index is the word number times 16 plus the bit. For example, word
 					// 1 bit 2 gives 18.
 					int quantityIndex = (int)(i * 16);
-					while (num > 0)
+					while (flags > 0)
 					{
-						if ((num & 1) > 0)
+						if ((flags & 1) > 0)
 						{
 							list.Add(CreateNewChannelDefinition(chanDefParser.GetTotalsQuantityInfo(quantityIndex)));
 						}
-						num = (ushort)(num >> 1);
+						flags = (ushort)(flags >> 1);
 						quantityIndex++;
 					}
 				}

@@ -145,31 +145,31 @@ namespace Elsalix.PowerView.PQ
         /// </summary>
         private Array GetAppropriateArray(int byteLength, TypeCode dataType)
         {
-            int num = byteLength / GetByteLength(dataType);
+            int elementCount = byteLength / GetByteLength(dataType);
             switch (dataType)
             {
                 case TypeCode.Byte:
-                    return new byte[num];
+                    return new byte[elementCount];
                 case TypeCode.SByte:
-                    return new sbyte[num];
+                    return new sbyte[elementCount];
                 case TypeCode.Int16:
-                    return new short[num];
+                    return new short[elementCount];
                 case TypeCode.Int32:
-                    return new int[num];
+                    return new int[elementCount];
                 case TypeCode.Int64:
-                    return new long[num];
+                    return new long[elementCount];
                 case TypeCode.UInt16:
-                    return new ushort[num];
+                    return new ushort[elementCount];
                 case TypeCode.UInt32:
-                    return new uint[num];
+                    return new uint[elementCount];
                 case TypeCode.UInt64:
-                    return new ulong[num];
+                    return new ulong[elementCount];
                 case TypeCode.Single:
-                    return new float[num];
+                    return new float[elementCount];
                 case TypeCode.Double:
-                    return new double[num];
+                    return new double[elementCount];
                 case TypeCode.DateTime:
-                    return new long[num];
+                    return new long[elementCount];
                 default:
                     throw new NotImplementedException("Method not implemented for this data type.");
             }

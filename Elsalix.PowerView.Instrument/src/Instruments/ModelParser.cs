@@ -281,7 +281,7 @@ namespace Elsalix.PowerView.Instrument.Instruments
 		private void StartParser()
 		{
 			Log.DebugWriteLine(this, "ModelParser single loop cycle enter");
-			int num = 0;
+			int previousLength = 0;
 			ParserState parserState = ParserState.Idle;
 			if (_instrumentConnection.CommunicationParameters.ForcePQPlusPlus)
 			{
@@ -293,10 +293,10 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			}
 			// Loops while data remains, not Idle, and the last pass either consumed bytes or
 			// changed state; a pass that makes no progress ends the loop until more data arrives.
-			while (_receiveBuffer.Length > 0 && state != 0 && (_receiveBuffer.Length < num || State != parserState))
+			while (_receiveBuffer.Length > 0 && state != 0 && (_receiveBuffer.Length < previousLength || State != parserState))
 			{
 				Log.DebugWriteLine(this, "Trying to parse receive buffer..");
-				num = _receiveBuffer.Length;
+				previousLength = _receiveBuffer.Length;
 				parserState = State;
 				switch (State)
 				{
@@ -381,17 +381,17 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			ParsingErrorEventArgs parsingErrorEventArgs = new ParsingErrorEventArgs(e.ActualErrorType, State.ToString(), e.AdditionalInfo);
 			Log.DebugWriteLine(this, "PARSING FAILED! Last state was ", parsingErrorEventArgs.ActualParserState);
 			State = ParserState.Error;
-			int num = _receiveBuffer.Length;
-			Log.DebugWriteLine(this, "Receive buffer contains ", num.ToString(), " bytes");
-			if (num > 0)
+			int dumpLength = _receiveBuffer.Length;
+			Log.DebugWriteLine(this, "Receive buffer contains ", dumpLength.ToString(), " bytes");
+			if (dumpLength > 0)
 			{
 				// Dump capped at 8192 bytes to bound log size; e.g. 10000 buffered bytes log only
 				// the first 8192.
-				if (num > 8192)
+				if (dumpLength > 8192)
 				{
-					num = 8192;
+					dumpLength = 8192;
 				}
-				Log.FlushHexData(this, _receiveBuffer.Peek(num), num, "Dumping unparsed data (first " + num + " bytes)");
+				Log.FlushHexData(this, _receiveBuffer.Peek(dumpLength), dumpLength, "Dumping unparsed data (first " + dumpLength + " bytes)");
 			}
 			EventHandler<ParsingErrorEventArgs> parsingError = this.ParsingError;
 			parsingError?.Invoke(this, parsingErrorEventArgs);
