@@ -424,7 +424,6 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 		}
 	internal AnnotationObject HitTest(Point p, ref HitFlag hitFlag) {
 		AnnotationObject obj;
-		HitFlag flag, flag1;
 		int i;
 
 		// Handles of selected objects are tested first so a handle wins over any object beneath
@@ -433,12 +432,12 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			obj = Selection[i];
 			// A positive flag means a hit; hitFlag is overwritten on every test, so after a miss
 			// it holds the last non-positive result.
-			if ((int)(hitFlag = flag = obj.HitTestHandles(p)) > 0)		// we have a winner
+			if ((int)(hitFlag = obj.HitTestHandles(p)) > 0)		// we have a winner
 				return obj;
 			}
 		for (i = Count - 1; i >= 0; i--) {
 			obj = this[i];
-			if ((int)(hitFlag = flag1 = obj.HitTest(p)) > 0)	// we have a winner
+			if ((int)(hitFlag = obj.HitTest(p)) > 0)	// we have a winner
 				return obj;
 			}
 		return null;
