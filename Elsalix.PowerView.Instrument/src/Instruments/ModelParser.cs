@@ -220,7 +220,7 @@ namespace Elsalix.PowerView.Instrument.Instruments
 		private void watchdogTimer_OneCycle(object sender, System.Timers.ElapsedEventArgs e)
 		{
 			// State value 0 is Idle; the watchdog acts only while a request is in progress.
-			if (state != 0 && State != ParserState.Error)
+			if (state != ParserState.Idle && State != ParserState.Error)
 			{
 				int period;
 				try
@@ -293,7 +293,7 @@ namespace Elsalix.PowerView.Instrument.Instruments
 			}
 			// Loops while data remains, not Idle, and the last pass either consumed bytes or
 			// changed state; a pass that makes no progress ends the loop until more data arrives.
-			while (_receiveBuffer.Length > 0 && state != 0 && (_receiveBuffer.Length < previousLength || State != parserState))
+			while (_receiveBuffer.Length > 0 && state != ParserState.Idle && (_receiveBuffer.Length < previousLength || State != parserState))
 			{
 				Log.DebugWriteLine(this, "Trying to parse receive buffer..");
 				previousLength = _receiveBuffer.Length;
