@@ -330,7 +330,7 @@ namespace DravoTec.WinForms.Annotation
                 OnMouseDown(e);
 
                 Keys keyData = Control.ModifierKeys;
-                bool b = false;
+                bool handled = false;
 
                 if (e.Clicks > 1)
                 {
@@ -338,28 +338,28 @@ namespace DravoTec.WinForms.Annotation
                     {
                         // A left double click ends a creation that is still capturing, or else
                         // follows the link of the hit object.
-                        b = AnnotationAction(e.X, e.Y, keyData);
+                        handled = AnnotationAction(e.X, e.Y, keyData);
                     }
                     else if (e.Button == MouseButtons.Right)
                     {
-                        b = HasSelection(e.X, e.Y, keyData);
+                        handled = HasSelection(e.X, e.Y, keyData);
                     }
                 }
                 else
                 {
                     if (e.Button == MouseButtons.Left)
                     {
-                        b = SelectAt(e.X, e.Y, keyData);
+                        handled = SelectAt(e.X, e.Y, keyData);
                     }
                     else if (e.Button == MouseButtons.Right)
                     {
                         // Right press selects the object under modification; the context menu is
                         // shown on the matching release in BeginDrag.
-                        b = EndModify(e.X, e.Y, keyData);
+                        handled = EndModify(e.X, e.Y, keyData);
                     }
                 }
                
-                return b;
+                return handled;
             }
 
             if (e.Button == MouseButtons.Left)
@@ -377,19 +377,19 @@ namespace DravoTec.WinForms.Annotation
             if (this._list.HasPendingChanges)
             {
                 Keys keyData = Control.ModifierKeys;
-                bool b = false;
+                bool handled = false;
 
                 OnMouseUp(e);
 
                 if (e.Button == MouseButtons.Right)
                 {
-                    b = BeginDrag(e.X, e.Y, keyData);
+                    handled = BeginDrag(e.X, e.Y, keyData);
                 }
                 else if (e.Button == MouseButtons.Left)
                 {
-                    b = CompleteCreation(e.X, e.Y, keyData);
+                    handled = CompleteCreation(e.X, e.Y, keyData);
                 }
-                return b;
+                return handled;
             }
 
             return false;
