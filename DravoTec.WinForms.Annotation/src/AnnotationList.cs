@@ -155,7 +155,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			// Only objects with an AttachState of zero are anchored and shifted into the clip
 			// origin here; they are shifted back after rendering so their stored coordinates stay
 			// relative to the clip rectangle.
-			if (annotationObject.AttachState == 0) {
+			if (annotationObject.AttachState == AttachMode.None) {
 				anchor = annotationObject.Anchor;
 				if (changed) {
 					if (anchor == AnchorStyles.None) {
@@ -219,7 +219,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (resetBounds)
 				annotationObject.ResetBounds();
 
-			if (annotationObject.AttachState == 0)
+			if (annotationObject.AttachState == AttachMode.None)
 				annotationObject.MoveBy(-rcClipScaled.X, -rcClipScaled.Y);
 			}
 

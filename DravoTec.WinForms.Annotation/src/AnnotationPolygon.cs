@@ -289,7 +289,7 @@ namespace DravoTec.WinForms.Annotation
 						i++;
 					}
 				}
-				else if ( AttachState != 0 )
+				else if ( AttachState != AttachMode.None )
 				{
 					while ( i<vertexCount )
 					{
