@@ -83,9 +83,9 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Pages
             foreach (var result in current)
             {
                 var sum = result.AllDeltas.Count(x => x.Value.IsFinite());
-                var lol = result.AllOutOfLimitDeltas.Length;
-                var shit = sum - lol;
-                _report.Register(new StiVariable("", "Frequency10sDetailed" + result.PQCriteria.Identifier ,  shit));
+                var outOfLimitCount = result.AllOutOfLimitDeltas.Length;
+                var inLimitCount = sum - outOfLimitCount;
+                _report.Register(new StiVariable("", "Frequency10sDetailed" + result.PQCriteria.Identifier ,  inLimitCount));
             }
 
             // The invalid count is the number of non-finite deltas in the first result only; if

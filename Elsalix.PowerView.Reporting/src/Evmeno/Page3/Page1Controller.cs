@@ -29,7 +29,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         public Page1Model GetModel(ICriteriaResults results, ReportCriteria criteria) {
             // The sequence is lazy, so the numbering in P runs again on each enumeration; it runs
             // once here for CompUsd and again wherever the model's list is read.
-            var fIndervalModels = GetFaultyIntervals(results, criteria)
+            var faultyIntervalModels = GetFaultyIntervals(results, criteria)
                                     .OrderBy(x => x.Time)
                                     .Select((x, i) => {
                                         x.P = (i + 1);
@@ -50,7 +50,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
                 Measured = GetMeasured(results, criteria),
                 PercentOfInterval = GetPercentOfInterval(results),
                 Status = Passed(results),
-                FaultyIntervalModels = fIndervalModels,
+                FaultyIntervalModels = faultyIntervalModels,
                 VoltPhase1 = GetChartData(results, 1, criteria),
                 VoltPhase2 = chartData2,
                 VoltPhase3 = chartData3,
@@ -60,7 +60,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             };
             // Compensation is summed only in automatic mode; otherwise it stays at zero.
             if (criteria.Ep == EpMode.Automatic) {
-                model.CompUsd = GetCompUsd(fIndervalModels, criteria.UnitCompensation);
+                model.CompUsd = GetCompUsd(faultyIntervalModels, criteria.UnitCompensation);
             }
             // Adds to the public list on every call, so calling GetModel twice adds the voltage
             // results twice.
@@ -175,16 +175,16 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
                 numberOfIntervalsToConsider++;
             }
 
-            var deltaIfnos = from c in GetPQResults(results)
+            var deltaInfos = from c in GetPQResults(results)
                              where c.AllOutOfLimitDeltas != null && c.AllOutOfLimitDeltas.Any()
                              select c;
 
-            if (!deltaIfnos.Any()) {
+            if (!deltaInfos.Any()) {
                 return Enumerable.Empty<DeltaInfo[]>();
             }
 
             return
-                deltaIfnos
+                deltaInfos
                 .Select(x => x.AllOutOfLimitDeltas
                                 .Where(y => y.OriginalIndex < numberOfIntervalsToConsider)
                                 .ToArray())

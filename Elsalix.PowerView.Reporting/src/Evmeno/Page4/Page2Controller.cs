@@ -181,8 +181,8 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page4
 
     public IEnumerable<StiVariable> GetVariables(Page2Model model, ReportCriteria myReportCriteria)
     {
-      var enumyEnumConverter = new EnumTypeConverter(typeof(OperatingConditionF15Min));
-      var criteria = enumyEnumConverter.GetDisplayName(myReportCriteria.OperatingConditionF15Min);
+      var enumTypeConverter = new EnumTypeConverter(typeof(OperatingConditionF15Min));
+      var criteria = enumTypeConverter.GetDisplayName(myReportCriteria.OperatingConditionF15Min);
 
       return new List<StiVariable>
              {

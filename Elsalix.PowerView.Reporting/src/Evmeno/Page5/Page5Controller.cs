@@ -156,9 +156,9 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page5
 
         private string GetPercentOfInterval(ICriteriaResults results)
         {
-            var vai = GetPQResults(results).Select(x => x.PQCriteria.PercentOfIntervalsToConsider).First();
+            var percentage = GetPQResults(results).Select(x => x.PQCriteria.PercentOfIntervalsToConsider).First();
 
-            return string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "{0:0.00} % {1}",vai,OSResource.Of_interval);
+            return string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "{0:0.00} % {1}",percentage,OSResource.Of_interval);
         }
 
         private string GetMeasured(ICriteriaResults results)

@@ -259,14 +259,14 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
         {
             // A record without a zero-crossing channel yields no days, so the page reports not
             // available.
-            PQChannel qsd = results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.ZeroCrossing);
+            PQChannel zeroCrossings = results.Record.PQRecord.FindChannel(x => x.QuantityInfo.QuantityType == QuantityType.ZeroCrossing);
 
-            if (qsd == null)
+            if (zeroCrossings == null)
             {
                 return Enumerable.Empty<float>();
             }
 
-            return qsd.PQMeasurements[0].AsArray;
+            return zeroCrossings.PQMeasurements[0].AsArray;
         }
 
         public IEnumerable<ChartDataRow> GetChartData(ICriteriaResults results, ReportCriteria criteria)

@@ -82,9 +82,9 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page7
             // Groups the deltas into 15-minute blocks. The block size is 900 s divided by the
             // interval duration, using integer division. For example, a 300 s interval gives 3
             // deltas per block.
-            var slces = allOutDeltas.Slice((int)TimeSpan.FromMinutes(15).TotalSeconds/(int)results.Record.PQRecordProperties.ActualSettingsUsed.IntervalDuration);
+            var slices = allOutDeltas.Slice((int)TimeSpan.FromMinutes(15).TotalSeconds/(int)results.Record.PQRecordProperties.ActualSettingsUsed.IntervalDuration);
 
-            foreach (var item in slces)
+            foreach (var item in slices)
             {
                 // Energy is summed only over the out-of-limit indices in the block.
                 var consumedEnergy = item.Select(x => epMeas[x.OriginalIndex]).SumFinite();
