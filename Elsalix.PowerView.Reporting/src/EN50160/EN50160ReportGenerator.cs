@@ -424,10 +424,10 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			yield return new StiVariable("", "Pass", Localization.GetString("ReportPassed"));
 			yield return new StiVariable("", "Failed", Localization.GetString("ReportFailed"));
 
-			IEnumerable<StiVariable> yoloVariables = reportSummary.GetResults(operatingConditions);
-			foreach (var yolo in yoloVariables)
+			IEnumerable<StiVariable> summaryVariables = reportSummary.GetResults(operatingConditions);
+			foreach (var summaryVariable in summaryVariables)
 			{
-				yield return yolo;
+				yield return summaryVariable;
 			}
 
 			foreach (var evType in eventsGenerator.EventCount)

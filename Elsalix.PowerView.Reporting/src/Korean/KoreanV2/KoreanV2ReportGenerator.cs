@@ -160,10 +160,10 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
 
          // This scales the fractional power factor to percent so it can be compared with the PF
          // criterion threshold and shown in the table.
-         double avgJojo = new PowerFactorAvgCalc(_measurements).Calculate() * 100.0;
-         mainRow.Set("PF", avgJojo);
-         bool passedPf = GetStatusCurrPf(avgJojo);
-         PrintStatusCurrPf(avgJojo, passedPf);
+         double avgPowerFactor = new PowerFactorAvgCalc(_measurements).Calculate() * 100.0;
+         mainRow.Set("PF", avgPowerFactor);
+         bool passedPf = GetStatusCurrPf(avgPowerFactor);
+         PrintStatusCurrPf(avgPowerFactor, passedPf);
 
          PQMeasurement pqm = _maximumPower.GetPTotPlusValue();
          // When no peak-power measurement is found, the MaxPow cell, the Pt3 texts and the overall
@@ -174,7 +174,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
             mainRow.Set("MaxPow", sk);
             // The peak is passed after it has been rescaled to kilo, while the PF is passed still
             // in percent. GetStatusMaxPow does the divide by 100 itself.
-            bool passedMaxPow = GetStatusMaxPow(sk, avgJojo);
+            bool passedMaxPow = GetStatusMaxPow(sk, avgPowerFactor);
             // The text takes the value rescaled to kilo and labels it with the kW unit.
             PrintReportStatusCurrMaxPow(sk, passedMaxPow);
 
