@@ -40,7 +40,7 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
-				// As on a load (Chart.2.cs), the collection holds one entry per series of the data.
+				// As on a load (Chart.Serialization.cs), the collection holds one entry per series of the data.
 				if (seriesAttributes == null)
 					seriesAttributes = new SeriesAttributesCollection(this);
 				seriesAttributes.SyncWithData(dataValues);
@@ -887,7 +887,7 @@ namespace DravoTec.WinForms
 		int IAmbientDisplay.LogicalToPhysical(int l) { return ScaleInfoBase.LogicalToScreen(l); }
 		void IAmbientDisplay.RecalcLayout() { InvalidateComponents(RepaintFlags.Layout); }
 	
-		/// <summary>Text is always null (Chart.8.cs); the window is created with an empty caption, as Mono's window layer needs one.</summary>
+		/// <summary>Text is always null (Chart.MouseEventsAndConditions.cs); the window is created with an empty caption, as Mono's window layer needs one.</summary>
 		protected override System.Windows.Forms.CreateParams CreateParams
 		{
 			get

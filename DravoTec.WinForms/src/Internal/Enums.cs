@@ -380,7 +380,7 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum ObjFlags : long
 	{
-		// Chart.2.cs passes 4 for its collections and 256 for the objects it owns (read into the existing one).
+		// Chart.Serialization.cs passes 4 for its collections and 256 for the objects it owns (read into the existing one).
 		None = 0,
 		AppendName = 0x1,
 		Array = 0x2,
@@ -389,7 +389,7 @@ namespace DravoTec.WinForms.Internal
 		Contents = 0x10,
 		Create = 0x20,
 		CreateObject = 0x40,
-		// The axis' labels, sections and custom grid lines (Axis.3.cs): lists whose items the
+		// The axis' labels, sections and custom grid lines (Axis.SerializationAndZoom.cs): lists whose items the
 		// persister writes (the label-aware collections keep no items of their own in a file).
 		DataSourcedFont = List,
 		DefaultOnNull = 0x40000000000,
