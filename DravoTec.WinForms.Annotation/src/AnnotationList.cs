@@ -155,7 +155,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			// Only objects with an AttachState of zero are anchored and shifted into the clip
 			// origin here; they are shifted back after rendering so their stored coordinates stay
 			// relative to the clip rectangle.
-			if (annotationObject.AttachState == 0) {
+			if (annotationObject.AttachState == AttachMode.None) {
 				anchor = annotationObject.Anchor;
 				if (changed) {
 					if (anchor == AnchorStyles.None) {
@@ -219,7 +219,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (resetBounds)
 				annotationObject.ResetBounds();
 
-			if (annotationObject.AttachState == 0)
+			if (annotationObject.AttachState == AttachMode.None)
 				annotationObject.MoveBy(-rcClipScaled.X, -rcClipScaled.Y);
 			}
 
@@ -389,10 +389,10 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (!Selection.Contains(obj))
 				ar.Add(obj);
 		List.Clear();
-		foreach (object obj1 in ar)
-			List.Add(obj1);
-		foreach (object obj2 in Selection)
-			List.Add(obj2);
+		foreach (object unselected in ar)
+			List.Add(unselected);
+		foreach (object selected in Selection)
+			List.Add(selected);
 		ClearSelection(false);
 		}
 	internal void ReverseSelectionOrder() {
@@ -401,10 +401,10 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			if (!Selection.Contains(obj))
 				ar.Add(obj);
 		List.Clear();
-		foreach (object obj1 in Selection)
-			List.Add(obj1);
-		foreach (object obj2 in ar)
-			List.Add(obj2);
+		foreach (object selected in Selection)
+			List.Add(selected);
+		foreach (object unselected in ar)
+			List.Add(unselected);
 		ClearSelection(false);
 		}
 	internal void ApplyPaletteColor(int index, bool fillColor) {
@@ -424,7 +424,6 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 		}
 	internal AnnotationObject HitTest(Point p, ref HitFlag hitFlag) {
 		AnnotationObject obj;
-		HitFlag flag, flag1;
 		int i;
 
 		// Handles of selected objects are tested first so a handle wins over any object beneath
@@ -433,12 +432,12 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 			obj = Selection[i];
 			// A positive flag means a hit; hitFlag is overwritten on every test, so after a miss
 			// it holds the last non-positive result.
-			if ((int)(hitFlag = flag = obj.HitTestHandles(p)) > 0)		// we have a winner
+			if ((int)(hitFlag = obj.HitTestHandles(p)) > 0)		// we have a winner
 				return obj;
 			}
 		for (i = Count - 1; i >= 0; i--) {
 			obj = this[i];
-			if ((int)(hitFlag = flag1 = obj.HitTest(p)) > 0)	// we have a winner
+			if ((int)(hitFlag = obj.HitTest(p)) > 0)	// we have a winner
 				return obj;
 			}
 		return null;

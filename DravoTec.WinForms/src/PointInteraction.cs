@@ -45,8 +45,8 @@ namespace DravoTec.WinForms
 			if (pa2 != null && index != -1)
 			{
 				if (series != -1)
-					paList[i++]=pa2.a(series, index);
-				paList[i++]=pa2.a(-1, index);
+					paList[i++]=pa2.GetOrCreateAttributes(series, index);
+				paList[i++]=pa2.GetOrCreateAttributes(-1, index);
 			}
 			if (pa1 != null && series != -1)
 				paList[i++]=pa1.GetItemOrNull(series);
@@ -82,7 +82,7 @@ namespace DravoTec.WinForms
 					}
 				}
 			}
-			return ((PointAttributes)vCht.AllSeries).a(value, seriesIndex, index, this);
+			return ((PointAttributes)vCht.AllSeries).GetAttributeFor(value, seriesIndex, index, this);
 		}
 		
 		/// <summary>
@@ -169,7 +169,7 @@ namespace DravoTec.WinForms
 				case CommandId.Font:
 				{
 					Font fontOriginal = (Font)GetAttribute(AttributeCode.PointLabels_Font);
-					Font fontNew = PersistenceHelper.a(fontOriginal, ref doDefaultProcessing);
+					Font fontNew = PersistenceHelper.EditFont(fontOriginal, ref doDefaultProcessing);
 					// A new font is only written when a different instance comes back.
 					if (!Object.ReferenceEquals(fontNew, fontOriginal)) 
 						SetAttribute(AttributeCode.PointLabels_Font, fontNew);
@@ -261,7 +261,7 @@ namespace DravoTec.WinForms
 			// On horizontal charts the coordinates are swapped so the rest of the code can treat x
 			// as the category axis and y as the value axis.
 			if (scaleInfo.m_bHorizontal)
-				PersistenceHelper.a(ref x, ref y);
+				PersistenceHelper.Swap(ref x, ref y);
 
 			AxisX	ax;
 			AxisY	ay;
@@ -294,7 +294,7 @@ namespace DravoTec.WinForms
 		{
 			ScaleInfoBase	scaleInfo = ambient.ScaleInfo;
 			if (scaleInfo.m_bHorizontal)
-				PersistenceHelper.a(ref x, ref y);
+				PersistenceHelper.Swap(ref x, ref y);
 
 			AxisX	ax;
 			AxisY	ay;
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms
 			// Point attributes resolver
 			if (vCht.ShouldSerializePoint() && !vCht.Highlight.IgnorePointAttributes)
 			{
-				PointAttributes pa = vCht.Points.a(series, point);
+				PointAttributes pa = vCht.Points.GetOrCreateAttributes(series, point);
 				if (pa != null)
 					hlEventArgs.Resolver = new DravoTec.WinForms.Internal.Highlight.PointAttributesResolver(vCht, pa);
 			}

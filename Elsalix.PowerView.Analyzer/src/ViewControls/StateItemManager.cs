@@ -1,53 +1,125 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Elsalix.PowerView.Common;
 
 namespace Elsalix.PowerView.Analyzer.ViewControls
 {
     /// <summary>
-    /// provide property name which triggers notifyPropertychanded event
+    /// Keeps a set of toolbar buttons and menu items checked in step with one boolean property of
+    /// an options object, and flips that property when any of them is clicked.
     /// </summary>
-    public class StateItemArgs
+    public abstract class StateItemManager : MultipleMenuItemsManager
     {
-        public readonly string PropertyName;
-        
-        public StateItemArgs(string propertyName)
+        public delegate void ItemEventHandler(object sender, StateItemArgs args);
+
+        public event ItemEventHandler ItemStateChanged;
+
+        protected abstract bool IsStateOn { get; set; }
+
+        protected virtual INotifyPropertyChanged OptionsInstance { get; }
+
+        protected virtual string PropertyName { get; }
+
+        public StateItemManager(INotifyPropertyChanged optionsInstance, string propertyName, params ToolStripItem[] toolStripItems)
+            : base(toolStripItems)
         {
+            if (optionsInstance == null || propertyName == null)
+            {
+                // The one exception covers both arguments, so it gives no parameter name.
+                throw new ArgumentNullException();
+            }
+
+            OptionsInstance = optionsInstance;
             PropertyName = propertyName;
-        }
-    }
 
-    /// <summary>
-    /// Zoom items only follow the boolean option: it enables or disables them instead of checking
-    /// them.
-    /// </summary>
-    public class ZoomStateItemManager : StateItemManager
-    {
-        public ZoomStateItemManager(INotifyPropertyChanged optionsInstance, string propertyName, params ToolStripItem[] toolStripItems)
-            : base(optionsInstance, propertyName, toolStripItems)
-        {
+            // The handler goes on before the first sync, so a change made later is not missed.
+            // Dispose removes it again.
+            AttachHandlers();
+            // UpdateMenuState reads IsStateOn, an abstract member, so an override runs here before
+            // the derived constructor body.
+            UpdateMenuState();
         }
 
-        protected override void UpdateMenuState()
+        protected override void Dispose(bool disposing)
         {
-            bool isOn = IsStateOn;
-            foreach (ToolStripItem item in ToolStripItems)
-                item.Enabled = isOn;
+            DetachHandlers();
+
+            base.Dispose(disposing);
         }
 
-        protected override bool IsStateOn
+        private void AttachHandlers()
         {
-            get
+            if (OptionsInstance != null)
             {
-                // The option named by PropertyName must be a bool; a null or other type makes this
-                // cast throw.
-                return (bool)Common.PropertyAccessorCache.GetValue(OptionsInstance, PropertyName);
+                OptionsInstance.PropertyChanged += notifyPropertyChanged_PropertyChanged;
             }
-            set
+        }
+
+        private void DetachHandlers()
+        {
+            if (OptionsInstance != null)
             {
-                // Writing goes back into the options object, so its own change notification drives
-                // the next menu refresh.
-                Common.PropertyAccessorCache.SetValue(OptionsInstance, PropertyName, value);
+                OptionsInstance.PropertyChanged -= notifyPropertyChanged_PropertyChanged;
             }
+        }
+
+        protected override void toolStripItem_Click(object sender, EventArgs e)
+        {
+            if (sender is ToolStripMenuItem toolStripMenu)
+            {
+                // The new state is the opposite of the clicked item's current check mark. The
+                // items are not checked here; they follow once the options object raises
+                // PropertyChanged.
+                IsStateOn = !toolStripMenu.Checked;
+            }
+            else if (sender is ToolStripButton toolStripButton)
+            {
+                IsStateOn = !toolStripButton.Checked;
+            }
+        }
+
+        protected virtual void notifyPropertyChanged_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == PropertyName)
+            {
+                try
+                {
+                    // A failed sync is logged instead of thrown, so the code that raised the
+                    // change is not interrupted.
+                    UpdateMenuState();
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteException(this, ex);
+                }
+            }
+
+            // This is raised for every property change, not only the tracked one.
+            OnItemStateChanged(e.PropertyName);
+        }
+
+        protected virtual void UpdateMenuState()
+        {
+            var isStateOn = IsStateOn;
+
+            // Items that are neither menu items nor buttons are left unchanged.
+            foreach (var item in ToolStripItems)
+            {
+                if (item is ToolStripMenuItem toolStripMenu)
+                {
+                    toolStripMenu.Checked = isStateOn;
+                }
+                else if (item is ToolStripButton toolStripButton)
+                {
+                    toolStripButton.Checked = isStateOn;
+                }
+            }
+        }
+
+        protected virtual void OnItemStateChanged(string propertyName)
+        {
+            ItemStateChanged?.Invoke(this, new StateItemArgs(propertyName));
         }
     }
 }

@@ -138,7 +138,7 @@ namespace DravoTec.WinForms
         {
             // Nothing is painted until the frame exists.
             if( frame != null )
-                PersistenceHelper.a( ref paintInfo, ref rc, frame.Background, BackColor );
+                PersistenceHelper.Fill( ref paintInfo, ref rc, frame.Background, BackColor );
         }
 
         IFrameAmbient IAdornmentHost.FrameAmbient
@@ -153,7 +153,7 @@ namespace DravoTec.WinForms
             if( mElement != AdornmentElement.Title )
                 return null;
             // Only the top-docked title that carries flag c serves as the adornment title.
-            return titleCollection.a( DockArea.Top, AdornmentFlags2.c );
+            return titleCollection.FindTitle( DockArea.Top, AdornmentFlags2.c );
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace DravoTec.WinForms
                     if( randomData != null )
                         randomData.Attach( dataValues );
                 }
-                renderContext.k();
+                renderContext.ReloadData();
             }
 
             panes = (PaneCollection)persist.Serialize( "Panes", panes, "PaneCollection", CollectionObjFlags | AmbientObjFlags );
@@ -333,7 +333,7 @@ namespace DravoTec.WinForms
             // initialized global attributes rather than merging into the current ones.
             if( !saving && ( persist.Flags & KeepGlobalAttributesPersFlag ) == 0 )
             {
-                PersistenceHelper.a( globalAttributes );
+                PersistenceHelper.DisposeObject( globalAttributes );
                 globalAttributes.Initialize( this );
             }
             globalAttributes = (GlobalAttributes)persist.Serialize( "AllSeries", globalAttributes, "GlobalAttributes", 0 );
