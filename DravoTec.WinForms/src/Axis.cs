@@ -87,22 +87,22 @@ namespace DravoTec.WinForms
         /// </summary>
         private int CountVisibleLabels(ScaleInfoBase scaleInfo, int start, double increment)
         {
-            int num = 0;
+            int visibleCount = 0;
             if (!this.HasAutoZoom(scaleInfo))
             {
-                return num;
+                return visibleCount;
             }
             double range = System.Math.Abs(this.ToLogValue(this.dataMaximum) - this.ToLogValue(this.dataMinimum));
             if (increment == 0.0)
             {
-                return num;
+                return visibleCount;
             }
             double unit = scaleInfo.LogicalToPhysical(this.autoScrollSize);
             // start is in pixels, so it is converted to logical units before being subtracted from
             // the range.
-            num = (int)GeometryHelper.CeilingWithTolerance((range - start / unit) / increment);
-            num = System.Math.Max(num, 0);
-            return num;
+            visibleCount = (int)GeometryHelper.CeilingWithTolerance((range - start / unit) / increment);
+            visibleCount = System.Math.Max(visibleCount, 0);
+            return visibleCount;
         }
 
         private bool HasVisibleScrollBar(ScaleInfoBase scaleInfo)
@@ -154,12 +154,12 @@ namespace DravoTec.WinForms
                 rect.X += this.bottomPadding;
                 rect.Width -= this.bottomPadding + this.endGap;
             }
-            int num = paintInfo.xyAxis;
+            int axisLine = paintInfo.xyAxis;
             if (paintInfo.bEmbeddedScroll)
             {
                 // With an embedded scroll bar the strip moves past the wall, in the direction that
                 // depends on orientation.
-                num += paintInfo.bHorz ? paintInfo.nWall : -paintInfo.nWall;
+                axisLine += paintInfo.bHorz ? paintInfo.nWall : -paintInfo.nWall;
             }
             bool farSide = this.IsOnFarSide(scaleInfo);
             // The far-side axis is shifted by the 3D depth so the strip follows the back wall.
@@ -168,11 +168,11 @@ namespace DravoTec.WinForms
                 rect.Offset(scaleInfo.m_zDesp, -scaleInfo.m_zDesp);
                 if (paintInfo.bHorz)
                 {
-                    num -= scaleInfo.m_zDesp;
+                    axisLine -= scaleInfo.m_zDesp;
                 }
                 else
                 {
-                    num += scaleInfo.m_zDesp;
+                    axisLine += scaleInfo.m_zDesp;
                 }
             }
             Rectangle rectangle;
@@ -180,20 +180,20 @@ namespace DravoTec.WinForms
             {
                 if (farSide)
                 {
-                    rectangle = new Rectangle(rect.X, num + 1, rect.Width, 8);
+                    rectangle = new Rectangle(rect.X, axisLine + 1, rect.Width, 8);
                 }
                 else
                 {
-                    rectangle = new Rectangle(rect.X, num - 8 - 1, rect.Width, 8);
+                    rectangle = new Rectangle(rect.X, axisLine - 8 - 1, rect.Width, 8);
                 }
             }
             else if (farSide)
             {
-                rectangle = new Rectangle(num - 8 - 1, rect.Y, 8, rect.Height);
+                rectangle = new Rectangle(axisLine - 8 - 1, rect.Y, 8, rect.Height);
             }
             else
             {
-                rectangle = new Rectangle(num + 1, rect.Y, 8, rect.Height);
+                rectangle = new Rectangle(axisLine + 1, rect.Y, 8, rect.Height);
             }
             IAmbientDisplay display = (IAmbientDisplay)this.Ambient;
             Color color = display.GetElementColor(ElementColor.Base);
@@ -298,9 +298,9 @@ namespace DravoTec.WinForms
         /// </summary>
         private void RoundRange()
         {
-            double num = System.Math.Abs(this.minorStepValue);
+            double minorStep = System.Math.Abs(this.minorStepValue);
             // A zero step would divide by zero below, so the range is left untouched.
-            if (num == 0.0)
+            if (minorStep == 0.0)
             {
                 return;
             }
@@ -316,13 +316,13 @@ namespace DravoTec.WinForms
             // still grows outward in the direction of the data.
             if (this.dataMinimum < this.dataMaximum)
             {
-                this.roundedMinimum = this.dataMinimum + GeometryHelper.FloorWithTolerance((this.roundedMinimum - this.dataMinimum) / num) * num;
-                this.roundedMaximum = this.dataMinimum + GeometryHelper.CeilingWithTolerance((this.roundedMaximum - this.dataMinimum) / num) * num;
+                this.roundedMinimum = this.dataMinimum + GeometryHelper.FloorWithTolerance((this.roundedMinimum - this.dataMinimum) / minorStep) * minorStep;
+                this.roundedMaximum = this.dataMinimum + GeometryHelper.CeilingWithTolerance((this.roundedMaximum - this.dataMinimum) / minorStep) * minorStep;
             }
             else
             {
-                this.roundedMinimum = this.dataMinimum + GeometryHelper.CeilingWithTolerance((this.roundedMinimum - this.dataMinimum) / num) * num;
-                this.roundedMaximum = this.dataMinimum + GeometryHelper.FloorWithTolerance((this.roundedMaximum - this.dataMinimum) / num) * num;
+                this.roundedMinimum = this.dataMinimum + GeometryHelper.CeilingWithTolerance((this.roundedMinimum - this.dataMinimum) / minorStep) * minorStep;
+                this.roundedMaximum = this.dataMinimum + GeometryHelper.FloorWithTolerance((this.roundedMaximum - this.dataMinimum) / minorStep) * minorStep;
             }
         }
 
@@ -471,8 +471,8 @@ namespace DravoTec.WinForms
                 // index 4.
                 if (!double.IsNaN(this.hitValue) && this.HasLegends)
                 {
-                    double num = (this.hitValue - this.dataMinimum) / this.labelValueScale;
-                    int index = (int)GeometryHelper.FloorWithTolerance(num + 0.5);
+                    double labelPosition = (this.hitValue - this.dataMinimum) / this.labelValueScale;
+                    int index = (int)GeometryHelper.FloorWithTolerance(labelPosition + 0.5);
                     return this.labelCollection[index];
                 }
                 if (this.title != null)
@@ -564,12 +564,12 @@ namespace DravoTec.WinForms
                     }
                     // Maps a 1-based position to a 0-based point index. For example, 2.3 becomes
                     // 2, and indexes outside 0..count-1 are rejected.
-                    int num = (int)GeometryHelper.CeilingWithTolerance(position) - 1;
-                    if (num < 0 || num >= count)
+                    int pointIndex = (int)GeometryHelper.CeilingWithTolerance(position) - 1;
+                    if (pointIndex < 0 || pointIndex >= count)
                     {
                         return false;
                     }
-                    args.Resolver = new SeriesPointResolver(sender, -1, num, null, true, true);
+                    args.Resolver = new SeriesPointResolver(sender, -1, pointIndex, null, true, true);
                 }
                 else if ((this.styles & AxisStyles.HighlightValues) != AxisStyles.None)
                 {

@@ -205,20 +205,20 @@ namespace DravoTec.WinForms.Internal.UI
 
         public override void Reset()
         {
-            int num;
+            int paletteIndex;
             Color color;
             if (this.gridColor != this.axis.Grids.Major.Color)
             {
                 this.axis.Grids.Major.Color = this.gridColor;
             }
-            num = this.interlacedColorCombo.SelectedId();
-            if (num < 0)
+            paletteIndex = this.interlacedColorCombo.SelectedId();
+            if (paletteIndex < 0)
             {
                 color = Color.FromArgb(this.interlacedColorCombo.GroupIndex());
             }
             else
             {
-                color = Color.FromArgb((int)this.axis.Grids.InterlacedColor.A, this.ambient.GetPaletteColor(num));
+                color = Color.FromArgb((int)this.axis.Grids.InterlacedColor.A, this.ambient.GetPaletteColor(paletteIndex));
             }
             if (color != this.axis.Grids.InterlacedColor)
             {
@@ -239,8 +239,8 @@ namespace DravoTec.WinForms.Internal.UI
             {
                 this.axis.LogBase = ((this.logCheck.CheckState == CheckState.Checked) ? 10.0 : 0.0);
             }
-            int num2 = this.labelAngleCombo.SelectedIndex;
-            this.axis.LabelAngle = ((short)((num2 != 0) ? ((num2 != 1) ? 45 : 90) : 0));
+            int angleIndex = this.labelAngleCombo.SelectedIndex;
+            this.axis.LabelAngle = ((short)((angleIndex != 0) ? ((angleIndex != 1) ? 45 : 90) : 0));
             this.chart.InvalidateComponents(repaintFlags);
         }
 
@@ -284,18 +284,18 @@ namespace DravoTec.WinForms.Internal.UI
 
         private RepaintFlags ApplyScale()
         {
-            double num = double.MaxValue;
-            double num2 = -1.79769313486231E+308;
-            double num3 = 0.0;
-            this.ReadScale(ref num, ref num2, ref num3);
-            if (num3 != double.MaxValue)
+            double min = double.MaxValue;
+            double max = -1.79769313486231E+308;
+            double step = 0.0;
+            this.ReadScale(ref min, ref max, ref step);
+            if (step != double.MaxValue)
             {
-                this.axis.Step = num3;
+                this.axis.Step = step;
             }
-            if (num != double.MaxValue && num2 != -1.79769313486231E+308)
+            if (min != double.MaxValue && max != -1.79769313486231E+308)
             {
-                this.axis.Min = num;
-                this.axis.Max = num2;
+                this.axis.Min = min;
+                this.axis.Max = max;
                 return default(RepaintFlags);
             }
             if (!this.axis.AutoScale)
@@ -312,10 +312,10 @@ namespace DravoTec.WinForms.Internal.UI
             double scaleUnit = this.axis.ScaleUnit;
             try
             {
-                string text = this.maxText.Text;
-                if (text.Length != 0 && string.Compare(text, stringFromTable, true, this.editFormat.Culture) != 0)
+                string maxInput = this.maxText.Text;
+                if (maxInput.Length != 0 && string.Compare(maxInput, stringFromTable, true, this.editFormat.Culture) != 0)
                 {
-                    max = this.editFormat.Parse(text) * scaleUnit;
+                    max = this.editFormat.Parse(maxInput) * scaleUnit;
                 }
             }
             catch (FormatException)
@@ -323,10 +323,10 @@ namespace DravoTec.WinForms.Internal.UI
             }
             try
             {
-                string text2 = this.minText.Text;
-                if (text2.Length != 0 && string.Compare(text2, stringFromTable, true, this.editFormat.Culture) != 0)
+                string minInput = this.minText.Text;
+                if (minInput.Length != 0 && string.Compare(minInput, stringFromTable, true, this.editFormat.Culture) != 0)
                 {
-                    min = this.editFormat.Parse(text2) * scaleUnit;
+                    min = this.editFormat.Parse(minInput) * scaleUnit;
                 }
             }
             catch (FormatException)
@@ -334,23 +334,23 @@ namespace DravoTec.WinForms.Internal.UI
             }
             try
             {
-                string text3 = this.stepText.Text;
-                if (text3.Length != 0 && string.Compare(text3, stringFromTable, true, this.editFormat.Culture) != 0)
+                string stepInput = this.stepText.Text;
+                if (stepInput.Length != 0 && string.Compare(stepInput, stringFromTable, true, this.editFormat.Culture) != 0)
                 {
                     if (!this.editFormat.IsDateTime)
                     {
-                        step = this.editFormat.Parse(text3) * scaleUnit;
+                        step = this.editFormat.Parse(stepInput) * scaleUnit;
                     }
                     else if (this.editFormat.IsTime)
                     {
-                        TimeSpan timeSpan = TimeSpan.Parse(text3);
+                        TimeSpan timeSpan = TimeSpan.Parse(stepInput);
                         double totalDays = timeSpan.TotalDays;
                         step = totalDays * scaleUnit;
                     }
                     else
                     {
                         double totalDays;
-                        totalDays = (double)int.Parse(text3, this.editFormat.Culture);
+                        totalDays = (double)int.Parse(stepInput, this.editFormat.Culture);
                         step = totalDays * scaleUnit;
                     }
                 }
@@ -366,19 +366,19 @@ namespace DravoTec.WinForms.Internal.UI
 
         private void RefreshScale()
         {
-            double num;
-            double num2;
+            double max;
+            double min;
             if (this.axis.AutoScale)
             {
-                num = -1.79769313486231E+308;
-                num2 = double.MaxValue;
+                max = -1.79769313486231E+308;
+                min = double.MaxValue;
             }
             else
             {
-                num2 = this.axis.Min;
-                num = this.axis.Max;
+                min = this.axis.Min;
+                max = this.axis.Max;
             }
-            this.ShowScale(num2, num, this.axis.Step);
+            this.ShowScale(min, max, this.axis.Step);
         }
 
         private void ShowScale(double min, double max, double step)
@@ -405,12 +405,12 @@ namespace DravoTec.WinForms.Internal.UI
 
         private void ChangeFormat(AxisFormat format)
         {
-            double num = double.MaxValue;
-            double num2 = -1.79769313486231E+308;
-            double num3 = 0.0;
-            this.ReadScale(ref num, ref num2, ref num3);
+            double min = double.MaxValue;
+            double max = -1.79769313486231E+308;
+            double step = 0.0;
+            this.ReadScale(ref min, ref max, ref step);
             this.editFormat.Format = format;
-            this.ShowScale(num, num2, num3);
+            this.ShowScale(min, max, step);
         }
 
         private void UpdateInterlacedColorState()
@@ -437,8 +437,8 @@ namespace DravoTec.WinForms.Internal.UI
             this.DrawItemBackground(sender, e);
             Pen pen = new Pen(this.gridColor, 2f);
             pen.DashStyle = (DashStyle)e.Index;
-            int num = (e.Bounds.Y + e.Bounds.Bottom) / 2;
-            e.Graphics.DrawLine(pen, e.Bounds.X + 2, num, e.Bounds.Right - 2, num);
+            int middleY = (e.Bounds.Y + e.Bounds.Bottom) / 2;
+            e.Graphics.DrawLine(pen, e.Bounds.X + 2, middleY, e.Bounds.Right - 2, middleY);
             pen.Dispose();
         }
 
@@ -446,22 +446,22 @@ namespace DravoTec.WinForms.Internal.UI
         {
             this.DrawItemBackground(sender, e);
             Pen pen = new Pen(this.gridColor, (float)(e.Index + 1));
-            int num = (e.Bounds.Y + e.Bounds.Bottom) / 2;
-            e.Graphics.DrawLine(pen, e.Bounds.X + 2, num, e.Bounds.Right - 2, num);
+            int middleY = (e.Bounds.Y + e.Bounds.Bottom) / 2;
+            e.Graphics.DrawLine(pen, e.Bounds.X + 2, middleY, e.Bounds.Right - 2, middleY);
             pen.Dispose();
         }
 
         private void OnGridColorChanged(object sender, EventArgs e)
         {
-            int num = this.gridColorCombo.SelectedId();
+            int paletteIndex = this.gridColorCombo.SelectedId();
             Color color;
-            if (num < 0)
+            if (paletteIndex < 0)
             {
                 color = Color.FromArgb(this.gridColorCombo.GroupIndex());
             }
             else
             {
-                color = Color.FromArgb((int)this.gridColor.A, this.ambient.GetPaletteColor(num));
+                color = Color.FromArgb((int)this.gridColor.A, this.ambient.GetPaletteColor(paletteIndex));
             }
             this.gridColor = color;
             this.gridWeightCombo.Invalidate();
