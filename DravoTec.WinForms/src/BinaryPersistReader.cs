@@ -73,9 +73,9 @@ namespace DravoTec.WinForms {
 		bool IPersistBase.Serialize(string name, ref Font val) {
 			long id;
 			bool needsRead;
-			var obj=ReadReference(out needsRead, out id);
+			var cachedObject=ReadReference(out needsRead, out id);
 			if(!needsRead) {
-				val=(Font)obj;
+				val=(Font)cachedObject;
 				return false;
 			}
 			string[] names;
@@ -96,12 +96,12 @@ namespace DravoTec.WinForms {
 			return true;
 		}
 		public Enum ReadEnum(string name, Enum val, Enum dflt) {
-			ulong num;
+			ulong rawValue;
 			if(Enum.GetUnderlyingType(val.GetType())==typeof(int))
-				num=reader.ReadUInt32();
+				rawValue=reader.ReadUInt32();
 			else
-				num=reader.ReadUInt64();
-			return (Enum)Enum.ToObject(val.GetType(), num);
+				rawValue=reader.ReadUInt64();
+			return (Enum)Enum.ToObject(val.GetType(), rawValue);
 		}
 		Enum IPersistBase.Serialize(string name, Enum val, Enum defval) {
 			return ReadEnum(name, val, defval);
@@ -109,9 +109,9 @@ namespace DravoTec.WinForms {
 		public object Serialize(string name, object val, string type, ObjFlags flags) {
 			long id;
 			bool needsRead;
-			var obj=ReadReference(out needsRead, out id);
+			var cachedObject=ReadReference(out needsRead, out id);
 			if(!needsRead)
-				return obj;
+				return cachedObject;
 			if(type!=null)
 				flags|=ObjFlags.NoType;
 			return ReadObject(val, type, flags, id);
@@ -154,13 +154,13 @@ namespace DravoTec.WinForms {
 				needsRead=false;
 				return null;
 			}
-			object obj=objectMap.GetObject(id);
-			if(obj==null) {
+			object cachedObject=objectMap.GetObject(id);
+			if(cachedObject==null) {
 				needsRead=true;
 				return null;
 			}
 			needsRead=false;
-			return obj;
+			return cachedObject;
 		}
 		Type ReadType(object obj, string type, out bool notCached, out long id) {
 			notCached=true;

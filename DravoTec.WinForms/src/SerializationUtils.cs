@@ -72,10 +72,10 @@ namespace DravoTec.WinForms
 			{
 				CreateSerializedObjectEventArgs createSerializedObjectEventArgs = new CreateSerializedObjectEventArgs(type, assembly);
 				createObjectHandler(null, createSerializedObjectEventArgs);
-				object obj = createSerializedObjectEventArgs.Object;
-				if (obj != null)
+				object createdObject = createSerializedObjectEventArgs.Object;
+				if (createdObject != null)
 				{
-					return obj;
+					return createdObject;
 				}
 			}
 			ConstructorInfo constructorInfo = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
@@ -85,31 +85,31 @@ namespace DravoTec.WinForms
 				// parameterless constructor.
 				return constructorInfo.Invoke(BindingFlags.Default, null, new object[0], null);
 			}
-			string text = type.FullName;
-			if (!text.EndsWith("[]"))
+			string typeName = type.FullName;
+			if (!typeName.EndsWith("[]"))
 			{
 				return null;
 			}
-			text = text.Substring(0, text.Length - 2);
-			if (text.StartsWith("System."))
+			typeName = typeName.Substring(0, typeName.Length - 2);
+			if (typeName.StartsWith("System."))
 			{
-				if (text == "System.Int32")
+				if (typeName == "System.Int32")
 				{
 					return new int[0];
 				}
-				if (text == "System.Double")
+				if (typeName == "System.Double")
 				{
 					return new double[0];
 				}
 			}
 			// The element type is looked up in the array type's own assembly; if it is not found
 			// there, null is returned.
-			Type type2 = type.Assembly.GetType(text);
-			if (type2 == null)
+			Type elementType = type.Assembly.GetType(typeName);
+			if (elementType == null)
 			{
 				return null;
 			}
-			return Array.CreateInstance(type2, 0);
+			return Array.CreateInstance(elementType, 0);
 		}
 		
 		public static void ThrowSerializeClassError(Type type)
@@ -127,20 +127,20 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public static Type FindTypeInAssemblies(Type baseType, object obj, Assembly baseAssembly, string typeName, string namespaceName)
 		{
-			Type[] array = new Type[]
+			Type[] fallbackTypes = new Type[]
 			{
 				typeof(Galleries.Bar),
 				typeof(IGalleryType)
 			};
 			int i = 0;
-			int num = array.Length;
+			int fallbackCount = fallbackTypes.Length;
 			// Stored names use '$' for nested types, while reflection expects '+'.
 			typeName = typeName.Replace("$", "+");
 			// namespaceName is concatenated directly, so it must already end with a separator.
 			baseType = baseAssembly.GetType(namespaceName + typeName);
-			while (baseType == null && i < num)
+			while (baseType == null && i < fallbackCount)
 			{
-				Type type = array[i];
+				Type type = fallbackTypes[i];
 				baseAssembly = type.Assembly;
 				namespaceName = type.Namespace + ".";
 				i++;
@@ -159,38 +159,38 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public static Assembly LoadAssemblyByName(string assemblyName, bool small)
 		{
-			int num = assemblyName.IndexOf(',');
-			string text = assemblyName;
-			if (num != -1)
+			int commaIndex = assemblyName.IndexOf(',');
+			string simpleName = assemblyName;
+			if (commaIndex != -1)
 			{
-				text = assemblyName.Substring(0, num);
+				simpleName = assemblyName.Substring(0, commaIndex);
 			}
-			if (text == "mscorlib")
+			if (simpleName == "mscorlib")
 			{
 				return typeof(int).Assembly;
 			}
-			if (text == "System.Drawing")
+			if (simpleName == "System.Drawing")
 			{
 				return typeof(Color).Assembly;
 			}
-			if (text == "System.Windows.Forms")
+			if (simpleName == "System.Windows.Forms")
 			{
 				return typeof(System.Windows.Forms.BorderStyle).Assembly;
 			}
-			text = SerializationUtils.ReplaceDravoTecPrefix(text);
+			simpleName = SerializationUtils.ReplaceDravoTecPrefix(simpleName);
 			// With small set, the version, culture and other parts after the first comma are kept;
 			// otherwise only the simple name is loaded.
-			if (small && num != -1)
+			if (small && commaIndex != -1)
 			{
 				assemblyName = string.Format(CultureInfo.InvariantCulture, "{0}{1}", new object[]
 				{
-					text,
-					assemblyName.Substring(num)
+					simpleName,
+					assemblyName.Substring(commaIndex)
 				});
 			}
 			else
 			{
-				assemblyName = text;
+				assemblyName = simpleName;
 			}
 			AssemblyName assemblyName2 = new AssemblyName(assemblyName);
 			assemblyName2.SetPublicKeyToken(SerializationUtils.GetPublicKeyToken());
@@ -199,16 +199,16 @@ namespace DravoTec.WinForms
 		
 		public static string GetAssemblyName(Assembly assembly, bool shortName)
 		{
-			string text = assembly.FullName;
+			string name = assembly.FullName;
 			if (shortName)
 			{
-				int num = text.IndexOf(',');
-				if (num != -1)
+				int commaIndex = name.IndexOf(',');
+				if (commaIndex != -1)
 				{
-					text = text.Substring(0, num);
+					name = name.Substring(0, commaIndex);
 				}
 			}
-			return text;
+			return name;
 		}
 		
 		public static string NormalizeTypeName(string name)
@@ -223,16 +223,16 @@ namespace DravoTec.WinForms
 		/// </summary>
 		internal static string ReplaceDravoTecPrefix(string name)
 		{
-			string text = "DravoTec.";
-			int num = name.IndexOf(text);
-			if (num >= 0)
+			string prefix = "DravoTec.";
+			int segmentStart = name.IndexOf(prefix);
+			if (segmentStart >= 0)
 			{
-				num += text.Length;
-				int num2 = name.IndexOf('.', num);
-				if (num2 >= 0)
+				segmentStart += prefix.Length;
+				int segmentEnd = name.IndexOf('.', segmentStart);
+				if (segmentEnd >= 0)
 				{
-					name = name.Remove(num, num2 - num);
-					name = name.Insert(num, SerializationUtils.GetNamespaceSuffix());
+					name = name.Remove(segmentStart, segmentEnd - segmentStart);
+					name = name.Insert(segmentStart, SerializationUtils.GetNamespaceSuffix());
 				}
 			}
 			return name;
