@@ -29,7 +29,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		internal static PointAttributes GetPointAttributes(Gallery gallery, object highlightSource) 
 		{
-			bool flag = false;
+			bool canHighlightSeries = false;
 			IHighlightManager highlightManager = null;
 			switch (gallery)
 			{
@@ -53,16 +53,16 @@ namespace DravoTec.WinForms
 				}
 				case Gallery.Pie:
 				{
-					flag = false;
+					canHighlightSeries = false;
 					// A pie only gets its own attributes when the highlight source can highlight a
 					// whole series. A source that is not an IHighlightManager, or one that answers
 					// No, falls back to the bordered attributes with borders between segments.
 					highlightManager = highlightSource as IHighlightManager;
 					if (highlightManager != null)
 					{
-						flag = highlightManager.CanHighlight(HighlightType.Series, new SeriesPointInfo()) != Highlightable.No;
+						canHighlightSeries = highlightManager.CanHighlight(HighlightType.Series, new SeriesPointInfo()) != Highlightable.No;
 					}
-					if (!flag)
+					if (!canHighlightSeries)
 					{
 						if (areaPointAttributes == null)
 						{

@@ -170,12 +170,12 @@ namespace DravoTec.WinForms
 
 		protected override void OnDrawItem(DrawItemEventArgs e)
 		{
-			CommandPaintFlags none = this.state.PaintFlags;
+			CommandPaintFlags paintFlags = this.state.PaintFlags;
 			if (this.indentLevel != 0)
 			{
-				none |= CommandPaintFlags.IndentText;
+				paintFlags |= CommandPaintFlags.IndentText;
 			}
-			this.state.Commands.Painter.OnDrawItem(this.state.Commands, PersistenceHelper.CreateDrawItemArgs(e, null, this.commandIndex), none, this.command, this.commandIndex);
+			this.state.Commands.Painter.OnDrawItem(this.state.Commands, PersistenceHelper.CreateDrawItemArgs(e, null, this.commandIndex), paintFlags, this.command, this.commandIndex);
 		}
 
 		private void GetTarget(out ICommand command, out int index)
@@ -196,20 +196,20 @@ namespace DravoTec.WinForms
 
 		protected override void OnMeasureItem(MeasureItemEventArgs e)
 		{
-			CommandPaintFlags none;
+			CommandPaintFlags paintFlags;
 			ICommand command;
-			int num;
-			MeasureItemCmdEventArgs size;
-			this.GetTarget(out command, out num);
-			size = PersistenceHelper.CreateMeasureItemArgs(e, null, num, e.Index);
-			none = this.state.PaintFlags;
+			int commandIndex;
+			MeasureItemCmdEventArgs measureArgs;
+			this.GetTarget(out command, out commandIndex);
+			measureArgs = PersistenceHelper.CreateMeasureItemArgs(e, null, commandIndex, e.Index);
+			paintFlags = this.state.PaintFlags;
 			if (this.indentLevel != 0)
 			{
-				none |= CommandPaintFlags.IndentText;
+				paintFlags |= CommandPaintFlags.IndentText;
 			}
-			this.state.Commands.Painter.OnMeasureItem(this.state.Commands, size, none, command, num);
-			e.ItemWidth = size.ItemWidth;
-			e.ItemHeight = size.ItemHeight;
+			this.state.Commands.Painter.OnMeasureItem(this.state.Commands, measureArgs, paintFlags, command, commandIndex);
+			e.ItemWidth = measureArgs.ItemWidth;
+			e.ItemHeight = measureArgs.ItemHeight;
 		}
 
 		protected override void OnClick(EventArgs e)
@@ -367,12 +367,12 @@ namespace DravoTec.WinForms
 			}
 			int commandIndex = (int)this.Items[index];
 			Command command = this.commands.GetCommandFromIndex(commandIndex);
-			CommandPaintFlags none = CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text | CommandPaintFlags.Combo;
+			CommandPaintFlags paintFlags = CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text | CommandPaintFlags.Combo;
 			if ((e.State & DrawItemState.ComboBoxEdit) != DrawItemState.None)
 			{
-				none |= CommandPaintFlags.ComboEdit;
+				paintFlags |= CommandPaintFlags.ComboEdit;
 			}
-			this.commands.Painter.OnDrawItem(this.commands, PersistenceHelper.CreateDrawItemArgs(e, null, commandIndex), none, command, commandIndex);
+			this.commands.Painter.OnDrawItem(this.commands, PersistenceHelper.CreateDrawItemArgs(e, null, commandIndex), paintFlags, command, commandIndex);
 		}
 
 		protected override void OnMeasureItem(MeasureItemEventArgs e)
@@ -380,9 +380,9 @@ namespace DravoTec.WinForms
 			int index = e.Index;
 			if (index != -1)
 			{
-				int num2 = (int)this.Items[index];
-				Command commandFromIndex = this.commands.GetCommandFromIndex(num2);
-				this.commands.Painter.OnMeasureItem(this.commands, PersistenceHelper.CreateMeasureItemArgs(e, null, num2, e.Index), CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text, commandFromIndex, num2);
+				int commandIndex = (int)this.Items[index];
+				Command commandFromIndex = this.commands.GetCommandFromIndex(commandIndex);
+				this.commands.Painter.OnMeasureItem(this.commands, PersistenceHelper.CreateMeasureItemArgs(e, null, commandIndex, e.Index), CommandPaintFlags.List | CommandPaintFlags.NoSelector | CommandPaintFlags.NoCheck | CommandPaintFlags.Text, commandFromIndex, commandIndex);
 			}
 		}
 	}

@@ -420,30 +420,30 @@ namespace DravoTec.WinForms {
 						case FieldUsage.Label: {
 							if (isNull || labels == null)
 								break;
-							string text = FormatLabel(typeCode, fieldValue, axisX);
+							string label = FormatLabel(typeCode, fieldValue, axisX);
 							// A single label field in the untransposed layout is written directly.
 							// Several label fields, or any transposed layout, are joined with
 							// LabelSeparator and flushed once the row is finished. For example,
 							// "East" and "2024" become "East - 2024".
 							if (counts.LabelCount == 1 && !transposed) {
-								labels[labelIndex] = text;
+								labels[labelIndex] = label;
 							} else {
 								if (labelBuilder.Length != 0)
 									labelBuilder.Append(LabelSeparator);
-								labelBuilder.Append(text);
+								labelBuilder.Append(label);
 							}
 							break;
 						}
 						case FieldUsage.KeyLabel: {
 							if (isNull || keyLabels == null)
 								break;
-							string text = FormatLabel(typeCode, fieldValue, axisX);
+							string label = FormatLabel(typeCode, fieldValue, axisX);
 							if (counts.KeyLabelCount == 1 && !transposed) {
-								keyLabels[labelIndex] = text;
+								keyLabels[labelIndex] = label;
 							} else {
 								if (keyLabelBuilder.Length != 0)
 									keyLabelBuilder.Append(LabelSeparator);
-								keyLabelBuilder.Append(text);
+								keyLabelBuilder.Append(label);
 							}
 							break;
 						}
@@ -538,9 +538,9 @@ namespace DravoTec.WinForms {
 			} else {
 				properties = iDataProviderEx.PostColumnItems();
 				if (properties != null) {
-					int num = 0;
+					int legendIndex = 0;
 					foreach (PropertyDescriptor propertyDescriptor in properties)
-						iLabelCollection[num++] = propertyDescriptor.DisplayName;
+						iLabelCollection[legendIndex++] = propertyDescriptor.DisplayName;
 					fields = null;
 				}
 			}
@@ -707,7 +707,7 @@ namespace DravoTec.WinForms {
 
 			public FieldUsageCounts(FieldMapCollection fields, PropertyDescriptorCollection properties) {
 				foreach (FieldMap fieldMap_ in (IEnumerable)fields) {
-					bool flag = false;
+					bool isXOrLabel = false;
 					switch (fieldMap_.Usage) {
 						case FieldUsage.Value:
 							ValueCount++;
@@ -717,19 +717,19 @@ namespace DravoTec.WinForms {
 							break;
 						case FieldUsage.XValue:
 							XValueCount++;
-							flag = true;
+							isXOrLabel = true;
 							break;
 						case FieldUsage.FromValue:
 							FromValueCount++;
 							break;
 						case FieldUsage.Label:
 							LabelCount++;
-							flag = true;
+							isXOrLabel = true;
 							break;
 					}
 					// IsDateTime looks only at X and Label fields and stops checking after the
 					// first DateTime field it finds.
-					if (!flag || IsDateTime)
+					if (!isXOrLabel || IsDateTime)
 						continue;
 					PropertyDescriptor propertyDescriptor_ = properties.Find(fieldMap_.Name, true);
 					if (propertyDescriptor_ != null && Type.GetTypeCode(propertyDescriptor_.PropertyType) == TypeCode.DateTime) {

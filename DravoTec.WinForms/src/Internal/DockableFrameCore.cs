@@ -219,11 +219,11 @@ namespace DravoTec.WinForms.Internal
 			// differs from the previous pass.
 			RECT rectOld = this.gaps;
 			RecalcGaps();
-			// flag is fixed for the pass (border opaque); flag2 starts equal and turns true once a
+			// opaqueBorder is fixed for the pass (border opaque); drawSettled starts equal and turns true once a
 			// draw rectangle has been settled, by an opaque border or by a bar or the final
 			// ApplyLayout.
-			bool flag = (this.frameFlags & FrameFlags.Opaque) != 0;
-			bool flag2 = flag;
+			bool opaqueBorder = (this.frameFlags & FrameFlags.Opaque) != 0;
+			bool drawSettled = opaqueBorder;
 			this.drawRectangle = rect;
 			this.backRectangle = rect;
 			if (adornmentBorder != null && (layoutFlags & (LayoutFlag.Border | LayoutFlag.Interactive)) != 0)
@@ -232,7 +232,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			BarLayoutEventArgs barLayoutEventArgs = new BarLayoutEventArgs(adornmentBorder, adornmentHost, ref rect, gx, layoutFlags);
 			barLayoutEventArgs.m_rectBack = this.backRectangle;
-			if (flag)
+			if (opaqueBorder)
 			{
 				barLayoutEventArgs.m_bFixDraw = false;
 			}
@@ -253,9 +253,9 @@ namespace DravoTec.WinForms.Internal
 							dockableBar.RecalcLayout(barLayoutEventArgs);
 							// Only the first bar that finishes the draw rectangle sets
 							// drawRectangle; later bars cannot move it.
-							if (!flag2 && !barLayoutEventArgs.m_bCalcDraw)
+							if (!drawSettled && !barLayoutEventArgs.m_bCalcDraw)
 							{
-								flag2 = true;
+								drawSettled = true;
 								this.drawRectangle = barLayoutEventArgs.m_rectDraw;
 							}
 						}
@@ -270,15 +270,15 @@ namespace DravoTec.WinForms.Internal
 					}
 				}
 			}
-			if (!flag && barLayoutEventArgs.m_bCalcDraw)
+			if (!opaqueBorder && barLayoutEventArgs.m_bCalcDraw)
 			{
 				barLayoutEventArgs.ApplyLayout();
-				flag2 = true;
+				drawSettled = true;
 				this.drawRectangle = barLayoutEventArgs.m_rectDraw;
 			}
 			// In print-like layouts with no settled draw rectangle, the border is wrapped around
 			// whatever area the bars left, so it is still drawn.
-			if ((layoutFlags & LayoutFlag.PrintLike) != 0 && !flag && !flag2)
+			if ((layoutFlags & LayoutFlag.PrintLike) != 0 && !opaqueBorder && !drawSettled)
 			{
 				Rectangle r = barLayoutEventArgs.m_rect;
 				this.drawRectangle = barLayoutEventArgs.m_rect;
@@ -290,7 +290,7 @@ namespace DravoTec.WinForms.Internal
 			// FullBorder records whether the border surrounds a settled draw rectangle; Paint
 			// draws the border only in that case or when NewOffset is passed, and PaintInClient
 			// draws it only when it is clear.
-			if (flag2)
+			if (drawSettled)
 			{
 				this.frameFlags |= FrameFlags.FullBorder;
 			}
@@ -321,7 +321,7 @@ namespace DravoTec.WinForms.Internal
 			PaintInfo paintInfo = default(PaintInfo);
 			paintInfo.gx = gx;
 			paintInfo.rMain = this.insideRectangle;
-			bool flag = (this.frameFlags & FrameFlags.Opaque) != 0;
+			bool opaqueBorder = (this.frameFlags & FrameFlags.Opaque) != 0;
 			IAdornment adornmentBorder = this.border;
 			// When printing or compositing without ClientComp, a custom border is swapped for a
 			// built-in SimpleBorder and treated as opaque; BeginPaint applies the same test so
@@ -330,7 +330,7 @@ namespace DravoTec.WinForms.Internal
 				adornmentBorder != null && (adornmentBorder.Flags & AdornmentFlags.Builtin) == 0)
 			{
 				adornmentBorder = this.CreateDefaultBorder();
-				flag = true;
+				opaqueBorder = true;
 			}
 			if ((paintBarBase & PaintBar.ClientImage) != 0)
 			{
@@ -358,7 +358,7 @@ namespace DravoTec.WinForms.Internal
 				{
 					PersistenceHelper.Fill(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
 				}
-				else if (flag)
+				else if (opaqueBorder)
 				{
 					paintInfo.adornmentInfo.rBack = r;
 					Rectangle rectangle = r;
@@ -375,8 +375,8 @@ namespace DravoTec.WinForms.Internal
 			if ((this.frameFlags & FrameFlags.FullBorder) != 0 || (paintBarBase & PaintBar.NewOffset) != 0)
 			{
 				paintInfo.adornmentInfo.clrBack = backgroundColor;
-				paintInfo.adornmentInfo.bNoBack = flag;
-				if (flag)
+				paintInfo.adornmentInfo.bNoBack = opaqueBorder;
+				if (opaqueBorder)
 				{
 					paintInfo.adornmentInfo.adornmentBack = adornmentInfoBack;
 				}
@@ -394,7 +394,7 @@ namespace DravoTec.WinForms.Internal
 				this.ReleaseTitle(false);
 			}
 			paintInfo.paintBar = paintBarBase | PaintBar.ClientNoB | PaintBar.ClientComp;
-			if (flag)
+			if (opaqueBorder)
 			{
 				paintInfo.paintBar |= PaintBar.Background;
 			}
@@ -653,7 +653,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			IDockableBar dockableBar;
 			DockArea dockArea;
-			int num;
+			int externalGap;
 			this.gaps.left = (this.gaps.top = (this.gaps.right = (this.gaps.bottom = 0)));
 			IEnumerator enumerator = this.bars.GetEnumerator();
 			try
@@ -666,20 +666,20 @@ namespace DravoTec.WinForms.Internal
 						if (dockableBar.Visible)
 						{
 							dockArea = dockableBar.Dock;
-							num = dockableBar.ExternalGap;
+							externalGap = dockableBar.ExternalGap;
 							switch (dockArea)
 							{
 								case DockArea.Left:
-									this.gaps.left = num;
+									this.gaps.left = externalGap;
 									break;
 								case DockArea.Top:
-									this.gaps.top = num;
+									this.gaps.top = externalGap;
 									break;
 								case DockArea.Right:
-									this.gaps.right = num;
+									this.gaps.right = externalGap;
 									break;
 								case DockArea.Bottom:
-									this.gaps.bottom = num;
+									this.gaps.bottom = externalGap;
 									break;
 							}
 						}
@@ -714,12 +714,12 @@ namespace DravoTec.WinForms.Internal
 		/// </summary>
 		protected int GetBarPosition(IDockableBar barNew)
 		{
-			int num = barNew.ZOrder;
-			if (0 == num)
+			int zOrder = barNew.ZOrder;
+			if (0 == zOrder)
 			{
 				return -1;
 			}
-			int num2 = 0;
+			int position = 0;
 			IEnumerator enumerator = this.bars.GetEnumerator();
 			try
 			{
@@ -730,11 +730,11 @@ namespace DravoTec.WinForms.Internal
 					{
 						break;
 					}
-					if (dockableBar.ZOrder > num)
+					if (dockableBar.ZOrder > zOrder)
 					{
 						break;
 					}
-					num2++;
+					position++;
 				}
 			}
 			finally
@@ -745,7 +745,7 @@ namespace DravoTec.WinForms.Internal
 					disposable2.Dispose();
 				}
 			}
-			return num2;
+			return position;
 		}
 
 		/// <summary>

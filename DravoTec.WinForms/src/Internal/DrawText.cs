@@ -380,20 +380,20 @@ namespace DravoTec.WinForms.Internal {
 		public static string RichTextToPlainText(string text) {
 			int length = text.Length;
 			StringBuilder sb = new StringBuilder(length);
-			int num = 0;
-			while (num < length)
+			int position = 0;
+			while (position < length)
 			{
-				char ch = text[num];
+				char ch = text[position];
 				if (ch == '<')
 				{
-					int num2 = text.IndexOf('>', num + 1);
-					if (num2 < 0)
+					int tagEnd = text.IndexOf('>', position + 1);
+					if (tagEnd < 0)
 						break;
-					num = num2;
+					position = tagEnd;
 				}
 				else
 					sb.Append(ch);
-				num++;
+				position++;
 				
 			}
 			return sb.ToString();
