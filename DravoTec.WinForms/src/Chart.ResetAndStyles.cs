@@ -144,8 +144,8 @@ namespace DravoTec.WinForms {
                         object[] objArray = new object[this.extensionCollection.Count];
                         this.extensionCollection.CopyTo(objArray, 0);
 						this.extensionCollection.ResetAll(false);
-						foreach (object obj3 in objArray) {
-							IDisposable disposable = obj3 as IDisposable;
+						foreach (object extension in objArray) {
+							IDisposable disposable = extension as IDisposable;
 							if (disposable != null) {
 								disposable.Dispose();
 							}

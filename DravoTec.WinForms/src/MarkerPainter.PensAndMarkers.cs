@@ -97,15 +97,15 @@ namespace DravoTec.WinForms
 		{
 			// Galleries that need a pen stroke with the line settings. Others use the border
 			// settings, and only when borders are enabled.
-			bool flag = (this.m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.NeedPen) != 0L;
+			bool needPen = (this.m_dwTypeProp & DravoTec.WinForms.Internal.GalleryProp.NeedPen) != 0L;
 			this.m_bBorders = !this.IsFlag(DravoTec.WinForms.Internal.AttributesFlags.NoBorders);
 			Pen pen = null;
-			if (flag || this.m_bBorders)
+			if (needPen || this.m_bBorders)
 			{
-				DravoTec.WinForms.Internal.LineInfo line = flag ? this.m_attributesThis.line : this.m_attributesThis.border;
+				DravoTec.WinForms.Internal.LineInfo line = needPen ? this.m_attributesThis.line : this.m_attributesThis.border;
 				// Line galleries take the fill color unless the attributes ask lines to use the
 				// border color.
-				line.color = this.GetBorderColor(flag && !this.IsFlag(DravoTec.WinForms.Internal.AttributesFlags.UseBorderForLines));
+				line.color = this.GetBorderColor(needPen && !this.IsFlag(DravoTec.WinForms.Internal.AttributesFlags.UseBorderForLines));
 				// The pen is cached by line settings. It is rebuilt only when those change or no
 				// pen exists yet.
 				if (!line.Equals(ref this.m_lastLine) || this.m_penBorder == null)
@@ -405,14 +405,14 @@ namespace DravoTec.WinForms
 			{
 				return;
 			}
-			bool flag = this.IsFlag(DravoTec.WinForms.Internal.AttributesFlags.Show3D);
+			bool show3D = this.IsFlag(DravoTec.WinForms.Internal.AttributesFlags.Show3D);
 			DravoTec.WinForms.Internal.Point3D point3D;
 			// When this probe point is visible, the marker is pushed by the series depth width.
 			if (this.m_engine3D.IsVisible(0, 0, 100, out point3D))
 			{
 				z += this.m_zWidth;
 			}
-			if (flag)
+			if (show3D)
 			{
 				DravoTec.WinForms.Internal.Point3D point3D2;
 				point3D2.x = x;

@@ -94,10 +94,10 @@ namespace DravoTec.WinForms
 			}
 			// Visited objects are keyed by identity hash code, and only the same instance counts
 			// as already visited.
-			object obj = this.objectMap.GetObject((long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
-			if (obj != null && object.ReferenceEquals(obj, value))
+			object visited = this.objectMap.GetObject((long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
+			if (visited != null && object.ReferenceEquals(visited, value))
 			{
-				return obj;
+				return visited;
 			}
 			
 			// Flag bit 4 makes enumerable values recurse into their items before the container is

@@ -65,7 +65,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public object GetAttribute(AttributeCode value)
 		{	
-			object obj = null;
+			object attributeValue = null;
 			PointAttributes	pointAttr=null;
 			if (paList!=null)
 			{
@@ -76,9 +76,9 @@ namespace DravoTec.WinForms
 					pointAttr = paListLocal[i];
 					if (pointAttr!=null)
 					{
-						obj = pointAttr.GetAttribute(value,false);
-						if (obj!=null)
-							return obj;
+						attributeValue = pointAttr.GetAttribute(value,false);
+						if (attributeValue!=null)
+							return attributeValue;
 					}
 				}
 			}
@@ -89,7 +89,7 @@ namespace DravoTec.WinForms
 		/// Writes to the most specific source that already holds the value, so an override is
 		/// changed where it lives instead of being shadowed by a new one.
 		/// </summary>
-		void SetAttribute(AttributeCode value, object obj)
+		void SetAttribute(AttributeCode value, object attributeValue)
 		{
 			if (paList != null)
 			{
@@ -102,7 +102,7 @@ namespace DravoTec.WinForms
 					{
 						if (pointAttr.GetAttribute(value,false)!=null)
 						{
-							pointAttr.SetAttribute(value,obj);
+							pointAttr.SetAttribute(value,attributeValue);
 							RepaintChart(RepaintFlags.NewRenderBuffer | RepaintFlags.IgnoreSeriesUpdate);
 							return;
 						}
@@ -114,12 +114,12 @@ namespace DravoTec.WinForms
 			if (value == AttributeCode.Color)
 			{
 				if (!vCht.AllSeries.MultipleColors)				
-					vCht.Series[seriesIndex].Color = (Color)obj;
+					vCht.Series[seriesIndex].Color = (Color)attributeValue;
 				else
-					vCht.Points[index].Color = (Color)obj;
+					vCht.Points[index].Color = (Color)attributeValue;
 				return;
 			}
-			vCht.Series[seriesIndex].SetAttribute(value,obj);
+			vCht.Series[seriesIndex].SetAttribute(value,attributeValue);
 		}
 
 		#region IUIObject Members

@@ -61,10 +61,10 @@ namespace DravoTec.WinForms.Internal
       string stringValue = value as string;
       if (stringValue != null)
       {
-        string[] array = stringValue.Split(',');
-        Color[] colors = new Color[array.Length];
+        string[] colorStrings = stringValue.Split(',');
+        Color[] colors = new Color[colorStrings.Length];
         int i = 0;
-        foreach (string str in array)
+        foreach (string str in colorStrings)
           colors[i++] = PersistenceHelper.ParseColor(str);
         return colors;
       }
