@@ -60,15 +60,15 @@ namespace DravoTec.WinForms.Annotation {
 
       // The current object is cleared while the text is drawn and then put back, so the text is
       // not tied to this annotation when painting or hit testing.
-      object obj = gx.CurrentObject;
-      if (obj != null) {
+      object currentObject = gx.CurrentObject;
+      if (currentObject != null) {
         gx.CurrentObject = null;
       }
 
       PaintText(gx);
 
-      if (obj != null) {
-        gx.CurrentObject = obj;
+      if (currentObject != null) {
+        gx.CurrentObject = currentObject;
       }
     }
 
@@ -177,9 +177,9 @@ namespace DravoTec.WinForms.Annotation {
         return HitFlag.NoHit;
       }
 
-      HitFlag flag = HitTestHandles(point);
-      if (flag > 0) {
-        return flag;
+      HitFlag hitFlag = HitTestHandles(point);
+      if (hitFlag > 0) {
+        return hitFlag;
       }
 
       Rectangle rect;
@@ -199,14 +199,14 @@ namespace DravoTec.WinForms.Annotation {
         return HitFlag.NoHit;
       }
 
-      flag = HitFlag.Select;
+      hitFlag = HitFlag.Select;
       if ((Options & Direction.Level1) == Direction.Level1) {
-        flag |= (HitFlag.DragMove | HitFlag.LastModify);
+        hitFlag |= (HitFlag.DragMove | HitFlag.LastModify);
       }
       if ((Options & Direction.Level2) == Direction.Level2) {
-        flag |= HitFlag.Modify;
+        hitFlag |= HitFlag.Modify;
       }
-      return flag;
+      return hitFlag;
     }
 
     internal override void OnSelectionChanged(bool selected) {
@@ -268,8 +268,8 @@ namespace DravoTec.WinForms.Annotation {
     }
 
     internal override bool ApplyDrag(Point current, Point original) {
-      bool flag = base.ApplyDrag(current, original);
-      if (flag) {
+      bool changed = base.ApplyDrag(current, original);
+      if (changed) {
         if (current.Y < original.Y) {
           Font font = MyFont;
           // This runs only for fonts not in pixel units, so once a drag has made the font
@@ -288,7 +288,7 @@ namespace DravoTec.WinForms.Annotation {
           }
         }
       }
-      return flag;
+      return changed;
     }
 
     internal override void ResetBounds() {
