@@ -57,36 +57,36 @@ namespace Elsalix.PowerView.Analyzer
 			Int32 newHeight;
 			using (Font fonti = new Font(SystemFonts.MessageBoxFont.FontFamily, fontSize, FontStyle.Regular, GraphicsUnit.Pixel))
 			{
-				String item1;
-				String item2 = String.Empty;
+				String titleText;
+				String detailsText = String.Empty;
 				if (_resultInfo != null)
 				{
-					item1 = Localization.GetString("En50160SummaryAllIntervals");
+					titleText = Localization.GetString("En50160SummaryAllIntervals");
 				} else
 				{
-					item1 = Localization.GetString("En50160ViewCalculating");
-					item2 = Localization.GetString("En50160ViewCalculatingDetails");
+					titleText = Localization.GetString("En50160ViewCalculating");
+					detailsText = Localization.GetString("En50160ViewCalculatingDetails");
 				}
 
 				TextFormatFlags flags = TextFormatFlags.NoPadding;
-				Size itemSize = TextRendererExtended.MeasureStringWithKerning(item1, fonti, flags, painterYOffset);
+				Size titleSize = TextRendererExtended.MeasureStringWithKerning(titleText, fonti, flags, painterYOffset);
 				// The rectangle is twice the title height so the title is not clipped.
-				Rectangle drawRectangle = new Rectangle(4, 1, ClientRectangle.Width, itemSize.Height * 2);
-				TextRendererExtended.DrawStringWithKerning(e.Graphics, item1, fonti, drawRectangle, SystemColors.ControlDarkDark, flags, painterYOffset);
-				drawRectangle.Offset(itemSize.Width + 2, 0);
+				Rectangle drawRectangle = new Rectangle(4, 1, ClientRectangle.Width, titleSize.Height * 2);
+				TextRendererExtended.DrawStringWithKerning(e.Graphics, titleText, fonti, drawRectangle, SystemColors.ControlDarkDark, flags, painterYOffset);
+				drawRectangle.Offset(titleSize.Width + 2, 0);
 				// The second line starts at x = 5, one pixel to the right of the title, and sits
 				// one pixel above the title's bottom edge.
 				drawRectangle.X = 5;
-				drawRectangle.Y = drawRectangle.Y + itemSize.Height - 1;
+				drawRectangle.Y = drawRectangle.Y + titleSize.Height - 1;
 
 				using (Font fontii = new Font(SystemFonts.MessageBoxFont.FontFamily, 13.0f, FontStyle.Regular, GraphicsUnit.Pixel))
 				{
-					Size itemSize2 = TextRendererExtended.MeasureStringWithKerning(item2, fontii, flags, painterYOffset);
-					TextRendererExtended.DrawStringWithKerning(e.Graphics, item2, fontii, drawRectangle, SystemColors.ControlDarkDark, flags, 0);
+					Size detailsSize = TextRendererExtended.MeasureStringWithKerning(detailsText, fontii, flags, painterYOffset);
+					TextRendererExtended.DrawStringWithKerning(e.Graphics, detailsText, fontii, drawRectangle, SystemColors.ControlDarkDark, flags, 0);
 
 					// The height is four pixels taller than the bottom of the second line, so the
 					// header grows to fit its text.
-					newHeight = drawRectangle.Y + itemSize2.Height + 4;
+					newHeight = drawRectangle.Y + detailsSize.Height + 4;
 				}
 			}
 

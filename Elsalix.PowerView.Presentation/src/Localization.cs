@@ -1905,8 +1905,8 @@ namespace Elsalix.PowerView.Presentation
             var value = (int)Convert.ToUInt32(enumValue);
             foreach (T et in Enum.GetValues(typeof(T)))
             {
-                var value2 = (int)Convert.ToUInt32(et);
-                if (value2 != 0 && (value & value2) == value2)
+                var memberValue = (int)Convert.ToUInt32(et);
+                if (memberValue != 0 && (value & memberValue) == memberValue)
                 {
                     result.Append(projection(et));
                     result.Append(", ");

@@ -40,10 +40,10 @@ namespace Elsalix.PowerView.Presentation.TreeModel
         /// </summary>
         public static double[] AppendThdAsLastValue(double[] source)
         {
-            var source2 = new double[source.Length + 1];
-            System.Array.Copy(source, source2, source.Length);
-            source2[source.Length] = GetThd(source);
-            return source2;
+            var withThd = new double[source.Length + 1];
+            System.Array.Copy(source, withThd, source.Length);
+            withThd[source.Length] = GetThd(source);
+            return withThd;
         }
 
         /// <summary>

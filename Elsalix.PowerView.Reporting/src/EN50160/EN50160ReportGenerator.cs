@@ -847,24 +847,24 @@ namespace Elsalix.PowerView.Reporting.EN50160
 
 			foreach (var hNo in resultHarmonics)
 			{
-				var row2 = new EN50160HarmonicRow(hNo);
+				var harmonicRow = new EN50160HarmonicRow(hNo);
 				PQCriteria i = harmonicCriteriaList.First(c => c.QuantityInfo.HarmonicNumber == hNo);
 				QuantityDef criteriaDefinition = QuantityDef.FromQuantityInfo(i.QuantityInfo, i.PercentOfIntervalsToConsider);
 				PQCriteriaResult[] results = resultList.Where(r => QuantityDef.FromQuantityInfo(r.QuantityInfo, r.PQCriteria.PercentOfIntervalsToConsider).MatchesExceptPhase(criteriaDefinition)).ToArray();
 
-				row2.Requirement = "< " + _renderer.DoubleToString(i.MaxThreshold) + " %";
+				harmonicRow.Requirement = "< " + _renderer.DoubleToString(i.MaxThreshold) + " %";
 				
 				foreach (PQCriteriaResult r in results)
 				{
 					int phaseNo = r.QuantityInfo.PhaseNumber;
 					string status = r.Passed ?  Localization.GetString("ReportPassed") : Localization.GetString("ReportFailed").ColoredStatusString(false);
 					string value = _renderer.DoubleToString(r.MaxPositiveError) + " %";
-					row2.SetPassFail(phaseNo, status);
-					row2.SetValue(phaseNo, value);
+					harmonicRow.SetPassFail(phaseNo, status);
+					harmonicRow.SetValue(phaseNo, value);
 					UpdateConclusion(QuantityType.VoltageTHD, r.Passed, reportSummary);
 				}
 				
-				yield return row2;
+				yield return harmonicRow;
 			}
 		}
 		

@@ -512,19 +512,19 @@ namespace Elsalix.PowerView.V3.Common.Base
         public event EventHandler<ProviderProgressUpdatedEventArgs> ProgressChanged;
         private void OnProgressChanged(ProgressUpdatedEventArgs e)
         {
-            int num = 0;
+            int recordEntryNumber = 0;
 
             // The record number stays 0 when there is no download list or the index has moved past
             // its end.
             if (_recordsToDownload != null && _recordIndexBeingDownloaded < _recordsToDownload.Count)
             {
-                num = _recordsToDownload.ElementAt(_recordIndexBeingDownloaded).RecordEntryNumber;
+                recordEntryNumber = _recordsToDownload.ElementAt(_recordIndexBeingDownloaded).RecordEntryNumber;
             }
 
             var progresUpdate = new ProviderProgressUpdatedEventArgs(
                 e.Progress,
                 State,
-                num,
+                recordEntryNumber,
                 e.TotalBytesToDownload,
                 e.ActualBytesDownloaded,
                 e.StepInfo);

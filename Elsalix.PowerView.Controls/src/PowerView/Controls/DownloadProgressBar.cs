@@ -615,16 +615,16 @@ namespace Elsalix.PowerView.Controls
             // percentage.
             if (_totalDownloadUnits > 0 && _actualDownloadedUnits > 0)
             {
-                var e1 = Localization.GetDownloadedBytes(_fileSizeFriendly.GetSizeInfo(_actualDownloadedUnits), _fileSizeFriendly.GetSizeInfo(_totalDownloadUnits), Progress) + ", ";
+                var downloadInfo = Localization.GetDownloadedBytes(_fileSizeFriendly.GetSizeInfo(_actualDownloadedUnits), _fileSizeFriendly.GetSizeInfo(_totalDownloadUnits), Progress) + ", ";
                 if (_downloadSpeed > 0)
                 {
-                    e1 += Localization.GetDownloadSpeed(_fileSizeFriendly.GetSizeInfo(_downloadSpeed));
+                    downloadInfo += Localization.GetDownloadSpeed(_fileSizeFriendly.GetSizeInfo(_downloadSpeed));
                 }
                 else
                 {
-                    e1 += Localization.GetString("CalculatingDownloadSpeed");
+                    downloadInfo += Localization.GetString("CalculatingDownloadSpeed");
                 }
-                return e1;
+                return downloadInfo;
             }
             return Localization.GetString("RetrievingDataSize");
         }

@@ -241,15 +241,15 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
                         return "-";
                     }
                 case TypeCode.Single:
-                    var value1 = (float) p;
-                    value1 = (float)Math.Round(value1, 6);
-                    if (float.IsNaN(value1) || float.IsInfinity(value1))
+                    var singleValue = (float) p;
+                    singleValue = (float)Math.Round(singleValue, 6);
+                    if (float.IsNaN(singleValue) || float.IsInfinity(singleValue))
                     {
                         return "-";
                     }
                     else
                     {
-                        return value1;
+                        return singleValue;
                     }
                 default:
                     return p?.ToString() ?? "-";

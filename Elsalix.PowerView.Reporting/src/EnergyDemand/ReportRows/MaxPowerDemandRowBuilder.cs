@@ -31,11 +31,11 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.ReportRows
             var firstIndex = _result.FirstIndex;
 
             // Rows are numbered from 1 in the order the entries are listed.
-            var num = 1;
+            var rowNumber = 1;
             foreach (var maxPowerEntity in list)
             {
                 var maxPowerDemandRow = new MaxPowerDemandRow();
-                maxPowerDemandRow.Set("Index", num++);
+                maxPowerDemandRow.Set("Index", rowNumber++);
                 DateTime start;
 
                 // The time axis holds interval end times, so an interval starts at the previous

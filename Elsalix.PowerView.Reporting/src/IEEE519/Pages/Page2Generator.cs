@@ -95,9 +95,9 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
             AddTrendCharts(thdMeasurements);
         }
 
-        private void UpdateEffectivePerc(IList<float> array)
+        private void UpdateEffectivePerc(IList<float> percentValues)
         {
-            EffectivePerc = new EffectivePeriodCalculator().Calculate(array);
+            EffectivePerc = new EffectivePeriodCalculator().Calculate(percentValues);
         }
 
         private IEnumerable<PQMeasurement> GetVoltageHarmonics()
@@ -122,7 +122,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                 // is multiplied in, then divided by the bus voltage and scaled by 100. Example: a
                 // 2.3 V harmonic on a 230 V bus with no prefix gives 2.3 × 1 / 230 × 100 = 1.0 %.
                 var ratio = PQConversion.GetRatioFromUnitPrefix(intervalMeasurements.UnitInfo.UnitPrefix) / _reportSettings.ReportSettingsBusVoltage * 100;
-                var newArray = new float[intervalMeasurements.Length];
+                var percentValues = new float[intervalMeasurements.Length];
                 // When flagged events are included, every interval is kept and only interrupts can
                 // be removed. The same path is taken when the record's flag array length differs
                 // from the measurement count, so the per-interval flag exclusion below never
@@ -142,7 +142,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                                 bool isIntervalFlagged = _flagIntervalChecker.IsIntervalFlagged(new PQFlag(flags[i]));
                                 if (isIntervalFlagged)
                                 {
-                                    newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                                    percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                                     if (multiphaseInterrupts != null)
                                     {
                                         // Each sample is stamped at the end of its interval. The
@@ -165,24 +165,24 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                                             // percentile and effective-period work.
                                             if (interruptTimeRange.IntersectsWith(interruptIntersectTimeRange))
                                             {
-                                                newArray[i] = float.NaN;
+                                                percentValues[i] = float.NaN;
                                             }
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                                    percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                                 }
                             }
                             else
                             {
-                                newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                                percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                             }
                         }
                         else
                         {
-                            newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                            percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                         }
                     }
                 }
@@ -194,18 +194,18 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                         // dropped only if the applicable flag codes say so.
                         if (flags[i] == 0)
                         {
-                            newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                            percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                             continue;
                         }
 
                         bool isIntervalFlagged = _flagIntervalChecker.IsIntervalFlagged(new PQFlag(flags[i]));
                         if (!isIntervalFlagged)
                         {
-                            newArray[i] = (float)(intervalMeasurements[i] * ratio);
+                            percentValues[i] = (float)(intervalMeasurements[i] * ratio);
                         }
                         else
                         {
-                            newArray[i] = float.NaN;
+                            percentValues[i] = float.NaN;
                         }
                     }
                 }
@@ -213,9 +213,9 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                 // This runs once per harmonic channel inside a parallel loop, so EffectivePerc
                 // ends up holding the result of whichever channel finishes last. The value shown
                 // on the page depends on that order.
-                UpdateEffectivePerc(newArray);
+                UpdateEffectivePerc(percentValues);
 
-                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, voltagePhaseType, harmonic.QuantityInfo.PhaseNumber, harmonic.QuantityInfo.IntervalType, harmonic.QuantityInfo.HarmonicNumber), new PQMeasurement(IntervalType.HarmAvgPerc, Unit.Percent, newArray));
+                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageHarmonic, voltagePhaseType, harmonic.QuantityInfo.PhaseNumber, harmonic.QuantityInfo.IntervalType, harmonic.QuantityInfo.HarmonicNumber), new PQMeasurement(IntervalType.HarmAvgPerc, Unit.Percent, percentValues));
 
                 // A ConcurrentQueue is used because the parallel iterations enqueue at the same
                 // time. The output order of harmonics and phases is not guaranteed.
@@ -248,7 +248,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                 var flags = flagsProvider.GetFlags(intervalMeasurements.QuantityInfo);
                 var voltThdValues = intervalMeasurements.AsArray;
                 var ratio = PQConversion.GetRatioFromUnitPrefix(intervalMeasurements.UnitInfo.UnitPrefix) / _reportSettings.ReportSettingsBusVoltage * 100;
-                var newArray = new float[voltThdValues.Length];
+                var percentValues = new float[voltThdValues.Length];
                 // Unlike the harmonic path, an empty flag array also counts as "keep all". The
                 // per-interval branch below indexes flags[i] and needs one flag per sample.
                 if (_reportSettings.ReportSettingsIncludeFlaggedEvents || flags.Length == 0)
@@ -262,7 +262,7 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                                 bool isIntervalFlagged = _flagIntervalChecker.IsIntervalFlagged(new PQFlag(flags[i]));
                                 if (isIntervalFlagged)
                                 {
-                                    newArray[i] = (float)(voltThdValues[i] * ratio);
+                                    percentValues[i] = (float)(voltThdValues[i] * ratio);
                                     if (multiphaseInterrupts != null)
                                     {
                                         DateTime currentDateTime = _rec.PQTimeAxis.ActualDateTime[i];
@@ -278,24 +278,24 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                                             var interruptIntersectTimeRange = new TimeRange(prevDateTime, currentDateTime);
                                             if (interruptTimeRange.IntersectsWith(interruptIntersectTimeRange))
                                             {
-                                                newArray[i] = float.NaN;
+                                                percentValues[i] = float.NaN;
                                             }
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    newArray[i] = (float)(voltThdValues[i] * ratio);
+                                    percentValues[i] = (float)(voltThdValues[i] * ratio);
                                 }
                             }
                             else
                             {
-                                newArray[i] = (float)(voltThdValues[i] * ratio);
+                                percentValues[i] = (float)(voltThdValues[i] * ratio);
                             }
                         }
                         else
                         {
-                            newArray[i] = (float)(voltThdValues[i] * ratio);
+                            percentValues[i] = (float)(voltThdValues[i] * ratio);
                         }
                     }
                 }
@@ -307,16 +307,16 @@ namespace Elsalix.PowerView.Reporting.IEEE519.Pages
                         bool isIntervalFlagged = _flagIntervalChecker.IsIntervalFlagged(new PQFlag(flags[i]));
                         if (!isIntervalFlagged)
                         {
-                            newArray[i] = (float)(voltThdValues[i] * ratio);
+                            percentValues[i] = (float)(voltThdValues[i] * ratio);
                         }
                         else
                         {
-                            newArray[i] = float.NaN;
+                            percentValues[i] = float.NaN;
                         }
                     }
                 }
 
-                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, voltagePhaseType, voltThd.QuantityInfo.PhaseNumber), new PQMeasurement(IntervalType.THDpercAvg, Unit.Percent, newArray));
+                var updatedChannel = new PQChannel(new QuantityInfo(QuantityType.VoltageTHD, voltagePhaseType, voltThd.QuantityInfo.PhaseNumber), new PQMeasurement(IntervalType.THDpercAvg, Unit.Percent, percentValues));
 
                 yield return updatedChannel.PQMeasurements.First();
             }

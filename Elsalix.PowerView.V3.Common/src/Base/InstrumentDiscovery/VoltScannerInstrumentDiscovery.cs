@@ -142,10 +142,10 @@ namespace Elsalix.PowerView.V3.Common.Base.InstrumentDiscovery
         /// </summary>
         private static double GetVoltScannerConst(byte[] input, int idx, double min, double max, double divider)
         {
-            double num = input[idx] * 256 + input[idx + 1];
-            if (num < min || num > max)
+            double rawValue = input[idx] * 256 + input[idx + 1];
+            if (rawValue < min || rawValue > max)
                 return 1.0;
-            return divider / num;
+            return divider / rawValue;
         }
     }
 }

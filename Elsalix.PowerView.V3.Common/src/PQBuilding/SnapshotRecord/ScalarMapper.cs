@@ -73,8 +73,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.SnapshotRecord
 				}
 			}
 
-			var value2 = new ScalarValue( new QuantityInfo( _currentType, phaseType, phaseNumber ), unitInfo, result );
-			_list.Add( value2 );
+			var scalarValue = new ScalarValue( new QuantityInfo( _currentType, phaseType, phaseNumber ), unitInfo, result );
+			_list.Add( scalarValue );
 			return this;
 		}
 

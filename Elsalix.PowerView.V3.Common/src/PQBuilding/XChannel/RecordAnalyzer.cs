@@ -64,9 +64,9 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel
 
         private static int? GetFlag(XRecordResultsWrapper element)
         {
-            var flag = element.Flag();
-            // Throws if the flag text is not an integer.
-            return flag == null ? (int?) null : Int32.Parse(flag.Value);
+            var flagElement = element.Flag();
+            // Throws if the flagElement text is not an integer.
+            return flagElement == null ? (int?) null : Int32.Parse(flagElement.Value);
         }
 
         private static DateTime GetStartTimeData(XRecordResultsWrapper element)
