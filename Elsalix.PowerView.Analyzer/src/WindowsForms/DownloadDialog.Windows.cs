@@ -702,8 +702,8 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                         groupGuid = ((IPQSimpleProperties)x.SiteNode.SiteNode.ActualData).ID;
                     }
 
-                    RecordEntryInfo item2 = new RecordEntryInfo(x.EntryNo, x.FullName, x.ByteSize, groupGuid, PQType.Trend, x.StartIndex, item.EndIndex);
-                    list.Add(item2);
+                    RecordEntryInfo entryInfo = new RecordEntryInfo(x.EntryNo, x.FullName, x.ByteSize, groupGuid, PQType.Trend, x.StartIndex, item.EndIndex);
+                    list.Add(entryInfo);
                 }
                 _myInstrumentDataProvider.StartRecordsDownload(list, false);
                 downloadHeader1.SetProgressText(Localization.GetString("StatusBarDetectingInstrument"));

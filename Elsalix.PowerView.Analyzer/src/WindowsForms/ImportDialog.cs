@@ -753,7 +753,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
         //it is disabled for range or sitenode click , when track mouse is over row that was selected
         private void SelectRow(int handle)
         {
-            var item1 = gridView1.GetRow(handle);
+            var rowObject = gridView1.GetRow(handle);
             // The anchor row is never toggled here, because it was toggled when pressed.
             if (_hotTrackRow == handle)
             {
@@ -765,7 +765,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 return;
             }
 
-            var item = (RecordEntry) item1;
+            var item = (RecordEntry) rowObject;
             item.Selected = !item.Selected;
             CheckSelection();
             gridView1.RefreshRow(handle);
@@ -802,7 +802,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 _enableTracking = true;
             }
 
-            var item1 = gridView1.GetRow(hitInfo.RowHandle);
+            var rowObject = gridView1.GetRow(hitInfo.RowHandle);
             // The pressed row becomes the anchor, group rows included, so SelectRow will not
             // toggle it again during the drag.
             _hotTrackRow = hitInfo.RowHandle;
@@ -812,7 +812,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 return;
             }
 
-            var item = (RecordEntry) item1;
+            var item = (RecordEntry) rowObject;
             item.Selected = !item.Selected;
             CheckSelection();
             gridView1.RefreshRow(hitInfo.RowHandle);

@@ -120,21 +120,21 @@ namespace Elsalix.PowerView.Controls
 				}
 			}
 			// Look at the started data
-			var e1 = new CellTextNeededEventArgs(0, -1);
-			OnRowHeaderTextNeeded(e1);
-			if (e1.Text != null)
+			var textNeededArgs = new CellTextNeededEventArgs(0, -1);
+			OnRowHeaderTextNeeded(textNeededArgs);
+			if (textNeededArgs.Text != null)
 			{
-				int needWidthP1 = Utility.MeasureDisplayStringWidth(e1.Text, Font) + 25;
+				int needWidthP1 = Utility.MeasureDisplayStringWidth(textNeededArgs.Text, Font) + 25;
 				if ( newWidth  < needWidthP1)
 				{
 					newWidth = needWidthP1;
 				}
 			}
-			e1 = new CellTextNeededEventArgs(rowCount - 1, -1);
-			OnRowHeaderTextNeeded(e1);
-			if (e1.Text != null)
+			textNeededArgs = new CellTextNeededEventArgs(rowCount - 1, -1);
+			OnRowHeaderTextNeeded(textNeededArgs);
+			if (textNeededArgs.Text != null)
 			{
-				int needWidthP1 = Utility.MeasureDisplayStringWidth(e1.Text, Font) + 25;
+				int needWidthP1 = Utility.MeasureDisplayStringWidth(textNeededArgs.Text, Font) + 25;
 				if (newWidth < needWidthP1)
 				{
 					newWidth = needWidthP1;
