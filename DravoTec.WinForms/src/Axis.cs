@@ -154,12 +154,12 @@ namespace DravoTec.WinForms
                 rect.X += this.bottomPadding;
                 rect.Width -= this.bottomPadding + this.endGap;
             }
-            int axisLine = paintInfo.xyAxis;
+            int axisCoordinate = paintInfo.xyAxis;
             if (paintInfo.bEmbeddedScroll)
             {
                 // With an embedded scroll bar the strip moves past the wall, in the direction that
                 // depends on orientation.
-                axisLine += paintInfo.bHorz ? paintInfo.nWall : -paintInfo.nWall;
+                axisCoordinate += paintInfo.bHorz ? paintInfo.nWall : -paintInfo.nWall;
             }
             bool farSide = this.IsOnFarSide(scaleInfo);
             // The far-side axis is shifted by the 3D depth so the strip follows the back wall.
@@ -168,11 +168,11 @@ namespace DravoTec.WinForms
                 rect.Offset(scaleInfo.m_zDesp, -scaleInfo.m_zDesp);
                 if (paintInfo.bHorz)
                 {
-                    axisLine -= scaleInfo.m_zDesp;
+                    axisCoordinate -= scaleInfo.m_zDesp;
                 }
                 else
                 {
-                    axisLine += scaleInfo.m_zDesp;
+                    axisCoordinate += scaleInfo.m_zDesp;
                 }
             }
             Rectangle rectangle;
@@ -180,20 +180,20 @@ namespace DravoTec.WinForms
             {
                 if (farSide)
                 {
-                    rectangle = new Rectangle(rect.X, axisLine + 1, rect.Width, 8);
+                    rectangle = new Rectangle(rect.X, axisCoordinate + 1, rect.Width, 8);
                 }
                 else
                 {
-                    rectangle = new Rectangle(rect.X, axisLine - 8 - 1, rect.Width, 8);
+                    rectangle = new Rectangle(rect.X, axisCoordinate - 8 - 1, rect.Width, 8);
                 }
             }
             else if (farSide)
             {
-                rectangle = new Rectangle(axisLine - 8 - 1, rect.Y, 8, rect.Height);
+                rectangle = new Rectangle(axisCoordinate - 8 - 1, rect.Y, 8, rect.Height);
             }
             else
             {
-                rectangle = new Rectangle(axisLine + 1, rect.Y, 8, rect.Height);
+                rectangle = new Rectangle(axisCoordinate + 1, rect.Y, 8, rect.Height);
             }
             IAmbientDisplay display = (IAmbientDisplay)this.Ambient;
             Color color = display.GetElementColor(ElementColor.Base);
