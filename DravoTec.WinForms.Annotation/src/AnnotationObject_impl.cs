@@ -419,13 +419,12 @@ namespace DravoTec.WinForms.Annotation
 			if (!hit)
 				return HitFlag.NoHit;
 
-			// The raw numeric values combine HitFlag bits; the move and modify bits are added only
-			// when allowed.
-			uint hitFlags = 32;
+			// The move bit (17 with the low bit) and the modify bit are added only when allowed.
+			uint hitFlags = (uint)HitFlag.Select;
 			if ((Options & Direction.Level1) == Direction.Level1)
 				hitFlags |= 17;
 			if ((Options & Direction.Level2) == Direction.Level2)
-				hitFlags |= 16384;
+				hitFlags |= (uint)HitFlag.Modify;
 
 			return (HitFlag) hitFlags;
 		}

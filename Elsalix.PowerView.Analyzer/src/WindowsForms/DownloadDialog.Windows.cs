@@ -684,7 +684,6 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                 // Records are sent in start-time order.
                 foreach (RecordEntry item in selectedRecords.OrderBy(x => x.StartTime))
                 {
-                    var x = item;
                     string groupGuid;
                     if (checkBox1.Checked)
                     {
@@ -697,12 +696,12 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
                     }
                     // A chosen site node overrides both grouping choices, so records for the same
                     // site share a group id.
-                    if (x.SiteNode?.SiteNode != null)
+                    if (item.SiteNode?.SiteNode != null)
                     {
-                        groupGuid = ((IPQSimpleProperties)x.SiteNode.SiteNode.ActualData).ID;
+                        groupGuid = ((IPQSimpleProperties)item.SiteNode.SiteNode.ActualData).ID;
                     }
 
-                    RecordEntryInfo entryInfo = new RecordEntryInfo(x.EntryNo, x.FullName, x.ByteSize, groupGuid, PQType.Trend, x.StartIndex, item.EndIndex);
+                    RecordEntryInfo entryInfo = new RecordEntryInfo(item.EntryNo, item.FullName, item.ByteSize, groupGuid, PQType.Trend, item.StartIndex, item.EndIndex);
                     list.Add(entryInfo);
                 }
                 _myInstrumentDataProvider.StartRecordsDownload(list, false);
