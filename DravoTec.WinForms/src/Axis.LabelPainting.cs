@@ -333,11 +333,11 @@ namespace DravoTec.WinForms
 				// arguments are swapped to keep text reading left to right.
 				if (painter.m_engine3D.AngleY < 270 && painter.m_engine3D.AngleY > 90)
 				{
-					angle += (int)(GeometryHelper.ToDegrees(Math.Atan2((double)pt2.y - (double)pt.y, (double)pt.x - (double)pt2.x)) * 10);
+					angle += (int)(GeometryHelper.ToDegrees(Math.Atan2(pt2.y - (double)pt.y, pt.x - (double)pt2.x)) * 10);
 				}
 				else
 				{
-					angle += (int)(GeometryHelper.ToDegrees(Math.Atan2((double)pt.y - (double)pt2.y, (double)pt2.x - (double)pt.x)) * 10);
+					angle += (int)(GeometryHelper.ToDegrees(Math.Atan2(pt.y - (double)pt2.y, pt2.x - (double)pt.x)) * 10);
 				}
 			}
 			else if (painter.m_rotatedView)

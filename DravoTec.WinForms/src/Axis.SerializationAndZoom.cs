@@ -93,7 +93,7 @@ namespace DravoTec.WinForms
 			persist.Serialize("Index", ref axisIndex, axisIndex);
 			if ((contents & FileContents.General) != 0)
 			{
-				styles = (AxisStyles) persist.Serialize("Style", (Enum) styles, (Enum) AxisStyles.Default);
+				styles = (AxisStyles) persist.Serialize("Style", styles, AxisStyles.Default);
 
 				// With flag bit 2 set, individual boolean settings are read into or written from
 				// the style bits, each mapped to one AxisStyles bit.
@@ -112,7 +112,7 @@ namespace DravoTec.WinForms
 				valueFormat = (ValueFormat) persist.Serialize("LabelsFormat", valueFormat, "ValueFormat", ObjFlags.None);
 				altValueFormat = (ValueFormat) persist.Serialize("DataFormat", altValueFormat, "ValueFormat", ObjFlags.None);
 				persist.Serialize("LogBase", ref logBaseValue, 0.0);
-				persist.Serialize("LabelAngle", ref labelAngleValue, (short)0);
+				persist.Serialize("LabelAngle", ref labelAngleValue, 0);
 				SerializeSectionBase(persist);
 				persist.Serialize("FirstLabel", ref firstLabelIndex, 0);
 				axisLine = (Line) persist.Serialize("Line", axisLine, "Line", ObjFlags.NoCreate);

@@ -113,7 +113,7 @@ namespace DravoTec.WinForms {
 		internal static void AddGalleryTypeCommands(Chart chart, IGalleryType galleryType) {
 			CommandCollection commands = chart.Commands;
 			ICommandCollection cmds = commands;
-			int numTypes = (int)galleryType.GetAttr(0, GalleryAttribute.NumTypes, (object)1, null);
+			int numTypes = (int)galleryType.GetAttr(0, GalleryAttribute.NumTypes, 1, null);
 			if (numTypes < 1)
 				numTypes = 1;
 			int key = cmds.ReserveCommands(numTypes);

@@ -112,7 +112,7 @@ namespace DravoTec.WinForms {
 			if (image == null) {
 				// A zero length marks no image; otherwise the length prefix lets the reader skip
 				// or slice the encoded bytes.
-				binaryWriter.Write((int)0);
+				binaryWriter.Write(0);
 				return true;
 			}
 
@@ -155,7 +155,7 @@ namespace DravoTec.WinForms {
 			Serialize(name, ref fontName);
 			((IPersistBase)this).Serialize(name, ref size, 8f);
 
-			SerializeEnum(name, (Enum)style, (Enum)FontStyle.Regular);
+			SerializeEnum(name, style, FontStyle.Regular);
 			return true;
 		}
 

@@ -116,13 +116,13 @@ namespace DravoTec.WinForms
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AxisX AxisX
 		{
-			get { return (AxisX)axesX[0]; }
+			get { return axesX[0]; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AxisY AxisY
 		{
-			get { return (AxisY)panes[0].Axes[0]; }
+			get { return panes[0].Axes[0]; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -436,8 +436,8 @@ namespace DravoTec.WinForms
 		public Point MarkerToPixel(int series, int point)
 		{
 			SeriesAttributes attributes = series >= 0 && series < Series.Count ? Series[series] : null;
-			Axis axisX = attributes != null && attributes.AxisX != null ? (Axis)attributes.AxisX : AxisX;
-			Axis axisY = attributes != null && attributes.AxisY != null ? (Axis)attributes.AxisY : AxisY;
+			Axis axisX = attributes != null && attributes.AxisX != null ? attributes.AxisX : AxisX;
+			Axis axisY = attributes != null && attributes.AxisY != null ? attributes.AxisY : AxisY;
 			double x = dataValues.X.HasData ? dataValues.X[series, point] : point;
 			return new Point(axisX.ValueToPixel(x), axisY.ValueToPixel(dataValues[series, point]));
 		}

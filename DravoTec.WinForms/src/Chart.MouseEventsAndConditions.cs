@@ -716,7 +716,7 @@ namespace DravoTec.WinForms
 		{
 			SerializeAttributes(save, persist);
 			persist.Serialize("Series", ref m_Series, -1);
-			m_Condition = (Condition)persist.Serialize("Condition", (Object) m_Condition, "Condition");
+			m_Condition = (Condition)persist.Serialize("Condition", m_Condition, "Condition");
 
 			// Loading creates a new Condition that has no owner link. The link is restored here so
 			// its setters keep notifying this object. Saving leaves the existing link alone.

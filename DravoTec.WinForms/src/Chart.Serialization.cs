@@ -414,7 +414,7 @@ namespace DravoTec.WinForms
             stateFlags |= ChartState.n;
             globalAttributes.SetGalleryActive( false );
             if( extensionCollection != null )
-                extensionCollection.AttachToChart( (Chart)null );
+                extensionCollection.AttachToChart( null );
         }
 
         /// <summary>

@@ -192,7 +192,7 @@ namespace DravoTec.WinForms
         FileContents.Default;
       templateFileContents =
         FileContents.Template;
-      panes = new PaneCollection((IAmbient)this);
+      panes = new PaneCollection(this);
       axesX = new AxisXCollection(this);
       globalAttributes = new GlobalAttributes(this);
       // The chart starts in the Lines gallery before the palette, styles and data are set up.

@@ -177,7 +177,7 @@ namespace DravoTec.WinForms
 
 			// When bit 0x800000 of FileContents is set, the data grid is neither written nor read,
 			// and the current grid is left as it is.
-			if (((int)persist.FileContents & 0x800000) == 0) {
+			if ((persist.FileContents & 0x800000) == 0) {
 				this.dataGrid = (DataGrid)persist.Serialize("DataGrid", this.dataGrid, "DataGrid", ObjFlags.None);
 			}
 
@@ -253,7 +253,7 @@ namespace DravoTec.WinForms
 				this.pointAttributes.RemoveAttributeFromAll(code);
 			}
 
-			this.globalAttributes.MultiMask &= ~(Internal.MultiFlag)Internal.AttributesBase.AttributeCodeToMultiFlag(code);
+			this.globalAttributes.MultiMask &= ~Internal.AttributesBase.AttributeCodeToMultiFlag(code);
 
 			if (this.pointAttributes != null || this.seriesAttributes != null) {
 				return false;

@@ -106,7 +106,7 @@ namespace DravoTec.WinForms {
 			if ((persistor.Flags & PersFlags.Strict) != 0) {
 				return;
 			}
-			status = (CommandFlags) persistor.Serialize ("Flags", (System.Enum) status, CommandFlags.Interactive);
+			status = (CommandFlags) persistor.Serialize ("Flags", status, CommandFlags.Interactive);
 			// Commands are written only once something was marked by TrackIdRange. If a published
 			// command changed (Loaded), the scan starts at 0. Otherwise only the inserted commands
 			// from innerCount on are scanned.
@@ -129,12 +129,12 @@ namespace DravoTec.WinForms {
 						if ((((ICommand)c2).State & CommandStates.Dirty) == 0) { // only changed commands are written
 							continue;
 						}
-						persistor.Serialize ("Command", c2, (string) null, ObjFlags.None);
+						persistor.Serialize ("Command", c2, null, ObjFlags.None);
 					}
 					// A command at position -1 ends the list. The read loop below stops on it,
 					// because the stored command count includes unchanged entries.
 					c1 = new Command (this, -1, 0);
-					persistor.Serialize ("Command", c1, (string) null, ObjFlags.None);
+					persistor.Serialize ("Command", c1, null, ObjFlags.None);
 				} else {
 					i = 0;
 					persistor.Serialize ("CommandCount", ref i, 0);
@@ -261,7 +261,7 @@ namespace DravoTec.WinForms {
 				for (int i = 0; i < this.innerCount; i++) {
 					Command c = this.commands[i];
 					if (c != null) {
-						c.Text = rs.GetString (i.ToString ((System.IFormatProvider) culture));
+						c.Text = rs.GetString (i.ToString (culture));
 					}
 				}
 				return;

@@ -232,7 +232,7 @@ namespace DravoTec.WinForms {
 	this.chart.SaveDefaultPersonalization();
 	return false;
 	}
-	uiArgs = new CommandUIEventArgs(args.nID, args.nID2, (IHitTestElement) args.uiObject);
+	uiArgs = new CommandUIEventArgs(args.nID, args.nID2, args.uiObject);
 	// Ids below the predefined range are user commands. They go only to OnUserCommand and are
 	// never executed here.
 	if (args.nID < (int) CommandId.FirstPredefined) {
@@ -250,7 +250,7 @@ namespace DravoTec.WinForms {
 	bool changed;
 	IUIObject target = args.uiObject;
 	if (this.RouteCommand(args, out changed)) return;
-	if (target == null || (object) target == this.chart.DrawWindow) {
+	if (target == null || target == this.chart.DrawWindow) {
 		this.ExecuteCommand(sender, args, ref changed);
 	}
 	else {

@@ -423,7 +423,7 @@ namespace DravoTec.WinForms
 			// the painter inside the control border.
 			r.Width--;
 			r.Inflate(-1, -1);
-			IGraphicsEx graphicsEx = (IGraphicsEx) new GraphicsEx(graphics);
+			IGraphicsEx graphicsEx = new GraphicsEx(graphics);
 			this.commands.Painter.Paint(this.commands, graphicsEx, ref r, CommandPaintFlags.NoSelector | CommandPaintFlags.NoListSel | CommandPaintFlags.ComboEdit | CommandPaintFlags.Combo, this.command, flags, ref cp, this.selectedId, this.groupIndex);
 		}
 

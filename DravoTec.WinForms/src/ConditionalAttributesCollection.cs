@@ -110,7 +110,7 @@ namespace DravoTec.WinForms
 			// Any index outside 0..Count-1, including a negative "no match" value, clears that
 			// point's stored attributes instead of throwing.
 			if ((result >= 0) && (result < Count))
-				m_pointsDisplayed[nSeries, nPoint] = (PointAttributes) this[result];
+				m_pointsDisplayed[nSeries, nPoint] = this[result];
 			else
 				m_pointsDisplayed[nSeries, nPoint] = null;
 		}

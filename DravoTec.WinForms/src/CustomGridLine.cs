@@ -159,7 +159,7 @@ namespace DravoTec.WinForms
 		int IUIObject.GetCommandMenu() { return 0; }
 		void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool handled) { }
 		string IUIObject.GetString(UIString which) { return which == UIString.Text || which == UIString.ToolTip ? text : null; }
-		object IUIObject.GetValue(UIValue which) { return which == UIValue.Value ? (object)value : which == UIValue.Link ? link : null; }
+		object IUIObject.GetValue(UIValue which) { return which == UIValue.Value ? value : which == UIValue.Link ? link : null; }
 		bool IUIObject.MouseTrack(int x, int y) { return false; }
 	}
 

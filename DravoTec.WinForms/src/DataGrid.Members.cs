@@ -175,7 +175,7 @@ namespace DravoTec.WinForms
 				: contentLayout == ContentLayout.Far ? client.Left + Math.Max(client.Width - tableWidth, 0) : client.Left;
 			ValueFormat format = chart.AxisY.LabelsFormat;
 			ValueFormat formatX = chart.AxisX.LabelsFormat;
-			IAmbientDisplay display = (IAmbientDisplay)m_ambient;
+			IAmbientDisplay display = m_ambient;
 			Color textColor = display.GetElementColor(ElementColor.Text);
 			Color gridColor = display.GetElementColor(ElementColor.GridColor);
 			StringFormat right = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };

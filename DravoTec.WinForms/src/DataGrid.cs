@@ -160,7 +160,7 @@ namespace DravoTec.WinForms
         if (m_header_background != null)
         {
           // Both fields may refer to one object, which is disposed only once.
-          if ((object)m_header_background != (object)m_header_text)
+          if (m_header_background != m_header_text)
             m_header_background.Dispose();
           m_header_background = null;
         }

@@ -136,35 +136,35 @@ namespace DravoTec.WinForms {
 					break;
 				case TypeCode.SByte:
 					sbyte result3 = (sbyte)value;
-					result = (double)result3;
+					result = result3;
 					break;
 				case TypeCode.Byte:
 					byte result4 = (byte)value;
-					result = (double)result4;
+					result = result4;
 					break;
 				case TypeCode.Int16:
 					short result5 = (short)value;
-					result = (double)result5;
+					result = result5;
 					break;
 				case TypeCode.UInt16:
 					ushort result6 = (ushort)value;
-					result = (double)result6;
+					result = result6;
 					break;
 				case TypeCode.Int32:
 					int result7 = (int)value;
-					result = (double)result7;
+					result = result7;
 					break;
 				case TypeCode.UInt32:
 					uint result8 = (uint)value;
-					result = (double)result8;
+					result = result8;
 					break;
 				case TypeCode.Int64:
 					long result9 = (long)value;
-					result = (double)result9;
+					result = result9;
 					break;
 				case TypeCode.UInt64:
 					ulong result10 = (ulong)value;
-					result = (double)result10;
+					result = result10;
 					break;
 				case TypeCode.Single:
 					float result11 = (float)value;
@@ -380,7 +380,7 @@ namespace DravoTec.WinForms {
 			// there is a first row. A while loop here would skip that row.
 			do {
 				object current = dataProvider.Current;
-				foreach (FieldMap field in (IEnumerable)fields) {
+				foreach (FieldMap field in fields) {
 					PropertyDescriptor descriptor = properties.Find(field.Name, true);
 					if (descriptor == null)
 						continue;
@@ -549,7 +549,7 @@ namespace DravoTec.WinForms {
 			if (fields == null)
 				return;
 			int labelIndex = 0;
-			foreach (FieldMap item in (IEnumerable)fields) {
+			foreach (FieldMap item in fields) {
 				if (item.Usage != FieldUsage.Value)
 					continue;
 				string displayName = item.DisplayName;
@@ -706,7 +706,7 @@ namespace DravoTec.WinForms {
 			public readonly int KeyLabelCount;
 
 			public FieldUsageCounts(FieldMapCollection fields, PropertyDescriptorCollection properties) {
-				foreach (FieldMap fieldMap_ in (IEnumerable)fields) {
+				foreach (FieldMap fieldMap_ in fields) {
 					bool isXOrLabel = false;
 					switch (fieldMap_.Usage) {
 						case FieldUsage.Value:

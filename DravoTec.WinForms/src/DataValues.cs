@@ -45,9 +45,9 @@ namespace DravoTec.WinForms
 		{
 			this.ambient = ambient;
 			allocationStep = 128;
-			yValues = new DataArray((DravoTec.WinForms.Internal.IDataEx)this, false);
-			xValues = new DataArray((DravoTec.WinForms.Internal.IDataEx)this, true);
-			yFromValues = new DataArray((DravoTec.WinForms.Internal.IDataEx)this, false);
+			yValues = new DataArray(this, false);
+			xValues = new DataArray(this, true);
+			yFromValues = new DataArray(this, false);
 			realTime = new RealTimeSettings(this);
 			flags = ChartResource.Default;
 		}

@@ -232,7 +232,7 @@ public sealed class ExtensionCollection : ICollection, IPersistable {
 						return 0;
 					int index;
 					int key = GetKeyForGalleryType(existing as IGalleryType, out index);
-					int numTypes = (int)galleryType.GetAttr(0, GalleryAttribute.NumTypes, (object)0, null);
+					int numTypes = (int)galleryType.GetAttr(0, GalleryAttribute.NumTypes, 0, null);
 					for (int j = 0; j < numTypes; j++) {
 						GalleryEntry entry = (GalleryEntry)extCommands[key + j];
 						entry.GalleryType = galleryType;

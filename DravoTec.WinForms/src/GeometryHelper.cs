@@ -40,21 +40,21 @@ namespace DravoTec.WinForms
 			// A point on either axis skips the polar formula and measures along that axis.
 			if ((x == 0)||(y == 0))
 			{
-				return (x == 0) ? ((double)radiusY - Math.Abs ((double)y)) : ((double)radiusX - Math.Abs ((double)x));
+				return (x == 0) ? (radiusY - Math.Abs ((double)y)) : (radiusX - Math.Abs ((double)x));
 			}
 
-			double slope = (double)y / (double)x;
+			double slope = y / (double)x;
 			// Atan yields only -90..90 degrees, which is enough because the radius formula depends
 			// on sin² and cos² alone.
 			angle = Math.Atan (slope);
 			double sin = Math.Sin (angle);
 			double cos = Math.Cos (angle);
-			double radiusXSquared = (double)radiusX * (double)radiusX;
-			double radiusYSquared = (double)radiusY * (double)radiusY;
+			double radiusXSquared = radiusX * (double)radiusX;
+			double radiusYSquared = radiusY * (double)radiusY;
 			// Polar radius of the ellipse at this angle. For example, with radii 100 and 50 at 45
 			// degrees this gives about 63.2.
 			double edgeDistance = Math.Sqrt ((radiusXSquared * radiusYSquared)/((radiusXSquared* sin * sin) + (radiusYSquared * cos * cos)));
-			double pointDistance = Math.Sqrt ((double)x * (double)x + (double)y * (double)y);
+			double pointDistance = Math.Sqrt (x * (double)x + y * (double)y);
 			return (edgeDistance - pointDistance);
 		}
 		/// <summary>
@@ -188,8 +188,8 @@ namespace DravoTec.WinForms
 				cos = 1.0;
 			}
 
-			y = (double)centerY + (double)radiusY * sin;
-			x = (double)centerX + (double)radiusX * cos;
+			y = centerY + radiusY * sin;
+			x = centerX + radiusX * cos;
 		}
 		public static void PointOnEllipse (double angle, int radiusX, int radiusY, int centerX, int centerY, out int x, out int y)
 		{
@@ -224,7 +224,7 @@ namespace DravoTec.WinForms
 		}
 		public static void IntegerSqrtBounds (int value, out int lower, out int upper)
 		{
-			double root = Math.Sqrt ((double)value);
+			double root = Math.Sqrt (value);
 			lower = (int)Math.Floor (root);
 			upper = (int)Math.Ceiling (root);
 			// Guarantees lower*upper is at least value. For example, 7 gives 2 and 3, and since 6

@@ -52,7 +52,7 @@ namespace DravoTec.WinForms
 			seriesAttributes = new SeriesAttributes(ambient, -1);
 			attributes.markerFont = new System.Drawing.Font("Wingdings", 8, GraphicsUnit.Point);
 			attributes.pointLabels.borderWidth = 1;
-			attributes.link = new Link(this, (ILinkHost)Ambient, Ambient.HasEvent);
+			attributes.link = new Link(this, Ambient, Ambient.HasEvent);
 			attributes.gallery = Gallery.None;
 			this.warnOfGalleryChange = true;
 		}
@@ -85,12 +85,12 @@ namespace DravoTec.WinForms
 			contents = (FileContents)persistBase.FileContents;
 			if ((contents & FileContents.ColorsAndStyles) != 0) {
 				if ((persistBase.Flags & PersFlags.SaveToVci) == 0) {
-					attributes.flags = (AttributesFlags)persistBase.Serialize(null, (Enum)attributes.flags, (Enum)AttributesFlags.None);
+					attributes.flags = (AttributesFlags)persistBase.Serialize(null, attributes.flags, AttributesFlags.None);
 					if ((contents & (FileContents.SeriesAttributes|FileContents.PerPointAttributes)) != 0) {
-						attributes.multiMask = (MultiFlag)persistBase.Serialize(null, (Enum)attributes.multiMask, (Enum)default(MultiFlag));
+						attributes.multiMask = (MultiFlag)persistBase.Serialize(null, attributes.multiMask, default(MultiFlag));
 					}
 					attributes.border.Serialize(getObjectData, persistBase);
-					attributes.borderEffect = (BorderEffect)persistBase.Serialize(null, (Enum)attributes.borderEffect, BorderEffect.Dark);
+					attributes.borderEffect = (BorderEffect)persistBase.Serialize(null, attributes.borderEffect, BorderEffect.Dark);
 					attributes.line.Serialize(getObjectData, persistBase);
 				}
 				else {
@@ -102,8 +102,8 @@ namespace DravoTec.WinForms
 					if (persistBase.OpenElement("Border")) {
 						persistBase.Serialize("Width", ref attributes.border.width, 1);
 						persistBase.Serialize("Color", ref attributes.border.color);
-						attributes.border.dashStyle = (DashStyle)persistBase.Serialize("Style", (Enum)attributes.border.dashStyle, DashStyle.Solid);
-						attributes.borderEffect = (BorderEffect)persistBase.Serialize("Effect", (Enum)attributes.borderEffect, BorderEffect.Dark);
+						attributes.border.dashStyle = (DashStyle)persistBase.Serialize("Style", attributes.border.dashStyle, DashStyle.Solid);
+						attributes.borderEffect = (BorderEffect)persistBase.Serialize("Effect", attributes.borderEffect, BorderEffect.Dark);
 						flags = PersistenceHelper.SerializeFlag(persistBase, "Visible", flags, VisibleBit, true, false);
 						flags = PersistenceHelper.SerializeFlag(persistBase, "UseForLines", flags, UseForLinesBit, false, true);
 						flags = PersistenceHelper.SerializeFlag(persistBase, "BetweenSegments", flags, BetweenSegmentsBit, false, true);
@@ -111,15 +111,15 @@ namespace DravoTec.WinForms
 					}
 					if (persistBase.OpenElement("Line")) {
 						persistBase.Serialize("Width", ref attributes.line.width, 2);
-						attributes.line.dashStyle = (DashStyle)persistBase.Serialize("Style", (Enum)attributes.line.dashStyle, DashStyle.Solid);
-						attributes.line.startCap = (LineCap)persistBase.Serialize("StartCap", (Enum)attributes.line.startCap, LineCap.Flat);
-						attributes.line.endCap = (LineCap)persistBase.Serialize("EndCap", (Enum)attributes.line.endCap, LineCap.Flat);
+						attributes.line.dashStyle = (DashStyle)persistBase.Serialize("Style", attributes.line.dashStyle, DashStyle.Solid);
+						attributes.line.startCap = (LineCap)persistBase.Serialize("StartCap", attributes.line.startCap, LineCap.Flat);
+						attributes.line.endCap = (LineCap)persistBase.Serialize("EndCap", attributes.line.endCap, LineCap.Flat);
 						persistBase.CloseElement();
 					}
 					attributes.flags = (AttributesFlags)flags;
 				}
 				persistBase.Serialize("Color", ref attributes.color);
-				attributes.fillMode = (FillMode)persistBase.Serialize("FillMode", (Enum)attributes.fillMode, FillMode.Solid);
+				attributes.fillMode = (FillMode)persistBase.Serialize("FillMode", attributes.fillMode, FillMode.Solid);
 			}
 			if (persistBase.OpenElement("PointLabels")) {
 				attributes.pointLabels.Serialize(getObjectData, persistBase);
@@ -129,11 +129,11 @@ namespace DravoTec.WinForms
 				galleryTypes = (IGalleryType[])persistBase.Serialize("GalleryArray", galleryTypes, null, GalleryArrayFlags);
 				persistBase.Serialize("Volume", ref attributes.volume, 75);
 				persistBase.Serialize("MarkerSize", ref attributes.markerSize, 3);
-				attributes.markerShape = (MarkerShape)persistBase.Serialize("MarkerShape", (Enum)attributes.markerShape, MarkerShape.Marble);
-				attributes.barShape = (BarShape)persistBase.Serialize("BarShape", (Enum)attributes.barShape, BarShape.Rectangle);
+				attributes.markerShape = (MarkerShape)persistBase.Serialize("MarkerShape", attributes.markerShape, MarkerShape.Marble);
+				attributes.barShape = (BarShape)persistBase.Serialize("BarShape", attributes.barShape, BarShape.Rectangle);
 				persistBase.Serialize("Picture", ref attributes.image);
 				attributes.link = Link.SerializeLink(persistBase, attributes.link);
-				attributes.stacked = (Stacked)persistBase.Serialize("Stacked", (Enum)attributes.stacked, Stacked.No);
+				attributes.stacked = (Stacked)persistBase.Serialize("Stacked", attributes.stacked, Stacked.No);
 				persistBase.Serialize("MarkerStep", ref attributes.markerStep, 1);
 				Gallery gallery;
 				// A text format leaves out a gallery equal to its default (Lines), so a load starts

@@ -803,7 +803,7 @@ namespace DravoTec.WinForms
 					inverted = attrItems.Inverted;
 			}
 
-			MarkerPainter painter = new MarkerPainter(m_ambient as Chart, new GraphicsEx((Graphics) null));
+			MarkerPainter painter = new MarkerPainter(m_ambient as Chart, new GraphicsEx(null));
 			painter.m_bDetecting = true;
 			painter.InitializeRange(false);
 			bool hasMarkerHeight = false;

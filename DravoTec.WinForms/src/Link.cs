@@ -110,7 +110,7 @@ namespace DravoTec.WinForms
 			ps.Serialize("OnContextMenu", ref m_OnContextMenu);
 			if ((ps.Flags & PersFlags.Versioned) != PersFlags.None)
 			{
-				uint flags = (uint)m_Flags;
+				uint flags = m_Flags;
 				flags = PersistenceHelper.SerializeFlag(ps, "Reload", flags, (uint)UrlFlags.Reload2, false, true);
 				// The default for PostBack is taken from PostBackSet, so a link created with
 				// forceCallback treats true as its default and only a false value differs from it.

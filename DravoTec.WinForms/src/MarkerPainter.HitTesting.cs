@@ -67,7 +67,7 @@ namespace DravoTec.WinForms {
 				}
 				// The chart area must be laid out for this tile before painting or testing, or
 				// positions would be computed against the whole chart.
-				LayoutChartArea( xNum, nCurrentSeries, ( int ) m_galleryAttributes.volume );
+				LayoutChartArea( xNum, nCurrentSeries, m_galleryAttributes.volume );
 			}
 			else {
 				m_firstSeries

@@ -287,7 +287,7 @@ namespace DravoTec.WinForms
             (m_dwTypeProp & GalleryProp.ClipStraight) == 0 && !m_hiddenLast;
           // Clips the segment from the previous point to this one against the plot rectangle,
           // writing up to three points into ptClipped and their count into np.
-          ClipSegmentToRect(ref rcClip, ref rcLine, (int)m_scaleInfo.m_xSign, (int)m_scaleInfo.m_ySign, bConnect, m_scaleInfo.m_bUseXData, clippedFlags, m_clippedFlags, ref ptClipped, ref np);
+          ClipSegmentToRect(ref rcClip, ref rcLine, m_scaleInfo.m_xSign, m_scaleInfo.m_ySign, bConnect, m_scaleInfo.m_bUseXData, clippedFlags, m_clippedFlags, ref ptClipped, ref np);
         }
       }
 

@@ -19,7 +19,7 @@ namespace DravoTec.WinForms
 			}
 			// Work on a clone, so that highlight and dimming changes made per point never alter
 			// the shared attributes.
-			m_attributesThis = attributes = (AttributesBase)ChartAttributes.Clone ();
+			m_attributesThis = attributes = ChartAttributes.Clone ();
 			m_seriesBaseAttributes = attributes;
 			if ( m_modeHighlight != 0 )
 				m_pointVaryingFlags |= MultiFlag.Color;
@@ -195,7 +195,7 @@ namespace DravoTec.WinForms
 				m_bitmapDetect.Dispose ();
 				m_bitmapDetect = null;
 			}
-			if ((object)m_gxUtil != null)
+			if (m_gxUtil != null)
 			{
 				((IDisposable)m_gxUtil).Dispose ();
 				m_gxUtil = null;

@@ -94,7 +94,7 @@ namespace DravoTec.WinForms
 			}
 			// Visited objects are keyed by identity hash code, and only the same instance counts
 			// as already visited.
-			object visited = this.objectMap.GetObject((long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
+			object visited = this.objectMap.GetObject(System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
 			if (visited != null && object.ReferenceEquals(visited, value))
 			{
 				return visited;
@@ -120,7 +120,7 @@ namespace DravoTec.WinForms
 			}
 			// The object is recorded before Serialize runs on it, so cycles back to it stop at the
 			// lookup above.
-			this.objectMap.SetObject(value, (long)System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
+			this.objectMap.SetObject(value, System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(value));
 			IPersistable persistable = value as IPersistable;
 			if (persistable != null)
 			{

@@ -202,11 +202,11 @@ namespace DravoTec.WinForms
 			switch (what)
 			{
 				case UIValue.SeriesIndex: 
-					return (object)seriesIndex;
+					return seriesIndex;
 				case UIValue.PointIndex: 
-					return (object)index;
+					return index;
 				case UIValue.Color: 
-					return (object)(Color)GetAttribute(AttributeCode.Color);
+					return (Color)GetAttribute(AttributeCode.Color);
 				case UIValue.Link:
 					return (Link)GetAttribute(AttributeCode.Link);
 			}

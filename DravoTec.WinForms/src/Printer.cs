@@ -78,7 +78,7 @@ namespace DravoTec.WinForms
             blob.Serialize("ForceColors", ref m_forceColors, false);
             blob.Serialize("UsePrinterResolution", ref m_usePrinterResolution, false);
             blob.Serialize("Compress", ref m_compress, false);
-            m_orientation = (PageOrientation)blob.Serialize("Orientation", (System.Enum)m_orientation, (System.Enum)PageOrientation.Default);
+            m_orientation = (PageOrientation)blob.Serialize("Orientation", m_orientation, PageOrientation.Default);
             m_margins = (MyMargins)blob.Serialize("Margins", m_margins, "MyMargins", ObjFlags.IgnoreYAround);
             blob.Serialize("DrawBackground", ref m_drawBackground, false);
         }

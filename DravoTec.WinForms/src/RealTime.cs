@@ -49,8 +49,8 @@ namespace DravoTec.WinForms
             s.Serialize("LabelOffset", ref labelOffset, 0);
             // The enum overload returns the value read or kept; assigning it back keeps mode in
             // step with the stored setting, and Scroll is the default when absent.
-            mode = (RealTimeMode)s.Serialize("Mode", (Enum)mode, (Enum)RealTimeMode.Scroll);
-            flags = (RealTimeFlags)s.Serialize("Flags", (Enum)flags, (Enum)RealTimeFlags.None);
+            mode = (RealTimeMode)s.Serialize("Mode", mode, RealTimeMode.Scroll);
+            flags = (RealTimeFlags)s.Serialize("Flags", flags, RealTimeFlags.None);
             marker = (Line)s.Serialize("LoopMarker", marker, "Line", ObjFlags.None);
             
         }
@@ -462,7 +462,7 @@ namespace DravoTec.WinForms
         #region Serialization support
         void IPersistable.Serialize(bool writing, IPersistBase s)
         {
-            dstyles = (RandomDataStyles)s.Serialize("RandomDataStyles", (Enum)dstyles, (Enum)RandomDataStyles.None);
+            dstyles = (RandomDataStyles)s.Serialize("RandomDataStyles", dstyles, RandomDataStyles.None);
         }
         #endregion
     }

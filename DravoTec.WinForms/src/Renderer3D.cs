@@ -235,10 +235,10 @@ namespace DravoTec.WinForms
 
 			// figure out the optimal resizing ratio
 			if (minX != maxX)
-				ratioX = (double)output.Width / (double)(maxX - minX);
+				ratioX = output.Width / (double)(maxX - minX);
 
 			if (minY != maxY)
-				ratioY = (double)output.Height / (double)(maxY - minY);
+				ratioY = output.Height / (double)(maxY - minY);
 
 			ratioX = Math.Min(ratioX, 1d);
 			ratioY = Math.Min(ratioY, 1d);
@@ -1282,7 +1282,7 @@ namespace DravoTec.WinForms
 					cv.DrawPath(pen, path);
 
 				// CreateSideBrush may return the caller's brush, which must not be disposed here.
-				if ((object)brushSide != (object)brush)
+				if (brushSide != brush)
 					brushSide.Dispose();
 			}
 
@@ -1415,7 +1415,7 @@ namespace DravoTec.WinForms
 					cv.DrawRectangle(penBorder, rc);
 			}
 
-			if ((object)brushTemp != (object)brush)
+			if (brushTemp != brush)
 				brushTemp.Dispose();
 		}
 
@@ -2169,7 +2169,7 @@ namespace DravoTec.WinForms
 				{
 					// The ring thickness as a fraction of the outer width places the blend dip
 					// within the donut band.
-					float dMinimalRadius = ((float)rc.Width - (float)rcInner.Width) / rc.Width;
+					float dMinimalRadius = (rc.Width - (float)rcInner.Width) / rc.Width;
 
 					blend = new Blend(5);
 					blend.Factors[0] = 1f;

@@ -432,7 +432,7 @@ namespace DravoTec.WinForms
             {
                 // An empty colour is stored as null, so the series goes back to the inherited
                 // colour.
-                SetAttribute(AttributeCode.Color, value.IsEmpty ? null : (object)value);
+                SetAttribute(AttributeCode.Color, value.IsEmpty ? null : value);
                 RequestRepaint(RepaintFlags.Legend | RepaintFlags.Paint);
             }
         }

@@ -162,7 +162,7 @@ namespace DravoTec.WinForms
                         Color cl = this.TextColor;
 				        // Only the palette colour changes; the current alpha of the text colour is
 				        // kept.
-				        this.TextColor = PersistenceHelper.ApplyAlpha( cl.A, m_ambientLink.GetPaletteColor((int)e.nID2) );
+				        this.TextColor = PersistenceHelper.ApplyAlpha( cl.A, m_ambientLink.GetPaletteColor(e.nID2) );
 				        return;
 		            }
 		        case CommandId.Font:

@@ -487,8 +487,8 @@ namespace DravoTec.WinForms.DataProviders {
 			m_randomStyle=((Chart)chart).RandomData.Style;
 			m_randomFromValue=(m_randomStyle&RandomDataStyles.FromValues)!=0;
 			AttributesBase atg=chart.GlobalAttributes;
-			m_adjustY.Setup((Axis)atg.axisY, points, false, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
-			m_adjustX.Setup((Axis)atg.axisX, points, true, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
+			m_adjustY.Setup(atg.axisY, points, false, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
+			m_adjustX.Setup(atg.axisX, points, true, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
 			if((m_design=(IGalleryDesign)atg.galleryType.GetAttr(atg.galleryIndex, GalleryAttribute.DesignObject, 0, null))!=null) {
 				int desiredSeries=m_design.DesiredSeries;
 				if(desiredSeries!=-1)
@@ -507,7 +507,7 @@ namespace DravoTec.WinForms.DataProviders {
 				int desiredPoints=m_design.DesiredPoints;
 				if(desiredPoints!=-1) {
 					m_points=desiredPoints;
-					m_adjustX.Setup((Axis)atg.axisX, m_points, true, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
+					m_adjustX.Setup(atg.axisX, m_points, true, (m_randomStyle&RandomDataStyles.NegativeValues)!=0);
 				}
 			}
 			// Starts before the first point so the first MoveNext moves to index 0.

@@ -313,7 +313,7 @@ namespace DravoTec.WinForms.Galleries
 					if (paintInfo.m_bPaint && paintInfo.m_currentSeries != m_currSeries)
 					{
 						int index = index_pos - paintInfo.m_scaleInfo.m_xSign * nW / 2;
-						int h = Math.Max(nW, (int)paintInfo.m_attributesThis.markerSize);
+						int h = Math.Max(nW, paintInfo.m_attributesThis.markerSize);
 
 						if (m_bFill == false && bBody == false &&
 							paintInfo.m_attributesThis.gallery == Gallery.OpenHighLowClose)

@@ -370,7 +370,7 @@ namespace DravoTec.WinForms.Galleries
 					continue;
 				}
 
-				int separation = AdvanceSeparation((int)pmb.m_attributesThis.sliceSeparation, point, points);
+				int separation = AdvanceSeparation(pmb.m_attributesThis.sliceSeparation, point, points);
 				pmb.SelectPoint(pmb.m_currentSeries, point, false);
 				pmb.CreateGDIObjects(true);
 
@@ -754,7 +754,7 @@ namespace DravoTec.WinForms.Galleries
 			// radius-normalised coordinates so that it matches the ellipse.
 			int distance = (int)System.Math.Sqrt((double)(xGrab * xGrab) + (double)(yGrab * yGrab));
 
-			double angle = GeometryHelper.AngleOfVector((double)xGrab / (double)radiusX, (double)yGrab / (double)radiusY);
+			double angle = GeometryHelper.AngleOfVector(xGrab / (double)radiusX, yGrab / (double)radiusY);
 			GeometryHelper.NormalizeAngle(ref angle);
 
 			IData data = pmb.m_scaleInfo.m_data;
@@ -797,7 +797,7 @@ namespace DravoTec.WinForms.Galleries
 				int offsetY = 0;
 
 				pmb.SelectPoint(pmb.m_currentSeries, point, false);
-				int separation = AdvanceSeparation((int)pmb.m_attributesThis.sliceSeparation, point, data.Points);
+				int separation = AdvanceSeparation(pmb.m_attributesThis.sliceSeparation, point, data.Points);
 				if (separation != 0)
 				{
 					offsetX = separation * radiusX / 100;

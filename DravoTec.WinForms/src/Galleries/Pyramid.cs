@@ -90,8 +90,8 @@ namespace DravoTec.WinForms.Galleries
 			// accumulated share S has height sqrt(2*S*proportion). Example: Height 200, Width 100,
 			// no gaps gives volume 10000 and proportion 2; half the total gives sqrt(2*5000*2) =
 			// about 141.
-			double	cylinderVolume = ((double)Height - (double)(separation * (numPoints - 1))) * r.Width / 2D;
-			double	proportion = (double)Height / (double)Width;
+			double	cylinderVolume = (Height - (double)(separation * (numPoints - 1))) * r.Width / 2D;
+			double	proportion = Height / (double)Width;
 
 			Face flags = Face.DefaultYAxis | (Face)pmb.m_attributesThis.borderEffect;
 

@@ -44,7 +44,7 @@ namespace DravoTec.WinForms.Galleries
 			}
 			else
 			{
-				options = (RadarOptions)persist.Serialize((string)null, (System.Enum)options, (System.Enum)RadarOptions.Default);
+				options = (RadarOptions)persist.Serialize(null, options, RadarOptions.Default);
 			}
 		}
 

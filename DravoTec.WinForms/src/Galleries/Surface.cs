@@ -500,7 +500,7 @@ namespace DravoTec.WinForms.Galleries
 			}
 		}
 		[Browsable(false)]
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		public Color[] Colors
 		{
 			get

@@ -40,7 +40,7 @@ namespace DravoTec.WinForms.Internal
 			{
                 for (int i = controls.Count-1;  i >= 0;  i--)
 				{
-					Control item = (Control)controls[i];
+					Control item = controls[i];
 					item.Dispose ();
 				}
 			}

@@ -522,7 +522,7 @@ namespace DravoTec.WinForms.Internal
 						IDockableBar dockableBar = (IDockableBar)enumerator.Current;
 						if (dockableBar != null)
 						{
-							persist.Serialize("_Pos", ref pos, (short)0);
+							persist.Serialize("_Pos", ref pos, 0);
 							persist.Serialize("_Contents", dockableBar, null, ObjFlags.Contents);
 						}
 					}
@@ -536,13 +536,13 @@ namespace DravoTec.WinForms.Internal
 					}
 				}
 				pos = 0;
-				persist.Serialize("_Pos", ref pos, (short)0);
+				persist.Serialize("_Pos", ref pos, 0);
 			}
 			else
 			{
 				// Bars read back are appended through Add, so their order comes from their ZOrder
 				// rather than only from the stream order.
-				persist.Serialize("_Pos", ref pos, (short)0);
+				persist.Serialize("_Pos", ref pos, 0);
 				while (pos != 0)
 				{
 					IDockableBar barNew = (IDockableBar)persist.Serialize("_Contents", null, null, ObjFlags.Contents);
@@ -550,7 +550,7 @@ namespace DravoTec.WinForms.Internal
 					// The closing _Pos 0 equals its default, which a text format does not write, so
 					// a missing entry has to read as 0.
 					pos = 0;
-					persist.Serialize("_Pos", ref pos, (short)0);
+					persist.Serialize("_Pos", ref pos, 0);
 				}
 			}
 			this.border = (IAdornment)persist.Serialize("_Adornment", this.border, null, ObjFlags.ReuseIfPossible);

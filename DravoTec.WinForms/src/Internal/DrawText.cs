@@ -159,7 +159,7 @@ namespace DravoTec.WinForms.Internal {
 					fTextFragments=null;
 				} else {
 				//	normal text
-				DrawString(gx,font,(Brush)fBrush,text,pt);
+				DrawString(gx,font,fBrush,text,pt);
 			}
 		}
 
@@ -231,7 +231,7 @@ namespace DravoTec.WinForms.Internal {
 					fTextFragments=null;
 				} else {
 				//	normal text
-				RenderText(gx,font,(Brush)fBrush,text,r);
+				RenderText(gx,font,fBrush,text,r);
 			}
 		}
 

@@ -104,7 +104,7 @@ namespace DravoTec.WinForms.Internal
 		/// <summary>Marks the toolbar command drawn next as the current object.</summary>
 		public void RenderToolBarCommand(int commandId, IUIObject uiObject, Rectangle rect)
 		{
-			CurrentObject = uiObject != null ? (object)uiObject : commandId;
+			CurrentObject = uiObject != null ? uiObject : commandId;
 		}
 
 		public void Dispose()

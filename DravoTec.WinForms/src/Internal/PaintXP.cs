@@ -581,7 +581,7 @@ namespace DravoTec.WinForms.Internal
       if (bSelector)
         r.Width -= SelectorBox;
 
-      gx.RenderToolBarCommand(cmd.ID, (IUIObject)null, r);
+      gx.RenderToolBarCommand(cmd.ID, null, r);
       gx.FillRectangle(Brushes.Transparent, r);
       gx.CurrentObject = null;
     }

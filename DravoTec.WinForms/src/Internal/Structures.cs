@@ -295,7 +295,7 @@ namespace DravoTec.WinForms.Internal {
 		}
 		public void Serialize(bool saving, IPersistBase/*!*/ pers) {
 			// The third argument is the default value for the entry, here a width of 1.
-			pers.Serialize("Width", ref width, (short)1);
+			pers.Serialize("Width", ref width, 1);
 			pers.Serialize("Color", ref color);
 			// Enum fields go through the value-returning overload and are assigned back, since an
 			// enum cannot be passed by ref as its underlying type.
@@ -362,7 +362,7 @@ namespace DravoTec.WinForms.Internal {
 			var fc = (FileContents)pers.FileContents;
 			if ((fc & FileContents.General) != 0) {
 				pers.Serialize("Visible", ref visible, false);
-				pers.Serialize("Angle", ref angle, (short)0);
+				pers.Serialize("Angle", ref angle, 0);
 				pers.Serialize("Format", ref format);
 				alignment = (StringAlignment)pers.Serialize("Alignment", alignment, StringAlignment.Center);
 				lineAlignment = (StringAlignment)pers.Serialize("LineAlignment", lineAlignment, StringAlignment.Far);
@@ -376,7 +376,7 @@ namespace DravoTec.WinForms.Internal {
 				pers.Serialize("TextColor", ref textColor);
 				pers.Serialize("BackColor", ref backColor);
 				pers.Serialize("BorderColor", ref borderColor);
-				pers.Serialize("BorderWidth", ref borderWidth, (short)1);
+				pers.Serialize("BorderWidth", ref borderWidth, 1);
 			}
 		}
 	}

@@ -350,7 +350,7 @@ namespace DravoTec.WinForms.Internal.UI
                     else
                     {
                         double totalDays;
-                        totalDays = (double)int.Parse(stepInput, this.editFormat.Culture);
+                        totalDays = int.Parse(stepInput, this.editFormat.Culture);
                         step = totalDays * scaleUnit;
                     }
                 }

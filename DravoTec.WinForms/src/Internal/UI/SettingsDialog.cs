@@ -659,7 +659,7 @@ namespace DravoTec.WinForms.Internal.UI
 			{
 				// If a handler marks the edit command as handled, the change is not recorded as a
 				// user change and false is returned, so OK leaves the dialog open.
-				CommandUIEventArgs e = new CommandUIEventArgs(EditUICommandId, (IHitTestElement)uiObject);
+				CommandUIEventArgs e = new CommandUIEventArgs(EditUICommandId, uiObject);
 				chart.OnInternalCommand(e);
 				if (e.Handled)
 					return false;
