@@ -246,7 +246,7 @@ namespace DravoTec.WinForms.Annotation
 			if (LinkInfo != null || Collection.HasEvent)
 			{
 				obUserData = gx.CurrentObject;
-				gx.CurrentObject = (object) this;
+				gx.CurrentObject = this;
 				restore = true;
 			}
 			if (IsVisible)

@@ -57,7 +57,7 @@ public class AnnotationList : AnnotationListBase, IPersistable {
 		HasPendingChanges = false;
 
 		}
-	public AnnotationList() : this((Annotations)null) {
+	public AnnotationList() : this(null) {
 		}
 
 	/// <summary>True once an object was added, moved, resized or recoloured since the flag was cleared.</summary>

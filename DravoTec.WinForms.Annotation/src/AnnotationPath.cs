@@ -66,8 +66,8 @@ namespace DravoTec.WinForms.Annotation
 			else
 			{
 				// Example: first bounds 100 wide, object now 50 wide gives scaleX 0.5.
-				scaleX=(float)ObjectRect.Width/(float)_org.Width;
-				scaleY=(float)ObjectRect.Height/(float)_org.Height;
+				scaleX=ObjectRect.Width/(float)_org.Width;
+				scaleY=ObjectRect.Height/(float)_org.Height;
 			}
 			if(scaleX==0f || scaleY==0f)
 				return;
@@ -102,7 +102,7 @@ namespace DravoTec.WinForms.Annotation
 				for(int i=0; i<n; i++)
 				{
 					float x=p[i].X, y=p[i].Y;
-					short s=(short)t[i];
+					short s=t[i];
 					pers.Serialize("",
 						ref x, 0f);
 					pers.Serialize("",

@@ -343,7 +343,7 @@ namespace DravoTec.WinForms.Annotation
 					{
 						enable = Direction.Level1 | Direction.Level2;
 					}
-					this.annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, (object)enable);
+					this.annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, enable);
 					this.UpdateCommandStates();
 					return;
 				}
@@ -416,7 +416,7 @@ namespace DravoTec.WinForms.Annotation
 							Stream stream = fileDialog.OpenFile();
 							picture.LoadFromStream(stream);
 							// Mode 0 resizes the shape to the loaded image.
-							if ((int)picture.Mode == 0)
+							if (picture.Mode == 0)
 							{
 								picture.SizeToFit();
 							}
