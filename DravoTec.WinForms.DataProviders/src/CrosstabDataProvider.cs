@@ -254,7 +254,7 @@ namespace DravoTec.WinForms.DataProviders
 		{
 			if (map != null)
 			{
-				foreach (FieldMap field in (IEnumerable)map)
+				foreach (FieldMap field in map)
 				{
 					if (field.Usage == usage)
 					{
