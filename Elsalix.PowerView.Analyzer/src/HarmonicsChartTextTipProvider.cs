@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             IList xAxisRawData = chartData.GetXAxisRawData();
             e.Text = Localization.GetHarmonicChartTooltip(
-                (MultipleIntervals)chanAxis.Intervals, xAxisRawData, e.Point);
+                chanAxis.Intervals, xAxisRawData, e.Point);
         }
     }
 }

@@ -162,7 +162,7 @@ namespace Elsalix.PowerView.Analyzer
                 _toggler.Toggle(_toolTip.ChartData.Chart, 1);
             }
             _toolTip.TipText = Localization.GetChartTooltip(
-                (MultipleIntervals)hoveredChannel.Intervals,
+                hoveredChannel.Intervals,
                 (TimeMeasurement)ctx.HoveredChartData.GetXAxisData(),
                 tipInfo.Point, false
                 );

@@ -254,7 +254,7 @@ namespace Elsalix.PowerView.Analyzer
             }
             if (document == null)
             {
-                Update((MenuGroupList)null);
+                Update(null);
                 return;
             }
             document.RebuildMenuItems();

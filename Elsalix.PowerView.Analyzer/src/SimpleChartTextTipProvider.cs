@@ -19,7 +19,7 @@ namespace Elsalix.PowerView.Analyzer
                 return;
             }
             var xAxisData = (TimeMeasurement)chartData.GetXAxisData();
-            e.Text = Localization.GetChartTooltip((MultipleIntervals)chanAxis.Intervals, xAxisData, e.Point);
+            e.Text = Localization.GetChartTooltip(chanAxis.Intervals, xAxisData, e.Point);
         }
     }
 }

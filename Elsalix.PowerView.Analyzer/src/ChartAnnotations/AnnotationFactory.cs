@@ -122,12 +122,12 @@ namespace Elsalix.PowerView.Analyzer.ChartAnnotations
 
         public IPixelValueConverter GetTranslatorByAxisInfo(ISupportQuantityUnit axisInfo)
         {
-            return new AxisPixelValueConverter(_chartData.FindAxisByQuantityUnit(axisInfo) ?? (Axis)_chartData.Chart.AxisY);
+            return new AxisPixelValueConverter(_chartData.FindAxisByQuantityUnit(axisInfo) ?? _chartData.Chart.AxisY);
         }
 
         public IPixelValueConverter GetTranslatorByAxisNumber(int no)
         {
-            return new AxisPixelValueConverter(_chartData.GetYAxisByNumber(no) ?? (Axis)_chartData.Chart.AxisY);
+            return new AxisPixelValueConverter(_chartData.GetYAxisByNumber(no) ?? _chartData.Chart.AxisY);
         }
 
         public IPixelValueConverter GetXAxisTranslator()

@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             
             // A FirmwareId of 0 or 1 selects the older limits, and 2 or above selects the newer
             // ones.
-            return _fileVersion.FirmwareId < 2 ? (IEmeterConstants)new EmeterConstantsPre52() : new EmeterConstantsPost52();
+            return _fileVersion.FirmwareId < 2 ? new EmeterConstantsPre52() : new EmeterConstantsPost52();
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             var bar = (DownloadProgressBar)Controls[0];
             var errorInfo = Localization.GetParserErrorInfo(Common.EnumHelper<ParsingErrorEventArgs.ErrorType>.ToString(errorType),
                 additionalInfo, "");
-            bar.ShowError(errorMessage, (LocalizedErrorInfo)errorInfo, parserState);
+            bar.ShowError(errorMessage, errorInfo, parserState);
         }
 
         private void myInstrumentDataProvider_InstrumentDetected(object sender, Instrument.InstrumentDetectedEventArgs e)

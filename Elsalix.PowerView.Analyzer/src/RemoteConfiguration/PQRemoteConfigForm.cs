@@ -321,7 +321,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke((Action)UpdateInstTime);
+				BeginInvoke(UpdateInstTime);
 				return;
 			}
 
@@ -347,7 +347,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke((Action)LoadSupportedRecorderTypes);
+				BeginInvoke(LoadSupportedRecorderTypes);
 				return;
 			}
 
@@ -497,7 +497,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action<string>)UpdateTextBox, txt);
+                BeginInvoke(UpdateTextBox, txt);
                 return;
             }
 
@@ -508,7 +508,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action<string>)AppendTextBox, txt);
+                BeginInvoke(AppendTextBox, txt);
                 return;
             }
 
@@ -585,7 +585,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action<RemoteData>)SwapCurrentDataInstance, newInstance);
+                BeginInvoke(SwapCurrentDataInstance, newInstance);
                 return;
             }
 
@@ -630,7 +630,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action<RemoteData>)UpdateViews, remoteData);
+                BeginInvoke(UpdateViews, remoteData);
                 return;
             }
 
@@ -1021,7 +1021,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action<bool>)Busy, isWindowBusy);
+                BeginInvoke(Busy, isWindowBusy);
                 return;
             }
 
@@ -1078,7 +1078,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             if (InvokeRequired)
             {
-                BeginInvoke((Action)SetSyncStatus);
+                BeginInvoke(SetSyncStatus);
                 return;
             }
 

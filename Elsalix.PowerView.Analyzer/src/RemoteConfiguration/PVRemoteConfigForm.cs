@@ -585,7 +585,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke((Action)ShowSettings);
+				BeginInvoke(ShowSettings);
 				return;
 			}
 			if (SettingsHelper<ViewOptions>.Current.Connection.ConnectionType == ConnectionType.Socket ||

@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             var denominator = _criteria.GetDenominator(Convert.ToDecimal(value));
             // Flooring goes toward negative infinity, so -15 becomes -15 at a step of 1, and -1234
             // becomes -1240 at a step of 10.
-            return (int)(Math.Floor((double)value / (double)denominator) * (double)denominator);
+            return (int)(Math.Floor(value / (double)denominator) * (double)denominator);
         }
 
         public decimal Round(decimal value)

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 			// value, including one near 400, uses the default durations.
 			return frequency == 400
 				? new WaveformDuration400()
-                : (IDuration) new WaveformDuration();
+                : new WaveformDuration();
 		}
 	}
 
@@ -54,7 +54,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			return frequency == 400
 				? new TransientDuration400()
-                : (IDuration) new TransientDuration();
+                : new TransientDuration();
 		}
 	}	
 }

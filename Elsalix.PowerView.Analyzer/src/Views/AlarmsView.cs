@@ -28,8 +28,8 @@ namespace Elsalix.PowerView.Analyzer.Views
     public override System.Windows.Forms.Control GetDefaultGuiControl()
     {
       AlarmViewer alarmViewer = new AlarmViewer();
-      this.SetSupportedGuiControl((System.Windows.Forms.Control) alarmViewer);
-      return (System.Windows.Forms.Control) alarmViewer;
+      this.SetSupportedGuiControl(alarmViewer);
+      return alarmViewer;
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
       get
       {
-        return (System.Collections.Generic.IEnumerable<ISimpleReportComponent>) EnumerableHelper.FromSingleItem<ISimpleReportComponent>((ISimpleReportComponent) new SortedFilteredGridView<LocalizedPQAlarm>.SortedFilteredGridViewReportComponent<LocalizedPQAlarm>((SortedFilteredGridView<LocalizedPQAlarm>) this));
+        return EnumerableHelper.FromSingleItem<ISimpleReportComponent>(new SortedFilteredGridView<LocalizedPQAlarm>.SortedFilteredGridViewReportComponent<LocalizedPQAlarm>(this));
       }
     }
 
@@ -122,10 +122,10 @@ namespace Elsalix.PowerView.Analyzer.Views
       // The separator is added only when the base added items, so the menu never begins with a
       // separator.
       if (contextMenuStrip.Items.Count > 0)
-        contextMenuStrip.Items.Add((ToolStripItem) new System.Windows.Forms.ToolStripSeparator());
+        contextMenuStrip.Items.Add(new System.Windows.Forms.ToolStripSeparator());
       // The range is built from the current node and viewer, so the link uses the selection at the
       // moment the menu is built.
-      IGetTableRange range = (IGetTableRange) new GridViewTableRange(this.LastDataNode, this._alarmViewer);
+      IGetTableRange range = new GridViewTableRange(this.LastDataNode, this._alarmViewer);
       new TableToChartLink(new System.Action<TableRangeEventArgs>(this.OnChartLinkRequested), range).AppendMenuItems(contextMenuStrip.Items);
     }
 
@@ -136,7 +136,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     [System.Diagnostics.DebuggerStepThrough]
     private void OnChartLinkRequested(TableRangeEventArgs e)
     {
-      this.ChartLinkRequested?.Invoke((object) this, e);
+      this.ChartLinkRequested?.Invoke(this, e);
     }
 
     [Description("Raised when ChartLinkRequested.")]

@@ -106,7 +106,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                         QuantityInfo = qInfo,
                         IntervalType = v.Key
                     };
-                    return new ValueMeasurement(v.Value, (int[])null, info);
+                    return new ValueMeasurement(v.Value, null, info);
                 }).ToList();
                 AddYAxis(SameAxisMultipleIntervals.GetListOfSameAxisMultipleIntervals(
                     new MultipleIntervals(qInfo, measurements, IntervalType.All)), pair.Value.Color);

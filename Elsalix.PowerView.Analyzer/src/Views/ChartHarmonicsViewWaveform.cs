@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
       if (e.HitType != (DravoTec.WinForms.HitType) 4 || e.Point == -1)
         return;
-      e.Text = Math.Round(this._chart.AxChart.Data[e.Series, e.Point], 2).ToString((IFormatProvider) CultureInfo.CurrentCulture);
+      e.Text = Math.Round(this._chart.AxChart.Data[e.Series, e.Point], 2).ToString(CultureInfo.CurrentCulture);
     }
 
     public override bool IsRecordSupported(IDataNodeView recordDataNode)
@@ -96,11 +96,11 @@ namespace Elsalix.PowerView.Analyzer.Views
         return;
       int windowNo = ((WaveformWindowDataNodeView) dataNode).WindowNo;
       List<Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement> valueMeasurementList = new List<Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement>();
-      float[] harmonicArray = ChartHarmonicsViewWaveform.GetHarmonicArray((ICollection<PQChannel>) list, windowNo);
+      float[] harmonicArray = ChartHarmonicsViewWaveform.GetHarmonicArray(list, windowNo);
       QuantityInfo qInfo = dataNode.MultipleIntervalsCache.QuantityInfo;
-      Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo analysisInfo = ChartHarmonicsViewWaveform.GetAnalysisInfo(qInfo, (IEnumerable<PQChannel>) list);
-      valueMeasurementList.Add(new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement(harmonicArray, (int[]) null, (Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.IMeasurementDetailedInfo) analysisInfo));
-      MultipleIntervals multipleIntervals = new MultipleIntervals(qInfo, (IEnumerable<Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement>) valueMeasurementList, IntervalType.All);
+      Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo analysisInfo = ChartHarmonicsViewWaveform.GetAnalysisInfo(qInfo, list);
+      valueMeasurementList.Add(new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement(harmonicArray, null, analysisInfo));
+      MultipleIntervals multipleIntervals = new MultipleIntervals(qInfo, valueMeasurementList, IntervalType.All);
       // Values are converted to percent only after the single-window measurement is assembled.
       if (SettingsHelper<ViewOptions>.Current.Display.ShowHarmonicIntervalTypesInPercent)
         multipleIntervals = ChartHarmonicsView.GetHarmonicsInPerc(dataNode, multipleIntervals);
@@ -128,7 +128,7 @@ namespace Elsalix.PowerView.Analyzer.Views
     {
       // The result is flagged as a harmonic-list snapshot so later code can tell it from a time
       // series.
-      Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo detailedInfo = new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo((Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.IMeasurementDetailedInfo) new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo());
+      Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo detailedInfo = new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo(new Elsalix.PowerView.Presentation.TreeModel.ValueMeasurement.ValueMeasurement.MeasurementDetailedInfo());
       QuantityInfo quantityInfo = new QuantityInfo(((IQuantityInfoSimple) qInfo).QuantityType, qInfo.PhaseType, qInfo.PhaseNumber).SetIsHarmonicListSnapshot(true);
       detailedInfo.QuantityInfo = quantityInfo;
       // All channels are taken to share the first channel's unit; harmonics must not be empty or

@@ -208,7 +208,7 @@ namespace Elsalix.PowerView.Analyzer.Views
                     end = DateTime.MaxValue;
                     foreach (PQEvent se in summaryEvents)
                     {
-                        PHT += (int)se.PhaseNo;
+                        PHT += se.PhaseNo;
                     }
                     if (PHT == 6)
                     {
@@ -287,13 +287,13 @@ namespace Elsalix.PowerView.Analyzer.Views
                                 // Vrms and Irms combine as root-mean-square: sqrt((a²+b²+c²)/3).
                                 // Example: 230, 230 and 232 give about 230.67.
                                 if (ch.QuantityInfo.QuantityType == QuantityType.Voltage || ch.QuantityInfo.QuantityType == QuantityType.Current)
-                                    valForChannel = Math.Sqrt(((Math.Pow((float)ch.PQMeasurements[index].AsArray[i], 2)) + Math.Pow((float)ch.PQMeasurements[index].AsArray[i + 1], 2) + Math.Pow((float)ch.PQMeasurements[index].AsArray[i + 2], 2)) / 3);
+                                    valForChannel = Math.Sqrt(((Math.Pow(ch.PQMeasurements[index].AsArray[i], 2)) + Math.Pow(ch.PQMeasurements[index].AsArray[i + 1], 2) + Math.Pow(ch.PQMeasurements[index].AsArray[i + 2], 2)) / 3);
                                 else if (ch.QuantityInfo.QuantityType == QuantityType.PowerFactor)
-                                    valForChannel = ((float)ch.PQMeasurements[index].AsArray[i] + (float)ch.PQMeasurements[index].AsArray[i + 1] + (float)ch.PQMeasurements[index].AsArray[i + 2]) / 3;
+                                    valForChannel = (ch.PQMeasurements[index].AsArray[i] + ch.PQMeasurements[index].AsArray[i + 1] + ch.PQMeasurements[index].AsArray[i + 2]) / 3;
                                 else if (ch.QuantityInfo.QuantityType == (QuantityType)83 || ch.QuantityInfo.QuantityType == (QuantityType)62 || ch.QuantityInfo.QuantityType == (QuantityType)61 || ch.QuantityInfo.QuantityType == (QuantityType)82 || ch.QuantityInfo.QuantityType == (QuantityType)68 || ch.QuantityInfo.QuantityType == (QuantityType)67 || ch.QuantityInfo.QuantityType == (QuantityType)81 || ch.QuantityInfo.QuantityType == (QuantityType)66 || ch.QuantityInfo.QuantityType == (QuantityType)65 || ch.QuantityInfo.QuantityType == (QuantityType)64 || ch.QuantityInfo.QuantityType == (QuantityType)63)
-                                    valForChannel = (float)ch.PQMeasurements[index].AsArray[i] + (float)ch.PQMeasurements[index].AsArray[i + 1] + (float)ch.PQMeasurements[index].AsArray[i + 2];
+                                    valForChannel = ch.PQMeasurements[index].AsArray[i] + ch.PQMeasurements[index].AsArray[i + 1] + ch.PQMeasurements[index].AsArray[i + 2];
                                 else
-                                    valForChannel = ((float)ch.PQMeasurements[index].AsArray[i] + (float)ch.PQMeasurements[index].AsArray[i + 1] + (float)ch.PQMeasurements[index].AsArray[i + 2]) / 3;
+                                    valForChannel = (ch.PQMeasurements[index].AsArray[i] + ch.PQMeasurements[index].AsArray[i + 1] + ch.PQMeasurements[index].AsArray[i + 2]) / 3;
 
                                 dataRow[s++] = valForChannel;
                             }

@@ -38,8 +38,8 @@ namespace Elsalix.PowerView.Analyzer.Views
             // phases, 1, 2 and 3. Any other event has no phase list and shows not-applicable text.
             if (ipEvent.IsEventTypePhase)
             {
-                phaseField = Presentation.Localization.GetPhase(ipEvent.PhaseType, (int)ipEvent.PhaseNo);
-                PhaseList.Add((int)ipEvent.PhaseNo);
+                phaseField = Presentation.Localization.GetPhase(ipEvent.PhaseType, ipEvent.PhaseNo);
+                PhaseList.Add(ipEvent.PhaseNo);
             }
             else if (ipEvent.PhaseNo == 4)
             {

@@ -12,11 +12,11 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         protected virtual ToolStripItem GetMenuItem(bool enabled)
         {
-            Image image = (Image)null;
+            Image image = null;
             if (this.MenuItemImage != null)
                 image = (Image)this.MenuItemImage.Clone();
             ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(this.MenuItemText, image, new EventHandler(this.MenuItemClickedEventHandler), this.ShortcutKeys);
-            return this.ApplyDefaultSettings((ToolStripItem)toolStripMenuItem, enabled);
+            return this.ApplyDefaultSettings(toolStripMenuItem, enabled);
         }
 
         /// <summary>
@@ -25,12 +25,12 @@ namespace Elsalix.PowerView.Analyzer.Views
         /// </summary>
         protected virtual ToolStripItem GetToolbarItem(bool enabled)
         {
-            Image image = (Image)null;
+            Image image = null;
             if (this.MenuItemImage != null)
                 image = (Image)this.MenuItemImage.Clone();
             ToolStripButton toolStripButton = new ToolStripButton(this.MenuItemText, image, new EventHandler(this.MenuItemClickedEventHandler));
             toolStripButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            return this.ApplyDefaultSettings((ToolStripItem)toolStripButton, enabled);
+            return this.ApplyDefaultSettings(toolStripButton, enabled);
         }
     }
 }

@@ -1142,7 +1142,7 @@ namespace Elsalix.PowerView.Analyzer.WindowsForms
             // produces a request tied to a site.
             if ((s.SelectedSiteIndex >= 0) && (s.SelectedSiteIndex < ListOfSites.Count))
             {
-                ISiteNodeInfo sn = (ISiteNodeInfo)ListOfSites[s.SelectedSiteIndex];
+                ISiteNodeInfo sn = ListOfSites[s.SelectedSiteIndex];
                 if (sn.SiteNode != null && sn.SiteType != PQType.Undefined)
                 {
                     string entryID = ((IPQSimpleProperties)sn.SiteNode.ActualData).ID;
