@@ -37,7 +37,7 @@ namespace Elsalix.PowerView.Common
             {
                 // The first call, with a null buffer and size 0, only returns the byte count the
                 // converted data needs.
-                uint _bufferSize = GdipEmfToWmfBits(_hEmf, (uint)0,
+                uint _bufferSize = GdipEmfToWmfBits(_hEmf, 0,
                 null, MM_ISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault |
                 EmfToWmfBitsFlags.EmfToWmfBitsFlagsIncludePlaceable);
                 byte[] _buffer = new byte[_bufferSize];
