@@ -349,8 +349,8 @@ namespace Elsalix.PowerView.Connections
         private void CheckTrimThreshold()
         {
             // check if incoming data should trim data stream
-            if ((firstItemPosition > (TrimThreshold * (double)capacity)) &&
-                (Length < (MaximumTrimDataLength * (double)capacity)))
+            if ((firstItemPosition > (TrimThreshold * capacity)) &&
+                (Length < (MaximumTrimDataLength * capacity)))
             {
                 // A trim needs two conditions: the consumed head is past TrimThreshold of
                 // capacity, and the unread data is under 30% of capacity. This keeps every move

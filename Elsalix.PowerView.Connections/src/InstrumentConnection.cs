@@ -784,13 +784,13 @@ namespace Elsalix.PowerView.Connections
             if (expectedRecordSize != 0)
             {
                 int howMuchHaveBeenDownloaded = 
-                    receiveBuffer.Length + ((int)(currentBlockNumber - 1) * (int)previousExpectedDataOrBlockLength);
+                    receiveBuffer.Length + ((currentBlockNumber - 1) * (int)previousExpectedDataOrBlockLength);
                 // While forwarding, nothing is buffered, so the running count of error-free bytes
                 // is used instead.
                 if (State == ConnectionState.ForwardingData)
                     howMuchHaveBeenDownloaded = totalBytesReceivedWithoutErrors;
 
-                OnBlockDownloadProgressChanged(new ProgressUpdatedEventArgs((float)howMuchHaveBeenDownloaded / (float)expectedRecordSize, expectedRecordSize, totalBytesReceivedWithoutErrors));
+                OnBlockDownloadProgressChanged(new ProgressUpdatedEventArgs(howMuchHaveBeenDownloaded / (float)expectedRecordSize, expectedRecordSize, totalBytesReceivedWithoutErrors));
             }
         }
 
@@ -869,7 +869,7 @@ namespace Elsalix.PowerView.Connections
 						State = ConnectionState.Idle;
                         // END_RECORD_DUMMY_CRC is forwarded after the last block so the receiver
                         // can tell the record has ended.
-                        receiveBuffer.Enqueue((ushort) END_RECORD_DUMMY_CRC);
+                        receiveBuffer.Enqueue(END_RECORD_DUMMY_CRC);
 						SendBuffer();
 					}
                 }
@@ -1064,7 +1064,7 @@ namespace Elsalix.PowerView.Connections
 							{
 								Log.DebugWriteLine(this, "Finished downloading");
 								State = ConnectionState.Idle;
-                                receiveBuffer.Enqueue((ushort) END_RECORD_DUMMY_CRC);
+                                receiveBuffer.Enqueue(END_RECORD_DUMMY_CRC);
 								SendBuffer();
 								return;
 							}

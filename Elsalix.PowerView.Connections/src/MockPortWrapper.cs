@@ -76,15 +76,15 @@ namespace Elsalix.PowerView.Connections {
 
 			switch (_state) {
 				case State.BaudRateDetect:
-					if (IsEqual(buffer, (byte)0)) {
-						Enqueue((byte)0xD5);
+					if (IsEqual(buffer, 0)) {
+						Enqueue(0xD5);
 						_state = State.Boot32;
 						return true;
 					}
 					break;
 				case State.Boot32:
 					if (buffer.Length == 32) {
-						Enqueue((byte)0x11);
+						Enqueue(0x11);
 						_state = State.Loader1;
 						return true;
 					}
@@ -93,7 +93,7 @@ namespace Elsalix.PowerView.Connections {
 					// The first loader stage is accepted only as one write of exactly 0x7E0 (2016)
 					// bytes.
 					if (buffer.Length == 0x7E0) {
-						Enqueue((byte)0x22);
+						Enqueue(0x22);
 						_state = State.Loader1ready;
 						return true;
 					}
