@@ -108,7 +108,7 @@ namespace Elsalix.PowerView.Controls
 			// event is placed in that case.
 			_precalc.ScaleFactor = bounds.Width / _precalc.TotalSpanSeconds;
 			_precalc.Height = bounds.Height * 0.95;
-			_precalc.Width = (double)bounds.Width;
+			_precalc.Width = bounds.Width;
 
 			if (_precalc.NumberOfEventLevels > 1)
 			{

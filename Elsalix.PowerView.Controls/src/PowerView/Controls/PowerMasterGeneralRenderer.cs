@@ -66,7 +66,7 @@ namespace Elsalix.PowerView.Controls
             }
             // The "interval" property must exist and parse as an integer, or this throws. The
             // range control is initialised even while it is hidden.
-            downloadProgressBar.ucRange1.InitValues(pqIntermediateData.Properties.ActualStartTime, (int)int.Parse(pqIntermediateData.Properties.AdvancedProperties["interval"]), pqIntermediateData.Properties.ActualStopTime);
+            downloadProgressBar.ucRange1.InitValues(pqIntermediateData.Properties.ActualStartTime, int.Parse(pqIntermediateData.Properties.AdvancedProperties["interval"]), pqIntermediateData.Properties.ActualStopTime);
             // A displayed entry number starting with "-" marks the title in dark red.
             if (displayedEntryNumber.StartsWith("-"))
                 downloadProgressBar.labelFriendlyName.ForeColor = Color.DarkRed;
