@@ -118,12 +118,12 @@ namespace Elsalix.PowerView.Instrument
             }
 
             NativeClampConstants nativeClamp = new NativeClampConstants();
-            nativeClamp.ClampCode = (ulong)codeMirror;
-            nativeClamp.IntK = (ulong)bds.intK;
-            nativeClamp.OutK = (ulong)bds.outK;
-            nativeClamp.OutRangeI = (ulong)bds.outrangeI;
-            nativeClamp.Secondary = (ulong)bds.secondary;
-            nativeClamp.ClampEquivalent = (ulong)bds.clampequivalent;
+            nativeClamp.ClampCode = codeMirror;
+            nativeClamp.IntK = bds.intK;
+            nativeClamp.OutK = bds.outK;
+            nativeClamp.OutRangeI = bds.outrangeI;
+            nativeClamp.Secondary = bds.secondary;
+            nativeClamp.ClampEquivalent = bds.clampequivalent;
 
             return GetClampDataFromNativeClamp(nativeClamp, ct, currentRange);
         }

@@ -274,7 +274,7 @@ namespace Elsalix.PowerView.Instrument
                 {
                     power += volt[i] * curr[i];
                 }
-                return power / (double)count;
+                return power / count;
             }
         }
 

@@ -507,7 +507,7 @@ namespace Elsalix.PowerView.Instrument
 
             for (int i = 0; i < inputValue.Length; ++i)
             {
-                result[i] = (float)GetWfValueInternal((double)inputValue[i], ratioVtCt, gainConst);
+                result[i] = (float)GetWfValueInternal(inputValue[i], ratioVtCt, gainConst);
             }
 
             double rms = GetRmsValueInCounts(inputValue, scalingData);
@@ -590,12 +590,12 @@ namespace Elsalix.PowerView.Instrument
 
 		internal double GetVoltageRatio(ushort vt)
 		{
-			return (double)vt;
+			return vt;
 		}
 
 		internal double GetCurrentRatio(ushort ct)
 		{
-			return (double)ct;
+			return ct;
 		}
 
 		protected virtual double GetRmsFromCounts(double counts, double channelGainModified)

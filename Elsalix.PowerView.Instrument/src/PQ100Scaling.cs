@@ -134,7 +134,7 @@ namespace Elsalix.PowerView.Instrument
                 return 0;
             byte n;
             ushort x;
-            ulong temp = (ulong) inp;
+            ulong temp = inp;
             x = (ushort) (inp >> 16);
             // For inputs of 2^16 and above, a right shift brings the top bits into the 16-bit
             // window.
@@ -168,7 +168,7 @@ namespace Elsalix.PowerView.Instrument
             mfrad = (byte) x;
 
             // Determine interpolated value:  (((SQ_VAL[inxd+1] - SQ_VAL[inxd]) * mfrad + 128) >> 8) + SQ_VAL[inxd];
-            diff = (ulong) (SQ_VAL[inxd + 1] - SQ_VAL[inxd]) * (ulong) mfrad;
+            diff = (ulong) (SQ_VAL[inxd + 1] - SQ_VAL[inxd]) * mfrad;
             // Adding 128 before the shift by 8 rounds to nearest instead of truncating.
             diff += 128;
             diff >>= 8;
@@ -205,7 +205,7 @@ namespace Elsalix.PowerView.Instrument
                     // gives the right value.
                     tmp = (short) -tmp;
                 }
-                inp +=  ((double)tmp * (double)tmp);
+                inp +=  (tmp * (double)tmp);
             }
 
             // The sum of squares is divided by 256 in 3-wire wiring and by 1024 otherwise, before

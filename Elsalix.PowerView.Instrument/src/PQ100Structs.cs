@@ -767,7 +767,7 @@ namespace Elsalix.PowerView.Instrument
 							double duration = (pqIntermediateData.Properties.ActualStopTime - pqIntermediateData.Properties.ActualStartTime).TotalSeconds;
 							// The expected duration is intervals / 1024 * 10 / fnom. For example,
 							// 3072 at 50 Hz gives 0.6 s. Subtype 2048 gives a tenth of that.
-							double calculatedDuration = (((double)pqIntermediateData.Properties.NumberOfIntervals / 1024.0)* 10.0) /
+							double calculatedDuration = ((pqIntermediateData.Properties.NumberOfIntervals / 1024.0)* 10.0) /
 														pqIntermediateData.Settings.NominalFrequency;
                             if ((long)pqIntermediateData.Properties.SubType == 2048)
                             {
@@ -833,7 +833,7 @@ namespace Elsalix.PowerView.Instrument
 
 			protected override void ReturnPqRecord(IntermediateData pqIntermediateData, PQDataSingleRecord pqDataSingleRecord)
 			{
-				pqDataSingleRecord.PQTimeAxis.AddItem(stateData.CurrentSampleNo, IP_START_PQ.time, (uint) IP_START_PQ.ms);
+				pqDataSingleRecord.PQTimeAxis.AddItem(stateData.CurrentSampleNo, IP_START_PQ.time, IP_START_PQ.ms);
 				ushort[] freq10s = IP_START_PQ.GetFreq10sBuffer();
                 QuantityInfo quantityInfo = new QuantityInfo(QuantityType.Frequency, PhaseType.Undefined);
 				int count = freq10s.Length;
@@ -855,7 +855,7 @@ namespace Elsalix.PowerView.Instrument
 					pqIntermediateData.Frequency10SBuffer.Add(stateData.Scaling.ConvertToActualIpValue(freq10s[i], ScalingData.FromIntermediateData(pqIntermediateData, quantityInfo)));
 					sampleIndex++;
 				}
-				pqIntermediateData.SetIpFlags(stateData.CurrentSampleNo, stateData.Scaling.GetIpFlagsParser().GetFlags((uint)IP_START_PQ.flags), (int)pqIntermediateData.Properties.NumberOfIntervals);
+				pqIntermediateData.SetIpFlags(stateData.CurrentSampleNo, stateData.Scaling.GetIpFlagsParser().GetFlags(IP_START_PQ.flags), pqIntermediateData.Properties.NumberOfIntervals);
 			}
 		}
 		#endregion
@@ -999,9 +999,9 @@ namespace Elsalix.PowerView.Instrument
 					}
 					singleEvent.PhaseType = PQConversion.GetPhaseType(config);
 					singleEvent.PhaseNo = GetPhaseNo(REC_VEVENT_PP.type);
-					PQChannelRatio voltageRatio = new PQChannelRatio((int)singleEvent.PhaseNo, stateData.Scaling.GetVoltageRangeFromMeastype(REC_VEVENT_PP.meastype), REC_VEVENT_PP.vt);
+					PQChannelRatio voltageRatio = new PQChannelRatio(singleEvent.PhaseNo, stateData.Scaling.GetVoltageRangeFromMeastype(REC_VEVENT_PP.meastype), REC_VEVENT_PP.vt);
 					PQChannelRatio currentRatio = new PQChannelRatio();
-					singleEvent.RecordedValue = stateData.Scaling.ConvertToActualIpValue(REC_VEVENT_PP.val, new ScalingData(new QuantityInfo(QuantityType.InstantaneousLineVoltage, singleEvent.PhaseType, (int)singleEvent.PhaseNo), voltageRatio, currentRatio, new PQClampData(), config));
+					singleEvent.RecordedValue = stateData.Scaling.ConvertToActualIpValue(REC_VEVENT_PP.val, new ScalingData(new QuantityInfo(QuantityType.InstantaneousLineVoltage, singleEvent.PhaseType, singleEvent.PhaseNo), voltageRatio, currentRatio, new PQClampData(), config));
 					ushort vEVENT_TYPE = REC_VEVENT_PP.type;
 					Log.DebugWriteLine(this, new string[]
 					{
@@ -1211,7 +1211,7 @@ namespace Elsalix.PowerView.Instrument
 			protected override void ReturnPqRecord(IntermediateData pqIntermediateData, PQDataSingleRecord pqDataSingleRecord)
 			{
 				// The flags are set before the base call.
-				pqIntermediateData.SetIpFlags(stateData.CurrentSampleNo, stateData.Scaling.GetIpFlagsParser().GetFlags((uint)IP_START_EXT_PP.flags), (int)pqIntermediateData.Properties.NumberOfIntervals);
+				pqIntermediateData.SetIpFlags(stateData.CurrentSampleNo, stateData.Scaling.GetIpFlagsParser().GetFlags(IP_START_EXT_PP.flags), pqIntermediateData.Properties.NumberOfIntervals);
 				base.ReturnPqRecord(pqIntermediateData, pqDataSingleRecord);
 			}
 		}
@@ -1227,12 +1227,12 @@ namespace Elsalix.PowerView.Instrument
 				// the matching ends. Other bits are ignored.
 				return FlagsMapper.Map<IpFlags>(flags, new IFlagMap<IpFlags>[]
 				{
-					new FMap<IpFlags>((uint)64u, IpFlags.DipStart),
-					new FMap<IpFlags>((uint)128u, IpFlags.SwellStart),
-					new FMap<IpFlags>((uint)256u, IpFlags.InterruptionStart),
-					new FMap<IpFlags>((uint)512u, IpFlags.DipEnd),
-					new FMap<IpFlags>((uint)1024u, IpFlags.SwellEnd),
-					new FMap<IpFlags>((uint)2048u, IpFlags.InterruptionEnd)
+					new FMap<IpFlags>(64u, IpFlags.DipStart),
+					new FMap<IpFlags>(128u, IpFlags.SwellStart),
+					new FMap<IpFlags>(256u, IpFlags.InterruptionStart),
+					new FMap<IpFlags>(512u, IpFlags.DipEnd),
+					new FMap<IpFlags>(1024u, IpFlags.SwellEnd),
+					new FMap<IpFlags>(2048u, IpFlags.InterruptionEnd)
 				});
 			}
 		}
@@ -1275,7 +1275,7 @@ namespace Elsalix.PowerView.Instrument
 				// The simple firmware version holds major*10 + minor. For example, firmware 23
 				// with build 145 gives "2.3.145".
 				inst.FirmwareVersionExtended = string.Format("{0:D}.{1:D}.{2:D}", inst.FirmwareVersionSimple / 10ul, inst.FirmwareVersionSimple % 10ul, inst.BuildVersionSimple);
-				inst.FunctionCode = (ulong)instDataExt.function;
+				inst.FunctionCode = instDataExt.function;
 			}
 		}
 		#endregion

@@ -219,16 +219,16 @@ namespace Elsalix.PowerView.Instrument
 
                 pqIntermediateData.Properties.SelectedChannelGroups =
                     FlagsMapper.Map<RecordSubType>(channels,
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VCF, RecordSubType.UIF),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_FLICK, RecordSubType.Flicker),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_HARM, RecordSubType.Harmonics),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_IHARM, RecordSubType.RecordingLineToLineHarmonicChannels),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_VIHARM, RecordSubType.IHarmonics),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_PWR_ENG, RecordSubType.Power),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SIG, RecordSubType.Signaling),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_INC_SYM, RecordSubType.Symmetry),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_START_MAN_AUTO, RecordSubType.RecordingManual),
-                                                   Fmap.Get((UInt32)PQ110Constants.REC_CIRC_FLASH, RecordSubType.Circular));
+                                                   Fmap.Get(PQ110Constants.REC_INC_VCF, RecordSubType.UIF),
+                                                   Fmap.Get(PQ110Constants.REC_INC_FLICK, RecordSubType.Flicker),
+                                                   Fmap.Get(PQ110Constants.REC_INC_HARM, RecordSubType.Harmonics),
+                                                   Fmap.Get(PQ110Constants.REC_INC_IHARM, RecordSubType.RecordingLineToLineHarmonicChannels),
+                                                   Fmap.Get(PQ110Constants.REC_INC_VIHARM, RecordSubType.IHarmonics),
+                                                   Fmap.Get(PQ110Constants.REC_INC_PWR_ENG, RecordSubType.Power),
+                                                   Fmap.Get(PQ110Constants.REC_INC_SIG, RecordSubType.Signaling),
+                                                   Fmap.Get(PQ110Constants.REC_INC_SYM, RecordSubType.Symmetry),
+                                                   Fmap.Get(PQ110Constants.REC_START_MAN_AUTO, RecordSubType.RecordingManual),
+                                                   Fmap.Get(PQ110Constants.REC_CIRC_FLASH, RecordSubType.Circular));
                 // REC_INC_VIHARM marks recordings that contain only voltage interharmonics, which
                 // switches the harmonic mapping in the channel parser.
                 bool retVal = ((channels & PQ110Constants.REC_INC_VIHARM) == PQ110Constants.REC_INC_VIHARM);

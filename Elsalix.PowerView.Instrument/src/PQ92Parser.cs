@@ -230,7 +230,7 @@ namespace Elsalix.PowerView.Instrument
                 Log.DebugWriteLine(this, $"ReceivedDataLength={StateData.RemainingDataLength}, SingleEntrySize={singleEntrySize}, CalculatedNumberOfItems={calculatedNumberOfItems}");
 
                 // did we receive what we expected
-                if ((calculatedNumberOfItems * singleEntrySize) != (long) StateData.RemainingDataLength)
+                if ((calculatedNumberOfItems * singleEntrySize) != StateData.RemainingDataLength)
                 {
                     Log.DebugWriteLine(this, "Record List Request Parsing Error! ReceivedDataLength is not a multiple of expected SingleEntrySize");
                     OnParsingError(new ParsingErrorEventArgs(ParsingErrorEventArgs.ErrorType.ExpectedLengthNotMutlipleOfSingleEntry));
@@ -551,7 +551,7 @@ namespace Elsalix.PowerView.Instrument
                 StateData.CurrentSampleNo += 1;
 
                 // After NumberOfIntervals samples, the only thing expected next is REC_END.
-                if (StateData.CurrentSampleNo < (int)PqIntermediateData.Properties.NumberOfIntervals)
+                if (StateData.CurrentSampleNo < PqIntermediateData.Properties.NumberOfIntervals)
                 {
                     State = ParserState.RecordIPsmpStarted;
                 }
@@ -1294,7 +1294,7 @@ namespace Elsalix.PowerView.Instrument
                     // also be DateTime.MinValue. Then the final interval is treated as an empty
                     // slot and trimmed from every measurement and from the time axis.
                     if (StateData.CircularMiddleRecEndParsed &&
-                        StateData.CurrentSampleNo == (int)PqDataSingleRecord.PQRecordProperties.NumberOfIntervals - 1 &&
+                        StateData.CurrentSampleNo == PqDataSingleRecord.PQRecordProperties.NumberOfIntervals - 1 &&
                         PqDataSingleRecord.PQTimeAxis.ActualDateTime != null &&
                         PqDataSingleRecord.PQTimeAxis.ActualDateTime.Length > 0 &&
                         PqDataSingleRecord.PQTimeAxis.ActualDateTime[PqDataSingleRecord.PQTimeAxis.ActualDateTime.Length - 1] == DateTime.MinValue)

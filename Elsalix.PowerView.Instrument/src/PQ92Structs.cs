@@ -972,7 +972,7 @@ namespace Elsalix.PowerView.Instrument
                     {
                         // Interval times count from the trigger. For example, with 10 pretrigger
                         // intervals of 0.02 s, interval 0 sits at -0.18 s and interval 9 at 0 s.
-                        double timeSpan = ((double)interval-(double)pretriggerInterval+1) * intervalDuration;
+                        double timeSpan = (interval-(double)pretriggerInterval+1) * intervalDuration;
                         pqDataSingleRecord.AddSingleIpCommonAxisDataItem(interval, triggerTime.AddSeconds(timeSpan));
                     }
                 }

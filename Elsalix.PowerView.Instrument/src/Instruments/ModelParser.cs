@@ -235,7 +235,7 @@ namespace Elsalix.PowerView.Instrument.Instruments
 				}
 				// WatchdogTime is in milliseconds: 2000 and the last state change 2.5 s ago raises
 				// a timeout error, which may trigger a retry.
-				if (ElapsedTime.TotalMilliseconds > (double)period)
+				if (ElapsedTime.TotalMilliseconds > period)
 				{
 					_watchdogTimer.Enabled = false;
 					Log.DebugWriteLine(this, "Communication Timeout");
