@@ -26,7 +26,7 @@ namespace Elsalix.PowerView.PQ
         {
             // A later event on the same phase replaces the earlier one, so only the latest span
             // per phase is kept.
-            eventSpanList[(int)e.PhaseNo] = new EventSpan(e);
+            eventSpanList[e.PhaseNo] = new EventSpan(e);
 
             //Clean up: An event was surely reported for all phases, otherwise stop
             //watching the time beyond the limit.

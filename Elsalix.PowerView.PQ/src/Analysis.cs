@@ -67,7 +67,7 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// Always reported as Voltage, with the event's phase number cast to int.
         /// </summary>
-        public QuantityInfo QuantityInfo => new QuantityInfo(QuantityType.Voltage, _event.PhaseType, (int)_event.PhaseNo);
+        public QuantityInfo QuantityInfo => new QuantityInfo(QuantityType.Voltage, _event.PhaseType, _event.PhaseNo);
 
         public UnitInfo UnitInfo => new UnitInfo(_event.Unit, _event.UnitPrefix);
     }

@@ -14,7 +14,7 @@ namespace Elsalix.PowerView.PQ
         /// array is stored as passed, so caller changes show through RawData.
         /// </summary>
         public FlashDataEventArgs(byte[] rawData, PQInstrument inst)
-            : base((PQData)null)
+            : base(null)
         {
             _rawData = rawData;
             _instrument = inst;

@@ -43,7 +43,7 @@ namespace Elsalix.PowerView.PQ
         /// <summary>
         /// Always reported as a voltage quantity, whatever the event type.
         /// </summary>
-        public QuantityInfo QuantityInfo => new QuantityInfo(QuantityType.Voltage, _event.PhaseType, (int)_event.PhaseNo);
+        public QuantityInfo QuantityInfo => new QuantityInfo(QuantityType.Voltage, _event.PhaseType, _event.PhaseNo);
 
         public UnitInfo UnitInfo => new UnitInfo(_event.Unit, _event.UnitPrefix);
 

@@ -292,7 +292,7 @@ namespace Elsalix.PowerView.PQ
                 return false;
             }
 
-            Func<object, object, bool> same = deep ? (Func<object, object, bool>)((x, y) => x is IUniqueDeepCopy c ? c.IsDeepCopyOf(y) : x.Equals(y)) : (x, y) => x.Equals(y);
+            Func<object, object, bool> same = deep ? ((x, y) => x is IUniqueDeepCopy c ? c.IsDeepCopyOf(y) : x.Equals(y)) : (x, y) => x.Equals(y);
 
             return SameItems(PQChannels, other.PQChannels, same) && SameItems(PQAllScalars, other.PQAllScalars, same) &&
                    SameItems(PQVectors, other.PQVectors, same) && SameItems(PQEventGroups, other.PQEventGroups, same) &&
