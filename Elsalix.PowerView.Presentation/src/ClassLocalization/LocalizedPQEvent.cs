@@ -110,8 +110,8 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
       // Everything else shows not applicable and leaves PhaseList empty.
       if (ipEvent.IsEventTypePhase)
       {
-        phaseField = Localization.GetPhase(ipEvent.PhaseType, (int)ipEvent.PhaseNo);
-        PhaseList.Add((int)ipEvent.PhaseNo);
+        phaseField = Localization.GetPhase(ipEvent.PhaseType, ipEvent.PhaseNo);
+        PhaseList.Add(ipEvent.PhaseNo);
       }
       else if (ipEvent.PhaseNo == 4)
       {

@@ -140,7 +140,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
         {
             _pqEvent = ipEvent;
 
-            PhaseField = Localization.GetPhase(ipEvent.PhaseType, (int)ipEvent.PhaseNo);
+            PhaseField = Localization.GetPhase(ipEvent.PhaseType, ipEvent.PhaseNo);
 			// GetPhase can return null. The not-applicable text keeps the cell filled.
 			if (PhaseField == null) PhaseField = Localization.NotApplicable;
 

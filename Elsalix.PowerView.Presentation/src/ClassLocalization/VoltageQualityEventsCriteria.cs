@@ -139,7 +139,7 @@ namespace Elsalix.PowerView.Presentation.ClassLocalization
       // The allowed number of events is held in the criterion's MaxThreshold.
       get { return (int) _criteria.MaxThreshold; }
 
-      set { _criteria.MaxThreshold = (int) value; }
+      set { _criteria.MaxThreshold = value; }
     }
   }
 

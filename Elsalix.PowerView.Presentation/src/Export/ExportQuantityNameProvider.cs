@@ -13,7 +13,7 @@ namespace Elsalix.PowerView.Presentation.Export
             var quantityName = Localization.GetQuantityType(quantityType);
             // Uses no phase and harmonic -1 so the symbol is built without phase or harmonic
             // parts.
-            var symbolName = Localization.GetSymbolPhaseNonHarmonic(quantityType, PhaseType.Undefined, -1, DisplayFormatting.PlainText, (PQChannel)null);
+            var symbolName = Localization.GetSymbolPhaseNonHarmonic(quantityType, PhaseType.Undefined, -1, DisplayFormatting.PlainText, null);
 
             return "[" + symbolName + "] - " + quantityName;
         }

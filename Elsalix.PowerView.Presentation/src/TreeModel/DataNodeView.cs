@@ -365,7 +365,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 				// Intervals per waveform record are found with integer division. For example,
 				// 10240 intervals over 10 consecutive waveforms gives 1024, and any remainder is
 				// dropped.
-				int numberOfIntervalsPerWfRecord = (int)pqRecord.PQRecordProperties.NumberOfIntervals / (int)pqRecord.PQRecordProperties.NumberOfConsecutiveWf;
+				int numberOfIntervalsPerWfRecord = pqRecord.PQRecordProperties.NumberOfIntervals / pqRecord.PQRecordProperties.NumberOfConsecutiveWf;
 				int noOfIterations;
 
 				if (pqRecord.PQRecordProperties.IsRecordTransient)
@@ -376,7 +376,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
 				}
 				else
 				{
-					noOfIterations = (int)pqRecord.PQRecordProperties.NumberOfConsecutiveWf;
+					noOfIterations = pqRecord.PQRecordProperties.NumberOfConsecutiveWf;
 				}
 
 				DateTime[] result = new DateTime[noOfIterations + 1]; //artificial last position

@@ -42,7 +42,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                 MedianIntervalDuration = pqTime.ParentRecord.PQRecordProperties.ActualSettingsUsed.IntervalDuration;
             }
             _snapshotLengthMs = pqTime.SnapshotLengthMs;
-            _numberOfSamples = (int)pqTime.NumberOfSamples;
+            _numberOfSamples = pqTime.NumberOfSamples;
             // Waveform snapshots and triggered records are shown as offsets from the start instead
             // of as dates.
             _displayAsFractions = pqTime.ParentRecord != null && (pqTime.ParentRecord.IsRecordWaveformSnapshot || pqTime.ParentRecord.IsRecordTriggered);

@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                         // upward. Older firmware falls back to the simple variant.
                         result = (ver.FirmwareId >= 9)
                             ? new WaveformWindowProperties(parent)
-                            : (IWindowProperties)new SimpleWaveformWindowProperties(parent);
+                            : new SimpleWaveformWindowProperties(parent);
                         break;
                     }
 
@@ -32,7 +32,7 @@ namespace Elsalix.PowerView.Presentation.TreeModel
                         // Instrument 2 needs firmware 2 or later for the full variant.
                         result = (ver.FirmwareId >= 2)
                             ? new WaveformWindowProperties(parent)
-                            : (IWindowProperties)new SimpleWaveformWindowProperties(parent);
+                            : new SimpleWaveformWindowProperties(parent);
                         break;
                     }
 

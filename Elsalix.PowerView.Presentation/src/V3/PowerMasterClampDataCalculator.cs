@@ -46,7 +46,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			{
 				// The cast keeps the ratio from using integer division. A TrafoSecI of zero would
 				// give infinity or NaN.
-				Range = _clampData.Range * _clampData.TrafoPrimI / (float)_clampData.TrafoSecI * _clampData.CurrentRange / 100;
+				Range = _clampData.Range * _clampData.TrafoPrimI / _clampData.TrafoSecI * _clampData.CurrentRange / 100;
 			}
 			// multi wire, no trafo
 			else if (_clampData.ParallelFeeders == 1 && _clampData.Trafo == 0)
@@ -61,7 +61,7 @@ namespace Elsalix.PowerView.Presentation.V3
 			// multi wire, with trafo
 			else if (_clampData.ParallelFeeders == 1 && _clampData.Trafo == 1)
 			{				
-				Range = _clampData.Range * _clampData.TrafoPrimI / (float)_clampData.TrafoSecI * _clampData.CurrentRange / 100 * _clampData.WiresNum;
+				Range = _clampData.Range * _clampData.TrafoPrimI / _clampData.TrafoSecI * _clampData.CurrentRange / 100 * _clampData.WiresNum;
 			}		
 		
 			// Correct unit when current rage is smaller than 1A

@@ -70,7 +70,7 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
 
             private static void DefineCellDateTimeStyle(ExcelFile pck, string name)
             {
-                var tmpFont = new ExcelFont {Weight = (int) ExcelFont.NormalWeight, Size = FontSize*20, Name = FontName};
+                var tmpFont = new ExcelFont {Weight = ExcelFont.NormalWeight, Size = FontSize*20, Name = FontName};
                 var dateTimeCellStyle = pck.Styles.Add(name);
                 dateTimeCellStyle.Font = tmpFont;
 
@@ -89,7 +89,7 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
             {
                 var sampleValueCellStyleFont = new ExcelFont
                 {
-                    Weight = (int)ExcelFont.NormalWeight,
+                    Weight = ExcelFont.NormalWeight,
                     Size = FontSize * 20,
                     Name = FontName
                 };
@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
 
             private static void DefineHeaderStyles(ExcelFile pck, string name)
             {
-                var headerCellStyleFont = new ExcelFont {Weight = (int) ExcelFont.BoldWeight, Size = FontSize*20, Name = FontName};
+                var headerCellStyleFont = new ExcelFont {Weight = ExcelFont.BoldWeight, Size = FontSize*20, Name = FontName};
                 var headerCellStyle = pck.Styles.Add(name);
                 headerCellStyle.Font = headerCellStyleFont;
 
@@ -183,11 +183,11 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
 
                 if (column.Info.TypeCode == TypeCode.DateTime)
                 {
-                    sheet.Columns[index].Style = (CellStyle) workbook.Styles[ExcelExportStyle.TimeStyleName];
+                    sheet.Columns[index].Style = workbook.Styles[ExcelExportStyle.TimeStyleName];
                 }
                 else
                 {
-                    sheet.Columns[index].Style = (CellStyle)workbook.Styles[ExcelExportStyle.ValueStyleName];
+                    sheet.Columns[index].Style = workbook.Styles[ExcelExportStyle.ValueStyleName];
                 }
 
             }
@@ -202,7 +202,7 @@ namespace Elsalix.PowerView.Presentation.Export.ExporterType
                 var headerCell = sheet.Cells[0, index];
 
                 headerCell.Value = column.Info.ColumnName;
-                headerCell.Style = (CellStyle)workbook.Styles[ExcelExportStyle.HeaderStyleName];
+                headerCell.Style = workbook.Styles[ExcelExportStyle.HeaderStyleName];
             }
         }
 

@@ -8,7 +8,7 @@ namespace Elsalix.PowerView.Presentation.NodeGrouping.QuantityGroups
     public class BatteryInformationGroup : QuantityLeafGroupNode
     {
         public BatteryInformationGroup()
-            : base(Localization.GetString("BatteryInfo"), (Bitmap)null, PQ.QuantityType.BatteryTemperature, PQ.QuantityType.BatteryLevel)
+            : base(Localization.GetString("BatteryInfo"), null, PQ.QuantityType.BatteryTemperature, PQ.QuantityType.BatteryLevel)
         {}
 
         public override Bitmap GroupIcon
