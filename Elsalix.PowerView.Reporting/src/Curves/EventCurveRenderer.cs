@@ -94,7 +94,7 @@ namespace Elsalix.PowerView.Reporting.Curves
             // Fonts are scaled down when the device DPI is above targetDpi, so text keeps its size
             // relative to the chart; the size is truncated to a whole number.
             var customscale = g.DpiX / targetDpi;
-            font = new Font(font.FontFamily, (float)Math.Max(1, (int)(font.Size/customscale)));
+            font = new Font(font.FontFamily, Math.Max(1, (int)(font.Size/customscale)));
 
             BoundsInfo bounds = GetBounds(rect);
 
@@ -128,9 +128,9 @@ namespace Elsalix.PowerView.Reporting.Curves
                     var pt = GetEventCoordinates(bounds, evt);
                     // PhaseNo indexes the pens and renderers directly; 0 draws nothing and any
                     // value above 3 throws IndexOutOfRangeException.
-                    var pen = pens[(int)evt.PhaseNo];
+                    var pen = pens[evt.PhaseNo];
 
-                    renderers[(int)evt.PhaseNo](g, pt,pen);
+                    renderers[evt.PhaseNo](g, pt,pen);
                 }
             });
 
@@ -375,7 +375,7 @@ namespace Elsalix.PowerView.Reporting.Curves
                     var nameBoundsLeft = markerLeft;
                     var markerV = nameBoundsTop + legendItemHeight / 2;
                     RectangleF nameBounds = new RectangleF(nameBoundsLeft + 15, nameBoundsTop, l1Width, legendItemHeight);
-                    g.DrawLine( System.Drawing.Pens.LightGray, markerLeft -7, (float)markerV, markerLeft + 7, (float)markerV);
+                    g.DrawLine( System.Drawing.Pens.LightGray, markerLeft -7, markerV, markerLeft + 7, markerV);
 
                     renderers[i](g, new PointF(markerLeft, markerV), pens[i]);
                     g.DrawString(Localization.GetPhaseDescription(PhaseType,i),
@@ -397,12 +397,12 @@ namespace Elsalix.PowerView.Reporting.Curves
                 for (int k = 1; k <= 9; k++)
                 {
                     var xMinorDistance = Math.Log10(k) * oneLogGridWidth;
-                    PointF gridMinorTop = new PointF(axisRect.Left + xMajorGrid + (float)xMinorDistance, (float)axisRect.Top);
-                    PointF gridMinorBottom = new PointF(axisRect.Left + xMajorGrid + (float)xMinorDistance, (float)axisRect.Bottom);
+                    PointF gridMinorTop = new PointF(axisRect.Left + xMajorGrid + (float)xMinorDistance, axisRect.Top);
+                    PointF gridMinorBottom = new PointF(axisRect.Left + xMajorGrid + (float)xMinorDistance, axisRect.Bottom);
                     g.DrawLine(System.Drawing.Pens.LightGray, gridMinorTop, gridMinorBottom);
                 }
-                PointF gridMajorTop = new PointF((float)(axisRect.Left + xMajorGrid), (float)axisRect.Top);
-                PointF gridMajorBottom = new PointF((float)(axisRect.Left + xMajorGrid), (float)axisRect.Bottom);
+                PointF gridMajorTop = new PointF((float)(axisRect.Left + xMajorGrid), axisRect.Top);
+                PointF gridMajorBottom = new PointF((float)(axisRect.Left + xMajorGrid), axisRect.Bottom);
 
                 g.DrawLine(System.Drawing.Pens.Gray, gridMajorTop, gridMajorBottom);
 

@@ -209,7 +209,7 @@ namespace Elsalix.PowerView.Reporting.EN50160
 			// Graph image
 			var        image    = (StiImage)report.GetComponentByName("EventChart");
 			if (image == null) return;
-			IEventCurveLimits limits = (graphType != Mpv.EventGraphType.CBEMA) ? (IEventCurveLimits) new ITICCurveLimits() : new CbemaCurveLimits();
+			IEventCurveLimits limits = (graphType != Mpv.EventGraphType.CBEMA) ? new ITICCurveLimits() : new CbemaCurveLimits();
 			
 			var nominalFrequency = (int) criteriaProvider.List.First(x => x.QuantityInfo.QuantityType == QuantityType.Frequency).ReferenceValue;
 			

@@ -622,7 +622,7 @@ namespace Elsalix.PowerView.Reporting.GOST {
 		static double? GetVoltageTotalT2(PQCriteriaResult voltagePosResult, PQCriteriaResult voltageNegResult) {
 			double? totalT2 = null;
 			if (voltagePosResult != null && voltageNegResult != null) {
-				totalT2 = ((double)voltagePosResult.NumberOfIntervalsOutsideLimits + (double)voltageNegResult.NumberOfIntervalsOutsideLimits) / voltagePosResult.NumberOfIntervalsConsidered * 100;
+				totalT2 = (voltagePosResult.NumberOfIntervalsOutsideLimits + (double)voltageNegResult.NumberOfIntervalsOutsideLimits) / voltagePosResult.NumberOfIntervalsConsidered * 100;
 			}
 			return totalT2;
 		}

@@ -63,7 +63,7 @@ namespace Elsalix.PowerView.Reporting.GOST
                 var totalIntervalsConsidered = voltagePosResult.NumberOfIntervalsConsidered;
                 // Casting to double avoids integer division; with zero intervals considered the
                 // result is infinity or NaN, not an exception.
-                voltageT2 = ((double)voltagePosResult.NumberOfIntervalsOutsideLimits + (double)voltageNegResult.NumberOfIntervalsOutsideLimits) / totalIntervalsConsidered * 100;
+                voltageT2 = (voltagePosResult.NumberOfIntervalsOutsideLimits + (double)voltageNegResult.NumberOfIntervalsOutsideLimits) / totalIntervalsConsidered * 100;
             }
             return voltageT2;
         }

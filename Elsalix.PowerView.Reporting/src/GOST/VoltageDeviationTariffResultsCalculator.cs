@@ -105,7 +105,7 @@ namespace Elsalix.PowerView.Reporting.GOST
             }
             if (voltagePosResult != null && voltageNegResult != null)
             {
-                voltageTotalT2V = ((double)numberIntervalsOutsideLimitPos + (double)numberIntervalsOutsideLimitNeg) / numberIntervalsConsidered * 100.0;
+                voltageTotalT2V = (numberIntervalsOutsideLimitPos + (double)numberIntervalsOutsideLimitNeg) / numberIntervalsConsidered * 100.0;
             }
             return voltageTotalT2V;
         }

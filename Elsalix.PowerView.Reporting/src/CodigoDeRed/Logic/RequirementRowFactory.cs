@@ -197,7 +197,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 {
                     // With 2 of 144 intervals outside limits this gives (1 - 2/144) * 100, about
                     // 98.6.
-                    var effectivenessPercent = (1 - (float)firstResult.NumberOfIntervalsOutsideLimits / (float)(firstResult.NumberOfIntervalsConsidered)) * 100;
+                    var effectivenessPercent = (1 - firstResult.NumberOfIntervalsOutsideLimits / (float)(firstResult.NumberOfIntervalsConsidered)) * 100;
                     output.Effective = effectivenessPercent;
                 }
 
@@ -322,7 +322,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                     new Range<double>(measuredMin, measuredMax), firstResultcriterion.UnitInfo);
 
                 // With no deltas at all, total is 0 and this divides 0 by 0, giving NaN.
-                output.Effective = (1 - (float)count / (float)total) * 100;
+                output.Effective = (1 - count / (float)total) * 100;
                 output.Interval = PowerView.Presentation.Localization.GetValueWithUnit(100, Unit.Percent);
 
                 // this prevents marking passed with 0 deltas measured
@@ -423,7 +423,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 output.Measured = _renderer.RenderValueRange(
                     new Range<double>(measuredMin, measuredMax), firstResultcriterion.UnitInfo);
 
-                output.Effective = (1 - (float)count / (float)total) * 100;
+                output.Effective = (1 - count / (float)total) * 100;
                 // Individual out-of-limit intervals do not fail the row; only complete runs do.
                 output.Passed = (outOfLimitsDeltas == 0 && minDelta.IsFinite());
                 // No fixed percentage applies to this rule, so a dash is shown.
@@ -509,7 +509,7 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                 output.Measured = _renderer.RenderValueRange(
                     new Range<double>(measuredMin, measuredMax), firstResultcriterion.UnitInfo);
 
-                output.Effective = (1 - (float)count / (float)total) * 100;
+                output.Effective = (1 - count / (float)total) * 100;
 
                 output.Passed = count == 0;
                 output.Interval = PowerView.Presentation.Localization.GetValueWithUnit(100, Unit.Percent);

@@ -74,7 +74,7 @@ internal class ReportChart : ReportChartBase
     /// </summary>
     public void SetChartProperties(int chartStep)
     {
-        var xAxis             = (StiAxis)((StiAxisArea)_chart.Area).XAxis;
+        var xAxis             = ((StiAxisArea)_chart.Area).XAxis;
         xAxis.Labels.Step     = chartStep;
         xAxis.Ticks.Step      = chartStep;
         xAxis.Labels.Angle    = 30;
@@ -195,7 +195,7 @@ internal class ReportChart : ReportChartBase
     {
         float step = (float)((range.To - range.From) / 5);
         step         = RoundFirstSignificantDigit(step);
-        var yAxis    = (StiAxis)((StiAxisArea)_chart.Area).YAxis;
+        var yAxis    = ((StiAxisArea)_chart.Area).YAxis;
         // Fixed range, so the axis does not rescale automatically to the data.
         yAxis.Range  = new StiAxisRange(false, range.From, range.To);
         yAxis.Labels.Step   = step;
@@ -204,7 +204,7 @@ internal class ReportChart : ReportChartBase
 
     public void SetXAxisTitle(string title)
     {
-        var xAxis = (StiAxis)((StiAxisArea)_chart.Area).XAxis;
+        var xAxis = ((StiAxisArea)_chart.Area).XAxis;
         var titleFont = new Font(xAxis.Title.Font.FontFamily, 8, FontStyle.Regular);
 
         xAxis.Title.Font = titleFont;
@@ -214,7 +214,7 @@ internal class ReportChart : ReportChartBase
 
     public void SetYAxisTitle(string title)
     {
-        var yAxis = (StiAxis)((StiAxisArea)_chart.Area).YAxis;
+        var yAxis = ((StiAxisArea)_chart.Area).YAxis;
         var titleFont = new Font(yAxis.Title.Font.FontFamily, 8, FontStyle.Regular);
 
         yAxis.Title.Font = titleFont;

@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Reporting.EnergyDemand.Logic
 
             // The placeholder length equals the record's interval count, so it lines up with real
             // series. The cast to Int32 assumes that count fits.
-            var ints = (Int32)channel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.NumberOfIntervals;
+            var ints = channel.ParentRecord.ParentPQDataSingleRecord.PQRecordProperties.NumberOfIntervals;
             var empty = Enumerable.Repeat(float.NaN, ints).ToArray();
             
             meas = new PQMeasurement(IntervalType.RmsAvgAgg) { ParentChannel = channel };

@@ -183,7 +183,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page6
                 new StiVariable("Page4", "MaxMeasuredVdf",
                                 double.IsNaN(maxVdf)
                                     ? Localization.GetString("NotAvailable")
-                                    : maxVdf.ToString((IFormatProvider)CultureInfo.InvariantCulture)),
+                                    : maxVdf.ToString(CultureInfo.InvariantCulture)),
                 new StiVariable("Page4", "PassedfD", pass),
                 new StiVariable("Page4", "CompUsdFD", model.CompUsdString),
                 new StiVariable("Page4", "OperatingConditionVDF", operatingCondition)

@@ -98,7 +98,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          // The iterator is lazy. RegData enumerates it, and every Pt1 to Pt3 variable is added
          // during that enumeration, before the Pt4 variables.
          IEnumerable<MainTableRow> mainTableRows = GetMainTableRows();
-         report.RegData("MainTableRow", (object)mainTableRows, includeConstrains: false);
+         report.RegData("MainTableRow", mainTableRows, includeConstrains: false);
 
          // The Pt1 to Pt4 numbering variables are added by the same code that adds each section's
          // text.
@@ -107,7 +107,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
          ReportTddTableGenerator reportTddTableGenerator = new ReportTddTableGenerator(true, _tddCalculator);
          var result = reportTddTableGenerator.GetTddTableRows(allHarmonics.ToList());
 
-         report.RegData("TddTableRow", (object)result, includeConstrains: false);
+         report.RegData("TddTableRow", result, includeConstrains: false);
       }
 
       private IEnumerable<MainTableRow> GetMainTableRows()
@@ -202,7 +202,7 @@ namespace Elsalix.PowerView.Reporting.Korean.KoreanV2
       private void PrintReportStatusCurrMaxPow(double maxPow, bool passedMaxPow)
       {
          _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3", "3."));
-         _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3MaxPow", string.Format(KoreanResources.Pt3MaxPow, string.Format("{0:0.00}", maxPow), Presentation.Localization.GetUnit(Unit.Watts, UnitPrefix.Kilo), (object)GetLessMoreString(passedMaxPow)) + " " + HtmlHelper.TextBold(GetColoredOpinion(passedMaxPow))));
+         _report.Dictionary.Variables.Add(new StiVariable(string.Empty, "Pt3MaxPow", string.Format(KoreanResources.Pt3MaxPow, string.Format("{0:0.00}", maxPow), Presentation.Localization.GetUnit(Unit.Watts, UnitPrefix.Kilo), GetLessMoreString(passedMaxPow)) + " " + HtmlHelper.TextBold(GetColoredOpinion(passedMaxPow))));
       }
 
       private void PrintStatusCurrPf(double pf, bool passedPf)

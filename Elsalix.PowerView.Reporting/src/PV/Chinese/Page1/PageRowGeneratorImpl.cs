@@ -40,7 +40,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
 
             // The unit is left blank if no fundamental measurement was found, as the builder
             // itself returns a blank row for empty input.
-            firstHarmonicResult.Parameter = string.Format(GBResources.Page1Row1, firstHarmonics.Any() ? (object)Elsalix.PowerView.Presentation.Localization.GetUnit(firstHarmonics.ElementAt(0)) : string.Empty);
+            firstHarmonicResult.Parameter = string.Format(GBResources.Page1Row1, firstHarmonics.Any() ? Elsalix.PowerView.Presentation.Localization.GetUnit(firstHarmonics.ElementAt(0)) : string.Empty);
 
             // No limit is shown for the fundamental row, so any limit found by the builder is
             // cleared.
