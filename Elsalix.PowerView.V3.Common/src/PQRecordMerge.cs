@@ -185,7 +185,7 @@ namespace Elsalix.PowerView.V3.Common
 
             DateTime dateCreatedProperty = DateTime.Now;
 
-            mergedRecord.PQTimeAxis.NumberOfSamples = (int)mergedRecord.PQTimeAxis.ActualDateTime.Length;
+            mergedRecord.PQTimeAxis.NumberOfSamples = mergedRecord.PQTimeAxis.ActualDateTime.Length;
 
             mergedRecordProperties.NumberOfIntervals = mergedRecord.PQTimeAxis.NumberOfSamples;
             // Timestamps mark interval ends, so the start time is the first timestamp minus one

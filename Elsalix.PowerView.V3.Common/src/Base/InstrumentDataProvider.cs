@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.V3.Common.Base
         }
 
         /// <summary>A provider of the file system (import from a folder): in developer mode the XML files are listed too.</summary>
-        public InstrumentDataProvider(bool isDeveloperMode) : this((IPortWrapperFactory)null)
+        public InstrumentDataProvider(bool isDeveloperMode) : this(null)
         {
             _isDeveloperMode = isDeveloperMode;
         }

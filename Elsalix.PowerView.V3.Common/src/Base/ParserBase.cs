@@ -99,12 +99,12 @@ namespace Elsalix.PowerView.V3.Common.Base
 		{
 			// The division is in float, so a Total of zero gives NaN or infinity instead of
 			// throwing.
-			OnProgressChanged(new ProgressUpdatedEventArgs((float)progressInfo.Current / (float)progressInfo.Total, (long)progressInfo.Total, (long)progressInfo.Current, ConvertStepInfo.ReadOfflineRecord));
+			OnProgressChanged(new ProgressUpdatedEventArgs(progressInfo.Current / (float)progressInfo.Total, progressInfo.Total, progressInfo.Current, ConvertStepInfo.ReadOfflineRecord));
 		}
 
 		protected void NormalizeProgressCallback(CallbackDecorator<XRecordResultsWrapper>.ProgressInfo progressInfo)
 		{
-			OnProgressChanged(new ProgressUpdatedEventArgs((float)progressInfo.Current / (float)progressInfo.Total, (long)progressInfo.Total, (long)progressInfo.Current, ConvertStepInfo.NormalizeOfflineRecord));
+			OnProgressChanged(new ProgressUpdatedEventArgs(progressInfo.Current / (float)progressInfo.Total, progressInfo.Total, progressInfo.Current, ConvertStepInfo.NormalizeOfflineRecord));
 		}
 
 		protected void AnalyzeProgressCallback(CallbackDecorator<XRecordResultsWrapper>.ProgressInfo progressInfo)

@@ -95,7 +95,7 @@ namespace Elsalix.PowerView.V3.Common.Commands
         {
             // Only instrument id 5 with firmware id 1 or higher reports the emeter field.
             bool isFirmware510 = _fileVersion.InstrumentId == 5 && _fileVersion.FirmwareId >= 1;
-            return isFirmware510 ? new RecorderStatusWithEmeterCmd() : (CommandBase<RecorderStatusInfo>)new RecorderStatusCmd();
+            return isFirmware510 ? new RecorderStatusWithEmeterCmd() : new RecorderStatusCmd();
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Elsalix.PowerView.V3.Common.Xml
             }
             var holdsMergedPart = element.Descendants().Any(d => d.Name == Serializers.PQNamesepace + "PQTimeAxis"
                                                                  || d.Name == Serializers.PQNamesepace + "PQChannels");
-            return holdsMergedPart ? (object)Copy(element) : element;
+            return holdsMergedPart ? Copy(element) : element;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.GeneralRecord
             return new PQTimeAxis
             {
                 ActualDateTime = _data.ToArray(),
-                NumberOfSamples = (int)_data.Count(),
+                NumberOfSamples = _data.Count(),
                 QuantityType = QuantityType.DateTime,
                 Unit = Unit.UTCDateTime,
                 Representation = Representation.ActualValues,

@@ -38,7 +38,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                 Unit = Unit.Seconds,
                 Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = 0,
-                NumberOfSamples = (int)uniqueSortedData.Count,
+                NumberOfSamples = uniqueSortedData.Count,
                 ActualDateTime = uniqueSortedData.ToArray()
             };
         }

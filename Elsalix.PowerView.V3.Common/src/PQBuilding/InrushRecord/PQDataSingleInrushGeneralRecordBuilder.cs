@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                     ActualStartTime = _parameters.RECORD_PARAMS.INRUSH_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.RECORD_PARAMS.INRUSH_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
+                    NumberOfConsecutiveWf = _numberOfTimeStamps,
                     SDFileName = Path.GetFileName(_fileEntryName),
                     OriginalInrushNumberOfSamples = _originalInrushNumberOfSamples,
                     StopCause = RecordStopCause.FinishedSuccessfully,

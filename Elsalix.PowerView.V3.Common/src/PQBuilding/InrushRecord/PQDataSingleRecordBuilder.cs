@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.InrushRecord
                     ActualStartTime = _parameters.WAVE_RECORD_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.WAVE_RECORD_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
+                    NumberOfConsecutiveWf = _numberOfTimeStamps,
                     SDFileName = System.IO.Path.GetFileName(_fileEntryName),
                     OriginalInrushNumberOfSamples = _originalInrushNumberOfSamples,
                     StopCause = RecordStopCause.MemoryFull,

@@ -48,7 +48,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                     SDFileName = Path.GetFileName(_fileEntry),
                     StopCause = RecordStopCause.AutoSave,
                     NumberOfIntervals = (int)_intervalCount,
-                    NumberOfConsecutiveWf = (int)_timeStampsCount,
+                    NumberOfConsecutiveWf = _timeStampsCount,
                     SamplesPerWfRecord = _samples
                 }
             };

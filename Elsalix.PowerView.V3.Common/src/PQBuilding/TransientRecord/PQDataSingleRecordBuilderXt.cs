@@ -52,7 +52,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                         SDFileName = Path.GetFileName(_fileEntryName),
                         StopCause = RecordStopCause.AutoSave,
                         NumberOfIntervals = (int)_numberOfIntervals,
-                        NumberOfConsecutiveWf = (int)_numberOfTimeStamps
+                        NumberOfConsecutiveWf = _numberOfTimeStamps
                     }
             };
 

@@ -45,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecord
                 Unit = Unit.None,
                 Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = timeAxis.Last().Subtract(timeAxis.First()).TotalMilliseconds,
-                NumberOfSamples = (int)timeAxis.Count,
+                NumberOfSamples = timeAxis.Count,
                 ActualDateTime = timeAxis.ToArray()
             };
         }

@@ -44,7 +44,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.TransientRecordXt
                 Unit = Unit.Seconds,
                 Representation = Representation.EquallySpacedArray,
                 SnapshotLengthMs = dateTimes.Last().Subtract(dateTimes.First()).TotalMilliseconds,
-                NumberOfSamples = (int)numOfSamples,
+                NumberOfSamples = numOfSamples,
                 ActualDateTime = dateTimes.ToArray()
             };
             

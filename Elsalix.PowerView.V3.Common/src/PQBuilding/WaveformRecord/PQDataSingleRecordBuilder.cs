@@ -57,7 +57,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                     ActualStartTime = _parameters.WAVE_RECORD_PARAMS.START_TIME.ConvertTimeStructure(),
                     ActualStopTime = _parameters.WAVE_RECORD_PARAMS.END_TIME.ConvertTimeStructure(),
                     DownloadedAsEntryNo = FileEntry.GetEntryNumberFromFileName(_fileEntryName),
-                    NumberOfConsecutiveWf = (int)_numberOfTimeStamps,
+                    NumberOfConsecutiveWf = _numberOfTimeStamps,
                     SDFileName = Path.GetFileName(_fileEntryName),
                     StopCause = RecordStopCause.ManualStop,
                     NumberOfIntervals = (int)_numberOfIntervals,

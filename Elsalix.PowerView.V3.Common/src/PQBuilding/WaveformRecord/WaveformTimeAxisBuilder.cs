@@ -53,7 +53,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.WaveformRecord
                 Unit = Unit.Seconds,
                 Representation = Representation.ActualValues,
                 SnapshotLengthMs = dates.Last().Subtract(dates.First()).TotalMilliseconds,
-                NumberOfSamples = (int)dates.Count,
+                NumberOfSamples = dates.Count,
                 ActualDateTime = dates.ToArray()
             };
         }

@@ -36,7 +36,7 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
 
             dataSingleRecord.PQRecordProperties.ActualSiteUsed = site;
             dataSingleRecord.PQRecordProperties.FileVersion = instrument.FileVersion;
-            dataSingleRecord.PQRecordProperties.NumberOfChannels = (int)dataSingleRecord.PQRecord.PQChannels.Count;
+            dataSingleRecord.PQRecordProperties.NumberOfChannels = dataSingleRecord.PQRecord.PQChannels.Count;
             dataSingleRecord.PQRecordProperties.MainType = _recordMainType;
             dataSingleRecord.PQRecordProperties.SubType = _recordSubType;
             dataSingleRecord.PQRecordProperties.ActualInstrumentUsed = instrument;

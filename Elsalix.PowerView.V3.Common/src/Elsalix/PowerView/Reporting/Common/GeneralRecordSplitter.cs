@@ -74,7 +74,7 @@ namespace Elsalix.PowerView.Reporting.Common
                         ActualInstrumentUsed = rec.PQRecordProperties.ActualInstrumentUsed,
                         ActualStartTime = time.First().Time.AddSeconds(-rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration),
                         ActualStopTime = time.Last().Time,
-                        NumberOfIntervals = (int)times.Length
+                        NumberOfIntervals = times.Length
                     },
                     PQTimeAxis = new PQTimeAxis(times),
                     PQRecord = { PQVoltageQualityData = rec.PQRecord.PQVoltageQualityData.GetUniqueDeepCopy() }
@@ -193,7 +193,7 @@ namespace Elsalix.PowerView.Reporting.Common
             {
                 return newRecord;
             }
-            var timeAxis = new PQTimeAxis { ActualDateTime = times, NumberOfSamples = (int)times.Length, QuantityType = QuantityType.DateTime, Unit = Unit.Seconds, Representation = Representation.ActualValues };
+            var timeAxis = new PQTimeAxis { ActualDateTime = times, NumberOfSamples = times.Length, QuantityType = QuantityType.DateTime, Unit = Unit.Seconds, Representation = Representation.ActualValues };
             newRecord.PQTimeAxis = timeAxis;
 
             // As when splitting, the start lies one new interval before the first aggregated
@@ -201,7 +201,7 @@ namespace Elsalix.PowerView.Reporting.Common
             newRecord.PQRecordProperties.RepairActualStartTime((times.First() - aggregationSpan));
             newRecord.PQRecordProperties.ActualStopTime = times.Last();
             newRecord.PQRecord.Flags = ria.GetFlags(record.PQRecord.Flags);
-            newRecord.PQRecordProperties.NumberOfIntervals = (int)times.Length;
+            newRecord.PQRecordProperties.NumberOfIntervals = times.Length;
             
             var channels = _applicableChannels.GetApplicableChannels(record);
             var finalChannels = new ConcurrentQueue<PQChannel>();
