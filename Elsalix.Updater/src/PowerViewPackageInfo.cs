@@ -59,7 +59,7 @@ namespace Elsalix.Updater
 
             // Only the first four parts form the version number; any fifth part goes into
             // compatibility.
-            return new VersionInfo(string.Join(".", parsed, 0, 4), CompatibilityInfo.Neutral, compatibility, (PQInstrument)null);
+            return new VersionInfo(string.Join(".", parsed, 0, 4), CompatibilityInfo.Neutral, compatibility, null);
         }
         #endregion
     }
