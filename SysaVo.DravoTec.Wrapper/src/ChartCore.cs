@@ -602,62 +602,62 @@ namespace SysaVo.DravoTec.Wrapper
 				{
 					// The cast through object lets the gallery attributes be converted to a
 					// concrete gallery class after the type check.
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Area((V7.Galleries.Area)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Area((V7.Galleries.Area)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Bar))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Bar((V7.Galleries.Bar)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Bar((V7.Galleries.Bar)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Bubble))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Bubble((V7.Galleries.Bubble)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Bubble((V7.Galleries.Bubble)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Curve))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Curve((V7.Galleries.Curve)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Curve((V7.Galleries.Curve)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.HighLow))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.HiLow((V7.Galleries.HighLow)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.HiLow((V7.Galleries.HighLow)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Line))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Line((V7.Galleries.Line)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Line((V7.Galleries.Line)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Pareto))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pareto((V7.Galleries.Pareto)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pareto((V7.Galleries.Pareto)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Pie))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pie((V7.Galleries.Pie)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pie((V7.Galleries.Pie)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Pyramid))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pyramid((V7.Galleries.Pyramid)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Pyramid((V7.Galleries.Pyramid)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Radar))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Radar((V7.Galleries.Radar)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Radar((V7.Galleries.Radar)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Scatter))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Scatter((V7.Galleries.Scatter)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Scatter((V7.Galleries.Scatter)m_chart.GalleryAttributes);
 				}
 
 				if (type == typeof(V7.Galleries.Surface))
 				{
-					return new SysaVo.DravoTec.Wrapper.GalleryObj.Surface((V7.Galleries.Surface)(object)m_chart.GalleryAttributes);
+					return new SysaVo.DravoTec.Wrapper.GalleryObj.Surface((V7.Galleries.Surface)m_chart.GalleryAttributes);
 				}
 
 				// Any gallery type not listed above has no legacy wrapper object, so reading this
@@ -2057,7 +2057,7 @@ namespace SysaVo.DravoTec.Wrapper
 				// The mask starts as every bit declared by V7.ChartStyles. The bits this enum owns
 				// are then removed from it. For example, if V7 declares 0xFF and this enum maps
 				// onto 0x0F, the mask becomes 0xF0.
-				int mask = (int)ExtraStyleMerger<TWrappedEnum>.ComputeAllFlag(typeof(V7.ChartStyles));
+				int mask = ExtraStyleMerger<TWrappedEnum>.ComputeAllFlag(typeof(V7.ChartStyles));
 				mask &= ~(int)disposableStyle;
 
 				// These trace lines only report the computed sets and the incoming value. They do

@@ -63,7 +63,7 @@ namespace SysaVo.DravoTec.Wrapper
     public int Proportion
     {
       get { return (int)m_object.Proportion; }
-      set { m_object.Proportion = (double)value; }
+      set { m_object.Proportion = value; }
     }
 
     
@@ -85,7 +85,7 @@ namespace SysaVo.DravoTec.Wrapper
       set
       {
         // Assigning null throws, because of the cast through the wrapper type.
-        m_object.Title = (global::DravoTec.WinForms.Title)(WrapperObject<global::DravoTec.WinForms.Title>)value;
+        m_object.Title = (global::DravoTec.WinForms.Title)value;
       }
     }
     #endregion
