@@ -461,7 +461,7 @@ namespace DevExpress.XtraEditors
         {
             Controls.Clear();
             Controls.Add(Picker);
-            Picker.ValueChanged += (sender, e) => TakeValue(Picker.Checked || !Picker.ShowCheckBox ? (object)Picker.Value : null);
+            Picker.ValueChanged += (sender, e) => TakeValue(Picker.Checked || !Picker.ShowCheckBox ? Picker.Value : null);
             Picker.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
         }
 
@@ -700,7 +700,7 @@ namespace DevExpress.XtraEditors
                 if (value is int argb) return Color.FromArgb(argb);
                 return Color.Empty;
             }
-            set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
+            set { EditValue = Properties.StoreColorAsInteger ? value.ToArgb() : value; }
         }
 
         protected override void ShowEditValue()

@@ -600,7 +600,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 case SummaryItemType.Count: result = values.Count; break;
                 case SummaryItemType.Sum: result = values.Sum(v => Convert.ToDouble(v)); break;
-                case SummaryItemType.Average: result = values.Count == 0 ? (object)null : values.Average(v => Convert.ToDouble(v)); break;
+                case SummaryItemType.Average: result = values.Count == 0 ? null : values.Average(v => Convert.ToDouble(v)); break;
                 case SummaryItemType.Min: result = values.Count == 0 ? null : values.OrderBy(v => v, Comparer<object>.Create(CurrencyDataController.CompareValues)).First(); break;
                 case SummaryItemType.Max: result = values.Count == 0 ? null : values.OrderBy(v => v, Comparer<object>.Create(CurrencyDataController.CompareValues)).Last(); break;
             }
@@ -649,7 +649,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             // The value reaches the data source once the table has ended the edit, as CellValueChanged handlers
             // may reload the rows; PostEditor hands it on at once.
             if (_postingEditor || !_table.IsHandleCreated) FlushPendingPush();
-            else _table.BeginInvoke((Action)FlushPendingPush);
+            else _table.BeginInvoke(FlushPendingPush);
         }
 
         private void FlushPendingPush()
@@ -798,7 +798,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             SetSelectionFromTable(_table.SelectedRows.Cast<DataGridViewRow>().Select(r => HandleOfTableRow(r.Index)).Where(h => h != InvalidRowHandle));
         }
 
-        private void Table_HandleCreated(object sender, EventArgs e) { _table.BeginInvoke((Action)RefreshTable); }
+        private void Table_HandleCreated(object sender, EventArgs e) { _table.BeginInvoke(RefreshTable); }
 
         private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }
         private void Table_MouseUp(object sender, MouseEventArgs e) { RaiseMouseUp(e); }

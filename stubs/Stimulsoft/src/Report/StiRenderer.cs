@@ -284,7 +284,7 @@ namespace Stimulsoft.Report
             string ColumnOf(string name) => name != null && name.Contains('.') ? name.Substring(name.IndexOf('.') + 1) : null;
             var argument = ColumnOf(argumentColumn);
             var value = ColumnOf(valueColumn);
-            return rows.Select((r, i) => (argument != null ? ValueOf(r, argument) : (object)i, value != null ? ValueOf(r, value) : null)).ToList();
+            return rows.Select((r, i) => (argument != null ? ValueOf(r, argument) : i, value != null ? ValueOf(r, value) : null)).ToList();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Stimulsoft.Report
             {
                 var value = (string)variable.Attribute("Value");
                 report.Dictionary.Variables.Add(new Dictionary.StiVariable("", (string)variable.Attribute("Name"),
-                    bool.TryParse(value, out var flag) ? flag : (object)value));
+                    bool.TryParse(value, out var flag) ? flag : value));
             }
             foreach (var pageElement in root.Elements("Page"))
             {
