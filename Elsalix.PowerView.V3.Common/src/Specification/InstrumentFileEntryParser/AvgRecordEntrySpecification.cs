@@ -2,7 +2,6 @@ using Elsalix.PowerView.V3.Common.Extensions;
 using Elsalix.PowerView.V3.Common.Structures;
 
 using System.IO;
-using System.Linq;
 
 namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 {
@@ -46,7 +45,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
 
             // An entry that splits into fewer than two fields is rejected before the indexing below.
             var contentList = _parser.GetParsedList(entry);
-            if (contentList.Count() < 2)
+            if (contentList.Count < 2)
             {
                 return false;
             }

@@ -53,8 +53,7 @@ namespace Elsalix.PowerView.V3.Common.Specification.InstrumentFileEntryParser
             if (harmonicsFileSpecification.IsSatisfiedBy(fileName) == false) return false;
 
             // Requires a second field. Only one field is guaranteed above.
-            if (parsedList.Count < 2) return false;
-            return parsedList[1].TryParseInt(out int _);
+            return parsedList.Count > 1 && parsedList[1].TryParseInt(out int _);
         }
     }
 }
