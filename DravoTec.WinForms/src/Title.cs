@@ -213,9 +213,12 @@ namespace DravoTec.WinForms
                         return m_link;
 		            }
 		        case UIValue.TextColor:
-		        case UIValue.FillColor:
 		            {
                         return TextColor;
+		            }
+		        case UIValue.FillColor:
+		            {
+                        return BackColor;
 		            }
 		    }
 		    return null;

@@ -845,6 +845,14 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void ATitleAnswersItsTextAndFillColours()
+        {
+            var title = new TitleDockable("Sales") { TextColor = Color.Red, BackColor = Color.Yellow };
+            Assert.Equal(Color.Red, ((IUIObject)title).GetValue(UIValue.TextColor));
+            Assert.Equal(Color.Yellow, ((IUIObject)title).GetValue(UIValue.FillColor));
+        }
+
+        [Fact]
         public void ARealTimeScrollWhoseFirstPointsAloneGotLabelsIsPaintedWithoutThem()
         {
             var chart = new DravoTec.WinForms.Chart();
