@@ -212,10 +212,10 @@ namespace DravoTec.WinForms.Internal
         /// </summary>
         public bool CancelTrack()
         {
-            EndTrack();
-
             bool retVal = m_iScrollPosition != m_iScrollBefore;
             m_iScrollPosition = m_iScrollBefore;
+
+            EndTrack();
 
             return retVal;
         }

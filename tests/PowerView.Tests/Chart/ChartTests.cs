@@ -852,6 +852,39 @@ namespace PowerView.Tests.ChartLibrary
             Assert.Equal(Color.Yellow, ((IUIObject)title).GetValue(UIValue.FillColor));
         }
 
+        sealed class ScrollOwner : IScrollBarContainer
+        {
+            public int Told = -1;
+            public void UpdateScrollPosition(EmbeddedScrollBar scrollBar) { Told = scrollBar.Position; }
+        }
+
+        [Theory]
+        [InlineData(false, 20)]
+        [InlineData(true, -1)]
+        public void ADelayedScrollBarDragTellsItsOwnerOnceAtTheEndAndNotWhenCancelled(bool cancel, int told)
+        {
+            var owner = new ScrollOwner();
+            var bar = new EmbeddedScrollBar(owner);
+            bar.Initialize(116, 0.5, 100, EmbeddedScrollBar.Flags.Horz | EmbeddedScrollBar.Flags.DelayMove);
+            using (var bitmap = new Bitmap(120, 20))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                var box = new Rectangle(0, 0, 120, 10);
+                bar.Paint(new GraphicsEx(graphics), Color.Gray, Color.Black, ref box);
+            }
+            bar.BeginTrack(20, 5);
+            bar.Track(34, 5);
+            Assert.Equal(-1, owner.Told);
+            if (cancel)
+            {
+                Assert.True(bar.CancelTrack());
+                Assert.Equal(0, bar.Position);
+            }
+            else
+                bar.EndTrack();
+            Assert.Equal(told, owner.Told);
+        }
+
         [Fact]
         public void ARealTimeScrollWhoseFirstPointsAloneGotLabelsIsPaintedWithoutThem()
         {
