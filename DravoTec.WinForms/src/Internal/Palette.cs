@@ -138,11 +138,11 @@ namespace DravoTec.WinForms.Internal
 						item = split[3];
 					}
 
-					// from [filename], [resource], [item]
+					// from [filename] in the program's folder, [resource], [item]
 					if (bytes == null)
 					{
 						item = split.Length >= 3 ? split[2] : null;
-						reader = new System.Resources.ResourceSet(split[0]);
+						reader = new System.Resources.ResourceSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(split[0])));
 						bytes = (byte[])PersistenceHelper.GetResource(reader, split[1], true);
 						inResource = true;
 					}
