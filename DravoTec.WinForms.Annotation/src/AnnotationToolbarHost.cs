@@ -332,16 +332,16 @@ namespace DravoTec.WinForms.Annotation
 				case AnnCommandID.Lock:
 				{
 					Direction enable;
-					// Lock toggles. If it is currently checked, only Level2 is set, which unlocks.
-					// Otherwise both levels are set. UpdateCommandStates checks Lock when Level1
-					// is clear across the selection.
+					// Lock toggles. If it is currently checked, both levels are set, which unlocks.
+					// Otherwise only Level2 is set, which locks. UpdateCommandStates checks Lock when
+					// Level1 is clear across the selection.
 					if (this.commands[25882].Checked)
 					{
-						enable = Direction.Level2;
+						enable = Direction.Level1 | Direction.Level2;
 					}
 					else
 					{
-						enable = Direction.Level1 | Direction.Level2;
+						enable = Direction.Level2;
 					}
 					this.annotations.List.Selection.SetAttribute(StdAttr.Enable, 0, enable);
 					this.UpdateCommandStates();

@@ -119,5 +119,22 @@ namespace PowerView.Tests.ChartExtensions
             back.Refresh();
             Assert.InRange(back.Left + back.Width / 2 - copy.AxisX.ValueToPixel(x), -1, 1);
         }
+
+        [Fact]
+        public void LockLocksAnUnlockedSelection()
+        {
+            var chart = ShownChart();
+            var annotations = new Annotations();
+            chart.Extensions.Add(annotations);
+            var text = new AnnotationText { Text = "Dip", Width = 80, Height = 20 };
+            annotations.List.Add(text);
+            annotations.SelectionList.Add(text);
+            const int Lock = 25882;
+            Assert.False(annotations.Commands[Lock].Checked);
+
+            ((DravoTec.WinForms.Internal.ICommandCollection)annotations.Commands).OnCommandEvent(new DravoTec.WinForms.Internal.CommandsEventArgs(Lock, 0));
+            Assert.False(text.AllowMove);
+            Assert.True(text.AllowModify);
+        }
     }
 }
