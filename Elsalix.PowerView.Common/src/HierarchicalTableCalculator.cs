@@ -124,11 +124,10 @@ namespace Elsalix.PowerView.Common
                 int currCol = startCol;
                 while (currCol <= endCol)
                 {
-                    // At the lowest level the measured data-column widths are summed. The step is
-                    // the header span, so a header spanning 2 columns adds only the width of its
-                    // first column.
+                    // At the lowest level the measured data-column widths are summed, every
+                    // column the header spans on this page.
                     sumOfMRHWOfHeadersBelow += _columnsWidth[currCol];
-                    currCol += _table.GetColumnHeaderColumnSpan(level, currCol);
+                    currCol++;
                 }
                 
             }

@@ -77,5 +77,40 @@ namespace PowerView.Tests.Common
                 Assert.Equal(columnBlocks, cells.Count(c => c.Column == 0 && c.Row == row));
             }
         }
+
+        /// <summary>
+        /// 4 columns of 70 units under one header level whose headers span pairs of columns.
+        /// </summary>
+        private class PairedTable : IHierarchicalTable
+        {
+            public int NumberOfDataColumns => 4;
+            public int NumberOfRows => 3;
+            public int NumberOfColumnHeaderLevels => 1;
+            public int NumberOfLeftmostColumnsToUseAsRowHeaders => 0;
+            public int GetColumnHeaderColumnSpan(int level, int col) => 2;
+            public int GetColumnHeaderRowSpan(int level, int col) => 1;
+            public string GetColumnHeaderText(int level, int col) => "P" + col;
+            public string GetTableValue(int col, int row) => "value" + col + row;
+            public bool ShouldRenderCellAsHeader(int col, int row) => false;
+            public List<TitleRow> GetTitleRows() => null;
+            public List<TitleRow> GetHeaderTitleRows() => null;
+        }
+
+        [Fact]
+        public void ALowestHeaderSpanningTwoColumnsNeedsBothWidths()
+        {
+            var calculator = new HierarchicalTableCalculator(new PairedTable(), new FixedRenderer());
+            using (var bitmap = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.PageUnit = GraphicsUnit.Pixel;
+                calculator.Initialize(g);
+                var page = new RectangleF(0, 0, 200, 110);
+                var info = calculator.GetTableArrangement(g, page);
+                Assert.Equal(1, info.EndCol);
+                Assert.Equal(140f, info.RequiredSize.Width);
+                Assert.All(calculator.GetDataCells(page), c => Assert.True(c.Bounds.Right <= page.Width));
+            }
+        }
     }
 }
