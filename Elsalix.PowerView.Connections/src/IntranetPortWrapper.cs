@@ -26,8 +26,8 @@ namespace Elsalix.PowerView.Connections
         private IntranetCommunicationParameters _commParameters;
         private int _currRetry;
         /// <summary>
-        /// Upper bound on connect attempts in a row; the counter resets only after a connect
-        /// succeeds.
+        /// Upper bound on connect attempts in a row; the counter resets after a connect succeeds
+        /// or an open's failure is reported.
         /// </summary>
         private const int NoRetries = 10;
 
@@ -148,6 +148,7 @@ namespace Elsalix.PowerView.Connections
             catch (Exception e)
             {
                 Log.WriteLine("OpenDevice -exception- " + e);
+                _currRetry = 0;
                 ClosePort();
                 OnCommunicationError(new InstrumentCommErrorEventArgs(InstrumentCommErrorEventArgs.ErrorType.CouldNotReadData));
                 return false;

@@ -195,6 +195,42 @@ namespace PowerView.Tests.Instrument
             listener.Stop();
         }
 
+        [Fact]
+        public void IntranetLinkOpensAgainAfterMoreThanTenTimedOutOpens()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start(0);
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            // Once the accept queue is full, further connects stay unanswered until they time out.
+            var waiting = Enumerable.Range(0, 3).Select(i => new System.Net.Sockets.TcpClient()).ToList();
+            waiting.ForEach(c => c.BeginConnect(System.Net.IPAddress.Loopback, port, null, null));
+            Thread.Sleep(200);
+
+            var errors = 0;
+            using (var wrapper = new IntranetPortWrapper(100) { CommunicationParameters = new IntranetCommunicationParameters("localhost", port) { DataLoggingMode = CommunicationParameters.LoggingMode.None } })
+            {
+                wrapper.CommunicationError += (sender, e) => errors++;
+                for (var i = 0; i < 11; i++)
+                    wrapper.Open();
+                Assert.Equal(11, errors);
+
+                waiting.ForEach(c => c.Close());
+                var accepted = new List<System.Net.Sockets.TcpClient>();
+                var acceptor = System.Threading.Tasks.Task.Run(() =>
+                {
+                    try { while (true) accepted.Add(listener.AcceptTcpClient()); }
+                    catch (Exception) { }
+                });
+                wrapper.Open();
+                Assert.Equal(11, errors);
+                Assert.True(wrapper.ReadyToSendReceive);
+                wrapper.Close();
+                listener.Stop();
+                acceptor.Wait();
+                accepted.ForEach(c => c.Close());
+            }
+        }
+
         [Theory]
         [InlineData("NORE", ParsingErrorEventArgs.ErrorType.InstrumentEmpty)]
         [InlineData("BUSY", ParsingErrorEventArgs.ErrorType.InstrumentBusy)]
