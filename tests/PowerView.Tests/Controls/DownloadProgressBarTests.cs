@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Elsalix.PowerView.Controls;
+using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.TreeModel;
 using Xunit;
 
 namespace PowerView.Tests.Controls
@@ -27,6 +30,14 @@ namespace PowerView.Tests.Controls
 
             bar.UpdateProgressBarType(ProgressBarType.Completed);
             Assert.Equal(Color.LightGreen, bar.BackColor);
+        }
+
+        [Fact]
+        public void RecordPanelMadeWithoutARendererStillTakesTheDownload()
+        {
+            using var bar = new DownloadProgressBar(new IntermediateData(), "3", new List<ISiteNodeInfo>());
+            bar.UpdateProgressBarType(ProgressBarType.WaitingForDownload);
+            Assert.Equal(DownloadProgressBar.PanelMode.DownloadPending, bar.Mode);
         }
 
         [Fact]

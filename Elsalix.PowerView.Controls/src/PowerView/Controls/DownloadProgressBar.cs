@@ -164,7 +164,7 @@ namespace Elsalix.PowerView.Controls
 
         private void ShowRecordInfo(IntermediateData pqIntermediateData, string entryNumber, IRecordInfoRenderer renderer)
         {
-            renderer.Render(this, pqIntermediateData, entryNumber);
+            renderer?.Render(this, pqIntermediateData, entryNumber);
         }
 
         public long FileSize { get; set; }
@@ -521,7 +521,7 @@ namespace Elsalix.PowerView.Controls
         }
 
         /// <summary>
-        /// renderer must be non-null, because ShowRecordInfo calls it directly. It runs before
+        /// Without a renderer the record's details are left unfilled. The renderer runs before
         /// _fileSizeFriendly is assigned.
         /// </summary>
         public DownloadProgressBar(IntermediateData pqIntermediateData, string displayedEntryNumber, List<ISiteNodeInfo> listOfPossibleSites, IRecordInfoRenderer renderer = null)
