@@ -39,5 +39,17 @@ namespace PowerView.Tests.Analyzer
             loader.LoadAsync(stored.Feed, stored.Social).Wait();
             Assert.Null(raised);
         }
+
+        [Fact]
+        public void Feed_link_opens_only_as_an_http_or_https_address_of_no_program()
+        {
+            var isLinkSafe = typeof(DataWelcome).GetMethod("IsLinkSafe", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Func<string, bool> safe = link => (bool)isLinkSafe.Invoke(null, new object[] { link });
+
+            Assert.True(safe("http://localhost/a"));
+            Assert.True(safe("https://localhost/news"));
+            Assert.False(safe("httpdocs/news.html"));
+            Assert.False(safe("http://localhost/setup.msi"));
+        }
     }
 }
