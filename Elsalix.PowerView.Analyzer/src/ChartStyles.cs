@@ -79,8 +79,8 @@ namespace Elsalix.PowerView.Analyzer
       // it should be dependent on setting
       if (SettingsHelper<ViewOptions>.Current.Display.DisplayPowerAndEnergyUsingStepChart)
       {
-        if (channelAxis.Intervals.QuantityInfo.QuantityCategory == QuantityCategory.WaveformAbs ||
-          channelAxis.Intervals.QuantityInfo.QuantityCategory == QuantityCategory.WaveformRel)
+        if (channelAxis.Intervals.QuantityInfo.QuantityCategory == QuantityCategory.Power ||
+          channelAxis.Intervals.QuantityInfo.QuantityCategory == QuantityCategory.Energy)
           series.Gallery = DravoTec.WinForms.Gallery.Step;
       }
       // Average intervals are dotted, Max is dashed, and all others keep the default

@@ -107,6 +107,24 @@ namespace PowerView.Tests.Analyzer
         }
 
         [Fact]
+        public void TrendDrawsOnlyThePowerChannelAsSteps()
+        {
+            var power = new PQChannel(new QuantityInfo(QuantityType.ActivePowerPositive, PhaseType.Phase, 1));
+            power.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Watts, new[] { 1000f, 1200f, 900f, 1100f, 1000f, 950f }));
+            _record.PQRecord.AddChannel(power);
+            _recordNode = NodeOf(_record);
+            var trend = new ChartTrendView();
+            Open(trend);
+
+            trend.UpdateImmediately(_recordNode.GetAllChildViews());
+
+            var chart = trend.ChartData.Chart;
+            var galleries = Enumerable.Range(0, chart.Data.Series).Select(i => chart.Series[i].Gallery).ToList();
+            Assert.Equal(3, galleries.Count);
+            Assert.Single(galleries, g => g == DravoTec.WinForms.Gallery.Step);
+        }
+
+        [Fact]
         public void WaveformChartShowsTheChannelsOfAWaveformRecord()
         {
             var record = PQTestRecords.Create(6, i => 228f + i, i => 50f, Family.PowerPV);
