@@ -264,6 +264,7 @@ namespace Elsalix.PowerView.Analyzer
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
             Elsalix.Updater.GForgeUpdateManager.SafeModeForced = safeMode.Checked;
+            startButton.Enabled = _portDetection.ReadyToConnect && _portDetection.Enabled || safeMode.Checked;
         }
 
         private void ShowTooltip_MouseHover(object sender, EventArgs e)

@@ -102,6 +102,27 @@ namespace PowerView.Tests.Analyzer.Instrument
         }
 
         [Fact]
+        public void ManualUpgradeTickedWithNoPortReadyEnablesStart()
+        {
+            using (var updater = new FirmwareUpdater())
+            {
+                var detection = (PortDetectionFormHelper)typeof(FirmwareUpdater).GetField("_portDetection", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(updater);
+                detection.ReadyToConnect = false;
+                var start = updater.Controls.Find("startButton", true).Single();
+                Assert.False(start.Enabled);
+                try
+                {
+                    ((CheckBox)updater.Controls.Find("safeMode", true).Single()).Checked = true;
+                    Assert.True(start.Enabled, "start stays disabled");
+                }
+                finally
+                {
+                    GForgeUpdateManager.SafeModeForced = false;
+                }
+            }
+        }
+
+        [Fact]
         public void ManualUpdateWithoutAPackageClosesTheWindowAndFreesTheMainWindow()
         {
             var folder = Elsalix.PowerView.Common.UserFolders.GetDownloadedUpdatesFolder();
