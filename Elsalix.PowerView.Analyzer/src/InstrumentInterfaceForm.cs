@@ -178,8 +178,8 @@ namespace Elsalix.PowerView.Analyzer
         }
 
         /// <summary>
-        /// The detection handler is called directly with the properties passed to the constructor,
-        /// so no real detection event is waited for here.
+        /// The detection handler is called directly with the properties passed to the constructor
+        /// (or found again by Retry), so no real detection event is waited for here.
         /// </summary>
         protected void Start()
         {
@@ -926,6 +926,23 @@ namespace Elsalix.PowerView.Analyzer
         {
             btnRetry.Visible = false;
             Refresh();
+            if (_myInstrumentDataProvider == null)
+            {
+                // Stop disposed the provider, so the instrument is detected again for a new one.
+                var detection = new InstrumentDetectionProgress();
+                if (detection.ShowDialog(this) != DialogResult.OK || detection.InstrumentProperties == null)
+                {
+                    detection.DisposeDataProvider();
+                    detection.Dispose();
+                    btnRetry.Visible = true;
+                    return;
+                }
+
+                _myInstrumentDataProvider = detection.MyInstrumentDataProvider;
+                _instrumentProperties = detection.InstrumentProperties;
+                detection.Dispose();
+            }
+
             Start();
             Log.DebugWriteLine(this, "retry click");
         }

@@ -62,6 +62,30 @@ namespace PowerView.Tests.Analyzer.Instrument
         }
 
         [Fact]
+        public void RetryAfterStopDetectsAgainAndListsTheRecords()
+        {
+            WithDetection("pq110", detection =>
+            {
+                using (var window = new Download(detection))
+                using (var giveUp = new Timer { Interval = 30000 })
+                {
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new FormThreadContext(window));
+                    window.Show();
+                    var download = window.Controls.Find("btnDownload", true).Single();
+                    Assert.True(WaitFor(() => download.Visible), "no record list");
+                    typeof(InstrumentInterfaceForm).GetMethod("Stop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+                    Assert.False(download.Visible);
+                    giveUp.Tick += (s, e) => Application.OpenForms.OfType<InstrumentDetectionProgress>().ToList().ForEach(f => f.Close());
+                    giveUp.Start();
+
+                    ((Button)window.Controls.Find("btnRetry", true).Single()).PerformClick();
+
+                    Assert.True(WaitFor(() => download.Visible), "no record list after Retry");
+                }
+            });
+        }
+
+        [Fact]
         public void TextProtocolDownloadListsEachRecordKindAndSelectAllSelectsThem()
         {
             WithDetection("pv", detection =>
