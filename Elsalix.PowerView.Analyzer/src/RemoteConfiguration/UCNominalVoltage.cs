@@ -42,8 +42,6 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             // source and the text shown to the user.
             txtNominalVoltage.DataBindings["Text"].Format += NominalFormat;
             txtNominalVoltage.DataBindings["Text"].Parse += NominalParse;
-
-            panel1.Controls.Add((Control)_voltageRatioControl);
         }
 
         /// <summary>
@@ -186,6 +184,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
         {
             bsSettings.DataSource = projectUifParams;
             _voltageRatioControl = voltageRatio;
+            panel1.Controls.Add((Control)_voltageRatioControl);
             disposables.Add(_voltageRatioControl.VoltageRatioChanged.Subscribe(updRatio_ValueChanged));
             _voltageRatioControl.SetDataSource(projectUifParams);
 

@@ -42,6 +42,18 @@ namespace PowerView.Tests.Analyzer.Instrument
             });
         }
 
+        [Fact]
+        public void NominalVoltageShowsItsVoltageRatio()
+        {
+            using (var nominal = new UCNominalVoltage())
+            {
+                var ratio = new VoltageRatioSingle();
+                nominal.UpdateDataSource(new Elsalix.PowerView.V3.Common.Xml.ProjectUIF_PARAMS { NOMINAL_VOLTAGE = "2.300000E+002", TRIKOT_STAR_FACTOR_ID = "0" }, ratio);
+
+                Assert.Same(nominal.panel1, ratio.Parent);
+            }
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
     }
 }
