@@ -68,12 +68,12 @@ namespace Elsalix.PowerView.Analyzer.Views
 
         private void TableCopyCellMenu_Click(object sender, EventArgs e)
         {
-            CopyTable(false);
+            CopyTable(true);
         }
 
         private void TableCopyEntireTableMenu_Click(object sender, EventArgs e)
         {
-            CopyTable(true);
+            CopyTable(false);
         }
 
         /// <summary>

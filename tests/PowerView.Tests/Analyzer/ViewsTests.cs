@@ -421,6 +421,29 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
+        /// With one cell of the tabular data selected, Copy cells copies that cell's row and Copy entire table every row.
+        /// </summary>
+        [Fact]
+        public void TabularDataCopiesTheSelectedCellsOrTheEntireTable()
+        {
+            var table = new TabularDataView();
+            new TabbedViewComposite(new TabControl(), new View[] { table }, _recordNode, new CommandManager(), _snapshots);
+            table.UpdateMultiple(_recordNode.GetAllChildViews());
+            table.DataGridView.ClearSelection();
+            table.DataGridView[1, 2].Selected = true;
+            var menu = new ContextMenuStrip();
+            table.ClipboardMenuProvider.AppendMenuItems(menu.Items);
+
+            var copied = menu.Items.Cast<ToolStripItem>().Select(item =>
+            {
+                item.PerformClick();
+                return Clipboard.GetText().Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries).Length;
+            }).ToList();
+
+            Assert.Equal(copied[1] - 5, copied[0]);
+        }
+
+        /// <summary>
         /// A balloon placed on the trend (its context menu: the quantity of the pane under the click) is stored in the
         /// values of that pane's axis, and drawn where it was placed; with each channel in its own pane (the display
         /// default), each pane gives its own values, also two panes of one quantity and unit (f and its 10 s values).
