@@ -528,8 +528,9 @@ namespace Elsalix.PowerView.Analyzer.Views.PowerPV
             public void AppendComponent(PrintReportBuilder reportBuilder)
             {
                 RmsValuesRenderer renderer = new RmsValuesRenderer(_parent);
-                // The report table covers the grid from row 0 up to two rows before its end.
-                RmsValuesTable table = new RmsValuesTable(_parent, 0, _parent._dataGridView.Rows.Count - 2);
+                // The report table covers every grid row; the grid's two header rows are column
+                // headers, not grid rows.
+                RmsValuesTable table = new RmsValuesTable(_parent, 0, _parent._dataGridView.Rows.Count);
                 RmsValuesTableWidthCalculator calculator = new RmsValuesTableWidthCalculator(table, renderer, _parent);
                 reportBuilder.AddSection(new SectionHierachicalTable(table, renderer, calculator));
             }
