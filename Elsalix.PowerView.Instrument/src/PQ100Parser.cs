@@ -35,10 +35,10 @@ namespace Elsalix.PowerView.Instrument
         {
             base.TransitionRecordRequestLengthInfoReceived();
             if (this.PqIntermediateData != null && this.PqIntermediateData.Properties != null) {
-                // Per-interval CRC checking needs a known record subtype; the complexity part of
-                // this condition is always true, so only the subtype decides.
+                // Per-interval CRC checking needs a known record subtype and a complexity other
+                // than violation or unknown (0).
                 this.StateData.CalculateSingleIpCrc = (this.PqIntermediateData.Properties.SubType != RecordSubType.None
-                    && (this.PqIntermediateData.Properties.RecordComplexity != RecordComplexity.MTR_VIOLATION || this.PqIntermediateData.Properties.RecordComplexity != 0));
+                    && (this.PqIntermediateData.Properties.RecordComplexity != RecordComplexity.MTR_VIOLATION && this.PqIntermediateData.Properties.RecordComplexity != 0));
                 // Running CRC of a single interval restarts for every record.
                 this.StateData.SingleIpCrc = 0;
             }
