@@ -60,11 +60,11 @@ namespace Elsalix.PowerView.Instrument
                 VectorValue currentZeroSequence = (Irst[0] + Irst[1] + Irst[2]) / 3.0;
                 VectorValue currentPositiveSequence = (Irst[0] + operatorA * Irst[1] + operatorA2 * Irst[2]) / 3.0;
                 VectorValue currentNegativeSequence = (Irst[0] + operatorA2 * Irst[1] + operatorA * Irst[2]) / 3.0;
-                voltageZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltagePositive, PhaseType.Totals);
-                voltagePositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageZero, PhaseType.Totals);
+                voltageZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageZero, PhaseType.Totals);
+                voltagePositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltagePositive, PhaseType.Totals);
                 voltageNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceVoltageNegative, PhaseType.Totals);
-                currentZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentPositive, PhaseType.Totals);
-                currentPositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentZero, PhaseType.Totals);
+                currentZeroSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentZero, PhaseType.Totals);
+                currentPositiveSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentPositive, PhaseType.Totals);
                 currentNegativeSequence.QuantityInfo = new QuantityInfo(QuantityType.UnbalanceCurrentNegative, PhaseType.Totals);
                 pqDataSingleRecord.PQRecord.AddVector(voltageZeroSequence);
                 pqDataSingleRecord.PQRecord.AddVector(voltagePositiveSequence);
@@ -103,12 +103,11 @@ namespace Elsalix.PowerView.Instrument
                     currentZeroRatio = 100.0;
                 }
 
-                // The quantity names given to each result are kept exactly as assigned here;
-                // changing them changes which stored value readers get.
-                var sv = new ScalarValue(QuantityType.UnbalanceVoltageZeroToPositive, PhaseType.Totals, voltageNegativeRatio);
+                // Each ratio is stored under the quantity named after its own sequence component.
+                var sv = new ScalarValue(QuantityType.UnbalanceVoltageZeroToPositive, PhaseType.Totals, voltageZeroRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
 
-                sv = new ScalarValue(QuantityType.UnbalanceVoltageNegativeToPositive, PhaseType.Totals, voltageZeroRatio);
+                sv = new ScalarValue(QuantityType.UnbalanceVoltageNegativeToPositive, PhaseType.Totals, voltageNegativeRatio);
                 pqDataSingleRecord.PQRecord.AddScalar(sv);
 
                 sv = new ScalarValue(QuantityType.UnbalanceCurrentNegativeToPositive, PhaseType.Totals, currentNegativeRatio);

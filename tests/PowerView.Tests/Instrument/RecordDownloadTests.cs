@@ -367,5 +367,38 @@ namespace PowerView.Tests.Instrument
             Assert.Equal(230.712, Harmonic(record, 1, IntervalType.AvgAbs).AsArray[0], 3);
             Assert.Equal(23.071, Harmonic(record, 3, IntervalType.AvgAbs).AsArray[0], 3);
         }
+
+        /// <summary>Phase n's vector of a three-phase set with the given zero, positive and negative sequence parts.</summary>
+        private static VectorValue Phasor(QuantityType type, int phase, double zero, double positive, double negative)
+        {
+            double angle = 2 * Math.PI / 3 * (phase - 1);
+            return new VectorValue(zero + (positive + negative) * Math.Cos(angle), (negative - positive) * Math.Sin(angle))
+                { QuantityInfo = new QuantityInfo(type, PhaseType.Phase, phase) };
+        }
+
+        [Fact]
+        public void SnapshotSymmetryKeepsEachSequenceUnderItsOwnQuantity()
+        {
+            var record = new PQDataSingleRecord();
+            record.PQRecordProperties.MainType = RecordMainType.WaveformSnapshot;
+            record.PQRecordProperties.ActualSettingsUsed = new PQRecordSetting { WiringConfiguration = WiringConfiguration.FourWire };
+            // 230 V positive with 23 V zero and 11.5 V negative sequence; 10 A positive with 2 A zero sequence.
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                record.PQRecord.AddVector(Phasor(QuantityType.Voltage, phase, 23, 230, 11.5));
+                record.PQRecord.AddVector(Phasor(QuantityType.Current, phase, 2, 10, 0));
+            }
+
+            ((IPostProcessing)Activator.CreateInstance(Instrument.GetType("Elsalix.PowerView.Instrument.BaseSymmetry", true))).Process(record);
+
+            double Vector(QuantityType type) => record.PQRecord.PQVectors.Single(v => v.QuantityInfo.QuantityType == type).AbsoluteValue;
+            double Scalar(QuantityType type) => record.PQRecord.PQAllScalars.Single(s => s.QuantityInfo.QuantityType == type).Value;
+            Assert.Equal(230, Vector(QuantityType.UnbalanceVoltagePositive), 6);
+            Assert.Equal(23, Vector(QuantityType.UnbalanceVoltageZero), 6);
+            Assert.Equal(10, Vector(QuantityType.UnbalanceCurrentPositive), 6);
+            Assert.Equal(2, Vector(QuantityType.UnbalanceCurrentZero), 6);
+            Assert.Equal(10, Scalar(QuantityType.UnbalanceVoltageZeroToPositive), 6);
+            Assert.Equal(5, Scalar(QuantityType.UnbalanceVoltageNegativeToPositive), 6);
+        }
     }
 }
