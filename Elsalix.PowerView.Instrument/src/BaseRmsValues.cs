@@ -489,14 +489,14 @@ namespace Elsalix.PowerView.Instrument
                     calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ActivePower, PhaseType.Unit), P));
                     calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ApparentPower, PhaseType.Unit), S));
                     calculatedScalar.Add(new ScalarValue(new QuantityInfo(QuantityType.ReactivePower, PhaseType.Unit), Q));
+                    calculatedScalar.AddRange(_parent.GetTotalsFactorsCalculator().GetRmsValuesFromTotalPowers(P, Q, S));
                 }
                 else
                 {
                     // With no per-phase powers, falls back to the three-wire method on the raw
-                    // waveforms.
+                    // waveforms, which adds the totals' power factor itself.
                     calculatedScalar = _parent.GetPower3WCalculator().GetCalculatedValues(measurementData, allScalarValues);
                 }
-                calculatedScalar.AddRange(_parent.GetTotalsFactorsCalculator().GetRmsValuesFromTotalPowers(P, Q, S));
                 return calculatedScalar;
             }
         }

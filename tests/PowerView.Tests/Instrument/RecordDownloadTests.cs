@@ -400,5 +400,33 @@ namespace PowerView.Tests.Instrument
             Assert.Equal(10, Scalar(QuantityType.UnbalanceVoltageZeroToPositive), 6);
             Assert.Equal(5, Scalar(QuantityType.UnbalanceVoltageNegativeToPositive), 6);
         }
+
+        [Fact]
+        public void ThreeWireSnapshotTotalsHaveOnePowerFactor()
+        {
+            // Line voltages and currents (one sample each) with their rms values, no per-phase powers:
+            // the totals come from the three-wire method, here P = 1 and Q = sqrt(3), inductive.
+            var rms = new SmartQUList<ScalarValue>();
+            var measurements = new List<ISingleMeasurement>();
+            float[] volts = { 1, 0, -1 };
+            for (int phase = 1; phase <= 3; phase++)
+            {
+                foreach (var q in new[] { new QuantityInfo(QuantityType.V, PhaseType.Line, phase), new QuantityInfo(QuantityType.A, PhaseType.Phase, phase) })
+                {
+                    var measurement = new PQMeasurement(IntervalType.Undefined, q.QuantityType == QuantityType.V ? Unit.Volts : Unit.Amps,
+                        new[] { q.QuantityType == QuantityType.V ? volts[phase - 1] : 1f });
+                    new PQChannel(q, measurement);
+                    measurements.Add(SingleMeasurement.From(measurement));
+                    rms.Add(new ScalarValue(q, 1));
+                }
+            }
+
+            var scalars = new BaseRmsValues(null).CalculateScalars(
+                new MeasurementData(measurements, new PQRecordSetting { WiringConfiguration = WiringConfiguration.ThreeWire }), rms);
+
+            var factor = Assert.Single(scalars, s => s.QuantityInfo.QuantityType == QuantityType.PowerFactorInductive || s.QuantityInfo.QuantityType == QuantityType.PowerFactorCapacitive);
+            Assert.Equal(QuantityType.PowerFactorInductive, factor.QuantityInfo.QuantityType);
+            Assert.Equal(0.5, factor.Value, 6);
+        }
     }
 }
