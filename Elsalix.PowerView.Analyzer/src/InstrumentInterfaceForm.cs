@@ -929,11 +929,9 @@ namespace Elsalix.PowerView.Analyzer
             if (_myInstrumentDataProvider == null)
             {
                 // Stop disposed the provider, so the instrument is detected again for a new one.
-                var detection = new InstrumentDetectionProgress();
-                if (detection.ShowDialog(this) != DialogResult.OK || detection.InstrumentProperties == null)
+                var detection = MDIParentForm.DetectInstrument(this);
+                if (detection == null)
                 {
-                    detection.DisposeDataProvider();
-                    detection.Dispose();
                     btnRetry.Visible = true;
                     return;
                 }

@@ -34,10 +34,10 @@ namespace Elsalix.PowerView.Analyzer
         /// Detects the instrument on the configured connection; null when the user cancelled or
         /// nothing answered.
         /// </summary>
-        internal InstrumentDetectionProgress DetectInstrument()
+        internal static InstrumentDetectionProgress DetectInstrument(IWin32Window owner)
         {
             var detection = new InstrumentDetectionProgress();
-            if (detection.ShowDialog(this) == DialogResult.OK && detection.InstrumentProperties != null)
+            if (detection.ShowDialog(owner) == DialogResult.OK && detection.InstrumentProperties != null)
             {
                 return detection;
             }
@@ -82,7 +82,7 @@ namespace Elsalix.PowerView.Analyzer
 
         private void StartMemoryDump()
         {
-            var detection = DetectInstrument();
+            var detection = DetectInstrument(this);
             if (detection != null) new MemoryDumpForm(detection).Show(this);
         }
 
@@ -93,7 +93,7 @@ namespace Elsalix.PowerView.Analyzer
         /// </summary>
         partial void StartDownloadJob()
         {
-            var detection = DetectInstrument();
+            var detection = DetectInstrument(this);
             if (detection == null) return;
 
             Form window;

@@ -12,7 +12,7 @@ namespace Elsalix.PowerView.Analyzer
         {
             InstrumentMenu.DropDownItems.Add("Remote configuration &V3...", Properties.Resources.Config, (s, e) =>
             {
-                var detection = DetectInstrument();
+                var detection = DetectInstrument(this);
                 if (detection != null) new PVRemoteConfigForm(detection).Show(this);
             });
         }
