@@ -215,18 +215,15 @@ namespace PowerView.Tests.Instrument
                 Assert.Equal(11, errors);
 
                 waiting.ForEach(c => c.Close());
+                // The queued connection is taken first, so the next connect is answered at once.
                 var accepted = new List<System.Net.Sockets.TcpClient>();
-                var acceptor = System.Threading.Tasks.Task.Run(() =>
-                {
-                    try { while (true) accepted.Add(listener.AcceptTcpClient()); }
-                    catch (Exception) { }
-                });
+                while (listener.Pending())
+                    accepted.Add(listener.AcceptTcpClient());
                 wrapper.Open();
                 Assert.Equal(11, errors);
                 Assert.True(wrapper.ReadyToSendReceive);
                 wrapper.Close();
                 listener.Stop();
-                acceptor.Wait();
                 accepted.ForEach(c => c.Close());
             }
         }
