@@ -793,7 +793,8 @@ namespace Elsalix.PowerView.Instrument
 				var hfr = (ushort)Math.Truncate((1.0 / eventSettings.HighFr) * 1000000.0);
 				var lfr = (ushort)Math.Truncate((1.0 / eventSettings.LowFr) * 1000000.0);
 
-				SendAndWaitEcho(new ushort[] {swellP, dipP, transP, swellN, transN, hfr, lfr});
+				if (!SendAndWaitEcho(new ushort[] {swellP, dipP, transP, swellN, transN, hfr, lfr}))
+					return;
 			}
 			else
 			{

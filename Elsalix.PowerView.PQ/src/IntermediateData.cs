@@ -20,7 +20,7 @@ namespace Elsalix.PowerView.PQ
         List<PQEvent> _LListOfEvents;
         List<PQAlarm> _LListOfAlarms;
         List<ScalarValue> _LListOfScalarValues;
-        private List<int> _flickerFlags;
+        private List<long> _flickerFlags;
         List<float> _Frequency10SBuffer;
         /// <summary>
         /// Three lists, one per phase, are created in the constructor. The array index is the phase
@@ -212,7 +212,7 @@ namespace Elsalix.PowerView.PQ
         public List<int> Freq10EventFlags => this._Freq10EventFlags;
 
         /// <summary>
-        /// Each index holds an int bit mask. Writing past the end first pads the list with zeros,
+        /// Each index holds a long bit mask. Writing past the end first pads the list with zeros,
         /// so earlier indices read as "no flag".
         /// </summary>
         public void SetFlickerOverflowFlag(int index, QuantityInfo quantityInfo, IntervalType intervalType)
@@ -221,7 +221,7 @@ namespace Elsalix.PowerView.PQ
                 _flickerFlags.Add(0);
 
             int bitIndex = GetFlickerFlagBitIndexByQuantity(quantityInfo, intervalType);
-            int orBy = 1 << bitIndex;
+            long orBy = 1L << bitIndex;
             _flickerFlags[index] |= orBy;
         }
 
@@ -264,14 +264,13 @@ namespace Elsalix.PowerView.PQ
             if (_flickerFlags.Count <= index)
                 return false;
             int bitIndex = GetFlickerFlagBitIndexByQuantity(quantityInfo, intervalType);
-            int andBy = 1 << bitIndex;
+            long andBy = 1L << bitIndex;
             return (_flickerFlags[index] & andBy) > 0;
         }
 
         /// <summary>
-        /// Bit = quantity base (PLT 0, PST 4, PST1min 8) + interval offset (0 to 3) + phase number.
-        /// For example, PST with RmsMax on phase 1 gives 4 + 2 + 1 = 7. Other combinations can
-        /// reach the same bit, so distinct inputs may share a flag.
+        /// Bit = quantity base (PLT 0, PST 16, PST1min 32) + 4 × interval offset (0 to 3) + phase
+        /// number (0 to 3). For example, PST with RmsMax on phase 1 gives 16 + 8 + 1 = 25.
         /// </summary>
         private int GetFlickerFlagBitIndexByQuantity(QuantityInfo qInfo, IntervalType intervalType)
         {
@@ -296,7 +295,7 @@ namespace Elsalix.PowerView.PQ
             }
 
             int phaseNo = qInfo.PhaseNumber;
-            return GetFlickerFlagByteByQuantity(qInfo.QuantityType) + intervalTypeOffInByte + phaseNo;
+            return GetFlickerFlagByteByQuantity(qInfo.QuantityType) + intervalTypeOffInByte * 4 + phaseNo;
         }
 
         /// <summary>
@@ -310,9 +309,9 @@ namespace Elsalix.PowerView.PQ
                 case QuantityType.FlickerPLT:
                     return 0;
                 case QuantityType.FlickerPST:
-                    return 4;
+                    return 16;
                 case QuantityType.FlickerPST1min:
-                    return 8;
+                    return 32;
                 default:
                     throw new InvalidOperationException("Flicker quantity expected!");
             }
@@ -365,7 +364,7 @@ namespace Elsalix.PowerView.PQ
             _LListOfEvents = new List<PQEvent>();
             _LListOfAlarms = new List<PQAlarm>();
             _LListOfScalarValues = new List<ScalarValue>();
-            _flickerFlags = new List<int>();
+            _flickerFlags = new List<long>();
             _Frequency10SBuffer = new List<float>();
             this.SignalingCountersF1 = Enumerable.Range(1, 3).Select(i => new List<int>()).ToArray();
             this.SignalingCountersF2 = Enumerable.Range(1, 3).Select(i => new List<int>()).ToArray();

@@ -103,7 +103,7 @@ namespace Elsalix.PowerView.PQ
         }
 
         /// <summary>
-        /// ID and RecordId are not compared. Views are compared by Equals in order, so the same
+        /// ID and RecordId are not compared. Views are compared by name in order, so the same
         /// views in another order do not match.
         /// </summary>
         public bool IsDeepCopyOf(ViewSnapshot obj)
@@ -119,7 +119,7 @@ namespace Elsalix.PowerView.PQ
                     if (this.Views.Count != obj.Views.Count) return false;
                     for (int i = 0; i < this.Views.Count; i++)
                     {
-                        if (!this.Views[i].Equals(obj.Views[i]))
+                        if (this.Views[i].Name != obj.Views[i]?.Name)
                         {
                             return false;
                         }

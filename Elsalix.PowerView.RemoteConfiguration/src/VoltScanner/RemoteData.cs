@@ -27,10 +27,11 @@ namespace Elsalix.PowerView.RemoteConfiguration.VoltScanner
         /// </summary>
         public VSFrequency Frequency { get { return this._freq; } set { if (_freq != value) { _freq = value; OnPropertyChanged("Frequency"); if (_freq == VSFrequency.Freq60) { HighFreq = 60.6f; LowFreq = 59.4f; } else { HighFreq = 50.5f; LowFreq = 49.5f; } } } }
         /// <summary>
-        /// Sets swell before dip. Going from 110 V presets (130/100) back to 250/200 raises swell
-        /// first, so dip 200 is not capped at the old swell of 130.
+        /// Going to the 110 V presets (130/100) sets dip first, so swell 130 is not raised to the
+        /// old dip of 200. Going back to 250/200 sets swell first, so dip 200 is not capped at the
+        /// old swell of 130.
         /// </summary>
-        public VSVoltage Voltage { get { return this._volt; } set { if (_volt != value) { _volt = value; OnPropertyChanged("Voltage"); if (_volt == VSVoltage.Volt120) { SwellVoltageLN = 130.0f; DipVoltageLN = 100.0f; SwellVoltageNG = 70.0f; } else { SwellVoltageLN = 250.0f; DipVoltageLN = 200.0f; SwellVoltageNG = 150.0f; } } } }
+        public VSVoltage Voltage { get { return this._volt; } set { if (_volt != value) { _volt = value; OnPropertyChanged("Voltage"); if (_volt == VSVoltage.Volt120) { DipVoltageLN = 100.0f; SwellVoltageLN = 130.0f; SwellVoltageNG = 70.0f; } else { SwellVoltageLN = 250.0f; DipVoltageLN = 200.0f; SwellVoltageNG = 150.0f; } } } }
         public VSMemory Memory { get { return this._mem; } set { if (_mem != value) { _mem = value; OnPropertyChanged("Memory"); } } }
 
         [XmlIgnore] private float MaxVoltageLN { get { return (Voltage == VSVoltage.Volt120) ? (180.0f) : (265.0f); } }

@@ -105,5 +105,32 @@ namespace PowerView.Tests.Instrument
             download.Parser.Dispose();
             download.Port.Close();
         }
+
+        [Fact]
+        public void UploadWithAMissingThresholdEchoIsNotReportedAsUploaded()
+        {
+            // Every byte is echoed but the fourth threshold byte, after 'T', seven date bytes and the settings byte.
+            int written = 0;
+            var port = new ScriptedInstrumentPort(cmd => ++written == 13 ? null : cmd);
+            port.Open();
+            var unit = new CalibConsts { PN12 = 1, PN23 = 1, NG1 = 1 };
+            var parser = new VoltScannerInstrumentProperties(new VoltScannerCalibConstants(unit, unit), HeaderChecksum).GetParser(port);
+            var settings = new VSUploadSettings();
+            settings.Settings.Mode = VSMode.Events;
+            settings.Events.HighFr = 50.5;
+            settings.Events.LowFr = 49.5;
+            var errors = new List<ParsingErrorEventArgs>();
+            var uploaded = false;
+            parser.ParsingError += (s, e) => errors.Add(e);
+            // The settings upload is the VoltScanner parser's own, outside IParser.
+            parser.GetType().GetEvent("SettingsUploaded").AddEventHandler(parser, (EventHandler)((s, e) => uploaded = true));
+            parser.GetType().GetMethod("UploadSettings").Invoke(parser, new object[] { settings });
+
+            Assert.True(SpinWait.SpinUntil(() => errors.Count > 0, 10000));
+            parser.Dispose();
+            Assert.Equal(ParsingErrorEventArgs.ErrorType.DeviceResponseMissing, Assert.Single(errors).ActualErrorType);
+            Assert.False(uploaded);
+            port.Close();
+        }
     }
 }

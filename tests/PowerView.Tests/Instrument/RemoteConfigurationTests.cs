@@ -110,6 +110,15 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void VoltScannerPresetOf120VoltsSetsItsDipAndSwell()
+        {
+            var data = new Elsalix.PowerView.RemoteConfiguration.VoltScanner.RemoteData { Voltage = Elsalix.PowerView.PQ.VSVoltage.Volt120 };
+
+            Assert.Equal(100f, data.DipVoltageLN);
+            Assert.Equal(130f, data.SwellVoltageLN);
+        }
+
+        [Fact]
         public void ErrorReplyGivesTheErrorCode()
         {
             var data = NewInstrumentData();

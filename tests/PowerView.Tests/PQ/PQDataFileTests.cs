@@ -55,6 +55,15 @@ namespace PowerView.Tests.PQ
         }
 
         [Fact]
+        public void CopiedRecordWithAViewSnapshotIsADeepCopy()
+        {
+            var rec = PQTestRecords.Create(3, i => 230f, i => 50f);
+            rec.ViewSnaphots.Add(new ViewSnapshot("Dips", rec) { Views = { new ViewInfo { Name = "Chart" } } });
+
+            Assert.True(rec.GetUniqueDeepCopy().IsDeepCopyOf(rec));
+        }
+
+        [Fact]
         public void SchemaAcceptsSavedFileAndRejectsBrokenOne()
         {
             InstallSchema();

@@ -1,4 +1,5 @@
 using System.Linq;
+using Elsalix.PowerView.Instrument;
 using Elsalix.PowerView.PQ;
 using Xunit;
 
@@ -24,6 +25,18 @@ namespace PowerView.Tests.PQ
             Assert.Same(tenSecondFlags, rec.FlagsProvider.GetFlags(channel.QuantityInfo));
             var voltage = rec.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage);
             Assert.Equal(new[] { 0, 0, 1, 0, 0, 0 }, rec.FlagsProvider.GetFlags(voltage.QuantityInfo));
+        }
+
+        [Fact]
+        public void FlickerOverflowIsKeptForItsOwnQuantityIntervalAndPhase()
+        {
+            // The instrument marks an overflowing flicker value with its top bit.
+            var data = new IntermediateData();
+            var plt3 = new QuantityInfo(QuantityType.FlickerPLT, PhaseType.Phase, 3);
+            Assert.Equal(120, new BaseScaling().ProcessIpValue(0x8000 | 120, data, plt3, IntervalType.RmsMin, 0));
+
+            Assert.True(data.IsFlickerOverflowFlagSet(0, plt3, IntervalType.RmsMin));
+            Assert.False(data.IsFlickerOverflowFlagSet(0, new QuantityInfo(QuantityType.FlickerPST, PhaseType.Phase, 2), IntervalType.RmsAvg));
         }
     }
 }
