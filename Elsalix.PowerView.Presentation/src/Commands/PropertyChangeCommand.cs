@@ -9,14 +9,14 @@ namespace Elsalix.PowerView.Presentation.Commands
 		private readonly string _localizedCommandName;
 
 		private readonly object _instance;
-		protected readonly object _newValue;
+		protected object _newValue;
 		protected readonly object _oldValue;
 
 		private readonly bool _setNewValueInExecute;
 
 		/// <summary>
-		/// Without a new value, Execute changes nothing; the caller has already set the property
-		/// and this only records it.
+		/// Without a new value, Execute changes nothing: the caller sets the property after building
+		/// the command and before executing it, and Execute records the value set.
 		/// </summary>
 		public PropertyChangeCommand(object instance, string propertyName, string localizedCommandName)
 			: this(instance, propertyName, localizedCommandName, null, false)
@@ -58,6 +58,10 @@ namespace Elsalix.PowerView.Presentation.Commands
 				}
 
 				PropertyAccessorCache.SetValue(_instance, _propertyName, _newValue);
+			}
+			else
+			{
+				_newValue = PropertyAccessorCache.GetValue(_instance, _propertyName);
 			}
 
 			return true;

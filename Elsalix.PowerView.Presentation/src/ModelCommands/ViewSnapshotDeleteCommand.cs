@@ -38,9 +38,9 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
 
             if (_nodes.Count > 0)
             {
-                // Only the node references are kept; Undo reads the snapshots back from these
-                // nodes' ActualData.
-                _previousState = new List<DataNode>(_nodes);
+                // Only the node references are kept, a group's as the snapshot nodes it holds; Undo
+                // and Redo read the snapshots back from these nodes' ActualData.
+                _previousState = _nodes.SelectMany(node => node is ViewSnapshotsGroup ? node.DataNodes.ToList() : new List<DataNode> { node }).ToList();
             }
         }
 
@@ -113,7 +113,11 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
         /// </summary>
         public void Redo()
         {
-            Execute();
+            // Executing again would clear a group node that the tree rebuild has detached.
+            foreach (DataNode node in _previousState)
+            {
+                _model.PQDataManager.RemoveSnapshot(node.ActualData as ViewSnapshot);
+            }
         }
 
         /// <summary>

@@ -1,27 +1,28 @@
 namespace Elsalix.PowerView.Presentation.TreeModel
 {
     /// <summary>
-    /// Keeps a reference signum array alongside the projection. It reports one extra sample and
-    /// reads Min and Max from the first and last values.
+    /// Multiplies each value by the reference signum at its position, so it shows negative where
+    /// the reference is negative. It reports one extra sample and reads Min and Max from the first
+    /// and last values.
     /// </summary>
     public class NegativeValueRepresentation : ProjectionValueMeasurement
     {
         private readonly double[] _referenceSignum;
 
         public NegativeValueRepresentation(ValueMeasurement.ValueMeasurement meas, double[] referenceSignum) : 
-            base(meas, Negative)
+            base(meas, source => Negative(source, referenceSignum))
         {
             _referenceSignum = referenceSignum;
         }
 
-        private static double[] Negative(double[] source)
+        private static double[] Negative(double[] source, double[] referenceSignum)
         {
             var result = new double[source.Length];
             for (var i = 0; i < source.Length; i++)
             {
                 var val = source[i];
 
-                result[i] = val;
+                result[i] = val * referenceSignum[i];
             }
 
             return result;

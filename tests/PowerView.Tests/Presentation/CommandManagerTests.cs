@@ -33,6 +33,15 @@ namespace PowerView.Tests.Presentation
             Assert.Equal("new", record.Name);
             Assert.False(manager.CanRedo);
             Assert.Equal(3, changes);
+
+            // Built before the caller sets the property, the command only records the change.
+            var recorded = new PropertyChangeCommand(record, "Name", "Rename");
+            record.Name = "newer";
+            manager.Execute(recorded);
+            manager.Undo();
+            Assert.Equal("new", record.Name);
+            manager.Redo();
+            Assert.Equal("newer", record.Name);
         }
 
         [Fact]

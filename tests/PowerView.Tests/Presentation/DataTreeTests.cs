@@ -94,6 +94,26 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void DeletingTheViewSnapshotsGroupIsUndoneAndRedone()
+        {
+            var model = OpenFile(out var record);
+            var manager = new CommandManager();
+            model.Group(GroupCriteria.Quantity);
+            var snapshots = new[] { new ViewSnapshot("first", record), new ViewSnapshot("second", record) };
+            foreach (var snapshot in snapshots)
+                record.ViewSnaphots.Add(snapshot);
+
+            manager.Execute(new NodeDeleteCommand(model.FindNode(n => n is ViewSnapshotsGroup)));
+            Assert.Empty(record.ViewSnaphots);
+            manager.Undo();
+            Assert.Equal(snapshots, record.ViewSnaphots);
+            Assert.NotNull(model.FindNodeByActualData(snapshots[1]));
+            manager.Redo();
+            Assert.Empty(record.ViewSnaphots);
+            Assert.Null(model.FindNodeByActualData(snapshots[0]));
+        }
+
+        [Fact]
         public void ARecordCutAndPastedOntoARecordOfItsSiteLandsBeforeThatRecord()
         {
             // Two records of one site, then three of another; the last is pasted onto the one before it.
