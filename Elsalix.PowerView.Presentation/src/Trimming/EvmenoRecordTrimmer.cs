@@ -22,7 +22,8 @@ namespace Elsalix.PowerView.Presentation.Trimming
         {
             if (_validIndexProvider.GetLastValidIndex(_record.PQTimeAxis.ActualDateTime) >= 0)
                 ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetEndRange())).Trim();
-            ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetStartRange())).Trim();
+            if (_validIndexProvider.GetFirstValidIndex(_record.PQTimeAxis.ActualDateTime) >= 0)
+                ((ISpecificRecordTrimmer)new RecordTrimmer(_record, GetStartRange())).Trim();
         }
 
         private Range<int> GetEndRange()

@@ -136,10 +136,11 @@ namespace Elsalix.PowerView.Presentation.V3
                 {
                     grp.Add(RecordInfo.CreateItem("InrushTriggerLevel",
                         Localization.GetTriggerLevel(ss.InrushTriggerLevel, QuantityType.Voltage)));
-                    // The full scale here is ratio times range of voltage ratio index 1, for
-                    // example 100 x 230 gives 23000 V.
+                    // The full scale here is ratio times range of voltage ratio index 1, or index 0
+                    // when it is the only entry, for example 100 x 230 gives 23000 V.
+                    var ratio = ss.VoltageRatios[ss.VoltageRatios.Count == 1 ? 0 : 1];
                     grp.Add(RecordInfo.CreateInrushLevelInfo("InrushTriggerLevelU",
-                        ss.VoltageRatios[1].Ratio * ss.VoltageRatios[1].Range, ss.InrushTriggerLevel, Unit.Volts));
+                        ratio.Ratio * ratio.Range, ss.InrushTriggerLevel, Unit.Volts));
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.Presentation;
 using PowerView.Tests.PQ;
 using Xunit;
@@ -23,6 +24,21 @@ namespace PowerView.Tests.Presentation
             Assert.True(info.InfoGroups.Count() > 1);
             Assert.Contains("1 h 0 min 0 s (6 intervals of 10 min 0 s)", values);
             Assert.Contains(Localization.GetValueWithUnit(50.0, Elsalix.PowerView.PQ.Unit.Hertz), values);
+        }
+
+        [Fact]
+        public void AnInrushRecordTriggeredOnVoltageShowsItsLevelFromItsOnlyVoltageRatio()
+        {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.SubType = RecordSubType.Inrush;
+            record.PQRecordProperties.ActualSettingsUsed.InrushTriggerSources.Add(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, 1));
+            record.PQRecordProperties.ActualSettingsUsed.InrushTriggerLevel = 150;
+
+            var values = RecordInfo.From(record).InfoGroups.SelectMany(g => g.InfoItems).Select(i => i.Value);
+
+            // 150 % of the ratio 1 x 230 V range.
+            Assert.Contains(values, v => v.EndsWith("= " + Localization.GetValueWithUnitScaled(345.0, Unit.Volts)));
         }
     }
 }

@@ -6,6 +6,7 @@ using Elsalix.PowerView.Reporting.Evmeno;
 using Elsalix.PowerView.Reporting.Evmeno.Page3;
 using Elsalix.PowerView.Reporting.Evmeno.Page9;
 using Elsalix.PowerView.Presentation;
+using Elsalix.PowerView.Presentation.Trimming;
 using Elsalix.PowerView.V3.Common.Mean;
 using PowerView.Tests.PQ;
 using Stimulsoft.Report;
@@ -279,6 +280,18 @@ namespace PowerView.Tests.Reporting
             // The 15-minute energy the compensation is computed from keeps its value.
             var ep = rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.ActivePower && c.QuantityInfo.PhaseNumber == 1).First();
             Assert.All(ep.GetMeasurements(m => m.IntervalType == IntervalType.Interval15Min).First().AsArray, v => Assert.Equal(3f, v));
+        }
+
+        [Fact]
+        public void EvmenoTrimmingLeavesARecordWithNoTimestampAtFiveOrThirtyFivePastWhole()
+        {
+            var rec = CreateRecord();
+            // The day's 5-minute values logged from 00:07, so no interval ends at :05 or :35 (nor at :00 or :30).
+            rec.PQTimeAxis.ActualDateTime = rec.PQTimeAxis.ActualDateTime.Select(t => t.AddMinutes(2)).ToArray();
+
+            new EvmenoRecordTrimmer(rec, new Evmeno5MinIndexProvider()).Trim();
+
+            Assert.Equal(Intervals, rec.PQTimeAxis.ActualDateTime.Length);
         }
     }
 }

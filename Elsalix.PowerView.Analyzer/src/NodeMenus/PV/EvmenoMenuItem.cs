@@ -62,19 +62,20 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             record.PQRecordProperties.MainType = RecordMainType.NA10MinCopy;
             int firstValidIndex = GetFirstValidIndex(recordCopy.PQTimeAxis.ActualDateTime);
             // Samples before the first :05 or :35 timestamp are deleted. For example, a first
-            // valid index of 3 removes the range 0..2.
-            if(firstValidIndex != 0) {
+            // valid index of 3 removes the range 0..2; with no such timestamp (-1) none are.
+            if(firstValidIndex > 0) {
                 var cmd =
                     new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(selectedDataNode, new Elsalix.PowerView.Common.Range<int>(0, firstValidIndex - 1)));
                 this.DataExplorer.CommandManager.Execute(cmd);
             }
 
             // The last valid sample itself is inside the deleted range, so the trim removes it
-            // along with everything after it.
+            // along with everything after it. The index is taken on the active record, which the
+            // delete above has replaced with its trimmed copy.
+            rec = this.TreeView.ActiveDataNode.ActualData as PQDataSingleRecord;
             int lastValidIndex = GetLastValidIndex(rec.PQTimeAxis.ActualDateTime);
-            // When no timestamp qualifies, GetLastValidIndex returns -1 and the range starts at
-            // -1.
-            if(lastValidIndex != rec.PQTimeAxis.ActualDateTime.Length - 1) {
+            // When no timestamp qualifies, GetLastValidIndex returns -1 and nothing is deleted.
+            if(lastValidIndex >= 0 && lastValidIndex != rec.PQTimeAxis.ActualDateTime.Length - 1) {
                 var cmd =
                     new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.TreeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex, rec.PQTimeAxis.ActualDateTime.Length - 1)));
                 this.DataExplorer.CommandManager.Execute(cmd);
