@@ -225,8 +225,8 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// From here on, each single-day kind checks the weekday of the tariff's base start only.
-        /// The sample date plays no part in the match.
+        /// From here on, each single-day kind matches by the sample's own day, as the weekend and
+        /// weekday kinds do.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EveryMondayType : RecurrencePatternElementType
@@ -241,7 +241,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Monday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Monday;
             }
 
             public override string ToString()
@@ -252,7 +252,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Tuesday, whatever the sample date.
+        /// Matches when the sample falls on a Tuesday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EveryTuesdayType : RecurrencePatternElementType
@@ -267,7 +267,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Tuesday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Tuesday;
             }
 
             public override string ToString()
@@ -278,7 +278,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Wednesday, whatever the sample date.
+        /// Matches when the sample falls on a Wednesday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EveryWednesdayType : RecurrencePatternElementType
@@ -293,7 +293,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Wednesday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Wednesday;
             }
 
             public override string ToString()
@@ -304,7 +304,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Thursday, whatever the sample date.
+        /// Matches when the sample falls on a Thursday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EveryThursdayType : RecurrencePatternElementType
@@ -319,7 +319,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Thursday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Thursday;
             }
 
             public override string ToString()
@@ -330,7 +330,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Friday, whatever the sample date.
+        /// Matches when the sample falls on a Friday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EveryFridayType : RecurrencePatternElementType
@@ -345,7 +345,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Friday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Friday;
             }
 
             public override string ToString()
@@ -356,7 +356,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Saturday, whatever the sample date.
+        /// Matches when the sample falls on a Saturday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EverySaturdayType : RecurrencePatternElementType
@@ -371,7 +371,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Saturday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Saturday;
             }
 
             public override string ToString()
@@ -382,7 +382,7 @@ namespace Elsalix.PowerView.Reporting.Energy
         }
 
         /// <summary>
-        /// Matches when the base start is a Sunday, whatever the sample date.
+        /// Matches when the sample falls on a Sunday.
         /// </summary>
         [XmlInclude(typeof(RecurrencePatternElementType))]
         public sealed class EverySundayType : RecurrencePatternElementType
@@ -397,7 +397,7 @@ namespace Elsalix.PowerView.Reporting.Energy
 
             public override bool IsApplicable(System.DateTime startBaseDateTime, System.DateTime sampleDateTime)
             {
-                return startBaseDateTime.DayOfWeek == System.DayOfWeek.Sunday;
+                return sampleDateTime.DayOfWeek == System.DayOfWeek.Sunday;
             }
 
             public override string ToString()

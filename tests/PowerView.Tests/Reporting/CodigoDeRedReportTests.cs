@@ -123,6 +123,27 @@ namespace PowerView.Tests.Reporting
             Assert.Contains("9 | Current harmonic distortion (TDD) | Failed", html);
         }
 
+        [Fact]
+        public void TwentyMinuteStaysBelowTheNormalBandAreCountedOnEachSideOfAGap()
+        {
+            // All lines at 13.0 kV for intervals 10-14 and 16-20: two stays of five intervals, the twenty-minute run.
+            var rec = CreateDay();
+            for (int line = 1; line <= 3; line++)
+            {
+                var u = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Line, line));
+                u.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts,
+                    Enumerable.Range(0, DayIntervals).Select(i => i >= 10 && i <= 20 && i != 15 ? 13000f : 13800f).ToArray()));
+                rec.PQRecord.AddChannel(u);
+            }
+            var settings = CreateAllPagesSettings(rec);
+            settings.IncludeFrequencyPage = settings.IncludePowerFactorPage = settings.IncludeCurrentUnbalancePage = false;
+            settings.IncludeVoltageUnbalancePage = settings.IncludeFlickerPage = settings.IncludeHarmonicsAndTddPage = false;
+
+            StiReport report = new CodigoDeRedReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
+
+            Assert.Equal(2, Convert.ToInt32(report.Dictionary.Variables["VoltageLeftMidCount"].ValueObject));
+        }
+
         private const int DayIntervals = 288;
 
         /// <summary>A three-phase 13.8 kV day of 5-minute intervals.</summary>

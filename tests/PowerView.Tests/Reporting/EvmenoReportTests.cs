@@ -124,6 +124,28 @@ namespace PowerView.Tests.Reporting
         }
 
         [Fact]
+        public void OneMinuteIntervalsGiveTheFaultyQuarterHourTheTimeOfItsLastInterval()
+        {
+            var rec = CreateRecord();
+            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 60;
+            rec.PQRecordProperties.ActualStopTime = PQTestRecords.Start.AddMinutes(Intervals);
+            rec.PQTimeAxis = new PQTimeAxis { ActualDateTime = Enumerable.Range(1, Intervals).Select(i => PQTestRecords.Start.AddMinutes(i)).ToArray() };
+            // Phase 1 at 245 V for the whole first quarter hour, its fifteen 1-minute intervals.
+            var u1 = rec.PQRecord.GetChannels(c => c.QuantityInfo.QuantityType == QuantityType.Voltage && c.QuantityInfo.PhaseNumber == 1).First().PQMeasurements[0].AsArray;
+            for (int i = 0; i < 15; i++)
+                u1[i] = 245f;
+            var criteria = EvmenoReportGenerator.GetDefaultCriteria(rec);
+            criteria.IncludeFreq15Min = criteria.IncludeFreq1Min = criteria.IncludeFDaily = false;
+            criteria.IncludeFlickerSeverity = criteria.IncludeHarmonics = criteria.IncludeInterrupts = false;
+
+            StiReport report = new EvmenoReportGenerator().CreateReport(rec, criteria);
+
+            report.Render();
+            string pdf = ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            Assert.Contains("P 1, time " + PQTestRecords.Start.AddMinutes(15) + ",", pdf);
+        }
+
+        [Fact]
         public void RuralLimitOfSevenAndAHalfPercentLeavesOnlyTheTwelvePercentQuarterHour()
         {
             StiReport report = CreateVoltageReport(OperatingCondition.Rural);

@@ -52,12 +52,12 @@ namespace Elsalix.PowerView.Reporting.CodigoDeRed.Logic
                     // 3, indices 0 to 6 give one run, not two.
                     for (int k = i; k < deltas.Length - 1; k++)
                     {
-                        i++; //move forward 
-
                         if (deltas[k + 1].OriginalIndex - deltas[k].OriginalIndex != 1)
                         {
                             break;
                         }
+
+                        i++; //move forward
                     }
                 }
             }

@@ -237,7 +237,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
                     // sample indexes.
                     var ep = deltas.Select(x => epMeas[x.OriginalIndex]).Sum();
                     var fi = new Page1FaultyIntervalModel {
-                                                              Time = results.Record.PQTimeAxis.ActualDateTime[deltas.ElementAt(Math.Min(2, deltas.Length - 1)).OriginalIndex],
+                                                              Time = results.Record.PQTimeAxis.ActualDateTime[deltas.ElementAt(deltas.Length - 1).OriginalIndex],
                                                               VpDiff = vpDiff,
                                                               Ap = CalculateAp(vpDiff, criteria.OperatingCondition),
                                                               Ep = ep,

@@ -276,7 +276,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3
                     Page3FaultyIntervalsModel model = new Page3FaultyIntervalsModel
                     {
                         // Date
-                        Time = results.Record.PQTimeAxis.ActualDateTime[deltas.ElementAt(Math.Min(2, deltas.Length - 1)).OriginalIndex],
+                        Time = results.Record.PQTimeAxis.ActualDateTime[deltas.ElementAt(deltas.Length - 1).OriginalIndex],
 
                         // VpDiff
                         VpDiff = diffPercent,
