@@ -26,11 +26,12 @@ namespace PowerView.Tests.Reporting
             return new PQCriteria(new QuantityInfo(quantity, PhaseType.Undefined, 0, IntervalType.Undefined, harmonic, false), UnitInfo.Empty, 0, 0, max, 95);
         }
 
-        [Fact]
-        public void HarmonicPassRatesFrequencyLimitAndRecordVariablesAreReported()
+        /// <summary>The GB report of the made-up record with voltages on the given number of phases, as HTML text.</summary>
+        private static string RenderHtml(int phases, PhaseWiring wiring)
         {
             var rec = PQTestRecords.Create(4, i => 230f, i => 50f);
-            for (int phase = 1; phase <= 3; phase++)
+            rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring = wiring;
+            for (int phase = 1; phase <= phases; phase++)
             {
                 Add(rec, QuantityType.Voltage, phase, 1, IntervalType.Interval10Min, Unit.Volts, 230f, 230f, 230f, 230f);
                 Add(rec, QuantityType.Voltage, phase, 3, IntervalType.Interval10Sec, Unit.Percent, phase == 2 ? new[] { 1f, 1f, 5f, 5f } : new[] { 1f, 1f, 1f, 1f });
@@ -49,7 +50,13 @@ namespace PowerView.Tests.Reporting
 
             var report = (StiReport)typeof(ReportGenImpl).GetField("_report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(generator);
             report.Render();
-            string html = ReportTemplateTests.Export(report, "ExportHtml", ".html");
+            return ReportTemplateTests.Export(report, "ExportHtml", ".html");
+        }
+
+        [Fact]
+        public void HarmonicPassRatesFrequencyLimitAndRecordVariablesAreReported()
+        {
+            string html = RenderHtml(3, PhaseWiring.FourWire);
             Assert.Contains("Substation 4", html);
             Assert.Contains("U harmonic 3 | A: 4 100 | B: 4 50 | C: 4 100", html);
             // Page 1: each harmonic row's 95 % value comes from the results of that harmonic, not of the fundamental.
@@ -57,6 +64,13 @@ namespace PowerView.Tests.Reporting
             // Frequency row of page 4: deviations from 50 Hz (max, min, RMS, RMS of the lowest 95 %) and the GB limit.
             Assert.Contains("Frequency deviation (Hz) | A: " + string.Join(" ", new[] { 0.25, -0.25, 0.177, 0.144 }.Select(v => v.ToString("0.###")))
                 + " | B: NaN NaN NaN NaN | C: NaN NaN NaN NaN | " + 0.2.ToString("0.###"), html);
+        }
+
+        [Fact]
+        public void SinglePhaseWiringLeavesPhasesBAndCBlank()
+        {
+            string html = RenderHtml(1, PhaseWiring.OneWire);
+            Assert.Contains("U harmonic 3 | A: 1 1 1 1 | B: NaN NaN NaN NaN | C: NaN NaN NaN NaN", html);
         }
 
         [Fact]

@@ -60,8 +60,32 @@ namespace PowerView.Tests.Reporting
             Assert.DoesNotContain("Note:", pdf);
         }
 
+        [Fact]
+        public void PowerChartsInWattsAreNormalisedToPmaxInKilowatts()
+        {
+            var rec = PQTestRecords.Create(4, i => 230f, i => 50f);
+            rec.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
+               .AddMeasurement(new PQMeasurement(IntervalType.Avg3s, Unit.Volts, new[] { 230f, 230f, 230f, 230f }));
+            Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 75000f, 75000f, 75000f, 75000f);
+            Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 0f, 0f);
+            Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 30000f, 30000f, 30000f, 30000f);
+
+            StiReport report = CreateReport(rec);
+            // 75 kW and 30 kvar of the Pmax of 150 kW; the reactive axis spans 0 to 0.2 with a 5 % margin.
+            double YMax(string chart) => ((Stimulsoft.Report.Chart.StiAxisArea)((Stimulsoft.Report.Chart.StiChart)report.GetComponentByName(chart)).Area).YAxis.Range.Maximum;
+            Assert.Equal(0.5, YMax("Chart4"), 3);
+            Assert.Equal(0.21, YMax("Chart3"), 3);
+        }
+
         /// <summary>The report with the JN3 characteristic at 230 V, rendered and exported as PDF text.</summary>
         private static string RenderPdf(PQDataSingleRecord rec)
+        {
+            StiReport report = CreateReport(rec);
+            report.Render();
+            return ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+        }
+
+        private static StiReport CreateReport(PQDataSingleRecord rec)
         {
             var settings = new RalrarelReportSettings(230f, new ReactivePowerCharacteristicsProvider())
             {
@@ -70,10 +94,7 @@ namespace PowerView.Tests.Reporting
                 ReactivePowerCharacteristics = ReactivePowerCharacteristics.JN3,
             };
 
-            StiReport report = new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
-
-            report.Render();
-            return ReportTemplateTests.Export(report, "ExportPdf", ".pdf");
+            return new RalrarelReportGenerator().CreateReportAsync(new SimpleReportRecordProvider(rec), settings).Result;
         }
 
         private static void Add(PQDataSingleRecord rec, QuantityType qType, Unit unit, params float[] values)

@@ -62,14 +62,13 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             foreach (var reactivePowerMeasurement in reactivePowerMeasurements)
             {
                 // Pmax is in kilowatts, so it is rescaled to the channel's prefix before dividing.
-                // A channel in W with Pmax 200 gives 200 * 1 / 1000 = 0.2 after the prefix ratios,
-                // if those are the SI factors.
+                // A channel in W with Pmax 200 gives 200 * 1000 / 1 = 200000 W.
                 var scaledPMax = pMax;
                 if (reactivePowerMeasurement.UnitInfo.UnitPrefix != UnitPrefix.Kilo)
                 {
                     var fromRatio = reactivePowerMeasurement.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
                     var toRatio = UnitPrefix.Kilo.GetRatioFromUnitPrefix();
-                    scaledPMax = (float)(pMax * fromRatio / toRatio);
+                    scaledPMax = (float)(pMax * toRatio / fromRatio);
                 }
 
                 var channel = new PQChannel(reactivePowerMeasurement.ParentChannel.QuantityInfo);
@@ -126,7 +125,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             {
                 var fromRatio = powerMeasurement.UnitInfo.UnitPrefix.GetRatioFromUnitPrefix();
                 var toRatio = UnitPrefix.Kilo.GetRatioFromUnitPrefix();
-                pMax = (float)(pMax * fromRatio / toRatio);
+                pMax = (float)(pMax * toRatio / fromRatio);
             }
 
             for (int i = 0; i < values.Length; i++)

@@ -46,13 +46,13 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             if (!measurementsA.AsArray.Where(x => !Single.IsNaN(x)).Any())
                 return new ThreePhaseMinMaxRow();
 
-            // Phases B and C are required once phase A has data, even for single-phase wiring,
-            // because Single throws when either is absent.
+            // Phases B and C are null when absent, as on single-phase wiring; their columns then
+            // stay blank.
             var measurementsB = measurments
-                .Single(y => y.QuantityInfo.PhaseNumber == 2);
+                .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 2);
 
             var measurementsC = measurments
-                .Single(y => y.QuantityInfo.PhaseNumber == 3);
+                .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 3);
 
             var harmonicNumber = measurementsA
                 .QuantityInfo
@@ -81,7 +81,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             // suppresses GBValue below.
             result.ProbabilityA = criteriaResult1A != null ? (Single)criteriaResult1A.MaxPositiveError : Single.NaN;
 
-            if (_phase != PhaseWiring.OneWire)
+            if (_phase != PhaseWiring.OneWire && measurementsB != null && measurementsC != null)
             {
                 var criteriaResult2A = GetCriteriaResult(harmonicNumber, 2, info);
 

@@ -27,9 +27,9 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
         }
 
         /// <summary>
-        /// The input must hold exactly one RmsU measurement for each of phases 1, 2 and 3, or
-        /// Single throws. Current measurements are optional, but a duplicate for any phase still
-        /// throws.
+        /// The input must hold exactly one RmsU measurement for phase 1, or Single throws; phases 2
+        /// and 3 are needed unless the wiring is single-phase. Current measurements are optional,
+        /// but a duplicate for any phase still throws.
         /// </summary>
         public ThreePhaseSamplePassRow Build(
             IEnumerable<PQMeasurement> measurements)
@@ -39,11 +39,11 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
                     y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var voltagePhaseB = measurements
-                .Single(y => y.QuantityInfo.PhaseNumber == 2 &&
+                .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 2 &&
                     y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var voltagePhaseC = measurements
-                .Single(y => y.QuantityInfo.PhaseNumber == 3 &&
+                .SingleOrDefault(y => y.QuantityInfo.PhaseNumber == 3 &&
                     y.QuantityInfo.QuantityType == QuantityType.Voltage);
 
             var currentPhaseA = measurements
@@ -112,8 +112,7 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page3
             }
 
 
-            // Phase B and C voltages are always looked up above, even for single-phase wiring, so
-            // they must exist in the input. This check only skips filling their columns.
+            // Single-phase wiring leaves the phase B and C columns blank.
             if (_phase != PhaseWiring.OneWire)
             {
                 resultRow.SampleNumPhaseBVoltage = voltagePhaseB
