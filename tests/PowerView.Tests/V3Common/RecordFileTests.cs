@@ -107,6 +107,17 @@ namespace PowerView.Tests.V3Common
         }
 
         [Fact]
+        public void NegativeHarmonicActivePowerTotalsKeepTheAggregatedAverage()
+        {
+            var record = Convert(RecordType.General, "R0001GEN.XML", GeneralRecord((10, 230, 231))
+                .Replace("</VOLTAGES>", "</VOLTAGES><pt><HARMONIC><Pm><min>1</min><max>3</max><avg>2</avg><avgA>4</avgA></Pm></HARMONIC></pt>"));
+
+            var totals = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.HarmonicActivePowerNegative);
+            Assert.Equal(PhaseType.Totals, totals.QuantityInfo.PhaseType);
+            Assert.Equal(new float[] { 4 }, totals.PQMeasurements.Single(m => m.IntervalType == IntervalType.RmsAvgAgg).AsArray);
+        }
+
+        [Fact]
         public void WaveformRecordBecomesOneSampledChannelPerPhaseUpToTheSamplesUsed()
         {
             string V(params int[] x) => string.Concat(x.Select(i => $"<v>{i}</v>"));

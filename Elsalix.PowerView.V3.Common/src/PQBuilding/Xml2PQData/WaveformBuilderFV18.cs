@@ -645,12 +645,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData
                 new QuantityInfo(QuantityType.FundamentalApparentPowerVector, phase, phaseNum), powValues.SvFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.FundamentalPowerFactorVector, phase, phaseNum), powValues.PFvFund.value, window));
-            // QaFund is stored under UnbalancedPowerApparent1 and SaFund under
-            // UnbalancedPowerReactive1, as the names stand.
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.FundamentalApparentPowerArithmetic, phase, phaseNum), powValues.QaFund, window));
+                new QuantityInfo(QuantityType.FundamentalApparentPowerArithmetic, phase, phaseNum), powValues.SaFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
-                new QuantityInfo(QuantityType.FundamentalReactivePowerArithmetic, phase, phaseNum), powValues.SaFund, window));
+                new QuantityInfo(QuantityType.FundamentalReactivePowerArithmetic, phase, phaseNum), powValues.QaFund, window));
             _data.PQDataRecords[0].PQRecord.PQAllScalars.Add(new ScalarValue(
                 new QuantityInfo(QuantityType.FundamentalPowerFactorArithmetic, phase, phaseNum), powValues.PFaFund.value, window));
         }

@@ -29,8 +29,8 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var quantityType = GetElementType().GetQuantityType();
             // The trailing slash lets each interval suffix be appended as a child node name.
             var inverterXpath = channelXpath + string.Format("/inverter/{0}/", GetElementType().DisplayName);
-            // Pairs each interval with a child node: m1 with min, m15 with max, measurement with
-            // avg and hc with avgA.
+            // Pairs each interval with a child node: minimum with min, maximum with max, average
+            // with avg and aggregated average with avgA.
             var intervalTypes = new Dictionary<IntervalType, string>
                                     {
                                         { IntervalType.RmsMin, "min" },

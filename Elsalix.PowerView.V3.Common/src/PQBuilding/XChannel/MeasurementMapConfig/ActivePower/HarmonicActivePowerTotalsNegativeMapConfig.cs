@@ -27,12 +27,10 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig.A
             var quantityType = GetElementType().GetQuantityType();
             var measXpath = channelXpath + "/pt/HARMONIC/" + GetElementType().DisplayName + "/";
 
-            // Only minimum, maximum and average are mapped here, so no aggregated-average channel
-            // is built for this quantity.
             var intervalTypes = new Dictionary<IntervalType, string>
             {
                 {IntervalType.RmsMin, "min"}, {IntervalType.RmsMax, "max"},
-                {IntervalType.RmsAvg, "avg"}
+                {IntervalType.RmsAvg, "avg"}, {IntervalType.RmsAvgAgg, "avgA"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, intervalTypes, measXpath, quantityType);
