@@ -347,11 +347,10 @@ namespace DravoTec.WinForms
 		{
 			if (title == null)
 				return;
-			// The flag is cleared while Dock is changed and set again afterward. Vertical titles
-			// dock left on either side.
+			// The flag is cleared while Dock is changed and set again afterward.
 			title.Flags &= ~AdornmentFlags2.d;
 			if (IsOnFarSide(scaleInfo))
-				title.Dock = IsHorizontal(scaleInfo) ? DockArea.Top : DockArea.Left;
+				title.Dock = IsHorizontal(scaleInfo) ? DockArea.Top : DockArea.Right;
 			else
 				title.Dock = IsHorizontal(scaleInfo) ? DockArea.Bottom : DockArea.Left;
 			title.Flags |= AdornmentFlags2.d;

@@ -652,7 +652,7 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
-				return this.m_dock;
+				return DockArea.Top;
 			}
 		}
 

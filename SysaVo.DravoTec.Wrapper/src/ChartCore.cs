@@ -674,8 +674,7 @@ namespace SysaVo.DravoTec.Wrapper
 				}
 
 				IBlindGalleryAttribute b = (IBlindGalleryAttribute)value;
-				// The wrapper object itself is assigned as the gallery attributes.
-				m_chart.GalleryAttributes = b;
+				m_chart.GalleryAttributes = b.GalleryAttribute;
 			}
 		}
 

@@ -368,7 +368,7 @@ namespace DravoTec.WinForms.Internal
 					}
 					paintInfo.adornmentInfo.ptOffset = paintInfo.adornmentInfo.rBack.Location;
 					paintInfo.paintBar |= (PaintBar.Background | PaintBar.FrameXor);
-					PersistenceHelper.Fill(ref paintInfo, ref this.backRectangle, this.background, backgroundColor);
+					PersistenceHelper.Fill(ref paintInfo, ref paintInfo.adornmentInfo.rBack, this.background, backgroundColor);
 					paintInfo.paintBar &= ~(PaintBar.FrameXor | PaintBar.FrameEx);
 				}
 			}

@@ -665,6 +665,33 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void TheSecondaryYAxisTitleDocksOnTheRight()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.Size = new Size(400, 300);
+            chart.AxisY.Title.Text = "Volts";
+            chart.AxisY2.Title.Text = "Amps";
+            chart.Series[1].AxisY = chart.AxisY2;
+            PaintedBitmap(chart).Dispose();
+            Assert.Equal(DockArea.Left, chart.AxisY.Title.Dock);
+            Assert.Equal(DockArea.Right, chart.AxisY2.Title.Dock);
+        }
+
+        [Fact]
+        public void ATitleDockedOffTheTopReadsBackWhereItWasDocked()
+        {
+            var chart = NewChart(Gallery.Lines);
+            chart.Titles.Add(new TitleDockable("Sales") { Dock = DockArea.Bottom });
+            var stream = new MemoryStream();
+            chart.Export(FileFormat.Xml, stream);
+
+            var copy = new DravoTec.WinForms.Chart();
+            stream.Position = 0;
+            copy.Import(FileFormat.Xml, stream);
+            Assert.Equal(DockArea.Bottom, Assert.IsType<TitleDockable>(Assert.Single(copy.Titles.Cast<Title>())).Dock);
+        }
+
+        [Fact]
         public void ShownBarsTakeClicksAndTheMenuBarGetsItsDefaultItems()
         {
             var chart = NewChart(Gallery.Lines);

@@ -48,6 +48,16 @@ namespace PowerView.Tests.Wrapper
         }
 
         [Fact]
+        public void AGalleryObjectSetThroughTheWrapperSwitchesTheChartsGallery()
+        {
+            var chart = new Chart();
+            var pie = new SysaVo.DravoTec.Wrapper.GalleryObj.Pie();
+            chart.GalleryObj = pie;
+            Assert.Equal(Inner.Gallery.Pie, chart.DravoTec7Object.Gallery);
+            Assert.Same(pie.GalleryAttribute, chart.DravoTec7Object.GalleryAttributes);
+        }
+
+        [Fact]
         public void TheChartsHighlightReachesTheWrappersHighlightedEvent()
         {
             var chart = new Chart();
