@@ -117,6 +117,8 @@ namespace Elsalix.PowerView.RemoteConnection.Plink
 			PlinkManager.ConnectedEvent -= PlinkManagerConnectedEvent;
 			PlinkManager.DisconnectedEvent -= PlinkManagerDisconnectedEvent;
 			PlinkManager.IsConnectedChangedEvent -= PlinkManagerIsConnectedChangedEvent;
+			_isConnecting = false;
+			Reset();
 		}
 
 		private void PlinkManagerDisconnectedEvent(object sender, EventArgs e)

@@ -164,5 +164,37 @@ namespace PowerView.Tests.RemoteConnection
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void TunnelEndedWhileConnectingStartsAgainWithAllItsTries()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ssh-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string ssh = Path.Combine(folder, "ssh");
+            // The second start waits for the gateway; every other start fails.
+            File.WriteAllText(ssh, "#!/bin/sh\necho \"$@\" >> starts\n[ $(wc -l < starts) -eq 2 ] && exec sleep 30\necho \"ssh: Could not resolve hostname $8: Name or service not known\" >&2\nsleep 1\nexit 255\n");
+            Process.Start("chmod", "+x \"" + ssh + "\"").WaitForExit();
+            string starts = Path.Combine(folder, "starts");
+            var tunnel = new PlinkReconnector(new OpenSSHManager(ssh, 30000, (sender, lines) => { }, new OpenSSHOptions { Server = "no-such-host.invalid" }), new RandomPortNumber(), 3);
+            int disconnects = 0;
+            tunnel.DisconnectedEvent += (sender, e) => Interlocked.Increment(ref disconnects);
+            try
+            {
+                tunnel.Start();
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(starts) && File.ReadAllLines(starts).Length == 2, TimeSpan.FromSeconds(10)));
+                tunnel.TryKillPlink();
+                Assert.False(tunnel.IsConnecting);
+                tunnel.Start();
+                Assert.True(SpinWait.SpinUntil(() => disconnects > 0, TimeSpan.FromSeconds(15)));
+                Thread.Sleep(1000);
+                Assert.Equal(1, disconnects);
+                Assert.Equal(5, File.ReadAllLines(starts).Length);
+            }
+            finally
+            {
+                tunnel.TryKillPlink();
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
