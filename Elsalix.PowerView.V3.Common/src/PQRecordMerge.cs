@@ -53,9 +53,10 @@ namespace Elsalix.PowerView.V3.Common
             PQDataSingleRecord mergedRecord = new PQDataSingleRecord();
 
             PQRecord mergedInnerRecord = mergedRecord.PQRecord;
-            // The properties are a shallow copy, yet their fields are overwritten below, so the
-            // first record's own properties object is not touched.
+            // The properties are a shallow copy, yet their fields are overwritten below and the
+            // advanced properties are copied, so the first record's own properties are not touched.
             PQRecordProperties mergedRecordProperties = records[0].PQRecordProperties.GetShallowCopy();
+            mergedRecordProperties.AdvancedProperties = mergedRecordProperties.AdvancedProperties.GetUniqueDeepCopy();
             mergedRecord.PQRecordProperties = mergedRecordProperties;
             mergedRecord.Name = Localization.GetString("MergingInProgress");
 

@@ -29,9 +29,9 @@ namespace Elsalix.PowerView.V3.Common.Base
         /// </summary>
         private IList<string> GetFileList(string path, int depth, ISpecification<string> usableXmlFileNameSpec)
         {
-            List<string> files = null;
+            List<string> files = new List<string>();
             // Any I/O failure is logged and not rethrown. A failure while listing this folder
-            // gives null; a sub-folder that gives null is skipped and its siblings are still listed.
+            // gives an empty list, so a sub-folder that fails adds nothing and its siblings are still listed.
             try
             {
                 files = Directory.EnumerateFiles(path)

@@ -111,6 +111,13 @@ namespace PowerView.Tests.V3Common
             Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0), capture.TimeAxis.ActualDateTime[0]);
         }
 
+        [Fact]
+        public void FolderThatCannotBeListedGivesAnEmptyFileList()
+        {
+            var files = new FileSystemExplorer(Path.Combine(_dir, "gone")).GetFileList(1, new Elsalix.PowerView.V3.Common.Specification.UsableFileSpecification());
+            Assert.Empty(files);
+        }
+
         /// <summary>Lists the folder and downloads its one record entry, as the import window does.</summary>
         private PQData ImportTheOneEntry(out IntermediateData entry)
         {

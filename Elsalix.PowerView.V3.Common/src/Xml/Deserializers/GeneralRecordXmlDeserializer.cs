@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.IO;
 using System.Xml.Serialization;
 using Elsalix.PowerView.V3.Common.Xml.GeneralRecord;
@@ -8,15 +9,16 @@ namespace Elsalix.PowerView.V3.Common.Xml.Deserializers
     {
         private readonly string _xmlPath;
         private readonly XmlSerializer _serializer;
+        private static readonly ConcurrentDictionary<XmlAttributeOverrides, XmlSerializer> Serializers = new ConcurrentDictionary<XmlAttributeOverrides, XmlSerializer>();
 
         public GeneralRecordXmlDeserializer(XmlAttributeOverrides overrides, string xmlPath)
         {
             _xmlPath = xmlPath;
-            // A fresh XmlSerializer is built per instance; with overrides the framework does not
-            // cache the generated assembly, so each call pays the generation cost.
+            // With overrides the framework does not cache the generated assembly, so one serializer
+            // is kept per overrides instance and reused.
             _serializer = overrides == null
                 ? new XmlSerializer(typeof(Project))
-                : new XmlSerializer(typeof(Project), overrides);
+                : Serializers.GetOrAdd(overrides, o => new XmlSerializer(typeof(Project), o));
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace Elsalix.PowerView.V3.Common.Xml.Deserializers
     public class OnlyTransitionsEventsDeserializer : IRecordXmlDeserializer<ProjectTRANSITIONS>
     {
         private readonly string _xmlPath;
+        // Built once: with overrides the framework does not cache the generated assembly.
+        private static XmlSerializer _deserializer;
 
         public OnlyTransitionsEventsDeserializer(string xmlPath)
         {
@@ -15,19 +17,22 @@ namespace Elsalix.PowerView.V3.Common.Xml.Deserializers
 
         public ProjectTRANSITIONS Deserialize()
         {
-            var attrs = new XmlAttributes { XmlIgnore = true };
+            if (_deserializer == null)
+            {
+                var attrs = new XmlAttributes { XmlIgnore = true };
 
-            var overrides = new XmlAttributeOverrides();
-            // Header, parameter and information sections are ignored so that only the remaining
-            // items are materialised.
-            overrides.Add(typeof(Project), "FILE_HEADER", attrs);
-            overrides.Add(typeof(Project), "UIF_PARAMS", attrs);
-            overrides.Add(typeof(Project), "INFORMATION", attrs);
-            var deserializer = new XmlSerializer(typeof(Project), overrides);
+                var overrides = new XmlAttributeOverrides();
+                // Header, parameter and information sections are ignored so that only the remaining
+                // items are materialised.
+                overrides.Add(typeof(Project), "FILE_HEADER", attrs);
+                overrides.Add(typeof(Project), "UIF_PARAMS", attrs);
+                overrides.Add(typeof(Project), "INFORMATION", attrs);
+                _deserializer = new XmlSerializer(typeof(Project), overrides);
+            }
             Project dc;
             using (var reader = new StreamReader(_xmlPath))
             {
-                dc = (Project)deserializer.Deserialize(reader);
+                dc = (Project)_deserializer.Deserialize(reader);
             }
             // Relies on the transitions element sitting at index 3 of Items; a file with fewer
             // items throws, and a different element there yields null.
