@@ -27,14 +27,14 @@ namespace PowerView.Tests.Reporting
         }
 
         /// <summary>The GB report of the made-up record with voltages on the given number of phases, as HTML text.</summary>
-        private static string RenderHtml(int phases, PhaseWiring wiring)
+        private static string RenderHtml(int phases, PhaseWiring wiring, float[] harmonic3B = null)
         {
             var rec = PQTestRecords.Create(4, i => 230f, i => 50f);
             rec.PQRecordProperties.ActualSettingsUsed.PhaseWiring = wiring;
             for (int phase = 1; phase <= phases; phase++)
             {
                 Add(rec, QuantityType.Voltage, phase, 1, IntervalType.Interval10Min, Unit.Volts, 230f, 230f, 230f, 230f);
-                Add(rec, QuantityType.Voltage, phase, 3, IntervalType.Interval10Sec, Unit.Percent, phase == 2 ? new[] { 1f, 1f, 5f, 5f } : new[] { 1f, 1f, 1f, 1f });
+                Add(rec, QuantityType.Voltage, phase, 3, IntervalType.Interval10Sec, Unit.Percent, phase == 2 ? harmonic3B ?? new[] { 1f, 1f, 5f, 5f } : new[] { 1f, 1f, 1f, 1f });
             }
             Add(rec, QuantityType.FrequencyTotal, 0, 0, IntervalType.RmsAvg, Unit.Hertz, 50.25f, 49.75f, 50f, 50f);
             Add(rec, QuantityType.VoltageDipThroughput, 0, 0, IntervalType.Cumulative, Unit.Percent, 0f, 0f, 0f, 0f);
@@ -71,6 +71,13 @@ namespace PowerView.Tests.Reporting
         {
             string html = RenderHtml(1, PhaseWiring.OneWire);
             Assert.Contains("U harmonic 3 | A: 1 1 1 1 | B: NaN NaN NaN NaN | C: NaN NaN NaN NaN", html);
+        }
+
+        [Fact]
+        public void PhaseBWithoutAValidHarmonicValueIsLeftBlank()
+        {
+            string html = RenderHtml(3, PhaseWiring.FourWire, new[] { float.NaN, float.NaN, float.NaN, float.NaN });
+            Assert.Contains("U harmonic 3 | A: 1 1 1 1 | B: NaN NaN NaN NaN | C: 1 1 1 1 | 4", html);
         }
 
         [Fact]

@@ -192,9 +192,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         }
 
         public IEnumerable<Page1FaultyIntervalModel> GetFaultyIntervals(ICriteriaResults results, ReportCriteria criteria) {
-            // The deltas filtered here are only tested for presence; the later grouping uses all
-            // out-of-limit deltas.
-            if (!CheckPercentage(results).Any()) {
+            if (!CheckPercentage(results).Any(x => x.Any())) {
                 return Enumerable.Empty<Page1FaultyIntervalModel>();
             }
 
@@ -213,8 +211,8 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             // Merges phases per sample index and keeps the deviation with the largest magnitude,
             // so one sample counts once even when several phases exceed.
             var deltaInfos =
-               pqResults
-                    .SelectMany(x => x.AllOutOfLimitDeltas)
+               CheckPercentage(results)
+                    .SelectMany(x => x)
                     .GroupBy(x => x.OriginalIndex)
                     .Select(x => new DeltaInfo(x.Key, x.OrderByDescending(y => Math.Abs(y.Value)).First().Value, 0, 0))
                     .OrderBy(x => x.OriginalIndex);

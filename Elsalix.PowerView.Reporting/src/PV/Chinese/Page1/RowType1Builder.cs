@@ -85,16 +85,16 @@ namespace Elsalix.PowerView.Reporting.PV.Chinese.Page1
             {
                 var criteriaResult2A = GetCriteriaResult(harmonicNumber, 2, info);
 
-                result.MaximumB = measurementsB.AsArray.Where(x => !Single.IsNaN(x)).Max();
-                result.MinimumB = measurementsB.AsArray.Where(x => !Single.IsNaN(x)).Min();
+                result.MaximumB = measurementsB.AsArray.Where(x => !Single.IsNaN(x)).DefaultIfEmpty(Single.NaN).Max();
+                result.MinimumB = measurementsB.AsArray.Where(x => !Single.IsNaN(x)).DefaultIfEmpty(Single.NaN).Min();
                 result.MeanB = (Single)measurementsB.AsArray.RootMeanSquare();
 
                 result.ProbabilityB = criteriaResult2A != null ? (Single)criteriaResult2A.MaxPositiveError : Single.NaN;
 
                 var criteriaResult3A = GetCriteriaResult(harmonicNumber, 3, info);
 
-                result.MaximumC = measurementsC.AsArray.Where(x => !Single.IsNaN(x)).Max();
-                result.MinimumC = measurementsC.AsArray.Where(x => !Single.IsNaN(x)).Min();
+                result.MaximumC = measurementsC.AsArray.Where(x => !Single.IsNaN(x)).DefaultIfEmpty(Single.NaN).Max();
+                result.MinimumC = measurementsC.AsArray.Where(x => !Single.IsNaN(x)).DefaultIfEmpty(Single.NaN).Min();
                 result.MeanC = (Single)measurementsC.AsArray.RootMeanSquare();
 
                 result.ProbabilityC = criteriaResult3A != null ? (Single)criteriaResult3A.MaxPositiveError : Single.NaN;
