@@ -77,7 +77,7 @@ namespace Elsalix.PowerView.Presentation.ModelCommands
                     foreach (DataNode sourceNode in sourceNodes)
                     {
                         PQDataSingleRecord recordNode = sourceNode.ActualData as PQDataSingleRecord;
-                        if (recordNode.ParentPQData != destinationPQData)
+                        if (recordNode.ParentPQData != destinationPQData || this is RecordsCopyCommand)
                             continue;
                         int nodeIndex = recordNode.ParentPQData.PQDataRecords.IndexOf(recordNode);
                         if (nodeIndex < destinationPosition)

@@ -8,6 +8,7 @@ using Elsalix.PowerView.Presentation.Export.ExporterType;
 using Elsalix.PowerView.Presentation.ModelCommands.NodeCommand;
 using Elsalix.PowerView.Presentation.NodeGrouping;
 using Elsalix.PowerView.Presentation.TreeModel;
+using Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView;
 using PowerView.Tests.PQ;
 using Xunit;
 
@@ -132,6 +133,22 @@ namespace PowerView.Tests.Presentation
         }
 
         [Fact]
+        public void ARecordCopiedAndPastedOntoALaterRecordLandsBeforeThatRecord()
+        {
+            var records = Enumerable.Range(0, 3).Select(i => PQTestRecords.Create(6, j => 230f, j => 50f)).ToArray();
+            var data = new PQData();
+            foreach (var record in records)
+                data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+            model.Group(GroupCriteria.Quantity);
+
+            model.ClipboardCopy(new[] { model.FindNodeByActualData(records[0]) }, CopyMode.Copy);
+            model.ClipboardPaste(new CommandManager(), model.FindNodeByActualData(records[2]));
+            Assert.Equal(new[] { records[0], records[1] }, model.PQData.PQDataRecords.Take(2));
+            Assert.Same(records[2], model.PQData.PQDataRecords[3]);
+        }
+
+        [Fact]
         public void ARecordBesideTheSubSitesOfItsSiteIsGroupedToo()
         {
             // The record names no sub-site of its site, which has one: it stands under the site itself.
@@ -245,6 +262,26 @@ namespace PowerView.Tests.Presentation
             Assert.Null(recordNode.FindForAllChildren(n => n.ActualData == harmonic));
             Assert.NotNull(model.FindNode(n => n.DataNodeType == DataNodeType.LongWaveformData && n.QuantityType == QuantityType.Voltage));
             Assert.NotNull(recordNode.GetChildNodeByContents(DataNodeType.VoltageEventsGroup));
+        }
+
+        [Fact]
+        public void AWaveformWindowRunningPastTheLastSampleIsShiftedBackWithItsTimes()
+        {
+            // Windows of 3 and 4 samples, but only 6 samples recorded: the second window ends on the last.
+            var record = PQTestRecords.Create(6, i => 230f, i => 50f);
+            record.PQRecordProperties.MainType = RecordMainType.WaveformSnapshotSignaling;
+            record.PQRecordProperties.SubType = RecordSubType.Triggered;
+            record.PQRecordProperties.NumberOfConsecutiveWf = 2;
+            record.PQRecordProperties.SamplesPerWfRecord = new[] { 3, 4 };
+            foreach (var channel in record.PQRecord.PQChannels)
+                channel.PQMeasurements.Insert(0, new PQMeasurement(IntervalType.Undefined, Unit.Volts, new[] { 0f, 1f, 2f, 3f, 4f, 5f }));
+            var data = new PQData();
+            data.PQDataRecords.Add(record);
+            var model = new PresentationModel(data, false);
+
+            var view = new LongWaveformDataNodeView(model.FindNodeByActualData(record).DataNodeView, new WaveformWindowProperties(record)) { SelectedWindow = 1 };
+            Assert.Equal(new[] { 2f, 3f, 4f, 5f }, view.GetAllChildViews().First().MultipleIntervalsCache.GetAnyInterval().Array);
+            Assert.Equal(record.PQTimeAxis.ActualDateTime.Skip(2), view.TimeData.ActualDateTime);
         }
 
         [Fact]

@@ -52,16 +52,16 @@ namespace Elsalix.PowerView.Presentation.Export.FilterBuilder
             }
             for (int i = 1; i <= 3; i++)
             {
-                // Dip elements use Unit.Amps, Max interval and single phases 1..3; phase 0 is added
+                // Dip elements use Unit.Volts, Max interval and single phases 1..3; phase 0 is added
                 // separately after the loop.
                 fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(i).Build();
                 _eFilter.AddFilterElement(fElement);
             }
             fElement = new FilterElementBuilder().WithQuantity(QuantityType.VoltageDip)
                     .WithIntervalType(BasicIntervalType.Max)
-                    .WithUnit(Unit.Amps).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
+                    .WithUnit(Unit.Volts).WithPhase(PhaseType.Phase).WithPhaseNo(0).Build();
                 _eFilter.AddFilterElement(fElement);
             //I rms
             for (int i = 1; i <= 3; i++)

@@ -128,8 +128,13 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
       var length = WindowProperties.GetWindowLength(_selectedWindow);
       var selectedWindowTimes = new DateTime[length];
 
-      // Array.Copy throws if offset plus length runs past the record's timestamps. Unlike the
-      // sample cut in WaveformWindowDataNodeView, no clamping is done here.
+      // A window that runs past the end is shifted back to end on the last timestamp, as the
+      // sample cut in WaveformWindowDataNodeView is.
+      if (offset + length > actualRecordDates.Length)
+      {
+        offset = actualRecordDates.Length - length;
+      }
+
       Array.Copy(actualRecordDates, offset, selectedWindowTimes, 0, length);
       _timeData = new TimeMeasurement(selectedWindowTimes, actualRecordDates[0], true);
     }

@@ -62,8 +62,6 @@ namespace Elsalix.PowerView.Presentation.TreeModel.LongWaveformNodeView
       float[] selectedWindowValues = new float[length];
       Array.Copy(processed, offset, selectedWindowValues, 0, length);
 
-      // The sample cut may have been shifted, while the parent's timestamps use the unshifted
-      // offset. The two can differ near the end of the recording.
       ValueMeasurement.ValueMeasurement measurement = new ValueMeasurement.ValueMeasurement(new PQMeasurement(IntervalType.Undefined, pqMeasurement.UnitInfo, selectedWindowValues), pqMeasurement, flagsProvider.GetFlags(pqMeasurement.QuantityInfo), TimeData.ActualDateTime, new ValueMeasurement.ValueMeasurement.PQMeasurementInfo(pqMeasurement));
 
       MultipleIntervalsCache = new MultipleIntervals(channel, new List<ValueMeasurement.ValueMeasurement>(EnumerableHelper.FromSingleItem(measurement)), IntervalType.All);
