@@ -97,9 +97,10 @@ namespace Elsalix.PowerView.Instrument
 
         public SmartQUList<ScalarValue> CalculateScalars(IMeasurementData measurementData, IEnumerable<ScalarValue> existingScalars)
         {
-            // Seeded with the existing scalars, and each calculator below receives this growing
-            // list. Order matters: the power calculators read the V/A RMS values added by the
-            // loop, and the totals calculator reads the per-phase powers added just before it.
+            // Seeded with the existing scalars, and each calculator below but the totals one
+            // receives this growing list. Order matters: the power calculators read the V/A RMS
+            // values added by the loop, and the totals calculator gets only the per-phase powers
+            // computed just before it.
             var calculatedValues = new SmartQUList<ScalarValue>(existingScalars);
             foreach (var single in measurementData.Measurements)
             {
@@ -133,8 +134,9 @@ namespace Elsalix.PowerView.Instrument
             }
             else
             {
-                calculatedValues.AddRange(GetPower4WCalculator().GetCalculatedValues(measurementData, calculatedValues));
-                calculatedValues.AddRange(GetTotalsCalculator().GetCalculatedValues(measurementData, calculatedValues));
+                var phasePowers = GetPower4WCalculator().GetCalculatedValues(measurementData, calculatedValues);
+                calculatedValues.AddRange(phasePowers);
+                calculatedValues.AddRange(GetTotalsCalculator().GetCalculatedValues(measurementData, phasePowers));
             }
             // Collapses entries that share both quantity and unit into one. Input scalars,
             // per-measurement values and power values can describe the same quantity, so this is

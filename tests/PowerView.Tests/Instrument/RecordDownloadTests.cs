@@ -401,12 +401,11 @@ namespace PowerView.Tests.Instrument
             Assert.Equal(5, Scalar(QuantityType.UnbalanceVoltageNegativeToPositive), 6);
         }
 
-        [Fact]
-        public void ThreeWireSnapshotTotalsHaveOnePowerFactor()
+        /// <summary>Line voltages and currents (one sample each) with their rms values after the given stored scalars, no
+        /// per-phase powers: the totals come from the three-wire method, here P = 1 and Q = sqrt(3), inductive.</summary>
+        private static SmartQUList<ScalarValue> ThreeWireSnapshotScalars(params ScalarValue[] stored)
         {
-            // Line voltages and currents (one sample each) with their rms values, no per-phase powers:
-            // the totals come from the three-wire method, here P = 1 and Q = sqrt(3), inductive.
-            var rms = new SmartQUList<ScalarValue>();
+            var rms = new SmartQUList<ScalarValue>(stored);
             var measurements = new List<ISingleMeasurement>();
             float[] volts = { 1, 0, -1 };
             for (int phase = 1; phase <= 3; phase++)
@@ -421,12 +420,27 @@ namespace PowerView.Tests.Instrument
                 }
             }
 
-            var scalars = new BaseRmsValues(null).CalculateScalars(
+            return new BaseRmsValues(null).CalculateScalars(
                 new MeasurementData(measurements, new PQRecordSetting { WiringConfiguration = WiringConfiguration.ThreeWire }), rms);
+        }
+
+        [Fact]
+        public void ThreeWireSnapshotTotalsHaveOnePowerFactor()
+        {
+            var scalars = ThreeWireSnapshotScalars();
 
             var factor = Assert.Single(scalars, s => s.QuantityInfo.QuantityType == QuantityType.PowerFactorInductive || s.QuantityInfo.QuantityType == QuantityType.PowerFactorCapacitive);
             Assert.Equal(QuantityType.PowerFactorInductive, factor.QuantityInfo.QuantityType);
             Assert.Equal(0.5, factor.Value, 6);
+        }
+
+        [Fact]
+        public void SnapshotTotalsAreNotTakenFromStoredPowers()
+        {
+            // The record already holds its total active power from an earlier calculation, rescaled to kW.
+            var scalars = ThreeWireSnapshotScalars(new ScalarValue(QuantityType.ActivePower, PhaseType.Unit, 0.001, Unit.Watts, UnitPrefix.Kilo));
+
+            Assert.Equal(1, scalars.Single(s => s.QuantityInfo.QuantityType == QuantityType.ActivePower && s.UnitInfo.UnitPrefix == UnitPrefix.None).Value, 6);
         }
     }
 }
