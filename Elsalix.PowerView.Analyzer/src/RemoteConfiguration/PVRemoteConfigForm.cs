@@ -393,7 +393,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 			if (recorderStatusInfo.GeneralStatus == RecorderStatusEnum.STOPPED
 			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.STOPPED
 			    && recorderStatusInfo.WaveformStatus == RecorderStatusEnum.STOPPED
-			    && recorderStatusInfo.TransientsStatus == RecorderStatusEnum.STOPPED)
+			    && recorderStatusInfo.EmeterStatus == RecorderStatusEnum.STOPPED)
 				gbInstSetup.Enabled = true;
 			else
 				gbInstSetup.Enabled = false;

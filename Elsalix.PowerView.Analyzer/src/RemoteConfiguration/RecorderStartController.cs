@@ -31,8 +31,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
         public override void Start()
         {
-            // The status check runs whether the settings write succeeds or fails, so a failed
-            // write does not stop the start attempt.
+            // The status check runs only after the settings are written; a failed write ends the
+            // start attempt with an error.
             _writeSettingsBatch.FinishedCallbackSuccess = () =>
 			{
 				var command = _recorderStatusCommandProvider.GetCommand();
@@ -44,9 +44,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
             _writeSettingsBatch.FinishedCallbackError = () =>
             {
-				var command = _recorderStatusCommandProvider.GetCommand();
-				command.FinishedCallbackSuccess = Status_Success;
-				_writeSettingsBatch.Enqueue(command);
+				FinishWithError(new StartRecorderControllerErrorParams(StartRecorderControllerErrorParams.ErrorInfoEnum.SETTINGS_NOT_WRITTEN, null));
 			};
 			_writeSettingsBatch.Start();
         }
@@ -105,8 +103,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
     }
 
     /// <summary>
-    /// RecorderStatusInfo is null for SD_CARD_FULL and holds the status that was read for the two
-    /// state errors.
+    /// RecorderStatusInfo is null for SD_CARD_FULL and SETTINGS_NOT_WRITTEN and holds the status
+    /// that was read for the two state errors.
     /// </summary>
     class StartRecorderControllerErrorParams
     {
@@ -125,6 +123,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
             INVALID_STATE_BEFORE,
             INVALID_STATE_AFTER,
             SD_CARD_FULL,
+            SETTINGS_NOT_WRITTEN,
         }
     }
 }

@@ -69,15 +69,15 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
                 this.DataExplorer.CommandManager.Execute(cmd);
             }
 
-            // The last valid sample itself is inside the deleted range, so the trim removes it
-            // along with everything after it. The index is taken on the active record, which the
-            // delete above has replaced with its trimmed copy.
+            // Samples after the last :05 or :35 timestamp are deleted; that sample itself is kept.
+            // The index is taken on the active record, which the delete above has replaced with
+            // its trimmed copy.
             rec = this.TreeView.ActiveDataNode.ActualData as PQDataSingleRecord;
             int lastValidIndex = GetLastValidIndex(rec.PQTimeAxis.ActualDateTime);
             // When no timestamp qualifies, GetLastValidIndex returns -1 and nothing is deleted.
             if(lastValidIndex >= 0 && lastValidIndex != rec.PQTimeAxis.ActualDateTime.Length - 1) {
                 var cmd =
-                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.TreeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex, rec.PQTimeAxis.ActualDateTime.Length - 1)));
+                    new Elsalix.PowerView.Controls.TreeViewEditCommand(this.dataExplorer.TreeView, new PartialRecordDeleteCommand(this.TreeView.ActiveDataNode, new Elsalix.PowerView.Common.Range<int>(lastValidIndex + 1, rec.PQTimeAxis.ActualDateTime.Length - 1)));
                 this.DataExplorer.CommandManager.Execute(cmd);
             }
             // The record is read again from the active node because the delete commands above
@@ -97,9 +97,9 @@ namespace Elsalix.PowerView.Analyzer.NodeMenus.PV {
             });
 
             // The continuation runs off the UI thread, so the refresh and the close are marshalled
-            // through the dialog.
+            // through the tree, whose handle exists even before the dialog has created its own.
             task.ContinueWith((antecendent) => {
-                f.BeginInvoke((Action)(() => {
+                this.TreeView.BeginInvoke((Action)(() => {
                     this.dataExplorer.RefreshViews(this.TreeView.ActiveDataNode);
                     this.TreeView.ActiveDataNode.DataNodeView.ResetMultipleIntervalsCache();
                     f.Close();

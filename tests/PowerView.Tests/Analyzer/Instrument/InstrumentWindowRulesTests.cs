@@ -63,6 +63,35 @@ namespace PowerView.Tests.Analyzer.Instrument
             Assert.Equal(TriggerRecorderControllerErrorParams.ErrorInfoEnum.INVALID_STATE_BEFORE, error.ErrorInfo);
         }
 
+        /// <summary>
+        /// The memory card refuses to open the settings file, so the settings are never written: the
+        /// recorder is not started and the start ends with an error.
+        /// </summary>
+        [Fact]
+        public void RecorderIsNotStartedWhenItsSettingsCannotBeWritten()
+        {
+            var queue = new Queue<ICommand>();
+            var start = new StartRecorderController(new WriteSettingsBatch(queue, () => new Elsalix.PowerView.V3.Common.Xml.Header.Project(), 1),
+                new TransientRecorderStatus(), new RecorderStatusCommandProvider(new FileVersion(5, 1)), new RecorderStartCommandFactory(RecorderType.Transients));
+            StartRecorderControllerErrorParams error = null;
+            start.FinishedCallbackError = e => error = e;
+            var sent = new List<string>();
+            start.Start();
+            while (queue.Count > 0)
+            {
+                var command = queue.Dequeue();
+                var text = command.GetCommandString();
+                sent.Add(text);
+                var reply = text.StartsWith("~RECORDERS_STATUS") ? "RECORDERS_STATUS;0;0;0;0" : text.StartsWith("~RECORDER;") ? "SER0"
+                    : text.StartsWith("~SD;F_OPEN;") ? "ERROR;0x01" : "ERROR";
+                command.HandleReceivedBytes(System.Text.Encoding.ASCII.GetBytes(reply + "\n\r"));
+                command.TriggerFinishCallbacks();
+            }
+
+            Assert.DoesNotContain(sent, c => c.StartsWith("~RECORDER;START;"));
+            Assert.Equal(StartRecorderControllerErrorParams.ErrorInfoEnum.SETTINGS_NOT_WRITTEN, error.ErrorInfo);
+        }
+
         [Fact]
         public void DetectedInstrumentKeepsOneEntryPerSerialNumber()
         {
