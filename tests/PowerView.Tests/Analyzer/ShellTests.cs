@@ -206,28 +206,16 @@ namespace PowerView.Tests.Analyzer
         }
 
         /// <summary>
-        /// The Evmeno report of a day of 5-minute values logged on to 00:20: the record is cut after
-        /// its last value at five or thirty-five past (00:05), which closes its last half hour.
+        /// The Evmeno report of the sample day of 5-minute values: the record is cut after its last value at five or
+        /// thirty-five past (23:35), which closes its last half hour.
         /// </summary>
         [Fact]
         public void Evmeno_report_keeps_the_last_value_at_five_or_thirty_five_past()
         {
-            var data = new PQData();
-            var rec = PQTestRecords.Create(292, i => 230f, i => 50f, Family.PowerQualityPlus);
-            rec.PQRecordProperties.ActualSettingsUsed.IntervalDuration = 300;
-            rec.PQTimeAxis.ActualDateTime = Enumerable.Range(1, 292).Select(i => PQTestRecords.Start.AddMinutes(5 * i)).ToArray();
-            // The 10 s frequency and voltage the report's own channels are made from.
-            var f10 = new PQChannel(new QuantityInfo(QuantityType.Frequency10sDetailed, PhaseType.Totals, 0));
-            f10.AddMeasurement(new PQMeasurement(IntervalType.Interval1Min, Unit.Hertz, Enumerable.Repeat(50f, 292 * 30).ToArray()));
-            rec.PQRecord.PQVoltageQualityData.Frequency10sIntervals = f10;
-            var u10 = new PQChannel(new QuantityInfo(QuantityType.Voltage10ss, PhaseType.Phase, 1));
-            u10.AddMeasurement(new PQMeasurement(IntervalType.RmsAvg, Unit.Volts, Enumerable.Repeat(230f, 292).ToArray()));
-            rec.PQRecord.AddChannel(u10);
-            data.PQDataRecords.Add(rec);
-            new PQDataFileSerializer().XmlSerialize(_file, new PQDataFile(data));
+            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "samples", "reports", "pq-plus-evmeno-1-day.pqf");
             WithMainWindow(form =>
             {
-                var explorer = OpenFile(form, _file).DataExplorer;
+                var explorer = OpenFile(form, sample).DataExplorer;
                 var record = explorer.Model.GetSiteNodes().Single().GetAllChildren(n => n.DataNodeType.IsNodeTypeRecord()).Single();
                 explorer.TreeView.SelectedNode = explorer.TreeView.FindTreeNodeByDataNode(record);
 
@@ -238,7 +226,7 @@ namespace PowerView.Tests.Analyzer
                 // The report window the command opens is closed.
                 foreach (var report in Application.OpenForms.OfType<Elsalix.PowerView.Reporting.Evmeno.EvmenoForm1>().ToList())
                     report.Close();
-                Assert.Equal(PQTestRecords.Start.AddDays(1).AddMinutes(5), times.Last());
+                Assert.Equal(new DateTime(2024, 3, 4, 23, 35, 0), times.Last());
             });
         }
 
