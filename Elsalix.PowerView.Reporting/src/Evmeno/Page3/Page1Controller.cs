@@ -192,7 +192,8 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
         }
 
         public IEnumerable<Page1FaultyIntervalModel> GetFaultyIntervals(ICriteriaResults results, ReportCriteria criteria) {
-            if (!CheckPercentage(results).Any(x => x.Any())) {
+            var deltasToConsider = CheckPercentage(results);
+            if (!deltasToConsider.Any(x => x.Any())) {
                 return Enumerable.Empty<Page1FaultyIntervalModel>();
             }
 
@@ -211,7 +212,7 @@ namespace Elsalix.PowerView.Reporting.Evmeno.Page3 {
             // Merges phases per sample index and keeps the deviation with the largest magnitude,
             // so one sample counts once even when several phases exceed.
             var deltaInfos =
-               CheckPercentage(results)
+               deltasToConsider
                     .SelectMany(x => x)
                     .GroupBy(x => x.OriginalIndex)
                     .Select(x => new DeltaInfo(x.Key, x.OrderByDescending(y => Math.Abs(y.Value)).First().Value, 0, 0))
