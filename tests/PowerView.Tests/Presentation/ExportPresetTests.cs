@@ -15,30 +15,37 @@ namespace PowerView.Tests.Presentation
     /// </summary>
     public class ExportPresetTests
     {
-        [Fact]
-        public void TheOnePhasePresetExportsOnlyTheAveragePhaseVoltage()
+        /// <summary>The exported table (header and six rows) of the record's first channel of the quantity, under the named preset.</summary>
+        private static string[] ExportedTable(PQDataSingleRecord record, string preset, QuantityType quantity)
         {
-            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-            var record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
             var data = new PQData();
             data.PQDataRecords.Add(record);
             var model = new PresentationModel(data, false);
-            var preset = new PredefinedExportFilters().GetFilters().Single(f => f.Name == Localization.GetString("ExportFilterValvatec1phase"));
+            var filter = new PredefinedExportFilters().GetFilters().Single(f => f.Name == Localization.GetString(preset));
 
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             try
             {
-                var channel = model.FindNode(n => n.DataNodeType == DataNodeType.LoggingData && n.QuantityType == QuantityType.Voltage);
-                PresentationModel.Export(channel, new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "week.csv"), preset));
+                var channel = model.FindNode(n => n.DataNodeType == DataNodeType.LoggingData && n.QuantityType == quantity);
+                PresentationModel.Export(channel, new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "export.csv"), filter));
 
-                var table = Directory.GetFiles(folder, "week.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
-                Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)" }, table[0].Split(','));
+                return Directory.GetFiles(folder, "export.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
             }
             finally
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void TheOnePhasePresetExportsOnlyTheAveragePhaseVoltage()
+        {
+            Localization.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            var record = PQTestRecords.Create(6, i => 230f + i, i => 50f);
+
+            var table = ExportedTable(record, "ExportFilterValvatec1phase", QuantityType.Voltage);
+            Assert.Equal(new[] { Localization.GetString("UTCTime"), "U 1 [V] (RMS avg)" }, table[0].Split(','));
         }
 
         [Fact]
@@ -49,25 +56,9 @@ namespace PowerView.Tests.Presentation
             var dip = new PQChannel(new QuantityInfo(QuantityType.VoltageDip, PhaseType.Phase, 1));
             dip.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Volts, Enumerable.Range(0, 6).Select(i => 200f + i).ToArray()));
             record.PQRecord.AddChannel(dip);
-            var data = new PQData();
-            data.PQDataRecords.Add(record);
-            var model = new PresentationModel(data, false);
-            var preset = new PredefinedExportFilters().GetFilters().Single(f => f.Name == Localization.GetString("ExportFilterEvmeno10m"));
 
-            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            try
-            {
-                var channel = model.FindNode(n => n.DataNodeType == DataNodeType.LoggingData && n.QuantityType == QuantityType.VoltageDip);
-                PresentationModel.Export(channel, new ExportTarget(new CommaSeparatedExport(), Path.Combine(folder, "dips.csv"), preset));
-
-                var table = Directory.GetFiles(folder, "dips.*.csv").Select(File.ReadAllLines).Single(l => l.Length == 7);
-                Assert.Equal("\"03/04/2024 01:00:00.000\",\"230.00000\",\"205.00000\"", table[6]);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            var table = ExportedTable(record, "ExportFilterEvmeno10m", QuantityType.VoltageDip);
+            Assert.Equal("\"03/04/2024 01:00:00.000\",\"230.00000\",\"205.00000\"", table[6]);
         }
     }
 }
