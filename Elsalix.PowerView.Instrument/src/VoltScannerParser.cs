@@ -82,6 +82,8 @@ namespace Elsalix.PowerView.Instrument
 		/// </summary>
 		public void StartRecordDownload(IRecordEntryInfo recordEntry)
 		{
+			_samples.Clear();
+			_events.Clear();
 			if (_stateData.Settings.Mode == VSMode.Events)
 			{
 				State = ParserState.EventsRecordRequestSent;
@@ -962,10 +964,10 @@ namespace Elsalix.PowerView.Instrument
 				rec.PQTimeAxis = new PQTimeAxis(time);
 				rec.PQTimeAxis.Representation = Representation.Types;
 
-				var vc = new PQChannel(new QuantityInfo(QuantityType.AC_Frequency, PhaseType.DC, 1));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.Cumulative, Unit.Hertz, rms));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMin, Unit.Hertz, min));
-				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Hertz, max));
+				var vc = new PQChannel(new QuantityInfo(QuantityType.Voltage, PhaseType.Phase, 1));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.Cumulative, Unit.Volts, rms));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMin, Unit.Volts, min));
+				vc.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.Volts, max));
 
 				var record = new PQRecord();
 				rec.PQRecord = record; ;

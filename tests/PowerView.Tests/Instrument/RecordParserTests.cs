@@ -95,6 +95,42 @@ namespace PowerView.Tests.Instrument
         }
 
         [Fact]
+        public void PeriodicsSamplesAreAVoltageChannel()
+        {
+            var download = new Download(goodChecksum: true);
+            download.Parser.StartRecordListDownload();
+            Assert.True(download.Done.Wait(10000));
+            download.Done.Reset();
+            download.Parser.StartRecordDownload(new RecordEntryInfo(1));
+            Assert.True(download.Done.Wait(10000));
+
+            var channel = Assert.Single(Assert.Single(download.Record.PQDataRecords).PQRecord.PQChannels);
+            Assert.Equal(QuantityType.Voltage, channel.QuantityInfo.QuantityType);
+            Assert.Equal(Unit.Volts, channel.FindMeasurement(IntervalType.Cumulative).UnitInfo.Unit);
+            download.Parser.Dispose();
+            download.Port.Close();
+        }
+
+        [Fact]
+        public void SecondDownloadHoldsOnlyItsOwnSamples()
+        {
+            var download = new Download(goodChecksum: true);
+            download.Parser.StartRecordListDownload();
+            Assert.True(download.Done.Wait(10000));
+            for (int i = 0; i < 2; i++)
+            {
+                download.Done.Reset();
+                download.Parser.StartRecordDownload(new RecordEntryInfo(1));
+                Assert.True(download.Done.Wait(10000));
+            }
+
+            Assert.Empty(download.Errors);
+            Assert.Equal(2, Assert.Single(download.Record.PQDataRecords).PQTimeAxis.ActualDateTime.Length);
+            download.Parser.Dispose();
+            download.Port.Close();
+        }
+
+        [Fact]
         public void HeaderWithWrongChecksumIsRefused()
         {
             var download = new Download(goodChecksum: false);
