@@ -82,15 +82,15 @@ namespace DravoTec.WinForms
             {
                 bool loop = (flags & RealTimeFlags.FullBuffer) != 0;
                 int retPoint = 0;
-                // Folds the point into the buffer range before any reversal, so the results below
-                // stay within 0..bufferSize-1.
+                // Folds the point into the buffer range before any reversal, so a reversed result
+                // stays within 0..bufferSize-1.
                 point %= bufferSize;
                 if ((flags & RealTimeFlags.AppendMode) != 0)
                 {
                     if (loop)
                         retPoint = point;
                     else
-                        retPoint = data.Points - point - 1;
+                        retPoint = offset + point;
                 }
                 else if ((flags & RealTimeFlags.ModeAdd) != 0 && loop)
                 {

@@ -27,6 +27,11 @@ namespace SysaVo.DravoTec.Wrapper
 			m_collection.Add(axis);
 			return axis;
 		}
+
+		protected override void RemoveFromAxis(global::DravoTec.WinForms.AxisSection section)
+		{
+			m_axis.Sections.Remove(section);
+		}
 		#endregion
 
 		#region Private members

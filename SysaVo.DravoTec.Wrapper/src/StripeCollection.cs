@@ -48,6 +48,14 @@ namespace SysaVo.DravoTec.Wrapper
       m_collection.Add(retVal);
       return retVal;
     }
+    /// <summary>
+    /// A stripe may sit on any axis, so it is removed from each.
+    /// </summary>
+    protected override void RemoveFromAxis(global::DravoTec.WinForms.AxisSection section)
+    {
+      foreach (Axis axis in new AxisCollection(m_chart))
+        axis.DravoTec7Object.Sections.Remove(section);
+    }
     #endregion
     /// <summary>
     /// Inserts a <see cref="Stripe"/> object in the StripeCollection, before the

@@ -3,12 +3,16 @@ namespace SysaVo.DravoTec.Wrapper.Internal
 	public abstract class AxisSectionBaseCollection<TWrappedItem> : CachedBaseDisplayCollection<TWrappedItem> where TWrappedItem : IWrapperObject<global::DravoTec.WinForms.AxisSection>
 	{
 		/// <summary>
-		/// Clears only the cached wrappers; the axis keeps its sections.
+		/// Takes every cached section off the axis that holds it, then clears the cached wrappers.
 		/// </summary>
 		public override void Clear()
 		{
+			foreach (TWrappedItem item in m_collection)
+				RemoveFromAxis(item.DravoTec7Object);
 			m_collection.Clear();
 		}
+
+		protected abstract void RemoveFromAxis(global::DravoTec.WinForms.AxisSection section);
 
 		/// <summary>
 		/// Does nothing: neither the cache nor the axis sections change.

@@ -806,6 +806,22 @@ namespace PowerView.Tests.ChartLibrary
         }
 
         [Fact]
+        public void RealTimeBatchesAppendedBeforeTheBufferFillsFollowTheEarlierPointsInOrder()
+        {
+            var chart = new DravoTec.WinForms.Chart();
+            chart.Data.Series = 1;
+            chart.RealTime.BufferSize = 5;
+            for (int batch = 0; batch < 2; batch++)
+            {
+                chart.RealTime.BeginAddData(2, RealTimeAction.Append);
+                chart.Data[0, 0] = 20 * batch + 10;
+                chart.Data[0, 1] = 20 * batch + 20;
+                chart.RealTime.EndAddData(false, false);
+            }
+            Assert.Equal(new double[] { 10, 20, 30, 40 }, Enumerable.Range(0, chart.Data.Points).Select(p => chart.Data[0, p]));
+        }
+
+        [Fact]
         public void ValuesWrittenFromTheLastPointBackGrowTheDataInBigSteps()
         {
             var chart = new DravoTec.WinForms.Chart();

@@ -96,5 +96,20 @@ namespace PowerView.Tests.Wrapper
             Assert.Equal(3, inner.Data.Series);
             Assert.Equal("L3", chart.SerLeg[2]);
         }
+
+        [Fact]
+        public void ClearingStripesOrSectionsThroughTheWrapperTakesJustThoseOffTheAxis()
+        {
+            var chart = new Chart();
+            Inner.AxisSectionCollection sections = chart.DravoTec7Object.AxisY.Sections;
+            chart.AxisY.Sections[0].From = 1;
+            chart.Stripes[0].From = 2;
+            Assert.Equal(2, sections.Count);
+            chart.Stripes.Clear();
+            Assert.Equal(1, sections.Count);
+            Assert.Equal(1, sections[0].From);
+            chart.AxisY.Sections.Clear();
+            Assert.Equal(0, sections.Count);
+        }
     }
 }
