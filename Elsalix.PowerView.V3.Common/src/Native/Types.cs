@@ -420,6 +420,7 @@ namespace Elsalix.PowerView.V3.Common.Native
 			catch (Exception ex)
 			{
 				Log.WriteException(this, ex);
+				throw;
 			}
 			finally
 			{

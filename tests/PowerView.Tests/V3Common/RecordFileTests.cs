@@ -5,6 +5,7 @@ using Elsalix.PowerView.PQ;
 using Elsalix.PowerView.V3.Common.Alarms;
 using Elsalix.PowerView.V3.Common.Base;
 using Elsalix.PowerView.V3.Common.Enumeration;
+using Elsalix.PowerView.V3.Common.Native;
 using Elsalix.PowerView.V3.Common.PQBuilding.Xml2PQData;
 using Xunit;
 
@@ -115,6 +116,26 @@ namespace PowerView.Tests.V3Common
             var totals = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.HarmonicActivePowerNegative);
             Assert.Equal(PhaseType.Totals, totals.QuantityInfo.PhaseType);
             Assert.Equal(new float[] { 4 }, totals.PQMeasurements.Single(m => m.IntervalType == IntervalType.RmsAvgAgg).AsArray);
+        }
+
+        [Fact]
+        public void SignallingAggregatedAverageIsReadFromItsOwnElement()
+        {
+            var record = Convert(RecordType.General, "R0001GEN.XML", GeneralRecord((10, 230, 231))
+                .Replace("</rms></rms></U></VOLTAGES>", "</rms></rms><SIGNALING><SIGNAL1><min>1</min><max>3</max><avg>2</avg><avgA>4</avgA></SIGNAL1></SIGNALING></U></VOLTAGES>"));
+
+            var signal = record.PQRecord.PQChannels.Single(c => c.QuantityInfo.QuantityType == QuantityType.Signaling);
+            Assert.Equal(new float[] { 2 }, signal.PQMeasurements.Single(m => m.IntervalType == IntervalType.RmsAvg).AsArray);
+            Assert.Equal(new float[] { 4 }, signal.PQMeasurements.Single(m => m.IntervalType == IntervalType.RmsAvgAgg).AsArray);
+        }
+
+        [Fact]
+        public void ConversionOfARecordFileCutShortReportsTheFailure()
+        {
+            var file = Path.Combine(_dir, "R0001GEN_2024-3-5-AAA0FW.REC");
+            File.WriteAllBytes(file, new byte[] { 0x38, 0x01 });
+
+            Assert.Throws<EndOfStreamException>(() => new NativeFacade(file).Convert(Path.Combine(_dir, "R0001GEN.XML")));
         }
 
         [Fact]

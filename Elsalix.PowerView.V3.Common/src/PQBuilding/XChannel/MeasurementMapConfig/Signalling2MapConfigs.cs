@@ -27,14 +27,12 @@ namespace Elsalix.PowerView.V3.Common.PQBuilding.XChannel.MeasurementMapConfig
             var quantityType = GetElementType().GetQuantityType();
             var concretePathPart = channelXpath + "/SIGNALING/" + GetElementType().DisplayName+ "/"; 
 
-            // RmsAvg and RmsAvgAgg both read the same avg element, so the two measurements carry
-            // identical values.
             var dictionary = new Dictionary<IntervalType, string>()
             {
                 {IntervalType.RmsMin, "min"},
                 {IntervalType.RmsMax, "max"},
                 {IntervalType.RmsAvg, "avg"},
-                {IntervalType.RmsAvgAgg, "avg"}
+                {IntervalType.RmsAvgAgg, "avgA"}
             };
 
             var builder = new PQConcreteMeasurementsBuilder(_navigator, dictionary, concretePathPart,
