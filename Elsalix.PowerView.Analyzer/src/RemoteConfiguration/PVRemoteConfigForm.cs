@@ -166,6 +166,7 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 			}
 			StopLongRunningTask();
 			WriteErrorStatus(Localization.GetString("RemConfErrorCannotChange"));
+			EnableControls();
 		}
 
 		public void SettingsRead_Success(Project obj)
@@ -196,6 +197,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 
 			StopLongRunningTask();
 			WriteErrorStatus(Localization.GetString("RemConfErrorCannotRead"));
+			if (_init==false)
+				EnableControls();
 		}
 
 		private void ReadStatus_Finished(object sender, RecorderStatusInfo e)
@@ -248,13 +251,14 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		}
 
 		/// <summary>
-		/// Replaces any previous Commandor with a fresh one, then sends a wake-up. func runs only
-		/// after the wake-up succeeds.
+		/// Replaces any previous Commandor with a fresh one on the same command queue, which the
+		/// batches and the poller hold, then sends a wake-up. func runs only after the wake-up
+		/// succeeds.
 		/// </summary>
 		private void Init(Action<object, EventArgs> func=null)
 		{
 			_commandor?.Dispose();
-			_commandor = new Commandor(_portWrapper, new Queue<ICommand>(), new BinaryQueue());
+			_commandor = new Commandor(_portWrapper, _commandor?.CommandQueue ?? new Queue<ICommand>(), new BinaryQueue());
 			_commandor.RaiseCommandFinished += Commandor_RaiseCommandFinished;
 			var wakeUpCmd = new WakeUpBatch(_commandor.CommandQueue);
 			wakeUpCmd.FinishedCallbackSuccess = async (x) =>
@@ -461,8 +465,8 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 				return;
 			}
 
-			// Polling is paused for the task. StopLongRunningTask restarts it, but controls are
-			// re-enabled only by the success and status paths.
+			// Polling is paused for the task. StopLongRunningTask restarts it, and the task's
+			// success and error callbacks, or at startup the first status, re-enable the controls.
 			DisableControls();
 			StopPooler();
 			WriteInfoStatus(args.Text);
@@ -802,10 +806,11 @@ namespace Elsalix.PowerView.Analyzer.RemoteConfiguration
 		{
 			// Moves the shown time from the last known zone to the newly picked one by removing
 			// the old offset and adding the new one. For example, 12:00 at +60 minutes, switched
-			// to +120, shows 13:00. _lastValidUtc changes only when the instrument's time is
-			// applied in SetDateTimeControl.
+			// to +120, shows 13:00. The shown time is then the base for the next pick, so the
+			// picked zone becomes the base zone.
 			var time = _lastValidTime.AddMinutes(-_lastValidUtc.Minutes).AddMinutes(((UTCItem)cbeUTC.EditValue).Minutes);
 			dateEdit1.DateTime = time;
+			_lastValidUtc = (UTCItem)cbeUTC.EditValue;
 		}
 
 		private void cbeUTC_Popup(object sender, EventArgs e)

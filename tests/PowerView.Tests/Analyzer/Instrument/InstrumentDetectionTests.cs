@@ -138,10 +138,13 @@ namespace PowerView.Tests.Analyzer.Instrument
             return condition();
         }
 
+        /// <summary>The folder of the memory the stand-in serves while a job runs.</summary>
+        internal static string MemoryFolder;
+
         /// <summary>Runs the detection window against a stand-in serving a copy of the sample memory.</summary>
         internal static void WithDetection(string memory, Action<InstrumentDetectionProgress> job)
         {
-            var folder = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
+            var folder = MemoryFolder = Path.Combine(Path.GetTempPath(), "instrument-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             foreach (var file in Directory.GetFiles(SampleMemory(memory)))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
