@@ -48,8 +48,8 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         }
 
         /// <summary>
-        /// Yields one Pmax-normalised trend measurement per reactive-power channel, so each channel
-        /// becomes its own series.
+        /// Yields one Pmax-normalised trend measurement per reactive-power channel that has a Trend
+        /// measurement, so each such channel becomes its own series.
         /// </summary>
         private IEnumerable<IPQMeasurement> GetNormedReactivePowers()
         {
@@ -57,10 +57,12 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
                 .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg));
-            // FirstOrDefault yields null for a channel without a Trend measurement, and that null
-            // is dereferenced here.
             foreach (var reactivePowerMeasurement in reactivePowerMeasurements)
             {
+                // A channel without a Trend measurement is left out of the chart.
+                if (reactivePowerMeasurement == null)
+                    continue;
+
                 // Pmax is in kilowatts, so it is rescaled to the channel's prefix before dividing.
                 // A channel in W with Pmax 200 gives 200 * 1000 / 1 = 200000 W.
                 var scaledPMax = pMax;

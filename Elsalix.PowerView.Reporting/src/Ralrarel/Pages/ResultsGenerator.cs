@@ -108,7 +108,7 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
         {
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).ToList();
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).Where(x => x != null).ToList();
 
             // First throws unless there is both an inductive and a capacitive trend channel.
             var q1 = reactivePowerMeasurements.First(x => x.QuantityInfo.Qualifier == Qualifier.Inductive);
