@@ -56,13 +56,9 @@ namespace Elsalix.PowerView.Reporting.Ralrarel.Pages
             var pMax = _reportSettings.Pmax;
             var reactivePowerMeasurements = _record.PQRecord.PQChannels
                 .Where(x => x.QuantityInfo.QuantityType.GetQuantityTypeWithoutQualifierAndSign() == QuantityType.ReactivePower)
-                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg));
+                .Select(x => x.PQMeasurements.FirstOrDefault(y => y.IntervalType == IntervalType.RmsAvg)).Where(x => x != null);
             foreach (var reactivePowerMeasurement in reactivePowerMeasurements)
             {
-                // A channel without a Trend measurement is left out of the chart.
-                if (reactivePowerMeasurement == null)
-                    continue;
-
                 // Pmax is in kilowatts, so it is rescaled to the channel's prefix before dividing.
                 // A channel in W with Pmax 200 gives 200 * 1000 / 1 = 200000 W.
                 var scaledPMax = pMax;
