@@ -86,27 +86,12 @@ namespace PowerView.Tests.Instrument
             Assert.Equal(reference.AddSeconds(130), record.PQRecordProperties.ActualStopTime);
             Assert.Equal(2, record.PQRecordProperties.NumberOfIntervals);
             var channel = Assert.Single(record.PQRecord.PQChannels);
+            Assert.Equal(QuantityType.Voltage, channel.QuantityInfo.QuantityType);
+            Assert.Equal(Unit.Volts, channel.FindMeasurement(IntervalType.Cumulative).UnitInfo.Unit);
             Assert.Equal(new float[] { 230, 240 }, channel.FindMeasurement(IntervalType.Cumulative).AsArray);
             Assert.Equal(new float[] { 240, 240 }, channel.FindMeasurement(IntervalType.RmsMax).AsArray);
             Assert.Equal(new float[] { 220, 230 }, channel.FindMeasurement(IntervalType.RmsMin).AsArray);
             Assert.Same(download.Record.PQSites.Single(), record.PQRecordProperties.ActualSiteUsed);
-            download.Parser.Dispose();
-            download.Port.Close();
-        }
-
-        [Fact]
-        public void PeriodicsSamplesAreAVoltageChannel()
-        {
-            var download = new Download(goodChecksum: true);
-            download.Parser.StartRecordListDownload();
-            Assert.True(download.Done.Wait(10000));
-            download.Done.Reset();
-            download.Parser.StartRecordDownload(new RecordEntryInfo(1));
-            Assert.True(download.Done.Wait(10000));
-
-            var channel = Assert.Single(Assert.Single(download.Record.PQDataRecords).PQRecord.PQChannels);
-            Assert.Equal(QuantityType.Voltage, channel.QuantityInfo.QuantityType);
-            Assert.Equal(Unit.Volts, channel.FindMeasurement(IntervalType.Cumulative).UnitInfo.Unit);
             download.Parser.Dispose();
             download.Port.Close();
         }

@@ -69,31 +69,16 @@ namespace PowerView.Tests.Reporting
             Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 75000f, 75000f, 75000f, 75000f);
             Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 0f, 0f);
             Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 30000f, 30000f, 30000f, 30000f);
+            // A second capacitive channel holding only its maxima, 60 kvar, is left out of the chart.
+            var maxOnly = new PQChannel(new QuantityInfo(QuantityType.ReactivePowerCapacitiveNegative, PhaseType.Totals, 0));
+            maxOnly.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.VoltAmpsReactive, new[] { 60000f, 60000f, 60000f, 60000f }));
+            rec.PQRecord.AddChannel(maxOnly);
 
             StiReport report = CreateReport(rec);
             // 75 kW and 30 kvar of the Pmax of 150 kW; the reactive axis spans 0 to 0.2 with a 5 % margin.
             double YMax(string chart) => ((Stimulsoft.Report.Chart.StiAxisArea)((Stimulsoft.Report.Chart.StiChart)report.GetComponentByName(chart)).Area).YAxis.Range.Maximum;
             Assert.Equal(0.5, YMax("Chart4"), 3);
             Assert.Equal(0.21, YMax("Chart3"), 3);
-        }
-
-        [Fact]
-        public void ReactiveChannelWithoutTrendIsLeftOutOfTheChart()
-        {
-            var rec = PQTestRecords.Create(4, i => 230f, i => 50f);
-            rec.PQRecord.PQChannels.First(c => c.QuantityInfo.QuantityType == QuantityType.Voltage)
-               .AddMeasurement(new PQMeasurement(IntervalType.Avg3s, Unit.Volts, new[] { 230f, 230f, 230f, 230f }));
-            Add(rec, QuantityType.ActivePowerNegative, Unit.Watts, 75000f, 75000f, 75000f, 75000f);
-            Add(rec, QuantityType.ReactivePowerInductiveNegative, Unit.VoltAmpsReactive, 0f, 0f, 0f, 0f);
-            Add(rec, QuantityType.ReactivePowerCapacitiveNegative, Unit.VoltAmpsReactive, 30000f, 30000f, 30000f, 30000f);
-            // A second capacitive channel holding only its maxima, 60 kvar.
-            var maxOnly = new PQChannel(new QuantityInfo(QuantityType.ReactivePowerCapacitiveNegative, PhaseType.Totals, 0));
-            maxOnly.AddMeasurement(new PQMeasurement(IntervalType.RmsMax, Unit.VoltAmpsReactive, new[] { 60000f, 60000f, 60000f, 60000f }));
-            rec.PQRecord.AddChannel(maxOnly);
-
-            StiReport report = CreateReport(rec);
-            // Only the 30 kvar trend is plotted: the axis spans 0 to 0.2 with a 5 % margin.
-            Assert.Equal(0.21, ((Stimulsoft.Report.Chart.StiAxisArea)((Stimulsoft.Report.Chart.StiChart)report.GetComponentByName("Chart3")).Area).YAxis.Range.Maximum, 3);
         }
 
         /// <summary>The report with the JN3 characteristic at 230 V, rendered and exported as PDF text.</summary>
