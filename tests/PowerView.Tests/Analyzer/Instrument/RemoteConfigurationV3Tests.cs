@@ -21,29 +21,22 @@ namespace PowerView.Tests.Analyzer.Instrument
         [Fact]
         public void GeneralRecorderPageStartsAndStopsTheInstrumentsRecorder()
         {
-            InstrumentDetectionTests.WithDetection("pv", detection =>
+            // The page is opened after the settings have been read (the name is the instrument's).
+            WithWindow((form, port) =>
             {
-                using (var form = new PVRemoteConfigForm(detection))
-                {
-                    SynchronizationContext.SetSynchronizationContext(new FormThreadContext(form));
-                    form.Show();
-                    var page = form.RecorderUCs.OfType<GeneralRecorderUC>().Single();
-                    var tree = Find<TreeView>(form, "treeView1");
-                    // The page is opened after the settings have been read (the name is the instrument's).
-                    Assert.True(InstrumentDetectionTests.WaitFor(() => Find<Control>(form, "txtInstName").Text == "ABC123"), "settings not read");
-                    tree.SelectedNode = tree.Nodes.Find(page.RecorderName, true).Single();
-                    Button start = Find<Button>(page, "btnStartRecorder"), stop = Find<Button>(page, "btnStop");
-                    var interval = Find<ComboBox>(page, "cbInterval");
+                var page = form.RecorderUCs.OfType<GeneralRecorderUC>().Single();
+                var tree = Find<TreeView>(form, "treeView1");
+                tree.SelectedNode = tree.Nodes.Find(page.RecorderName, true).Single();
+                Button start = Find<Button>(page, "btnStartRecorder"), stop = Find<Button>(page, "btnStop");
+                var interval = Find<ComboBox>(page, "cbInterval");
 
-                    // The sample settings record every 10 minutes; the recorder is stopped.
-                    Assert.True(InstrumentDetectionTests.WaitFor(() => start.Enabled && !stop.Enabled
-                        && (interval.SelectedItem as ComboboxItem)?.Value.ToString() == "600"), "settings and state not shown");
-                    start.PerformClick();
-                    Assert.True(InstrumentDetectionTests.WaitFor(() => stop.Enabled && !start.Enabled), "not started");
-                    stop.PerformClick();
-                    Assert.True(InstrumentDetectionTests.WaitFor(() => start.Enabled && !stop.Enabled), "not stopped");
-                    form.Close();
-                }
+                // The sample settings record every 10 minutes; the recorder is stopped.
+                Assert.True(InstrumentDetectionTests.WaitFor(() => start.Enabled && !stop.Enabled
+                    && (interval.SelectedItem as ComboboxItem)?.Value.ToString() == "600"), "settings and state not shown");
+                start.PerformClick();
+                Assert.True(InstrumentDetectionTests.WaitFor(() => stop.Enabled && !start.Enabled), "not started");
+                stop.PerformClick();
+                Assert.True(InstrumentDetectionTests.WaitFor(() => start.Enabled && !stop.Enabled), "not stopped");
             });
         }
 
